@@ -1,0 +1,10 @@
+namespace Lorvomex.Common.Defs.Interfaces
+{
+    public interface IAttachmentsConfigUIServiceCMN
+    {
+        /// <summary>
+        /// Opens the attachments configuration UI.
+        /// </summary>
+        void AttachmentsConfigShow();
+    }
+}

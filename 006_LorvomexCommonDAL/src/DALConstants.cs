@@ -1,0 +1,3 @@
+namespace Lorvomex.Common.DAL
+{
+}

@@ -1,0 +1,5 @@
+using Lorvomex.Common.Defs;
+
+namespace Lorvomex.Common.DAL
+{
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Xml;
+using Lorvomex.Common.Defs;
+using System.Runtime.InteropServices;
+
+namespace Lorvomex.Common.DAL
+{
+    /// <summary>
+    /// Obsługa eksportu do XML
+    /// </summary>
+    public interface IXmlExport
+    {
+        /// <summary>
+        /// Writes the object to the writer under the element named tagName.
+        /// </summary>
+        IResult ExportToXml(XmlWriter writer, string tagName, XmlExportOptions options);
+
+        /// <summary>
+        /// Reference export options.
+        /// </summary>
+        [Obsolete("Zaniechano uzycia referencji")] [ObsoleteFrom("12.0.36.0")]
+        XmlExImRefOptions RefOptions { get; set; }
+    }
+
+    /// <summary>
+    /// Interfejs służący do importu danych z pliku XML
+    /// </summary>
+    public interface IXmlImport
+    {
+        /// <summary>
+        /// Importuje dane z pliku XML
+        /// </summary>
+        /// <param name="reader">XMLReader z którego mają one pochodzic</param>
+        /// <param name="options">Opcje importu danych</param>
+        /// <returns>Rezultat importu</returns>
+        IResult ImportFromXml(XmlReader reader, XmlImportOptions options);
+
+        /// <summary>
+        /// Reference import options.
+        /// </summary>
+        [Obsolete("Zaniechano uzycia referencji")]
+        [ObsoleteFrom("12.0.36.0")]
+        XmlExImRefOptions RefOptions { get; set; }
+    }
+
+    /// <summary>
+    /// Values 1 and 2 are separate bits, so All = 3 means both.
+    /// </summary>
+    [ComVisible(true)]
+    [Obsolete("Zaniechano uzycia referencji")]
+    [ObsoleteFrom("12.0.36.0")]
+    public enum XmlExImRefOptions
+    {
+        /// <summary>
+        /// Tylko własne refki
+        /// </summary>
+        OwnReferences = 1,
+        /// <summary>
+        /// Tylko zewnętrzne references
+        /// </summary>
+        ExternalReferences = 2,
+        /// <summary>
+        /// Wszystkie references
+        /// </summary>
+        All = 3
+    }
+
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Linq;
+using System.Windows;
+using System.Windows.Data;
+using DevExpress.Xpf.Grid;
+using PrilaDex.Common.Controls.Helpers;
+using PrilaDex.Common.Interfaces.Enums;
+using PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Helpers;
+using PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel;
+
+namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Converters
+{
+    /// <summary>
+    /// Bold rule for one dropdown row, with values[1] as that row.
+    /// </summary>
+    public class GridDropDownRowsFontWeightConverter : IMultiValueConverter
+    {
+        public object Convert(object[] values, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+
+            // check binding error
+            if ((values[0] as FrameworkElement) is not FrameworkElement dependencyObject)
+            {
+                // Null leaves the dropdown row's default weight.
+                return null;
+            }
+
+            var cell = dependencyObject.DataContext as EditGridCellData;
+            if ((cell?.Row) is null) return null;
+            if ((cell.Column?.DataContext is GridUIItem.Column gridColumn) is false) return null;
+            if ((GridControlHelpers.FindGrid(dependencyObject) is GridUIItem gridUiItem) is false) return null;
+            if ((values[1] is object row) is false) return null;
+
+            // The decorations are looked up per dropdown row and evaluated against that row.
+            var fontStyle = gridColumn.GetDropDownGridDecorations(gridUiItem, row)
+                    .Where(x => x.DecorationKind == GridCellDecorationKind.Bold)
+                    .ToList()
+                    .Exists(x => x.Delegate == null || (bool)x.Delegate.DynamicInvoke(row));
+
+            return fontStyle == true ? GridStyleHelper.GetFontWeight(GridCellDecorationKind.Bold) : null;
+        }
+
+        public object[] ConvertBack(object value, Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

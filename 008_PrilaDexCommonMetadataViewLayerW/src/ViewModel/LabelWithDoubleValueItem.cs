@@ -1,0 +1,15 @@
+using PrilaDex.Common.Metadata.API.DTO;
+using PrilaDex.Common.Metadata.ApplicationLayer.DTO;
+
+namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
+{
+    /// <summary>
+    /// Typed item for a nullable double field; all behaviour comes from LabelWithNumberValueItem.
+    /// </summary>
+    public class LabelWithDoubleValueItem : LabelWithNumberValueItem<double?>
+    {
+        public LabelWithDoubleValueItem(double? value, DataMetadataExt metadata, UIMetadata uiMetadata, UIItem parent)
+            : base(value, metadata, uiMetadata, parent)
+        { }
+    }
+}

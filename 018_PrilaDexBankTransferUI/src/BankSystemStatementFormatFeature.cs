@@ -1,0 +1,75 @@
+using System;
+
+using Lorvomex.Common.Defs;
+
+using PrilaDex.BankTransfer.Service;
+
+namespace PrilaDex.BankTransfer.UI
+{
+  /// <summary>
+  /// Implementacja <see cref="IListedDetailedElementFeature"/>
+  /// </summary>
+  public class BankSystemStatementFormatFeature : SimpleTextFeature, IListedDetailedElementFeature
+  {
+    /// <summary>
+    /// Fixed identifier that BankSystemElement.GetFeatureValue matches to return the statement-in
+    /// format name.
+    /// </summary>
+    private static readonly Guid identifier = new Guid("{67C7FB03-6896-45e2-B1FF-01E8A6166864}");
+
+    #region IListedDetailedElementFeature Members
+
+    /// <summary>
+    /// Identyfikator funkcji
+    /// </summary>
+    new public Guid Identifier
+    {
+      get { return identifier; }
+    }
+
+    /// <summary>
+    /// Nazwa funkcji
+    /// </summary>
+    new public string FeatureName
+    {
+      get { return Resources.BankSystemStatementFormat; }
+    }
+
+    /// <summary>
+    /// Nazwa funkcji
+    /// </summary>
+    new public string Text
+    {
+      get { return Resources.BankSystemStatementFormat; }
+    }
+    
+    /// <summary>
+    /// Używany element XML
+    /// </summary>
+    new public string XmlElementName
+    {
+      // XML element name under which this column is stored; renaming it changes the stored layout.
+      get { return @"StatementFormat"; }
+    }
+
+    /// <summary>
+    /// Szerokość domyślna kolumny
+    /// </summary>
+    public override int ColumnWidth
+    {
+      get { return 250; }
+    }
+
+    /// <summary>
+    /// Identyfikator funkcji
+    /// </summary>
+    /// <returns></returns>
+    new public static Guid GetIdentifier()
+    {
+      // Static access to the same identifier, used by BankSystemElement without an instance.
+      return identifier;
+    }
+
+    #endregion
+  }
+}

@@ -1,0 +1,6 @@
+namespace Kd
+{
+    public partial class App : System.Windows.Application
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using PrilaDex.Defs;
+using PrilaDex.Payroll.Application.Resources;
+using Lorvomex.Common.Users;
+
+namespace PrilaDex.Payroll.Application
+{
+    /// <summary>
+    /// Help topic areas; adding a member changes later members' numeric values.
+    /// </summary>
+    public enum HelpCategoryEnum
+    {
+        Events,
+        Periods,
+        Sets,
+        Reports,
+    }
+}

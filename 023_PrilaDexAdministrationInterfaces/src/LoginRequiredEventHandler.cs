@@ -1,0 +1,7 @@
+namespace PrilaDex.Administration.Interfaces
+{
+    /// <summary>
+    /// The handler returns whether the login succeeded.
+    /// </summary>
+    public delegate bool LoginRequiredEventHandler(object sender, LoginRequiredEventArgs e);
+}

@@ -1,0 +1,13 @@
+namespace PrilaDex.App.Interfaces.Enums
+{
+    /// <summary>
+    /// Direction of a move in list navigation.
+    /// </summary>
+    public enum ListViewMove
+    {
+        First,
+        Previous,
+        Next,
+        Last
+    }
+}

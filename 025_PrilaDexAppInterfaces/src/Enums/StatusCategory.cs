@@ -1,0 +1,12 @@
+namespace PrilaDex.App.Interfaces.Enums
+{
+    /// <summary>
+    /// Severity of an operation status.
+    /// </summary>
+    public enum StatusCategory
+    {
+        Success,
+        Warning,
+        Error,
+    }
+}

@@ -1,0 +1,22 @@
+namespace PrilaDex.App.Interfaces.Enums
+{
+    /// <summary>
+    /// Values are set explicitly and out of declaration order, so stored numbers keep their
+    /// meaning; Simple is 0 and Standard is 1.
+    /// </summary>
+    public enum WindowLayoutType
+    {
+        Simple,
+        Standard,
+        StandardNoResize = 10,
+        SimpleNoResize = 2,
+        SimpleNoResizeDontShowInTaskbar = 11,
+        SimpleNoResizeShowInTaskbar = 8,
+        SimpleNoBorder = 3,
+        SimpleNoBorderDraggable = 4,
+        SimpleNoBorderDraggableShowInTaskbar = 9,
+        SimpleStyles = 5,
+        StandardStyles = 6,
+        SimpleNoResizeStyles = 7
+    }
+}

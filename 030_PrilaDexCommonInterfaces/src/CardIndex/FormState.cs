@@ -1,0 +1,11 @@
+namespace PrilaDex.Common.Interfaces.CardIndex;
+
+/// <summary>
+/// The value newer marks a form that holds a new, unsaved record.
+/// </summary>
+public enum FormState
+{
+  noneditable,
+  editable,
+  newer,
+}

@@ -1,0 +1,11 @@
+using System.Windows;
+
+namespace PrilaDex.Common.Interfaces.DynamicDialogs.Definitions;
+
+public interface IDialogElementDefinition
+{
+  /// <summary>
+  /// The WPF element that represents this part of the dialog.
+  /// </summary>
+  UIElement Element { get; }
+}

@@ -1,0 +1,15 @@
+namespace PrilaDex.Common.Interfaces.Enums;
+
+/// <summary>
+/// Visual decorations that can be applied to a grid cell.
+/// </summary>
+public enum GridCellDecorationKind
+{
+  Bold,
+  Transparent,
+  Italic,
+  Color,
+  Strikethrough,
+  AlternateRowBackground,
+  Unselectable,
+}

@@ -1,0 +1,10 @@
+namespace PrilaDex.Common.Interfaces
+{
+	public interface IFocusableContent
+	{
+		/// <summary>
+		/// Moves focus into the content.
+		/// </summary>
+		void FocusContent();
+	}
+}

@@ -1,0 +1,17 @@
+namespace PrilaDex.Handel.BusinessLayer.Entities.Documents
+{
+    using PrilaDex.Common.Interfaces;
+    using PrilaDex.Common.Interfaces.Entities;
+
+    using PrilaDex.Handel.BusinessLayer.Entities.Registers;
+
+
+    /// <summary>
+    /// Catalog for own orders. It adds nothing to CardIndexCatalog; the separate type only keeps
+    /// these catalogs apart from the other document groups.
+    /// </summary>
+    public class OwnOrderCatalog : CardIndexCatalog
+    {
+    }
+
+}

@@ -1,0 +1,13 @@
+namespace PrilaDex.Handel.BusinessLayer.Enums
+{
+    /// <summary>
+    /// 0 means the field is not sent, and it is also the default.
+    /// </summary>
+    public enum KsefAdditionalSettingsAdditionalFieldsOfItems_GtinEnum : short
+    {
+        DontSend = 0,
+        ProductCardBarcodeEAN = 1,
+        DocumentPositionOwnField = 2,
+        ProductOwnField = 3
+    }
+}

@@ -1,0 +1,14 @@
+namespace PrilaDex.Handel.BusinessLayer.Enums
+{
+    /// <summary>
+    /// 0 means the field is not sent, and it is also the default.
+    /// </summary>
+    public enum KsefAdditionalSettingsAdditionalFieldsOfItems_IndexEnum : short
+    {
+        DontSend = 0,
+        ProductCardCode = 1,
+        DocumentPositionOwnField = 2,
+        ProductOwnField = 3,
+        ContractorForeignCode = 4 
+    }
+}

@@ -1,0 +1,10 @@
+namespace PrilaDex.Handel.BusinessLayer.Enums
+{
+    /// <summary>
+    /// Default is the only member and equals 0.
+    /// </summary>
+    public enum KsefAdditionalSettingsFA3StartDateEnum : short
+    {
+        Default = 0
+    }
+}

@@ -1,0 +1,36 @@
+using PrilaDex.Common.Interfaces;
+using PrilaDex.Handel.Interfaces.HmfInterop;
+using PrilaDex.Handel.KSeFSettings.ViewModels;
+using System.Windows.Controls;
+
+namespace PrilaDex.Handel.KSeFSettings.Views
+{
+    /// <summary>
+    /// Interaction logic for KsefCustomFieldsListView.xaml
+    /// </summary>
+    public partial class KsefCustomFieldsListView : UserControl, IHmfSettings
+    {
+        private readonly KsefCustomFieldsListViewModel viewModel;
+        private readonly IShowMessage showMessage;
+
+        public KsefCustomFieldsListView(KsefCustomFieldsListViewModel viewModel, IShowMessage showMessage)
+        {
+            this.InitializeComponent();
+            this.DataContext = viewModel;
+            this.viewModel = viewModel;
+            this.showMessage = showMessage;
+        }
+
+        /// <summary>
+        /// Runs when the settings panel closes. In edit mode it offers to save first; a No answer
+        /// drops the edits. It returns true every time, so closing is never blocked.
+        /// </summary>
+        public bool OnCloseSettings()
+        {
+            // In read-only mode nothing can have changed, so no question is asked.
+            if (!viewModel.IsReadOnly && showMessage.ShowQuestion("Czy zapisać ustawienia KSeF?", this) == MessageResult.Yes)
+                viewModel.SaveCommand.Execute();
+            return true;
+        }
+    }
+}

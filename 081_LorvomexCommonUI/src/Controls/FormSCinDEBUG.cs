@@ -1,0 +1,9 @@
+namespace Lorvomex.Common.UI.Controls
+{
+    /// <summary>
+    /// Declares no members, so an instance carries no state or behaviour.
+    /// </summary>
+    public class FormSCinDEBUG
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using System.ComponentModel;
+
+namespace Lorvomex.GraphQL.ClientApi
+{
+    /// <summary>
+    /// Odpowiedź
+    /// </summary>
+    [Description("Odpowiedź")]
+    public class AdminRequestTrialResponse
+    {
+        /// <summary>
+        /// Null when the field was not returned; only true confirms the admin trial request
+        /// succeeded.
+        /// </summary>
+        public bool? Success { get; set; }
+    }
+}

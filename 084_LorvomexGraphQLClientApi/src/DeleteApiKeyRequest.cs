@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using Newtonsoft.Json;
+
+namespace Lorvomex.GraphQL.ClientApi
+{
+    /// <summary>
+    /// Identifies an API key to delete by its Guid. When Id is never assigned, no Id field is sent
+    /// at all.
+    /// </summary>
+    public class DeleteApiKeyRequest : IGraphQlInputObject
+    {
+        private InputPropertyInfo _id;
+    
+        [JsonConverter(typeof(QueryBuilderParameterConverter<System.Guid?>))]
+        public QueryBuilderParameter<System.Guid?> Id
+        {
+            get { return (QueryBuilderParameter<System.Guid?>)_id.Value; }
+            set
+            {
+                _id = new InputPropertyInfo()
+                    {Name = "Id", Value = value};
+            }
+        }
+
+        /// <summary>
+        /// Yields Id only if it was assigned. Otherwise the sequence is empty.
+        /// </summary>
+        IEnumerable<InputPropertyInfo> IGraphQlInputObject.GetPropertyValues()
+        {
+            if (_id.Name != null)
+            {
+                yield return _id;
+            }
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+
+namespace Lorvomex.GraphQL.ClientApi
+{
+    /// <summary>
+    /// Same fields as GetInvoicesExtendedSegment. TotalSummary has one entry per currency, so
+    /// amounts in different currencies are never summed together.
+    /// </summary>
+    public class GetInvoicesSegment
+    {
+        /// <summary>
+        /// Lista znalezionych obiektów faktur
+        /// </summary>
+        [Description("Lista znalezionych obiektów faktur")]
+		public ICollection<InvoiceDto> Items { get; set; }
+        /// <summary>
+        /// Ilość znalezionych obiektów faktur z podziałem na zakupowe / sprzedażowe oraz wysłane / do wysłania
+        /// </summary>
+        [Description("Ilość znalezionych obiektów faktur z podziałem na zakupowe / sprzedażowe oraz wysłane / do wysłania")]
+		public long? TotalCount { get; set; }
+        /// <summary>
+        /// Ilość znalezionych obiektów faktur wg zadanych filtrów z puli TotalCount
+        /// </summary>
+        [Description("Ilość znalezionych obiektów faktur wg zadanych filtrów z puli TotalCount")]
+		public long? FilteredCount { get; set; }
+        /// <summary>
+        /// Zakres dat dla zwróconych rekordów
+        /// </summary>
+        [Description("Zakres dat dla zwróconych rekordów")]
+		public DateRangeSchemaModel DateRange { get; set; }
+        /// <summary>
+        /// Podsumowanie z podziałem na kwoty Netto, Brutto, Vat w kontekście waluty
+        /// </summary>
+        [Description("Podsumowanie z podziałem na kwoty Netto, Brutto, Vat w kontekście waluty")]
+		public ICollection<InvoiceTotalSummary> TotalSummary { get; set; }
+    }
+}

@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using Newtonsoft.Json;
+
+namespace Lorvomex.GraphQL.ClientApi
+{
+    /// <summary>
+    /// A segment of a collection.
+    /// 
+    /// </summary>
+    [Description("A segment of a collection.")]
+    public class RolesCollectionSegment {
+        /// <summary>
+        /// Information to aid in pagination.
+        /// 
+        /// </summary>
+        [Description("Information to aid in pagination.")]
+        public CollectionSegmentInfo PageInfo { get; set; }
+            
+        /// <summary>
+        /// A flattened list of the items.
+        /// 
+        /// </summary>
+        [Description("A flattened list of the items.")]
+        public ICollection<Role> Items { get; set; }
+            
+        /// <summary>
+        /// Total number of roles across all pages; Items holds only the current page of them.
+        /// </summary>
+        public int? TotalCount { get; set; }
+    }
+}

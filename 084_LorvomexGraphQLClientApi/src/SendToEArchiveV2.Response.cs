@@ -1,0 +1,12 @@
+using System.ComponentModel;
+using System;
+
+namespace Lorvomex.GraphQL.ClientApi
+{
+	[Description("Wynik operacji wysłania faktury do Lorvomex KSeF")]
+	public class SendToEArchiveV2ResponseType
+	{
+		[Description("Nadany unikalny numer faktury")]
+		public Guid? Numer { get; set; }
+	}
+}

@@ -1,0 +1,10 @@
+using System.ComponentModel;
+
+namespace Lorvomex.GraphQL.ClientApi
+{
+	[Description("Wynik operacji aktualizacji kontrahentów")]
+	public class SetSupplierTypeHandlerResponse
+	{
+		public bool? Result { get; set; }
+	}
+}

@@ -1,0 +1,569 @@
+using System;
+using System.Drawing;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using Lorvomex.Common.Defs;
+using Lorvomex.Common.DAL;
+using Lorvomex.Common.UI.Controls;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
+
+namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
+{
+  public class DBUserCtrl : DaltedorUIBaseControl
+  {
+    private bool showPasswordRepeat;
+    private bool allowEmptyPassword;
+    private bool dataChanged;
+    private bool enableDataChange;
+    public bool IsCloudDb;
+    public bool IsAccountCreator;
+    private bool enableIntegrated;
+    private System.ComponentModel.IContainer components;
+    private DaltedorPanel daltedorPanelLabelMain;
+    private DaltedorLabel labelMain;
+    private DaltedorPanel daltedorPanelAuthorization;
+    private DaltedorRadioButton radioSQL;
+    private DaltedorRadioButton radioWindows;
+    private DaltedorPanel daltedorPanelLabelSQLAuth;
+    private DaltedorLabel labelSQLAuth;
+    private DaltedorPanel daltedorPanelUser;
+    private DaltedorTextBox textBoxUser;
+    private DaltedorLabel labelUser;
+    private DaltedorPanel daltedorPanelPassword;
+    private DaltedorTextBox textBoxPassword;
+    private DaltedorLabel labelPassword;
+    private DaltedorPanel daltedorPanelRepeatPassword;
+    private DaltedorLabel labelPasswordRpt;
+    private DaltedorTextBox textBoxPasswordRpt;
+    private DaltedorPanel daltedorPanelError;
+    private DaltedorLabel labelErrorMsg;
+    private DaltedorFlowLayoutPanel flowLayoutPanel;
+
+    public DBUserCtrl()
+    {
+      this.InitializeComponent();
+      // The edit boxes start enabled only if the designer checked SQL login, and Windows login is
+      // checked to match.
+      this.textBoxUser.Enabled = this.textBoxPassword.Enabled = this.radioSQL.Checked;
+      this.radioWindows.Checked = !this.radioSQL.Checked;
+      this.ManagePasswordRepeat();
+    }
+
+    protected override void OnLoad(EventArgs e)
+    {
+      base.OnLoad(e);
+      // The handlers are attached in OnLoad, after construction, so text set during construction
+      // does not count as a change.
+      this.textBoxUser.TextChanged += new EventHandler(this.TextBoxChanged);
+      this.textBoxPassword.TextChanged += new EventHandler(this.TextBoxChanged);
+      this.textBoxPasswordRpt.TextChanged += new EventHandler(this.TextBoxChanged);
+    }
+
+    public bool ShowPasswordRepeat
+    {
+      get => this.showPasswordRepeat;
+      set
+      {
+        this.showPasswordRepeat = value;
+        this.ManagePasswordRepeat();
+      }
+    }
+
+    public bool AllowEmptyPassword
+    {
+      get => this.allowEmptyPassword;
+      set => this.allowEmptyPassword = value;
+    }
+
+    public bool EnableIntegrated
+    {
+      get => this.enableIntegrated;
+      set
+      {
+        // Switching to SQL login happens before enableIntegrated is updated, while Integrated
+        // still sees the old value of EnableIntegrated. Setting false afterwards forces it to
+        // false anyway.
+        if (!value)
+        {
+          this.radioSQL.Checked = true;
+          this.Integrated = false;
+        }
+        this.SuspendLayout();
+        this.enableIntegrated = value;
+        this.daltedorPanelAuthorization.Visible = this.enableIntegrated;
+        this.daltedorPanelLabelSQLAuth.Visible = !this.enableIntegrated;
+        this.ResumeLayout(true);
+      }
+    }
+
+    public string LabelMain
+    {
+      get => this.labelMain.Text;
+      set
+      {
+        this.labelMain.Text = value;
+        this.daltedorPanelLabelMain.Visible = !string.IsNullOrWhiteSpace(value);
+      }
+    }
+
+    public bool Integrated
+    {
+      get => this.radioWindows.Checked;
+      set
+      {
+        // While integrated login is disabled, any request for Windows authentication becomes SQL
+        // authentication.
+        if (!this.EnableIntegrated)
+          value = false;
+        if (value)
+          this.radioWindows.Checked = value;
+        else
+          this.radioSQL.Checked = !value;
+        // The user and password boxes are editable only under SQL authentication.
+        this.textBoxUser.Enabled = this.textBoxPassword.Enabled = this.radioSQL.Checked;
+      }
+    }
+
+    public string User
+    {
+      // Under Windows authentication both User and Password return empty strings, whatever the
+      // boxes hold.
+      get => this.Integrated ? "" : this.textBoxUser.Text;
+      set => this.textBoxUser.Text = value;
+    }
+
+    public string Password
+    {
+      get => this.Integrated ? "" : this.textBoxPassword.Text;
+      // The setter ignores its value, so the password box is filled only by typing or through
+      // PasswordTextBox.
+      set {}
+    }
+
+    public DaltedorTextBox PasswordTextBox => this.textBoxPassword;
+
+    public void ClearPassword() => this.textBoxPassword.Text = string.Empty;
+
+    public string ErrorMessage
+    {
+      get => this.labelErrorMsg.Text;
+      set
+      {
+        this.labelErrorMsg.Text = value;
+        this.daltedorPanelError.Visible = !string.IsNullOrWhiteSpace(value);
+      }
+    }
+
+    public bool EnableDataChange
+    {
+      get => this.enableDataChange;
+      set
+      {
+        // Turning change tracking off also drops any change already recorded.
+        if (!value)
+          this.dataChanged = false;
+        this.enableDataChange = value;
+      }
+    }
+
+    private void _radioWindows_Click(object sender, EventArgs e)
+    {
+      this.dataChanged = true;
+      this.textBoxUser.Enabled = this.textBoxPassword.Enabled = false;
+    }
+
+    private void _radioWindows_KeyDown(object sender, KeyEventArgs e)
+    {
+      // Only Space and Enter select the option. The handler checks the radio itself because,
+      // unlike a click, a key press does not.
+      if (e.KeyCode != Keys.Space && e.KeyCode != Keys.Return)
+        return;
+      this.dataChanged = true;
+      this.textBoxUser.Enabled = this.textBoxPassword.Enabled = false;
+      this.radioWindows.Checked = true;
+    }
+
+    private void _radioSQL_Click(object sender, EventArgs e)
+    {
+      this.dataChanged = true;
+      this.textBoxUser.Enabled = this.textBoxPassword.Enabled = true;
+    }
+
+    private void _radioSQL_KeyDown(object sender, KeyEventArgs e)
+    {
+      if (e.KeyCode != Keys.Space && e.KeyCode != Keys.Return)
+        return;
+      this.dataChanged = true;
+      this.textBoxUser.Enabled = this.textBoxPassword.Enabled = true;
+      this.radioSQL.Checked = true;
+    }
+
+    private void ManagePasswordRepeat() => this.daltedorPanelRepeatPassword.Visible = this.showPasswordRepeat;
+
+    /// <summary>
+    /// Clears earlier errors and the message first, so every call reports only the current input.
+    /// With Windows authentication it always returns true.
+    /// </summary>
+    public bool Validate()
+    {
+      bool flag = true;
+      this.ErrorProvider.Clear();
+      this.ErrorMessage = "";
+      if (!this.Integrated)
+      {
+        if (string.IsNullOrEmpty(this.User.Trim()))
+        {
+          this.ErrorProvider.SetError((Control) this.textBoxUser, Lorvomex.Common.Resources.Resource.EmptyDBUserName);
+          flag = false;
+        }
+        // Texts are compared only when the repeat row is shown.
+        if (this.showPasswordRepeat && this.textBoxPassword.Text != this.textBoxPasswordRpt.Text)
+        {
+          this.ErrorProvider.SetError((Control) this.textBoxPasswordRpt, Lorvomex.Common.Resources.Resource.PasswordsAreNotEquals);
+          flag = false;
+        }
+        // Both boxes must pass the strength rule, so when the repeat row is hidden its box still
+        // counts. The rule is applied only when IsCloudDb and IsAccountCreator are both set.
+        if ((!this.ValidatePassword(this.textBoxPassword.Text) || !this.ValidatePassword(this.textBoxPasswordRpt.Text)) && this.IsCloudDb && this.IsAccountCreator)
+        {
+          this.ErrorProvider.SetError((Control) this.textBoxPassword, Lorvomex.Common.Resources.Resource.PasswordPolicyNotCorrect);
+          flag = false;
+        }
+      }
+      return flag;
+    }
+
+    /// <summary>
+    /// Needs at least 8 characters with at least one upper-case letter, one lower-case letter and
+    /// one digit. For example "Abcdefg1" passes, while "abcdefg1" and "Abcdefgh" fail. Characters
+    /// of any other kind are accepted but count toward none of the three.
+    /// </summary>
+    private bool ValidatePassword(string input)
+    {
+      if (string.IsNullOrEmpty(input) || input.Length < 8)
+        return false;
+      bool flag1 = false;
+      bool flag2 = false;
+      bool flag3 = false;
+      foreach (char c in input)
+      {
+        // The else-if chain tests each character against one class only, and a letter never also
+        // counts as a digit.
+        if (char.IsUpper(c))
+          flag1 = true;
+        else if (char.IsLower(c))
+          flag2 = true;
+        else if (char.IsDigit(c))
+          flag3 = true;
+      }
+      return flag1 && flag2 && flag3;
+    }
+
+    /// <summary>
+    /// Only the ParamName values "UserName" and "SAUser" mark the user box and add a warning. Every
+    /// other case, including a null exception, sets valid to true and returns an empty result.
+    /// </summary>
+    public IResult CheckErrorRefersToUserName(DALPluginParameterIncorrectException ex, out bool valid)
+    {
+      CResult result = new CResult(Lorvomex.Common.Resources.Resource.FRes_MSSQLPlugin_Validate);
+      if (ex != null && !string.IsNullOrWhiteSpace(ex.ParamName) && (ex.ParamName == "UserName" || ex.ParamName == "SAUser"))
+      {
+        this.ErrorProvider.SetError((Control) this.textBoxUser, Lorvomex.Common.Resources.Resource.WrongDBUserName);
+        result.Add((Exception) new ObjectValidationWarning(Lorvomex.Common.Resources.Resource.WrongDBUserName, ex.ParamName));
+        valid = false;
+      }
+      else
+        valid = true;
+      return (IResult) result;
+    }
+
+    /// <summary>
+    /// Typing marks the data as changed only while EnableDataChange is true.
+    /// </summary>
+    private void TextBoxChanged(object sender, EventArgs e) => this.dataChanged = this.enableDataChange;
+
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing && this.components != null)
+        this.components.Dispose();
+      base.Dispose(disposing);
+    }
+
+    private void InitializeComponent()
+    {
+      this.daltedorPanelLabelMain = new DaltedorPanel();
+      this.labelMain = new DaltedorLabel();
+      this.daltedorPanelAuthorization = new DaltedorPanel();
+      this.radioSQL = new DaltedorRadioButton();
+      this.radioWindows = new DaltedorRadioButton();
+      this.daltedorPanelLabelSQLAuth = new DaltedorPanel();
+      this.labelSQLAuth = new DaltedorLabel();
+      this.daltedorPanelUser = new DaltedorPanel();
+      this.textBoxUser = new DaltedorTextBox();
+      this.labelUser = new DaltedorLabel();
+      this.daltedorPanelPassword = new DaltedorPanel();
+      this.textBoxPassword = new DaltedorTextBox();
+      this.labelPassword = new DaltedorLabel();
+      this.daltedorPanelRepeatPassword = new DaltedorPanel();
+      this.labelPasswordRpt = new DaltedorLabel();
+      this.textBoxPasswordRpt = new DaltedorTextBox();
+      this.daltedorPanelError = new DaltedorPanel();
+      this.labelErrorMsg = new DaltedorLabel();
+      this.flowLayoutPanel = new DaltedorFlowLayoutPanel();
+      ((System.ComponentModel.ISupportInitialize) this.errorProvider).BeginInit();
+      ((System.ComponentModel.ISupportInitialize) this.daltedorPanelLabelMain).BeginInit();
+      ((Control) this.daltedorPanelLabelMain).SuspendLayout();
+      ((System.ComponentModel.ISupportInitialize) this.daltedorPanelAuthorization).BeginInit();
+      ((Control) this.daltedorPanelAuthorization).SuspendLayout();
+      this.radioSQL.Properties.BeginInit();
+      this.radioWindows.Properties.BeginInit();
+      ((System.ComponentModel.ISupportInitialize) this.daltedorPanelLabelSQLAuth).BeginInit();
+      ((Control) this.daltedorPanelLabelSQLAuth).SuspendLayout();
+      ((System.ComponentModel.ISupportInitialize) this.daltedorPanelUser).BeginInit();
+      ((Control) this.daltedorPanelUser).SuspendLayout();
+      this.textBoxUser.Properties.BeginInit();
+      ((System.ComponentModel.ISupportInitialize) this.daltedorPanelPassword).BeginInit();
+      ((Control) this.daltedorPanelPassword).SuspendLayout();
+      this.textBoxPassword.Properties.BeginInit();
+      ((System.ComponentModel.ISupportInitialize) this.daltedorPanelRepeatPassword).BeginInit();
+      ((Control) this.daltedorPanelRepeatPassword).SuspendLayout();
+      this.textBoxPasswordRpt.Properties.BeginInit();
+      ((System.ComponentModel.ISupportInitialize) this.daltedorPanelError).BeginInit();
+      ((Control) this.daltedorPanelError).SuspendLayout();
+      ((Control) this.flowLayoutPanel).SuspendLayout();
+      this.SuspendLayout();
+      ((Control) this.daltedorPanelLabelMain).AutoSize = true;
+      this.daltedorPanelLabelMain.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+      this.daltedorPanelLabelMain.BorderStyle = BorderStyles.NoBorder;
+      ((Control) this.daltedorPanelLabelMain).Controls.Add((Control) this.labelMain);
+      ((Control) this.daltedorPanelLabelMain).Location = new Point(3, 3);
+      ((Control) this.daltedorPanelLabelMain).Name = "daltedorPanelLabelMain";
+      ((Control) this.daltedorPanelLabelMain).Size = new Size(191, 31);
+      ((Control) this.daltedorPanelLabelMain).TabIndex = 28;
+      this.daltedorPanelLabelMain.UseDisabledStatePainter = false;
+      this.labelMain.Appearance.TextOptions.HAlignment = HorzAlignment.Near;
+      this.labelMain.Appearance.TextOptions.VAlignment = VertAlignment.Top;
+      ((Control) this.labelMain).Location = new Point(3, 3);
+      ((Control) this.labelMain).Name = "labelMain";
+      ((Control) this.labelMain).Padding = new Padding(0, 6, 0, 6);
+      ((Control) this.labelMain).Size = new Size(185, 25);
+      ((Control) this.labelMain).TabIndex = 10;
+      ((Control) this.labelMain).Text = "Parametry logowania użytkownika SQL";
+      this.labelMain.TextAlign = ContentAlignment.TopLeft;
+      ((Control) this.daltedorPanelAuthorization).AutoSize = true;
+      this.daltedorPanelAuthorization.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+      this.daltedorPanelAuthorization.BorderStyle = BorderStyles.NoBorder;
+      ((Control) this.daltedorPanelAuthorization).Controls.Add((Control) this.radioSQL);
+      ((Control) this.daltedorPanelAuthorization).Controls.Add((Control) this.radioWindows);
+      ((Control) this.daltedorPanelAuthorization).Location = new Point(3, 77);
+      ((Control) this.daltedorPanelAuthorization).MaximumSize = new Size(0, 54);
+      ((Control) this.daltedorPanelAuthorization).MinimumSize = new Size(0, 54);
+      ((Control) this.daltedorPanelAuthorization).Name = "daltedorPanelAuthorization";
+      ((Control) this.daltedorPanelAuthorization).Size = new Size(188, 54);
+      ((Control) this.daltedorPanelAuthorization).TabIndex = 29;
+      this.daltedorPanelAuthorization.UseDisabledStatePainter = false;
+      ((Control) this.radioSQL).Cursor = Cursors.Default;
+      this.radioSQL.EditValue = (object) true;
+      ((Control) this.radioSQL).Location = new Point(12, 27);
+      ((Control) this.radioSQL).Name = "radioSQL";
+      this.radioSQL.Properties.Caption = "Uwierzytelnianie SQL";
+      ((Control) this.radioSQL).Size = new Size(173, 19);
+      ((Control) this.radioSQL).TabIndex = 12;
+      ((Control) this.radioSQL).Click += new EventHandler(this._radioSQL_Click);
+      ((Control) this.radioSQL).KeyDown += new KeyEventHandler(this._radioSQL_KeyDown);
+      ((Control) this.radioWindows).Cursor = Cursors.Default;
+      ((Control) this.radioWindows).Location = new Point(12, 6);
+      ((Control) this.radioWindows).Name = "radioWindows";
+      this.radioWindows.Properties.Caption = "Uwierzytelnianie Windows";
+      ((Control) this.radioWindows).Size = new Size(173, 19);
+      ((Control) this.radioWindows).TabIndex = 11;
+      ((Control) this.radioWindows).Click += new EventHandler(this._radioWindows_Click);
+      ((Control) this.radioWindows).KeyDown += new KeyEventHandler(this._radioWindows_KeyDown);
+      ((Control) this.daltedorPanelLabelSQLAuth).AutoSize = true;
+      this.daltedorPanelLabelSQLAuth.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+      this.daltedorPanelLabelSQLAuth.BorderStyle = BorderStyles.NoBorder;
+      ((Control) this.daltedorPanelLabelSQLAuth).Controls.Add((Control) this.labelSQLAuth);
+      ((Control) this.daltedorPanelLabelSQLAuth).Location = new Point(3, 40);
+      ((Control) this.daltedorPanelLabelSQLAuth).Name = "daltedorPanelLabelSQLAuth";
+      ((Control) this.daltedorPanelLabelSQLAuth).Size = new Size(125, 31);
+      ((Control) this.daltedorPanelLabelSQLAuth).TabIndex = 27;
+      this.daltedorPanelLabelSQLAuth.UseDisabledStatePainter = false;
+      this.labelSQLAuth.Appearance.TextOptions.HAlignment = HorzAlignment.Near;
+      this.labelSQLAuth.Appearance.TextOptions.VAlignment = VertAlignment.Top;
+      ((Control) this.labelSQLAuth).Location = new Point(12, 9);
+      ((Control) this.labelSQLAuth).Margin = new Padding(9);
+      ((Control) this.labelSQLAuth).Name = "labelSQLAuth";
+      ((Control) this.labelSQLAuth).Size = new Size(104, 13);
+      ((Control) this.labelSQLAuth).TabIndex = 20;
+      ((Control) this.labelSQLAuth).Text = "Uwierzytelnianie SQL:";
+      this.labelSQLAuth.TextAlign = ContentAlignment.TopLeft;
+      ((Control) this.daltedorPanelUser).AutoSize = true;
+      this.daltedorPanelUser.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+      this.daltedorPanelUser.BorderStyle = BorderStyles.NoBorder;
+      ((Control) this.daltedorPanelUser).Controls.Add((Control) this.textBoxUser);
+      ((Control) this.daltedorPanelUser).Controls.Add((Control) this.labelUser);
+      ((Control) this.daltedorPanelUser).Location = new Point(3, 137);
+      ((Control) this.daltedorPanelUser).Name = "daltedorPanelUser";
+      ((Control) this.daltedorPanelUser).Size = new Size(340, 27);
+      ((Control) this.daltedorPanelUser).TabIndex = 30;
+      this.daltedorPanelUser.UseDisabledStatePainter = false;
+      ((Control) this.textBoxUser).Location = new Point(118, 4);
+      ((Control) this.textBoxUser).Margin = new Padding(3, 3, 30, 3);
+      this.textBoxUser.MaxLength = 0;
+      ((Control) this.textBoxUser).Name = "textBoxUser";
+      this.textBoxUser.PasswordChar = char.MinValue;
+      this.textBoxUser.Properties.Appearance.Options.UseTextOptions = true;
+      this.textBoxUser.Properties.Appearance.TextOptions.HAlignment = HorzAlignment.Near;
+      this.textBoxUser.Properties.BorderStyle = BorderStyles.Simple;
+      ((Control) this.textBoxUser).Size = new Size(192, 20);
+      ((Control) this.textBoxUser).TabIndex = 13;
+      this.textBoxUser.TextAlign = HorizontalAlignment.Left;
+      this.textBoxUser.UseSystemPasswordChar = false;
+      this.labelUser.Appearance.TextOptions.HAlignment = HorzAlignment.Far;
+      this.labelUser.Appearance.TextOptions.VAlignment = VertAlignment.Top;
+      ((Control) this.labelUser).Location = new Point(54, 7);
+      ((Control) this.labelUser).Name = "labelUser";
+      ((Control) this.labelUser).Size = new Size(58, 13);
+      ((Control) this.labelUser).TabIndex = 14;
+      ((Control) this.labelUser).Text = "Użytkownik:";
+      this.labelUser.TextAlign = ContentAlignment.TopRight;
+      ((Control) this.daltedorPanelPassword).AutoSize = true;
+      this.daltedorPanelPassword.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+      this.daltedorPanelPassword.BorderStyle = BorderStyles.NoBorder;
+      ((Control) this.daltedorPanelPassword).Controls.Add((Control) this.textBoxPassword);
+      ((Control) this.daltedorPanelPassword).Controls.Add((Control) this.labelPassword);
+      ((Control) this.daltedorPanelPassword).Location = new Point(3, 170);
+      ((Control) this.daltedorPanelPassword).Name = "daltedorPanelPassword";
+      ((Control) this.daltedorPanelPassword).Size = new Size(340, 27);
+      ((Control) this.daltedorPanelPassword).TabIndex = 31;
+      this.daltedorPanelPassword.UseDisabledStatePainter = false;
+      ((Control) this.textBoxPassword).Location = new Point(118, 4);
+      ((Control) this.textBoxPassword).Margin = new Padding(3, 3, 30, 3);
+      this.textBoxPassword.MaxLength = 0;
+      ((Control) this.textBoxPassword).Name = "textBoxPassword";
+      this.textBoxPassword.PasswordChar = '*';
+      this.textBoxPassword.Properties.Appearance.Options.UseTextOptions = true;
+      this.textBoxPassword.Properties.Appearance.TextOptions.HAlignment = HorzAlignment.Near;
+      this.textBoxPassword.Properties.BorderStyle = BorderStyles.Simple;
+      this.textBoxPassword.Properties.PasswordChar = '*';
+      ((Control) this.textBoxPassword).Size = new Size(192, 20);
+      ((Control) this.textBoxPassword).TabIndex = 15;
+      this.textBoxPassword.TextAlign = HorizontalAlignment.Left;
+      this.textBoxPassword.UseSystemPasswordChar = false;
+      this.labelPassword.Appearance.TextOptions.HAlignment = HorzAlignment.Far;
+      this.labelPassword.Appearance.TextOptions.VAlignment = VertAlignment.Top;
+      ((Control) this.labelPassword).Location = new Point(81, 7);
+      ((Control) this.labelPassword).Name = "labelPassword";
+      ((Control) this.labelPassword).Size = new Size(31, 13);
+      ((Control) this.labelPassword).TabIndex = 16;
+      ((Control) this.labelPassword).Text = "Hasło:";
+      this.labelPassword.TextAlign = ContentAlignment.TopRight;
+      ((Control) this.daltedorPanelRepeatPassword).AutoSize = true;
+      this.daltedorPanelRepeatPassword.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+      this.daltedorPanelRepeatPassword.BorderStyle = BorderStyles.NoBorder;
+      ((Control) this.daltedorPanelRepeatPassword).Controls.Add((Control) this.labelPasswordRpt);
+      ((Control) this.daltedorPanelRepeatPassword).Controls.Add((Control) this.textBoxPasswordRpt);
+      ((Control) this.daltedorPanelRepeatPassword).Location = new Point(3, 203);
+      ((Control) this.daltedorPanelRepeatPassword).MaximumSize = new Size(0, 27);
+      ((Control) this.daltedorPanelRepeatPassword).MinimumSize = new Size(0, 27);
+      ((Control) this.daltedorPanelRepeatPassword).Name = "daltedorPanelRepeatPassword";
+      ((Control) this.daltedorPanelRepeatPassword).Size = new Size(340, 27);
+      ((Control) this.daltedorPanelRepeatPassword).TabIndex = 32;
+      this.daltedorPanelRepeatPassword.UseDisabledStatePainter = false;
+      this.labelPasswordRpt.Appearance.TextOptions.HAlignment = HorzAlignment.Far;
+      this.labelPasswordRpt.Appearance.TextOptions.VAlignment = VertAlignment.Top;
+      ((Control) this.labelPasswordRpt).Location = new Point(40, 7);
+      ((Control) this.labelPasswordRpt).Name = "labelPasswordRpt";
+      ((Control) this.labelPasswordRpt).Size = new Size(72, 13);
+      ((Control) this.labelPasswordRpt).TabIndex = 18;
+      ((Control) this.labelPasswordRpt).Text = "Powtórz hasło:";
+      this.labelPasswordRpt.TextAlign = ContentAlignment.TopRight;
+      ((Control) this.textBoxPasswordRpt).Location = new Point(118, 4);
+      ((Control) this.textBoxPasswordRpt).Margin = new Padding(3, 3, 30, 3);
+      this.textBoxPasswordRpt.MaxLength = 0;
+      ((Control) this.textBoxPasswordRpt).Name = "textBoxPasswordRpt";
+      this.textBoxPasswordRpt.PasswordChar = '*';
+      this.textBoxPasswordRpt.Properties.Appearance.Options.UseTextOptions = true;
+      this.textBoxPasswordRpt.Properties.Appearance.TextOptions.HAlignment = HorzAlignment.Near;
+      this.textBoxPasswordRpt.Properties.BorderStyle = BorderStyles.Simple;
+      this.textBoxPasswordRpt.Properties.PasswordChar = '*';
+      ((Control) this.textBoxPasswordRpt).Size = new Size(192, 20);
+      ((Control) this.textBoxPasswordRpt).TabIndex = 17;
+      this.textBoxPasswordRpt.TextAlign = HorizontalAlignment.Left;
+      this.textBoxPasswordRpt.UseSystemPasswordChar = false;
+      ((Control) this.daltedorPanelError).AutoSize = true;
+      this.daltedorPanelError.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+      this.daltedorPanelError.BorderStyle = BorderStyles.NoBorder;
+      ((Control) this.daltedorPanelError).Controls.Add((Control) this.labelErrorMsg);
+      ((Control) this.daltedorPanelError).Location = new Point(3, 236);
+      ((Control) this.daltedorPanelError).Name = "daltedorPanelError";
+      ((Control) this.daltedorPanelError).Size = new Size(90, 31);
+      ((Control) this.daltedorPanelError).TabIndex = 33;
+      this.daltedorPanelError.UseDisabledStatePainter = false;
+      this.labelErrorMsg.Appearance.ForeColor = Color.Red;
+      this.labelErrorMsg.Appearance.TextOptions.HAlignment = HorzAlignment.Near;
+      this.labelErrorMsg.Appearance.TextOptions.VAlignment = VertAlignment.Top;
+      ((Control) this.labelErrorMsg).Location = new Point(12, 9);
+      ((Control) this.labelErrorMsg).Margin = new Padding(9);
+      ((Control) this.labelErrorMsg).Name = "labelErrorMsg";
+      ((Control) this.labelErrorMsg).Size = new Size(69, 13);
+      ((Control) this.labelErrorMsg).TabIndex = 19;
+      ((Control) this.labelErrorMsg).Text = "Error message";
+      this.labelErrorMsg.TextAlign = ContentAlignment.TopLeft;
+      ((Control) this.flowLayoutPanel).AutoSize = true;
+      this.flowLayoutPanel.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+      ((Control) this.flowLayoutPanel).Controls.Add((Control) this.daltedorPanelLabelMain);
+      ((Control) this.flowLayoutPanel).Controls.Add((Control) this.daltedorPanelLabelSQLAuth);
+      ((Control) this.flowLayoutPanel).Controls.Add((Control) this.daltedorPanelAuthorization);
+      ((Control) this.flowLayoutPanel).Controls.Add((Control) this.daltedorPanelUser);
+      ((Control) this.flowLayoutPanel).Controls.Add((Control) this.daltedorPanelPassword);
+      ((Control) this.flowLayoutPanel).Controls.Add((Control) this.daltedorPanelRepeatPassword);
+      ((Control) this.flowLayoutPanel).Controls.Add((Control) this.daltedorPanelError);
+      this.flowLayoutPanel.FlowDirection = FlowDirection.TopDown;
+      ((Control) this.flowLayoutPanel).Location = new Point(0, 0);
+      ((Control) this.flowLayoutPanel).Name = "flowLayoutPanel";
+      ((Control) this.flowLayoutPanel).Size = new Size(346, 270);
+      ((Control) this.flowLayoutPanel).TabIndex = 35;
+      this.AutoScaleDimensions = new SizeF(6f, 13f);
+      this.AutoSize = true;
+      this.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+      this.Controls.Add((Control) this.flowLayoutPanel);
+      this.Margin = new Padding(0);
+      this.MinimumSize = new Size(100, 100);
+      this.Name = "DBUserCtrl";
+      this.Size = new Size(349, 273);
+      this.Controls.SetChildIndex((Control) this.flowLayoutPanel, 0);
+      ((System.ComponentModel.ISupportInitialize) this.errorProvider).EndInit();
+      ((System.ComponentModel.ISupportInitialize) this.daltedorPanelLabelMain).EndInit();
+      ((Control) this.daltedorPanelLabelMain).ResumeLayout(false);
+      ((Control) this.daltedorPanelLabelMain).PerformLayout();
+      ((System.ComponentModel.ISupportInitialize) this.daltedorPanelAuthorization).EndInit();
+      ((Control) this.daltedorPanelAuthorization).ResumeLayout(false);
+      this.radioSQL.Properties.EndInit();
+      this.radioWindows.Properties.EndInit();
+      ((System.ComponentModel.ISupportInitialize) this.daltedorPanelLabelSQLAuth).EndInit();
+      ((Control) this.daltedorPanelLabelSQLAuth).ResumeLayout(false);
+      ((Control) this.daltedorPanelLabelSQLAuth).PerformLayout();
+      ((System.ComponentModel.ISupportInitialize) this.daltedorPanelUser).EndInit();
+      ((Control) this.daltedorPanelUser).ResumeLayout(false);
+      ((Control) this.daltedorPanelUser).PerformLayout();
+      this.textBoxUser.Properties.EndInit();
+      ((System.ComponentModel.ISupportInitialize) this.daltedorPanelPassword).EndInit();
+      ((Control) this.daltedorPanelPassword).ResumeLayout(false);
+      ((Control) this.daltedorPanelPassword).PerformLayout();
+      this.textBoxPassword.Properties.EndInit();
+      ((System.ComponentModel.ISupportInitialize) this.daltedorPanelRepeatPassword).EndInit();
+      ((Control) this.daltedorPanelRepeatPassword).ResumeLayout(false);
+      ((Control) this.daltedorPanelRepeatPassword).PerformLayout();
+      this.textBoxPasswordRpt.Properties.EndInit();
+      ((System.ComponentModel.ISupportInitialize) this.daltedorPanelError).EndInit();
+      ((Control) this.daltedorPanelError).ResumeLayout(false);
+      ((Control) this.daltedorPanelError).PerformLayout();
+      ((Control) this.flowLayoutPanel).ResumeLayout(false);
+      ((Control) this.flowLayoutPanel).PerformLayout();
+      this.ResumeLayout(false);
+      this.PerformLayout();
+    }
+  }
+}

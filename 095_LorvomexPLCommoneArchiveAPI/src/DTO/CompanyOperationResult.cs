@@ -1,0 +1,17 @@
+using System;
+using Lorvomex.PL.Common.eArchive.DTO;
+
+namespace Lorvomex.PL.Common.eArchive.API.DTO
+{
+    /// <summary>
+    /// Public fields. Id stays Guid.Empty and Status its zero value until set.
+    /// </summary>
+    public class CompanyOperationResult
+    {
+
+        public Guid Id;
+        public string Name;
+        public string NIP;
+        public TenantStatus Status;
+    }
+}

@@ -1,0 +1,21 @@
+using Lorvomex.PL.Common.eArchive.DTO;
+
+namespace Lorvomex.PL.Common.eArchive.API.Extensions
+{
+    public static class LorvomexSystemEnumTypeExtension
+    {
+        public static LorvomexSystemEnumType ConvertAppModuleCodeToLorvomexSystemEnumType(string moduleCode)
+        {
+            // Matching is case-sensitive. Any other code, including null, gives Unknown.
+            switch (moduleCode)
+            {
+                case "HMF":
+                    return LorvomexSystemEnumType.HRM;
+                case "FKF":
+                    return LorvomexSystemEnumType.Finances;
+                default:
+                    return LorvomexSystemEnumType.Unknown;
+            }
+        }
+    }
+}

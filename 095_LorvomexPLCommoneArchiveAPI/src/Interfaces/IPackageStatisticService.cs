@@ -1,0 +1,12 @@
+using System.Threading.Tasks;
+
+namespace Lorvomex.PL.Common.eArchive.API.Interfaces
+{
+    public interface IPackageStatisticService
+    {
+        /// <summary>
+        /// Either count may be null when the statistic is unavailable.
+        /// </summary>
+        Task<(int? sendCount, int? generatedCount)> GetPackageInvoiceStatisticAsync();
+    }
+}

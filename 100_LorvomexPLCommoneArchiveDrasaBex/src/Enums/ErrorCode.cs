@@ -1,0 +1,13 @@
+namespace Lorvomex.PL.Common.eArchive.DrasaBex.Enums
+{
+    /// <summary>
+    /// Member names are used through ToString as error keys and codes, so renaming one changes the
+    /// matched text.
+    /// </summary>
+    internal enum ErrorCode
+    {
+        UNAUTHORIZED,
+        EMPTY_RESPONSE,
+        authorization
+    }
+}
