@@ -5,7 +5,6 @@ using System.Data;
 using System.Data.Common;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Application;
-using Config = Lorvomex.Common.DAL.Config;
 
 
 namespace Lorvomex.Common.DAL

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Application;
-using Config = Lorvomex.Common.DAL.Config;
 using System.Runtime.Serialization;
 
 namespace Lorvomex.Common.DAL

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Application;
-using Config = Lorvomex.Common.DAL.Config;
 
 
 namespace Lorvomex.Common.DAL

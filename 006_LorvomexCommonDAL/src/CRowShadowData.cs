@@ -13,14 +13,6 @@ namespace Lorvomex.Common.DAL
     /// <summary>
     ///     Komparator shadowRowow
     /// </summary>
-    [ComVisible(false)]
-    public interface IRowShadowData : IComparable<DataRow>
-    {
-    }
-
-    /// <summary>
-    ///     Komparator shadowRowow
-    /// </summary>
     [Serializable]
     public sealed class CRowShadowData : IRowShadowData
     {

@@ -6,5 +6,4 @@ using Lorvomex.Common.Defs;
 namespace Lorvomex.Common.DAL
 {
    public delegate IResult DALConfigurationRequiredEventHandler(DALConfigurationRequiredEventArgs args);
-   public delegate void DALResultHandler(IDALResult r);
 }

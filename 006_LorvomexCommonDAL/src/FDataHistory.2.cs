@@ -635,28 +635,6 @@ namespace Lorvomex.Common.DAL
             return result;
         }
         #region PutToHistory implementation
-        private class PutRowToHistoryDetails
-        {
-            public PutRowToHistoryDetails(ModificationType mType,
-                IIdentifier uId, string cl, string host, string server,
-                bool replication, Guid replicationId)
-            {
-                this.ModificationType = mType;
-                this.ModifiedBy = uId;
-                this.Client = cl;
-                this.Host = host;
-                this.Server = server;
-                this.InReplicationProcess = replication;
-                this.ReplicationId = replicationId;
-            }
-            public ModificationType ModificationType { get; set; }
-            public IIdentifier ModifiedBy { get; set; }
-            public string Client { get; set; }
-            public string Host { get; set; }
-            public string Server { get; set; }
-            public Guid ReplicationId { get; set; }
-            public bool InReplicationProcess { get; set; }
-        }
         private static PutRowToHistoryDetails PrepareRowDetails()
         {
             IIdentifier uId = CurrentLoginData.UserId;

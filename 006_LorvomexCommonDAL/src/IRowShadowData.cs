@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Runtime.InteropServices;
 
 namespace Lorvomex.Common.DAL
 {
     /// <summary>
     /// Snapshot of the row values from the database, used to compare against a DataRow.
     /// </summary>
+    [ComVisible(false)]
     public interface IRowShadowData : IComparable<DataRow>
     {
         //Use column.ColumnName or column.Caption to retrieve value
