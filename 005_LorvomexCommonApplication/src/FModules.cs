@@ -573,7 +573,7 @@ namespace Lorvomex.Common.Application
 			if (loadResult.Error && !moduleToLoad.Required)
 			{
 				result.Add(new FModulesWarning(Resource.CannotLoadOptionalModule, _ModuleToLoadName(moduleToLoad)));
-				FTrace.TraceEvent(EVRIVIKTraceEventType.WARNING, "Modules.Load", EVRIVIKUtility.FormatString(Resource.CannotLoadOptionalModule, _ModuleToLoadName(moduleToLoad)), loadResult);
+				FTrace.TraceEvent(EVRIVIKTraceEventType.Warning, "Modules.Load", EVRIVIKUtility.FormatString(Resource.CannotLoadOptionalModule, _ModuleToLoadName(moduleToLoad)), loadResult);
 			}
 			else
 			{
@@ -670,18 +670,20 @@ namespace Lorvomex.Common.Application
 			}
 
 			// Stable topological sort: the load order decides among independent modules.
+			List<CLoadedModule> sorted = new List<CLoadedModule>();
 			List<CLoadedModule> remaining = modules.ToList();
 			while (remaining.Count > 0)
 			{
-				CLoadedModule next = remaining.FirstOrDefault(m => before[m].All(b => ordered.Contains(b)));
+				CLoadedModule next = remaining.FirstOrDefault(m => before[m].All(b => sorted.Contains(b)));
 				if (next == null)
 				{
 					result.Add(new FModulesCircularReferenceException(remaining.Select(m => m.Module).ToList()));
 					return false;
 				}
-				ordered.Add(next);
+				sorted.Add(next);
 				remaining.Remove(next);
 			}
+			ordered = sorted;
 			return true;
 		}
 
@@ -1011,7 +1013,7 @@ namespace Lorvomex.Common.Application
 			}
 			catch (Exception ex)
 			{
-				FTrace.TraceEvent(EVRIVIKTraceEventType.WARNING, "Modules.Configuration", ex.Message, ex);
+				FTrace.TraceEvent(EVRIVIKTraceEventType.Warning, "Modules.Configuration", ex.Message, ex);
 				return null;
 			}
 		}

@@ -30,7 +30,7 @@ namespace Lorvomex.Common.Application
         /// The default session id embeds a fresh Guid, so each instance opens a distinct session.
         /// </summary>
         public SecondCommonSessionModule()
-            : this(EVRIVIKUtility.FormatString("SecondCommonSessionModule_Session_{0}", Guid.NewGuid()))
+            : this(EVRIVIKUtility.FormatString("SecondCommonSessionModule_Session_{0}", System.Guid.NewGuid()))
         {
         }
 

@@ -208,7 +208,7 @@ namespace Lorvomex.Common.DAL
 		public CDALRequest(String command, DataTable dataTable, ICollection<ICondition> conditions, ICollection<IOrderedCol> orderedCols, ICollection<IAggregate> aggregates, ICollection<DALParameter> parameters, ResultSetModifiers resultModifiers)
 			: this(command, dataTable, null, conditions, orderedCols, aggregates, parameters, resultModifiers) { }
 
-		public CDALRequest(String command, DataTable dataTable, ICollection<IResultColumn> resultColumns, ICollection<ICondition> conditions, ICollection<IOrderedCol> orderedCols, ICollection<IAggregate> aggregates, ICollection<DALParameter> parameters, Lorvomex.Common.Defs.ResultSetModifiers resultModifiers)
+		public CDALRequest(String command, DataTable dataTable, ICollection<IResultColumn> resultColumns, ICollection<ICondition> conditions, ICollection<IOrderedCol> orderedCols, ICollection<IAggregate> aggregates, ICollection<DALParameter> parameters, ResultSetModifiers resultModifiers)
 			: this(command, dataTable, null, resultColumns, null, conditions, orderedCols, aggregates, null, parameters, resultModifiers) { }
 
 		/// <summary>

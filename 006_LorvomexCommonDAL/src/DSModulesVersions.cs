@@ -161,11 +161,7 @@ namespace Lorvomex.Common.DAL
             }
 
             internal void InitVars()
-    {
-internal void InitVars()
-    {
-internal void InitVars()
-    {
+            {
                 this.columnId = this.Columns["Id"];
                 this.columnGuid = this.Columns["Guid"];
                 this.columnCode = this.Columns["Code"];
@@ -180,11 +176,7 @@ internal void InitVars()
             }
 
             private void InitClass()
-    {
-private void InitClass()
-    {
-private void InitClass()
-    {
+            {
                 this.columnId = new DataColumn("Id", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnId);
                 this.columnGuid = new DataColumn("Guid", typeof(Guid), null, MappingType.Element);

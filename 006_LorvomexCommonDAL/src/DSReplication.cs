@@ -236,11 +236,7 @@ namespace Lorvomex.Common.DAL
             }
 
             internal void InitVars()
-    {
-internal void InitVars()
-    {
-internal void InitVars()
-    {
+            {
                 this.columnId = this.Columns["Id"];
                 this.columnGuid = this.Columns["Guid"];
                 this.columnReplicationProcessId = this.Columns["ReplicationProcessId"];
@@ -263,11 +259,7 @@ internal void InitVars()
             }
 
             private void InitClass()
-    {
-private void InitClass()
-    {
-private void InitClass()
-    {
+            {
                 this.columnId = new DataColumn("Id", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnId);
                 this.columnGuid = new DataColumn("Guid", typeof(Guid), null, MappingType.Element);
@@ -780,11 +772,7 @@ private void InitClass()
             }
 
             internal void InitVars()
-    {
-internal void InitVars()
-    {
-internal void InitVars()
-    {
+            {
                 this.columnId = this.Columns["Id"];
                 this.columnGuid = this.Columns["Guid"];
                 this.columnReplicationInfoId = this.Columns["ReplicationInfoId"];
@@ -799,11 +787,7 @@ internal void InitVars()
             }
 
             private void InitClass()
-    {
-private void InitClass()
-    {
-private void InitClass()
-    {
+            {
                 this.columnId = new DataColumn("Id", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnId);
                 this.columnGuid = new DataColumn("Guid", typeof(Guid), null, MappingType.Element);
@@ -1122,11 +1106,7 @@ private void InitClass()
             }
 
             internal void InitVars()
-    {
-internal void InitVars()
-    {
-internal void InitVars()
-    {
+            {
                 this.columnId = this.Columns["Id"];
                 this.columnReplicationInfoId = this.Columns["ReplicationInfoId"];
                 this.columnTabela = this.Columns["Tabela"];
@@ -1134,11 +1114,7 @@ internal void InitVars()
             }
 
             private void InitClass()
-    {
-private void InitClass()
-    {
-private void InitClass()
-    {
+            {
                 this.columnId = new DataColumn("Id", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnId);
                 this.columnReplicationInfoId = new DataColumn("ReplicationInfoId", typeof(Guid), null, MappingType.Element);
@@ -1313,21 +1289,13 @@ private void InitClass()
             }
 
             internal void InitVars()
-    {
-internal void InitVars()
-    {
-internal void InitVars()
-    {
+            {
                 this.columnId = this.Columns["Id"];
                 this.columnGuid = this.Columns["Guid"];
             }
 
             private void InitClass()
-    {
-private void InitClass()
-    {
-private void InitClass()
-    {
+            {
                 this.columnId = new DataColumn("Id", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnId);
                 this.columnGuid = new DataColumn("Guid", typeof(Guid), null, MappingType.Element);

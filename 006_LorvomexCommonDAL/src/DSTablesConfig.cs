@@ -137,11 +137,7 @@ namespace Lorvomex.Common.DAL
             }
 
             internal void InitVars()
-    {
-internal void InitVars()
-    {
-internal void InitVars()
-    {
+            {
                 this.columnGuid = this.Columns["Guid"];
                 this.columnCommonVersion = this.Columns["CommonVersion"];
                 this.columnServiceVersion = this.Columns["ServiceVersion"];
@@ -152,11 +148,7 @@ internal void InitVars()
             }
 
             private void InitClass()
-    {
-private void InitClass()
-    {
-private void InitClass()
-    {
+            {
                 this.columnGuid = new DataColumn("Guid", typeof(Guid), null, MappingType.Element);
                 this.Columns.Add(this.columnGuid);
                 this.columnCommonVersion = new DataColumn("CommonVersion", typeof(string), null, MappingType.Element);

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Runtime.Serialization;
 using Lorvomex.Common.Defs;
+using Lorvomex.Common.DAL.Validation;
 
 namespace Lorvomex.Common.DAL {
     /// <summary>

@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 using System.Threading;
+using Lorvomex.Common.Defs;
 
 namespace Lorvomex.Common.DAL
 {

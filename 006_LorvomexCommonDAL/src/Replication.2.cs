@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 using System.Text;
+using Lorvomex.Common.Defs;
 
 namespace Lorvomex.Common.DAL
 {

@@ -155,11 +155,7 @@ namespace Lorvomex.Common.Services.Notifications
             }
 
             internal void InitVars()
-    {
-internal void InitVars()
-    {
-internal void InitVars()
-    {
+            {
                 this.columnId = this.Columns["Id"];
                 this.columnGuid = this.Columns["Guid"];
                 this.columnContext = this.Columns["Context"];
@@ -173,11 +169,7 @@ internal void InitVars()
             }
 
             private void InitClass()
-    {
-private void InitClass()
-    {
-private void InitClass()
-    {
+            {
                 this.columnId = new DataColumn("Id", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnId);
                 this.columnGuid = new DataColumn("Guid", typeof(Guid), null, MappingType.Element);

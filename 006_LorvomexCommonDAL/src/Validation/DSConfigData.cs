@@ -113,22 +113,14 @@ namespace Lorvomex.Common.DAL.Validation
             }
 
             internal void InitVars()
-    {
-internal void InitVars()
-    {
-internal void InitVars()
-    {
+            {
                 this.columnGuid = this.Columns["Guid"];
                 this.columnName = this.Columns["Name"];
                 this.columnBinaryData = this.Columns["BinaryData"];
             }
 
             private void InitClass()
-    {
-private void InitClass()
-    {
-private void InitClass()
-    {
+            {
                 this.columnGuid = new DataColumn("Guid", typeof(Guid), null, MappingType.Element);
                 this.Columns.Add(this.columnGuid);
                 this.columnName = new DataColumn("Name", typeof(string), null, MappingType.Element);
