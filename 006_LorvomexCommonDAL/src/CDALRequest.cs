@@ -20,7 +20,7 @@ namespace Lorvomex.Common.DAL
 	///		Class containing everynecessary information about the type of query, what columns of tables 
 	/// should be chosen, what conditions should 
 	/// </summary>
-	public class CDALRequest : IDALRequest
+	public partial class CDALRequest : IDALRequest
 	{
 		/// <summary>
 		/// Decides whether two tables count as the same when merging joins.
@@ -76,7 +76,7 @@ namespace Lorvomex.Common.DAL
 			m_SelectItem = new SortedDictionary<string, List<IResultColumn>>();
 			m_Fk = new List<IJoinCriteria>();
 			m_Params = new DALParameterCollection();
-			m_resultModifier = Defs.ResultSetModifiers.None;
+			m_resultModifier = ResultSetModifiers.None;
 			m_TableAliasName = new Dictionary<DataTable, string>();
 			m_TableNameAliasName = new SortedDictionary<string, string>();
 			m_CloneTable = new Dictionary<DataTable, DataTable>();
@@ -132,13 +132,13 @@ namespace Lorvomex.Common.DAL
 		///   Returns a DAL request for given command and holding a dataset definition.
 		/// </summary>
 		public CDALRequest(String command, DataSet dataset, params DALParameter[] parameters)
-			: this(command, null, dataset, null, null, null, null, null, parameters, Lorvomex.Common.Defs.ResultSetModifiers.None) { }
+			: this(command, null, dataset, null, null, null, null, null, parameters, ResultSetModifiers.None) { }
 
 		/// <summary>
 		///   Returns a DAL request (SELECT) for the given data table and conditions.
 		/// </summary>
 		public CDALRequest(DataTable dataTable, params ICondition[] conditions)
-			: this(dataTable, conditions, null, null, null, Lorvomex.Common.Defs.ResultSetModifiers.None) { }
+			: this(dataTable, conditions, null, null, null, ResultSetModifiers.None) { }
 
 		public CDALRequest(DataTable dataTable, ResultSetModifiers resultModifiers, params ICondition[] conditions)
 			: this(dataTable, conditions, null, null, null, resultModifiers) { }
@@ -194,7 +194,7 @@ namespace Lorvomex.Common.DAL
 		///   Returns a DAL request for given command, holding a data table definition provided with the specified parameters.
 		/// </summary>
 		public CDALRequest(String command, DataTable dataTable, params DALParameter[] parameters)
-			: this(command, dataTable, null, null, null, parameters, Lorvomex.Common.Defs.ResultSetModifiers.None) { }
+			: this(command, dataTable, null, null, null, parameters, ResultSetModifiers.None) { }
 
 		/// <summary>
 		///   Returns a DAL request for the given command, data table and conditions.

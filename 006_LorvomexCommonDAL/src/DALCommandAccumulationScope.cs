@@ -194,7 +194,7 @@ namespace Lorvomex.Common.DAL
             // Becomes the current scope when none exists or when Create is asked. Otherwise it
             // joins the existing scope and only mirrors its UpdateRows; the joined scope writes
             // the value back on Dispose.
-            if (m_ThreadData.m_CurrentScope == null || scopeOption == DALCommandAccumulationScopeOption.Create)
+            if (m_ThreadData.m_CurrentScope == null || scopeOption == DALCommandAccumulationScopeOption.New)
             {
                 m_PreviousScope = m_ThreadData.m_CurrentScope;
                 m_ThreadData.m_CurrentScope = this;

@@ -769,7 +769,7 @@ System.Runtime.Serialization.StreamingContext context)
     /// </summary>
     [SuppressMessage("Microsoft.Usage", "CA2240:ImplementISerializableCorrectly")] 
     [Serializable]
-    public class DALPluginParameterIncorrectException : DALException
+    public partial class DALPluginParameterIncorrectException : DALException
     {
         private string m_ParamName;
 

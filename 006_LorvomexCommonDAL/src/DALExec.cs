@@ -116,12 +116,12 @@ namespace Lorvomex.Common.DAL
 					// handled-but-failing attempts in a row reach the limit check below.
 					res = new CDALResult(ExecProxyCmd(req, plugin));
 
-					if (!res.HasErrors())
+					if (!res.HasErrors(true))
 					{
 						return res;
 					}
 					ManageExceptions(req, plugin, res);
-					if (res.HasErrors())
+					if (res.HasErrors(true))
 					{
 						break;
 					}
@@ -221,7 +221,7 @@ namespace Lorvomex.Common.DAL
 			// more round of handling.
 			for (var i = 0; i < 2 && cres.Error; i++)
 			{
-				var errs = cres.GetErrors();
+				var errs = cres.GetErrors(true);
 				// A single DALException marked as not managed stops handling for the whole result,
 				// including errors that came before it in the list.
 				foreach (var err in errs)
@@ -238,7 +238,7 @@ namespace Lorvomex.Common.DAL
 					// that are still marked as managed are passed to ManageException below.
 					var mres = new CResult(plugin.ManageException(req, err));
 					// (*) Mamy więc DALException a ManageException zwróciła coś co jest DALExceptionem. Gotowe. Obsługa wyjątków - zapis do res - co zwróciła obsługa wyjątków
-					var dalexs = mres.GetErrors<DALException>();
+					var dalexs = mres.GetErrors<DALException>(true);
 					foreach (var dalex in dalexs)
 					{
 						// NIE ZARZĄDZAJ WYJĄTKAMI - jeżeli oznaczone
@@ -269,7 +269,7 @@ namespace Lorvomex.Common.DAL
 					// to samo na pierwszy wyjątek wskazuje (*)
 					if (mres.Error)
 					{
-						var mreserr = mres.GetErrors();
+						var mreserr = mres.GetErrors(true);
 						// If handling gave back only the original error, that error stays in cres
 						// unchanged. It is not removed and added back.
 						if (mreserr.Length == 1 && mreserr[0].Equals(err))
@@ -426,7 +426,7 @@ namespace Lorvomex.Common.DAL
 				// sparametryzowanie komendy
 
 				// pobranie danych poprzez reader lub datatable
-				if ((req.ResultModifier & RDALExecModifier.DataReader) > 0)
+				if ((req.ResultModifier & ResultSetModifiers.DataReader) > 0)
 				{
 					// The reader keeps its connection. CloseConnection skips the select connection
 					// while DataReader is set, so whoever owns the DALDataReader must release it.

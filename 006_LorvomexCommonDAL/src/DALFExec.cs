@@ -286,7 +286,7 @@ namespace Lorvomex.Common.DAL {
 				if(pluginNames.Count > 0) {
 					// Here the caller's dataset replaces the tables on a copy of the stored
 					// request, not on the stored instance itself.
-					execReq = new CDALIntRequest(req);
+					execReq = new CDALIntRequest((IDALRequest)req);
 					execReq.PluginsNames = pluginNames;
 					execReq.ReplaceDataSet(dataSet);
 					res.Accept(DALFExec.ExecuteCmd(execReq));

@@ -825,7 +825,7 @@ namespace Lorvomex.Common.DAL
                     // Only critical, configurable plugins are checked. A transaction error makes
                     // the whole plugin check fail with a DTC-configuration error instead of asking
                     // the user for parameters.
-                    if (plugReg.CriticalPlugin && plugReg.ConfigurationMode == DALPluginConfigurationMode.Configurable)
+                    if (plugReg.CriticalPlugin && plugReg.ConfigurationMode == PluginConfigurationMode.byUser)
                         if (!(pluginInitResult = plugReg.Instance.IsInitialized()).Success)
                             if (pluginInitResult.HasErrors(true, typeof(System.Transactions.TransactionException)))
                                 throw new DALFInitializationException(pluginInitResult.GetErrors(true, typeof(System.Transactions.TransactionException))[0],
@@ -853,7 +853,7 @@ namespace Lorvomex.Common.DAL
                 {
                     // Plugins are re-read from the registry by id, so the current instance is
                     // checked rather than the one in the list.
-                    if (plugReg.ConfigurationMode == DALPluginConfigurationMode.Configurable && plugReg.CriticalPlugin)
+                    if (plugReg.ConfigurationMode == PluginConfigurationMode.byUser && plugReg.CriticalPlugin)
                         if (!(pluginInitResult = DALRegistry.RegisteredPlugins[plugReg.RuntimeRegUId].Instance.IsInitialized()).Success)
                             if (pluginInitResult.HasErrors(true, typeof(System.Transactions.TransactionException)))
                                 throw new DALFInitializationException(pluginInitResult.GetErrors(true, typeof(System.Transactions.TransactionException))[0],

@@ -666,7 +666,7 @@ namespace Lorvomex.Common.DAL
           return result;
 
         // The upgrade handler is removed first. If that fails, the entity stays registered.
-        if (!result.Check(Lorvomex.Common.DAL.FDALUpgrader.UnregisterTableUpgradeHandler(dt)))
+        if (!result.Check(Lorvomex.Common.DAL.FDALUpgrader.UnregisterTableUpgradeHandler(dt, null)))
           return result;
 
         DALRegisteredEntity currDataTableSetup;

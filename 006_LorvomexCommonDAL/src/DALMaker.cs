@@ -11,7 +11,7 @@ using Lorvomex.Common.Defs;
 
 namespace Lorvomex.Common.DAL
 {
-    public static class DALMaker
+    public static partial class DALMaker
     {
         #region Constants
 

@@ -404,7 +404,7 @@ namespace Lorvomex.Common.DAL
 
             if (i < 0)
             {
-                throw new DALPluginParameterIncorrectException(DALResource.MissingParameter, paramName);
+                throw new DALPluginParameterIncorrectException(paramName, DALResource.MissingParameter, paramName);
             }
 
             return this[i];

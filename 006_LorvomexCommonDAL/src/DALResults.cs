@@ -85,7 +85,7 @@ namespace Lorvomex.Common.DAL
             get { return m_selVisible; }
         }
 
-        string IResultColumn.Alias
+        public string Alias
         {
             get { return m_alias; }
             set { m_alias = value; }

@@ -241,7 +241,7 @@ namespace Lorvomex.Common.DAL
                             // An empty table yields no max id, and then nothing is deleted.
                             if (maxId > 0)
                             {
-                                var dlReq = new CDALDeleteRequest(tb, conditions: new ICondition[] { new CCondition(tb.IdColumn, SSOperationType.Less, maxId - maxCount + 1) });
+                                var dlReq = new CDALDeleteRequest(tb, conds: new ICondition[] { new CCondition(tb.IdColumn, SSOperationType.Less, maxId - maxCount + 1) });
                                 var wynik = DALFExec.ExecuteCmd(dlReq);
                             }
                         }

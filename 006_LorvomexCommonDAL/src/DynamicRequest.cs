@@ -23,7 +23,7 @@ namespace Lorvomex.Common.DAL
 
             SortedField sf = fields[level];
             // Ascending order continues with larger values and descending with smaller ones.
-            SSOperationType ope = (sf.SortOrder == SortOrder.Ascending) ? SSOperationType.Greater : SSOperationType.Less;
+            SSOperationType ope = (sf.SortOrder == System.Windows.Forms.SortOrder.Ascending) ? SSOperationType.Greater : SSOperationType.Less;
             
             if (level == fields.Count - 1)
             {
@@ -176,7 +176,7 @@ namespace Lorvomex.Common.DAL
 
                         // The column indexer returns null for an unknown name. Such a field is
                         // left out of ORDER BY and of the paging condition.
-                        if (field.DataColumn != null) orders.Add(new COrderedCol(dt, field.DataColumn, (field.SortOrder == SortOrder.Ascending) ? SSOrder.Ascending : SSOrder.Descending));
+                        if (field.DataColumn != null) orders.Add(new COrderedCol(dt, field.DataColumn, (field.SortOrder == System.Windows.Forms.SortOrder.Ascending) ? SSOrder.Ascending : SSOrder.Descending));
                     }
                 }
 
@@ -185,7 +185,7 @@ namespace Lorvomex.Common.DAL
                 // IIdentifiable.
                 if (lastRowData is IIdentifiable && idColumn != null)
                 {
-                    SortedField idField = new SortedField(idColumn.ColumnName, SortOrder.Ascending);
+                    SortedField idField = new SortedField(idColumn.ColumnName, System.Windows.Forms.SortOrder.Ascending);
 
                     idField.DataColumn = idColumn;
                     idField.FieldValue =  ((IIdentifiable)lastRowData).Id.IntId;

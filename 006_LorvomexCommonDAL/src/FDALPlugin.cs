@@ -272,7 +272,7 @@ namespace Lorvomex.Common.DAL
 					return result;
 				}
 
-				var configuredDatabaseParameters = new CConfiguredDatabaseParameters(confDBInfo);
+				var configuredDatabaseParameters = new CConfiguredDatabaseParameters(confDBInfo, null);
 				if (!result.Check(configuredDatabaseParametersDelegate(configuredDatabaseParameters)))
 					return result;
 

@@ -197,7 +197,7 @@ namespace Lorvomex.Common.DAL
                             if (!r.Check(FDALPlugin.SetPluginParameters(rl.RuntimeRegUId, pluginParams))) return r;
                         // Plugin initialisation runs in every round, whether or not anything was
                         // stored.
-                        if (!r.Check(DALFInitialization.InitializeDALPluginsWithUI())) return r;
+                        if (!r.Check(DALFInitialization.InitializeDALPluginsWithUI(null))) return r;
                         if (!r.Check(GetMainPluginParameters(cdbi, out pluginParams, out currentParams))) return r;
                         if (pluginParams != null)
                             break;

@@ -1086,7 +1086,7 @@ namespace Lorvomex.Common.DAL
 						if (FConfig.ConfigurationProductLine == EConfigurationProductLine.SQLServer)
 						{
 							// Oznaczenie bazy jako będącej w trakcie konwersji (ochrona przed równoległą konwersją).
-							using (DbConnection connection = DALWires.FDALWires._PrepareIndependentConnection())
+							using (System.Data.SqlClient.SqlConnection connection = DALWires.FDALWires._PrepareIndependentConnection())
 							{
 								// The current session's spid, hostname and dbname go into the
 								// marker row so that a later run can tell who owns it.
@@ -1240,7 +1240,7 @@ namespace Lorvomex.Common.DAL
 						{
 							DateTime cdtnow = EVRIVIKDateTime.Now;
 
-							using (DbConnection connection = DALWires.FDALWires._PrepareIndependentConnection())
+							using (System.Data.SqlClient.SqlConnection connection = DALWires.FDALWires._PrepareIndependentConnection())
 							{
 								String sql = @"SET DATEFORMAT YMD;
 declare @binguid as varbinary(128);

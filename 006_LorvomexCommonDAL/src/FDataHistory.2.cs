@@ -185,7 +185,7 @@ namespace Lorvomex.Common.DAL
                                         }
                                         else
                                         {
-                                            throw new DataHistoryHandleException(dr);
+                                            throw new DataHistoryHandleException(dr, DALResource.EX_HISTORY_NO_HANDLE);
                                         }
                                     }
                                     else

@@ -18,7 +18,7 @@ namespace Lorvomex.Common.DAL
         {
             CResult result = EVRIVIKParamsValidator.Validate(
                 "FDataHistory.OnUpgradedClientTable",
-                new CParamValidator(dataTable, "dataTable"));
+                new CParamValidator("dataTable", dataTable));
             
             try
             {
@@ -86,7 +86,7 @@ namespace Lorvomex.Common.DAL
         {
             CResult result = EVRIVIKParamsValidator.Validate(
                 "CreateHistoryTriggersOnClientTable",
-                new CParamValidator(dataTable, "dataTable"));
+                new CParamValidator("dataTable", dataTable));
 
             if (result.Error) { return result; }
 
@@ -124,7 +124,7 @@ namespace Lorvomex.Common.DAL
         {
             CResult result = EVRIVIKParamsValidator.Validate(
                 "DropHistoryTriggersOnClientTable",
-                new CParamValidator(dataTable, "dataTable"));
+                new CParamValidator("dataTable", dataTable));
 
             if (result.Error) { return result; }
 
@@ -144,7 +144,7 @@ namespace Lorvomex.Common.DAL
         {
             CResult result = EVRIVIKParamsValidator.Validate(
                 "InstallTriggersOnTable",
-                new CParamValidator(dataTable, "dataTable"));
+                new CParamValidator("dataTable", dataTable));
 
             if (result.Error) { return result; }
 
@@ -173,7 +173,7 @@ namespace Lorvomex.Common.DAL
         {
             CResult result = EVRIVIKParamsValidator.Validate(
                 "UninstallTriggersOnTable",
-                new CParamValidator(dataTable, "dataTable"));
+                new CParamValidator("dataTable", dataTable));
 
             if (result.Error) { return result; }
 
@@ -201,7 +201,7 @@ namespace Lorvomex.Common.DAL
         {
             CResult result = EVRIVIKParamsValidator.Validate(
                 DALResource.OnInstalledClientTable,
-                new CParamValidator(dataTable, "dataTable"));
+                new CParamValidator("dataTable", dataTable));
             
             try
             {
@@ -243,7 +243,7 @@ namespace Lorvomex.Common.DAL
         {
             CResult result = EVRIVIKParamsValidator.Validate(
                 DALResource.OnUninstalledClientTable,
-                new CParamValidator(dataTable, "dataTable"));
+                new CParamValidator("dataTable", dataTable));
             
             try
             {
@@ -305,7 +305,7 @@ namespace Lorvomex.Common.DAL
             // any exception is added to the same result.
             CResult result = EVRIVIKParamsValidator.Validate(
                 "Compact",
-                new CParamValidator(dateFrom, dateFrom < dateTo, "dateValidity"));
+                new CParamValidator("dateValidity", dateFrom, dateFrom < dateTo));
 
             try
             {
@@ -522,8 +522,8 @@ namespace Lorvomex.Common.DAL
             historyObject = null;
             CResult result = EVRIVIKParamsValidator.Validate(
                 "FDataHistory.GetHistoryObject",
-                new CParamValidator(dt, "dt"),
-                new CParamValidator(objId, objId != null && !CIdentifier.IsNullOrEmpty(objId.Id), "objId"));
+                new CParamValidator("dt", dt),
+                new CParamValidator("objId", objId, objId != null && !CIdentifier.IsNullOrEmpty(objId.Id)));
 
             if (result.Error) { return result; }
 
@@ -613,7 +613,7 @@ namespace Lorvomex.Common.DAL
         {
             CResult result = EVRIVIKParamsValidator.Validate(
                 "FDataHistory.SaveHistoryObject",
-                new CParamValidator(historyObject, "historyObject"));
+                new CParamValidator("historyObject", historyObject));
 
             if (result.Error) { return result; }
 
@@ -808,8 +808,8 @@ namespace Lorvomex.Common.DAL
         {
             CResult result = EVRIVIKParamsValidator.Validate(
                 "FDataHistory.RemoveHistoryObject",
-                new CParamValidator(dt, "dt"),
-                new CParamValidator(objId, !CIdentifier.IsNullOrEmpty(objId), "objId"));
+                new CParamValidator("dt", dt),
+                new CParamValidator("objId", objId, !CIdentifier.IsNullOrEmpty(objId)));
 
             if (result.Error) { return result; }
 
@@ -959,8 +959,8 @@ namespace Lorvomex.Common.DAL
         {
             CResult result = EVRIVIKParamsValidator.Validate(
                 "FDatahistory.RegisterUserResolvers",
-                new CParamValidator(readHandler, "readHandler"),
-                new CParamValidator(saveHandler, "saveHandler"));
+                new CParamValidator("readHandler", readHandler),
+                new CParamValidator("saveHandler", saveHandler));
 
             try
             {

@@ -2104,7 +2104,7 @@ namespace Lorvomex.Common.DAL
 				if (detailsRow != null)
 				{
 					DSReplication.ReplicationInfoDataTable infoRow = new DSReplication.ReplicationInfoDataTable();
-					CDALRequest req = new CDALRequest("EVRIVIKReservedCommandRead", infoRow, new CCondition(infoRow.IdColumn, detailsRow.ReplicationInfoId));
+					CDALRequest req = new CDALRequest("EVRIVIKReservedCommandRead", infoRow, new ICondition[] { new CCondition(infoRow.IdColumn, detailsRow.ReplicationInfoId) });
 					IDALResult res = DALFExec.ExecuteCmd(req);
 					if (res.Success && infoRow.Rows.Count > 0)
 					{
@@ -2141,7 +2141,7 @@ namespace Lorvomex.Common.DAL
 					if (!detailsRow.IsNull(detTable.ReplicationInfoIdColumn.ColumnName))
 					{
 						DSReplication.ReplicationInfoDataTable infoRow = new DSReplication.ReplicationInfoDataTable();
-						CDALRequest req = new CDALRequest("EVRIVIKReservedCommandRead", infoRow, new CCondition(infoRow.IdColumn, detailsRow.ReplicationInfoId));
+						CDALRequest req = new CDALRequest("EVRIVIKReservedCommandRead", infoRow, new ICondition[] { new CCondition(infoRow.IdColumn, detailsRow.ReplicationInfoId) });
 						IDALResult res = DALFExec.ExecuteCmd(req);
 						if (res.Success)
 						{

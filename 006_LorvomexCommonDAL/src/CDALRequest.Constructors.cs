@@ -1,0 +1,43 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+
+namespace Lorvomex.Common.DAL
+{
+	/// <summary>
+	///   Constructor forms of CDALRequest that its callers use and that the class does not declare;
+	///   each passes on to the full form with the parts left out set to null (no modifiers).
+	/// </summary>
+	public partial class CDALRequest
+	{
+		/// <summary>
+		///   Returns a DAL request (SELECT) for the given data table with conditions, ordering and aggregates.
+		/// </summary>
+		public CDALRequest(DataTable dataTable, ICollection<ICondition> conditions, ICollection<IOrderedCol> orderedCols, ICollection<IAggregate> aggregates)
+			: this(dataTable, conditions, orderedCols, aggregates, null, ResultSetModifiers.None) { }
+
+		/// <summary>
+		///   Returns a DAL request (SELECT) for the given data set with conditions, ordering and aggregates.
+		/// </summary>
+		public CDALRequest(DataSet dataSet, ICollection<ICondition> conditions, ICollection<IOrderedCol> orderedCols, ICollection<IAggregate> aggregates)
+			: this(dataSet, conditions, orderedCols, aggregates, null, ResultSetModifiers.None) { }
+
+		/// <summary>
+		///   Returns a DAL request for the given command, data table, conditions and ordering.
+		/// </summary>
+		public CDALRequest(String command, DataTable dataTable, ICollection<ICondition> conditions, ICollection<IOrderedCol> orderedCols)
+			: this(command, dataTable, conditions, orderedCols, null, null, ResultSetModifiers.None) { }
+
+		/// <summary>
+		///   Returns a DAL request (SELECT) for the joined data tables, without grouping or parameters.
+		/// </summary>
+		public CDALRequest(DataTable execTable, DataSet outDataSet, ICollection<IResultColumn> resultColumns, ICollection<IJoinCriteria> joins, ICollection<ICondition> conditions, ICollection<IOrderedCol> orderedCols, ICollection<IAggregate> aggregates)
+			: this(execTable, outDataSet, resultColumns, joins, conditions, orderedCols, aggregates, null, null, ResultSetModifiers.None) { }
+
+		/// <summary>
+		///   Returns a DAL request (SELECT) of result columns and aggregates; callers name the parts they give.
+		/// </summary>
+		public CDALRequest(ICollection<IResultColumn> resultColumns = null, ICollection<IAggregate> aggregates = null, ResultSetModifiers resultSetModifier = ResultSetModifiers.None)
+			: this(resultColumns, null, null, null, aggregates, null, null, resultSetModifier) { }
+	}
+}

@@ -1,0 +1,14 @@
+namespace Lorvomex.Common.DAL
+{
+    public static partial class DALMaker
+    {
+        /// <summary>
+        /// Join read request without aggregates.
+        /// </summary>
+        public static CDALRequest MakeJoinReadRequest(System.Data.DataTable resdt, IResultColumn[] selectItem, IJoinCriteria[] fks,
+            ICondition[] conditions, IOrderedCol[] orderedCols)
+        {
+            return MakeJoinReadRequest(resdt, selectItem, fks, conditions, orderedCols, null);
+        }
+    }
+}
