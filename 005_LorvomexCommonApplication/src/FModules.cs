@@ -918,6 +918,32 @@ namespace Lorvomex.Common.Application
 			return result;
 		}
 
+		/// <summary>
+		/// Zatrzymuje uruchomione moduły o podanych identyfikatorach (w kolejności odwrotnej do zależności).
+		/// </summary>
+		public static IResult StopModules(Guid[] moduleGuids)
+		{
+			CResult result = EVRIVIKParamsValidator.Validate(Resource.FModules_StopModules,
+				new CParamValidator("moduleGuids", moduleGuids, null));
+			if (result.Error)
+				return result;
+
+			try
+			{
+				List<CLoadedModule> modules = _ModulesSnapshot();
+				for (int i = modules.Count - 1; i >= 0; i--)
+				{
+					if (moduleGuids.Contains(new Guid(modules[i].Module.Guid)) && modules[i].Module.Controller.State == ModuleState.Started)
+						_StopModule(modules[i], result);
+				}
+			}
+			catch (Exception ex)
+			{
+				result.Add(ex);
+			}
+			return result;
+		}
+
 		private static void _StopModule(CLoadedModule module, CResult result)
 		{
 			IResult stop;

@@ -271,8 +271,8 @@ namespace Lorvomex.Common.DAL
             {
                 EVRIVIKUtility.Verify(FConfig.LoadConfig(new Dictionary<string, object>(), ConfigEntryScope.Database));
             }
-            // Do not import external source on other state than ApplicationState.Running!
-            if (FApplication.State == ApplicationState.Running)
+            // Do not import external source on other state than ApplicationState.Loaded!
+            if (FApplication.State == ApplicationState.Loaded)
             {
                 EVRIVIKUtility.Verify(FConfig.ImportFromExternalSources(true, ConfigEntryScope.Database));
             }

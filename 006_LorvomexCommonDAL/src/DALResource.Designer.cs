@@ -887,6 +887,12 @@ namespace Lorvomex.Common.DAL {
             }
         }
         
+        internal static string GetRowsFromHistoryCantFindGlobalIdColumn {
+            get {
+                return ResourceManager.GetString("GetRowsFromHistoryCantFindGlobalIdColumn", resourceCulture);
+            }
+        }
+        
         internal static string GetSecondaryDataSets {
             get {
                 return ResourceManager.GetString("GetSecondaryDataSets", resourceCulture);

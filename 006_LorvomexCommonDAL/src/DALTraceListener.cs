@@ -187,7 +187,7 @@ namespace Lorvomex.Common.DAL
         /// </summary>
         private static void UpdateLogRecordsCount()
         {
-            if (FApplication.State == ApplicationState.Running)
+            if (FApplication.State == ApplicationState.Loaded)
             {
                 if (new TimeSpan(DateTime.Now.Ticks - SessionData.LastRowCountCheck.Ticks).TotalMinutes >= 10)
                 {
@@ -214,7 +214,7 @@ namespace Lorvomex.Common.DAL
         /// </summary>
         private static void UpdateLogRecordsCount(int maxCount)
         {
-            if (FApplication.State == ApplicationState.Running)
+            if (FApplication.State == ApplicationState.Loaded)
             {
                 try
                 {
@@ -318,7 +318,7 @@ namespace Lorvomex.Common.DAL
 
             // Writing needs an open session and an application at Running or later; otherwise the
             // event is silently ignored.
-            if (FCommonServer.CurrentSessionOpened && (FApplication.State >= ApplicationState.Running))
+            if (FCommonServer.CurrentSessionOpened && (FApplication.State >= ApplicationState.Loaded))
             {
                 // Wyłączenie trace'owania zdarzeń innych lub od tego samego typu ...
                 EVRIVIKUtility.Verify(FTracingManager.LockTracingFromArea("Lorvomex.Common.DAL", "Lorvomex.Modules.DAL", "Lorvomex.Modules.DALPlugin"));
@@ -401,7 +401,7 @@ namespace Lorvomex.Common.DAL
         public static IResult ClearLog()
         {
             CResult result = new CResult("Czyszczenie loga");
-            if (FApplication.State == ApplicationState.Running)
+            if (FApplication.State == ApplicationState.Loaded)
             {
                 EVRIVIKUtility.Verify(FTracingManager.LockTracingFromArea("Lorvomex.Common.DAL", "Lorvomex.Modules.DAL", "Lorvomex.Modules.DALPlugin"));
                 try

@@ -143,4 +143,84 @@ namespace Lorvomex.Common.DAL
             disposed = true;
         }
     }
+
+    /// <summary>
+    /// Marks the creation (company database being created) of the current session's database for as long as the scope lives.
+    /// </summary>
+    public sealed class DatabaseCreatingScope : IDisposable
+    {
+        private const string depthKey = "{8D2E4B61-0F7A-4C93-B5E8-2A91C6D07F34}";
+        private bool disposed;
+
+        public DatabaseCreatingScope()
+        {
+            FCommonServer.CurrentSession[depthKey] = _Depth + 1;
+        }
+
+        private static int _Depth
+        {
+            get
+            {
+                object depth = FCommonServer.CurrentSession.ContainsKey(depthKey) ? FCommonServer.CurrentSession[depthKey] : null;
+                return depth is int ? (int)depth : 0;
+            }
+        }
+
+        /// <summary>
+        /// True inside a DatabaseCreatingScope of the current session.
+        /// </summary>
+        public static bool Creating
+        {
+            get { return _Depth > 0; }
+        }
+
+        public void Dispose()
+        {
+            if (disposed)
+                return;
+            int depth = _Depth - 1;
+            FCommonServer.CurrentSession[depthKey] = depth > 0 ? depth : 0;
+            disposed = true;
+        }
+    }
+
+    /// <summary>
+    /// Marks the unlinking (detaching) of a database of the current session's database for as long as the scope lives.
+    /// </summary>
+    public sealed class DatabaseUnlinkingScope : IDisposable
+    {
+        private const string depthKey = "{E41C9A07-6B3D-4F25-8C1E-93D5A2B70E68}";
+        private bool disposed;
+
+        public DatabaseUnlinkingScope()
+        {
+            FCommonServer.CurrentSession[depthKey] = _Depth + 1;
+        }
+
+        private static int _Depth
+        {
+            get
+            {
+                object depth = FCommonServer.CurrentSession.ContainsKey(depthKey) ? FCommonServer.CurrentSession[depthKey] : null;
+                return depth is int ? (int)depth : 0;
+            }
+        }
+
+        /// <summary>
+        /// True inside a DatabaseUnlinkingScope of the current session.
+        /// </summary>
+        public static bool Unlinking
+        {
+            get { return _Depth > 0; }
+        }
+
+        public void Dispose()
+        {
+            if (disposed)
+                return;
+            int depth = _Depth - 1;
+            FCommonServer.CurrentSession[depthKey] = depth > 0 ? depth : 0;
+            disposed = true;
+        }
+    }
 }

@@ -50,7 +50,7 @@ namespace Lorvomex.Common.DAL
                 DataTable originalTable = null;
 
                 DALExtendedPropAttribute exAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dt,
-                                                                                                      DAR.ExtendedAttributeObject);
+                                                                                                      DALStrings.ExtendedAttribute);
 
 
                 DataTableType dataTableType = RecognizeDataTable(dt);
@@ -302,7 +302,7 @@ namespace Lorvomex.Common.DAL
             try
             {
                 DALExtendedPropAttribute exAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dt, 
-                                                                        DAR.ExtendedAttributeObject);
+                                                                        DALStrings.ExtendedAttribute);
            
 
                 DataTableType dataTableType = RecognizeDataTable(dt);
@@ -490,7 +490,7 @@ namespace Lorvomex.Common.DAL
                         historyJoin = new CJoinCriteria(requestedHistory.Columns[exAttr.GlobalIdentifierColumn],
                             tbl.Columns[exAttr.GlobalIdentifierColumn],
                             SSJoinType.LeftOuter,
-                            new CCondition(tbl.Columns[MODIFICATION_TYPE_COLUMN_NAME], SQLDMLOperation.Insert),
+                            new CCondition(tbl.Columns[MODIFICATION_TYPE_COLUMN_NAME], ModificationType.Inserted),
                             new CCondition(tbl.Columns[DB_GUID_COLUMN_NAME], ReplicationScope.SlaveDBGuid),
                             new CCondition(tbl.Columns[SEQUENCE_ID_COLUMN_NAME], SSOperationType.Greater, requestedHistory.Columns[SEQUENCE_ID_COLUMN_NAME]));
 
@@ -707,7 +707,7 @@ namespace Lorvomex.Common.DAL
                     DataTable dtHistory = historyRow.Table.Clone();
 
                     DALExtendedPropAttribute exAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(historyRow.Table,
-                                                                                                          DAR.ExtendedAttributeObject);
+                                                                                                          DALStrings.ExtendedAttribute);
 
 
                     
@@ -806,7 +806,7 @@ namespace Lorvomex.Common.DAL
                 return DataTableType.ServiceDataTable;
 
             DALExtendedPropAttribute hProvider = GetExtendedPropertyObject<DALExtendedPropAttribute>(dt,
-                DAR.ExtendedAttributeObject);
+                DALStrings.ExtendedAttribute);
 
             if (hProvider != null && hProvider.HistoryTable)
                 return DataTableType.HistoryContainerTable;

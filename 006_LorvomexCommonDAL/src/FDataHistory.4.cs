@@ -619,7 +619,7 @@ namespace Lorvomex.Common.DAL
                             #region Read Criteria
 
                             //replikationsrichtung master->slave
-                            if (ReplicationScope.Direction == DatabaseDirection.ToSlave)
+                            if (ReplicationScope.Direction == ReplicationDirection.Slave)
                             {
                                 #region Find Slave
 

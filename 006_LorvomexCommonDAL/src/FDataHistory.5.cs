@@ -888,7 +888,7 @@ namespace Lorvomex.Common.DAL
             //Rozpoznajemy czy nie ma oryginalnego wiersza czy jest jeszcze tabela
             DataRow oldOriginalRow = null;
             //Pobranie oryginalnego wiersza do odtworzenia
-            GetOriginalRow(historyRow, out oldOriginalRow).Verify();
+            CResult.Verify(GetOriginalRow(historyRow, out oldOriginalRow));
 
             // 1.1 Tworzymy nowy oryginalny wiersz zgodnie z tabel¹, któn¹ w¹ rekonstruujemy
             DataRow aRow = table.NewRow();

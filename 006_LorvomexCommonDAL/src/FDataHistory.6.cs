@@ -22,7 +22,7 @@ namespace Lorvomex.Common.DAL
             
             try
             {
-                var dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dataTable, DALMaker.DAL_EXTENDED_ATTRIBUTE);
+                var dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dataTable, DALStrings.ExtendedAttribute);
                 
                 if (dalAttr != null 
                     && dalAttr.DalManaged 
@@ -150,7 +150,7 @@ namespace Lorvomex.Common.DAL
 
             try
             {
-                var dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dataTable, DALMaker.DAL_EXTENDED_ATTRIBUTE);
+                var dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dataTable, DALStrings.ExtendedAttribute);
 
                 if (dalAttr != null
                     && dalAttr.DalManaged
@@ -179,7 +179,7 @@ namespace Lorvomex.Common.DAL
 
             try
             {
-                var dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dataTable, DALMaker.DAL_EXTENDED_ATTRIBUTE);
+                var dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dataTable, DALStrings.ExtendedAttribute);
 
                 if (dalAttr != null
                     && dalAttr.DalManaged
@@ -205,7 +205,7 @@ namespace Lorvomex.Common.DAL
             
             try
             {
-                var dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dataTable, DALMaker.DAL_EXTENDED_ATTRIBUTE);
+                var dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dataTable, DALStrings.ExtendedAttribute);
                 
                 if (dalAttr != null 
                     && dalAttr.DalManaged 
@@ -247,7 +247,7 @@ namespace Lorvomex.Common.DAL
             
             try
             {
-                var dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dataTable, DALMaker.DAL_EXTENDED_ATTRIBUTE);
+                var dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dataTable, DALStrings.ExtendedAttribute);
                 
                 if (dalAttr != null 
                     && dalAttr.DalManaged 
@@ -532,7 +532,7 @@ namespace Lorvomex.Common.DAL
                 DataTableType dtt = RecognizeDataTable(dt);
                 // Only history or service tables are read. For an original data table the call
                 // succeeds and produces no object.
-                if (dtt == DataTableType.OriginalDataTable) { return result; }
+                if (dtt == DataTableType.Unknown) { return result; }
                 
                 DataRow first;
                 DataRow last;
@@ -585,7 +585,7 @@ namespace Lorvomex.Common.DAL
                 1,
                 SSOrder.Ascending,
                 out tmp,
-                new CCondition(historyTable.Columns[FDataHistory.MODIFICATION_TYPE_COLUMN_NAME], SSOperationType.Equal, ModificationType.Insert)));
+                new CCondition(historyTable.Columns[FDataHistory.MODIFICATION_TYPE_COLUMN_NAME], SSOperationType.Equal, ModificationType.Inserted)));
 
             // Zero rows found gives null instead of an exception.
             insertedRow = tmp.Rows.Count > 0 ? tmp.Rows[0] : null;
@@ -598,7 +598,7 @@ namespace Lorvomex.Common.DAL
                 1,
                 SSOrder.Descending,
                 out tmp,
-                new CCondition(historyTable.Columns[FDataHistory.MODIFICATION_TYPE_COLUMN_NAME], SSOperationType.Equal, ModificationType.Modify)));
+                new CCondition(historyTable.Columns[FDataHistory.MODIFICATION_TYPE_COLUMN_NAME], SSOperationType.Equal, ModificationType.Updated)));
 
             modifiedRow = tmp.Rows.Count > 0 ? tmp.Rows[0] : null;
         }
@@ -623,7 +623,7 @@ namespace Lorvomex.Common.DAL
                 // before a possible schema swap, so the identifier column name comes from the
                 // original table.
                 DataTable dt = historyObject.FirstHistoryRow.Table;
-                DALExtendedPropAttribute dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dt, DALMaker.DAL_EXTENDED_ATTRIBUTE);
+                DALExtendedPropAttribute dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dt, DALStrings.ExtendedAttribute);
                 DataRow first;
                 DataRow last;
 
@@ -638,7 +638,7 @@ namespace Lorvomex.Common.DAL
 
                 // Original data tables carry no history entries, so the call ends here
                 // successfully.
-                if (RecognizeDataTable(dt) == DataTableType.OriginalDataTable) { return result;}
+                if (RecognizeDataTable(dt) == DataTableType.Unknown) { return result;}
 
                 // The global identifier column is needed to find and compare the handles below.
                 // Without it the table cannot be processed.
@@ -825,7 +825,7 @@ namespace Lorvomex.Common.DAL
                 }
 
                 // można przesłać także identyfikator wiersza
-                if (RecognizeDataTable(dt) == DataTableType.OriginalDataTable) { return result; }
+                if (RecognizeDataTable(dt) == DataTableType.Unknown) { return result; }
 
                 DataTable history;
                 // -1 is passed as the row limit together with HistoryType.All, so every entry of

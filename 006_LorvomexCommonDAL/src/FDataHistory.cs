@@ -600,8 +600,8 @@ namespace Lorvomex.Common.DAL
     {
       switch (FApplication.State)
       {
-        case ApplicationState.CheckForModuleUpgrades:
-        case ApplicationState.LoggedOnToFirm:
+        case ApplicationState.Loaded:
+        case ApplicationState.FirmLoggedOn:
           return new UpgradingTableScope(table, skipUpgradeHistoryTable);
 
         default:

@@ -3162,11 +3162,11 @@ namespace Lorvomex.Common.DAL
                 case "EDS":
                     return String.Empty;
                 case "FKF":
-                    return FResources.ProductLine == EProductLine.Sage50c ?
+                    return FResources.ProductLine == SageProductLine.Sage50c ?
                         SageDatabaseType.Sage50c.ToString() : SageDatabaseType.SageLorvomexERP.ToString();
 
                 case "STF":
-                    return FResources.ProductLine == EProductLine.Sage50c ?
+                    return FResources.ProductLine == SageProductLine.Sage50c ?
                         SageDatabaseType.Sage50c.ToString() : SageDatabaseType.SageLorvomexERP.ToString();
 
                 case "KIP":
@@ -3174,7 +3174,7 @@ namespace Lorvomex.Common.DAL
                         SageDatabaseType.SageKiP.ToString() : SageDatabaseType.SageLorvomexERP.ToString();
 
                 case "HMF":
-                    return FResources.ProductLine == EProductLine.Sage50c ?
+                    return FResources.ProductLine == SageProductLine.Sage50c ?
                         SageDatabaseType.Sage50c.ToString() : SageDatabaseType.SageLorvomexERP.ToString();
 
                 case "SAD":
@@ -3724,7 +3724,7 @@ namespace Lorvomex.Common.DAL
                 {
                     throw new Exception(DALResource.TryGetIndexesFromNonAdminAppException);
                 }
-                if (FApplication.State != ApplicationState.Started)
+                if (FApplication.State != ApplicationState.FirmLoggedOn)
                 {
                     throw new Exception(DALResource.TryGetIndexesFromWrongAppState);
                 }
@@ -3824,7 +3824,7 @@ namespace Lorvomex.Common.DAL
                     string IndexesSettingsResource = "SSCommon.IndexesSettingsLock";
                     // Założenie blokady na czas wykonywania operacji tak aby nie zainstalować modułu przy edycji
                     if (DALFLocksMenager.LockResource(IndexesSettingsResource, DALFLockTypeEnum.Exclusive,
-                                                      DALFLockOwnerEnum.Session))
+                                                      DALFLockOwnerEnum.Session, 0))
                     {
                         result.Check(DALFRegistration.CommandExists("EVRIVIKReservedAnyEntity", "GetDatabaseIndexesSettingsTablesNames", out commandExists));
                         if (!commandExists)
@@ -4007,7 +4007,7 @@ namespace Lorvomex.Common.DAL
                 {
                     throw new Exception(DALResource.TryFixDBUsersDefaultLanguageFromNonAdminAppException);
                 }
-                if (FApplication.State != ApplicationState.Started)
+                if (FApplication.State != ApplicationState.FirmLoggedOn)
                 {
                     throw new Exception(DALResource.TryFixDBUsersDefaultLanguageFromWrongAppState);
                 }

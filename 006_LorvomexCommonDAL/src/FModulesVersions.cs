@@ -176,7 +176,7 @@ namespace Lorvomex.Common.DAL
 		{
 			// While the application is initializing the table is assumed current without asking
 			// the database.
-			bool result = FApplication.State.Equals(ApplicationState.Initializing);
+			bool result = FApplication.State.Equals(ApplicationState.Unloaded);
 			if (!result)
 			{
 				IResult res = FDALInstaller.IsTableActual(new DSModulesVersions.ModulesVersionsDataTable(), out result);
@@ -1350,7 +1350,7 @@ namespace Lorvomex.Common.DAL
 
 		public static IResult GetModulesVersionsToInstallOrUpgrade(out IList<IModuleDataBaseVersion> versions)
 		{
-            return GetModulesVersionsToInstallOrUpgrade(out versions, null);
+            return GetModulesVersionsToInstallOrUpgrade(out versions, (DatabaseMigrationParameters)null);
 		}
 
         private static IResult GetModulesVersionsToInstallOrUpgrade(out IList<IModuleDataBaseVersion> versions, DatabaseMigrationParameters neededMigrationParameters, DatabaseInformations databaseInformations)
@@ -1978,7 +1978,7 @@ namespace Lorvomex.Common.DAL
 			if (cra.Error)
 				return cra;
 
-			verReadable = ver.GetReadableVersion();
+			verReadable = EVRIVIKUtility.GetReadableVersion(ver);
 
 			return cra;
         }
@@ -2570,7 +2570,7 @@ namespace Lorvomex.Common.DAL
 				row.InstallDate = ver.InstallDate;
 				row.VersionState = (int)ver.VersionState;
 
-				row.SetDataRowValue(dt.VersionInfoColumn, ver.VersionInfo);
+				EVRIVIKUtility.SetDataRowValue(row, dt.VersionInfoColumn, ver.VersionInfo);
 
 				dt.AddModulesVersionsRow(row);
 
@@ -2642,7 +2642,7 @@ namespace Lorvomex.Common.DAL
 					}
 					row.InstallDate = ver.InstallDate;
 					row.VersionState = (int)ver.VersionState;
-					row.SetDataRowValue(dt.VersionInfoColumn, ver.VersionInfo);
+					EVRIVIKUtility.SetDataRowValue(row, dt.VersionInfoColumn, ver.VersionInfo);
 
                     result.Add(DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave", dt));
 				}

@@ -65,7 +65,7 @@ namespace Lorvomex.Common.DAL
       // DataSet below.
       _EnsureHasDataSet(this.objectTable);
       // try find the mirroring (shadow) table schema and use it for later references
-      CResult rslt = FDataHistory.GetHistoryTableSchema(this.objectTable, out this.objectHistoryTable);
+      IResult rslt = FDataHistory.GetHistoryTableSchema(this.objectTable, out this.objectHistoryTable);
       CResult.Verify(rslt); // throws an exception if result is an error
       _EnsureHasDataSet(this.objectHistoryTable);
       this.dataCopied = false;
@@ -137,7 +137,7 @@ namespace Lorvomex.Common.DAL
       this.objectHistoryTable = historyDataTable;
       _EnsureHasDataSet(this.objectHistoryTable);
       // find the mirroring (original) table schema and use it for later references
-      CResult rslt = FDataHistory.GetOriginalTableSchema(this.objectHistoryTable, out this.objectTable);
+      IResult rslt = FDataHistory.GetOriginalTableSchema(this.objectHistoryTable, out this.objectTable);
       CResult.Verify(rslt); // throws an exception if result is an error
       _EnsureHasDataSet(this.objectTable);
       this.dataCopied = false;
@@ -228,7 +228,7 @@ namespace Lorvomex.Common.DAL
       get
       {
         DateTime result;
-        CResult rslt = FDataHistory.GetHistoryRowDetailLastModified(this.createDataRow, out result);
+        IResult rslt = FDataHistory.GetHistoryRowDetailLastModified(this.createDataRow, out result);
         CResult.Verify(rslt); // throws an exception if result is an error
         // DateTime(1,1,1) means the date was never set; the current time is returned instead.
         if (result != new DateTime(1, 1, 1))
@@ -253,7 +253,7 @@ namespace Lorvomex.Common.DAL
       get
       {
         IIdentifier result;
-        CResult rslt = FDataHistory.GetHistoryRowDetailModifiedBy(this.createDataRow, out result);
+        IResult rslt = FDataHistory.GetHistoryRowDetailModifiedBy(this.createDataRow, out result);
         CResult.Verify(rslt); // throws an exception if result is an error
         return result;
       }
@@ -280,7 +280,7 @@ namespace Lorvomex.Common.DAL
           return this.CreateDate;
 
         DateTime result;
-        CResult rslt = FDataHistory.GetHistoryRowDetailLastModified(this.modifyDataRow, out result);
+        IResult rslt = FDataHistory.GetHistoryRowDetailLastModified(this.modifyDataRow, out result);
         CResult.Verify(rslt); // throws an exception if result is an error
         if (result != new DateTime(1, 1, 1))
           return result;
@@ -306,7 +306,7 @@ namespace Lorvomex.Common.DAL
         if (this.modifyDataRow == null)
           return this.CreateUserId;
         IIdentifier result;
-        CResult rslt = FDataHistory.GetHistoryRowDetailModifiedBy(this.modifyDataRow, out result);
+        IResult rslt = FDataHistory.GetHistoryRowDetailModifiedBy(this.modifyDataRow, out result);
         CResult.Verify(rslt); // throws an exception if result is an error
         return result;
       }

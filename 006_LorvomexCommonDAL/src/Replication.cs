@@ -362,7 +362,7 @@ namespace Lorvomex.Common.DAL
 
                     DALMaker.MoveAttrs2ExtendedProp(dataTable);
 
-                    _FlatHistoryGraphPreparer(progressInfo, dataTable, direction, dataOd, out dataTableHistory).Verify();
+                    CResult.Verify(_FlatHistoryGraphPreparer(progressInfo, dataTable, direction, dataOd, out dataTableHistory));
 
                     dataTableHistory = _InitHistoryTableInGraph(ds, dataTableHistory);
 

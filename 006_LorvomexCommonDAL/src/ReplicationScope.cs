@@ -956,7 +956,7 @@ namespace Lorvomex.Common.DAL
 			IResult result = null;
 
 //zamykamy firme	
-			if (FApplication.State == ApplicationState.LoggedOn)
+			if (FApplication.State == ApplicationState.FirmLoggedOn)
 			{
 				result = FApplication.FirmLogOff();
 				if (result.Error)
@@ -965,7 +965,7 @@ namespace Lorvomex.Common.DAL
 				}
 			}
 //zamykamy moduły i wychodzimy z instancji
-			if (FApplication.State == ApplicationState.Instanced)
+			if (FApplication.State == ApplicationState.Loaded)
 			{
 				result = FApplication.ExitInstance();
 				if (result.Error)
@@ -984,8 +984,8 @@ namespace Lorvomex.Common.DAL
 			DSReplication.ReplicationInfoDataTable logTable = new DSReplication.ReplicationInfoDataTable();
 			DSReplication.ReplicationInfoRow logRow = logTable.NewReplicationInfoRow();
 			logRow.Guid = Guid.NewGuid();
-			logRow.StartDate = scopeDetails.Started.MakeDatabaseCompatible();
-			logRow.EndDate = EVRIVIKDateTime.MinValue.MakeDatabaseCompatible();
+			logRow.StartDate = EVRIVIKDateTime.MakeDatabaseCompatible(scopeDetails.Started);
+			logRow.EndDate = EVRIVIKDateTime.MakeDatabaseCompatible(EVRIVIKDateTime.MinValue);
 			// A user without a UserId is recorded as Guid.Empty.
 			logRow.UserGuid = CurrentLoginData.UserId != null ? CurrentLoginData.UserId.GuidId : Guid.Empty;
 			logRow.ReplicationProcessId = scopeDetails.Id;
@@ -1018,7 +1018,7 @@ namespace Lorvomex.Common.DAL
 		/// </summary>
 		private void EndRecordReplication(DSReplication.ReplicationInfoRow row, DateTime endDate, string extendedInfo)
 		{
-			row.EndDate = endDate.MakeDatabaseCompatible();
+			row.EndDate = EVRIVIKDateTime.MakeDatabaseCompatible(endDate);
 			row.FinishResult = completedSuccessfully;
 			row.ReplicatedChanges = ReplicatedChanges;
 			if (extendedInfo != string.Empty)
@@ -1362,7 +1362,7 @@ namespace Lorvomex.Common.DAL
 					detailsRow.ReplicationInfoId = row.Id;
 					detailsRow.ReplicationTarget = table.TableName;
 					detailsRow.StartDate = details.NowReplicatingStarted;
-					detailsRow.EndDate = endDate.MakeDatabaseCompatible();
+					detailsRow.EndDate = EVRIVIKDateTime.MakeDatabaseCompatible(endDate);
 					detailsRow.FinishResult = details.FinishedSuccessfully;
 					detailsRow.ExtendedInfo = EVRIVIKUtility.FormatString("Replicated by '{0}', powered by Lorvomex.Common '{1}'", FEnvironment.Commons.ClientId, FEnvironment.Commons.Version);
 					detailsRow.Policy = details.Policy.ToString();
