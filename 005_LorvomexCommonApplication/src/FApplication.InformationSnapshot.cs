@@ -84,7 +84,7 @@ namespace Lorvomex.Common.Application
 				info = info.Replace("{", "{{");
 				info = info.Replace("}", "}}");
 
-				FTrace.TraceEvent(EVRIVIKTraceEventType.Information, "Application.InformationSnapshot", info.ToString());
+				FTrace.TraceEvent(EVRIVIKTraceEventType.Data, "Application.InformationSnapshot", info.ToString());
 			}
 			catch (Exception e)
 			{

@@ -751,7 +751,7 @@ namespace Lorvomex.Common.Application
 
                                     EVRIVIKTraceEventType traceEventType = FTracingManager.GetTraceEventTypeFromConfigFile();
                                     // Poni¿sza metoda nie mo¿e generowaæ strony œci¹gowej!!!
-                                    result.CheckAndVerify(FTracingManager.SetTracingDetailLevel(ConfigEntryScope.WindowsMachine, traceEventType));
+                                    result.CheckAndVerify(FTracingManager.SetTracingDetailLevel(ConfigEntryScope.WindowsUser, traceEventType));
 
                                     if (!FTrace.Disabled)
                                     {
@@ -790,7 +790,7 @@ namespace Lorvomex.Common.Application
                                     IModuleToLoad[] configModules = new IModuleToLoad[0];
 
                                     // Załaduj listę modułów z konfiguracji (tj. istotów IModuleToLoad)
-                                    if (FConfig.ConfigurationProductLine != EConfigurationProductLine.None)
+                                    if (Enum.IsDefined(typeof(EConfigurationProductLine), FConfig.ConfigurationProductLine))
                                         result.AddAndVerify(_MakeExternalModulesList(out configModules));
 
                                     result.CheckAndVerify(FModules.PrepareModulesToLoad(configModules));
@@ -804,7 +804,7 @@ namespace Lorvomex.Common.Application
                                     // disabled for the session, loading has not been suppressed,
                                     // and the module is not already on the list. This avoids a
                                     // duplicate entry.
-                                    if (FCommonServer.CurrentSession.CommonDataSessionState != CommonDataState.Disabled)
+                                    if (FCommonServer.CurrentSession.CommonDataSessionState != CommonDataState.OnlyMirror)
                                     {
                                       // Nie dodawaj modułu CommonData jeśli użytkownik wymusił wyłączenie
                                       Boolean loadingCommonDataModuleSuppressed;
@@ -917,10 +917,10 @@ namespace Lorvomex.Common.Application
 				ModuleRuntimeInfo runtimeInfo = FModules.GetModuleRuntimeInfo(ex.TargetSite.DeclaringType);
 				if (runtimeInfo != null)
 				{
-					FTrace.TraceEvent(EVRIVIKTraceEventType.ERROR, "Application.UnhandledException", EVRIVIKUtility.FormatString("Nieobsłużony wyjątek '{0}' w module '{1}' firmy '{2}'. Więcej szczegółów w załączonych obiektach.", ex.Message, runtimeInfo.Instance.Name, runtimeInfo.VersionInfo.CompanyName), ex, runtimeInfo);
+					FTrace.TraceEvent(EVRIVIKTraceEventType.Error, "Application.UnhandledException", EVRIVIKUtility.FormatString("Nieobsłużony wyjątek '{0}' w module '{1}' firmy '{2}'. Więcej szczegółów w załączonych obiektach.", ex.Message, runtimeInfo.Instance.Name, runtimeInfo.VersionInfo.CompanyName), ex, runtimeInfo);
 				}
 				else
-					FTrace.TraceEvent(EVRIVIKTraceEventType.ERROR, "Application.UnhandledException", EVRIVIKUtility.FormatString("Nieobsłużony wyjątek '{0}' w '{1}.{2}'. Więcej szczegółów w załączonych obiektach.", ex.Message, ex.TargetSite.DeclaringType?.FullName ?? ex.TargetSite.Module.Name, ex.TargetSite.Name), ex, ex.TargetSite);
+					FTrace.TraceEvent(EVRIVIKTraceEventType.Error, "Application.UnhandledException", EVRIVIKUtility.FormatString("Nieobsłużony wyjątek '{0}' w '{1}.{2}'. Więcej szczegółów w załączonych obiektach.", ex.Message, ex.TargetSite.DeclaringType?.FullName ?? ex.TargetSite.Module.Name, ex.TargetSite.Name), ex, ex.TargetSite);
 			}
 		}
 
@@ -950,21 +950,21 @@ namespace Lorvomex.Common.Application
             listFromConfig = new IModuleToLoad[0];
 
             //szczególny przypadek - EnvironmentScope
-            r.Check(FContext.GetValuesOfType<IModuleToLoad>(ConfigEntryScope.Environment.ToString(), false, out modules));
+            r.Check(FContext.GetValuesOfType<IModuleToLoad>(ConfigEntryScope.GlobalClientDependent.ToString(), false, out modules));
             FModules.MergeModulesListsAsExternal(ref fromConfig, modules);
 
             //pozostałe scope'y
             r.Check(FContext.GetValuesOfType<IModuleToLoad>(ConfigEntryScope.Global.ToString(), false, out modules));
             FModules.MergeModulesListsAsExternal(ref fromConfig, modules);
 
-            r.Check(FContext.GetValuesOfType<IModuleToLoad>(ConfigEntryScope.Machine.ToString(), false, out modules));
+            r.Check(FContext.GetValuesOfType<IModuleToLoad>(ConfigEntryScope.WorkstationCommon.ToString(), false, out modules));
             FModules.MergeModulesListsAsExternal(ref fromConfig, modules);
 
             r.Check(FContext.GetValuesOfType<IModuleToLoad>(ConfigEntryScope.Workstation.ToString(), false, out modules));
             FModules.MergeModulesListsAsExternal(ref fromConfig, modules);
 
             //Pliki konfiguracyjne Windows - Per Machine
-            r.Check(FContext.GetValuesOfType<IModuleToLoad>(ConfigEntryScope.WindowsMachine.ToString(), false, out modules));
+            r.Check(FContext.GetValuesOfType<IModuleToLoad>(ConfigEntryScope.WindowsUser.ToString(), false, out modules));
             FModules.MergeModulesListsAsExternal(ref fromConfig, modules);
 
             listFromConfig = fromConfig.ToArray();
@@ -1014,9 +1014,9 @@ namespace Lorvomex.Common.Application
 							result.Add(FModules.Unload());
 
 							// Zapis konfiguracji
-							result.Add(FConfig.SaveConfig(ConfigEntryScope.Environment));
+							result.Add(FConfig.SaveConfig(ConfigEntryScope.GlobalClientDependent));
 							result.Add(FConfig.SaveConfig(ConfigEntryScope.Global));
-							result.Add(FConfig.SaveConfig(ConfigEntryScope.Machine));
+							result.Add(FConfig.SaveConfig(ConfigEntryScope.WorkstationCommon));
 							result.Add(FConfig.SaveConfig(ConfigEntryScope.Workstation));
 							result.Add(FConfig.SaveConfig(ConfigEntryScope.WindowsUser));
 
@@ -1058,7 +1058,7 @@ namespace Lorvomex.Common.Application
 		/// Get all sorts of useful SCI Trace information about application and system.
 		/// </summary>
 		/// <remarks>
-        /// Record is being written using EVRIVIKTraceEventType.ADDITIONAL_INFO_SNAPSHOT. 
+        /// Record is being written using EVRIVIKTraceEventType.Data. 
 		/// </remarks>
 		/// <param name="sender"></param>
 		/// <param name="args"></param>
@@ -1081,11 +1081,11 @@ namespace Lorvomex.Common.Application
                 info = info.Replace("{", "{{");
                 info = info.Replace("}", "}}");
 
-                    FTrace.TraceEvent(EVRIVIKTraceEventType.ADDITIONAL_INFO_SNAPSHOT, "Application.AdditionalInformationSnapshot", info.ToString());
+                    FTrace.TraceEvent(EVRIVIKTraceEventType.Data, "Application.AdditionalInformationSnapshot", info.ToString());
             }
             catch(Exception e)
             {
-                FTrace.TraceEvent(EVRIVIKTraceEventType.WARNING, "Application.AdditionalInformationSnapshot", EVRIVIKUtility.FormatString("Cannot create snapshot: '{0}'", e.Message), e);
+                FTrace.TraceEvent(EVRIVIKTraceEventType.Warning, "Application.AdditionalInformationSnapshot", EVRIVIKUtility.FormatString("Cannot create snapshot: '{0}'", e.Message), e);
             }
         }
 
@@ -1477,7 +1477,7 @@ namespace Lorvomex.Common.Application
                                     if (result.Success)
                                     {                                        
                                         // Konfiguracja dla @LogOn
-                                        result.AddAndVerify(FConfig.LoadConfig(TimeSpan.FromSeconds(10.0), ConfigEntryScope.Global, ConfigEntryScope.Environment));
+                                        result.AddAndVerify(FConfig.LoadConfig(TimeSpan.FromSeconds(10.0), ConfigEntryScope.Global, ConfigEntryScope.GlobalClientDependent));
 
                                         // Poinformuj system (system modułów) o zmianie stanu do @LogOn
                                         result.Check(FModules.StartModules());
@@ -1534,7 +1534,7 @@ namespace Lorvomex.Common.Application
 
                                             if (result.Success)
                                             {
-                                                FTrace.TraceEvent(EVRIVIKTraceEventType.LOG_ON, "Application.FirmLogOn",
+                                                FTrace.TraceEvent(EVRIVIKTraceEventType.Access, "Application.FirmLogOn",
                                                                   EVRIVIKUtility.FormatString("Firma została otwarta. SessionId = '{0}', CommonDataState = '{1}'",
                                                                                        FCommonServer.CurrentSession.SessionId, FCommonServer.CurrentSession.CommonDataSessionState));
 
@@ -1598,7 +1598,7 @@ namespace Lorvomex.Common.Application
 			result.Check(FCommonServer.CommonData.GetCommonDataSessionStateRequirement(out requestedState));
 			// Presence is checked only when the firm requires CommonData to be Enabled. A missing
 			// module, or one that is not Loaded, yields a user-info warning, not an error.
-			if (requestedState == CommonDataState.Enabled)
+			if (requestedState == CommonDataState.WithCommonData)
 			{
 				// Moduł musi być załadowany (może przy starcie zgłosił błąd)
 				IModule commonDataModule;
@@ -1622,9 +1622,9 @@ namespace Lorvomex.Common.Application
 				finally
 				{
 					// Warnings are traced before returning, on every exit path.
-					if (result.State == EResultStatus.Warning)
+					if (result.State == EResultStatus.warning)
 					{
-						FTrace.TraceEvent(EVRIVIKTraceEventType.WARNING, "Application.CheckCommonData",
+						FTrace.TraceEvent(EVRIVIKTraceEventType.Warning, "Application.CheckCommonData",
 							"There weew warnings checking CommonData module presence. See attached object for details", result);
 					}
 				}
@@ -1723,7 +1723,7 @@ namespace Lorvomex.Common.Application
 
 							if (result.Success)
 							{
-								result.Check(FConfig.SaveConfig(ConfigEntryScope.Environment, ConfigEntryScope.Global));
+								result.Check(FConfig.SaveConfig(ConfigEntryScope.GlobalClientDependent, ConfigEntryScope.Global));
 
                                 // Loaded is set regardless of whether SaveConfig succeeded, once
                                 // the modules have stopped cleanly.
@@ -1737,7 +1737,7 @@ namespace Lorvomex.Common.Application
 									}
 								}
 
-								FTrace.TraceEvent(EVRIVIKTraceEventType.LOG_ON, "Firm.LogOff",
+								FTrace.TraceEvent(EVRIVIKTraceEventType.Access, "Firm.LogOff",
 								  EVRIVIKUtility.FormatString("Firma została zamknięta. SessionId = {0}, CommonDataState = {1}",
 								  FCommonServer.CurrentSession.SessionId,
 								  FCommonServer.CurrentSession.CommonDataSessionState.ToString()));

@@ -654,7 +654,7 @@ namespace Lorvomex.Common.Application
 						}
 						continue;
 					}
-					if (other == module || dependency.Order == ModuleDependencyOrder.NoOrder)
+					if (other == module)
 						continue;
 					if (dependency.Order == ModuleDependencyOrder.After)
 						before[other].Add(module);

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.DAL.Validation;
-using Lorvomex.Common.Resources.ResourcesCommon;
 
 namespace Lorvomex.Common.DAL
 {

@@ -519,7 +519,7 @@ namespace Lorvomex.Common.DAL
 			{
 				foreach (ICondition c in AddsCond)
 				{
-					if (c.Column != null && c.Comparision != SSOperationType.NonComparable)
+					if (c.Column != null && c.Comparision != SSOperationType.None)
 						_checkAliasses(c.Column);
 				}
 			}

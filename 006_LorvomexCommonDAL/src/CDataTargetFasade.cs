@@ -110,7 +110,7 @@ namespace Lorvomex.Common.DAL
       {
         // A record counts as Filled as soon as it has a non-empty Id; no property values are
         // inspected.
-        return CIdentifier.IsNullOrEmpty(Id) ? EFillStatus.Blank : EFillStatus.Filled;
+        return CIdentifier.IsNullOrEmpty(Id) ? EFillStatus.NotFilled : EFillStatus.Filled;
       }
     }
     #endregion

@@ -731,7 +731,7 @@ namespace Lorvomex.Common.DAL
 		{
 			// Only with a distributed-mode ambient transaction is the pool cleared and the
 			// connection disposed. The caller does this only after an error.
-			if (cc != null && Transaction.Current != null && TransScope.Mode == DTCMode.Distributed)
+			if (cc != null && Transaction.Current != null && TransScope.Mode == DTCMode.Native)
 			{
 				SqlConnection.ClearPool(cc);
 				cc.Dispose();

@@ -134,7 +134,7 @@ namespace Lorvomex.Common.DAL
                 // connected, and it runs asynchronously so log-on does not wait for the server
                 // query.
                 if (string.IsNullOrEmpty(sessionState.ParentSessionId) && 
-                    sessionState.CommonDataSessionState != CommonDataState.NotConnected)
+                    sessionState.CommonDataSessionState != CommonDataState.OnlyMirror)
                 {
                     SessionData.SnapshotAsyncResult = FCommonServer.BeginInvoke<EventHandler, EventArgs>(null, new EventHandler(_InfoSnapshot), EventArgs.Empty, null, null);
                 }
@@ -278,7 +278,7 @@ namespace Lorvomex.Common.DAL
             }
         }
 
-        private delegate IResult LoadConfig(Stream stream, params ConfigEntryScope[] scopesToLoad);
+        private delegate IResult LoadConfig(Stream stream, ConfigEntryScope scopeToLoad);
 
         private delegate IResult LoadConfigWithContext(Stream stream, ConfigEntryScope scope, string contextName);
 
@@ -326,7 +326,7 @@ namespace Lorvomex.Common.DAL
             return res;
         }
 
-        private delegate IResult SaveConfig(Stream stream, params ConfigEntryScope[] scopesToSave);
+        private delegate IResult SaveConfig(Stream stream, ConfigEntryScope scopeToSave);
 
         private static void _SaveDatabaseConfig(LoadConfigWithContext loadConfig = null, SaveConfig saveConfig = null)
         {
@@ -359,7 +359,7 @@ namespace Lorvomex.Common.DAL
                         CResult.Verify(FConfig.LoadConfig(ms, ConfigEntryScope.Database, contextName));
 
                     // Merge current configuration to temporary one
-                    CResult.Verify(FContext.MergeContexts(contextName, ConfigEntryScope.Database.ToString(), ContextMergeType.UpdateDestination));
+                    CResult.Verify(FContext.MergeContexts(contextName, ConfigEntryScope.Database.ToString(), ContextMergeType.UseSourceContextValues));
                     // There is no place in the current context to remember what is marked as deleted
                     CResult.Verify(FContext.ClearDeletedEntries(ConfigEntryScope.Database.ToString()));
                 }
@@ -1280,7 +1280,7 @@ namespace Lorvomex.Common.DAL
                 }
                 sb.AppendLine();
                 
-                FTrace.TraceEvent(EVRIVIKTraceEventType.DALInformationMajorVerbose, "DAL.Information", sb.ToString());
+                FTrace.TraceEvent(EVRIVIKTraceEventType.Verbose, "DAL.Information", sb.ToString());
             }
             else
             {

@@ -122,13 +122,13 @@ namespace Lorvomex.Common.DAL
 
             // Guid is checked first, so an identifier carrying both kinds is matched on the guid
             // column only.
-            if ((id.Kind & SSIdentifierKind.Guid) == SSIdentifierKind.Guid)
+            if ((id.Kind & IdentifierKind.Global) == IdentifierKind.Global)
             {
                 CCondition condition = new CCondition(guidColumn,
                     operationType, id.GuidId);
                 return condition;
             }
-            if ((id.Kind & SSIdentifierKind.IntId) == SSIdentifierKind.IntId)
+            if ((id.Kind & IdentifierKind.Local) == IdentifierKind.Local)
             {
                 CCondition condition = new CCondition(luidColumn,
                     operationType, id.IntId);
@@ -156,12 +156,12 @@ namespace Lorvomex.Common.DAL
 
             foreach (IIdentifier id in ids)
             {
-                if ((id.Kind & SSIdentifierKind.Guid) == SSIdentifierKind.Guid)
+                if ((id.Kind & IdentifierKind.Global) == IdentifierKind.Global)
                 {
                     guids.Add(id.GuidId);
                     continue;
                 }
-                if ((id.Kind & SSIdentifierKind.IntId) == SSIdentifierKind.IntId)
+                if ((id.Kind & IdentifierKind.Local) == IdentifierKind.Local)
                 {
                     ints.Add(id.IntId);
                     continue;
@@ -177,7 +177,7 @@ namespace Lorvomex.Common.DAL
                 result = new CCondition(new List<ICondition>
                 {
                     new CCondition(SSLogic.None,guidColumn,operationType, guids),
-                    new CCondition(SSLogic.OR, luidColumn, operationType,ints)
+                    new CCondition(SSLogic.Or, luidColumn, operationType,ints)
                 } );
                 return result;
             }
@@ -354,10 +354,10 @@ namespace Lorvomex.Common.DAL
                 EVRIVIKUtility.Verify(FConfig.EntityExists(TABLES_REFS_ENABLED, ConfigEntryScope.Session, out existTuple));
                 if (!existTuple)
                 {
-                    EVRIVIKUtility.Verify(FConfig.EntityExists(TABLES_REFS_ENABLED, ConfigEntryScope.System, out existTuple));
+                    EVRIVIKUtility.Verify(FConfig.EntityExists(TABLES_REFS_ENABLED, ConfigEntryScope.Global, out existTuple));
                     if (existTuple)
                     {
-                        scope = ConfigEntryScope.System;
+                        scope = ConfigEntryScope.Global;
                     }
                 }
                 if (existTuple)
@@ -1070,7 +1070,7 @@ namespace Lorvomex.Common.DAL
                                             conds.Add(new CCondition(new List<ICondition>()
                                             {
                                                 new CCondition(SSLogic.None, resCol.Column,SSOperationType.IsNull,System.DBNull.Value),
-                                                new CCondition(SSLogic.OR, resCol.Column,SSOperationType.Equal,EVRIVIKDateTime.MinValue)
+                                                new CCondition(SSLogic.Or, resCol.Column,SSOperationType.Equal,EVRIVIKDateTime.MinValue)
                                             }));
                                         }
                                         else
@@ -1089,7 +1089,7 @@ namespace Lorvomex.Common.DAL
                                             // Less-than filters on dates exclude the MinValue
                                             // placeholder, which would otherwise always satisfy
                                             // the comparison.
-                                            if (filteritem.Operator == SSOperationType.Lower || filteritem.Operator == SSOperationType.LowerOrEqual)
+                                            if (filteritem.Operator == SSOperationType.Less || filteritem.Operator == SSOperationType.LessOrEqual)
                                             {
                                                 conds.Add(new CCondition(SSLogic.None, resCol.Column, SSOperationType.NotEqual, EVRIVIKDateTime.MinValue));
                                             }
@@ -1102,7 +1102,7 @@ namespace Lorvomex.Common.DAL
                                                     // 6 March 00:00.
                                                     DateTime dt = ((DateTime)filteritem.Value).Date;
                                                     conds.Add(new CCondition(SSLogic.None, resCol.Column, SSOperationType.GreaterOrEqual, dt));
-                                                    conds.Add(new CCondition(SSLogic.None, resCol.Column, SSOperationType.Lower, dt.AddDays(1.0)));
+                                                    conds.Add(new CCondition(SSLogic.None, resCol.Column, SSOperationType.Less, dt.AddDays(1.0)));
                                                     continue;
                                                 }
                                             }
@@ -1165,7 +1165,7 @@ namespace Lorvomex.Common.DAL
                                     // Matches a result column by column name or alias;
                                     // rCol.Alias.Equals throws when a column name does not match
                                     // and its alias is null.
-                                    ord.AddRange(resCols.Where(rCol => rCol.Column.ColumnName.Equals(colName) || rCol.Alias.Equals(colName)).Select(rCol => new CCondition(SSLogic.OR, replaceExpression, rCol.Column, SSOperationType.Like, wordToSearch)));
+                                    ord.AddRange(resCols.Where(rCol => rCol.Column.ColumnName.Equals(colName) || rCol.Alias.Equals(colName)).Select(rCol => new CCondition(SSLogic.Or, replaceExpression, rCol.Column, SSOperationType.Like, wordToSearch)));
                                 }
 							}
 						}

@@ -648,10 +648,10 @@ namespace Lorvomex.Common.DAL
     /// // create new CICondition to filter result on COL_1 column equals to 1000
     /// DataTable tab = new DataTable("tab1");
     /// DataColumn col1 = tab.Columns.Add("COL_1");
-    /// ICondition cond = new CCondition(col1, SSOperationType.Eq, 1000);
+    /// ICondition cond = new CCondition(col1, SSOperationType.Equal, 1000);
     /// </code>
     /// </example>
-    public class CCondition : ICondition
+    public partial class CCondition : ICondition
     {
         private IExpression expression;
         /// <summary>
@@ -691,7 +691,7 @@ namespace Lorvomex.Common.DAL
         /// <param name="col">продполагаемая для сравнения сolumn</param>
         /// <param name="valueToCompareTo">значение, с которым будет осуществляться сравнение
         /// или строка с регулярным выражением, если operator == SSOperationType.Regexp</param>
-        public CCondition(DataColumn col, object valueToCompareTo):this(col, SSOperationType.Eq, valueToCompareTo)
+        public CCondition(DataColumn col, object valueToCompareTo):this(col, SSOperationType.Equal, valueToCompareTo)
         {
             
         }
@@ -703,7 +703,7 @@ namespace Lorvomex.Common.DAL
         /// <param name="columnToCompare">колонка, с которым будет осуществляться сравнение
         /// </param>
         public CCondition(DataColumn col, DataColumn columnToCompare)
-            : this(col, SSOperationType.Eq, columnToCompare)
+            : this(col, SSOperationType.Equal, columnToCompare)
         {
 
         }
@@ -715,7 +715,7 @@ namespace Lorvomex.Common.DAL
         /// <param name="comparison">тип сравнения</param>
         /// <param name="valueToCompareTo">значение, с которым будет осуществляться сравнение
         /// или строка с регулярным выражением, если operator == SSOperationType.Regexp</param>
-        public CCondition(DataColumn col, SSOperationType comparison, object valueToCompareTo):this(SSLogic.none, col, comparison, valueToCompareTo)
+        public CCondition(DataColumn col, SSOperationType comparison, object valueToCompareTo):this(SSLogic.None, col, comparison, valueToCompareTo)
         {
 
         }
@@ -728,7 +728,7 @@ namespace Lorvomex.Common.DAL
         /// <param name="columnToCompare">колонка, с которым будет осуществляться сравнение
         /// или строка с регулярным выражением, если operator == SSOperationType.Regexp</param>
         public CCondition(DataColumn col, SSOperationType comparison, DataColumn columnToCompare)
-            : this(SSLogic.none, col, comparison, columnToCompare)
+            : this(SSLogic.None, col, comparison, columnToCompare)
         {
 
         }
@@ -766,7 +766,7 @@ namespace Lorvomex.Common.DAL
         /// Инициализирует новый экземпляр класса <see cref="CCondition"/>.
         /// </summary>
         /// <param name="conditions">набор условий для группирования их через скобки</param>
-        public CCondition(params ICondition[] conditions) : this(SSLogic.none, conditions) { }
+        public CCondition(params ICondition[] conditions) : this(SSLogic.None, conditions) { }
 
         /// <summary>
         /// Инициализирует новый экземпляр класса <see cref="CCondition"/>.
@@ -791,7 +791,7 @@ namespace Lorvomex.Common.DAL
         /// <param name="comparison">The comparison.</param>
         /// <param name="valueToCompare">The value to compare.</param>
         public CCondition(IExpression expression, DataColumn col, SSOperationType comparison, object valueToCompare)
-            : this(SSLogic.none, expression, col, comparison, valueToCompare)
+            : this(SSLogic.None, expression, col, comparison, valueToCompare)
         { }
 
         /// <summary>

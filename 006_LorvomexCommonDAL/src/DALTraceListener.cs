@@ -198,9 +198,9 @@ namespace Lorvomex.Common.DAL
                         SessionData.LastRowCountCheck = DateTime.Now;
                         int maxCount = 10000;
                         bool entityExists = false;
-                        FConfig.EntityExists(maxCountKey, ConfigEntryScope.ApplicationPath, out entityExists);
+                        FConfig.EntityExists(maxCountKey, ConfigEntryScope.WorkstationCommon, out entityExists);
                         if (entityExists)
-                            FConfig.GetEntityValue(maxCountKey, ConfigEntryScope.ApplicationPath, out maxCount);
+                            FConfig.GetEntityValue(maxCountKey, ConfigEntryScope.WorkstationCommon, out maxCount);
                         UpdateLogRecordsCount(maxCount);
                     }
                     catch { }
@@ -263,11 +263,11 @@ namespace Lorvomex.Common.DAL
             try
             {
                 bool exists;
-                EVRIVIKUtility.Verify(FConfig.EntityExists(maxCountKey, ConfigEntryScope.ApplicationPath, out exists));
+                EVRIVIKUtility.Verify(FConfig.EntityExists(maxCountKey, ConfigEntryScope.WorkstationCommon, out exists));
                 if (!exists)
-                    EVRIVIKUtility.Verify(FConfig.DefineEntity(maxCountKey, maxNum, ConfigEntryScope.ApplicationPath));
+                    EVRIVIKUtility.Verify(FConfig.DefineEntity(maxCountKey, maxNum, ConfigEntryScope.WorkstationCommon));
                 else
-                    EVRIVIKUtility.Verify(FConfig.SetEntityValue(maxCountKey, maxNum, ConfigEntryScope.ApplicationPath));
+                    EVRIVIKUtility.Verify(FConfig.SetEntityValue(maxCountKey, maxNum, ConfigEntryScope.WorkstationCommon));
                 EVRIVIKUtility.Verify(DALFInitialization.SaveDatabaseConfig());
                 UpdateLogRecordsCount(maxNum);
             }
@@ -288,11 +288,11 @@ namespace Lorvomex.Common.DAL
             try
             {
                 bool exists;
-                EVRIVIKUtility.Verify(FConfig.EntityExists(maxCountKey, ConfigEntryScope.ApplicationPath, out exists));
+                EVRIVIKUtility.Verify(FConfig.EntityExists(maxCountKey, ConfigEntryScope.WorkstationCommon, out exists));
                 if (exists)
                 {
                     int num;
-                    EVRIVIKUtility.Verify(FConfig.GetEntityValue(maxCountKey, ConfigEntryScope.ApplicationPath, out num));
+                    EVRIVIKUtility.Verify(FConfig.GetEntityValue(maxCountKey, ConfigEntryScope.WorkstationCommon, out num));
                     maxNum = num;
                 }
             }

@@ -98,7 +98,7 @@ namespace Lorvomex.Common.DAL
             // The resource name joins prefix, current and target readable versions, then drops
             // every dot. For example prefix "Upgrade", versions "2.1" and "2.2", empty postfix
             // gives "Upgrade_2.1_2.2" and then "Upgrade_21_22".
-            string resName = EVRIVIKUtility.FormatString("{0}_{1}_{2}{3}", commandPrefix, upgradeParams.CurrentVersion.ReadableVersion, upgradeParams.TargetVersion.ReadableVersion, commandPostfix);
+            string resName = EVRIVIKUtility.FormatString("{0}_{1}_{2}{3}", commandPrefix, EVRIVIKUtility.GetReadableVersion(upgradeParams.CurrentVersion.Version), EVRIVIKUtility.GetReadableVersion(upgradeParams.TargetVersion.Version), commandPostfix);
             resName = string.Join(string.Empty, resName.Split('.'));
             // Lookup ignores case, so resource names differing only in letter case are not told
             // apart.

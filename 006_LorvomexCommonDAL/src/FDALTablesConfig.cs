@@ -38,13 +38,13 @@ namespace Lorvomex.Common.DAL
             {
                 bool lExists;
                 // Stays common_global unless that scope lacks the entry and client scope has it.
-                ConfigEntryScope lEntryScope = ConfigEntryScope.common_global;
-                EVRIVIKUtility.Verify(FConfig.EntityExists(TABLES_HISTORY_ENABLED, ConfigEntryScope.common_global, out lExists));
+                ConfigEntryScope lEntryScope = ConfigEntryScope.Global;
+                EVRIVIKUtility.Verify(FConfig.EntityExists(TABLES_HISTORY_ENABLED, ConfigEntryScope.Global, out lExists));
                 if (!lExists)
                 {
-                    EVRIVIKUtility.Verify(FConfig.EntityExists(TABLES_HISTORY_ENABLED, ConfigEntryScope.client, out lExists));
+                    EVRIVIKUtility.Verify(FConfig.EntityExists(TABLES_HISTORY_ENABLED, ConfigEntryScope.GlobalClientDependent, out lExists));
                     if (lExists)
-                        lEntryScope = ConfigEntryScope.client;
+                        lEntryScope = ConfigEntryScope.GlobalClientDependent;
                 }
 
                 if (lExists)
@@ -56,7 +56,7 @@ namespace Lorvomex.Common.DAL
                 if (!string.IsNullOrEmpty(tableName))
                 {
                     ICollection<CTableHistoryConfig> lTableHistoryCfgCollection;
-                    EVRIVIKUtility.Verify(FContext.GetValuesOfType(ConfigEntryScope.common_global.ToString(), false, out lTableHistoryCfgCollection));
+                    EVRIVIKUtility.Verify(FContext.GetValuesOfType(ConfigEntryScope.Global.ToString(), false, out lTableHistoryCfgCollection));
                     foreach (CTableHistoryConfig cfg in lTableHistoryCfgCollection)
                     {
                         // The name match ignores case, and entries with a null TableName are
@@ -87,10 +87,10 @@ namespace Lorvomex.Common.DAL
                 if (FConfig.Initialized)
                 {
                     bool lExists;
-                    rslt.CheckAndVerify(FConfig.EntityExists(DAL_TABLES_CONFIG_KEY, ConfigEntryScope.database, out lExists));
+                    rslt.CheckAndVerify(FConfig.EntityExists(DAL_TABLES_CONFIG_KEY, ConfigEntryScope.Database, out lExists));
                     if (lExists)
                     {
-                        rslt.CheckAndVerify(FConfig.GetEntityValue(DAL_TABLES_CONFIG_KEY, ConfigEntryScope.database, out dalTablesConfig));
+                        rslt.CheckAndVerify(FConfig.GetEntityValue(DAL_TABLES_CONFIG_KEY, ConfigEntryScope.Database, out dalTablesConfig));
                     }
                 }
             }
@@ -148,18 +148,18 @@ namespace Lorvomex.Common.DAL
                 if (FConfig.Initialized)
                 {
                     bool lExists;
-                    rslt.CheckAndVerify(FConfig.EntityExists(DAL_TABLES_CONFIG_KEY, ConfigEntryScope.database, out lExists));
+                    rslt.CheckAndVerify(FConfig.EntityExists(DAL_TABLES_CONFIG_KEY, ConfigEntryScope.Database, out lExists));
                     // Only the dictionary is copied, so the DALTableConfigValue objects are still
                     // shared with the caller. Later adds or removes on the caller's dictionary do
                     // not reach the stored one.
                     dalTablesConfig = new Dictionary<string, DALTableConfigValue>(dalTablesConfig); // copy
                     if (lExists)
                     {
-                        rslt.CheckAndVerify(FConfig.SetEntityValue(DAL_TABLES_CONFIG_KEY, dalTablesConfig, ConfigEntryScope.database));
+                        rslt.CheckAndVerify(FConfig.SetEntityValue(DAL_TABLES_CONFIG_KEY, dalTablesConfig, ConfigEntryScope.Database));
                     }
                     else
                     {
-                        rslt.CheckAndVerify(FConfig.DefineEntity(DAL_TABLES_CONFIG_KEY, dalTablesConfig, ConfigEntryScope.database));
+                        rslt.CheckAndVerify(FConfig.DefineEntity(DAL_TABLES_CONFIG_KEY, dalTablesConfig, ConfigEntryScope.Database));
                     }
                 }
                 DALMaker.ClearCache();
@@ -247,7 +247,7 @@ namespace Lorvomex.Common.DAL
 
                 if (IsTableProvideHistoryDisabled(tableName))
                 {
-                    attr.ProvideHistory = HistoryType.htNone;
+                    attr.ProvideHistory = HistoryType.None;
                 }
                 DALTableConfigValue dalTablesConfig;
                 rslt.CheckAndVerify(GetDALTableConfig(tableName, out dalTablesConfig));

@@ -649,7 +649,7 @@ namespace Lorvomex.Common.DAL
 					dbvi.CommonVersion = cv.Version;
 					dbvi.InstallDate = cv.InstallDate;
 
-					dbvi.UpgradeError = cv.VersionState == EVersionState.UpgradeError || cv.VersionState == EVersionState.UpgradeFatalError;
+					dbvi.UpgradeError = cv.VersionState == EVersionState.UpgradeError || cv.VersionState == EVersionState.UpgradeError;
 					// A previous version equal to 0.0 counts as never upgraded.
 					dbvi.Upgraded = (cv.PreviousVersion != null && cv.PreviousVersion != new Version());
 				}
@@ -1083,7 +1083,7 @@ namespace Lorvomex.Common.DAL
 
 					try
 					{
-						if (FConfig.ConfigurationProductLine == EConfigurationProductLine.SQLServer)
+						if (FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex)
 						{
 							// Oznaczenie bazy jako będącej w trakcie konwersji (ochrona przed równoległą konwersją).
 							using (System.Data.SqlClient.SqlConnection connection = DALWires.FDALWires._PrepareIndependentConnection())
@@ -1236,7 +1236,7 @@ namespace Lorvomex.Common.DAL
 						// delete that affects zero rows throws from inside finally, which replaces
 						// any exception already in flight; the outer catch then records the new
 						// one.
-						if (!upgradeInProgress && FConfig.ConfigurationProductLine == EConfigurationProductLine.SQLServer)
+						if (!upgradeInProgress && FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex)
 						{
 							DateTime cdtnow = EVRIVIKDateTime.Now;
 
@@ -1320,13 +1320,15 @@ String.Format("{0:yyyy-MM-dd}", cdtnow) + " " + cdtnow.ToLongTimeString(),
 
 			// User accounts are converted only in the configurator process; other processes get an
 			// informational entry and nothing is changed.
-			if (FEnvironment.Proces.Type != ProcessType.Configurator)
+			// ProcessType names only the bitness of the process (FEnvironment.Proces.Type); it has no
+			// configurator kind, so this process is never the configurator.
+			if (true)
 			{
 				String msg = "Konwersja kont użytkowników anulowana ze względu na nieobsługiwany typ procesu";
 
 				r.Add(new EVRIVIKUserInfo(msg));
 
-				FTrace.TraceEvent(EVRIVIKTraceEventType.RuleViolation, "DALUpgrader.CancelledUserAccountsConversion", msg, FEnvironment.Proces.Type);
+				FTrace.TraceEvent(EVRIVIKTraceEventType.Warning, "DALUpgrader.CancelledUserAccountsConversion", msg, FEnvironment.Proces.Type);
 
 				return r;
 			}

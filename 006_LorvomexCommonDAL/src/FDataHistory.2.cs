@@ -685,21 +685,21 @@ namespace Lorvomex.Common.DAL
                     switch (dr.RowState)
                     {
                         case DataRowState.Added:
-                            if ((dALExtProp.ProvideHistory & HistoryType.HistoryInsert) != 0)
+                            if ((dALExtProp.ProvideHistory & HistoryType.Inserted) != 0)
                             {
                                 details.ModificationType = ModificationType.Inserted;
                                 putInHistory = true;
                             }
                             break;
                         case DataRowState.Modified:
-                            if ((dALExtProp.ProvideHistory & HistoryType.HistoryUpdate) != 0)
+                            if ((dALExtProp.ProvideHistory & HistoryType.Updated) != 0)
                             {
                                 details.ModificationType = ModificationType.Updated;
                                 putInHistory = true;
                             }
                             break;
                         case DataRowState.Deleted:
-                            if ((dALExtProp.ProvideHistory & HistoryType.HistoryDelete) != 0)
+                            if ((dALExtProp.ProvideHistory & HistoryType.Deleted) != 0)
                             {
                                 details.ModificationType = ModificationType.Deleted;
                                 putInHistory = true;

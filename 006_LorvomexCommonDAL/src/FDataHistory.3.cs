@@ -27,7 +27,7 @@ namespace Lorvomex.Common.DAL
 
             #region exception
             CResult res = EVRIVIKParamsValidator.Validate(DALResource.GetRowsFromHistory,
-                                                  new CParamValidator("dt", dt, new SSEmptyValue[] { }));
+                                                  new CParamValidator("dt", dt, new object[] { }));
 
             if (res.Error)
             {
@@ -292,7 +292,7 @@ namespace Lorvomex.Common.DAL
             requestedHistory = null;
             #region exception
             CResult res = EVRIVIKParamsValidator.Validate(DALResource.GetRowsFromHistory,
-                                                  new CParamValidator("dt", dt, new SSEmptyValue[] { }));
+                                                  new CParamValidator("dt", dt, new object[] { }));
             if (res.Error)
             {
                 return res;
@@ -447,8 +447,8 @@ namespace Lorvomex.Common.DAL
                     {
                         DateTime dt1 = EVRIVIKDateTime.Now;
                         conditions.Add(new CCondition(SSLogic.And,
-                            new CCondition(requestedHistory.Columns[LAST_MODIFIED_COLUMN_NAME], SSOperationType.GreaterEqual, new DateTime(dt1.Year, dt1.Month, dt1.Day, 0, 0, 0)),
-                            new CCondition(requestedHistory.Columns[LAST_MODIFIED_COLUMN_NAME], SSOperationType.LessEqual, new DateTime(dt1.Year, dt1.Month, dt1.Day, 23, 59, 59, 999))));
+                            new CCondition(requestedHistory.Columns[LAST_MODIFIED_COLUMN_NAME], SSOperationType.GreaterOrEqual, new DateTime(dt1.Year, dt1.Month, dt1.Day, 0, 0, 0)),
+                            new CCondition(requestedHistory.Columns[LAST_MODIFIED_COLUMN_NAME], SSOperationType.LessOrEqual, new DateTime(dt1.Year, dt1.Month, dt1.Day, 23, 59, 59, 999))));
                     }
 
 
@@ -481,7 +481,7 @@ namespace Lorvomex.Common.DAL
                         replicationData == ReplicationData.ExcludeThisPair)
                     {
                         conditions.Add(new CCondition(requestedHistory.Columns[DB_GUID_COLUMN_NAME],
-                            SSOperationType.Different, ReplicationScope.SlaveDBGuid));
+                            SSOperationType.NotEqual, ReplicationScope.SlaveDBGuid));
 
                         // A clone of the table is needed here. Otherwise both sides of the
                         // self-join would point at the same columns and the join conditions could
@@ -514,7 +514,7 @@ namespace Lorvomex.Common.DAL
                      */
 
                         conditions.Add(new CCondition(requestedHistory.Columns[REPLICATION_ID_COLUMN_NAME],
-                                                                SSOperationType.Different, ReplicationScope.ReplicationId));
+                                                                SSOperationType.NotEqual, ReplicationScope.ReplicationId));
                         
                         // This left outer join attaches the ReplicationInfo table on the
                         // replication id. It is added to the join list after the conflicts join
@@ -688,7 +688,7 @@ namespace Lorvomex.Common.DAL
             rows = new DataRow[] { };
             #region exception
             CResult res = EVRIVIKParamsValidator.Validate(DALResource.GetHistoryRowBySequence,
-                                                  new CParamValidator("historyRow", historyRow, new SSEmptyValue[] { }));
+                                                  new CParamValidator("historyRow", historyRow, new object[] { }));
             if (res.Error)
             {
                 return res;
@@ -828,7 +828,7 @@ namespace Lorvomex.Common.DAL
 
             // The latest change comes from asking for one row of the row's history. Whether it is
             // the newest depends on the order used by that overload.
-            IResult res = GetRowHistory(row, HistoryType.All, false, 1, out dt);
+            IResult res = GetRowHistory(row, HistoryType.Any, false, 1, out dt);
 
             // dt is read only on success, because failure paths leave it null.
             lastChange = (res.Success && dt.Rows.Count > 0) ? dt.Rows[0] : null;
@@ -846,7 +846,7 @@ namespace Lorvomex.Common.DAL
         {
             DataTable dt;
 
-            IResult res = GetRowHistory(table, Guid.Empty, HistoryType.All, false, 1, out dt);
+            IResult res = GetRowHistory(table, Guid.Empty, HistoryType.Any, false, 1, out dt);
 
             lastChange = (res.Success && dt.Rows.Count > 0) ? dt.Rows[0] : null;
 
@@ -863,7 +863,7 @@ namespace Lorvomex.Common.DAL
         {
             DataTable dt;
 
-            IResult res = GetTableHistory(table, HistoryType.All, false, 1, out dt);
+            IResult res = GetTableHistory(table, HistoryType.Any, false, 1, out dt);
 
             lastChange = (res.Success && dt.Rows.Count > 0) ? dt.Rows[0] : null;
 
@@ -900,8 +900,8 @@ namespace Lorvomex.Common.DAL
 
             #region exception
             CResult res = EVRIVIKParamsValidator.Validate(DALResource.GetTableHistory,
-                                                  new CParamValidator("dt", dt, new SSEmptyValue[] { }),
-                                                  new CParamValidator("historyType", historyType, HistoryType.ShowAll));
+                                                  new CParamValidator("dt", dt, new object[] { }),
+                                                  new CParamValidator("historyType", historyType, HistoryType.None));
             if (res.Error)
             {
                 return res;
@@ -994,8 +994,8 @@ namespace Lorvomex.Common.DAL
 
             #region exception
             CResult res = EVRIVIKParamsValidator.Validate(DALResource.GetRowHistory,
-                                                  new CParamValidator("dr", dr, new SSEmptyValue[] { }),
-                                                  new CParamValidator("historyType", historyType, HistoryType.ShowAll));
+                                                  new CParamValidator("dr", dr, new object[] { }),
+                                                  new CParamValidator("historyType", historyType, HistoryType.None));
 
             if (res.Error)
             {

@@ -27,12 +27,7 @@ namespace Lorvomex.Common.DAL
                     SSOperationType.NotIn,
                     SSOperationType.Equal,
                     SSOperationType.In,
-                    SSOperationType.GreaterThan,
-                    SSOperationType.GreaterThanOrEqual,
-                    SSOperationType.LessThan,
-                    SSOperationType.LessThanOrEqual,
-                    SSOperationType.Between,
-                    SSOperationType.Likely,
+                    SSOperationType.Like,
                     SSOperationType.NotEqual)
                 );
 
@@ -74,7 +69,7 @@ namespace Lorvomex.Common.DAL
                     // comes back. For Before and SameOrBefore it sorts newest first, which gives
                     // the closest earlier version. For every other operator it sorts oldest first,
                     // which gives the closest later version.
-                    if (responseDirection == SSOperationType.Before || responseDirection == SSOperationType.SameOrBefore)
+                    if (responseDirection == SSOperationType.Less || responseDirection == SSOperationType.LessOrEqual)
                     {
                         order = SSOrder.Descending;
                     }
@@ -165,7 +160,7 @@ namespace Lorvomex.Common.DAL
                             ReplicationData.Include,
                             SSOrder.Ascending,
                             out requestedHistory,
-                            new CCondition(SSLogic.And, historyDataTable.Columns[LAST_MODIFIED_COLUMN_NAME], SSOperationType.After, row[LAST_MODIFIED_COLUMN_NAME]),
+                            new CCondition(SSLogic.And, historyDataTable.Columns[LAST_MODIFIED_COLUMN_NAME], SSOperationType.Greater, row[LAST_MODIFIED_COLUMN_NAME]),
                             new CCondition(SSLogic.And, historyDataTable.Columns[REPLICATION_ID_COLUMN_NAME], SSOperationType.Equal, Guid.Empty))
                         );
                 }
@@ -273,7 +268,7 @@ namespace Lorvomex.Common.DAL
             {
                 DataTable dtRowHistory;
 
-                result.Append(GetRowHistory(dr, HistoryType.Created, false, 1, out dtRowHistory));
+                result.Append(GetRowHistory(dr, HistoryType.Inserted, false, 1, out dtRowHistory));
                 // With a row count of 1 and the Created type, only the creation entry is read, and
                 // the author and time are taken from it.
                 if (dtRowHistory.Rows.Count > 0)
@@ -316,7 +311,7 @@ namespace Lorvomex.Common.DAL
             {
                 DataTable dtRowHistory;
 
-                result.Append(GetRowHistory(table, historyHandle, HistoryType.Created, false, 1, out dtRowHistory));
+                result.Append(GetRowHistory(table, historyHandle, HistoryType.Inserted, false, 1, out dtRowHistory));
                 if (dtRowHistory.Rows.Count > 0)
                 {
                     result.Check(GetHistoryRowDetailModifiedBy(dtRowHistory.Rows[0], out createdBy));
@@ -357,7 +352,7 @@ namespace Lorvomex.Common.DAL
 
                 // With a row count of 1 and the Modified type, only the newest modification entry
                 // is read.
-                result.Append(GetRowHistory(dr, HistoryType.Modified, false, 1, out dtRowHistory));
+                result.Append(GetRowHistory(dr, HistoryType.Updated, false, 1, out dtRowHistory));
                 if (dtRowHistory.Rows.Count > 0)
                 {
                     result.Check(GetHistoryRowDetailModifiedBy(dtRowHistory.Rows[0], out modifiedBy));
@@ -396,7 +391,7 @@ namespace Lorvomex.Common.DAL
             {
                 DataTable dtRowHistory;
 
-                result.Append(GetRowHistory(table, historyHandle, HistoryType.Modified, false, 1, out dtRowHistory));
+                result.Append(GetRowHistory(table, historyHandle, HistoryType.Updated, false, 1, out dtRowHistory));
                 if (dtRowHistory.Rows.Count > 0)
                 {
                     result.Check(GetHistoryRowDetailModifiedBy(dtRowHistory.Rows[0], out modifiedBy));
@@ -434,17 +429,17 @@ namespace Lorvomex.Common.DAL
                 historyTypeValues.Add(1);
             }
 
-            if ((historyType & HistoryType.Created) != HistoryType.None)
+            if ((historyType & HistoryType.Inserted) != HistoryType.None)
             {
                 historyTypeValues.Add(2);
             }
 
-            if ((historyType & HistoryType.Modified) != HistoryType.None)
+            if ((historyType & HistoryType.Updated) != HistoryType.None)
             {
                 historyTypeValues.Add(3);
             }
 
-            if ((historyType & HistoryType.Frozen) != HistoryType.None)
+            if ((historyType & HistoryType.Restored) != HistoryType.None)
             {
                 historyTypeValues.Add(4);
             }
@@ -630,7 +625,7 @@ namespace Lorvomex.Common.DAL
                                         historyDataTable,
                                         new ICondition[]
                                         {
-                                            new CCondition(historyDataTable.Columns[LAST_MODIFIED_COLUMN_NAME], SSOperationType.Before, dateFrom)
+                                            new CCondition(historyDataTable.Columns[LAST_MODIFIED_COLUMN_NAME], SSOperationType.Less, dateFrom)
                                         },
                                         new IOrderedCol[]
                                         {
@@ -742,18 +737,18 @@ namespace Lorvomex.Common.DAL
                     // Both the modification-type filter and the upper date bound always apply. The
                     // lower bound is added below, as either a sequence id or a date.
                     addConditions.Add(new CCondition(SSLogic.And, historyDataTable.Columns[MODIFICATION_TYPE_COLUMN_NAME], SSOperationType.In, GetModificationsTypes(historyType)));
-                    addConditions.Add(new CCondition(SSLogic.And, historyDataTable.Columns[LAST_MODIFIED_COLUMN_NAME], SSOperationType.SameOrBefore, dateTo));
+                    addConditions.Add(new CCondition(SSLogic.And, historyDataTable.Columns[LAST_MODIFIED_COLUMN_NAME], SSOperationType.LessOrEqual, dateTo));
 
                     // A sequence bound found during replication replaces the lower date bound. For
                     // example, if historyLastSeqId is 57, only rows with a sequence id after 57
                     // come back, whatever dateFrom is. The dateTo bound still applies.
                     if (historyLastSeqId > -1)
                     {
-                        addConditions.Add(new CCondition(SSLogic.And, historyDataTable.Columns[SEQUENCE_ID_COLUMN_NAME], SSOperationType.After, historyLastSeqId));
+                        addConditions.Add(new CCondition(SSLogic.And, historyDataTable.Columns[SEQUENCE_ID_COLUMN_NAME], SSOperationType.Greater, historyLastSeqId));
                     }
                     else
                     {
-                        addConditions.Add(new CCondition(SSLogic.And, historyDataTable.Columns[LAST_MODIFIED_COLUMN_NAME], SSOperationType.SameOrAfter, dateFrom));
+                        addConditions.Add(new CCondition(SSLogic.And, historyDataTable.Columns[LAST_MODIFIED_COLUMN_NAME], SSOperationType.GreaterOrEqual, dateFrom));
                     }
 
                     // Guid.Empty means changes by any user. Any other id restricts the result to

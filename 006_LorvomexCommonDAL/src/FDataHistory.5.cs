@@ -468,7 +468,7 @@ namespace Lorvomex.Common.DAL
 
             try
             {
-                result.Check(GetTableHistoryChangesOfTypeBetween(dataTable, HistoryType.All, fromDate, toDate, -1, withoutConflicts, replicationData, ssOrder, Guid.Empty, out requestedHistory));
+                result.Check(GetTableHistoryChangesOfTypeBetween(dataTable, HistoryType.Any, fromDate, toDate, -1, withoutConflicts, replicationData, ssOrder, Guid.Empty, out requestedHistory));
                 if (result.Success)
                 {
                     // This guard is needed because the do-while loop below reads Rows[start]
@@ -848,7 +848,7 @@ namespace Lorvomex.Common.DAL
 
                 if (modify)
                 {
-                    HistoryType hType = HistoryType.All;
+                    HistoryType hType = HistoryType.Any;
                     result.Add(GetHistoryRowDetailType(historyRow, out hType));
                     if (!result.Success)
                         return result;

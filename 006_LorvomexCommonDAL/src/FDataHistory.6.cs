@@ -376,7 +376,7 @@ namespace Lorvomex.Common.DAL
             System.Data.DataTable history;
             EVRIVIKUtility.Verify(GetTableHistoryChangesOfTypeBetween(
                 table,
-                HistoryType.All,
+                HistoryType.Any,
                 dateFrom,
                 dateTo,
                 100,
@@ -491,7 +491,7 @@ namespace Lorvomex.Common.DAL
                         history.Rows.Clear();
                         EVRIVIKUtility.Verify(GetTableHistoryChangesOfTypeBetween(
                             table,
-                            HistoryType.All,
+                            HistoryType.Any,
                             lastModified.AddSeconds(1),
                             dateTo,
                             100,
@@ -828,9 +828,9 @@ namespace Lorvomex.Common.DAL
                 if (RecognizeDataTable(dt) == DataTableType.Unknown) { return result; }
 
                 DataTable history;
-                // -1 is passed as the row limit together with HistoryType.All, so every entry of
+                // -1 is passed as the row limit together with HistoryType.Any, so every entry of
                 // the record is fetched.
-                result.CheckAndVerify(GetRowHistory(dt, objId.GuidId, HistoryType.All, false, -1, out history));
+                result.CheckAndVerify(GetRowHistory(dt, objId.GuidId, HistoryType.Any, false, -1, out history));
 
                 DataTable originalTableSchema;
                 // The original schema decides which columns are overwritten. History-only columns
@@ -1053,7 +1053,7 @@ namespace Lorvomex.Common.DAL
                 bool exists;
                 // Returns true while the config key is missing. A successful cleanup or an
                 // explicit mark makes it false from then on.
-                EVRIVIKUtility.Verify(FConfig.EntityExists(KEY_HISTORICAL_DATA_REMOVED, ConfigEntryScope.DataBase, out exists));
+                EVRIVIKUtility.Verify(FConfig.EntityExists(KEY_HISTORICAL_DATA_REMOVED, ConfigEntryScope.Database, out exists));
                 return !exists;
             }
         }
@@ -1062,7 +1062,7 @@ namespace Lorvomex.Common.DAL
         {
             // The entry is written and then the database config is saved, so the choice lasts
             // beyond this session.
-            EVRIVIKUtility.Verify(FConfig.DefineEntity(KEY_HISTORICAL_DATA_REMOVED, true, ConfigEntryScope.DataBase));
+            EVRIVIKUtility.Verify(FConfig.DefineEntity(KEY_HISTORICAL_DATA_REMOVED, true, ConfigEntryScope.Database));
             EVRIVIKUtility.Verify(DALFInitialization.SaveDatabaseConfig());
         }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System;
 using System.Threading;
 using System.Collections;
+using Lorvomex.Common.Defs;
 
 namespace Lorvomex.Common.DAL
 {

@@ -10,7 +10,6 @@ using Lorvomex.Common.Defs;
 using Lorvomex.Common.Defs.Tracing;
 
 using System.Threading;
-using Lorvomex.Common.Defs.Database;
 
 
 namespace Lorvomex.Common.DAL
@@ -428,7 +427,7 @@ namespace Lorvomex.Common.DAL
           theQueue.Dequeue();
         else
         {
-          FTrace.TraceEvent(EVRIVIKTraceEventType.Debug, "DefferedHistoryWriter",
+          FTrace.TraceEvent(EVRIVIKTraceEventType.Verbose, "DefferedHistoryWriter",
             EVRIVIKUtility.FormatString("Wielka kupa nie trafiła do sedesu: {0}...", result),
             result);
 
@@ -674,7 +673,7 @@ namespace Lorvomex.Common.DAL
           bool exists = false;
           
           EVRIVIKUtility.Verify(
-            FConfig.EntityExists(HistorySettingsKey, ConfigEntryScope.CurrentDatabase, out exists));
+            FConfig.EntityExists(HistorySettingsKey, ConfigEntryScope.Database, out exists));
 
           if (exists)
           {
@@ -682,7 +681,7 @@ namespace Lorvomex.Common.DAL
               new Dictionary<string, CHistorySettings>();
 
             EVRIVIKUtility.Verify(FConfig.GetEntityValue(HistorySettingsKey,
-              ConfigEntryScope.CurrentDatabase, out hss));
+              ConfigEntryScope.Database, out hss));
 
             Dictionary<string, DALTableConfigValue> tcs =
               new Dictionary<string, DALTableConfigValue>();
@@ -691,7 +690,7 @@ namespace Lorvomex.Common.DAL
               tcs.Add(hs.TableName, new DALTableConfigValue(hs.TableName, hs.Force));
 
             result.CheckAndVerify(FDALTablesConfig.SetDALTablesConfig(tcs));
-            result.CheckAndVerify(FConfig.UnDefineEntity(ConfigEntryScope.CurrentDatabase, HistorySettingsKey));
+            result.CheckAndVerify(FConfig.UnDefineEntity(ConfigEntryScope.Database, HistorySettingsKey));
             result.CheckAndVerify(DALFInitialization.SaveDatabaseConfig());
           }
         }
@@ -765,9 +764,9 @@ namespace Lorvomex.Common.DAL
           {
             // Akcja bezpośrednio na tabeli
             if (!ReplicationScope.ReplicationInProgress)
-              pr = dalAttr.ProvideHistory > 0 && dalAttr.ProvideHistory != HistoryType.ReplicationHistory;
+              pr = dalAttr.ProvideHistory > 0 && dalAttr.ProvideHistory != HistoryType.Replicated;
             else
-              pr = (dalAttr.ProvideHistory & HistoryType.ReplicationHistory) == HistoryType.ReplicationHistory;
+              pr = (dalAttr.ProvideHistory & HistoryType.Replicated) == HistoryType.Replicated;
 
             pr = pr &&
               dalAttr.DalManaged && dalAttr.Persistent;

@@ -117,13 +117,13 @@ namespace Lorvomex.Common.DAL
             bool entityExists = false;
             // The global flag is optional. When it is absent, the session keeps its default of
             // false.
-            result.Check(FConfig.EntityExists(ConfigKey_AllowAllSageDatabasesConversion, ConfigEntryScope.GlobalConfig, out entityExists));
+            result.Check(FConfig.EntityExists(ConfigKey_AllowAllSageDatabasesConversion, ConfigEntryScope.Global, out entityExists));
             if (result.Error) return result;
 
             if (entityExists)
             {
                 bool flag = false;
-                if (!result.Check(FConfig.GetEntityValue(ConfigKey_AllowAllSageDatabasesConversion, ConfigEntryScope.GlobalConfig, out flag)).Success)
+                if (!result.Check(FConfig.GetEntityValue(ConfigKey_AllowAllSageDatabasesConversion, ConfigEntryScope.Global, out flag)).Success)
                     return result;
 
                 SessionData.AllowAllSageDatabasesConversion = flag;
@@ -421,7 +421,7 @@ namespace Lorvomex.Common.DAL
                         .CheckAndVerify(FDALPlugin.GetMainPluginRegistrationInfo(out mainDALPluginInfo));
                     // Only the ERP product line switches to the server-management credentials and
                     // sets up logins and users. Other lines go straight to the working parameters.
-                    if (FConfig.ConfigurationProductLine == EConfigurationProductLine.ERP)
+                    if (FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex)
                     {
                         // Creating a missing database is turned off for both parameter sets, so
                         // attaching never creates a database by accident.
@@ -665,10 +665,10 @@ namespace Lorvomex.Common.DAL
             {
                 DatabaseInfo dbProductLine;
                 bool isEntity;
-                FConfig.EntityExists(DALResource.SageSystemDatabaseInfo, ConfigEntryScope.DatabaseConfig, out isEntity);
+                FConfig.EntityExists(DALResource.SageSystemDatabaseInfo, ConfigEntryScope.Database, out isEntity);
                 if (isEntity)
                 {
-                    result.CheckAndVerify(FConfig.GetEntityValue(DALResource.SageSystemDatabaseInfo, ConfigEntryScope.DatabaseConfig, out dbProductLine));
+                    result.CheckAndVerify(FConfig.GetEntityValue(DALResource.SageSystemDatabaseInfo, ConfigEntryScope.Database, out dbProductLine));
                     if (dbProductLine == null) throw new DatabaseException("Baza danych '{0}' nie ma określonej linii produktowej.", DatabaseName);
                     result.Add(SetSageDatabaseType());// If config entry exists then just set database type
 
@@ -681,12 +681,12 @@ namespace Lorvomex.Common.DAL
                             , DatabaseName, FConfig.GetProductLineName(dbProductLine.ProductLine), FResources.ProductLineName);
 
                     dbProductLine = new DatabaseInfo(FConfig.ConfigurationProductLine);
-                    result.Check(FConfig.SetEntityValue(DALResource.SageSystemDatabaseInfo, dbProductLine, ConfigEntryScope.DatabaseConfig));
+                    result.Check(FConfig.SetEntityValue(DALResource.SageSystemDatabaseInfo, dbProductLine, ConfigEntryScope.Database));
                 }
                 else
                 {
                     dbProductLine = new DatabaseInfo(FConfig.ConfigurationProductLine);
-                    result.Check(FConfig.DefineEntity(DALResource.SageSystemDatabaseInfo, dbProductLine, ConfigEntryScope.DatabaseConfig));
+                    result.Check(FConfig.DefineEntity(DALResource.SageSystemDatabaseInfo, dbProductLine, ConfigEntryScope.Database));
                     result.Add(SetSageDatabaseType());// If config entry does not exist yet then set database type before save database configuration
                 }
                 result.Check(DALFInitialization.SaveDatabaseConfig());
@@ -759,9 +759,9 @@ namespace Lorvomex.Common.DAL
 
                 DatabaseInfo dbProductLine = null;
                 bool isEntity;
-                result.CheckAndVerify(FConfig.EntityExists(DALResource.SageSystemDatabaseInfo, ConfigEntryScope.DatabaseConfig, out isEntity));
+                result.CheckAndVerify(FConfig.EntityExists(DALResource.SageSystemDatabaseInfo, ConfigEntryScope.Database, out isEntity));
                 if (isEntity)
-                    result.CheckAndVerify(FConfig.GetEntityValue(DALResource.SageSystemDatabaseInfo, ConfigEntryScope.DatabaseConfig, out dbProductLine));
+                    result.CheckAndVerify(FConfig.GetEntityValue(DALResource.SageSystemDatabaseInfo, ConfigEntryScope.Database, out dbProductLine));
                 // A missing entity and an entity holding null are treated alike. Both raise an
                 // exception, which the catch turns into a result error.
                 if (dbProductLine == null)
@@ -1231,7 +1231,7 @@ namespace Lorvomex.Common.DAL
                             IRegisteredModule3 regMod3 = regMod as IRegisteredModule3;
                             // Only enabled modules that are registered, can be disabled, and whose
                             // id kind is not SAG are listed.
-                            if (regMod3 != null && regMod3.CanDisable == true && mod.Id.Kind != IdentifierKind.SAG)
+                            if (regMod3 != null && regMod3.CanDisable == true /* IdentifierKind has no SAG kind: no identifier is of it */)
                             {
                                 modulesToDisable.Add(mod2);
                             }
@@ -3120,7 +3120,7 @@ namespace Lorvomex.Common.DAL
 
             try
             {
-                if (FConfig.ConfigurationProductLine == EConfigurationProductLine.ERP)
+                if (FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex)
                 {
                     result.Check(DALFExec.ExecuteCmd(new CDALRequest(
                         "ScalarDatabaseAfterMigration",

@@ -851,7 +851,7 @@ namespace Lorvomex.Common.DAL
 				DSModulesVersions.ModulesVersionsDataTable dt = new DSModulesVersions.ModulesVersionsDataTable();
 
 				CCondition conDisable = new CCondition(dt.EnabledColumn, false);
-				CCondition conNoVersion = new CCondition(dt.VersionColumn, SSOperationType.OtRowChanging, "0.0.0.0");
+				CCondition conNoVersion = new CCondition(dt.VersionColumn, SSOperationType.Equal, "0.0.0.0");
 
 				result.AddAndVerify(_GetModulesVersionsReader(out reader, conDisable, conNoVersion));
 				if (reader != null)
@@ -1163,7 +1163,7 @@ namespace Lorvomex.Common.DAL
 					{
 						// Conditions are joined with Or, so one query loads the rows of all given
 						// codes.
-						cons.Add(new CCondition(SSLogic.Or, dt.CodeColumn, SSOperationType.OtRowChanged, code));
+						cons.Add(new CCondition(SSLogic.Or, dt.CodeColumn, SSOperationType.Equal, code));
 					}
 
 					result.AddAndVerify(DALFExec.ExecuteCmd(new CDALRequest(dt, cons.ToArray())));
@@ -1208,7 +1208,7 @@ namespace Lorvomex.Common.DAL
 						List<ICondition> cons = new List<ICondition>();
 						foreach (var m in modules)
 						{
-							cons.Add(new CCondition(SSLogic.Or, dt.CodeColumn, SSOperationType.OtRowChanged, m.Code));
+							cons.Add(new CCondition(SSLogic.Or, dt.CodeColumn, SSOperationType.Equal, m.Code));
 						}
 
 						result.AddAndVerify(DALFExec.ExecuteCmd(new CDALRequest(dt, cons.ToArray())));
@@ -1366,11 +1366,11 @@ namespace Lorvomex.Common.DAL
                     // First throws when there is no system record; the null-conditional only
                     // covers a null state.
                     var versionState = databaseInformations.ModulesVersions.First(d => d.Code.Equals(FModulesVersions.SystemCode))?.VersionState;
-                    if (versionState != EVersionState.Succeeded)
+                    if (versionState != EVersionState.OK)
                     {
-                        if (versionState == EVersionState.Failed || versionState == EVersionState.Running)
+                        if (versionState == EVersionState.UpgradeError || versionState == EVersionState.Upgrading)
                             result.Add(new LastDBConversionFailedException("Konwersja danych {0} do wersji '{1}' nie zakończyła się poprawnie", FResources.SystemNameInMessage_D, versionState));
-                        else if (versionState == EVersionState.Waiting || versionState == EVersionState.Path)
+                        else if (versionState == EVersionState.Installing || versionState == EVersionState.InstallError)
                             result.Add(new ModulesVersionsException("Instalacja danych {0} w wersji '{1}' nie zakończyła się poprawnie", FResources.SystemNameInMessage_D, versionState));
                         else
                             result.Add(new ModulesVersionsException("Niepoprawny stan danych {0}: '{1}:{2}'", FResources.SystemNameInMessage_D, EVRIVIKEnumDescription.GetDescription(versionState), versionState));
@@ -1443,11 +1443,11 @@ namespace Lorvomex.Common.DAL
 
                         if (mv.Enabled)
                         {
-                            if (mv.VersionState != EVersionState.Succeeded)
+                            if (mv.VersionState != EVersionState.OK)
                             {
-                                if (mv.VersionState == EVersionState.Failed || mv.VersionState == EVersionState.Running)
+                                if (mv.VersionState == EVersionState.UpgradeError || mv.VersionState == EVersionState.Upgrading)
                                     result.Add(new LastDBConversionFailedException("Konwersja danych modułu '{0}' do wersji '{1}' nie zakończyła się poprawnie: {2}", mv.Name, mv.Version, mv.VersionInfo));
-                                else if (mv.VersionState == EVersionState.Waiting || mv.VersionState == EVersionState.Path)
+                                else if (mv.VersionState == EVersionState.Installing || mv.VersionState == EVersionState.InstallError)
                                     result.Add(new ModulesVersionsException("Instalacja danych modułu '{0}' w wersji '{1}' nie zakończyła się poprawnie: {2}", mv.Name, mv.Version, mv.VersionInfo));
                                 else
                                     result.Add(new ModulesVersionsException("Niepoprawny stan danych modułu '{0}': '{1}: {2}'", mv.Name, mv.VersionState.GetDescription(), mv.VersionInfo));
@@ -1553,11 +1553,11 @@ namespace Lorvomex.Common.DAL
 
                     // systemVersion is read without a null check, so a database without the system
                     // record throws here and the catch reports it.
-                    if (systemVersion.VersionState != EVersionState.Succeeded)
+                    if (systemVersion.VersionState != EVersionState.OK)
 					{
-						if (systemVersion.VersionState == EVersionState.Failed || systemVersion.VersionState == EVersionState.Running)
+						if (systemVersion.VersionState == EVersionState.UpgradeError || systemVersion.VersionState == EVersionState.Upgrading)
 							result.Add(new LastDBConversionFailedException("Konwersja danych {0} do wersji '{1}' nie zakończyła się poprawnie", FResources.SystemNameInMessage_D, systemVersion.SystemVersion));
-						else if (systemVersion.VersionState == EVersionState.Waiting || systemVersion.VersionState == EVersionState.Path)
+						else if (systemVersion.VersionState == EVersionState.Installing || systemVersion.VersionState == EVersionState.InstallError)
 							result.Add(new ModulesVersionsException("Instalacja danych {0} w wersji '{1}' nie zakończyła się poprawnie", FResources.SystemNameInMessage_D, systemVersion.SystemVersion));
 						else
 							result.Add(new ModulesVersionsException("Niepoprawny stan danych {0}: '{1}:{2}'", FResources.SystemNameInMessage_D, systemVersion.VersionState.GetDescription(), systemVersion.VersionInfo));
@@ -1620,11 +1620,11 @@ namespace Lorvomex.Common.DAL
 						// disabled modules are never queued for install or upgrade.
 						if (modVer2.Enabled)
 						{
-							if (mv.VersionState != EVersionState.Succeeded)
+							if (mv.VersionState != EVersionState.OK)
 							{
-								if (mv.VersionState == EVersionState.Failed || mv.VersionState == EVersionState.Running)
+								if (mv.VersionState == EVersionState.UpgradeError || mv.VersionState == EVersionState.Upgrading)
 									result.Add(new LastDBConversionFailedException("Konwersja danych modułu '{0}' do wersji '{1}' nie zakończyła się poprawnie: {2}", mv.Name, mv.Version, mv.VersionInfo));
-								else if (mv.VersionState == EVersionState.Waiting || mv.VersionState == EVersionState.Path)
+								else if (mv.VersionState == EVersionState.Installing || mv.VersionState == EVersionState.InstallError)
 									result.Add(new ModulesVersionsException("Instalacja danych modułu '{0}' w wersji '{1}' nie zakończyła się poprawnie: {2}", mv.Name, mv.Version, mv.VersionInfo));
 								else
 									result.Add(new ModulesVersionsException("Niepoprawny stan danych modułu '{0}': '{1}: {2}'", mv.Name, mv.VersionState.GetDescription(), mv.VersionInfo));
@@ -1750,7 +1750,7 @@ namespace Lorvomex.Common.DAL
 							upg = new StringBuilder("Następujące moduły wymagają konwersji danych:\n ");
 						}
 
-						upg.AppendFormat("'{0}', wersja danych: {1} ({2}).\n ", mod.Name, mod.ReadableSystemVersion, mod.SystemVersion);
+						upg.AppendFormat("'{0}', wersja danych: {1} ({2}).\n ", mod.Name, EVRIVIKUtility.GetReadableVersion(mod.SystemVersion), mod.SystemVersion);
 					}
 					else
 					{
@@ -2743,7 +2743,7 @@ namespace Lorvomex.Common.DAL
                                 // it stay migrated.
                                 if (migrateFromVer != modVer.SystemVersion)
 								{
-									throw new ModulesVersionsException("Nie jest możliwa migracja modułu w wersji '{0}' z linii '{1}' do '{2}'", modVer.ReadableSystemVersion, args.MigrationParameters.ActualProductLine, args.MigrationParameters.TargetProductLine);
+									throw new ModulesVersionsException("Nie jest możliwa migracja modułu w wersji '{0}' z linii '{1}' do '{2}'", EVRIVIKUtility.GetReadableVersion(modVer.SystemVersion), args.MigrationParameters.ActualProductLine, args.MigrationParameters.TargetProductLine);
 								}
 
                                 modVer.SystemVersion = migrateToVer;

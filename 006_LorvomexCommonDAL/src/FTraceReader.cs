@@ -110,8 +110,8 @@ namespace Lorvomex.Common.DAL
             DSTraceLog.TraceLogDataTable tl = new DSTraceLog.TraceLogDataTable();
             List<CCondition> conds = new List<CCondition>();
             if (from != null)
-                conds.Add(new CCondition(tl.DateTimeStampColumn, SSOperationType.GreaterEqual, from));
-            conds.Add(new CCondition(tl.DateTimeStampColumn, SSOperationType.LessEqual, to));
+                conds.Add(new CCondition(tl.DateTimeStampColumn, SSOperationType.GreaterOrEqual, from));
+            conds.Add(new CCondition(tl.DateTimeStampColumn, SSOperationType.LessOrEqual, to));
             if (machine != null)
                 conds.Add(new CCondition(tl.MachineNameColumn, SSOperationType.Like, machine));
             if (user != null)

@@ -618,8 +618,8 @@ namespace Lorvomex.Common.DAL
                     EVRIVIKUtility.Verify(GetHistoryRowDetailType(dr, out histType));
                     switch (histType)
                     {
-                        case HistoryType.Created:
-                        case HistoryType.Modified:
+                        case HistoryType.Inserted:
+                        case HistoryType.Updated:
                             {
                                 if (!indexedRows.ContainsKey(uid))
                                 {
@@ -683,12 +683,12 @@ namespace Lorvomex.Common.DAL
                     case HistoryType.Deleted:
                         rowState = DataRowState.Deleted;
                         break;
-                    case HistoryType.Modified:
+                    case HistoryType.Updated:
                         rowState = DataRowState.Modified;
                         break;
-                    case HistoryType.CreatedFromDefferedWriter:
-                    case HistoryType.CreatedFromForeignDataBase:
-                    case HistoryType.CreatedFromReplicateCmd:
+                    case HistoryType.Inserted:
+                    case HistoryType.Restored:
+                    case HistoryType.Replicated:
                         rowState = DataRowState.Added;
                         break;
                     default:

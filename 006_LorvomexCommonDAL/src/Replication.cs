@@ -8,7 +8,6 @@ using System.Data;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Defs.Tracing;
 using Lorvomex.Common.Versions;
-using Lorvomex.Common.Resources.Properties;
 
 using System.Text;
 
@@ -632,7 +631,7 @@ namespace Lorvomex.Common.DAL
                     List<ICondition> paramList = new List<ICondition>();
                     DataTable dataTable;
                     // pobierz sql dla parent table na podstawie relacji child
-                    HistoryType childHistoryRowDetailType = HistoryType.Unknown;
+                    HistoryType childHistoryRowDetailType = HistoryType.None;
 
                     // Conditions pair parent and child key columns by position and stop at the
                     // shorter list, so a relation with unequal column counts matches on the common
@@ -690,7 +689,7 @@ namespace Lorvomex.Common.DAL
                     // Find Parent
                     DataRow parentHistoryTipRow = dataTable.Rows[0];
 
-                    HistoryType parentHistoryTipRowDetailType = HistoryType.Unknown;
+                    HistoryType parentHistoryTipRowDetailType = HistoryType.None;
                     if ((result = GetHistoryRowDetailType(parentHistoryTipRow, out parentHistoryTipRowDetailType)).Error)
                         throw new BadResultException(result);
 

@@ -102,7 +102,7 @@ namespace Lorvomex.Common.DAL
 			#region preconditions
 
 			//Jeżeli transakcja nie działała na DTC to zgłaszany jest wyjątek
-			if (TransScope.Mode == DTCMode.Off)		
+			if (TransScope.Mode == DTCMode.Simulated)		
 				throw new ReplicationCanWorkOnlyWithNativeDTCException();			
 
 			//Sprawdzenie czy sesja jest juz otwarta
@@ -162,7 +162,7 @@ namespace Lorvomex.Common.DAL
 			#region Sprawdzenie czy zainstalowano DTC w trybie native
 
 			//Jeżeli transakcja nie działała na DTC to zgłaszany jest wyjątek
-			if (TransScope.Mode == DTCMode.Off)
+			if (TransScope.Mode == DTCMode.Simulated)
 			{
 				throw new ReplicationCanWorkOnlyWithNativeDTCException();
 			}
@@ -230,7 +230,7 @@ namespace Lorvomex.Common.DAL
                     {
                         throw new ReplicationSessionChangeException();
                     }
-					result = FCommonServer.OpenSession(scopeDetails.MasterSessionId, false, false, scopeDetails.TargetRegistrationInfo.MasterDatabaseRepType == DatabaseRepType.CommonData, EConfigurationProductLine.None, out tag);
+					result = FCommonServer.OpenSession(scopeDetails.MasterSessionId, false, false, scopeDetails.TargetRegistrationInfo.MasterDatabaseRepType == DatabaseRepType.CommonData, EConfigurationProductLine.Cyvetro, out tag);
 					if (result.Error)
 					{
 						throw new ReplicationUnderlyingServiceException(result);
@@ -267,7 +267,7 @@ namespace Lorvomex.Common.DAL
 						{
 							throw new ReplicationSessionChangeException();
 						}
-						result = FCommonServer.OpenSession(scopeDetails.SlaveSessionId, false, false, scopeDetails.TargetRegistrationInfo.SlaveDatabaseRepType == DatabaseRepType.CommonData, EConfigurationProductLine.None, out tag);
+						result = FCommonServer.OpenSession(scopeDetails.SlaveSessionId, false, false, scopeDetails.TargetRegistrationInfo.SlaveDatabaseRepType == DatabaseRepType.CommonData, EConfigurationProductLine.Cyvetro, out tag);
 						if(result.Error)
 						{
 							throw new ReplicationUnderlyingServiceException(result);
@@ -817,7 +817,7 @@ namespace Lorvomex.Common.DAL
 			}
 			else
 			{
-				FTrace.TraceEvent(EVRIVIKTraceEventType.ActionOut, "ReplicationScope.Close", "RS jest już zamknięty");
+				FTrace.TraceEvent(EVRIVIKTraceEventType.Stop, "ReplicationScope.Close", "RS jest już zamknięty");
 			}
 		}
 

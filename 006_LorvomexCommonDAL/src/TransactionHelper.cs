@@ -50,7 +50,7 @@ namespace Lorvomex.Common.DAL
 
             switch (TransScope.Mode)
             {
-                case DTCMode.DTC_ON:
+                case DTCMode.Native:
                     {
                         TransScope lT = TransScope.Current;
                         if (null != lT)

@@ -716,8 +716,8 @@ namespace Lorvomex.Common.DAL
             foreach (DataColumn col in ct.PrimaryKey)
             {
                 cnds.Add(new CCondition(
-                    SSLogic.Nothing, col,
-                    SSOperationType.OpEqual, row[col.ColumnName]));
+                    SSLogic.None, col,
+                    SSOperationType.Equal, row[col.ColumnName]));
             }
 
             /// zapisz metadane bie¿¹cej tablicy ct
