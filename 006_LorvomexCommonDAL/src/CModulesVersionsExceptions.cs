@@ -161,10 +161,10 @@ namespace Lorvomex.Common.DAL
 		/// A private parameterless constructor. Instances are created only through the internal
 		/// constructors or by deserialization.
 		/// </summary>
-		private ModuleVersionNotFoundWarning() { }
+		private ModuleVersionNotFoundWarning() : base(string.Empty) { }
 
 		internal ModuleVersionNotFoundWarning(IIdentifier verId)
-			: base("Nie odnaleziono wersji modułu o podanym identyfikatorze '{0}'", verId)
+			: base(EVRIVIKUtility.FormatString("Nie odnaleziono wersji modułu o podanym identyfikatorze '{0}'", verId))
 		{
 			// Only one of verId and code is set, depending on the constructor. The other stays
 			// null and is serialized as null.
@@ -172,7 +172,7 @@ namespace Lorvomex.Common.DAL
 		}
 
 		internal ModuleVersionNotFoundWarning(string code)
-			: base("Nie odnaleziono wersji modułu o podanym kodzie '{0}'", code)
+			: base(EVRIVIKUtility.FormatString("Nie odnaleziono wersji modułu o podanym kodzie '{0}'", code))
 		{
 			this.code = code;
 		}

@@ -1126,11 +1126,11 @@ namespace Lorvomex.Common.DAL
             if(null != filterItems && filterItems.Count > 0)
 			{
 				TextSearchItem tsi = filterItems.GetTextSearchItem();
-				if (null != tsi && null != tsi.FieldsToSearch && null != tsi.WordsToSearch)
+				if (null != tsi && null != tsi.FieldsToSearch && null != tsi.TextToSearch)
 				{
 					// Each word yields one group of conditions OR-ed across the active fields; the
 					// groups for different words are combined with logic None.
-					foreach(string w in tsi.WordsToSearch)
+					foreach(string w in tsi.TextToSearch.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
 					{
 						List<ICondition> ord = new List<ICondition>();
 						foreach(TextSearchField tsf in tsi.FieldsToSearch)

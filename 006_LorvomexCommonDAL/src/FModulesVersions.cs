@@ -258,7 +258,7 @@ namespace Lorvomex.Common.DAL
 
         #region Register system versions
 
-        public static IResult RegisterSystemVersions([CResult.CAllowEmptyCollection] IList<Version> systemVersions)
+        public static IResult RegisterSystemVersions(IList<Version> systemVersions)
 		{
             CResult result = EVRIVIKParamsValidator.Validate("RegisterSystemVersions");
 
