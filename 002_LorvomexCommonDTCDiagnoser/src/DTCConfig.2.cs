@@ -110,12 +110,12 @@ namespace Lorvomex.Common.DTCDiagnoser
                     int outCode = 0;
                     if (radioButtonIntegrated.Checked)
                     {
-                        testRes = diag.TestIntegrated(textBoxSQLSrv.Text, textBoxSQLDB.Text, out outMessage, out outCode);
+                        testRes = diag.TestIntegrated(textBoxSQLSrv.Text, textBoxSQLDB.Text, outMessage, outCode);
                     }
                     else
                     {
                         testRes = diag.TestNonIntegrated(
-                            textBoxSQLSrv.Text, textBoxSQLDB.Text, textBoxUser.Text, textBoxPwd.Text, out outMessage, out outCode
+                            textBoxSQLSrv.Text, textBoxSQLDB.Text, textBoxUser.Text, textBoxPwd.Text, outMessage, outCode
                             );
                     }
                 }
