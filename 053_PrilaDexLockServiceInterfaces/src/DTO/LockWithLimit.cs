@@ -37,9 +37,9 @@ namespace PrilaDex.LockService.Interfaces.DTO
         }
 
         /// <summary>
-        /// The mode is fixed to Excluisive and has no setter, so a limit always travels with an
+        /// The mode is fixed to Exclusive and has no setter, so a limit always travels with an
         /// exclusive lock.
         /// </summary>
-        public override LockMode LockMode { get { return LockMode.Excluisive; } }
+        public override LockMode LockMode { get { return LockMode.Exclusive; } }
     }
 }

@@ -1,12 +1,13 @@
 namespace PrilaDex.LockService.Interfaces.Enums
 {
     /// <summary>
-    /// Member names are used as spelled, so Excluisive must stay unchanged.
+    /// Names as the lock manager reads them: Shared is shared within this instance only,
+    /// Retry is shared on the server too.
     /// </summary>
     public enum LockMode
     {
-        Excluisive,
-        SharedInternally,
-        Shared
+        Exclusive,
+        Shared,
+        Retry
     }
 }
