@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace PrilaDex.Company.Interfaces.Services
+{
+    /// <summary>
+    /// Adds the names of the modules that are visible for the company.
+    /// </summary>
+    public interface ICompanyInfoVisibleModulesExt : ICompanyInfo
+    {
+        IList<string> VisibleModules { get; set; }
+    }
+}
