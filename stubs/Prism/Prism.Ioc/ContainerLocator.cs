@@ -11,6 +11,11 @@ namespace Prism.Ioc
 
 		public static IContainerProvider Container => _current ?? (_current = _lazyContainer?.Value);
 
+		/// <summary>
+		/// The same container as <see cref="Container"/>, seen from its registering side.
+		/// </summary>
+		public static IContainerExtension Current => Container as IContainerExtension;
+
 		public static void SetContainerExtension(Func<IContainerProvider> factory)
 		{
 			_lazyContainer = new Lazy<IContainerProvider>(factory);
