@@ -59,5 +59,14 @@ namespace Prism.Ioc
 		{
 			return containerRegistry.IsRegistered(typeof(T));
 		}
+
+		/// <summary>
+		/// For a value that is both provider and registry, where the provider's and the registry's
+		/// IsRegistered would be ambiguous.
+		/// </summary>
+		public static bool IsRegistered<T>(this IContainerExtension containerExtension)
+		{
+			return containerExtension.IsRegistered(typeof(T));
+		}
 	}
 }
