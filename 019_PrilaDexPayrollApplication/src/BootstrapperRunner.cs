@@ -1,13 +1,13 @@
 using DevExpress.XtraBars;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using PrilaDex.Common.Interfaces;
 using PrilaDex.Common.Styles.Generic.Behaviors;
 using PrilaDex.SplashAndLogin.Controls;
 using System;
 using System.Linq;
 using System.Windows;
-using Microsoft.Practices.Prism.UnityExtensions;
-using Microsoft.Practices.Unity;
+using Prism.Unity;
+using Unity;
 using System.Reflection;
 using System.Globalization;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
-using Microsoft.Practices.Unity;
+using Unity;
 using PrilaDex.Administration.ApplicationLayer;
 using PrilaDex.Administration.BusinessLayer.Managers;
 using PrilaDex.Administration.Interfaces;

@@ -1,6 +1,6 @@
-using Microsoft.Practices.ServiceLocation;
-using Microsoft.Practices.Unity;
-using Microsoft.Practices.Unity.ObjectBuilder;
+using CommonServiceLocator;
+using Unity;
+using Unity.Builder;
 using System;
 
 namespace PrilaDex.Payroll.Application

@@ -1,5 +1,5 @@
 using Cyvetro.Modules.Administration.ZENTEDEX.Common;
-using Microsoft.Practices.Unity;
+using Unity;
 using PrilaDex.Cyvetro.Dictionaries.Interfaces;
 using PrilaDex.Cyvetro.Dictionaries.Interfaces.Services;
 using PrilaDex.Payroll.Interfaces;

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Threading.Tasks;
 using System.Windows;
 using Cyvetro.Modules.Administration.ZENTEDEX.Common;
-using Microsoft.Practices.Unity;
+using Unity;
 using PrilaDex.App.Interfaces;
 using PrilaDex.App.Interfaces.Enums;
 using PrilaDex.Payroll.ViewLayer.Controls;

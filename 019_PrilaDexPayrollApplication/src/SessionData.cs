@@ -3,7 +3,7 @@ using PrilaDex.Users.Interfaces.DTO;
 using PrilaDex.Users.Interfaces.Services;
 using System;
 using System.Security.Cryptography;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace PrilaDex.Payroll.Application
 {

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using PrilaDex.Payroll.Interfaces;
 using System;
 using System.Windows;

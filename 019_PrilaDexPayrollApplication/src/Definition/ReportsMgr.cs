@@ -1,4 +1,4 @@
-using Microsoft.Practices.Unity;
+using Unity;
 using PrilaDex.Payroll.BusinessLayer.DefinitionDal;
 using PrilaDex.Payroll.BusinessLayer.SqlResultTypes;
 using PrilaDex.Payroll.Common.ApplicationLayer;
