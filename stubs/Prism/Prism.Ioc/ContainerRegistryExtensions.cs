@@ -10,11 +10,6 @@ namespace Prism.Ioc
 			return containerRegistry.RegisterInstance(typeof(TInterface), instance);
 		}
 
-		public static IContainerRegistry RegisterInstance<TInterface>(this IContainerRegistry containerRegistry, TInterface instance, string name)
-		{
-			return containerRegistry.RegisterInstance(typeof(TInterface), instance, name);
-		}
-
 		public static IContainerRegistry RegisterSingleton<T>(this IContainerRegistry containerRegistry)
 		{
 			return containerRegistry.RegisterSingleton(typeof(T), typeof(T));

@@ -7,8 +7,6 @@ namespace Prism.Ioc
 	{
 		IContainerRegistry RegisterInstance(Type type, object instance);
 
-		IContainerRegistry RegisterInstance(Type type, object instance, string name);
-
 		IContainerRegistry RegisterSingleton(Type from, Type to);
 
 		IContainerRegistry RegisterSingleton(Type from, Type to, string name);
@@ -22,7 +20,5 @@ namespace Prism.Ioc
 		IContainerRegistry Register(Type type, Func<IContainerProvider, object> factoryMethod);
 
 		bool IsRegistered(Type type);
-
-		bool IsRegistered(Type type, string name);
 	}
 }

@@ -38,12 +38,6 @@ namespace Prism.Unity
 			return this;
 		}
 
-		public IContainerRegistry RegisterInstance(Type type, object instance, string name)
-		{
-			Instance.RegisterInstance(type, name, instance);
-			return this;
-		}
-
 		public IContainerRegistry RegisterSingleton(Type from, Type to)
 		{
 			Instance.RegisterSingleton(from, to);
@@ -83,11 +77,6 @@ namespace Prism.Unity
 		public bool IsRegistered(Type type)
 		{
 			return Instance.IsRegistered(type);
-		}
-
-		public bool IsRegistered(Type type, string name)
-		{
-			return Instance.IsRegistered(type, name);
 		}
 
 		public object Resolve(Type type)
