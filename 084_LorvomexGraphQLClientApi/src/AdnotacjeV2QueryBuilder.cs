@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Lorvomex.GraphQL.ClientApi.Core;
 
 namespace Lorvomex.GraphQL.ClientApi
 {

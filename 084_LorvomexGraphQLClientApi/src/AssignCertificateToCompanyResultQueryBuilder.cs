@@ -19,7 +19,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("CompanyId", alias, new[] { skip, include });
+            return WithScalarField("CompanyId", alias, new GraphQlDirective[] { skip, include });
         }
 
         public AssignCertificateToCompanyResultQueryBuilder ExceptCompanyId() => ExceptField("CompanyId");
@@ -29,7 +29,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("Success", alias, new[] { skip, include });
+            return WithScalarField("Success", alias, new GraphQlDirective[] { skip, include });
         }
 
         public AssignCertificateToCompanyResultQueryBuilder ExceptSuccess() => ExceptField("Success");
@@ -39,7 +39,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("ErrorMessage", alias, new[] { skip, include });
+            return WithScalarField("ErrorMessage", alias, new GraphQlDirective[] { skip, include });
         }
 
         public AssignCertificateToCompanyResultQueryBuilder ExceptErrorMessage() => ExceptField("ErrorMessage");

@@ -20,7 +20,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("CompanyId", alias, new[] { skip, include });
+            return WithScalarField("CompanyId", alias, new GraphQlDirective[] { skip, include });
         }
 
         public AuthorizeCertificateInCompanyResultQueryBuilder ExceptCompanyId() => ExceptField("CompanyId");
@@ -30,7 +30,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("Success", alias, new[] { skip, include });
+            return WithScalarField("Success", alias, new GraphQlDirective[] { skip, include });
         }
 
         public AuthorizeCertificateInCompanyResultQueryBuilder ExceptSuccess() => ExceptField("Success");
@@ -40,7 +40,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("ErrorMessage", alias, new[] { skip, include });
+            return WithScalarField("ErrorMessage", alias, new GraphQlDirective[] { skip, include });
         }
 
         public AuthorizeCertificateInCompanyResultQueryBuilder ExceptErrorMessage() => ExceptField("ErrorMessage");
@@ -52,7 +52,7 @@ namespace Lorvomex.GraphQL.ClientApi
         {
             // Requested through WithScalarField with no child builder, so no sub-fields are chosen
             // here.
-            return WithScalarField("Credentials", alias, new[] { skip, include });
+            return WithScalarField("Credentials", alias, new GraphQlDirective[] { skip, include });
         }
 
         public AuthorizeCertificateInCompanyResultQueryBuilder ExceptCredentials() => ExceptField("Credentials");

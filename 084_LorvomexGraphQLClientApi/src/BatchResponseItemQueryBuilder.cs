@@ -29,7 +29,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("InvoiceId", alias, new[] { skip, include });
+            return WithScalarField("InvoiceId", alias, new GraphQlDirective[] { skip, include });
         }
 
         public BatchResponseItemQueryBuilder ExceptInvoiceId() => ExceptField("InvoiceId");
@@ -44,7 +44,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("InvoiceNumber", alias, new[] { skip, include });
+            return WithScalarField("InvoiceNumber", alias, new GraphQlDirective[] { skip, include });
         }
 
         public BatchResponseItemQueryBuilder ExceptInvoiceNumber() => ExceptField("InvoiceNumber");
@@ -59,7 +59,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("RecipientNip", alias, new[] { skip, include });
+            return WithScalarField("RecipientNip", alias, new GraphQlDirective[] { skip, include });
         }
 
         public BatchResponseItemQueryBuilder ExceptRecipientNip() => ExceptField("RecipientNip");
@@ -74,7 +74,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("InvoicingDate", alias, new[] { skip, include });
+            return WithScalarField("InvoicingDate", alias, new GraphQlDirective[] { skip, include });
         }
 
         public BatchResponseItemQueryBuilder ExceptInvoicingDate() => ExceptField("InvoicingDate");
@@ -89,7 +89,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("SentToKSeF", alias, new[] { skip, include });
+            return WithScalarField("SentToKSeF", alias, new GraphQlDirective[] { skip, include });
         }
 
         public BatchResponseItemQueryBuilder ExceptSentToKSeF() => ExceptField("SentToKSeF");
@@ -105,7 +105,7 @@ namespace Lorvomex.GraphQL.ClientApi
             IncludeDirective include = default)
         {
             // Errors is requested as a scalar, with no child builder.
-            return WithScalarField("Errors", alias, new[] { skip, include });
+            return WithScalarField("Errors", alias, new GraphQlDirective[] { skip, include });
         }
 
         public BatchResponseItemQueryBuilder ExceptErrors() => ExceptField("Errors");

@@ -1,7 +1,5 @@
 namespace Lorvomex.GraphQL.ClientApi
 {
-    using Lorvomex.G4.Client.GraphQLGeneration.Builders;
-    using Lorvomex.G4.Client.GraphQLGeneration.Metadata;
     using System.Collections.Generic;
     /// <summary>
     /// Builds the selection set for a GetAccountsResponse; each With call adds a field and each

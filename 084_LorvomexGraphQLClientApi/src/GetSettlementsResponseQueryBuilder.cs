@@ -1,7 +1,5 @@
 namespace Lorvomex.GraphQL.ClientApi
 {
-    using Lorvomex.G4.Client.GraphQLGeneration.Builders;
-    using Lorvomex.G4.Client.GraphQLGeneration.Metadata;
     using System.Collections.Generic;
     /// <summary>
     /// Selects the settlements list from the response.

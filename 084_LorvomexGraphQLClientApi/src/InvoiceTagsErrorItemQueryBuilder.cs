@@ -20,7 +20,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("InvoiceId", alias, new[] { skip, include });
+            return WithScalarField("InvoiceId", alias, new GraphQlDirective[] { skip, include });
         }
 
         public InvoiceTagsErrorItemQueryBuilder ExceptInvoiceId() => ExceptField("InvoiceId");
@@ -30,7 +30,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("ErrorMessage", alias, new[] { skip, include });
+            return WithScalarField("ErrorMessage", alias, new GraphQlDirective[] { skip, include });
         }
 
         public InvoiceTagsErrorItemQueryBuilder ExceptErrorMessage() => ExceptField("ErrorMessage");

@@ -4,9 +4,6 @@ namespace Lorvomex.GraphQL.ClientApi {
     using System.Linq;
     using System.ComponentModel;
     using Newtonsoft.Json;
-    using Lorvomex.GraphQL.SDKCore.Utils;
-    using Lorvomex.GraphQL.SDKCore.Abstract;
-    using Lorvomex.GraphQL.SDKCore.Utils.Converters;
     
     [Description(@"Środek trwały")]
     public class TNowySrodekTransportuV2Input: IGraphQlInputObject

@@ -1,4 +1,3 @@
-using Lorvomex.GraphQlClientApi;
 
 namespace Lorvomex.GraphQL.ClientApi
 {

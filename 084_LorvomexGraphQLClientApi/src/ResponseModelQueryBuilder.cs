@@ -33,7 +33,7 @@ namespace Lorvomex.GraphQL.ClientApi
         {
             // The skip and include arguments go into the array even when left at their default of
             // null. Callers can give either one, both or neither.
-            return WithObjectField("Undefined", alias, onUndefinedResultUserMessageQueryBuilder, new[] { skip, include });
+            return WithObjectField("Undefined", alias, onUndefinedResultUserMessageQueryBuilder, new GraphQlDirective[] { skip, include });
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithObjectField("AuthorizedInKSeF", alias, onAuthorizedInKSeFResultUserMessageQueryBuilder, new[] { skip, include });
+            return WithObjectField("AuthorizedInKSeF", alias, onAuthorizedInKSeFResultUserMessageQueryBuilder, new GraphQlDirective[] { skip, include });
         }
 
         public ResponseModelQueryBuilder ExceptAuthorizedInKSeF() => ExceptField("AuthorizedInKSeF");
@@ -69,7 +69,7 @@ namespace Lorvomex.GraphQL.ClientApi
         {
             // This sends "UnauthorizedInKsef" with a lower-case "sef". It must stay equal to the
             // entry in the metadata table.
-            return WithObjectField("UnauthorizedInKsef", alias, onUnauthorizedKSeFResultUserMessageQueryBuilder, new[] { skip, include });
+            return WithObjectField("UnauthorizedInKsef", alias, onUnauthorizedKSeFResultUserMessageQueryBuilder, new GraphQlDirective[] { skip, include });
         }
 
         public ResponseModelQueryBuilder ExceptUnauthorizedInKsef() => ExceptField("UnauthorizedInKsef");
@@ -80,7 +80,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithObjectField("DownloadInvoices", alias, onDownloadInvoicesResultUserMessageQueryBuilder, new[] { skip, include });
+            return WithObjectField("DownloadInvoices", alias, onDownloadInvoicesResultUserMessageQueryBuilder, new GraphQlDirective[] { skip, include });
         }
 
         public ResponseModelQueryBuilder ExceptDownloadInvoices() => ExceptField("DownloadInvoices");
@@ -96,7 +96,7 @@ namespace Lorvomex.GraphQL.ClientApi
             IncludeDirective include = default)
         {
             // The string must stay "GetUPO" to match both the metadata entry and ExceptGetUpo.
-            return WithObjectField("GetUPO", alias, onGetUpoResultUserMessageQueryBuilder, new[] { skip, include });
+            return WithObjectField("GetUPO", alias, onGetUpoResultUserMessageQueryBuilder, new GraphQlDirective[] { skip, include });
         }
 
         public ResponseModelQueryBuilder ExceptGetUpo() => ExceptField("GetUPO");
@@ -107,7 +107,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithObjectField("TerminateSession", alias, onTerminateKSeFSessionResultUserMessageQueryBuilder, new[] { skip, include });
+            return WithObjectField("TerminateSession", alias, onTerminateKSeFSessionResultUserMessageQueryBuilder, new GraphQlDirective[] { skip, include });
         }
 
         public ResponseModelQueryBuilder ExceptTerminateSession() => ExceptField("TerminateSession");
@@ -118,7 +118,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithObjectField("GrantPermission", alias, onGrantKSeFPermissionsResultUserMessageQueryBuilder, new[] { skip, include });
+            return WithObjectField("GrantPermission", alias, onGrantKSeFPermissionsResultUserMessageQueryBuilder, new GraphQlDirective[] { skip, include });
         }
 
         public ResponseModelQueryBuilder ExceptGrantPermission() => ExceptField("GrantPermission");
@@ -129,7 +129,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithObjectField("SendingInvoices", alias, onSendingInvoicesResultUserMessageQueryBuilder, new[] { skip, include });
+            return WithObjectField("SendingInvoices", alias, onSendingInvoicesResultUserMessageQueryBuilder, new GraphQlDirective[] { skip, include });
         }
 
         public ResponseModelQueryBuilder ExceptSendingInvoices() => ExceptField("SendingInvoices");
@@ -144,7 +144,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithObjectField("RegistrationNumberCreated", alias, registrationNumberCreatedQueryBuilder, new[] { skip, include });
+            return WithObjectField("RegistrationNumberCreated", alias, registrationNumberCreatedQueryBuilder, new GraphQlDirective[] { skip, include });
         }
 
         public ResponseModelQueryBuilder ExceptRegistrationNumberCreated() => ExceptField("RegistrationNumberCreated");
@@ -155,7 +155,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithObjectField("UploadInvoices", alias, onUploadInvoicesResultUserMessageQueryBuilder, new[] { skip, include });
+            return WithObjectField("UploadInvoices", alias, onUploadInvoicesResultUserMessageQueryBuilder, new GraphQlDirective[] { skip, include });
         }
 
         public ResponseModelQueryBuilder ExceptUploadInvoices() => ExceptField("UploadInvoices");
@@ -166,7 +166,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithObjectField("OcrInvoiceImported", alias, onOcrInvoiceImportedUserMessageQueryBuilder, new[] { skip, include });
+            return WithObjectField("OcrInvoiceImported", alias, onOcrInvoiceImportedUserMessageQueryBuilder, new GraphQlDirective[] { skip, include });
         }
 
         public ResponseModelQueryBuilder ExceptOcrInvoiceImported() => ExceptField("OcrInvoiceImported");
@@ -177,7 +177,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithObjectField("DeleteInvoices", alias, onDeleteInvoicesResultUserMessageQueryBuilder, new[] { skip, include });
+            return WithObjectField("DeleteInvoices", alias, onDeleteInvoicesResultUserMessageQueryBuilder, new GraphQlDirective[] { skip, include });
         }
 
         public ResponseModelQueryBuilder ExceptDeleteInvoices() => ExceptField("DeleteInvoices");
@@ -188,7 +188,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithObjectField("PostInvoicesFailed", alias, onPostInvoicesFailedUserMessageQueryBuilder, new[] { skip, include });
+            return WithObjectField("PostInvoicesFailed", alias, onPostInvoicesFailedUserMessageQueryBuilder, new GraphQlDirective[] { skip, include });
         }
 
         public ResponseModelQueryBuilder ExceptPostInvoicesFailed() => ExceptField("PostInvoicesFailed");
@@ -203,7 +203,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithObjectField("WhiteListValidation", alias, onGetWhiteListItemsStatusUserMessageQueryBuilder, new[] { skip, include });
+            return WithObjectField("WhiteListValidation", alias, onGetWhiteListItemsStatusUserMessageQueryBuilder, new GraphQlDirective[] { skip, include });
         }
 
         public ResponseModelQueryBuilder ExceptWhiteListValidation() => ExceptField("WhiteListValidation");
@@ -214,7 +214,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithObjectField("AttachmentShareAction", alias, onAttachmentShareActionResultUserMessageQueryBuilder, new[] { skip, include });
+            return WithObjectField("AttachmentShareAction", alias, onAttachmentShareActionResultUserMessageQueryBuilder, new GraphQlDirective[] { skip, include });
         }
 
         public ResponseModelQueryBuilder ExceptAttachmentShareAction() => ExceptField("AttachmentShareAction");
@@ -229,7 +229,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithObjectField("FetchingInvoicesBatch", alias, onDownloadInvoicesBatchResultUserMessageQueryBuilder, new[] { skip, include });
+            return WithObjectField("FetchingInvoicesBatch", alias, onDownloadInvoicesBatchResultUserMessageQueryBuilder, new GraphQlDirective[] { skip, include });
         }
 
         public ResponseModelQueryBuilder ExceptFetchingInvoicesBatch() => ExceptField("FetchingInvoicesBatch");

@@ -27,7 +27,7 @@ namespace Lorvomex.GraphQL.ClientApi
         {
             // Scalar fields take no child builder, only an optional alias and the skip/include
             // conditions.
-            return WithScalarField("UserId", alias, new[] { skip, include });
+            return WithScalarField("UserId", alias, new GraphQlDirective[] { skip, include });
         }
 
         public WebsocketNotificationModelQueryBuilder ExceptUserId() => ExceptField("UserId");
@@ -37,7 +37,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("CompanyId", alias, new[] { skip, include });
+            return WithScalarField("CompanyId", alias, new GraphQlDirective[] { skip, include });
         }
 
         public WebsocketNotificationModelQueryBuilder ExceptCompanyId() => ExceptField("CompanyId");
@@ -47,7 +47,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("ErrorType", alias, new[] { skip, include });
+            return WithScalarField("ErrorType", alias, new GraphQlDirective[] { skip, include });
         }
 
         public WebsocketNotificationModelQueryBuilder ExceptErrorType() => ExceptField("ErrorType");
@@ -64,7 +64,7 @@ namespace Lorvomex.GraphQL.ClientApi
         {
             // This is an object field, so it needs the child builder. Listing it as a scalar would
             // leave its sub-fields unselected.
-            return WithObjectField("ErrorContent", alias, keyValuePairOfStringAndStringQueryBuilder, new[] { skip, include });
+            return WithObjectField("ErrorContent", alias, keyValuePairOfStringAndStringQueryBuilder, new GraphQlDirective[] { skip, include });
         }
 
         public WebsocketNotificationModelQueryBuilder ExceptErrorContent() => ExceptField("ErrorContent");
@@ -74,7 +74,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("Message", alias, new[] { skip, include });
+            return WithScalarField("Message", alias, new GraphQlDirective[] { skip, include });
         }
 
         public WebsocketNotificationModelQueryBuilder ExceptMessage() => ExceptField("Message");
@@ -84,7 +84,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("Type", alias, new[] { skip, include });
+            return WithScalarField("Type", alias, new GraphQlDirective[] { skip, include });
         }
 
         public WebsocketNotificationModelQueryBuilder ExceptType() => ExceptField("Type");
@@ -94,7 +94,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("NotificationId", alias, new[] { skip, include });
+            return WithScalarField("NotificationId", alias, new GraphQlDirective[] { skip, include });
         }
 
         public WebsocketNotificationModelQueryBuilder ExceptNotificationId() => ExceptField("NotificationId");
@@ -104,7 +104,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("Timestamp", alias, new[] { skip, include });
+            return WithScalarField("Timestamp", alias, new GraphQlDirective[] { skip, include });
         }
 
         public WebsocketNotificationModelQueryBuilder ExceptTimestamp() => ExceptField("Timestamp");
@@ -114,7 +114,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("Visited", alias, new[] { skip, include });
+            return WithScalarField("Visited", alias, new GraphQlDirective[] { skip, include });
         }
 
         public WebsocketNotificationModelQueryBuilder ExceptVisited() => ExceptField("Visited");
@@ -124,7 +124,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("HasDownloadableContent", alias, new[] { skip, include });
+            return WithScalarField("HasDownloadableContent", alias, new GraphQlDirective[] { skip, include });
         }
 
         public WebsocketNotificationModelQueryBuilder ExceptHasDownloadableContent() => ExceptField("HasDownloadableContent");
@@ -136,7 +136,7 @@ namespace Lorvomex.GraphQL.ClientApi
         {
             // ResponseJson is requested as a scalar. Any structure inside it is not selected
             // through this builder.
-            return WithScalarField("ResponseJson", alias, new[] { skip, include });
+            return WithScalarField("ResponseJson", alias, new GraphQlDirective[] { skip, include });
         }
 
         public WebsocketNotificationModelQueryBuilder ExceptResponseJson() => ExceptField("ResponseJson");
@@ -146,7 +146,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("State", alias, new[] { skip, include });
+            return WithScalarField("State", alias, new GraphQlDirective[] { skip, include });
         }
 
         public WebsocketNotificationModelQueryBuilder ExceptState() => ExceptField("State");
@@ -156,7 +156,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("SimultaneousRunType", alias, new[] { skip, include });
+            return WithScalarField("SimultaneousRunType", alias, new GraphQlDirective[] { skip, include });
         }
 
         public WebsocketNotificationModelQueryBuilder ExceptSimultaneousRunType() => ExceptField("SimultaneousRunType");
@@ -166,7 +166,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("JobId", alias, new[] { skip, include });
+            return WithScalarField("JobId", alias, new GraphQlDirective[] { skip, include });
         }
 
         public WebsocketNotificationModelQueryBuilder ExceptJobId() => ExceptField("JobId");
@@ -176,7 +176,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("ServiceCode", alias, new[] { skip, include });
+            return WithScalarField("ServiceCode", alias, new GraphQlDirective[] { skip, include });
         }
 
         public WebsocketNotificationModelQueryBuilder ExceptServiceCode() => ExceptField("ServiceCode");
@@ -186,7 +186,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("OperationInterrupted", alias, new[] { skip, include });
+            return WithScalarField("OperationInterrupted", alias, new GraphQlDirective[] { skip, include });
         }
 
         public WebsocketNotificationModelQueryBuilder ExceptOperationInterrupted() => ExceptField("OperationInterrupted");
@@ -196,7 +196,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("RetryDate", alias, new[] { skip, include });
+            return WithScalarField("RetryDate", alias, new GraphQlDirective[] { skip, include });
         }
 
         public WebsocketNotificationModelQueryBuilder ExceptRetryDate() => ExceptField("RetryDate");
@@ -206,7 +206,7 @@ namespace Lorvomex.GraphQL.ClientApi
             SkipDirective skip = default,
             IncludeDirective include = default)
         {
-            return WithScalarField("IsJobAttached", alias, new[] { skip, include });
+            return WithScalarField("IsJobAttached", alias, new GraphQlDirective[] { skip, include });
         }
 
         public WebsocketNotificationModelQueryBuilder ExceptIsJobAttached() => ExceptField("IsJobAttached");
