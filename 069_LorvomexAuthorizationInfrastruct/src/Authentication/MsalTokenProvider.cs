@@ -1,5 +1,5 @@
 using Microsoft.Identity.Client;
-using Microsoft.Identity.Client.Desktop;
+using Microsoft.Identity.Client.Broker;
 using Microsoft.Identity.Client.Extensibility;
 using Lorvomex.Authorization.Application.Interfaces;
 using Lorvomex.Authorization.Application.Interfaces.TokenCache;
@@ -12,6 +12,8 @@ using System.Net;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
+using AuthenticationResult = Microsoft.Identity.Client.AuthenticationResult;
+using ITokenCache = Lorvomex.Authorization.Application.Interfaces.ITokenCache;
 
 namespace Lorvomex.Authorization.Infrastructure.Authentication
 {

@@ -38,7 +38,7 @@ namespace Lorvomex.Authorization.Infrastructure.Services
             // message, so callers of LoginAsync never see it thrown.
             try
             {
-                var accessToken = await _tokenProvider.GetTokenAsync();
+                var accessToken = await _tokenProvider.GetTokenAsync(null);
                 // The expiry is not read from the token but set to one hour after the current UTC
                 // time, so a token obtained at 09:15 UTC is reported as expiring at 10:15 UTC. A
                 // null or empty token becomes a failure result, not an exception.
