@@ -10,6 +10,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Linq;
+using DevExpress.Xpf.Core.Serialization;
 
 namespace DevExpress.Xpf.Grid
 {
@@ -28,6 +29,9 @@ namespace DevExpress.Xpf.Grid
 
         public static readonly DependencyProperty ViewProperty = DependencyProperty.Register("View", typeof(DataViewBase), typeof(DataControlBase),
             new PropertyMetadata(null, (d, e) => ((DataControlBase)d).OnViewChanged((DataViewBase)e.OldValue, (DataViewBase)e.NewValue)));
+
+        public static readonly DependencyProperty FilterStringProperty = DependencyProperty.Register("FilterString", typeof(string), typeof(DataControlBase),
+            new FrameworkPropertyMetadata(string.Empty, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
         public static readonly RoutedEvent CurrentItemChangedEvent = EventManager.RegisterRoutedEvent("CurrentItemChanged", RoutingStrategy.Direct, typeof(CurrentItemChangedEventHandler), typeof(DataControlBase));
 
@@ -49,6 +53,26 @@ namespace DevExpress.Xpf.Grid
         {
             get { return GetValue(SelectedItemProperty); }
             set { SetValue(SelectedItemProperty, value); }
+        }
+
+        public string FilterString
+        {
+            get { return (string)GetValue(FilterStringProperty); }
+            set { SetValue(FilterStringProperty, value); }
+        }
+
+        private int dataUpdateLevel;
+
+        /// <summary>Starts a batch of changes (columns, rows); the grid is refreshed once at EndDataUpdate.</summary>
+        public void BeginDataUpdate()
+        {
+            dataUpdateLevel++;
+        }
+
+        public void EndDataUpdate()
+        {
+            if (dataUpdateLevel > 0 && --dataUpdateLevel == 0)
+                InvalidateVisual();
         }
 
         public IList SelectedItems
@@ -135,10 +159,12 @@ namespace DevExpress.Xpf.Grid
             }
         }
 
-        /// <summary>Writes the columns' layout (visibility, order, width) as XML.</summary>
+        /// <summary>Writes the filter and the columns' layout (visibility, order, width) as XML; a property that an
+        /// AllowProperty handler (DXSerializer.AllowPropertyEvent) refuses is left out.</summary>
         public void SaveLayoutToStream(Stream stream)
         {
             var root = new XElement("GridLayout",
+                DXSerializer.IsAllowed(this, FilterStringProperty) ? new XAttribute("FilterString", FilterString ?? string.Empty) : null,
                 Columns.Select(c => new XElement("Column",
                     new XAttribute("FieldName", c.FieldName ?? string.Empty),
                     new XAttribute("Visible", c.Visible),
@@ -151,6 +177,7 @@ namespace DevExpress.Xpf.Grid
         public void RestoreLayoutFromStream(Stream stream)
         {
             XElement root = XElement.Load(stream);
+            if (root.Attribute("FilterString") != null) FilterString = (string)root.Attribute("FilterString");
             foreach (XElement element in root.Elements("Column"))
             {
                 GridColumn column = Columns[(string)element.Attribute("FieldName")];

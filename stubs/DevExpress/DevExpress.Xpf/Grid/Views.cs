@@ -10,6 +10,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
+using DevExpress.Xpf.Bars;
 
 namespace DevExpress.Xpf.Grid
 {
@@ -57,8 +58,16 @@ namespace DevExpress.Xpf.Grid
             set { SetValue(ShowSearchPanelModeProperty, value); }
         }
 
-        /// <summary>The search box of the view's search panel; this stand-in shows none.</summary>
-        public Control SearchControl { get; protected set; }
+        /// <summary>The search box of the view's search panel (made on first use).</summary>
+        public GridSearchControl SearchControl
+        {
+            get { return searchControl ?? (searchControl = new GridSearchControl()); }
+        }
+
+        private GridSearchControl searchControl;
+
+        /// <summary>Changes to make to the context menu of the row cells.</summary>
+        public ObservableCollection<IBarManagerControllerAction> RowCellMenuCustomizations { get; } = new ObservableCollection<IBarManagerControllerAction>();
 
         public int FocusedRowHandle
         {
@@ -163,12 +172,14 @@ namespace DevExpress.Xpf.Grid
             return DataControl.IsAncestorOf(element) || ReferenceEquals(element, DataControl) ? DataControl.CurrentColumn : null;
         }
 
-        /// <summary>Opens the editor of the current cell.</summary>
+        /// <summary>Opens the editor of the current cell (a TextEdit whose DataContext is the cell's EditGridCellData).</summary>
         public void ShowEditor()
         {
-            if (ActiveEditor != null || DataControl == null) return;
-            ActiveEditor = new Editors.TextEdit { DataContext = DataControl.CurrentItem };
-            RaiseEvent(new EditorEventArgs(ShownEditorEvent, this, ActiveEditor, DataControl.CurrentColumn, FocusedRowHandle));
+            if (ActiveEditor != null || DataControl == null || DataControl.CurrentItem == null || DataControl.CurrentColumn == null) return;
+            if (DataControl.CurrentColumn.ReadOnly) return;
+            var cell = new EditGridCellData(new RowData { Row = DataControl.CurrentItem }, DataControl.CurrentColumn);
+            ActiveEditor = new Editors.TextEdit { DataContext = cell, EditValue = cell.Value };
+            RaiseEvent(new EditorEventArgs(ShownEditorEvent, this, ActiveEditor, cell.Column, FocusedRowHandle));
         }
 
         /// <summary>Closes the editor of the current cell, dropping what it holds.</summary>
@@ -177,14 +188,34 @@ namespace DevExpress.Xpf.Grid
             if (ActiveEditor == null) return;
             FrameworkElement editor = ActiveEditor;
             ActiveEditor = null;
-            RaiseEvent(new EditorEventArgs(HiddenEditorEvent, this, editor, DataControl?.CurrentColumn, FocusedRowHandle));
+            RaiseEvent(new EditorEventArgs(HiddenEditorEvent, this, editor, (editor.DataContext as GridCellData)?.Column, FocusedRowHandle));
         }
 
-        /// <summary>Takes what the editor holds and closes it.</summary>
+        /// <summary>Writes the editor's value into the cell (raising CellValueChanged when it differs) and closes the editor.</summary>
         public bool CommitEditing()
         {
+            var editor = ActiveEditor as Editors.BaseEdit;
+            var cell = editor?.DataContext as GridCellData;
+            if (cell != null)
+            {
+                object oldValue = cell.Value;
+                object newValue = editor.EditValue;
+                if (!Equals(oldValue, newValue))
+                {
+                    cell.Value = newValue;
+                    RaiseEvent(new CellValueChangedEventArgs(CellValueChangedEvent, this, cell.Row, cell.Column, cell.Value, oldValue));
+                }
+            }
             HideEditor();
             return true;
+        }
+
+        public static readonly RoutedEvent CellValueChangedEvent = EventManager.RegisterRoutedEvent("CellValueChanged", RoutingStrategy.Direct, typeof(CellValueChangedEventHandler), typeof(DataViewBase));
+
+        public event CellValueChangedEventHandler CellValueChanged
+        {
+            add { AddHandler(CellValueChangedEvent, value); }
+            remove { RemoveHandler(CellValueChangedEvent, value); }
         }
     }
 
@@ -217,6 +248,12 @@ namespace DevExpress.Xpf.Grid
     {
         public static readonly DependencyProperty AlternateRowBackgroundProperty = DependencyProperty.Register("AlternateRowBackground", typeof(Brush), typeof(TableView), new PropertyMetadata(null));
 
+        /// <summary>The width of the vertical scroll bar shown; this stand-in's view draws none, so it is 0.</summary>
+        public double VerticalScrollBarWidth
+        {
+            get { return 0d; }
+        }
+
         public Brush AlternateRowBackground
         {
             get { return (Brush)GetValue(AlternateRowBackgroundProperty); }
@@ -239,5 +276,13 @@ namespace DevExpress.Xpf.Grid
         public FrameworkElement Editor { get; private set; }
         public ColumnBase Column { get; private set; }
         public int RowHandle { get; private set; }
+    }
+}
+
+namespace DevExpress.Xpf.Grid
+{
+    /// <summary>The search box of a grid view: a TextEdit whose text is the search string.</summary>
+    public class GridSearchControl : Editors.TextEdit
+    {
     }
 }

@@ -7,8 +7,4 @@ namespace DevExpress.Xpf.Editors.Settings
     public abstract class BaseEditSettings : DependencyObject
     {
     }
-
-    public class TextEditSettings : BaseEditSettings
-    {
-    }
 }

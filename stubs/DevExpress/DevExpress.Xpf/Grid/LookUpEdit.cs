@@ -1,0 +1,42 @@
+// Stand-in for DevExpress.Xpf.Grid.LookUp.LookUpEdit (DevExpress WPF grid): replaces the list editor whose popup is a
+// grid with a LookUpEditBase whose popup (unless PopupContentTemplate is set) is a GridControl over the same items;
+// the row chosen in that grid becomes the selected item when the popup is closed.
+using System.Windows;
+using System.Windows.Data;
+using DevExpress.Xpf.Editors;
+
+namespace DevExpress.Xpf.Grid.LookUp
+{
+    public class LookUpEdit : LookUpEditBase
+    {
+        private GridControl grid;
+
+        /// <summary>The grid of the popup (made on first use), showing ItemsSource.</summary>
+        public GridControl GetGridControl()
+        {
+            if (grid == null)
+            {
+                grid = new GridControl { View = new TableView() };
+                grid.SetBinding(DataControlBase.ItemsSourceProperty, new Binding("ItemsSource") { Source = this });
+            }
+            return grid;
+        }
+
+        protected override FrameworkElement CreatePopupContent()
+        {
+            if (PopupContentTemplate != null) return base.CreatePopupContent();
+            return GetGridControl();
+        }
+
+        protected override void OnPopupOpened()
+        {
+            base.OnPopupOpened();
+            if (grid != null) grid.CurrentItem = SelectedItem;
+        }
+
+        protected override void AcceptPopupValue()
+        {
+            if (grid != null && PopupContentTemplate == null && grid.CurrentItem != null) SelectedItem = grid.CurrentItem;
+        }
+    }
+}
