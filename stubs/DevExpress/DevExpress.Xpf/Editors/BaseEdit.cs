@@ -26,8 +26,48 @@ namespace DevExpress.Xpf.Editors
         public object NewValue { get; private set; }
     }
 
+    public delegate void CustomDisplayTextEventHandler(object sender, CustomDisplayTextEventArgs e);
+
+    /// <summary>Lets a handler set the text shown for the edit value (DisplayText, with Handled set).</summary>
+    public class CustomDisplayTextEventArgs : RoutedEventArgs
+    {
+        public CustomDisplayTextEventArgs(RoutedEvent routedEvent, object source, object editValue, string displayText)
+            : base(routedEvent, source)
+        {
+            EditValue = editValue;
+            DisplayText = displayText;
+        }
+
+        public object EditValue { get; private set; }
+        public string DisplayText { get; set; }
+    }
+
     public class BaseEdit : Control
     {
+        public static readonly RoutedEvent CustomDisplayTextEvent = EventManager.RegisterRoutedEvent("CustomDisplayText", RoutingStrategy.Direct, typeof(CustomDisplayTextEventHandler), typeof(BaseEdit));
+
+        public event CustomDisplayTextEventHandler CustomDisplayText
+        {
+            add { AddHandler(CustomDisplayTextEvent, value); }
+            remove { RemoveHandler(CustomDisplayTextEvent, value); }
+        }
+
+        /// <summary>The text shown for the edit value; a CustomDisplayText handler may replace it.</summary>
+        public string DisplayText
+        {
+            get
+            {
+                var args = new CustomDisplayTextEventArgs(CustomDisplayTextEvent, this, EditValue, GetDisplayText());
+                RaiseEvent(args);
+                return args.DisplayText;
+            }
+        }
+
+        protected virtual string GetDisplayText()
+        {
+            return EditValue == null ? string.Empty : Convert.ToString(EditValue);
+        }
+
         public static readonly DependencyProperty EditValueProperty = DependencyProperty.Register("EditValue", typeof(object), typeof(BaseEdit),
             new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((BaseEdit)d).OnEditValueChanged(e.OldValue, e.NewValue)));
 
@@ -103,6 +143,8 @@ namespace DevExpress.Xpf.Editors
 
         public static readonly DependencyProperty VerticalScrollBarVisibilityProperty = DependencyProperty.Register("VerticalScrollBarVisibility", typeof(ScrollBarVisibility), typeof(TextEditBase),
             new PropertyMetadata(ScrollBarVisibility.Hidden));
+
+        public static readonly DependencyProperty SelectAllOnGotFocusProperty = DependencyProperty.Register("SelectAllOnGotFocus", typeof(bool), typeof(TextEditBase), new PropertyMetadata(true));
 
         public static readonly DependencyProperty MaskTypeProperty = DependencyProperty.Register("MaskType", typeof(MaskType), typeof(TextEditBase), new PropertyMetadata(MaskType.None));
 
@@ -200,6 +242,35 @@ namespace DevExpress.Xpf.Editors
             return index;
         }
 
+        /// <summary>Selects the whole text.</summary>
+        public void SelectAll()
+        {
+            if (EditBox != null) EditBox.SelectAll();
+            else
+            {
+                selectionStart = 0;
+                selectionLength = EditText.Length;
+            }
+        }
+
+        /// <summary>Whether the text is selected when the editor gets the keyboard focus.</summary>
+        public bool SelectAllOnGotFocus
+        {
+            get { return (bool)GetValue(SelectAllOnGotFocusProperty); }
+            set { SetValue(SelectAllOnGotFocusProperty, value); }
+        }
+
+        protected override void OnGotKeyboardFocus(KeyboardFocusChangedEventArgs e)
+        {
+            base.OnGotKeyboardFocus(e);
+            if (SelectAllOnGotFocus && ReferenceEquals(e.NewFocus, EditCore)) SelectAll();
+        }
+
+        protected override string GetDisplayText()
+        {
+            return Text ?? string.Empty;
+        }
+
         /// <summary>Removes the selected text.</summary>
         public void Delete()
         {
@@ -282,6 +353,43 @@ namespace DevExpress.Xpf.Editors
 
     public class TextEdit : TextEditBase
     {
+    }
+
+    public delegate void HyperlinkEditRequestNavigationEventHandler(object sender, HyperlinkEditRequestNavigationEventArgs e);
+
+    /// <summary>Raised before the link is opened; a handler may change NavigationUrl or set Handled to stop it.</summary>
+    public class HyperlinkEditRequestNavigationEventArgs : RoutedEventArgs
+    {
+        public HyperlinkEditRequestNavigationEventArgs(RoutedEvent routedEvent, object source, string navigationUrl)
+            : base(routedEvent, source)
+        {
+            NavigationUrl = navigationUrl;
+        }
+
+        public string NavigationUrl { get; set; }
+    }
+
+    /// <summary>A text editor holding a link; Ctrl+click opens it (after RequestNavigation).</summary>
+    public class HyperlinkEdit : TextEdit
+    {
+        public static readonly RoutedEvent RequestNavigationEvent = EventManager.RegisterRoutedEvent("RequestNavigation", RoutingStrategy.Direct, typeof(HyperlinkEditRequestNavigationEventHandler), typeof(HyperlinkEdit));
+
+        public event HyperlinkEditRequestNavigationEventHandler RequestNavigation
+        {
+            add { AddHandler(RequestNavigationEvent, value); }
+            remove { RemoveHandler(RequestNavigationEvent, value); }
+        }
+
+        protected override void OnPreviewMouseLeftButtonUp(MouseButtonEventArgs e)
+        {
+            base.OnPreviewMouseLeftButtonUp(e);
+            if ((Keyboard.Modifiers & ModifierKeys.Control) == 0 || string.IsNullOrWhiteSpace(Text)) return;
+            var args = new HyperlinkEditRequestNavigationEventArgs(RequestNavigationEvent, this, Text);
+            RaiseEvent(args);
+            if (!args.Handled && !string.IsNullOrWhiteSpace(args.NavigationUrl))
+                System.Diagnostics.Process.Start(args.NavigationUrl);
+            e.Handled = true;
+        }
     }
 
     public enum MaskType

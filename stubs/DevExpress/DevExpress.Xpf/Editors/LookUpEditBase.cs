@@ -63,6 +63,9 @@ namespace DevExpress.Xpf.Editors
             set { SetValue(SelectedItemProperty, value); }
         }
 
+        /// <summary>The items chosen when the editor allows more than one.</summary>
+        public System.Collections.ObjectModel.ObservableCollection<object> SelectedItems { get; } = new System.Collections.ObjectModel.ObservableCollection<object>();
+
         public event ProcessNewValueEventHandler ProcessNewValue
         {
             add { AddHandler(ProcessNewValueEvent, value); }

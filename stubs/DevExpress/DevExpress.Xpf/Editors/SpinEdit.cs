@@ -25,6 +25,15 @@ namespace DevExpress.Xpf.Editors
 
         public static readonly RoutedEvent SpinEvent = EventManager.RegisterRoutedEvent("Spin", RoutingStrategy.Direct, typeof(SpinEventHandler), typeof(SpinEdit));
 
+        public static readonly DependencyProperty EditValueTypeProperty = DependencyProperty.Register("EditValueType", typeof(Type), typeof(SpinEdit), new PropertyMetadata(typeof(decimal)));
+
+        /// <summary>The type the edit value is given in (decimal by default).</summary>
+        public Type EditValueType
+        {
+            get { return (Type)GetValue(EditValueTypeProperty); }
+            set { SetValue(EditValueTypeProperty, value); }
+        }
+
         public decimal Increment
         {
             get { return (decimal)GetValue(IncrementProperty); }
@@ -46,7 +55,9 @@ namespace DevExpress.Xpf.Editors
                 if (!args.Handled)
                 {
                     decimal value = EditValue == null ? 0m : Convert.ToDecimal(EditValue);
-                    EditValue = args.IsSpinUp ? value + Increment : value - Increment;
+                    decimal result = args.IsSpinUp ? value + Increment : value - Increment;
+                    Type type = Nullable.GetUnderlyingType(EditValueType) ?? EditValueType;
+                    EditValue = type == typeof(decimal) ? result : Convert.ChangeType(result, type);
                 }
                 e.Handled = true;
                 return;

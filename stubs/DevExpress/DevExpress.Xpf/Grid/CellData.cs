@@ -8,7 +8,7 @@ using System.Windows.Controls;
 namespace DevExpress.Xpf.Grid
 {
     /// <summary>A row of a grid: the row object of its ItemsSource.</summary>
-    public class RowData : DependencyObject
+    public partial class RowData : DependencyObject
     {
         public static readonly DependencyProperty RowProperty = DependencyProperty.Register("Row", typeof(object), typeof(RowData), new PropertyMetadata(null));
 
@@ -82,5 +82,10 @@ namespace DevExpress.Xpf.Grid
 
     public class LightweightCellEditor : CellEditor
     {
+        /// <summary>The row of the cell.</summary>
+        public RowData RowData
+        {
+            get { return CellData?.RowData; }
+        }
     }
 }

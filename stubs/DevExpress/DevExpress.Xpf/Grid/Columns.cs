@@ -6,17 +6,34 @@ using DevExpress.Xpf.Editors.Settings;
 
 namespace DevExpress.Xpf.Grid
 {
-    public abstract class BaseColumn : FrameworkContentElement
+    public abstract partial class BaseColumn : FrameworkContentElement
     {
         public static readonly DependencyProperty HeaderProperty = DependencyProperty.Register("Header", typeof(object), typeof(BaseColumn), new PropertyMetadata(null));
         public static readonly DependencyProperty VisibleProperty = DependencyProperty.Register("Visible", typeof(bool), typeof(BaseColumn), new PropertyMetadata(true));
         public static readonly DependencyProperty VisibleIndexProperty = DependencyProperty.Register("VisibleIndex", typeof(int), typeof(BaseColumn), new PropertyMetadata(-1));
+        public static readonly DependencyProperty HeaderToolTipProperty = DependencyProperty.Register("HeaderToolTip", typeof(object), typeof(BaseColumn), new PropertyMetadata(null));
         public static readonly DependencyProperty WidthProperty = DependencyProperty.Register("Width", typeof(double), typeof(BaseColumn), new PropertyMetadata(double.NaN));
 
         public object Header
         {
             get { return GetValue(HeaderProperty); }
             set { SetValue(HeaderProperty, value); }
+        }
+
+        public object HeaderToolTip
+        {
+            get { return GetValue(HeaderToolTipProperty); }
+            set { SetValue(HeaderToolTipProperty, value); }
+        }
+
+        /// <summary>The column's place among the visible columns of its grid; -1 when hidden.</summary>
+        public int ActualVisibleIndex
+        {
+            get
+            {
+                var view = (this as GridColumn)?.OwnerControl?.View as GridViewBase;
+                return view == null || !Visible ? -1 : view.VisibleColumns.IndexOf((GridColumn)this);
+            }
         }
 
         public bool Visible
@@ -38,10 +55,13 @@ namespace DevExpress.Xpf.Grid
         }
     }
 
-    public abstract class ColumnBase : BaseColumn
+    public abstract partial class ColumnBase : BaseColumn
     {
         public static readonly DependencyProperty FieldNameProperty = DependencyProperty.Register("FieldName", typeof(string), typeof(ColumnBase), new PropertyMetadata(string.Empty));
         public static readonly DependencyProperty EditSettingsProperty = DependencyProperty.Register("EditSettings", typeof(BaseEditSettings), typeof(ColumnBase), new PropertyMetadata(null));
+        public static readonly DependencyProperty ShowInColumnChooserProperty = DependencyProperty.Register("ShowInColumnChooser", typeof(bool), typeof(ColumnBase), new PropertyMetadata(true));
+        public static readonly DependencyProperty ColumnFilterModeProperty = DependencyProperty.Register("ColumnFilterMode", typeof(ColumnFilterMode), typeof(ColumnBase), new PropertyMetadata(ColumnFilterMode.Value));
+        public static readonly DependencyProperty CellTemplateProperty = DependencyProperty.Register("CellTemplate", typeof(DataTemplate), typeof(ColumnBase), new PropertyMetadata(null));
         public static readonly DependencyProperty ReadOnlyProperty = DependencyProperty.Register("ReadOnly", typeof(bool), typeof(ColumnBase), new PropertyMetadata(false));
 
         public string FieldName
@@ -54,6 +74,34 @@ namespace DevExpress.Xpf.Grid
         {
             get { return (BaseEditSettings)GetValue(EditSettingsProperty); }
             set { SetValue(EditSettingsProperty, value); }
+        }
+
+        public bool ShowInColumnChooser
+        {
+            get { return (bool)GetValue(ShowInColumnChooserProperty); }
+            set { SetValue(ShowInColumnChooserProperty, value); }
+        }
+
+        public ColumnFilterMode ColumnFilterMode
+        {
+            get { return (ColumnFilterMode)GetValue(ColumnFilterModeProperty); }
+            set { SetValue(ColumnFilterModeProperty, value); }
+        }
+
+        public DataTemplate CellTemplate
+        {
+            get { return (DataTemplate)GetValue(CellTemplateProperty); }
+            set { SetValue(CellTemplateProperty, value); }
+        }
+
+        /// <summary>The type of the bound field in the grid's rows (from the first row); null when unknown.</summary>
+        public System.Type FieldType
+        {
+            get
+            {
+                object row = OwnerControl?.GetRow(0);
+                return row == null ? null : System.ComponentModel.TypeDescriptor.GetProperties(row).Find(FieldName, false)?.PropertyType;
+            }
         }
 
         public bool ReadOnly

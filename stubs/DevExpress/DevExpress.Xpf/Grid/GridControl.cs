@@ -14,7 +14,7 @@ using DevExpress.Xpf.Core.Serialization;
 
 namespace DevExpress.Xpf.Grid
 {
-    public class DataControlBase : Control
+    public partial class DataControlBase : Control
     {
         public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof(object), typeof(DataControlBase), new PropertyMetadata(null));
 
@@ -132,7 +132,7 @@ namespace DevExpress.Xpf.Grid
         }
     }
 
-    public class GridControl : DataControlBase
+    public partial class GridControl : DataControlBase
     {
         public const int InvalidRowHandle = int.MinValue;
 
@@ -190,7 +190,7 @@ namespace DevExpress.Xpf.Grid
         }
     }
 
-    public class GridColumnCollection : ObservableCollection<GridColumn>
+    public partial class GridColumnCollection : ObservableCollection<GridColumn>
     {
         /// <summary>The column bound to the field named; null when there is none.</summary>
         public GridColumn this[string fieldName]

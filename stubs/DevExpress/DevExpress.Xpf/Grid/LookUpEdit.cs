@@ -22,6 +22,12 @@ namespace DevExpress.Xpf.Grid.LookUp
             return grid;
         }
 
+        /// <summary>The main element of the popup: the grid (or the templated content when PopupContentTemplate is set).</summary>
+        public FrameworkElement PopupElement
+        {
+            get { return PopupContentTemplate == null ? GetGridControl() : PopupRoot; }
+        }
+
         protected override FrameworkElement CreatePopupContent()
         {
             if (PopupContentTemplate != null) return base.CreatePopupContent();

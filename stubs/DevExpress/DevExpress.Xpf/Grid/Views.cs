@@ -18,7 +18,7 @@ namespace DevExpress.Xpf.Grid
 
     public enum ShowSearchPanelMode { Default, Always, Never }
 
-    public class DataViewBase : Control
+    public partial class DataViewBase : Control
     {
         public static readonly DependencyProperty NavigationStyleProperty = DependencyProperty.Register("NavigationStyle", typeof(GridViewNavigationStyle), typeof(DataViewBase),
             new PropertyMetadata(GridViewNavigationStyle.Cell));
@@ -172,12 +172,54 @@ namespace DevExpress.Xpf.Grid
             return DataControl.IsAncestorOf(element) || ReferenceEquals(element, DataControl) ? DataControl.CurrentColumn : null;
         }
 
+        /// <summary>The grid's hidden columns, which the column chooser offers.</summary>
+        public ReadOnlyCollection<GridColumn> ColumnChooserColumns
+        {
+            get
+            {
+                var grid = DataControl as GridControl;
+                return new ReadOnlyCollection<GridColumn>(grid == null ? new List<GridColumn>() : grid.Columns.Where(c => !c.Visible).ToList());
+            }
+        }
+
+        public static readonly DependencyProperty AllowEditingProperty = DependencyProperty.Register("AllowEditing", typeof(bool), typeof(DataViewBase), new PropertyMetadata(true));
+        public static readonly DependencyProperty SearchStringProperty = DependencyProperty.Register("SearchString", typeof(string), typeof(DataViewBase),
+            new FrameworkPropertyMetadata(string.Empty, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
+        public bool AllowEditing
+        {
+            get { return (bool)GetValue(AllowEditingProperty); }
+            set { SetValue(AllowEditingProperty, value); }
+        }
+
+        /// <summary>The text of the search panel.</summary>
+        public string SearchString
+        {
+            get { return (string)GetValue(SearchStringProperty); }
+            set { SetValue(SearchStringProperty, value); }
+        }
+
+        /// <summary>Opens the editor of the current cell; selectAll selects the editor's text.</summary>
+        public void ShowEditor(bool selectAll)
+        {
+            ShowEditor();
+            if (selectAll) (ActiveEditor as Editors.TextEditBase)?.SelectAll();
+        }
+
+        /// <summary>Commits the editor (forceCommit is ignored: the stand-in always commits); keepEditorOpen reopens it.</summary>
+        public bool CommitEditing(bool forceCommit, bool keepEditorOpen)
+        {
+            bool result = CommitEditing();
+            if (keepEditorOpen) ShowEditor();
+            return result;
+        }
+
         /// <summary>Opens the editor of the current cell (a TextEdit whose DataContext is the cell's EditGridCellData).</summary>
         public void ShowEditor()
         {
             if (ActiveEditor != null || DataControl == null || DataControl.CurrentItem == null || DataControl.CurrentColumn == null) return;
-            if (DataControl.CurrentColumn.ReadOnly) return;
-            var cell = new EditGridCellData(new RowData { Row = DataControl.CurrentItem }, DataControl.CurrentColumn);
+            if (DataControl.CurrentColumn.ReadOnly || !AllowEditing) return;
+            var cell = new EditGridCellData(new RowData { Row = DataControl.CurrentItem, RowHandle = new RowHandle(FocusedRowHandle) }, DataControl.CurrentColumn);
             ActiveEditor = new Editors.TextEdit { DataContext = cell, EditValue = cell.Value };
             RaiseEvent(new EditorEventArgs(ShownEditorEvent, this, ActiveEditor, cell.Column, FocusedRowHandle));
         }
@@ -233,18 +275,9 @@ namespace DevExpress.Xpf.Grid
             }
         }
 
-        /// <summary>The grid's hidden columns, which the column chooser offers.</summary>
-        public ReadOnlyCollection<GridColumn> ColumnChooserColumns
-        {
-            get
-            {
-                var grid = DataControl as GridControl;
-                return new ReadOnlyCollection<GridColumn>(grid == null ? new List<GridColumn>() : grid.Columns.Where(c => !c.Visible).ToList());
-            }
-        }
     }
 
-    public class TableView : GridViewBase
+    public partial class TableView : GridViewBase
     {
         public static readonly DependencyProperty AlternateRowBackgroundProperty = DependencyProperty.Register("AlternateRowBackground", typeof(Brush), typeof(TableView), new PropertyMetadata(null));
 
