@@ -116,5 +116,20 @@ namespace DevExpress.Xpf.Grid
 
     public class GridColumn : ColumnBase
     {
+        public static readonly DependencyProperty AutoFilterValueProperty = DependencyProperty.Register("AutoFilterValue", typeof(object), typeof(GridColumn),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
+        /// <summary>The value typed into the column's auto-filter cell; null when none.</summary>
+        public object AutoFilterValue
+        {
+            get { return GetValue(AutoFilterValueProperty); }
+            set { SetValue(AutoFilterValueProperty, value); }
+        }
+
+        /// <summary>Whether the column has a filter (its auto-filter value).</summary>
+        public bool IsFiltered
+        {
+            get { return AutoFilterValue != null && !string.Empty.Equals(AutoFilterValue); }
+        }
     }
 }

@@ -91,10 +91,13 @@ namespace DevExpress.Xpf.Grid
             remove { RemoveHandler(FilterChangedEvent, value); }
         }
 
-        /// <summary>True when a filter is set (FilterString not empty).</summary>
+        public static readonly DependencyProperty IsFilterEnabledProperty = DependencyProperty.Register("IsFilterEnabled", typeof(bool), typeof(DataControlBase), new PropertyMetadata(true));
+
+        /// <summary>Whether the filter (FilterString) applies; false switches it off without clearing it.</summary>
         public bool IsFilterEnabled
         {
-            get { return !string.IsNullOrEmpty(FilterString); }
+            get { return (bool)GetValue(IsFilterEnabledProperty); }
+            set { SetValue(IsFilterEnabledProperty, value); }
         }
 
         public bool IsValidRowHandle(int rowHandle)
