@@ -13,6 +13,13 @@ namespace DevExpress.Xpf.Grid
 {
     public enum ColumnFilterMode { Value, DisplayText }
 
+    public enum MultiSelectMode { None, Row, MultipleRow, Cell }
+
+    /// <summary>The grid's localizable strings (the project's localizer overrides them).</summary>
+    public enum GridControlStringId
+    {
+    }
+
     public delegate void GridSelectionChangedEventHandler(object sender, GridSelectionChangedEventArgs e);
 
     /// <summary>A row (ControllerRow) was added to or removed from the selection, or the selection was refreshed.</summary>
@@ -66,6 +73,15 @@ namespace DevExpress.Xpf.Grid
         public static readonly RoutedEvent FilterChangedEvent = EventManager.RegisterRoutedEvent("FilterChanged", RoutingStrategy.Direct, typeof(RoutedEventHandler), typeof(DataControlBase));
 
         public static readonly DependencyProperty ColumnsSourceProperty = DependencyProperty.Register("ColumnsSource", typeof(IEnumerable), typeof(DataControlBase), new PropertyMetadata(null));
+
+        public static readonly DependencyProperty SelectionModeProperty = DependencyProperty.Register("SelectionMode", typeof(MultiSelectMode), typeof(DataControlBase), new PropertyMetadata(MultiSelectMode.None));
+
+        /// <summary>Whether more than one row can be selected.</summary>
+        public MultiSelectMode SelectionMode
+        {
+            get { return (MultiSelectMode)GetValue(SelectionModeProperty); }
+            set { SetValue(SelectionModeProperty, value); }
+        }
 
         public IEnumerable ColumnsSource
         {
@@ -177,6 +193,7 @@ namespace DevExpress.Xpf.Grid
         {
             object row = GetRow(rowHandle);
             if (row == null || SelectedItems.Contains(row)) return;
+            if (SelectionMode == MultiSelectMode.None) SelectedItems.Clear();
             SelectedItems.Add(row);
             OnSelectionChanged(CollectionChangeAction.Add, rowHandle);
         }
