@@ -112,10 +112,11 @@ namespace DevExpress.Xpf.Editors
             finally { selecting = false; }
         }
 
-        /// <summary>Typed text that matches no item's display text is offered through ProcessNewValue.</summary>
-        protected override void OnLostKeyboardFocus(System.Windows.Input.KeyboardFocusChangedEventArgs e)
+        /// <summary>When the focus leaves the editor, typed text that matches no item's display text is offered through ProcessNewValue.</summary>
+        protected override void OnIsKeyboardFocusWithinChanged(DependencyPropertyChangedEventArgs e)
         {
-            base.OnLostKeyboardFocus(e);
+            base.OnIsKeyboardFocusWithinChanged(e);
+            if ((bool)e.NewValue || IsPopupOpen) return;
             string text = EditText;
             if (string.IsNullOrEmpty(text)) return;
             object match = Items.Cast<object>().FirstOrDefault(i => Convert.ToString(GetMember(i, DisplayMember)) == text);
