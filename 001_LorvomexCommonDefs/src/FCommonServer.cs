@@ -1392,7 +1392,7 @@ namespace Lorvomex.Common.Defs
             /// Returns a new CommonDatasAndAppBases built from the stored value. cdaab stays null
             /// when the entity or its value is missing.
             /// </summary>
-            internal static IResult GetCommonDatasAndAppBasesFromGlobal(out FCommonServer.CommonDatasAndAppBases cdaab)
+            internal static IResult GetCommonDatasAndAppBasesFromGlobal(out CommonDatasAndAppBases cdaab)
             {
                 CResult result = new CResult("Odczytanie CommonDatasAndAppBases");
                 cdaab = null;

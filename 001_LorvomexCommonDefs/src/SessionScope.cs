@@ -1,7 +1,7 @@
 using System;
 using System.Transactions;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Defs.Resources;
+using Lorvomex.Common.Resources;
 
 namespace Lorvomex.Common.Defs
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Threading;
-using SBSComDataDefs;
 using Lorvomex.Common.Resources;
 using Lorvomex.Common.Defs.Tracing;
 
