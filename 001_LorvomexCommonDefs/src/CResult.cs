@@ -326,7 +326,7 @@ namespace Lorvomex.Common.Defs {
             return false;
         }
         private Boolean HasWarnings() {
-            return HasWarnings(this);
+            return HasWarnings((IResult)this);
         }
         /// <summary>
         /// Recomputes the state from the whole tree. Priority is error, then warning, then success,
@@ -414,7 +414,7 @@ namespace Lorvomex.Common.Defs {
                         needCallerInfo = true;
                     }
                     if (needCallerInfo) {
-                        CallerInfo ci = new CallerInfo();
+                        CallerInfo ci = new CallerInfo(0);
                         // Data.Add throws on a duplicate key. The check keeps a second Add of the
                         // same exception from landing in the outer catch and forcing failure.
                         if (!exception.Data.Contains("CallerInfo")) {

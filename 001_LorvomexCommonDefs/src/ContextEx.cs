@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Threading;
-using Lorvomex.Common.Diagnostics;
 
 namespace Lorvomex.Common.Defs
 {

@@ -111,7 +111,7 @@ namespace Lorvomex.Common.Defs
 			if (formatter == null)
 			{
 				// Created once and reused for every value in this instance.
-				EVRIVIKUtility.Verify(FFormatter.GetBinaryFormatter(out formatter, verify: true, fakeResolver: true));
+				EVRIVIKUtility.Verify(FFormatter.GetBinaryFormatter(out formatter, true, true));
 			}
 			return formatter;
 		}

@@ -221,7 +221,7 @@ namespace Lorvomex.Common.Defs
       // returns; only Native mode reads in the background.
       switch (TransScope.Mode)
       {
-        case DTCMode.None:
+        case DTCMode.Simulated:
           BackgroundReader();
           break;
 

@@ -469,6 +469,16 @@ namespace Lorvomex.Common.Defs
         /// Wyjątki, których dotyczy informacja
         /// </summary>
         List<Exception> Relations { get; set; }
+
+        /// <summary>
+        /// Czy wśród powiązanych wyjątków są ostrzeżenia
+        /// </summary>
+        bool HasWarnings { get; }
+
+        /// <summary>
+        /// Czy wśród powiązanych wyjątków są błędy
+        /// </summary>
+        bool HasExceptions { get; }
     }
 
     /// <summary>

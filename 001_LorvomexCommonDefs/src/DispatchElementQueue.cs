@@ -34,7 +34,7 @@ namespace Lorvomex.Common.Defs
 					{
 						switch (mode)
 						{
-						case DispatchQueueWorkMode.WorkAsFIFO:
+						case DispatchQueueWorkMode.WorkAsImmediateQueue:
 						{
 							// Equal ticks move up by one until the key is free, so same-time
 							// entries keep their insertion order. Example: two at tick 100 become

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using Lorvomex.Common.ResourcesNames;
 
 
 namespace Lorvomex.Common.Defs

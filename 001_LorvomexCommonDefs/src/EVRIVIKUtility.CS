@@ -173,7 +173,7 @@ namespace Lorvomex.Common.Defs
     /// FormatString, generalnie opakowuje string.format.
     /// Jeśli string format zawiera niedopasowane wstawki, to zwraca nie formatowany ciąg.
     /// </summary>
-    public static string FormatString(string s, params object[] p)
+    public static string FormatString(this string s, params object[] p)
     {
       string result = s;
       try

@@ -133,7 +133,7 @@ namespace Lorvomex.Common.Defs
         private static IResult _RunWithCommonData(Delegate methodToRun, params object[] parametersForMethod)
         {
             IResult result = null;
-            using (TransScope scope = new TransScope(CurrentSession.CommonDataInitialized ? DTCMode.Enabled : DTCMode.Disabled, TransactionScopeOption.Required))
+            using (TransScope scope = new TransScope(CurrentSession.CommonDataInitialized ? DTCMode.Native : DTCMode.Simulated, TransactionScopeOption.Required))
             {
                 // The common step is skipped when the thread is already in mirror mode or
                 // SkipSessionCommonDataScope is active. In that case only the mirror run below
@@ -248,7 +248,7 @@ namespace Lorvomex.Common.Defs
         private static IResult _RunWithCommonData(Type[] warningsToRun2, Delegate methodToRun1, Delegate methodToRun2, params object[] parametersForMethod)
         {
             IResult result = null;
-            using (TransScope scope = new TransScope(CurrentSession.CommonDataInitialized ? DTCMode.Enabled : DTCMode.Disabled, TransactionScopeOption.Required))
+            using (TransScope scope = new TransScope(CurrentSession.CommonDataInitialized ? DTCMode.Native : DTCMode.Simulated, TransactionScopeOption.Required))
             {
                 if (CurrentSession.CommonDataInitialized && !RunWithCommonDataThreadScope.isMirror())
                 {
@@ -1316,7 +1316,7 @@ namespace Lorvomex.Common.Defs
             {
                 mirrors = new List<IBaseRegInfo>();//lista baz podrzednych
 
-                FCommonServer.CommonDatasAndAppBases cdaab = null;
+                CommonDatasAndAppBases cdaab = null;
                 IResult res = GetCommonDatasAndAppBasesFromGlobal(out cdaab);
 
                 // A missing entity or map gives an empty list with no error.
@@ -1362,7 +1362,7 @@ namespace Lorvomex.Common.Defs
             {
                 mirrorsGuids = new List<Guid>();//lista podrzędna
 
-                FCommonServer.CommonDatasAndAppBases cdaab = null;
+                CommonDatasAndAppBases cdaab = null;
                 IResult res = GetCommonDatasAndAppBasesFromGlobal(out cdaab);
 
                 if (res.Error || cdaab == null || cdaab.InterDBConnections == null)
@@ -1404,8 +1404,8 @@ namespace Lorvomex.Common.Defs
                 if (!e)
                     return result;
 
-                FCommonServer.CommonDatasAndAppBases cBaseMirror0 = null;
-                result.Check(FConfig.GetEntityValue<FCommonServer.CommonDatasAndAppBases>(KEY_CommonDatasAndAppBases, ConfigEntryScope.Global, out cBaseMirror0));
+                CommonDatasAndAppBases cBaseMirror0 = null;
+                result.Check(FConfig.GetEntityValue<CommonDatasAndAppBases>(KEY_CommonDatasAndAppBases, ConfigEntryScope.Global, out cBaseMirror0));
                 if (cBaseMirror0 != null)
                 {
                     cdaab = new CommonDatasAndAppBases(cBaseMirror0);

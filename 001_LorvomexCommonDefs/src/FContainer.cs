@@ -14,7 +14,7 @@ namespace Lorvomex.Common.Defs
 		{
 			public bool Initializing;
 
-			public BoolLock Initialized = new BoolLock(initial: false);
+			public BoolLock Initialized = new BoolLock(initialState: false);
 
 			public List<object> Components = new List<object>();
 		}

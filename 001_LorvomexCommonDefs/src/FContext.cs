@@ -5,10 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Threading;
-using Lorvomex.Common.Defs.Errors;
-using Lorvomex.Common.Defs.Exceptions;
 using Lorvomex.Common.Defs.Tracing;
-using Lorvomex.Common.Properties;
 using Lorvomex.Common.Resources;
 
 namespace Lorvomex.Common.Defs

@@ -5,88 +5,25 @@ namespace Lorvomex.Common.Defs
 {
     #region Interfejsy
     /// <summary>
-    /// Rezultat operacji (.NET). Odpowiednik COM: <see cref="Lorvomex.Common.Defs.VBAAware.IResult"/>;
-    /// CResult implementuje oba interfejsy.
+    /// Rezultat operacji. Rozszerza interfejs COM <see cref="Lorvomex.Common.Defs.VBAAware.IResult"/>
+    /// o składowe ze ściśle typowanymi rezultatami .NET; CResult implementuje oba.
     /// </summary>
-    public interface IResult
+    public interface IResult : Lorvomex.Common.Defs.VBAAware.IResult
     {
         /// <summary>
-        /// Opis zakończonej operacji
+        /// Rezultat nadrzędny; można go tylko ustawić, co dołącza podrezultat do rodzica.
         /// </summary>
-        string FinishedOperationDescription { get; }
-
-        /// <summary>
-        /// Operacja zakończona sukcesem
-        /// </summary>
-        bool Success { get; }
-
-        /// <summary>
-        /// Operacja zakończona błędem
-        /// </summary>
-        bool Error { get; }
-
-        /// <summary>
-        /// Pełny stan rezultatu
-        /// </summary>
-        EResultStatus State { get; }
-
-        /// <summary>
-        /// Źródło rezultatu
-        /// </summary>
-        object Source { get; }
-
-        /// <summary>
-        /// Rezultat nadrzędny (podrezultat dołączany jest do rodzica)
-        /// </summary>
-        IResult Parent { set; }
-
-        /// <summary>
-        /// Ostrzeżenia
-        /// </summary>
-        EVRIVIKWarning[] Warnings { get; }
-
-        /// <summary>
-        /// Błędy
-        /// </summary>
-        Exception[] Exceptions { get; }
-
-        /// <summary>
-        /// Dane rezultatu
-        /// </summary>
-        Dictionary<string, object> ResultData { get; }
+        new IResult Parent { set; }
 
         /// <summary>
         /// Podrezultaty
         /// </summary>
-        List<IResult> Subresults { get; }
+        new List<IResult> Subresults { get; }
 
         /// <summary>
-        /// Informacje dla użytkownika
+        /// Wyjątki typu T (także ostrzeżenia, gdy T na to pozwala) z rezultatu i podrezultatów
         /// </summary>
-        List<ISCTUserInfo> EVRIVIKUserInfos { get; }
-
-        /// <summary>
-        /// Teksty informacji dla użytkownika
-        /// </summary>
-        string[] UsersInfos { get; }
-
-        bool HasErrors(bool withSubclasses, params Type[] exceptionTypes);
-        bool HasWarnings(bool withSubclasses, params Type[] warningTypes);
-
-        Exception[] GetErrors(bool withSubclasses, params Type[] exceptionTypes);
-        EVRIVIKWarning[] GetWarnings(bool withSubclasses, params Type[] warningTypes);
-
-        void ClearUsersInfos();
-        string[] GetUsersInfos();
-        string[] GetUsersInfos(string separator);
-
-        bool RemoveError(params Exception[] exceptions);
-        bool RemoveWarning(params EVRIVIKWarning[] warnings);
-
-        string ToString();
-        string ToStringShort();
-        string ToString(bool appendStateInfo, bool appendDescription);
-        string ToString(bool appendStateInfo, bool appendDescription, bool appendCallStack);
+        T[] GetErrors<T>(bool withSubclasses) where T : class;
     }
     #endregion // Interfejsy
 }

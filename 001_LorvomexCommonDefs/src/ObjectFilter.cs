@@ -1,6 +1,5 @@
 using System;
 
-using Lorvomex.Common.ResourcesNames;
 
 namespace Lorvomex.Common.Defs
 {

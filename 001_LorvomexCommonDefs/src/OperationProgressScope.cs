@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Lorvomex.Common.Defs.LogicInterfaces;
 using System.Threading;
 using Lorvomex.Common.Defs.Tracing;
-using Lorvomex.Common.Defs.Messaging;
 
 
 namespace Lorvomex.Common.Defs {

@@ -41,7 +41,7 @@ namespace Lorvomex.Common.Defs
         // Inside a transaction scope shared in the session, only the same session is allowed. A
         // different id, or null, throws before anything is switched.
         if (TransScope.Current != null
-          && TransScope.Mode == EVRIVIKTransScopeMode.SharedInSession)
+          && TransScope.Mode == DTCMode.Simulated)
         {
           if (sessionToUse != FCommonServer.CurrentSession.SessionId)
           {
@@ -160,7 +160,7 @@ namespace Lorvomex.Common.Defs
     /// </summary>
     public void UseCurrentOnLeave()
     {
-      if (FCommonServer.CurrentSessionOpened && FCommonServer.CurrentSession.State == CommonConnectionState.Opened)
+      if (FCommonServer.CurrentSessionOpened && FCommonServer.CurrentSession.State == ESessionState.Open)
       {
         // Clearing the original makes Dispose leave the thread in whatever session is current.
         this.sessionOld = null;

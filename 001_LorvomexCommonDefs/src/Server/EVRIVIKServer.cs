@@ -474,7 +474,7 @@ namespace Lorvomex.Common.Defs.Server
                   workingThread.Join(timeout);
             }
             IResult threadResult = Result;
-            if (threadResult.State > CResultState.Ok)
+            if (threadResult.State > EResultStatus.success)
                result.Add(threadResult);
          }
          catch (Exception ex)

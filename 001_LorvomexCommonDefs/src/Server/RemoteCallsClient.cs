@@ -129,7 +129,7 @@ namespace Lorvomex.Common.Defs.Server
                             cdsend = snw.ReceiveAndDeserialize(formatter);
                             if (cdsend == null)
                                 result.AddAndVerify(new RemoteServerException("Odpowiedź serwera niezrozumiała"));
-                            if (cdsend.State != CallStates.Ok)
+                            if (cdsend.State != RemoteCallState.OK)
                                 result.AddAndVerify(new RemoteServerException(String.IsNullOrEmpty(cdsend.ErrorMessage) ? cdsend.State.ToString() : cdsend.ErrorMessage));
 
                             bool hasReturnValue = (cdsend.ReturnValue != null) && (cdsend.ReturnValue.Direction == RemoteParameterDirection.ReturnValue);

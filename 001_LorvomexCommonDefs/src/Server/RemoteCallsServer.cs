@@ -222,7 +222,7 @@ namespace Lorvomex.Common.Defs.Server
 
 									worker.SerializeAndSend(formatter, data);
 
-									if (data.State == RemoteCallState.Success)
+									if (data.State == RemoteCallState.OK)
 										Log(EVRIVIKTraceEventType.Data, "Response sent to client '{0}'. ResponseTime: {1} ms", callerAddress, (DateTime.Now - startTime).TotalMilliseconds);
 									else
 										Log(EVRIVIKTraceEventType.Data, "Error preparing and/or sending response to client '{0}'.", callerAddress, data.ErrorMessage);

@@ -66,7 +66,7 @@ namespace Lorvomex.Common.Defs.TimeSync
                 var src = this.responseValues.ContainsKey("ServerLastSyncStrategy")
                     ? (TimeFetchSource) Enum.Parse(typeof(TimeFetchSource),
                         this.responseValues["ServerLastSyncStrategy"])
-                    : TimeFetchSource.SYSTEM;
+                    : TimeFetchSource.LocalMachine;
 
                 return FTimeManagement.IsTimeSourceTrusted(src) && this.responseValues.ContainsKey("TimeStamp")
                     ? ServerState.Synchronized

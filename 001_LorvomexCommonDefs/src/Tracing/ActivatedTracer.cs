@@ -42,10 +42,10 @@ namespace Lorvomex.Common.Defs.Tracing
                 case EVRIVIKTracerState.Suspicious:
                     eventsFromLastError --;
                     break;
-                // Panic and Criticall reset the counter, so they only leave through the check
+                // Panic and Unstable reset the counter, so they only leave through the check
                 // below if the state changes somewhere else.
                 case EVRIVIKTracerState.Panic:
-                case EVRIVIKTracerState.Criticall:
+                case EVRIVIKTracerState.Unstable:
                     eventsFromLastError = 0;
                     break;
             }

@@ -63,7 +63,7 @@ namespace Lorvomex.Common.Defs.Tracing
 
         public static IResult InitializeTracing()
         {
-            CResult res = new CResult(Resources.TraceResources.InitializeTracing);
+            CResult res = new CResult(TraceResources.InitializeTracing);
             // A second call after a successful initialization returns a fresh result without
             // touching any state.
             if (initialized.State)
@@ -104,7 +104,7 @@ namespace Lorvomex.Common.Defs.Tracing
                         // trimmed, otherwise initialization fails with a path-too-long exception.
                         if (logFilesPath.Length - sessionLogFolder.Length > MAX_PATH_LENGTH)
                         {
-                            throw new EVRIVIKInternalCommonDefsException(Resources.TraceResources.EX_TRACE_PATH_TOO_LONG);
+                            throw new EVRIVIKInternalCommonDefsException(TraceResources.EX_TRACE_PATH_TOO_LONG);
                         }
                         // Trimming keeps MAX_PATH_LENGTH characters starting from the second
                         // character.
@@ -450,7 +450,7 @@ namespace Lorvomex.Common.Defs.Tracing
             EVRIVIKTraceEventType minimumLevel)
         {
             // Database and User scopes are rejected by the validator.
-            CResult res = EVRIVIKParamsValidator.Validate(Resources.FConfigResources.SetTracingDetailLevel, 
+            CResult res = EVRIVIKParamsValidator.Validate(FConfigResources.SetTracingDetailLevel, 
                 new CParamValidator(
                     "configEntryScope",
                     configEntryScope, 

@@ -10,7 +10,7 @@ namespace Lorvomex.Common.WindowsServices.Utility
 	[Serializable]
 	public class OpenServiceException : FServiceInstallerException
 	{
-		public OpenServiceException(int errorCode) : base(WinServicesResources.Service_DeleteProblem, errorCode)
+		public OpenServiceException(int errorCode) : base(WinServicesResources.Service_OpenProblem, errorCode)
 		{
 			
 		}

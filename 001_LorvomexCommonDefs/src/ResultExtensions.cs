@@ -1,0 +1,35 @@
+using System;
+
+namespace Lorvomex.Common.Defs
+{
+    /// <summary>
+    /// Metody rozszerzające dla <see cref="IResult"/>
+    /// </summary>
+    public static class ResultExtensions
+    {
+        /// <summary>
+        /// Pierwsza informacja dla użytkownika z rezultatu, a gdy jej brak - pierwsza niepusta
+        /// z podrezultatów (przeszukiwanie w głąb). Pusty łańcuch, gdy nie ma żadnej.
+        /// </summary>
+        public static string GetTopLevelUserInfo(this IResult result)
+        {
+            if (result == null)
+                return string.Empty;
+
+            string[] usersInfos = result.UsersInfos;
+            if (usersInfos != null && usersInfos.Length != 0)
+                return usersInfos[0];
+
+            if (result.Subresults != null)
+            {
+                foreach (IResult subresult in result.Subresults)
+                {
+                    string topLevelUserInfo = GetTopLevelUserInfo(subresult);
+                    if (topLevelUserInfo != string.Empty)
+                        return topLevelUserInfo;
+                }
+            }
+            return string.Empty;
+        }
+    }
+}
