@@ -98,7 +98,7 @@ namespace Lorvomex.Common.Defs
 				{
 					return new Subscriber[0];
 				}
-				return subscribers.GetSubscribers(SubscribersSortingMode.Unsorted);
+				return subscribers.GetSubscribers(SubscribersSortingMode.NoSorting);
 			}
 		}
 

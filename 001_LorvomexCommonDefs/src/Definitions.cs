@@ -286,8 +286,7 @@ namespace Lorvomex.Common.Defs
     public enum SubscribersSortingMode
     {
         NoSorting,
-        ByPriority,
-        Unsorted = NoSorting
+        ByPriority
     }
 
     /// <summary>
