@@ -565,6 +565,14 @@ namespace Lorvomex.Common.Defs
         }
 
         /// <summary>
+        /// Pobiera wartość encji (dowolnego typu)
+        /// </summary>
+        public static IResult GetEntityValue(string entityName, ConfigEntryScope scope, out object value)
+        {
+            return GetEntityValue<object>(entityName, scope, out value);
+        }
+
+        /// <summary>
         /// Pobiera wartość encji. Wartość innego typu niż T daje default(T) i błąd w rezultacie.
         /// </summary>
         public static IResult GetEntityValue<T>(string entityName, ConfigEntryScope scope, out T value)
