@@ -11,9 +11,9 @@ namespace Backend.Tests.Defs
 		public void SessionOpensSwitchesRunsWorkAndCloses()
 		{
 			string tagA, tagB;
-			Assert.True((bool)FCommonServer.OpenSession("test-a", false, out tagA).Success);
+			Assert.True(FCommonServer.OpenSession("test-a", false, out tagA).Success);
 			FCommonServer.CurrentSession["value"] = 42;
-			Assert.True((bool)FCommonServer.OpenSession("test-b", false, out tagB).Success);
+			Assert.True(FCommonServer.OpenSession("test-b", false, out tagB).Success);
 			Assert.Equal("test-b", FCommonServer.CurrentSession.SessionId);
 			Assert.False(FCommonServer.CurrentSession.ContainsKey("value"));
 
@@ -29,8 +29,8 @@ namespace Backend.Tests.Defs
 				Assert.Equal("test-b", FCommonServer.CurrentSession.SessionId);
 			Assert.Equal("test-a", FCommonServer.CurrentSession.SessionId);
 
-			Assert.True((bool)FCommonServer.CloseSession("test-b", tagB).Success);
-			Assert.True((bool)FCommonServer.CloseSession("test-a", tagA).Success);
+			Assert.True(FCommonServer.CloseSession("test-b", tagB).Success);
+			Assert.True(FCommonServer.CloseSession("test-a", tagA).Success);
 			Assert.Null(FCommonServer.SwitchSession("test-a"));
 		}
 	}
