@@ -379,7 +379,7 @@ namespace Lorvomex.Common.Services.Notifications
                 if ( !i_errAborted )
                 {
                   i_errAborted = true;
-                  FTrace.TraceEvent( EVRIVIKTraceEventType.DetailedDebugInfo, "Notifications.Abort", "Aborting further tracing info: too many errors" );
+                  FTrace.TraceEvent( EVRIVIKTraceEventType.Verbose, "Notifications.Abort", "Aborting further tracing info: too many errors" );
                 }
               }
             }
