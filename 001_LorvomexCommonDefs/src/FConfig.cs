@@ -384,7 +384,7 @@ namespace Lorvomex.Common.Defs
         /// </summary>
         public static string GetScopeContextName(ConfigEntryScope scope)
         {
-            return CONTEXT_NAME_PREFIX + scope.ToString();
+            return scope.ToString();
         }
 
         /// <summary>

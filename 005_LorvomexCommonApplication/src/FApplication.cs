@@ -950,7 +950,7 @@ namespace Lorvomex.Common.Application
             listFromConfig = new IModuleToLoad[0];
 
             //szczególny przypadek - EnvironmentScope
-            r.Check(FContext.GetValuesOfType<IModuleToLoad>(ConfigEntryScope.GlobalClientDependent.ToString(), false, out modules));
+            r.Check(FContext.GetValuesOfType<IModuleToLoad>(ConfigEntryScope.WorkstationCommon.ToString(), false, out modules));
             FModules.MergeModulesListsAsExternal(ref fromConfig, modules);
 
             //pozostałe scope'y
@@ -1014,7 +1014,7 @@ namespace Lorvomex.Common.Application
 							result.Add(FModules.Unload());
 
 							// Zapis konfiguracji
-							result.Add(FConfig.SaveConfig(ConfigEntryScope.GlobalClientDependent));
+							result.Add(FConfig.SaveConfig(ConfigEntryScope.WorkstationCommon));
 							result.Add(FConfig.SaveConfig(ConfigEntryScope.Global));
 							result.Add(FConfig.SaveConfig(ConfigEntryScope.WorkstationCommon));
 							result.Add(FConfig.SaveConfig(ConfigEntryScope.Workstation));
@@ -1477,7 +1477,7 @@ namespace Lorvomex.Common.Application
                                     if (result.Success)
                                     {                                        
                                         // Konfiguracja dla @LogOn
-                                        result.AddAndVerify(FConfig.LoadConfig(TimeSpan.FromSeconds(10.0), ConfigEntryScope.Global, ConfigEntryScope.GlobalClientDependent));
+                                        result.AddAndVerify(FConfig.LoadConfig(TimeSpan.FromSeconds(10.0), ConfigEntryScope.Global, ConfigEntryScope.WorkstationCommon));
 
                                         // Poinformuj system (system modułów) o zmianie stanu do @LogOn
                                         result.Check(FModules.StartModules());
@@ -1723,7 +1723,7 @@ namespace Lorvomex.Common.Application
 
 							if (result.Success)
 							{
-								result.Check(FConfig.SaveConfig(ConfigEntryScope.GlobalClientDependent, ConfigEntryScope.Global));
+								result.Check(FConfig.SaveConfig(ConfigEntryScope.WorkstationCommon, ConfigEntryScope.Global));
 
                                 // Loaded is set regardless of whether SaveConfig succeeded, once
                                 // the modules have stopped cleanly.
