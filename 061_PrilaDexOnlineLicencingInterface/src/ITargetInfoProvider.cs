@@ -1,0 +1,26 @@
+using System;
+using PrilaDex.OnlineLicencing.Interfaces.Entities;
+
+namespace PrilaDex.OnlineLicencing.Interfaces
+{
+    /// <summary>
+    /// Dostawca informacji o urządzeniu (TargetId), dla którego rejestrowana jest licencja.
+    /// </summary>
+    public interface ITargetInfoProvider
+    {
+        /// <summary>
+        /// Zgłaszane po zmianie TargetId.
+        /// </summary>
+        event EventHandler<TargetIdChangedEventArgs> TargetIdChanged;
+
+        /// <summary>
+        /// Zwraca informacje o urządzeniu albo null, jeśli nie zostały zapisane.
+        /// </summary>
+        TargetInfo GetTargetInfo();
+
+        /// <summary>
+        /// Zapisuje informacje o urządzeniu.
+        /// </summary>
+        void SetTargetInfo(TargetInfo targetInfo);
+    }
+}
