@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using PrilaDex.OnlineLicencing.Interfaces;
-using PrilaDex.OnlineLicencing.ApplicationLayer.Entities;
 using PrilaDex.OnlineLicencing.ApplicationLayer.Interfaces;
 using PrilaDex.OnlineLicencing.Interfaces.Providers;
 using PrilaDex.OnlineLicencing.Interfaces.Entities;

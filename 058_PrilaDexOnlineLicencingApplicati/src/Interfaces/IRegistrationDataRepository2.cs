@@ -1,0 +1,12 @@
+namespace PrilaDex.OnlineLicencing.ApplicationLayer.Interfaces
+{
+    /// <summary>
+    /// Repozytorium danych rejestracji z usuwaniem danych.
+    /// </summary>
+    public interface IRegistrationDataRepository2 : IRegistrationDataRepository
+    {
+        void DeleteRegistrationData();
+
+        void DeleteRegistrationDataTemp();
+    }
+}
