@@ -3,6 +3,7 @@ namespace PrilaDex.OnlineLicencing.Infrastructure
 	using PrilaDex.OnlineLicencing.ApplicationLayer;
 	using PrilaDex.OnlineLicencing.ApplicationLayer.Interfaces;
 	using PrilaDex.OnlineLicencing.Infrastructure.Utils;
+	using PrilaDex.Tools;
 	using System;
 	using System.IO;
 	using System.Linq;
@@ -37,7 +38,7 @@ namespace PrilaDex.OnlineLicencing.Infrastructure
 		{
 			lock (lockObject)
 			{
-				using (var performanceMeter = new PerformanceMeterScope(this))
+				using (var performanceMeter = new PerformanceMeterScope($"{nameof(PowerToysValidator)}.{nameof(IsValid)}"))
 				{
 					// The result is cached for the instance's lifetime, so later installs or clock
 					// changes are not seen.
@@ -102,7 +103,7 @@ namespace PrilaDex.OnlineLicencing.Infrastructure
 
 		private ConstructorInfo GetCPowerToysAuthorizationConstructorInfo()
 		{
-			using (new PerformanceMeterScope(this))
+			using (new PerformanceMeterScope($"{nameof(PowerToysValidator)}.{nameof(GetCPowerToysAuthorizationConstructorInfo)}"))
 			{
 				return powerToysAssembly.Value.GetType("PowerToys.Authorization.CPowerToysAuthorization").GetConstructor(new[] { typeof(string), typeof(DateTime) });
 			}
@@ -110,7 +111,7 @@ namespace PrilaDex.OnlineLicencing.Infrastructure
 
 		private MethodInfo GetHasAccessMethod()
 		{
-			using (new PerformanceMeterScope(this))
+			using (new PerformanceMeterScope($"{nameof(PowerToysValidator)}.{nameof(GetHasAccessMethod)}"))
 			{
 				return powerToysAssembly.Value.GetType("PowerToys.Authorization.FPowerToysAuthorization").GetMethod("HasAccess", BindingFlags.Static | BindingFlags.Public);
 			}

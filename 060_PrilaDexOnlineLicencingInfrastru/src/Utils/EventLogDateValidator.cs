@@ -1,6 +1,7 @@
 namespace PrilaDex.OnlineLicencing.Infrastructure.Utils
 {
 	using ApplicationLayer;
+	using PrilaDex.Tools;
 	using System;
 	using System.Diagnostics;
 	using System.Linq;
