@@ -15,9 +15,6 @@ namespace PrilaDex.OnlineLicencing.SQL.Infrastructure {
     using PrilaDex.OnlineLicencing.SQL.Infrastructure.Entities;
     using PrilaDex.OnlineLicencing.SQL.Infrastructure.Properties;
     using PrilaDex.OnlineLicencing.ApplicationLayer.Interfaces;
-    using PrilaDex.OnlineLicencing.ApplicationLayer.Exceptions;
-    using PrilaDex.OnlineLicencing.ApplicationLayer.Factories;
-    using PrilaDex.OnlineLicencing.ApplicationLayer.Model;
     using PrilaDex.OnlineLicencing.ApplicationLayer.Services;
 
 

@@ -2,7 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
-using PrilaDex.OnlineLicencing.ApplicationLayer.Entities;
+using PrilaDex.OnlineLicencing.ApplicationLayer;
 using PrilaDex.OnlineLicencing.ApplicationLayer.Interfaces;
 using PrilaDex.OnlineLicencing.Interfaces;
 using PrilaDex.OnlineLicencing.Interfaces.Exceptions;
