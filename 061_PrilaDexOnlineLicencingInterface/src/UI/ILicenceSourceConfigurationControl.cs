@@ -1,0 +1,9 @@
+namespace PrilaDex.OnlineLicencing.Interfaces.UI
+{
+    /// <summary>
+    /// Kontrolka konfiguracji źródeł licencji.
+    /// </summary>
+    public interface ILicenceSourceConfigurationControl
+    {
+    }
+}

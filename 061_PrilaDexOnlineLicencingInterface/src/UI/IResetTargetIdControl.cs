@@ -1,0 +1,9 @@
+namespace PrilaDex.OnlineLicencing.Interfaces.UI
+{
+    /// <summary>
+    /// Kontrolka resetu TargetId.
+    /// </summary>
+    public interface IResetTargetIdControl
+    {
+    }
+}
