@@ -1,5 +1,6 @@
 // Typed DataSet of the registered data modules and their database versions (table ModulesVersions), written from what the code reads of it; its .xsd is lost.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Runtime.Serialization;
@@ -39,7 +40,7 @@ namespace Lorvomex.Common.DAL
 
         [DALExtendedProp(DalManaged = true, Persistent = true, Owner = true, ProvideHistory = HistoryType.None, Synchronizable = false, Version = 1, AllowDBNullColumns = new string[] { "PreviousVersion", "VersionInfo" })]
         [Serializable]
-        public partial class ModulesVersionsDataTable : TypedTableBase<ModulesVersionsRow>
+        public partial class ModulesVersionsDataTable : DataTable, IEnumerable<ModulesVersionsRow>
         {
             private DataColumn columnId;
             private DataColumn columnGuid;
@@ -222,6 +223,17 @@ namespace Lorvomex.Common.DAL
             protected override Type GetRowType()
             {
                 return typeof(ModulesVersionsRow);
+            }
+
+            public IEnumerator<ModulesVersionsRow> GetEnumerator()
+            {
+                foreach (DataRow row in this.Rows)
+                    yield return (ModulesVersionsRow)row;
+            }
+
+            System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+            {
+                return this.GetEnumerator();
             }
         }
 

@@ -1,5 +1,6 @@
 // Typed DataSet of the replication log (ReplicationInfo, ReplicationDetails, ReplicationLastIds, ReplicationToDo), written from what the code reads of it; its .xsd is lost.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Runtime.Serialization;
@@ -66,7 +67,7 @@ namespace Lorvomex.Common.DAL
 
         [DALExtendedProp(DalManaged = true, Persistent = true, Owner = true, ProvideHistory = HistoryType.None, Synchronizable = false, Version = 1, AllowDBNullColumns = new string[] { "ExtendedInfo" })]
         [Serializable]
-        public partial class ReplicationInfoDataTable : TypedTableBase<ReplicationInfoRow>
+        public partial class ReplicationInfoDataTable : DataTable, IEnumerable<ReplicationInfoRow>
         {
             private DataColumn columnId;
             private DataColumn columnGuid;
@@ -330,6 +331,17 @@ namespace Lorvomex.Common.DAL
             protected override Type GetRowType()
             {
                 return typeof(ReplicationInfoRow);
+            }
+
+            public IEnumerator<ReplicationInfoRow> GetEnumerator()
+            {
+                foreach (DataRow row in this.Rows)
+                    yield return (ReplicationInfoRow)row;
+            }
+
+            System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+            {
+                return this.GetEnumerator();
             }
         }
 
@@ -650,7 +662,7 @@ namespace Lorvomex.Common.DAL
 
         [DALExtendedProp(DalManaged = true, Persistent = true, Owner = true, ProvideHistory = HistoryType.None, Synchronizable = false, Version = 1, AllowDBNullColumns = new string[] { "ExtendedInfo" })]
         [Serializable]
-        public partial class ReplicationDetailsDataTable : TypedTableBase<ReplicationDetailsRow>
+        public partial class ReplicationDetailsDataTable : DataTable, IEnumerable<ReplicationDetailsRow>
         {
             private DataColumn columnId;
             private DataColumn columnGuid;
@@ -834,6 +846,17 @@ namespace Lorvomex.Common.DAL
             protected override Type GetRowType()
             {
                 return typeof(ReplicationDetailsRow);
+            }
+
+            public IEnumerator<ReplicationDetailsRow> GetEnumerator()
+            {
+                foreach (DataRow row in this.Rows)
+                    yield return (ReplicationDetailsRow)row;
+            }
+
+            System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+            {
+                return this.GetEnumerator();
             }
         }
 
@@ -1026,7 +1049,7 @@ namespace Lorvomex.Common.DAL
 
         [DALExtendedProp(DalManaged = true, Persistent = true, Owner = true, ProvideHistory = HistoryType.None, Synchronizable = false, Version = 1)]
         [Serializable]
-        public partial class ReplicationLastIdsDataTable : TypedTableBase<ReplicationLastIdsRow>
+        public partial class ReplicationLastIdsDataTable : DataTable, IEnumerable<ReplicationLastIdsRow>
         {
             private DataColumn columnId;
             private DataColumn columnReplicationInfoId;
@@ -1142,6 +1165,17 @@ namespace Lorvomex.Common.DAL
             {
                 return typeof(ReplicationLastIdsRow);
             }
+
+            public IEnumerator<ReplicationLastIdsRow> GetEnumerator()
+            {
+                foreach (DataRow row in this.Rows)
+                    yield return (ReplicationLastIdsRow)row;
+            }
+
+            System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+            {
+                return this.GetEnumerator();
+            }
         }
 
         public partial class ReplicationLastIdsRow : DataRow
@@ -1221,7 +1255,7 @@ namespace Lorvomex.Common.DAL
 
         [DALExtendedProp(DalManaged = true, Persistent = true, Owner = true, ProvideHistory = HistoryType.None, Synchronizable = false, Version = 1)]
         [Serializable]
-        public partial class ReplicationToDoDataTable : TypedTableBase<ReplicationToDoRow>
+        public partial class ReplicationToDoDataTable : DataTable, IEnumerable<ReplicationToDoRow>
         {
             private DataColumn columnId;
             private DataColumn columnGuid;
@@ -1316,6 +1350,17 @@ namespace Lorvomex.Common.DAL
             protected override Type GetRowType()
             {
                 return typeof(ReplicationToDoRow);
+            }
+
+            public IEnumerator<ReplicationToDoRow> GetEnumerator()
+            {
+                foreach (DataRow row in this.Rows)
+                    yield return (ReplicationToDoRow)row;
+            }
+
+            System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+            {
+                return this.GetEnumerator();
             }
         }
 

@@ -1,5 +1,6 @@
 // Typed DataSet of the installed DAL schema versions (table TablesConfig), written from what the code reads of it; its .xsd is lost.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Runtime.Serialization;
@@ -39,7 +40,7 @@ namespace Lorvomex.Common.DAL
 
         [DALExtendedProp(DalManaged = true, Persistent = true, Owner = true, ProvideHistory = HistoryType.None, Synchronizable = false, Version = 1, AllowDBNullColumns = new string[] { "DataSetSchema" })]
         [Serializable]
-        public partial class TablesConfigDataTable : TypedTableBase<TablesConfigRow>
+        public partial class TablesConfigDataTable : DataTable, IEnumerable<TablesConfigRow>
         {
             private DataColumn columnGuid;
             private DataColumn columnCommonVersion;
@@ -180,6 +181,17 @@ namespace Lorvomex.Common.DAL
             protected override Type GetRowType()
             {
                 return typeof(TablesConfigRow);
+            }
+
+            public IEnumerator<TablesConfigRow> GetEnumerator()
+            {
+                foreach (DataRow row in this.Rows)
+                    yield return (TablesConfigRow)row;
+            }
+
+            System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+            {
+                return this.GetEnumerator();
             }
         }
 

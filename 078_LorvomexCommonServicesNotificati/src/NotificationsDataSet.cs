@@ -1,5 +1,6 @@
 // Typed DataSet of the notification values (table Notifications), written from what the code reads of it; its .xsd is lost.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Runtime.Serialization;
@@ -39,7 +40,7 @@ namespace Lorvomex.Common.Services.Notifications
 
         [DALExtendedProp(DalManaged = true, Persistent = true, Owner = true, Synchronizable = false, Version = 1, AllowDBNullColumns = new string[] { "Value" })]
         [Serializable]
-        public partial class NotificationsDataTable : TypedTableBase<NotificationsRow>
+        public partial class NotificationsDataTable : DataTable, IEnumerable<NotificationsRow>
         {
             private DataColumn columnId;
             private DataColumn columnGuid;
@@ -213,6 +214,17 @@ namespace Lorvomex.Common.Services.Notifications
             protected override Type GetRowType()
             {
                 return typeof(NotificationsRow);
+            }
+
+            public IEnumerator<NotificationsRow> GetEnumerator()
+            {
+                foreach (DataRow row in this.Rows)
+                    yield return (NotificationsRow)row;
+            }
+
+            System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+            {
+                return this.GetEnumerator();
             }
         }
 

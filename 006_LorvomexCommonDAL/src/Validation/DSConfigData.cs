@@ -1,5 +1,6 @@
 // Typed DataSet of the DAL configuration entries (table ConfigData), written from what the code reads of it; its .xsd is lost.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Runtime.Serialization;
@@ -39,7 +40,7 @@ namespace Lorvomex.Common.DAL.Validation
 
         [DALExtendedProp(DalManaged = true, Persistent = true, Owner = true, ProvideHistory = HistoryType.None, Synchronizable = false, Version = 1, AllowDBNullColumns = new string[] { "BinaryData" })]
         [Serializable]
-        public partial class ConfigDataDataTable : TypedTableBase<ConfigDataRow>
+        public partial class ConfigDataDataTable : DataTable, IEnumerable<ConfigDataRow>
         {
             private DataColumn columnGuid;
             private DataColumn columnName;
@@ -140,6 +141,17 @@ namespace Lorvomex.Common.DAL.Validation
             protected override Type GetRowType()
             {
                 return typeof(ConfigDataRow);
+            }
+
+            public IEnumerator<ConfigDataRow> GetEnumerator()
+            {
+                foreach (DataRow row in this.Rows)
+                    yield return (ConfigDataRow)row;
+            }
+
+            System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+            {
+                return this.GetEnumerator();
             }
         }
 
