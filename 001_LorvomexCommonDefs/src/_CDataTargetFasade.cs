@@ -7,20 +7,18 @@ namespace Lorvomex.Common.Defs
     /// Base of the business objects kept through a data supplier (facade over the data source).
     /// The supplier comes from <see cref="GetDataSupplier"/>; once attached (AddDataTarget) it
     /// serves the object's data requests:
-    /// <list type="bullet">
-    /// <item>CompleteRead set to true on an object with an Id raises ReadDataEvent with the object
-    /// itself as data and the parameter "Id";</item>
-    /// <item>Save, SaveAsNew and Remove raise ValidateDataEvent (not for Remove) and WriteDataEvent
-    /// with the object as data and the parameter "Operation" ("Save", "SaveAsNew", "Remove").</item>
-    /// </list>
-    /// An object without a supplier only keeps its state; saving it is an error.
+    /// Save, SaveAsNew and Remove raise ValidateDataEvent (not for Remove) and WriteDataEvent with
+    /// the object as data and the parameter "Operation" ("Save", "SaveAsNew", "Remove"). Reading is
+    /// the derived classes' own (their CompleteRead loads what they hold; the services set it on
+    /// the objects they have just read, so the base flag starts no read of its own). An object
+    /// without a supplier only keeps its state; saving it is an error.
     /// </summary>
     [Serializable]
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.None)]
     public class _CDataTargetFasade : IDataTargetFasade, IDaltedorDataTarget
     {
-        /// <summary>Key of the object identifier in the read parameters.</summary>
+        /// <summary>Key of the object identifier in the read parameters of a supplier.</summary>
         public const string IdParameterName = "Id";
         /// <summary>Key of the write operation in the validate and write parameters.</summary>
         public const string OperationParameterName = "Operation";
@@ -139,29 +137,13 @@ namespace Lorvomex.Common.Defs
         }
 
         /// <summary>
-        /// Flaga głębokiego odczytu danych. Switching it on for an object with an Id reads the
-        /// object through its supplier.
+        /// Flaga głębokiego odczytu danych.
         /// </summary>
         [ComVisible(true)]
         public virtual bool CompleteRead
         {
             get { return this.completeRead; }
-            set
-            {
-                if (value && !this.completeRead && !CIdentifier.IsNullOrEmpty(this.Id))
-                {
-                    IDaltedorDataSupplier supplier = this.DataSupplier;
-                    ReadDataEventHandler read = this.ReadDataEvent;
-                    if (supplier != null && read != null)
-                    {
-                        object data = this;
-                        ReadDataParameters readParams = new ReadDataParameters();
-                        readParams[IdParameterName] = this.Id;
-                        CResult.Verify(read(ref data, readParams));
-                    }
-                }
-                this.completeRead = value;
-            }
+            set { this.completeRead = value; }
         }
 
         #endregion
