@@ -1,0 +1,392 @@
+// Stand-in for DevExpress: the plain DevExpress.XtraEditors containers and static controls, each built on its
+// Windows Forms counterpart: XtraUserControl (UserControl), XtraForm (Form), PanelControl (Panel),
+// GroupControl (GroupBox), LabelControl (Label), SimpleButton (Button), SplitContainerControl (SplitContainer),
+// XtraScrollableControl (ScrollableControl). Each holds a LookAndFeel and tells of skin changes.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.LookAndFeel;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
+
+namespace DevExpress.XtraEditors
+{
+	/// <summary>Creates a control's own UserLookAndFeel and passes its changes, and the application's, to the control.</summary>
+	internal sealed class LookAndFeelLink : IDisposable
+	{
+		private readonly Action<object> changed;
+
+		public LookAndFeelLink(object owner, Action<object> changed)
+		{
+			this.changed = changed;
+			LookAndFeel = new UserLookAndFeel(owner);
+			LookAndFeel.StyleChanged += OnChanged;
+			UserLookAndFeel.Default.StyleChanged += OnChanged;
+		}
+
+		public UserLookAndFeel LookAndFeel { get; }
+
+		private void OnChanged(object sender, EventArgs e)
+		{
+			changed(sender);
+		}
+
+		public void Dispose()
+		{
+			UserLookAndFeel.Default.StyleChanged -= OnChanged;
+			LookAndFeel.StyleChanged -= OnChanged;
+		}
+	}
+
+	public class XtraUserControl : UserControl
+	{
+		private readonly LookAndFeelLink lookAndFeel;
+
+		public XtraUserControl()
+		{
+			lookAndFeel = new LookAndFeelLink(this, s => OnLookAndFeelChanged(s, EventArgs.Empty));
+			Appearance.Changed += (s, e) => Appearance.ApplyTo(this);
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public UserLookAndFeel LookAndFeel { get { return lookAndFeel.LookAndFeel; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+		protected virtual void OnLookAndFeelChanged(object sender, EventArgs e)
+		{
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				lookAndFeel.Dispose();
+			base.Dispose(disposing);
+		}
+	}
+
+	public class XtraForm : Form
+	{
+		private readonly LookAndFeelLink lookAndFeel;
+
+		public XtraForm()
+		{
+			lookAndFeel = new LookAndFeelLink(this, s => OnLookAndFeelChanged(s, EventArgs.Empty));
+			Appearance.Changed += (s, e) => Appearance.ApplyTo(this);
+		}
+
+		public UserLookAndFeel LookAndFeel { get { return lookAndFeel.LookAndFeel; } }
+
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+		protected virtual void OnLookAndFeelChanged(object sender, EventArgs e)
+		{
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				lookAndFeel.Dispose();
+			base.Dispose(disposing);
+		}
+	}
+
+	public class XtraScrollableControl : ScrollableControl
+	{
+		private readonly LookAndFeelLink lookAndFeel;
+
+		public XtraScrollableControl()
+		{
+			AutoScroll = true;
+			lookAndFeel = new LookAndFeelLink(this, s => { });
+			Appearance.Changed += (s, e) => Appearance.ApplyTo(this);
+		}
+
+		public UserLookAndFeel LookAndFeel { get { return lookAndFeel.LookAndFeel; } }
+
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				lookAndFeel.Dispose();
+			base.Dispose(disposing);
+		}
+	}
+
+	public class PanelControl : Panel
+	{
+		private readonly LookAndFeelLink lookAndFeel;
+		private BorderStyles borderStyle = BorderStyles.Default;
+
+		public PanelControl()
+		{
+			lookAndFeel = new LookAndFeelLink(this, OnLookAndFeelStyleChangedCore);
+			Appearance.Changed += (s, e) => Appearance.ApplyTo(this);
+			base.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+		}
+
+		public UserLookAndFeel LookAndFeel { get { return lookAndFeel.LookAndFeel; } }
+
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+		public new BorderStyles BorderStyle
+		{
+			get { return borderStyle; }
+			set
+			{
+				borderStyle = value;
+				base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None
+					: value == BorderStyles.Style3D ? System.Windows.Forms.BorderStyle.Fixed3D : System.Windows.Forms.BorderStyle.FixedSingle;
+			}
+		}
+
+		protected virtual void OnLookAndFeelStyleChangedCore(object sender)
+		{
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				lookAndFeel.Dispose();
+			base.Dispose(disposing);
+		}
+	}
+
+	public class GroupControl : GroupBox
+	{
+		private readonly LookAndFeelLink lookAndFeel;
+		private bool showCaption = true;
+		private string caption = string.Empty;
+
+		public GroupControl()
+		{
+			lookAndFeel = new LookAndFeelLink(this, OnLookAndFeelStyleChangedCore);
+			Appearance.Changed += (s, e) => Appearance.ApplyTo(this);
+			AppearanceCaption.Changed += (s, e) => { if (AppearanceCaption.Options.UseFont && AppearanceCaption.Font != null) Font = AppearanceCaption.Font; };
+		}
+
+		public UserLookAndFeel LookAndFeel { get { return lookAndFeel.LookAndFeel; } }
+
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+		public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
+
+		public Locations CaptionLocation { get; set; }
+
+		public BorderStyles BorderStyle { get; set; }
+
+		public bool ShowCaption
+		{
+			get { return showCaption; }
+			set { showCaption = value; base.Text = value ? caption : string.Empty; }
+		}
+
+		public override string Text
+		{
+			get { return caption; }
+			set
+			{
+				caption = value ?? string.Empty;
+				base.Text = showCaption ? caption : string.Empty;
+			}
+		}
+
+		protected virtual void OnLookAndFeelStyleChangedCore(object sender)
+		{
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				lookAndFeel.Dispose();
+			base.Dispose(disposing);
+		}
+	}
+
+	public class LabelControl : Label
+	{
+		private LabelAutoSizeMode autoSizeMode = LabelAutoSizeMode.Default;
+
+		public LabelControl()
+		{
+			AutoSize = true;
+			Appearance.Changed += Appearance_Changed;
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+		public bool AllowHtmlString { get; set; }
+
+		public bool LineVisible { get; set; }
+
+		public LabelAutoSizeMode AutoSizeMode
+		{
+			get { return autoSizeMode; }
+			set
+			{
+				autoSizeMode = value;
+				AutoSize = value == LabelAutoSizeMode.Default || value == LabelAutoSizeMode.Horizontal;
+				if (value == LabelAutoSizeMode.Vertical)
+				{
+					MaximumSize = new Size(Width, 0);
+					AutoSize = true;
+				}
+			}
+		}
+
+		private void Appearance_Changed(object sender, EventArgs e)
+		{
+			Appearance.ApplyTo(this);
+			if (Appearance.Options.UseTextOptions)
+				TextAlign = Appearance.TextOptions.ToContentAlignment(ContentAlignment.TopLeft);
+		}
+	}
+
+	public class SimpleButton : Button
+	{
+		private readonly LookAndFeelLink lookAndFeel;
+
+		public SimpleButton()
+		{
+			lookAndFeel = new LookAndFeelLink(this, s => { });
+			Appearance.Changed += (s, e) =>
+			{
+				Appearance.ApplyTo(this);
+				if (Appearance.Options.UseTextOptions)
+					TextAlign = Appearance.TextOptions.ToContentAlignment(ContentAlignment.MiddleCenter);
+			};
+		}
+
+		public UserLookAndFeel LookAndFeel { get { return lookAndFeel.LookAndFeel; } }
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+		public bool AllowFocus
+		{
+			get { return GetStyle(ControlStyles.Selectable); }
+			set { SetStyle(ControlStyles.Selectable, value); TabStop = value; }
+		}
+
+		public bool ShowFocusRectangle { get; set; }
+
+		public new ImageLocation ImageLocation
+		{
+			get { return imageLocation; }
+			set
+			{
+				imageLocation = value;
+				switch (value)
+				{
+					case ImageLocation.MiddleLeft: ImageAlign = ContentAlignment.MiddleLeft; TextImageRelation = TextImageRelation.ImageBeforeText; break;
+					case ImageLocation.MiddleRight: ImageAlign = ContentAlignment.MiddleRight; TextImageRelation = TextImageRelation.TextBeforeImage; break;
+					case ImageLocation.TopCenter: ImageAlign = ContentAlignment.TopCenter; TextImageRelation = TextImageRelation.ImageAboveText; break;
+					case ImageLocation.BottomCenter: ImageAlign = ContentAlignment.BottomCenter; TextImageRelation = TextImageRelation.TextAboveImage; break;
+					default: ImageAlign = ContentAlignment.MiddleCenter; TextImageRelation = TextImageRelation.Overlay; break;
+				}
+			}
+		}
+
+		private ImageLocation imageLocation;
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				lookAndFeel.Dispose();
+			base.Dispose(disposing);
+		}
+	}
+
+	public enum SplitFixedPanel { None, Panel1, Panel2 }
+
+	public enum SplitPanelVisibility { Both, Panel1, Panel2 }
+
+	public class SplitContainerControl : SplitContainer
+	{
+		private readonly LookAndFeelLink lookAndFeel;
+		private SplitPanelVisibility panelVisibility;
+
+		public SplitContainerControl()
+		{
+			lookAndFeel = new LookAndFeelLink(this, OnLookAndFeelStyleChangedCore);
+			Orientation = Orientation.Vertical;
+		}
+
+		public UserLookAndFeel LookAndFeel { get { return lookAndFeel.LookAndFeel; } }
+
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+		/// <summary>True puts the panels side by side (the default), false one above the other.</summary>
+		public bool Horizontal
+		{
+			get { return Orientation == Orientation.Vertical; }
+			set { Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
+		}
+
+		public int SplitterPosition
+		{
+			get { return SplitterDistance; }
+			set
+			{
+				try
+				{
+					SplitterDistance = value;
+				}
+				catch (InvalidOperationException)
+				{
+				}
+				catch (ArgumentOutOfRangeException)
+				{
+				}
+			}
+		}
+
+		public new SplitFixedPanel FixedPanel
+		{
+			get { return (SplitFixedPanel)(int)base.FixedPanel; }
+			set { base.FixedPanel = (System.Windows.Forms.FixedPanel)(int)value; }
+		}
+
+		public SplitPanelVisibility PanelVisibility
+		{
+			get { return panelVisibility; }
+			set
+			{
+				panelVisibility = value;
+				Panel1Collapsed = value == SplitPanelVisibility.Panel2;
+				Panel2Collapsed = value == SplitPanelVisibility.Panel1;
+			}
+		}
+
+		public bool Collapsed
+		{
+			get { return Panel1Collapsed || Panel2Collapsed; }
+			set
+			{
+				if (value)
+					Panel2Collapsed = true;
+				else
+					Panel1Collapsed = Panel2Collapsed = false;
+			}
+		}
+
+		public string Text1 { get; set; }
+
+		public string Text2 { get; set; }
+
+		protected virtual void OnLookAndFeelStyleChangedCore(object sender)
+		{
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				lookAndFeel.Dispose();
+			base.Dispose(disposing);
+		}
+	}
+}

@@ -1,0 +1,166 @@
+// Stand-in for DevExpress: DevExpress.XtraEditors list boxes. ListBoxControl is a ListBox, CheckedListBoxControl
+// a CheckedListBox; both take LookAndFeel and Appearance, and the checked list raises the DevExpress-style
+// ItemCheck/ItemChecking events.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+using DevExpress.LookAndFeel;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
+
+namespace DevExpress.XtraEditors
+{
+	public class ListBoxControl : ListBox
+	{
+		private readonly LookAndFeelLink lookAndFeel;
+
+		public ListBoxControl()
+		{
+			lookAndFeel = new LookAndFeelLink(this, s => OnLookAndFeelChanged(s, EventArgs.Empty));
+			Appearance.Changed += (s, e) => Appearance.ApplyTo(this);
+			IntegralHeight = false;
+		}
+
+		public UserLookAndFeel LookAndFeel { get { return lookAndFeel.LookAndFeel; } }
+
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+		public new BorderStyles BorderStyle
+		{
+			get { return base.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Default; }
+			set { base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+		}
+
+		public bool HotTrackItems { get; set; }
+
+		public string GetItemText(int index)
+		{
+			return index >= 0 && index < Items.Count ? GetItemText(Items[index]) : string.Empty;
+		}
+
+		public object GetItem(int index)
+		{
+			return index >= 0 && index < Items.Count ? Items[index] : null;
+		}
+
+		protected virtual void OnLookAndFeelChanged(object sender, EventArgs e)
+		{
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				lookAndFeel.Dispose();
+			base.Dispose(disposing);
+		}
+	}
+
+	public class CheckedListBoxControl : CheckedListBox
+	{
+		private readonly LookAndFeelLink lookAndFeel;
+		private bool raising;
+
+		public CheckedListBoxControl()
+		{
+			lookAndFeel = new LookAndFeelLink(this, s => OnLookAndFeelChanged(s, EventArgs.Empty));
+			Appearance.Changed += (s, e) => Appearance.ApplyTo(this);
+			CheckOnClick = true;
+			IntegralHeight = false;
+			base.ItemCheck += Base_ItemCheck;
+		}
+
+		public UserLookAndFeel LookAndFeel { get { return lookAndFeel.LookAndFeel; } }
+
+		public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+		/// <summary>Raised after an item's check state changed.</summary>
+		public new event DevExpress.XtraEditors.Controls.ItemCheckEventHandler ItemCheck;
+
+		/// <summary>Raised before an item's check state changes; Cancel keeps the old state.</summary>
+		public event ItemCheckingEventHandler ItemChecking;
+
+		public bool CheckOnClickDefault { get { return CheckOnClick; } }
+
+		public new BorderStyles BorderStyle
+		{
+			get { return base.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Default; }
+			set { base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+		}
+
+		public void CheckAll()
+		{
+			for (int i = 0; i < Items.Count; i++)
+				SetItemChecked(i, true);
+		}
+
+		public void UnCheckAll()
+		{
+			for (int i = 0; i < Items.Count; i++)
+				SetItemChecked(i, false);
+		}
+
+		public object GetItemValue(int index)
+		{
+			object item = index >= 0 && index < Items.Count ? Items[index] : null;
+			CheckedListBoxItem cli = item as CheckedListBoxItem;
+			return cli != null ? cli.Value : item;
+		}
+
+		public string GetItemText(int index)
+		{
+			return index >= 0 && index < Items.Count ? GetItemText(Items[index]) : string.Empty;
+		}
+
+		public List<object> CheckedItemsValues
+		{
+			get
+			{
+				List<object> values = new List<object>();
+				foreach (int i in CheckedIndices)
+					values.Add(GetItemValue(i));
+				return values;
+			}
+		}
+
+		private void Base_ItemCheck(object sender, System.Windows.Forms.ItemCheckEventArgs e)
+		{
+			if (raising)
+				return;
+			ItemCheckingEventArgs checking = new ItemCheckingEventArgs(e.Index, e.NewValue, e.CurrentValue);
+			ItemChecking?.Invoke(this, checking);
+			if (checking.Cancel)
+			{
+				e.NewValue = e.CurrentValue;
+				return;
+			}
+			e.NewValue = checking.NewValue;
+			CheckedListBoxItem cli = Items[e.Index] as CheckedListBoxItem;
+			if (cli != null)
+				cli.CheckState = e.NewValue;
+			int index = e.Index;
+			CheckState state = e.NewValue;
+			// The state is set only after this event; the DevExpress event tells of the change once it is made.
+			BeginInvokeIfCreated(() => ItemCheck?.Invoke(this, new DevExpress.XtraEditors.Controls.ItemCheckEventArgs(index, state)));
+		}
+
+		private void BeginInvokeIfCreated(Action action)
+		{
+			if (IsHandleCreated)
+				BeginInvoke(action);
+			else
+				action();
+		}
+
+		protected virtual void OnLookAndFeelChanged(object sender, EventArgs e)
+		{
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				lookAndFeel.Dispose();
+			base.Dispose(disposing);
+		}
+	}
+}
