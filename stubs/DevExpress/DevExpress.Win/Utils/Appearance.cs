@@ -136,6 +136,23 @@ namespace DevExpress.Utils
 				control.BackColor = backColor;
 		}
 
+		/// <summary>Puts the colours, font and alignment that are set here on a DataGridView cell style.</summary>
+		public void ApplyTo(System.Windows.Forms.DataGridViewCellStyle style)
+		{
+			if (style == null)
+				return;
+			if (Options.UseFont && font != null)
+				style.Font = font;
+			if (Options.UseForeColor && !foreColor.IsEmpty)
+				style.ForeColor = foreColor;
+			if (Options.UseBackColor && !backColor.IsEmpty && backColor.A == 255)
+				style.BackColor = backColor;
+			if (Options.UseTextOptions && TextOptions.HAlignment != HorzAlignment.Default)
+				style.Alignment = TextOptions.HAlignment == HorzAlignment.Far ? System.Windows.Forms.DataGridViewContentAlignment.MiddleRight
+					: TextOptions.HAlignment == HorzAlignment.Center ? System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter
+					: System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
+		}
+
 		public void Dispose()
 		{
 		}

@@ -18,5 +18,7 @@ namespace DevExpress.Utils
 
 	public enum ToolTipType { Default, Standard, SuperTip, Flyout }
 
+	public enum EditorShowMode { Default, MouseDown, MouseUp, Click, MouseDownFocused }
+
 	public enum Locations { Default, Left, Top, Right, Bottom }
 }
