@@ -99,8 +99,10 @@ namespace DevExpress.XtraEditors
 
 		public BaseEdit()
 		{
-			properties = CreateRepositoryItem();
-			properties.OwnerEdit = this;
+			RepositoryItem own = CreateRepositoryItem();
+			RepositoryItem shared = RepositoryItem.PendingShared;
+			properties = shared != null && own.GetType().IsInstanceOfType(shared) ? shared : own;
+			properties.AddOwner(this);
 			InnerControl = CreateInnerControl();
 			if (InnerControl != null)
 			{
@@ -372,7 +374,10 @@ namespace DevExpress.XtraEditors
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
+			{
 				errorProvider?.Dispose();
+				properties.RemoveOwner(this);
+			}
 			base.Dispose(disposing);
 		}
 	}

@@ -37,7 +37,22 @@ namespace DevExpress.XtraEditors.Repository
 		public event ChangingEventHandler EditValueChanging;
 		public event EventHandler PropertiesChanged;
 
-		internal BaseEdit OwnerEdit { get; set; }
+		private readonly List<BaseEdit> owners = new List<BaseEdit>();
+
+		/// <summary>Set while CreateEditor builds an editor that is to share these settings.</summary>
+		[ThreadStatic]
+		internal static RepositoryItem PendingShared;
+
+		internal void AddOwner(BaseEdit edit)
+		{
+			if (!owners.Contains(edit))
+				owners.Add(edit);
+		}
+
+		internal void RemoveOwner(BaseEdit edit)
+		{
+			owners.Remove(edit);
+		}
 
 		public string Name { get; set; }
 		public object Tag { get; set; }
@@ -91,7 +106,8 @@ namespace DevExpress.XtraEditors.Repository
 		{
 			if (initCount > 0)
 				return;
-			OwnerEdit?.OnPropertiesChanged();
+			foreach (BaseEdit edit in owners.ToArray())
+				edit.OnPropertiesChanged();
 			PropertiesChanged?.Invoke(this, EventArgs.Empty);
 		}
 
@@ -103,11 +119,21 @@ namespace DevExpress.XtraEditors.Repository
 			return DisplayFormat.GetDisplayText(editValue);
 		}
 
-		/// <summary>Creates a stand-alone editor with these settings (used for grid cells and bar items).</summary>
+		/// <summary>Creates an editor that uses these very settings (used for bar edit items); its events reach this item's handlers.</summary>
 		public virtual BaseEdit CreateEditor()
 		{
-			BaseEdit edit = CreateEditorCore();
-			edit.Properties.Assign(this);
+			PendingShared = this;
+			BaseEdit edit;
+			try
+			{
+				edit = CreateEditorCore();
+			}
+			finally
+			{
+				PendingShared = null;
+			}
+			if (edit.Properties != this)
+				edit.Properties.Assign(this);
 			return edit;
 		}
 
@@ -132,8 +158,6 @@ namespace DevExpress.XtraEditors.Repository
 				EditFormat.Assign(item.EditFormat);
 				Appearance.Assign(item.Appearance);
 				Tag = item.Tag;
-				EditValueChanged += (s, e) => item.RaiseEditValueChanged(s, e);
-				EditValueChanging += (s, e) => item.RaiseEditValueChanging(s, e);
 				AssignCore(item);
 			}
 			finally
@@ -330,8 +354,6 @@ namespace DevExpress.XtraEditors.Repository
 			Buttons.Clear();
 			foreach (EditorButton b in source.Buttons)
 				Buttons.Add(b);
-			ButtonClick += (s, e) => source.RaiseButtonClick(s, e);
-			ButtonPressed += (s, e) => source.RaiseButtonPressed(s, e);
 		}
 	}
 
