@@ -114,7 +114,7 @@ namespace DevExpress.Utils
 	public class ToolTipController : Component
 	{
 		private readonly ToolTip toolTip = new ToolTip();
-		private readonly HashSet<Control> hooked = new HashSet<Control>();
+		private readonly Dictionary<Control, Control> hooked = new Dictionary<Control, Control>();
 		private object lastObject;
 
 		public ToolTipController() { }
@@ -147,7 +147,7 @@ namespace DevExpress.Utils
 
 		public void HideHint()
 		{
-			foreach (Control c in hooked)
+			foreach (Control c in hooked.Keys)
 				toolTip.Hide(c);
 			lastObject = null;
 		}
@@ -155,8 +155,15 @@ namespace DevExpress.Utils
 		/// <summary>Starts asking GetActiveObjectInfo for the given control (done by the controls that take a controller).</summary>
 		public void AddClientControl(Control control)
 		{
-			if (control == null || !hooked.Add(control))
+			AddClientControl(control, control);
+		}
+
+		/// <summary>Asks for the tooltips of one control (mouse positions are of it) on behalf of another, named as SelectedControl.</summary>
+		public void AddClientControl(Control control, Control reportAs)
+		{
+			if (control == null || hooked.ContainsKey(control))
 				return;
+			hooked[control] = reportAs ?? control;
 			control.MouseMove += Client_MouseMove;
 			control.MouseLeave += Client_MouseLeave;
 		}
@@ -165,6 +172,7 @@ namespace DevExpress.Utils
 		{
 			if (control == null || !hooked.Remove(control))
 				return;
+
 			control.MouseMove -= Client_MouseMove;
 			control.MouseLeave -= Client_MouseLeave;
 		}
@@ -180,7 +188,9 @@ namespace DevExpress.Utils
 			if (GetActiveObjectInfo == null)
 				return;
 			Control control = (Control)sender;
-			ToolTipControllerGetActiveObjectInfoEventArgs args = new ToolTipControllerGetActiveObjectInfoEventArgs(control, null, null, e.Location);
+			Control reported;
+			hooked.TryGetValue(control, out reported);
+			ToolTipControllerGetActiveObjectInfoEventArgs args = new ToolTipControllerGetActiveObjectInfoEventArgs(reported ?? control, null, null, e.Location);
 			GetActiveObjectInfo(this, args);
 			ToolTipControlInfo info = args.Info;
 			if (info == null || (string.IsNullOrEmpty(info.Text) && info.SuperTip == null))

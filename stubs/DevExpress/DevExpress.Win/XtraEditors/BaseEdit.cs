@@ -53,13 +53,16 @@ namespace DevExpress.XtraEditors
 			get { return toolTipController; }
 			set
 			{
-				toolTipController?.RemoveClientControl(this);
+				toolTipController?.RemoveClientControl(ToolTipTarget);
 				toolTipController = value;
-				toolTipController?.AddClientControl(this);
+				toolTipController?.AddClientControl(ToolTipTarget, this);
 			}
 		}
 
 		public object StyleController { get; set; }
+
+		/// <summary>The control whose mouse moves the tooltip controller follows (the inner control where there is one).</summary>
+		protected virtual Control ToolTipTarget { get { return Controls.Count == 1 ? Controls[0] : this; } }
 
 		private void ApplyToolTip()
 		{

@@ -142,7 +142,7 @@ namespace DevExpress.XtraGrid
 				if (toolTipController != null)
 				{
 					dataGrid.ShowCellToolTips = false;
-					toolTipController.AddClientControl(dataGrid);
+					toolTipController.AddClientControl(dataGrid, this);
 				}
 			}
 		}
