@@ -89,6 +89,8 @@ namespace DevExpress.Utils
 		public Image Image { get { return image; } set { image = value; Options.UseImage = value != null; } }
 		public LinearGradientMode GradientMode { get { return gradientMode; } set { gradientMode = value; RaiseChanged(); } }
 
+		public HorzAlignment HAlignment { get { return TextOptions.HAlignment; } set { TextOptions.HAlignment = value; } }
+
 		public void BeginUpdate() { lockCount++; }
 
 		public void EndUpdate()

@@ -20,5 +20,7 @@ namespace DevExpress.Utils
 
 	public enum EditorShowMode { Default, MouseDown, MouseUp, Click, MouseDownFocused }
 
+	public enum GroupElementLocation { Default, BeforeText, AfterText }
+
 	public enum Locations { Default, Left, Top, Right, Bottom }
 }

@@ -40,6 +40,9 @@ namespace DevExpress.XtraBars
 
 		public Keys Key { get; }
 		public bool IsExist { get { return Key != Keys.None; } }
+
+		/// <summary>The text shown for the shortcut in menus; null when none was set.</summary>
+		public string DisplayString { get; set; }
 		public override string ToString() { return Key == Keys.None ? string.Empty : new KeysConverter().ConvertToString(Key); }
 	}
 
@@ -121,7 +124,14 @@ namespace DevExpress.XtraBars
 		private readonly List<BarItemLink> links = new List<BarItemLink>();
 		private readonly object owner;
 
+		/// <summary>A list of links that belongs to no bar or menu.</summary>
+		public BarItemLinkCollection() : this(null) { }
+
 		internal BarItemLinkCollection(object owner) { this.owner = owner; }
+
+		public BarItemLink Add(BarItem item) { return AddLink(item); }
+
+		public BarItemLink Insert(int index, BarItem item) { return InsertLink(index, item); }
 
 		public int Count { get { return links.Count; } }
 		public BarItemLink this[int index] { get { return links[index]; } }
@@ -131,8 +141,24 @@ namespace DevExpress.XtraBars
 			BarItemLink link = new BarItemLink(item, owner);
 			links.Add(link);
 			item.Links.links.Add(link);
+			Record(link);
 			Changed();
 			return link;
+		}
+
+		/// <summary>Notes a new link in its owner's persist list (designer-loaded links are noted already).</summary>
+		private void Record(BarItemLink link)
+		{
+			LinksInfo infos = owner is Bar ? ((Bar)owner).LinksPersistInfo : owner is BarSubItem ? ((BarSubItem)owner).LinksPersistInfo : owner is PopupMenu ? ((PopupMenu)owner).LinksPersistInfo : null;
+			if (infos == null)
+				return;
+			foreach (LinkPersistInfo info in infos)
+				if (info.Link == null && info.Item == link.Item && infos.IsLoading(info))
+				{
+					info.Link = link;
+					return;
+				}
+			infos.AddRecorded(new LinkPersistInfo(link.Item) { Link = link });
 		}
 
 		internal BarItemLink InsertLink(int index, BarItem item)
@@ -140,6 +166,7 @@ namespace DevExpress.XtraBars
 			BarItemLink link = new BarItemLink(item, owner);
 			links.Insert(Math.Max(0, Math.Min(index, links.Count)), link);
 			item.Links.links.Add(link);
+			Record(link);
 			Changed();
 			return link;
 		}
@@ -206,8 +233,24 @@ namespace DevExpress.XtraBars
 			PaintStyle = paintStyle;
 		}
 
+		private bool beginGroup;
+
 		public BarItem Item { get; set; }
-		public bool BeginGroup { get; set; }
+
+		/// <summary>The link made for this entry.</summary>
+		public BarItemLink Link { get; internal set; }
+
+		public bool BeginGroup
+		{
+			get { return beginGroup; }
+			set
+			{
+				beginGroup = value;
+				if (Link != null)
+					Link.BeginGroup = value;
+			}
+		}
+
 		public bool MostRecentlyUsed { get; set; } = true;
 		public BarLinkUserDefines UserDefine { get; set; }
 		public BarItemPaintStyle PaintStyle { get; set; }
@@ -238,12 +281,33 @@ namespace DevExpress.XtraBars
 
 		public void Remove(LinkPersistInfo info) { List.Remove(info); }
 
+		private bool recording;
+		private readonly HashSet<LinkPersistInfo> loading = new HashSet<LinkPersistInfo>();
+
+		internal void AddRecorded(LinkPersistInfo info)
+		{
+			recording = true;
+			try
+			{
+				List.Add(info);
+			}
+			finally
+			{
+				recording = false;
+			}
+		}
+
+		internal bool IsLoading(LinkPersistInfo info) { return loading.Contains(info); }
+
+		internal void Loaded(LinkPersistInfo info) { loading.Remove(info); }
+
 		protected override void OnInsertComplete(int index, object value)
 		{
 			LinkPersistInfo info = (LinkPersistInfo)value;
 			BarManager manager = owner.Manager;
-			if (info.Item == null || manager == null || !manager.IsInitializing)
+			if (recording || info.Item == null || manager == null || !manager.IsInitializing)
 				return;
+			loading.Add(info);
 			manager.AddPendingLink(owner, info);
 		}
 	}
@@ -278,7 +342,18 @@ namespace DevExpress.XtraBars
 		public int Id { get; set; } = -1;
 		public object Tag { get; set; }
 		public string Description { get; set; }
-		public BarItemBorderStyle Border { get; set; }
+		public DevExpress.XtraEditors.Controls.BorderStyles Border { get; set; }
+
+		private int updateCount;
+
+		/// <summary>Holds back showing changes on the links until EndUpdate.</summary>
+		public void BeginUpdate() { updateCount++; }
+
+		public void EndUpdate()
+		{
+			if (updateCount > 0 && --updateCount == 0)
+				UpdateLinks();
+		}
 		public BarItemPaintStyle PaintStyle { get; set; }
 		public BarItemImageOptions ImageOptions { get; }
 		public BarItemLinkCollection Links { get; }
@@ -386,6 +461,8 @@ namespace DevExpress.XtraBars
 		/// <summary>Shows the item's current settings on all its links.</summary>
 		protected internal void UpdateLinks()
 		{
+			if (updateCount > 0)
+				return;
 			foreach (BarItemLink link in Links)
 				UpdateToolStripItem(link);
 		}
@@ -399,13 +476,12 @@ namespace DevExpress.XtraBars
 		}
 	}
 
-	public class BarButtonItem : BarItem
+	public class BarBaseButtonItem : BarItem
 	{
 		private bool down;
 
-		public BarButtonItem() { }
-		public BarButtonItem(BarManager manager, string caption) : base(manager, caption) { }
-		public BarButtonItem(BarManager manager, string caption, int imageIndex) : base(manager, caption) { ImageIndex = imageIndex; }
+		public BarBaseButtonItem() { }
+		public BarBaseButtonItem(BarManager manager, string caption) : base(manager, caption) { }
 
 		public event ItemClickEventHandler DownChanged;
 
@@ -459,6 +535,13 @@ namespace DevExpress.XtraBars
 			}
 			return base.CreateToolStripItem(link, inMenu);
 		}
+	}
+
+	public class BarButtonItem : BarBaseButtonItem
+	{
+		public BarButtonItem() { }
+		public BarButtonItem(BarManager manager, string caption) : base(manager, caption) { }
+		public BarButtonItem(BarManager manager, string caption, int imageIndex) : base(manager, caption) { ImageIndex = imageIndex; }
 	}
 
 	public class BarLargeButtonItem : BarButtonItem
@@ -1114,6 +1197,8 @@ namespace DevExpress.XtraBars
 					if (links == null)
 						continue;
 					BarItemLink link = links.AddLink(p.Value.Item);
+					LinksInfo infos = p.Key is Bar ? ((Bar)p.Key).LinksPersistInfo : p.Key is BarSubItem ? ((BarSubItem)p.Key).LinksPersistInfo : ((PopupMenu)p.Key).LinksPersistInfo;
+					infos.Loaded(p.Value);
 					link.BeginGroup = p.Value.BeginGroup;
 					link.MostRecentlyUsed = p.Value.MostRecentlyUsed;
 					link.Visible = p.Value.Visible;
@@ -1267,6 +1352,8 @@ namespace DevExpress.XtraBars
 
 	public class BarAndDockingController : Component
 	{
+		public static BarAndDockingController Default { get; } = new BarAndDockingController();
+
 		public BarAndDockingController() { }
 		public BarAndDockingController(IContainer container) { container?.Add(this); }
 		public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel(null);

@@ -132,6 +132,8 @@ namespace DevExpress.XtraEditors
 
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 
+		public bool UseDisabledStatePainter { get; set; } = true;
+
 		public new BorderStyles BorderStyle
 		{
 			get { return borderStyle; }
@@ -314,6 +316,7 @@ namespace DevExpress.XtraEditors
 		{
 			lookAndFeel = new LookAndFeelLink(this, OnLookAndFeelStyleChangedCore);
 			Orientation = Orientation.Vertical;
+			SplitterMoved += (s, e) => SplitterPositionChanged?.Invoke(this, EventArgs.Empty);
 		}
 
 		public UserLookAndFeel LookAndFeel { get { return lookAndFeel.LookAndFeel; } }
@@ -375,6 +378,16 @@ namespace DevExpress.XtraEditors
 		}
 
 		public string Text1 { get; set; }
+
+		public event EventHandler SplitterPositionChanged;
+
+		public new BorderStyles BorderStyle
+		{
+			get { return base.BorderStyle == System.Windows.Forms.BorderStyle.None ? BorderStyles.NoBorder : BorderStyles.Simple; }
+			set { base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+		}
+
+
 
 		public string Text2 { get; set; }
 

@@ -134,6 +134,13 @@ namespace DevExpress.XtraEditors
 
 		public bool IsModified { get; set; }
 
+		/// <summary>True while the inner control has the focus (the editor is being edited).</summary>
+		public bool IsEditorActive { get { return InnerControl != null && InnerControl.ContainsFocus; } }
+
+		public bool EditorContainsFocus { get { return ContainsFocus; } }
+
+		public object MenuManager { get; set; }
+
 		public bool EnterMoveNextControl { get; set; }
 
 		public bool InplaceType { get; set; }

@@ -24,7 +24,7 @@ namespace DevExpress.XtraEditors.Controls
 
 	public enum ButtonPredefines { Ellipsis, Glyph, Close, Right, Left, Up, Down, OK, Plus, Minus, Redo, Undo, Delete, SpinUp, SpinDown, SpinRight, SpinLeft, Combo, DropDown, Search, Clear, Separator }
 
-	public enum CheckStyles { Standard, Radio, UserDefined, Style1, Style2, Style3, Style4, Style5 }
+	public enum CheckStyles { Standard, Radio, UserDefined, Style1, Style2, Style3, Style4, Style5, Radio2, Radio16x16 }
 
 	public enum SearchMode { OnlyInPopup, AutoComplete, AutoFilter, AutoSearch }
 

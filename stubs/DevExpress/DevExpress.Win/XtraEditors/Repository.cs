@@ -788,6 +788,13 @@ namespace DevExpress.XtraEditors.Repository
 		public string DocumentFormat { get; set; }
 		public int CustomHeight { get; set; }
 		public System.Text.Encoding Encoding { get; set; }
+
+		/// <summary>The web name of Encoding ("iso-8859-2"); setting it looks the encoding up.</summary>
+		public string EncodingWebName
+		{
+			get { return Encoding == null ? string.Empty : Encoding.WebName; }
+			set { Encoding = string.IsNullOrEmpty(value) ? null : System.Text.Encoding.GetEncoding(value); }
+		}
 		public bool ShowCaretInReadOnly { get; set; }
 
 		/// <summary>Rich text shown as plain text: RTF is read through a RichTextBox.</summary>

@@ -218,6 +218,10 @@ namespace DevExpress.XtraGrid.Views.Base
 		public bool Editable { get { return editable; } set { editable = value; view.OnOptionsChanged(); } }
 		public bool ReadOnly { get { return readOnly; } set { readOnly = value; view.OnOptionsChanged(); } }
 		public bool AutoPopulateColumns { get; set; } = true;
+		public bool UseTabKey { get; set; } = true;
+		public bool AutoHorzWidth { get; set; }
+		public bool AllowExpandCollapse { get; set; } = true;
+		public bool FieldAutoHeight { get; set; }
 		public bool AllowIncrementalSearch { get; set; }
 		public bool AutoSelectAllInEditor { get; set; } = true;
 		public bool CacheValuesOnRowUpdating { get; set; }
@@ -310,6 +314,62 @@ namespace DevExpress.XtraGrid.Views.Base
 		public ColumnViewOptionsFilter OptionsFilter { get; } = new ColumnViewOptionsFilter();
 		public ColumnViewOptionsFind OptionsFind { get; } = new ColumnViewOptionsFind();
 		public string ActiveFilterString { get; set; } = string.Empty;
+
+		/// <summary>The row filter as a DataView expression (empty: the stand-in shows all rows).</summary>
+		public string RowFilter { get { return ActiveFilterString ?? string.Empty; } }
+
+		public ScrollVisibility VertScrollVisibility
+		{
+			get { return vertScroll; }
+			set { vertScroll = value; ApplyScrollBars(); }
+		}
+
+		public ScrollVisibility HorzScrollVisibility
+		{
+			get { return horzScroll; }
+			set { horzScroll = value; ApplyScrollBars(); }
+		}
+
+		private ScrollVisibility vertScroll = ScrollVisibility.Auto, horzScroll = ScrollVisibility.Auto;
+
+		private void ApplyScrollBars()
+		{
+			if (Grid == null)
+				return;
+			bool v = vertScroll != ScrollVisibility.Never && vertScroll != ScrollVisibility.Horizontal;
+			bool h = horzScroll != ScrollVisibility.Never && horzScroll != ScrollVisibility.Vertical;
+			Grid.ScrollBars = v && h ? ScrollBars.Both : v ? ScrollBars.Vertical : h ? ScrollBars.Horizontal : ScrollBars.None;
+		}
+
+		public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle
+		{
+			get { return borderStyle; }
+			set
+			{
+				borderStyle = value;
+				if (Grid != null)
+					Grid.BorderStyle = value == DevExpress.XtraEditors.Controls.BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
+			}
+		}
+
+		private DevExpress.XtraEditors.Controls.BorderStyles borderStyle = DevExpress.XtraEditors.Controls.BorderStyles.Default;
+
+		/// <summary>Raised before the focus leaves a row; Allow = false keeps it there.</summary>
+		public event RowAllowEventHandler BeforeLeaveRow;
+
+		/// <summary>Raised when a column's settings change.</summary>
+		public event EventHandler ColumnChanged;
+
+		/// <summary>Raised when the number of rows shown changes.</summary>
+		public event EventHandler RowCountChanged;
+
+		public event MouseEventHandler MouseWheel;
+
+		public event DragObjectOverEventHandler DragObjectOver;
+		public event DragObjectDropEventHandler DragObjectDrop;
+		public event EventHandler Layout;
+		public event EventHandler StartGrouping;
+		public event EventHandler EndGrouping;
 		public bool ActiveFilterEnabled { get; set; } = true;
 
 		protected virtual ColumnViewOptionsBehavior CreateOptionsBehavior() { return new ColumnViewOptionsBehavior(this); }
@@ -1052,6 +1112,7 @@ namespace DevExpress.XtraGrid.Views.Base
 		internal void OnColumnChanged(GridColumn column)
 		{
 			OnColumnsChanged();
+			ColumnChanged?.Invoke(column, EventArgs.Empty);
 		}
 
 		internal void OnOptionsChanged()
@@ -1075,6 +1136,10 @@ namespace DevExpress.XtraGrid.Views.Base
 			Grid.Scroll += Grid_Scroll;
 			Grid.DataError += Grid_DataError;
 			Grid.RowValidating += Grid_RowValidating;
+			Grid.MouseWheel += Grid_MouseWheel;
+			Grid.ColumnDisplayIndexChanged += Grid_ColumnDisplayIndexChanged;
+			ApplyScrollBars();
+			BorderStyle = borderStyle;
 			columnsDirty = true;
 			if (!IsLoading)
 				RefreshData();
@@ -1095,7 +1160,58 @@ namespace DevExpress.XtraGrid.Views.Base
 			Grid.Scroll -= Grid_Scroll;
 			Grid.DataError -= Grid_DataError;
 			Grid.RowValidating -= Grid_RowValidating;
+			Grid.MouseWheel -= Grid_MouseWheel;
+			Grid.ColumnDisplayIndexChanged -= Grid_ColumnDisplayIndexChanged;
 		}
+
+		private bool reordering;
+
+		/// <summary>A column header dragged to a new place: DragObjectOver may refuse it, else the columns' visible indexes follow and DragObjectDrop is raised.</summary>
+		private void Grid_ColumnDisplayIndexChanged(object sender, DataGridViewColumnEventArgs e)
+		{
+			if (showing || reordering)
+				return;
+			GridColumn column = e.Column.Tag as GridColumn;
+			if (column == null)
+				return;
+			PositionInfo info = new PositionInfo { Index = e.Column.DisplayIndex };
+			DragObjectOver?.Invoke(this, new DragObjectOverEventArgs(column, info));
+			reordering = true;
+			try
+			{
+				if (!info.Valid)
+				{
+					Grid.BeginInvoke(new MethodInvoker(() => { columnsDirty = true; ShowRows(focusedRowHandle); }));
+					return;
+				}
+				showing = true;
+				try
+				{
+					foreach (DataGridViewColumn gc in Grid.Columns)
+					{
+						GridColumn c = gc.Tag as GridColumn;
+						if (c != null)
+							c.VisibleIndex = gc.DisplayIndex;
+					}
+				}
+				finally
+				{
+					showing = false;
+				}
+			}
+			finally
+			{
+				reordering = false;
+			}
+			DragObjectDrop?.Invoke(this, new DragObjectDropEventArgs(column, info));
+			Layout?.Invoke(this, EventArgs.Empty);
+		}
+
+		private void Grid_MouseWheel(object sender, MouseEventArgs e)
+		{
+			MouseWheel?.Invoke(this, e);
+		}
+
 
 		private bool showing;
 
@@ -1114,9 +1230,12 @@ namespace DevExpress.XtraGrid.Views.Base
 			{
 				if (columnsDirty)
 					BuildGridColumns();
+				int before = Grid.RowCount;
 				Grid.RowCount = 0;
 				if (Grid.ColumnCount > 0)
 					Grid.RowCount = rows.Count;
+				if (before != Grid.RowCount)
+					RowCountChanged?.Invoke(this, EventArgs.Empty);
 				ApplyOptions();
 				Grid.Invalidate();
 			}
@@ -1130,6 +1249,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		private void BuildGridColumns()
 		{
+			Layout?.Invoke(this, EventArgs.Empty);
 			columnsDirty = false;
 			Grid.Columns.Clear();
 			shownColumns = VisibleColumns.ToList();
@@ -1379,7 +1499,19 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		private void Grid_RowValidating(object sender, DataGridViewCellCancelEventArgs e)
 		{
-			if (ValidateRow == null || e.RowIndex < 0 || e.RowIndex >= rows.Count)
+			if (showing || movingFocus || e.RowIndex < 0 || e.RowIndex >= rows.Count)
+				return;
+			if (BeforeLeaveRow != null)
+			{
+				RowAllowEventArgs a = new RowAllowEventArgs(e.RowIndex, true);
+				BeforeLeaveRow(this, a);
+				if (!a.Allow)
+				{
+					e.Cancel = true;
+					return;
+				}
+			}
+			if (ValidateRow == null)
 				return;
 			ValidateRowEventArgs ve = new ValidateRowEventArgs(e.RowIndex, rows[e.RowIndex]);
 			ValidateRow(this, ve);

@@ -419,6 +419,23 @@ namespace DevExpress.XtraGrid.Columns
 			}
 		}
 
+		/// <summary>Removes all sorting of the view.</summary>
+		public void ClearSorting()
+		{
+			view?.BeginSort();
+			try
+			{
+				List.Clear();
+				if (view != null)
+					foreach (GridColumn c in view.Columns)
+						c.SortOrder = ColumnSortOrder.None;
+			}
+			finally
+			{
+				view?.EndSort();
+			}
+		}
+
 		protected override void OnInsertComplete(int index, object value)
 		{
 			GridColumnSortInfo info = (GridColumnSortInfo)value;

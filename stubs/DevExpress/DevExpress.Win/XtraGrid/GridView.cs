@@ -22,6 +22,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 	public enum GridEditingMode { Default, Inplace, EditForm, EditFormInplace }
 
+	public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
+
 	public class GridOptionsView
 	{
 		private readonly GridView view;
@@ -58,7 +60,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public bool AutoExpandAllGroups { get; set; }
 		public bool KeepGroupExpandedOnSorting { get; set; } = true;
 		public bool UseTabKey { get; set; } = true;
-		public bool AllowFixedGroups { get; set; }
+		public DefaultBoolean AllowFixedGroups { get; set; }
 		public DefaultBoolean AllowAddRows { get; set; }
 		public DefaultBoolean AllowDeleteRows { get; set; }
 		public bool ImmediateUpdateRowPosition { get; set; } = true;
@@ -254,6 +256,39 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public int IndicatorWidth { get; set; } = -1;
 		public string GroupPanelText { get; set; }
 		public bool ShowFindPanel { get; set; }
+		public DrawFocusRectStyle FocusRectStyle { get; set; } = DrawFocusRectStyle.CellFocus;
+		public int FixedLineWidth { get; set; } = 2;
+
+		public event EventHandler ShowCustomizationForm;
+		public event EventHandler HideCustomizationForm;
+
+		private Form customizationForm;
+
+		/// <summary>The window listing the hidden columns (null until shown); a double-click on a column shows it again.</summary>
+		public Form CustomizationForm { get { return customizationForm; } }
+
+		/// <summary>Writes the rows as shown (visible columns, display texts) to an .xlsx file.</summary>
+		public void ExportToXlsx(string filePath)
+		{
+			DevExpress.Spreadsheet.Workbook book = new DevExpress.Spreadsheet.Workbook();
+			DevExpress.Spreadsheet.Worksheet sheet = book.Worksheets[0];
+			GridColumnReadOnlyCollection columns = VisibleColumns;
+			for (int c = 0; c < columns.Count; c++)
+			{
+				sheet.Cells[0, c].Value = columns[c].GetCaption();
+				sheet.Cells[0, c].Font.Bold = true;
+			}
+			for (int r = 0; r < RowCount; r++)
+				for (int c = 0; c < columns.Count; c++)
+				{
+					object v = GetRowCellValue(r, columns[c]);
+					if (v is DateTime || v is decimal || v is double || v is int || v is long || v is float || v is bool)
+						sheet.Cells[r + 1, c].Value = DevExpress.Spreadsheet.CellValue.FromObject(v);
+					else
+						sheet.Cells[r + 1, c].Value = GetRowCellDisplayText(r, columns[c]);
+				}
+			book.SaveDocument(filePath, DevExpress.Spreadsheet.DocumentFormat.Xlsx);
+		}
 
 		protected override ColumnViewOptionsBehavior CreateOptionsBehavior() { return new GridOptionsBehavior(this); }
 		protected override ColumnViewOptionsSelection CreateOptionsSelection() { return new GridOptionsSelection(this); }
@@ -263,8 +298,39 @@ namespace DevExpress.XtraGrid.Views.Grid
 		public override void ExpandAllGroups() { }
 		public override void CollapseAllGroups() { }
 
-		public void ShowCustomization() { }
-		public void HideCustomization() { }
+		public void ShowCustomization()
+		{
+			if (customizationForm != null && !customizationForm.IsDisposed)
+			{
+				customizationForm.Activate();
+				return;
+			}
+			ListBox list = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
+			foreach (GridColumn c in Columns)
+				if (!c.Visible && c.OptionsColumn.ShowInCustomizationForm)
+					list.Items.Add(c);
+			list.DoubleClick += (s, e) =>
+			{
+				GridColumn c = list.SelectedItem as GridColumn;
+				if (c == null)
+					return;
+				c.Visible = true;
+				list.Items.Remove(c);
+			};
+			customizationForm = new Form { Text = GridLocalizer.Active.GetLocalizedString(GridStringId.CustomizationCaption), Size = new Size(220, 300), FormBorderStyle = FormBorderStyle.SizableToolWindow, ShowInTaskbar = false, StartPosition = FormStartPosition.Manual };
+			customizationForm.Controls.Add(list);
+			if (Grid != null)
+				customizationForm.Location = Grid.PointToScreen(new Point(Grid.Width - 230, 10));
+			customizationForm.FormClosed += (s, e) => HideCustomizationForm?.Invoke(this, EventArgs.Empty);
+			ShowCustomizationForm?.Invoke(this, EventArgs.Empty);
+			customizationForm.Show(Grid?.FindForm());
+		}
+
+		public void HideCustomization()
+		{
+			customizationForm?.Close();
+			customizationForm = null;
+		}
 
 		public GridHitInfo CalcHitInfo(Point pt)
 		{

@@ -37,7 +37,7 @@ namespace DevExpress.XtraGrid.Views.Layout
 		public bool ShowHeaderPanel { get; set; } = true;
 		public bool AllowHotTrackFields { get; set; } = true;
 		public bool ShowFieldHints { get; set; } = true;
-		public bool ShowFilterPanelMode { get; set; }
+		public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
 		public bool ShowCardLines { get; set; } = true;
 	}
 
@@ -170,7 +170,8 @@ namespace DevExpress.XtraGrid.Views.Card
 		public bool ShowCardCaption { get; set; } = true;
 		public bool ShowEmptyFields { get; set; } = true;
 		public bool ShowFieldCaptions { get; set; } = true;
-		public bool ShowFilterPanelMode { get; set; }
+		public bool ShowCardExpandButton { get; set; } = true;
+		public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
 	}
 
 	public class CardView : ColumnView
@@ -184,6 +185,7 @@ namespace DevExpress.XtraGrid.Views.Card
 		public int CardWidth { get; set; } = 200;
 		public int MaximumCardRows { get; set; } = -1;
 		public int MaximumCardColumns { get; set; } = -1;
+		public int FocusedCardTopFieldIndex { get; set; }
 		public AppearanceObject AppearanceCardCaption { get; } = new AppearanceObject();
 
 		public string GetCardCaption(int rowHandle)
@@ -230,6 +232,7 @@ namespace DevExpress.XtraGrid.Views.Card.ViewInfo
 		public bool InCard { get { return HitTest != CardHitTest.None && HitTest != CardHitTest.EmptyArea; } }
 		public bool InField { get { return HitTest == CardHitTest.Field || HitTest == CardHitTest.FieldCaption || HitTest == CardHitTest.FieldValue; } }
 		public bool InCardCaption { get { return HitTest == CardHitTest.CardCaption; } }
+		public bool IsValid { get { return RowHandle != GridControl.InvalidRowHandle; } }
 	}
 }
 

@@ -296,4 +296,29 @@ namespace DevExpress.XtraGrid.Views.Base
 	}
 
 	public delegate void BaseContainerValidateEditorEventHandler(object sender, BaseContainerValidateEditorEventArgs e);
+
+	/// <summary>Where a dragged column header would go: its new visible index; Valid = false refuses it.</summary>
+	public class PositionInfo
+	{
+		public int Index { get; set; }
+		public bool Valid { get; set; } = true;
+	}
+
+	public class DragObjectOverEventArgs : EventArgs
+	{
+		public DragObjectOverEventArgs(object dragObject, PositionInfo dropInfo) { DragObject = dragObject; DropInfo = dropInfo; }
+		public object DragObject { get; }
+		public PositionInfo DropInfo { get; }
+	}
+
+	public delegate void DragObjectOverEventHandler(object sender, DragObjectOverEventArgs e);
+
+	public class DragObjectDropEventArgs : EventArgs
+	{
+		public DragObjectDropEventArgs(object dragObject, PositionInfo dropInfo) { DragObject = dragObject; DropInfo = dropInfo; }
+		public object DragObject { get; }
+		public PositionInfo DropInfo { get; }
+	}
+
+	public delegate void DragObjectDropEventHandler(object sender, DragObjectDropEventArgs e);
 }

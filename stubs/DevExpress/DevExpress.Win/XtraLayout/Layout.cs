@@ -109,6 +109,7 @@ namespace DevExpress.XtraLayout
 
 		public int EditorPreferredWidth { get; set; }
 		public System.Windows.Forms.Padding ControlPadding { get; set; }
+		public System.Windows.Forms.Padding Padding { get; set; }
 
 		protected override void OnVisibilityChanged()
 		{
