@@ -307,6 +307,8 @@ namespace DevExpress.XtraEditors
 
 	public enum SplitPanelVisibility { Both, Panel1, Panel2 }
 
+	public enum SplitCollapsePanel { None, Panel1, Panel2 }
+
 	public class SplitContainerControl : SplitContainer
 	{
 		private readonly LookAndFeelLink lookAndFeel;
@@ -378,6 +380,27 @@ namespace DevExpress.XtraEditors
 		}
 
 		public string Text1 { get; set; }
+
+		/// <summary>The panel that SetPanelCollapsed collapses.</summary>
+		public SplitCollapsePanel CollapsePanel { get; set; }
+
+		/// <summary>Collapses (or shows again) the panel named by CollapsePanel; with None both panels show.</summary>
+		public void SetPanelCollapsed(bool collapsed)
+		{
+			if (!collapsed || CollapsePanel == SplitCollapsePanel.None)
+			{
+				base.Panel1Collapsed = false;
+				base.Panel2Collapsed = false;
+				return;
+			}
+			if (CollapsePanel == SplitCollapsePanel.Panel1)
+				base.Panel1Collapsed = true;
+			else
+				base.Panel2Collapsed = true;
+		}
+
+		/// <summary>The splitter's rectangle within the control.</summary>
+		public Rectangle SplitterBounds { get { return SplitterRectangle; } }
 
 		public event EventHandler SplitterPositionChanged;
 
