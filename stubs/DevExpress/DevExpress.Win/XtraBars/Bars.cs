@@ -1483,6 +1483,12 @@ namespace DevExpress.XtraBars
 		public bool ShowSizeGrip { get; set; }
 		public bool CloseOnOuterMouseClick { get; set; } = true;
 
+		public new DevExpress.XtraEditors.Controls.BorderStyles BorderStyle
+		{
+			get { return base.BorderStyle == System.Windows.Forms.BorderStyle.None ? DevExpress.XtraEditors.Controls.BorderStyles.NoBorder : DevExpress.XtraEditors.Controls.BorderStyles.Simple; }
+			set { base.BorderStyle = value == DevExpress.XtraEditors.Controls.BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+		}
+
 		public event EventHandler Popup;
 		public event EventHandler CloseUp;
 

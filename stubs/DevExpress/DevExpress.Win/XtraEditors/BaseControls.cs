@@ -59,6 +59,23 @@ namespace DevExpress.XtraEditors
 		{
 		}
 
+		private bool firstLoadDone;
+
+		/// <summary>Called once, on the control's first Load.</summary>
+		protected virtual void OnFirstLoad()
+		{
+		}
+
+		protected override void OnLoad(EventArgs e)
+		{
+			if (!firstLoadDone)
+			{
+				firstLoadDone = true;
+				OnFirstLoad();
+			}
+			base.OnLoad(e);
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
@@ -175,6 +192,19 @@ namespace DevExpress.XtraEditors
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 
 		public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
+
+		public ToolTipController ToolTipController
+		{
+			get { return toolTipController; }
+			set
+			{
+				toolTipController?.RemoveClientControl(this);
+				toolTipController = value;
+				toolTipController?.AddClientControl(this);
+			}
+		}
+
+		private ToolTipController toolTipController;
 
 		public Locations CaptionLocation { get; set; }
 

@@ -38,6 +38,11 @@ namespace DevExpress.XtraEditors.DXErrorProvider
 		public object DataSource { get; set; }
 		public string DataMember { get; set; }
 
+		public bool HasErrorsOfType(ErrorType errorType)
+		{
+			return errors.Values.Any(e => !string.IsNullOrEmpty(e.Key) && e.Value == errorType);
+		}
+
 		public bool HasErrors { get { return errors.Values.Any(e => !string.IsNullOrEmpty(e.Key) && e.Value != ErrorType.None); } }
 
 		private ErrorProvider Provider(ErrorType type)

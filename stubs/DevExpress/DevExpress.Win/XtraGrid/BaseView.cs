@@ -51,6 +51,15 @@ namespace DevExpress.XtraGrid.Views.Base
 		public event EventHandler LostFocus;
 		public event EventHandler DataSourceChanged;
 
+		/// <summary>Raised when the number of rows shown changes.</summary>
+		public event EventHandler RowCountChanged;
+
+		public event MouseEventHandler MouseWheel;
+
+		protected void RaiseRowCountChanged() { RowCountChanged?.Invoke(this, EventArgs.Empty); }
+
+		protected void RaiseMouseWheel(MouseEventArgs e) { MouseWheel?.Invoke(this, e); }
+
 		public GridControl GridControl
 		{
 			get { return gridControl; }
@@ -360,10 +369,6 @@ namespace DevExpress.XtraGrid.Views.Base
 		/// <summary>Raised when a column's settings change.</summary>
 		public event EventHandler ColumnChanged;
 
-		/// <summary>Raised when the number of rows shown changes.</summary>
-		public event EventHandler RowCountChanged;
-
-		public event MouseEventHandler MouseWheel;
 
 		public event DragObjectOverEventHandler DragObjectOver;
 		public event DragObjectDropEventHandler DragObjectDrop;
@@ -1209,7 +1214,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		private void Grid_MouseWheel(object sender, MouseEventArgs e)
 		{
-			MouseWheel?.Invoke(this, e);
+			RaiseMouseWheel(e);
 		}
 
 
@@ -1235,7 +1240,7 @@ namespace DevExpress.XtraGrid.Views.Base
 				if (Grid.ColumnCount > 0)
 					Grid.RowCount = rows.Count;
 				if (before != Grid.RowCount)
-					RowCountChanged?.Invoke(this, EventArgs.Empty);
+					RaiseRowCountChanged();
 				ApplyOptions();
 				Grid.Invalidate();
 			}

@@ -156,7 +156,7 @@ namespace DevExpress.XtraLayout
 		public bool ExpandButtonVisible { get; set; }
 		public bool Expanded { get; set; } = true;
 		public int Spacing { get; set; }
-		public Locations HeaderButtonsLocation { get; set; }
+		public GroupElementLocation HeaderButtonsLocation { get; set; }
 
 		public BaseLayoutItem AddItem(BaseLayoutItem item)
 		{
