@@ -193,9 +193,10 @@ namespace DevExpress.XtraEditors
 
 		public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
 
+		/// <summary>The tooltip controller of the control; the application's default one while none is set.</summary>
 		public ToolTipController ToolTipController
 		{
-			get { return toolTipController; }
+			get { return toolTipController ?? ToolTipController.DefaultController; }
 			set
 			{
 				toolTipController?.RemoveClientControl(this);

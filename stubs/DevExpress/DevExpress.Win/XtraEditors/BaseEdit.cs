@@ -48,9 +48,10 @@ namespace DevExpress.XtraEditors
 
 		private SuperToolTip superTip;
 
+		/// <summary>The tooltip controller of the control; the application's default one while none is set.</summary>
 		public ToolTipController ToolTipController
 		{
-			get { return toolTipController; }
+			get { return toolTipController ?? ToolTipController.DefaultController; }
 			set
 			{
 				toolTipController?.RemoveClientControl(ToolTipTarget);

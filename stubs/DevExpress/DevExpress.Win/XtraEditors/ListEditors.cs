@@ -106,7 +106,7 @@ namespace DevExpress.XtraEditors
 		protected override void UpdateInnerControl()
 		{
 			ComboBox box = Box;
-			int index = box.Items.IndexOf(EditValue);
+			int index = EditValue == null ? -1 : box.Items.IndexOf(EditValue);
 			if (index >= 0)
 			{
 				if (box.SelectedIndex != index)
@@ -537,7 +537,7 @@ namespace DevExpress.XtraEditors
 			box.Minimum = limited ? Properties.MinValue : decimal.MinValue;
 			box.Maximum = limited ? Math.Max(Properties.MinValue, Properties.MaxValue) : decimal.MaxValue;
 			box.Increment = Properties.Increment;
-			box.DecimalPlaces = Math.Min(Properties.DecimalPlaces, 10);
+			box.DecimalPlaces = Places(Value);
 			box.ReadOnly = Properties.ReadOnly;
 			box.InterceptArrowKeys = !Properties.ReadOnly;
 			box.BorderStyle = BorderStyle == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
@@ -545,10 +545,23 @@ namespace DevExpress.XtraEditors
 			box.TextAlign = h == HorzAlignment.Near ? HorizontalAlignment.Left : h == HorzAlignment.Center ? HorizontalAlignment.Center : HorizontalAlignment.Right;
 		}
 
+		/// <summary>The decimal places to show: the format's, else as many as the value has.</summary>
+		private int Places(decimal value)
+		{
+			int places = Properties.DecimalPlaces;
+			if (places >= 0)
+				return Math.Min(places, 10);
+			if (!Properties.IsFloatValue)
+				return 0;
+			decimal normalized = value / 1.000000000000000000000000000000000m;
+			return Math.Min((decimal.GetBits(normalized)[3] >> 16) & 0xFF, 10);
+		}
+
 		protected override void UpdateInnerControl()
 		{
 			NumericUpDown box = Box;
 			decimal v = Value;
+			box.DecimalPlaces = Places(v);
 			if (v < box.Minimum) v = box.Minimum;
 			if (v > box.Maximum) v = box.Maximum;
 			if (box.Value != v)

@@ -478,7 +478,7 @@ namespace DevExpress.XtraEditors.Repository
 		{
 			if (dataSource == null)
 				return new object[0];
-			IList list = ListBindingHelper.GetList(dataSource) as IList;
+			IList list = DevExpress.Data.ListHelper.GetList(dataSource) as IList;
 			if (list != null)
 				return list;
 			IEnumerable e = dataSource as IEnumerable;
@@ -568,7 +568,7 @@ namespace DevExpress.XtraEditors.Repository
 		{
 			Columns.Clear();
 			IList rows = GetRows();
-			foreach (PropertyDescriptor pd in ListBindingHelper.GetListItemProperties(rows))
+			foreach (PropertyDescriptor pd in DevExpress.Data.ListHelper.GetItemProperties(rows))
 				Columns.Add(new LookUpColumnInfo(pd.Name, pd.DisplayName));
 		}
 
@@ -630,7 +630,7 @@ namespace DevExpress.XtraEditors.Repository
 
 		protected override EditorButton CreateDefaultButton() { return new EditorButton(ButtonPredefines.SpinUp); }
 
-		/// <summary>Number of decimal places the editor shows, taken from the mask or the display format.</summary>
+		/// <summary>Number of decimal places the editor shows, taken from the mask or the display format (-1: as the value has).</summary>
 		internal int DecimalPlaces
 		{
 			get
@@ -642,7 +642,7 @@ namespace DevExpress.XtraEditors.Repository
 					places = PlacesOf(DisplayFormat.FormatString);
 				if (places < 0)
 					places = PlacesOf(MaskSettings.Mask);
-				return places < 0 ? 2 : places;
+				return places;
 			}
 		}
 

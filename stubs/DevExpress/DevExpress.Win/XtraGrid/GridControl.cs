@@ -204,7 +204,7 @@ namespace DevExpress.XtraGrid
 		{
 			if (dataSource == null)
 				return null;
-			object list = ListBindingHelper.GetList(dataSource, dataMember);
+			object list = DevExpress.Data.ListHelper.GetList(dataSource, dataMember);
 			IList il = list as IList;
 			if (il != null)
 				return il;
@@ -221,7 +221,7 @@ namespace DevExpress.XtraGrid
 		{
 			if (dataSource == null)
 				return PropertyDescriptorCollection.Empty;
-			return ListBindingHelper.GetListItemProperties(dataSource, dataMember, null);
+			return DevExpress.Data.ListHelper.GetItemProperties(DevExpress.Data.ListHelper.GetList(dataSource, dataMember));
 		}
 
 		protected virtual void OnDataSourceChanged()

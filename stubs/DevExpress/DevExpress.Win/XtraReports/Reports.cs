@@ -82,7 +82,7 @@ namespace DevExpress.XtraReports.UI
 			System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
 			lines.Add(string.IsNullOrEmpty(DisplayName) ? Name : DisplayName);
 			lines.Add(string.Empty);
-			object list = DataSource == null ? null : ListBindingHelper.GetList(DataSource, DataMember);
+			object list = DataSource == null ? null : DevExpress.Data.ListHelper.GetList(DataSource, DataMember);
 			IEnumerable rows = list as IEnumerable ?? (list == null ? new object[0] : new[] { list });
 			if (list is string)
 				rows = new[] { list };
