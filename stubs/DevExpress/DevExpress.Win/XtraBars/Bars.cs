@@ -153,11 +153,10 @@ namespace DevExpress.XtraBars
 			if (infos == null)
 				return;
 			foreach (LinkPersistInfo info in infos)
-				if (info.Link == null && info.Item == link.Item && infos.IsLoading(info))
-				{
-					info.Link = link;
+				if (info.Link == link)
 					return;
-				}
+			if (infos.Cast<LinkPersistInfo>().Any(i => infos.IsLoading(i) && i.Item == link.Item))
+				return;
 			infos.AddRecorded(new LinkPersistInfo(link.Item) { Link = link });
 		}
 
@@ -305,10 +304,28 @@ namespace DevExpress.XtraBars
 		{
 			LinkPersistInfo info = (LinkPersistInfo)value;
 			BarManager manager = owner.Manager;
-			if (recording || info.Item == null || manager == null || !manager.IsInitializing)
+			if (recording || info.Item == null || (manager != null && !manager.IsInitializing))
 				return;
 			loading.Add(info);
-			manager.AddPendingLink(owner, info);
+		}
+
+		/// <summary>Makes links of the entries listed while the manager was loading, in their order.</summary>
+		internal void CreatePendingLinks(BarItemLinkCollection links)
+		{
+			foreach (LinkPersistInfo info in InnerList.Cast<LinkPersistInfo>().Where(i => loading.Contains(i)).ToList())
+			{
+				BarItemLink link = links.AddLink(info.Item);
+				loading.Remove(info);
+				info.Link = link;
+				link.BeginGroup = info.BeginGroup;
+				link.MostRecentlyUsed = info.MostRecentlyUsed;
+				link.Visible = info.Visible;
+				if ((info.UserDefine & BarLinkUserDefines.PaintStyle) != 0)
+				{
+					link.UserDefinedPaintStyle = true;
+					link.PaintStyle = info.PaintStyle;
+				}
+			}
 		}
 	}
 
@@ -999,6 +1016,8 @@ namespace DevExpress.XtraBars
 			Bar bar = (Bar)value;
 			if (bar.Manager != manager)
 				bar.Manager = manager;
+			if (!manager.IsInitializing)
+				bar.LinksPersistInfo.CreatePendingLinks(bar.ItemLinks);
 			bar.Rebuild();
 		}
 
@@ -1055,6 +1074,9 @@ namespace DevExpress.XtraBars
 				item.Manager = manager;
 			if (item.Id < 0)
 				item.Id = manager.GetNewItemId();
+			BarSubItem sub = item as BarSubItem;
+			if (sub != null && !manager.IsInitializing)
+				sub.LinksPersistInfo.CreatePendingLinks(sub.ItemLinks);
 		}
 	}
 
@@ -1136,7 +1158,6 @@ namespace DevExpress.XtraBars
 	{
 		private Control form;
 		private int initCount, updateCount, nextId;
-		private readonly List<KeyValuePair<ILinksOwner, LinkPersistInfo>> pendingLinks = new List<KeyValuePair<ILinksOwner, LinkPersistInfo>>();
 		private readonly Dictionary<Control, PopupMenu> popupMenus = new Dictionary<Control, PopupMenu>();
 
 		public BarManager()
@@ -1191,24 +1212,12 @@ namespace DevExpress.XtraBars
 		{
 			if (initCount > 0 && --initCount == 0)
 			{
-				foreach (KeyValuePair<ILinksOwner, LinkPersistInfo> p in pendingLinks)
-				{
-					BarItemLinkCollection links = p.Key is Bar ? ((Bar)p.Key).ItemLinks : p.Key is BarSubItem ? ((BarSubItem)p.Key).ItemLinks : p.Key is PopupMenu ? ((PopupMenu)p.Key).ItemLinks : null;
-					if (links == null)
-						continue;
-					BarItemLink link = links.AddLink(p.Value.Item);
-					LinksInfo infos = p.Key is Bar ? ((Bar)p.Key).LinksPersistInfo : p.Key is BarSubItem ? ((BarSubItem)p.Key).LinksPersistInfo : ((PopupMenu)p.Key).LinksPersistInfo;
-					infos.Loaded(p.Value);
-					link.BeginGroup = p.Value.BeginGroup;
-					link.MostRecentlyUsed = p.Value.MostRecentlyUsed;
-					link.Visible = p.Value.Visible;
-					if ((p.Value.UserDefine & BarLinkUserDefines.PaintStyle) != 0)
-					{
-						link.UserDefinedPaintStyle = true;
-						link.PaintStyle = p.Value.PaintStyle;
-					}
-				}
-				pendingLinks.Clear();
+				foreach (Bar bar in Bars.Cast<Bar>().ToList())
+					bar.LinksPersistInfo.CreatePendingLinks(bar.ItemLinks);
+				foreach (BarSubItem item in Items.Cast<BarItem>().OfType<BarSubItem>().ToList())
+					item.LinksPersistInfo.CreatePendingLinks(item.ItemLinks);
+				foreach (PopupMenu menu in popups.ToList())
+					menu.LinksPersistInfo.CreatePendingLinks(menu.ItemLinks);
 				RebuildAll();
 			}
 		}
@@ -1221,9 +1230,12 @@ namespace DevExpress.XtraBars
 				RebuildAll();
 		}
 
-		internal void AddPendingLink(ILinksOwner owner, LinkPersistInfo info)
+		private readonly List<PopupMenu> popups = new List<PopupMenu>();
+
+		internal void AddPopupMenu(PopupMenu menu)
 		{
-			pendingLinks.Add(new KeyValuePair<ILinksOwner, LinkPersistInfo>(owner, info));
+			if (!popups.Contains(menu))
+				popups.Add(menu);
 		}
 
 		private void RebuildAll()
@@ -1386,7 +1398,17 @@ namespace DevExpress.XtraBars
 		public string MenuCaption { get; set; }
 		public bool Visible { get { return strip != null && strip.Visible; } }
 
-		public BarManager Manager { get { return manager; } set { manager = value; } }
+		public BarManager Manager
+		{
+			get { return manager; }
+			set
+			{
+				manager = value;
+				manager?.AddPopupMenu(this);
+				if (manager != null && !manager.IsInitializing)
+					LinksPersistInfo.CreatePendingLinks(ItemLinks);
+			}
+		}
 
 		public BarItemLink AddItem(BarItem item)
 		{

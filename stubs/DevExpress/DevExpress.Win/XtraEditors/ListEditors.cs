@@ -577,6 +577,9 @@ namespace DevExpress.XtraEditors
 			if (SettingValue)
 				return;
 			decimal v = Box.Value;
+			int places = Places(v);
+			if (Box.DecimalPlaces < places)
+				Box.DecimalPlaces = places;
 			SetEditValueFromUser(Properties.IsFloatValue ? v : Math.Round(v));
 		}
 
