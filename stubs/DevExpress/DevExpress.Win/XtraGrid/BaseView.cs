@@ -215,6 +215,17 @@ namespace DevExpress.XtraGrid.Views.Base
 			using (FileStream fs = File.OpenRead(path))
 				RestoreLayoutFromStream(fs);
 		}
+
+		public void RestoreLayoutFromXml(string path, OptionsLayoutBase options)
+		{
+			RestoreLayoutFromXml(path);
+		}
+
+		public void SaveLayoutToXml(string path, OptionsLayoutBase options)
+		{
+			using (FileStream fs = File.Create(path))
+				SaveLayoutToStream(fs, options);
+		}
 	}
 
 	public class ColumnViewOptionsBehavior

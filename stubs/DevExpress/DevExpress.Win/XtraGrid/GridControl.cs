@@ -67,6 +67,21 @@ namespace DevExpress.XtraGrid
 		public void AddRange(GridLevelNode[] nodes) { base.AddRange(nodes); }
 	}
 
+	public class OptionsColumnLayout
+	{
+		public bool RemoveOldColumns { get; set; } = true;
+		public bool AddNewColumns { get; set; } = true;
+		public bool StoreAllOptions { get; set; }
+		public bool StoreLayout { get; set; } = true;
+		public bool StoreAppearance { get; set; }
+	}
+
+	/// <summary>What a grid layout saves and restores (saved columns that no longer exist are skipped, new ones kept).</summary>
+	public class OptionsLayoutGrid : OptionsLayoutBase
+	{
+		public OptionsColumnLayout Columns { get; } = new OptionsColumnLayout();
+	}
+
 	public class EmbeddedNavigator
 	{
 		public bool Visible { get; set; }
