@@ -363,22 +363,43 @@ namespace DevExpress.XtraEditors
 			set { Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
 		}
 
+		private int pendingPosition = -1;
+
+		/// <summary>The splitter's distance from the left/top; a value that does not fit yet is applied once the control is large enough.</summary>
 		public int SplitterPosition
 		{
-			get { return SplitterDistance; }
+			get { return pendingPosition >= 0 ? pendingPosition : SplitterDistance; }
 			set
 			{
-				try
-				{
-					SplitterDistance = value;
-				}
-				catch (InvalidOperationException)
-				{
-				}
-				catch (ArgumentOutOfRangeException)
-				{
-				}
+				pendingPosition = value;
+				ApplySplitterPosition();
 			}
+		}
+
+		private void ApplySplitterPosition()
+		{
+			if (pendingPosition < 0)
+				return;
+			int length = Orientation == Orientation.Vertical ? Width : Height;
+			if (pendingPosition < Panel1MinSize || pendingPosition > length - Panel2MinSize - SplitterWidth)
+				return;
+			try
+			{
+				SplitterDistance = pendingPosition;
+				pendingPosition = -1;
+			}
+			catch (InvalidOperationException)
+			{
+			}
+			catch (ArgumentOutOfRangeException)
+			{
+			}
+		}
+
+		protected override void OnSizeChanged(EventArgs e)
+		{
+			base.OnSizeChanged(e);
+			ApplySplitterPosition();
 		}
 
 		public new SplitFixedPanel FixedPanel

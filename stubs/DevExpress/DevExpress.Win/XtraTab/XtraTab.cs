@@ -235,13 +235,19 @@ namespace DevExpress.XtraTab
 			set { base.Appearance = value; }
 		}
 
+		private XtraTabPage pendingSelected;
+
+		/// <summary>The page shown; a page not yet added is selected once it is.</summary>
 		public XtraTabPage SelectedTabPage
 		{
 			get { return base.SelectedTab as XtraTabPage; }
 			set
 			{
+				pendingSelected = null;
 				if (value != null && value.Parent == this)
 					base.SelectedTab = value;
+				else if (value != null)
+					pendingSelected = value;
 			}
 		}
 
@@ -279,6 +285,11 @@ namespace DevExpress.XtraTab
 					base.TabPages.Clear();
 					base.TabPages.AddRange(visible.ToArray());
 					ResumeLayout();
+					if (pendingSelected != null && visible.Contains(pendingSelected))
+					{
+						selected = pendingSelected;
+						pendingSelected = null;
+					}
 					if (selected != null && visible.Contains(selected))
 						base.SelectedTab = selected;
 				}
