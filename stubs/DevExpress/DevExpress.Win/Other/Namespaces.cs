@@ -39,3 +39,13 @@ namespace DevExpress.XtraPrinting
 {
 	internal static class NamespaceHolder { }
 }
+
+namespace DevExpress.XtraRichEdit.Import.Rtf
+{
+	internal static class NamespaceHolder { }
+}
+
+namespace DevExpress.RichEdit.Export.Doc
+{
+	internal static class NamespaceHolder { }
+}

@@ -510,6 +510,8 @@ namespace DevExpress.XtraEditors
 
 		private NumericUpDown Box { get { return (NumericUpDown)InnerControl; } }
 
+		private static readonly bool IsMono = Type.GetType("Mono.Runtime") != null;
+
 		public decimal Value
 		{
 			get
@@ -542,7 +544,12 @@ namespace DevExpress.XtraEditors
 			box.InterceptArrowKeys = !Properties.ReadOnly;
 			box.BorderStyle = BorderStyle == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
 			HorzAlignment h = Properties.Appearance.TextOptions.HAlignment;
-			box.TextAlign = h == HorzAlignment.Near ? HorizontalAlignment.Left : h == HorzAlignment.Center ? HorizontalAlignment.Center : HorizontalAlignment.Right;
+			HorizontalAlignment align = h == HorzAlignment.Near ? HorizontalAlignment.Left : h == HorzAlignment.Center ? HorizontalAlignment.Center : HorizontalAlignment.Right;
+			// Mono's NumericUpDown draws right-aligned text under its spin buttons, so there the text stays left.
+			if (align == HorizontalAlignment.Right && IsMono)
+				align = HorizontalAlignment.Left;
+			if (box.TextAlign != align)
+				box.TextAlign = align;
 		}
 
 		/// <summary>The decimal places to show: the format's, else as many as the value has.</summary>

@@ -299,22 +299,12 @@ namespace DevExpress.XtraEditors
 
 	public class ButtonEdit : TextEdit
 	{
-		private readonly FlowLayoutPanel buttonPanel;
 		private readonly List<Button> shownButtons = new List<Button>();
+		private bool built;
 
 		public ButtonEdit()
 		{
-			buttonPanel = new FlowLayoutPanel
-			{
-				Dock = DockStyle.Right,
-				AutoSize = true,
-				AutoSizeMode = AutoSizeMode.GrowAndShrink,
-				WrapContents = false,
-				Margin = Padding.Empty,
-				Padding = Padding.Empty
-			};
-			Controls.Add(buttonPanel);
-			InnerControl.BringToFront();
+			built = true;
 			Properties.Buttons.CollectionChanged += (s, e) => BuildButtons();
 			BuildButtons();
 		}
@@ -338,14 +328,15 @@ namespace DevExpress.XtraEditors
 			return true;
 		}
 
+		/// <summary>Puts a Windows Forms Button docked at the right (left for IsLeft) for each visible editor button.</summary>
 		private void BuildButtons()
 		{
-			if (buttonPanel == null)
+			if (!built)
 				return;
-			buttonPanel.SuspendLayout();
+			SuspendLayout();
 			foreach (Button b in shownButtons)
 			{
-				buttonPanel.Controls.Remove(b);
+				Controls.Remove(b);
 				b.Dispose();
 			}
 			shownButtons.Clear();
@@ -358,24 +349,23 @@ namespace DevExpress.XtraEditors
 				{
 					Text = eb.DisplayCaption,
 					Image = eb.Image,
-					Enabled = eb.Enabled && Enabled,
-					Width = eb.Width > 0 ? eb.Width : (eb.Image != null ? eb.Image.Width + 8 : 22),
-					Height = Math.Max(Height, 20),
+					Enabled = eb.Enabled && Enabled && !Properties.ReadOnly,
+					Width = eb.Width > 0 ? eb.Width : (eb.Image != null ? eb.Image.Width + 8 : 24),
+					Dock = eb.IsLeft ? DockStyle.Left : DockStyle.Right,
 					Margin = Padding.Empty,
-					FlatStyle = FlatStyle.Flat,
 					TabStop = false,
+					Visible = Properties.ButtonsVisible,
 					Tag = eb
 				};
-				b.FlatAppearance.BorderSize = 1;
 				b.MouseDown += (s, e) => OnButtonPressed(button);
 				b.Click += (s, e) => OnClickButton(button);
 				if (!string.IsNullOrEmpty(eb.ToolTip) || eb.SuperTip != null)
 					new ToolTip().SetToolTip(b, !string.IsNullOrEmpty(eb.ToolTip) ? eb.ToolTip : eb.SuperTip.ToString());
 				shownButtons.Add(b);
-				buttonPanel.Controls.Add(b);
+				Controls.Add(b);
 			}
-			buttonPanel.Visible = shownButtons.Count > 0;
-			buttonPanel.ResumeLayout();
+			InnerControl.BringToFront();
+			ResumeLayout();
 		}
 
 		/// <summary>Raises ButtonClick for a button, as a click on it does.</summary>
@@ -405,19 +395,11 @@ namespace DevExpress.XtraEditors
 		protected override void ApplyProperties()
 		{
 			base.ApplyProperties();
-			if (buttonPanel != null)
-			{
-				buttonPanel.Visible = Properties.ButtonsVisible && shownButtons.Count > 0;
-				foreach (Button b in shownButtons)
-					b.Enabled = ((EditorButton)b.Tag).Enabled && Enabled;
-			}
-		}
-
-		protected override void OnResize(EventArgs e)
-		{
-			base.OnResize(e);
 			foreach (Button b in shownButtons)
-				b.Height = Height;
+			{
+				b.Visible = Properties.ButtonsVisible;
+				b.Enabled = ((EditorButton)b.Tag).Enabled && Enabled && !Properties.ReadOnly;
+			}
 		}
 	}
 

@@ -597,9 +597,12 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		public virtual void PopulateColumns()
 		{
-			BeginUpdate();
+			bool wasBuilding = building;
+			building = true;
 			try
 			{
+				if (!wasBuilding)
+					props = GridControl != null ? GridControl.GetItemProperties() : PropertyDescriptorCollection.Empty;
 				Columns.Clear();
 				int i = 0;
 				foreach (PropertyDescriptor pd in props)
@@ -616,9 +619,11 @@ namespace DevExpress.XtraGrid.Views.Base
 			}
 			finally
 			{
+				building = wasBuilding;
 				columnsDirty = true;
-				EndUpdate();
 			}
+			if (!building && Grid != null && !IsLoading)
+				ShowRows(focusedRowHandle);
 		}
 
 		public int RowCount { get { EnsureData(); return rows.Count; } }
