@@ -1158,6 +1158,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			Grid.DataError += Grid_DataError;
 			Grid.RowValidating += Grid_RowValidating;
 			Grid.MouseWheel += Grid_MouseWheel;
+			Grid.CellParsing += Grid_CellParsing;
 			Grid.ColumnDisplayIndexChanged += Grid_ColumnDisplayIndexChanged;
 			ApplyScrollBars();
 			BorderStyle = borderStyle;
@@ -1182,6 +1183,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			Grid.DataError -= Grid_DataError;
 			Grid.RowValidating -= Grid_RowValidating;
 			Grid.MouseWheel -= Grid_MouseWheel;
+			Grid.CellParsing -= Grid_CellParsing;
 			Grid.ColumnDisplayIndexChanged -= Grid_ColumnDisplayIndexChanged;
 		}
 
@@ -1226,6 +1228,35 @@ namespace DevExpress.XtraGrid.Views.Base
 			}
 			DragObjectDrop?.Invoke(this, new DragObjectDropEventArgs(column, info));
 			Layout?.Invoke(this, EventArgs.Empty);
+		}
+
+		/// <summary>Reads typed numbers and dates as the current culture writes them (thousands separators, currency).</summary>
+		private void Grid_CellParsing(object sender, DataGridViewCellParsingEventArgs e)
+		{
+			string text = e.Value as string;
+			Type t = Nullable.GetUnderlyingType(e.DesiredType) ?? e.DesiredType;
+			if (text == null || t == null)
+				return;
+			System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+			if (text.Trim().Length == 0 && (t.IsValueType && t != e.DesiredType || !t.IsValueType))
+			{
+				e.Value = null;
+				e.ParsingApplied = true;
+				return;
+			}
+			decimal d;
+			DateTime dt;
+			if ((t == typeof(decimal) || t == typeof(double) || t == typeof(float) || t == typeof(int) || t == typeof(long) || t == typeof(short))
+				&& decimal.TryParse(text, System.Globalization.NumberStyles.Any, culture, out d))
+			{
+				e.Value = Convert.ChangeType(d, t, culture);
+				e.ParsingApplied = true;
+			}
+			else if (t == typeof(DateTime) && DateTime.TryParse(text, culture, System.Globalization.DateTimeStyles.None, out dt))
+			{
+				e.Value = dt;
+				e.ParsingApplied = true;
+			}
 		}
 
 		private void Grid_MouseWheel(object sender, MouseEventArgs e)
