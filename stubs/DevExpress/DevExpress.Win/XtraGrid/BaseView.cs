@@ -1249,8 +1249,14 @@ namespace DevExpress.XtraGrid.Views.Base
 			if ((t == typeof(decimal) || t == typeof(double) || t == typeof(float) || t == typeof(int) || t == typeof(long) || t == typeof(short))
 				&& decimal.TryParse(text, System.Globalization.NumberStyles.Any, culture, out d))
 			{
-				e.Value = Convert.ChangeType(d, t, culture);
-				e.ParsingApplied = true;
+				try
+				{
+					e.Value = Convert.ChangeType(d, t, culture);
+					e.ParsingApplied = true;
+				}
+				catch (OverflowException)
+				{
+				}
 			}
 			else if (t == typeof(DateTime) && DateTime.TryParse(text, culture, System.Globalization.DateTimeStyles.None, out dt))
 			{
