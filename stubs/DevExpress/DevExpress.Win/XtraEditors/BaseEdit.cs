@@ -315,6 +315,19 @@ namespace DevExpress.XtraEditors
 			get { return base.Focused || (InnerControl != null && InnerControl.ContainsFocus); }
 		}
 
+		/// <summary>Selecting the editor selects the control underneath.</summary>
+		protected override void Select(bool directed, bool forward)
+		{
+			if (InnerControl != null && InnerControl.CanSelect)
+			{
+				InnerControl.Select();
+				if (!InnerControl.ContainsFocus && InnerControl.CanFocus)
+					InnerControl.Focus();
+			}
+			else
+				base.Select(directed, forward);
+		}
+
 		public new bool Focus()
 		{
 			if (InnerControl != null && InnerControl.CanFocus)
