@@ -1158,6 +1158,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			Grid.DataError += Grid_DataError;
 			Grid.RowValidating += Grid_RowValidating;
 			Grid.MouseWheel += Grid_MouseWheel;
+			Grid.EditingControlShowing += Grid_EditingControlShowing;
 			Grid.CellParsing += Grid_CellParsing;
 			Grid.ColumnDisplayIndexChanged += Grid_ColumnDisplayIndexChanged;
 			ApplyScrollBars();
@@ -1183,6 +1184,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			Grid.DataError -= Grid_DataError;
 			Grid.RowValidating -= Grid_RowValidating;
 			Grid.MouseWheel -= Grid_MouseWheel;
+			Grid.EditingControlShowing -= Grid_EditingControlShowing;
 			Grid.CellParsing -= Grid_CellParsing;
 			Grid.ColumnDisplayIndexChanged -= Grid_ColumnDisplayIndexChanged;
 		}
@@ -1324,7 +1326,7 @@ namespace DevExpress.XtraGrid.Views.Base
 				gc.ToolTipText = c.ToolTip;
 				gc.Tag = c;
 				Type t = c.ColumnType;
-				if (!(gc is DataGridViewCheckBoxColumn) && !(gc is DataGridViewComboBoxColumn) && t != typeof(object))
+				if (!(gc is DataGridViewCheckBoxColumn) && !(gc is DataGridViewComboBoxColumn) && !(gc is DataGridViewImageColumn) && t != typeof(object))
 					gc.ValueType = t;
 				if (c.AppearanceCell.Options.UseTextOptions || c.AppearanceCell.TextOptions.HAlignment != HorzAlignment.Default)
 				{
@@ -1356,6 +1358,25 @@ namespace DevExpress.XtraGrid.Views.Base
 				return new DataGridViewCheckBoxColumn { ThreeState = edit is RepositoryItemCheckEdit && ((RepositoryItemCheckEdit)edit).AllowGrayed };
 			if (edit is RepositoryItemPictureEdit)
 				return new DataGridViewImageColumn { ImageLayout = DataGridViewImageCellLayout.Zoom };
+			RepositoryItemComboBox combo = edit as RepositoryItemComboBox;
+			if (combo != null)
+			{
+				DataGridViewComboBoxColumn cc = new DataGridViewComboBoxColumn { DisplayStyle = DataGridViewComboBoxDisplayStyle.ComboBox, FlatStyle = FlatStyle.Flat };
+				foreach (object item in combo.Items)
+					cc.Items.Add(item);
+				return cc;
+			}
+			RepositoryItemLookUpEditBase lookUp = edit as RepositoryItemLookUpEditBase;
+			if (lookUp != null && lookUp.DataSource != null)
+			{
+				DataGridViewComboBoxColumn cc = new DataGridViewComboBoxColumn { DisplayStyle = DataGridViewComboBoxDisplayStyle.ComboBox, FlatStyle = FlatStyle.Flat };
+				cc.DataSource = lookUp.GetRows();
+				if (!string.IsNullOrEmpty(lookUp.ValueMember))
+					cc.ValueMember = lookUp.ValueMember;
+				if (!string.IsNullOrEmpty(lookUp.DisplayMember))
+					cc.DisplayMember = lookUp.DisplayMember;
+				return cc;
+			}
 			return new DataGridViewTextBoxColumn();
 		}
 
@@ -1486,13 +1507,54 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		private void Grid_CellEndEdit(object sender, DataGridViewCellEventArgs e)
 		{
+			ReleaseEditingCombo();
 			HiddenEditor?.Invoke(this, EventArgs.Empty);
 		}
 
 		private void Grid_CurrentCellDirtyStateChanged(object sender, EventArgs e)
 		{
-			if (Grid.IsCurrentCellDirty && Grid.CurrentCell is DataGridViewCheckBoxCell)
+			if (Grid.IsCurrentCellDirty && (Grid.CurrentCell is DataGridViewCheckBoxCell || Grid.CurrentCell is DataGridViewComboBoxCell))
 				Grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
+		}
+
+		private ComboBox editingCombo;
+		private RepositoryItem editingItem;
+
+		/// <summary>A drop-down cell editor tells its column's repository item of each choice, as the in-place editor does.</summary>
+		private void Grid_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
+		{
+			ReleaseEditingCombo();
+			int col = Grid.CurrentCell == null ? -1 : Grid.CurrentCell.ColumnIndex;
+			RepositoryItem item = col >= 0 && col < shownColumns.Count ? shownColumns[col].ColumnEdit : null;
+			ComboBox box = e.Control as ComboBox;
+			if (box == null || item == null)
+				return;
+			editingCombo = box;
+			editingItem = item;
+			box.SelectionChangeCommitted += EditingCombo_SelectionChangeCommitted;
+		}
+
+		private void EditingCombo_SelectionChangeCommitted(object sender, EventArgs e)
+		{
+			RepositoryItem item = editingItem;
+			ComboBox box = editingCombo;
+			if (item == null || box == null)
+				return;
+			item.RaiseEditValueChanged(box, EventArgs.Empty);
+			RepositoryItemComboBox combo = item as RepositoryItemComboBox;
+			if (combo != null)
+			{
+				combo.RaiseSelectedIndexChanged(box);
+				combo.RaiseSelectedValueChanged(box);
+			}
+		}
+
+		private void ReleaseEditingCombo()
+		{
+			if (editingCombo != null)
+				editingCombo.SelectionChangeCommitted -= EditingCombo_SelectionChangeCommitted;
+			editingCombo = null;
+			editingItem = null;
 		}
 
 		private void Grid_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
