@@ -510,7 +510,11 @@ namespace Lorvomex.Common.Defs
         /// <summary>
         /// Identyfikator globalny (Guid)
         /// </summary>
-        Global = 2
+        Global = 2,
+        /// <summary>
+        /// Identyfikator modułu rejestrowanego przez SAG
+        /// </summary>
+        SAG = 3
     }
 
     /// <summary>
@@ -524,7 +528,8 @@ namespace Lorvomex.Common.Defs
     public enum ProcessType
     {
         _32bit,
-        _64bit
+        _64bit,
+        Configurator
     }
 
     /// <summary>

@@ -1320,9 +1320,7 @@ String.Format("{0:yyyy-MM-dd}", cdtnow) + " " + cdtnow.ToLongTimeString(),
 
 			// User accounts are converted only in the configurator process; other processes get an
 			// informational entry and nothing is changed.
-			// ProcessType names only the bitness of the process (FEnvironment.Proces.Type); it has no
-			// configurator kind, so this process is never the configurator.
-			if (true)
+			if (FEnvironment.Proces.Type != ProcessType.Configurator)
 			{
 				String msg = "Konwersja kont użytkowników anulowana ze względu na nieobsługiwany typ procesu";
 

@@ -1231,7 +1231,7 @@ namespace Lorvomex.Common.DAL
                             IRegisteredModule3 regMod3 = regMod as IRegisteredModule3;
                             // Only enabled modules that are registered, can be disabled, and whose
                             // id kind is not SAG are listed.
-                            if (regMod3 != null && regMod3.CanDisable == true /* IdentifierKind has no SAG kind: no identifier is of it */)
+                            if (regMod3 != null && regMod3.CanDisable == true && mod.Id.Kind != IdentifierKind.SAG)
                             {
                                 modulesToDisable.Add(mod2);
                             }
