@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Prism.Ioc;
+using PrilaDex.Tools;
 using Prism.Modularity;
 using Prism.Unity;
 using PrilaDex.OnlineLicencing.ApplicationLayer;
