@@ -1,12 +1,8 @@
 using PrilaDex.App.Interfaces.DTO;
-using PrilaDex.App.Interfaces.ICommandHandler;
-using PrilaDex.App.Interfaces.ICommandHandler.Query;
 using PrilaDex.App.Interfaces.Lists;
-using PrilaDex.Common.Interfaces.ReportRunning;
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using PrilaDex.App.Interfaces.DbDataModel;
 using PrilaDex.Common.Interfaces.Entities;
 
 namespace PrilaDex.Common.Interfaces.CardIndex

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using PrilaDex.App.Interfaces.FilterRules;
-using PrilaDex.App.Interfaces.FilterRules.Extensions;
 
 namespace PrilaDex.Common.Interfaces.CardIndex.FilterRules.Extensions
 {
