@@ -1,5 +1,6 @@
 using PrilaDex.App.Interfaces;
 using PrilaDex.App.Interfaces.Enums;
+using Lorvomex.Common.Resources;
 using PrilaDex.Payroll.Application.Properties;
 using System;
 using System.Collections.Generic;
