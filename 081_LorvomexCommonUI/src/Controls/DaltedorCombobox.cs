@@ -5,7 +5,6 @@ using System.ComponentModel;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
-using Lorvomex.Common.UI.Platform.XtraPopups;
 using DevExpress.Utils;
 
 namespace Lorvomex.Common.UI.Controls

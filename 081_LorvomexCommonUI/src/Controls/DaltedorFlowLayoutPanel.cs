@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.UI.Controls;
-using Lorvomex.Common.UI.Controls.DataControls.Engine;
 using Lorvomex.Common.UI.Engine;
 using Lorvomex.Common.UI.Platform;
 using DevExpress.LookAndFeel;

@@ -9,7 +9,6 @@ namespace Lorvomex.Common.UI.Controls
 	using System.Security;
 	using Lorvomex.Common.Defs;
 	using Lorvomex.Common.Resources;
-    using Lorvomex.Common.Application;
 
 	[
     ToolboxBitmap(typeof(System.Windows.Forms.PropertyGrid)),

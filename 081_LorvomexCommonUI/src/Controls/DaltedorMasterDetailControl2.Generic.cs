@@ -6,7 +6,6 @@ using PrilaDex.Common.Styles.Generic;
 
 using Lorvomex.Common.UI.Platform;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Users;
 
 namespace Lorvomex.Common.UI.Controls
 {

@@ -10,9 +10,7 @@ using System.Windows.Forms;
 using Lorvomex.Common.Resources;
 using Lorvomex.Common.Defs;
 
-using Lorvomex.Common.UI.Controls.ControlsSupport;
 using Lorvomex.Common.UI.Engine;
-using Lorvomex.Common.UI.WinForms;
 
 namespace Lorvomex.Common.UI.Controls
 {

@@ -10,14 +10,10 @@ using System.Drawing;
 using System.Windows.Forms.Design;
 using System.Reflection;
 using Lorvomex.Common.UI.Platform;
-using Lorvomex.Common.UI.Platform.ContextService;
 using Lorvomex.Common.Resources;
-using Lorvomex.Common.Application.ObjectParameters.Engine;
 using PrilaDex.Common.Styles.Generic;
-using Lorvomex.Common.Defs.Parameters;
 using Lorvomex.Common.UI.Controls.Engine.Common;
 
-using Lorvomex.Common.UI.Controls.MVP;
 
 namespace Lorvomex.Common.UI.Controls
 {

@@ -8,7 +8,7 @@ using DevExpress.XtraEditors;
 
 namespace Lorvomex.Common.UI.Controls {
 
-	public class OperationProgressBarForm : DaltedorForm {
+	public partial class OperationProgressBarForm : DaltedorForm {
 		private Queue<ProgressChangedEventArgs> changes;
 		public OperationProgressBarForm(string name, bool withPauseAndStop) : this(name, withPauseAndStop, null) {
 		}

@@ -1,6 +1,5 @@
 namespace Lorvomex.Common.UI.OGS
 {
-  using Errors;
   using System;
   using System.Runtime.Serialization;
 

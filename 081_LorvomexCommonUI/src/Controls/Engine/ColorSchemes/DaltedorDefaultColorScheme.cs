@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 
-using Lorvomex.Common.UI.ControlsConstants;
 using Lorvomex.Common.UI.Engine;
 
 namespace Lorvomex.Common.UI.Controls.Engine.ColorSchemes

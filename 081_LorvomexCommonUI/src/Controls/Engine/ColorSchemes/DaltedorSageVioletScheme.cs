@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 
 using Lorvomex.Common.Resources;
-using Lorvomex.Common.UI.ControlsConstants;
 using Lorvomex.Common.UI.Engine;
 
 namespace Lorvomex.Common.UI.Controls.Engine.ColorSchemes

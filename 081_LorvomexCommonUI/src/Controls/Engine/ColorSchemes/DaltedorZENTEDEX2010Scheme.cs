@@ -1,6 +1,5 @@
 using System;
 using Lorvomex.Common.UI.Engine;
-using Lorvomex.Common.UI.ControlsConstants;
 using System.Drawing;
 
 namespace Lorvomex.Common.UI.Controls.Engine.ColorSchemes

@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraLayout.Utils;
 
-using Lorvomex.Common.UI.ControlsConstants;
 using Lorvomex.Common.UI.Platform;
-using Lorvomex.Common.Defs.Actions;
 #endregion
 
 namespace Lorvomex.Common.UI.Controls.Engine.Common

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Windows.Forms;
 using PrilaDex.SplashAndLogin.Controls;
 using Lorvomex.Common.Resources;
-using Lorvomex.Common.Defs.Update;
 
 namespace Lorvomex.Common.Resources
 {

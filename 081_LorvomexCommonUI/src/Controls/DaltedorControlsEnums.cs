@@ -1,0 +1,132 @@
+using System;
+using DevExpress.XtraBars.Docking;
+
+namespace Lorvomex.Common.UI.Controls
+{
+    /// <summary>
+    /// Where a toolbar item of a managed control is shown: Internal keeps it off the bars,
+    /// External puts it on the parent's (window's) bar, ExternalPreferred goes to whichever bar asks,
+    /// ToolStrip puts it on a bar of the control's own.
+    /// </summary>
+    public enum DaltedorToolStripItemLocation
+    {
+        Internal = 0,
+        External = 1,
+        ExternalPreferred = 2,
+        ToolStrip = 3
+    }
+
+    /// <summary>
+    /// Stan przycisku z trzema stanami (np. DaltedorCheckBox).
+    /// </summary>
+    public enum DaltedorAdvancedButtonState
+    {
+        NotDefined = 0,
+        Checked = 1,
+        Unchecked = 2
+    }
+
+    /// <summary>
+    /// Styl tła/ramki przycisku.
+    /// </summary>
+    public enum DaltedorAdvancedButtonStyle
+    {
+        Default = 0,
+        WindowsXP = 1
+    }
+
+    /// <summary>
+    /// Obrót napisu przycisku.
+    /// </summary>
+    public enum DaltedorSimpleRotationState
+    {
+        Normal = 0,
+        Horizontal = 1
+    }
+
+    /// <summary>
+    /// Tryb pracy mastera jako okna wyboru.
+    /// </summary>
+    public enum WorkAsSelectionWindowMode
+    {
+        No = 0,
+        Single = 1
+    }
+
+    /// <summary>
+    /// Akcje zaznaczania elementów listy.
+    /// </summary>
+    public enum SelectingActions
+    {
+        SelectingAll,
+        UnselectingAll,
+        InvertingSelection
+    }
+
+    /// <summary>
+    /// Układ kontrolki master-detail.
+    /// </summary>
+    public enum MasterDetailLayout
+    {
+        MastersTabbed = 0,
+        MastersDockedDetailsTabbed = 1
+    }
+
+    /// <summary>
+    /// Miejsce dokowania panelu kontrolki DaltedorTabAndDockControl; przechodzi wprost na i z
+    /// DevExpress DockingStyle (panel.Dock).
+    /// </summary>
+    [Serializable]
+    public struct DaltedorDockStyle
+    {
+        private DockingStyle style;
+
+        private DaltedorDockStyle(DockingStyle style)
+        {
+            this.style = style;
+        }
+
+        public static readonly DaltedorDockStyle DockLeft = new DaltedorDockStyle(DockingStyle.Left);
+
+        public static implicit operator DockingStyle(DaltedorDockStyle dockStyle)
+        {
+            return dockStyle.style;
+        }
+
+        public static implicit operator DaltedorDockStyle(DockingStyle style)
+        {
+            return new DaltedorDockStyle(style);
+        }
+
+        public override string ToString()
+        {
+            return style.ToString();
+        }
+    }
+}
+
+namespace Lorvomex.Common.UI.Controls
+{
+    /// <summary>
+    /// Predefiniowane miejsce elementu menu modułu w mapie menu (FOGS.Menu, CL2ID).
+    /// </summary>
+    public enum MenuItemPredefinedLocation
+    {
+        Custom = 0,
+        System,
+        Edit,
+        Tools,
+        Help,
+        Window,
+        Administration,
+        Company,
+        Folders,
+        Activation,
+        VBA,
+        EBOK,
+        UserDefinedWindow,
+        ApplicationSettings,
+        CommonMenu,
+        Other
+    }
+}
