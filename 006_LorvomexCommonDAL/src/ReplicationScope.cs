@@ -102,7 +102,7 @@ namespace Lorvomex.Common.DAL
 			#region preconditions
 
 			//Jeżeli transakcja nie działała na DTC to zgłaszany jest wyjątek
-			if (TransScope.Mode == DTCMode.Off)		
+			if (TransScope.Mode == DTCMode.Simulated)		
 				throw new ReplicationCanWorkOnlyWithNativeDTCException();			
 
 			//Sprawdzenie czy sesja jest juz otwarta
@@ -162,7 +162,7 @@ namespace Lorvomex.Common.DAL
 			#region Sprawdzenie czy zainstalowano DTC w trybie native
 
 			//Jeżeli transakcja nie działała na DTC to zgłaszany jest wyjątek
-			if (TransScope.Mode == DTCMode.Off)
+			if (TransScope.Mode == DTCMode.Simulated)
 			{
 				throw new ReplicationCanWorkOnlyWithNativeDTCException();
 			}
@@ -230,7 +230,7 @@ namespace Lorvomex.Common.DAL
                     {
                         throw new ReplicationSessionChangeException();
                     }
-					result = FCommonServer.OpenSession(scopeDetails.MasterSessionId, false, false, scopeDetails.TargetRegistrationInfo.MasterDatabaseRepType == DatabaseRepType.CommonData, EConfigurationProductLine.None, out tag);
+					result = FCommonServer.OpenSession(scopeDetails.MasterSessionId, false, false, scopeDetails.TargetRegistrationInfo.MasterDatabaseRepType == DatabaseRepType.CommonData, EConfigurationProductLine.Cyvetro, out tag);
 					if (result.Error)
 					{
 						throw new ReplicationUnderlyingServiceException(result);
@@ -267,7 +267,7 @@ namespace Lorvomex.Common.DAL
 						{
 							throw new ReplicationSessionChangeException();
 						}
-						result = FCommonServer.OpenSession(scopeDetails.SlaveSessionId, false, false, scopeDetails.TargetRegistrationInfo.SlaveDatabaseRepType == DatabaseRepType.CommonData, EConfigurationProductLine.None, out tag);
+						result = FCommonServer.OpenSession(scopeDetails.SlaveSessionId, false, false, scopeDetails.TargetRegistrationInfo.SlaveDatabaseRepType == DatabaseRepType.CommonData, EConfigurationProductLine.Cyvetro, out tag);
 						if(result.Error)
 						{
 							throw new ReplicationUnderlyingServiceException(result);
@@ -817,7 +817,7 @@ namespace Lorvomex.Common.DAL
 			}
 			else
 			{
-				FTrace.TraceEvent(EVRIVIKTraceEventType.ActionOut, "ReplicationScope.Close", "RS jest już zamknięty");
+				FTrace.TraceEvent(EVRIVIKTraceEventType.Stop, "ReplicationScope.Close", "RS jest już zamknięty");
 			}
 		}
 
@@ -956,7 +956,7 @@ namespace Lorvomex.Common.DAL
 			IResult result = null;
 
 //zamykamy firme	
-			if (FApplication.State == ApplicationState.LoggedOn)
+			if (FApplication.State == ApplicationState.FirmLoggedOn)
 			{
 				result = FApplication.FirmLogOff();
 				if (result.Error)
@@ -965,7 +965,7 @@ namespace Lorvomex.Common.DAL
 				}
 			}
 //zamykamy moduły i wychodzimy z instancji
-			if (FApplication.State == ApplicationState.Instanced)
+			if (FApplication.State == ApplicationState.Loaded)
 			{
 				result = FApplication.ExitInstance();
 				if (result.Error)
@@ -984,8 +984,8 @@ namespace Lorvomex.Common.DAL
 			DSReplication.ReplicationInfoDataTable logTable = new DSReplication.ReplicationInfoDataTable();
 			DSReplication.ReplicationInfoRow logRow = logTable.NewReplicationInfoRow();
 			logRow.Guid = Guid.NewGuid();
-			logRow.StartDate = scopeDetails.Started.MakeDatabaseCompatible();
-			logRow.EndDate = EVRIVIKDateTime.MinValue.MakeDatabaseCompatible();
+			logRow.StartDate = EVRIVIKDateTime.MakeDatabaseCompatible(scopeDetails.Started);
+			logRow.EndDate = EVRIVIKDateTime.MakeDatabaseCompatible(EVRIVIKDateTime.MinValue);
 			// A user without a UserId is recorded as Guid.Empty.
 			logRow.UserGuid = CurrentLoginData.UserId != null ? CurrentLoginData.UserId.GuidId : Guid.Empty;
 			logRow.ReplicationProcessId = scopeDetails.Id;
@@ -1018,7 +1018,7 @@ namespace Lorvomex.Common.DAL
 		/// </summary>
 		private void EndRecordReplication(DSReplication.ReplicationInfoRow row, DateTime endDate, string extendedInfo)
 		{
-			row.EndDate = endDate.MakeDatabaseCompatible();
+			row.EndDate = EVRIVIKDateTime.MakeDatabaseCompatible(endDate);
 			row.FinishResult = completedSuccessfully;
 			row.ReplicatedChanges = ReplicatedChanges;
 			if (extendedInfo != string.Empty)
@@ -1362,7 +1362,7 @@ namespace Lorvomex.Common.DAL
 					detailsRow.ReplicationInfoId = row.Id;
 					detailsRow.ReplicationTarget = table.TableName;
 					detailsRow.StartDate = details.NowReplicatingStarted;
-					detailsRow.EndDate = endDate.MakeDatabaseCompatible();
+					detailsRow.EndDate = EVRIVIKDateTime.MakeDatabaseCompatible(endDate);
 					detailsRow.FinishResult = details.FinishedSuccessfully;
 					detailsRow.ExtendedInfo = EVRIVIKUtility.FormatString("Replicated by '{0}', powered by Lorvomex.Common '{1}'", FEnvironment.Commons.ClientId, FEnvironment.Commons.Version);
 					detailsRow.Policy = details.Policy.ToString();
@@ -2104,7 +2104,7 @@ namespace Lorvomex.Common.DAL
 				if (detailsRow != null)
 				{
 					DSReplication.ReplicationInfoDataTable infoRow = new DSReplication.ReplicationInfoDataTable();
-					CDALRequest req = new CDALRequest("EVRIVIKReservedCommandRead", infoRow, new CCondition(infoRow.IdColumn, detailsRow.ReplicationInfoId));
+					CDALRequest req = new CDALRequest("EVRIVIKReservedCommandRead", infoRow, new ICondition[] { new CCondition(infoRow.IdColumn, detailsRow.ReplicationInfoId) });
 					IDALResult res = DALFExec.ExecuteCmd(req);
 					if (res.Success && infoRow.Rows.Count > 0)
 					{
@@ -2141,7 +2141,7 @@ namespace Lorvomex.Common.DAL
 					if (!detailsRow.IsNull(detTable.ReplicationInfoIdColumn.ColumnName))
 					{
 						DSReplication.ReplicationInfoDataTable infoRow = new DSReplication.ReplicationInfoDataTable();
-						CDALRequest req = new CDALRequest("EVRIVIKReservedCommandRead", infoRow, new CCondition(infoRow.IdColumn, detailsRow.ReplicationInfoId));
+						CDALRequest req = new CDALRequest("EVRIVIKReservedCommandRead", infoRow, new ICondition[] { new CCondition(infoRow.IdColumn, detailsRow.ReplicationInfoId) });
 						IDALResult res = DALFExec.ExecuteCmd(req);
 						if (res.Success)
 						{
