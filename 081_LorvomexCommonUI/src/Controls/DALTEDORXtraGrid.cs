@@ -25,7 +25,7 @@ namespace Lorvomex.Common.UI.Controls
     /// </summary>
     [ToolboxBitmap(typeof(GridControl))]
     [ToolboxItem(true)]
-    [DaltedorParametrizedAttribute(ConfigEntryScope.Database, ParametrizationLevel.FormUser, "ConfigurationData")]
+    [DaltedorParametrizedAttribute(ConfigEntryScope.Database, ParametrizationLevel.PerClass, "ConfigurationData")]
     public class DaltedorXtraGrid : GridControl, 
         IAmDataViewProvider, 
         IDaltedorParametrizedObject
@@ -1007,7 +1007,7 @@ namespace Lorvomex.Common.UI.Controls
         {
             get
             {
-                return ParametrizationLevel.Form;
+                return ParametrizationLevel.PerInstance;
             }
         }
     }

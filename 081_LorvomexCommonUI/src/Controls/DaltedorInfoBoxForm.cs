@@ -59,7 +59,7 @@ namespace Lorvomex.Common.UI.Controls
 		}
 		public override ParametrizationLevel ParametrizationLevel
 		{
-			get { return ParametrizationLevel.System; }
+			get { return ParametrizationLevel.PerClass; }
 		}
 
 		static private InteractionResult UserInteraction_ShowResultHandler(object owner, string message, string title

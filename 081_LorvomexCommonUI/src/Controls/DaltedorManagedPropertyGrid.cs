@@ -36,15 +36,15 @@ namespace Lorvomex.Common.UI.Controls
         }
 
         /// <summary>
-        /// Zwraca odczytane parametry. Jeśli DisabledParametrization=true, wtedy zwraca ParametrizationLevel.Off.
+        /// Zwraca odczytane parametry. Jeśli DisabledParametrization=true, wtedy zwraca ParametrizationLevel.Suppress.
         /// </summary>
         public override Lorvomex.Common.Defs.ParametrizationLevel ParametrizationLevel
         {
             get 
             {
-                // When parametrization is disabled, Off is returned whatever the base class has
+                // When parametrization is disabled, Suppress is returned whatever the base class has
                 // read.
-                if (disabledParametrization) return Defs.ParametrizationLevel.Off;
+                if (disabledParametrization) return Defs.ParametrizationLevel.Suppress;
                 return base.ParametrizationLevel;
             }
         }

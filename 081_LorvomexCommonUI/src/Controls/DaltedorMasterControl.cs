@@ -14,7 +14,7 @@ namespace Lorvomex.Common.UI.Controls
     /// dostarcza metody obslugujące zdarzenia UI wyzwalane przez Toolstrip.
     /// Synchoronizuje stan UI między kontrolkami-klientami.
     /// </summary>
-    [DaltedorParametrized(ConfigEntryScope.AllUsers, ParametrizationLevel.CompanySpecific, new string[] { "FilterItems" })]
+    [DaltedorParametrized(ConfigEntryScope.Global, ParametrizationLevel.PerClass, new string[] { "FilterItems" })]
     public class DaltedorMasterControl : DaltedorManagedControl, IDaltedorMasterControl
     {
         private string helpKeyword = null;

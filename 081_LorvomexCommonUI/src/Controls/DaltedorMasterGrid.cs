@@ -22,7 +22,7 @@ using Lorvomex.Common.UI.Extensions;
 namespace Lorvomex.Common.UI.Controls
 {
 	/// <summary>Kontrola tabeli</summary>
-	[DaltedorParametrized(ConfigEntryScope.Device, ParametrizationLevel.FunctionalityCreep,
+	[DaltedorParametrized(ConfigEntryScope.WorkstationClientDependent, ParametrizationLevel.PerClass,
 		"ColumnsStates")]
     [Designer(typeof(DaltedorMasterGridControlDesigner))]
     [DaltedorDataSupplierParameters("CurrentRowData", "ExternalWrite")]

@@ -13,7 +13,7 @@ namespace Lorvomex.Common.UI.Controls
   /// <summary>
   /// Kontrolka pokazuje przypięte zakładki.
   /// </summary>
-  [DaltedorParametrized( ConfigEntryScope.User, ParametrizationLevel.Service, "SelectedTabIndex", "DockStates" )]
+  [DaltedorParametrized( ConfigEntryScope.User, ParametrizationLevel.PerClass, "SelectedTabIndex", "DockStates" )]
   public class DaltedorTabAndDockControl : DaltedorManagedControl
   {
     bool firstVisible = false;

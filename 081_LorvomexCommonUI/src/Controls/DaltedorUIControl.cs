@@ -1588,7 +1588,7 @@ namespace Lorvomex.Common.UI.Controls
         {
             get
             {
-                return ParametrizationLevel.OperationCategory;
+                return ParametrizationLevel.DoesntMatter;
             }
         }
 

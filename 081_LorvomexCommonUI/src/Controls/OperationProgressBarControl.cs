@@ -172,7 +172,7 @@ namespace Lorvomex.Common.UI.Controls
 		/// </summary>
 		public override ParametrizationLevel ParametrizationLevel
 		{
-			get { return ParametrizationLevel.UniversalContainer; }
+			get { return ParametrizationLevel.PerClass; }
 		}
 
 		/// <summary>

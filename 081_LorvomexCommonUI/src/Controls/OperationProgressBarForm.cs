@@ -64,7 +64,7 @@ namespace Lorvomex.Common.UI.Controls {
 
 		public override Lorvomex.Common.Defs.ParametrizationLevel ParametrizationLevel {
 			get {
-				return Lorvomex.Common.Defs.ParametrizationLevel.SYSTEM;
+				return Lorvomex.Common.Defs.ParametrizationLevel.PerClass;
 			}
 		}
 

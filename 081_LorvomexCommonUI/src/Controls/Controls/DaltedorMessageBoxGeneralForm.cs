@@ -116,7 +116,7 @@ namespace Lorvomex.Common.UI.Controls.Controls
     public override ParametrizationLevel ParametrizationLevel
     {
       // Always Display, whatever is configured.
-      get { return ParametrizationLevel.Display; }
+      get { return ParametrizationLevel.PerClass; }
     }
     #endregion
 

@@ -21,7 +21,7 @@ namespace Lorvomex.Common.UI.Controls.Controls
     /// the parametrization attribute.
     /// </summary>
     [Serializable()]
-    [DaltedorParametrizedAttribute(ConfigEntryScope.WindowSpecific, ParametrizationLevel.DepartmentUse, "ControlSettings")]
+    [DaltedorParametrizedAttribute(ConfigEntryScope.WindowsUser, ParametrizationLevel.PerClass, "ControlSettings")]
     public class DaltedorTextSearchControl : DevExpress.XtraEditors.XtraUserControl, System.Windows.Forms.IMessageFilter, IShortcutKeyPressed
     {
         Timer startSearchTimer;
