@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 using System.Text;
+using Lorvomex.Common.Defs;
 
 namespace Lorvomex.Common.DAL
 {
@@ -617,8 +618,8 @@ namespace Lorvomex.Common.DAL
                     EVRIVIKUtility.Verify(GetHistoryRowDetailType(dr, out histType));
                     switch (histType)
                     {
-                        case HistoryType.Created:
-                        case HistoryType.Modified:
+                        case HistoryType.Inserted:
+                        case HistoryType.Updated:
                             {
                                 if (!indexedRows.ContainsKey(uid))
                                 {
@@ -682,12 +683,12 @@ namespace Lorvomex.Common.DAL
                     case HistoryType.Deleted:
                         rowState = DataRowState.Deleted;
                         break;
-                    case HistoryType.Modified:
+                    case HistoryType.Updated:
                         rowState = DataRowState.Modified;
                         break;
-                    case HistoryType.CreatedFromDefferedWriter:
-                    case HistoryType.CreatedFromForeignDataBase:
-                    case HistoryType.CreatedFromReplicateCmd:
+                    case HistoryType.Inserted:
+                    case HistoryType.Restored:
+                    case HistoryType.Replicated:
                         rowState = DataRowState.Added;
                         break;
                     default:
