@@ -22,5 +22,10 @@ namespace PrilaDex.OnlineLicencing.Interfaces
         /// Zapisuje informacje o urządzeniu.
         /// </summary>
         void SetTargetInfo(TargetInfo targetInfo);
+
+        /// <summary>
+        /// Sam dostawca (nie obiekt pośredniczący, przez który może być wywoływany).
+        /// </summary>
+        ITargetInfoProvider Self { get; }
     }
 }

@@ -38,6 +38,7 @@ namespace Backend.Tests.Licencing
 
 		public event EventHandler<TargetIdChangedEventArgs> TargetIdChanged;
 
+		public ITargetInfoProvider Self => this;
 		public TargetInfo GetTargetInfo() => TargetInfo;
 		public void SetTargetInfo(TargetInfo targetInfo) => TargetInfo = targetInfo;
 	}

@@ -185,7 +185,7 @@ namespace PrilaDex.OnlineLicencing.SQL.ApplicationLayer.ViewModels
 				this.externalLicenceConfiguration.ClearLicenceSourceConfiguration();
 			}
 			this.DialogResult = new bool?(true);
-			this.showMessage.ShowMessage("Zmiany w konfiguracji licencji wielofirmowej będą zastosowane po ponownym zalogowaniu do firmy.",null);
+			this.showMessage.ShowMessage("Zmiany w konfiguracji licencji wielofirmowej będą zastosowane po ponownym zalogowaniu do firmy.",(object)null);
 		}
 		
 		/// <summary>
