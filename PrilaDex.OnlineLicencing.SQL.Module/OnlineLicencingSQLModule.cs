@@ -1,0 +1,59 @@
+using Prism.Ioc;
+using Prism.Modularity;
+using PrilaDex.OnlineLicencing.ApplicationLayer;
+using PrilaDex.OnlineLicencing.ApplicationLayer.Interfaces;
+using PrilaDex.OnlineLicencing.BaseModule;
+using PrilaDex.OnlineLicencing.Interfaces;
+using PrilaDex.OnlineLicencing.Interfaces.Providers;
+using PrilaDex.OnlineLicencing.SQL.ApplicationLayer;
+using PrilaDex.OnlineLicencing.SQL.ApplicationLayer.Providers;
+using PrilaDex.OnlineLicencing.SQL.ApplicationLayer.Tools;
+using PrilaDex.OnlineLicencing.SQL.Infrastructure;
+using Unity;
+using Unity.Lifetime;
+
+namespace PrilaDex.OnlineLicencing.SQL.Module
+{
+    /// <summary>
+    /// Online licencing of the SQL applications: the services of <see cref="LicencingBaseModule"/>
+    /// on the licencing tables of the company database.
+    /// </summary>
+    /// <remarks>
+    /// The data-access services are registered in the root container with a hierarchical
+    /// lifetime, so the local and the external licence container each build their own instances
+    /// on their own connection string provider. The external container's provider
+    /// (ExternalConnectionStringProvider) needs PrilaDex.Database.SQL.DAL and is not built yet;
+    /// until then both containers read the company database.
+    /// </remarks>
+    [Module(ModuleName = "OnlineLicencingSQLModule")]
+    public class OnlineLicencingSQLModule : LicencingBaseModule
+    {
+        public override void RegisterTypes(IContainerRegistry containerRegistry)
+        {
+            base.RegisterTypes(containerRegistry);
+
+            // Joins to the hosting application: the lock service (ISqlLockManager), the database
+            // manager and its connection strings.
+            UnityContainer.RegisterType<ILockService, LockServiceAdapter>(new HierarchicalLifetimeManager());
+            UnityContainer.RegisterType<IDatabaseStateProvider, DatabaseStateProvider>(new ContainerControlledLifetimeManager());
+            UnityContainer.RegisterType<IConnectionStringProvider, ConnectionStringProvider>(new ContainerControlledLifetimeManager());
+
+            UnityContainer.RegisterType<ITargetInfoProvider, TargetInfoProvider>(new HierarchicalLifetimeManager());
+            UnityContainer.RegisterType<DatabaseLicenceRepository>(new HierarchicalLifetimeManager());
+            UnityContainer.RegisterFactory<ILicenceRepository>(c => c.Resolve<DatabaseLicenceRepository>());
+            UnityContainer.RegisterFactory<IDatabaseLicenceRepository>(c => c.Resolve<DatabaseLicenceRepository>());
+            UnityContainer.RegisterType<RegistrationDataRepository>(new HierarchicalLifetimeManager());
+            UnityContainer.RegisterFactory<IRegistrationDataRepository>(c => c.Resolve<RegistrationDataRepository>());
+            UnityContainer.RegisterFactory<IRegistrationDataRepository2>(c => c.Resolve<RegistrationDataRepository>());
+            UnityContainer.RegisterType<ILicenceDateLogService, LicenceDateLogService>(new HierarchicalLifetimeManager());
+            UnityContainer.RegisterType<ILicencesEmergencyModeRepository, LicencesEmergencyModeRepository>(new HierarchicalLifetimeManager());
+            UnityContainer.RegisterType<IDatabaseConfigurationService, DatabaseConfigurationService>(new HierarchicalLifetimeManager());
+            UnityContainer.RegisterType<IDatabaseConfigurationReader, DatabaseConfigurationReader>(new HierarchicalLifetimeManager());
+
+            UnityContainer.RegisterType<IRegisteredModulesProvider, RegisteredModulesProvider>(new ContainerControlledLifetimeManager());
+            UnityContainer.RegisterType<IRegisteredModuleToLicenceRelationProvider, RegisteredModuleToLicenceRelationProvider>(new ContainerControlledLifetimeManager());
+            UnityContainer.RegisterType<IResetTargetIdTool, ResetTargetIdTool>();
+            UnityContainer.RegisterType<ISynchroObject, SynchroObject>();
+        }
+    }
+}
