@@ -75,7 +75,8 @@ namespace Backend.Tests.Licencing
 		{
 			string tampered = SignedLicenceXml(primaryKey.Value, licences => licences.SetAttributeValue("TaxId", "9999999999"));
 
-			Assert.Throws<InvalidLicenceSignException>(() => Decoder().Decode(tampered));
+			// No inner exception: the document was read, and no key accepted its signature.
+			Assert.Null(Assert.Throws<InvalidLicenceSignException>(() => Decoder().Decode(tampered)).InnerException);
 		}
 
 		[Fact]
@@ -86,7 +87,7 @@ namespace Backend.Tests.Licencing
 			signature[signature.Length / 2] ^= 0x01;
 			document.Root.Element("Signature").Value = Convert.ToBase64String(signature);
 
-			Assert.Throws<InvalidLicenceSignException>(() => Decoder().Decode(document.ToString()));
+			Assert.Null(Assert.Throws<InvalidLicenceSignException>(() => Decoder().Decode(document.ToString())).InnerException);
 		}
 
 		/// <summary>
@@ -110,7 +111,7 @@ namespace Backend.Tests.Licencing
 			if (accepted)
 				Assert.NotNull(decoder.Decode(signedWithOtherKey));
 			else
-				Assert.Throws<InvalidLicenceSignException>(() => decoder.Decode(signedWithOtherKey));
+				Assert.Null(Assert.Throws<InvalidLicenceSignException>(() => decoder.Decode(signedWithOtherKey)).InnerException);
 		}
 	}
 }
