@@ -713,7 +713,6 @@ namespace Lorvomex.Common.Users
 
 		#region Private methods
 
-		private delegate void NotifyRemoteServiceOnUserPermsChangedDelegate( DSEffPermissions.EffPermDataTable DT4Event );
 		#endregion
 		#endregion
 	}
