@@ -575,7 +575,11 @@ namespace Lorvomex.Common.Defs
     {
         None,
         And,
-        Or
+        Or,
+        /// <summary>
+        /// Węzeł grupujący: warunki zagnieżdżone ujęte w nawias
+        /// </summary>
+        OpenBracket
     }
 
     #endregion

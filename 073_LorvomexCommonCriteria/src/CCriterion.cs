@@ -28,10 +28,10 @@ namespace Lorvomex.Common.Criteria
         private bool m_StopNext = true;
         private List<CriterionCondition> m_Conditions = new List<CriterionCondition>();
         /// <summary>
-        /// Instances start as DataState.Code. CopyFrom does not copy DataState, so copies start
+        /// Instances start as DataState.Detached. CopyFrom does not copy DataState, so copies start
         /// there too.
         /// </summary>
-        private DataState m_DataState = DataState.Code;
+        private DataState m_DataState = DataState.Detached;
         private string m_InstanceId;
 
         #endregion //Fields [private]

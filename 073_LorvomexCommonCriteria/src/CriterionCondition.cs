@@ -156,13 +156,13 @@ namespace Lorvomex.Common.Criteria
                 // Conditions on the new object produce no data-access filter. Starts, Ends and
                 // Contains all map to Like, and DALValue adds the wildcard placement that tells
                 // them apart.
-                if (NewObject) return SSOperationType.NoOperation;
+                if (NewObject) return SSOperationType.None;
                 switch (Operator)
                 {
                     case ConditionOperator.Contains:
                         return SSOperationType.Like;
                     case ConditionOperator.Different:
-                        return SSOperationType.Different;
+                        return SSOperationType.NotEqual;
                     case ConditionOperator.Ends:
                         return SSOperationType.Like;
                     case ConditionOperator.Equal:
@@ -170,15 +170,15 @@ namespace Lorvomex.Common.Criteria
                     case ConditionOperator.Greater:
                         return SSOperationType.Greater;
                     case ConditionOperator.GreaterEqual:
-                        return SSOperationType.GreaterEquel;
+                        return SSOperationType.GreaterOrEqual;
                     case ConditionOperator.Less:
                         return SSOperationType.Less;
                     case ConditionOperator.LessEqual:
-                        return SSOperationType.LessEquel;
+                        return SSOperationType.LessOrEqual;
                     case ConditionOperator.Starts:
                         return SSOperationType.Like;
                     default:
-                        return SSOperationType.NoOperation;
+                        return SSOperationType.None;
                 }
             }
         }

@@ -222,7 +222,7 @@ public static class FCriteria {
 
     try
     {
-      using(FApplication.AcquireStateLockIf(ApplicationState.RegisterClassesStarted)) {
+      using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
         // Without a registered pairs delegate the result is an empty list, not an error.
         SessionData.GuidAgreementDelegates.TryGetValue(objectName, out ObjectRelatedGuidsPairsDelegate guidAgreementDelegate);
 
@@ -421,7 +421,7 @@ public static class FCriteria {
 
     try
     {
-      using(FApplication.AcquireStateLockIf(ApplicationState.RegisterClassesStarted)) {
+      using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
         if((SessionData.GuidAgreementTables != null) && SessionData.GuidAgreementTables.ContainsKey(objectName)) {
           dataTableType = SessionData.GuidAgreementTables[objectName];
         }
@@ -528,7 +528,7 @@ public static class FCriteria {
 
 		try
 		{
-      using(FApplication.AcquireStateLockIf(ApplicationState.RegisterClassesStarted)) {
+      using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
         objects = new List<BusinessObject>();
         foreach(BusinessObject obj in SessionData.RegisteredObjects.Values)
           objects.Add(new BusinessObject(obj));
@@ -554,7 +554,7 @@ public static class FCriteria {
 
 		try
 		{
-      using(FApplication.AcquireStateLockIf(ApplicationState.RegisterClassesStarted)) {
+      using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
         SessionData.RegisteredObjects.TryGetValue(objectName, out BusinessObject obj);
         if(obj != null)
           objectType = obj.Type;
@@ -608,7 +608,7 @@ public static class FCriteria {
 
     try
     {
-      using(FApplication.AcquireStateLockIf(ApplicationState.RegisterClassesStarted)) {
+      using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
         result.Append(_GetRegisteredObjectName(objectType, out objectName));
       }
     }
@@ -632,7 +632,7 @@ public static class FCriteria {
 
 		try
 		{
-      using(FApplication.AcquireStateLockIf(ApplicationState.RegisterClassesStarted)) {
+      using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
         SessionData.RegisteredObjectsFields.TryGetValue(objectName, out CriterionConditionFieldsDelegate fields);
         if(fields != null) {
           result.Check(fields(out objectFields));
@@ -657,7 +657,7 @@ public static class FCriteria {
 
     try
     {
-      using(FApplication.AcquireStateLockIf(ApplicationState.RegisterClassesStarted)) {
+      using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
         if(!result.Check(GetRegisteredObjectName(objectType, out string objectName))) {
           return result;
         }
@@ -690,7 +690,7 @@ public static class FCriteria {
 
 		try
 		{
-      using(FApplication.AcquireStateLockIf(ApplicationState.RegisterClassesStarted)) {
+      using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
         if(!result.Check(LoadCriteriaFromDB(out CriteriaStoredData storedCriteria))) {
           return result;
         }
@@ -744,7 +744,7 @@ public static class FCriteria {
 
 		try
 		{
-      using(FApplication.AcquireStateLockIf(ApplicationState.RegisterClassesStarted)) {
+      using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
         result.Append(_GetAllCriteria(objectName, sortMode, out criteria));
       }
     }
@@ -790,7 +790,7 @@ public static class FCriteria {
 
 		try
 		{
-      using(FApplication.AcquireStateLockIf(ApplicationState.RegisterClassesStarted)) {
+      using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
         if(!result.Check(LoadCriteriaFromDB(out CriteriaStoredData storedCriteria))) {
           return result;
         }
@@ -828,7 +828,7 @@ public static class FCriteria {
 
 		try
 		{
-      using(FApplication.AcquireStateLockIf(ApplicationState.RegisterClassesStarted)) {
+      using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
         if(!result.Check(LoadCriteriaFromDB(out CriteriaStoredData storedCriteria))) {
           return result;
         }
@@ -865,7 +865,7 @@ public static class FCriteria {
     if(cc.FieldName != null) {
       if(cc.Value == null || cc.NewObject) {
         object returnValue;
-        Exception[] error = EVRIVIKPropertyBinder.TryGetValue(fillObject, cc.FieldName, out returnValue).GetErrors();
+        Exception[] error = EVRIVIKPropertyBinder.TryGetValue(fillObject, cc.FieldName, out returnValue).GetErrors<Exception>(true);
         // The loop throws on its first pass, so only the first binder error comes out.
         for(int i = 0; i < error.Length; i++) {
           throw error[i];
@@ -1068,7 +1068,7 @@ public static class FCriteria {
           continue;
         }
         else {
-					IList<CriterionCondition> compliedConditions = new List<CriterionCondition>();
+					List<CriterionCondition> compliedConditions = new List<CriterionCondition>();
 					
 					bool anyExisting = false;
 					
@@ -1160,7 +1160,7 @@ public static class FCriteria {
 
 			// The same flag picks the scope here and in SaveCriteriaInDB; if the two disagree,
 			// saved criteria are read back from a different place.
-			ConfigEntryScope scope = FApplication.CriteriainDB ? ConfigEntryScope.User : ConfigEntryScope.File;
+			ConfigEntryScope scope = FApplication.CriteriainDB ? ConfigEntryScope.User : ConfigEntryScope.WorkstationClientDependent;
 
       // A missing config entity is not an error: callers get an empty store, so counts are zero
       // and lookups find nothing.
@@ -1186,7 +1186,7 @@ public static class FCriteria {
     try {
       bool entity;
 
-			ConfigEntryScope scope = FApplication.CriteriainDB ? ConfigEntryScope.User : ConfigEntryScope.File;
+			ConfigEntryScope scope = FApplication.CriteriainDB ? ConfigEntryScope.User : ConfigEntryScope.WorkstationClientDependent;
 			
 			if (!result.Check(FConfig.EntityExists(_CriteriaData_FConfig_Entity, scope, out entity))) {
         return result;
@@ -1222,7 +1222,7 @@ public static class FCriteria {
 
 		try
 		{			
-      using(FApplication.AcquireStateLockIf(ApplicationState.RegisterClassesStarted)) {
+      using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 
         if(!result.Check(GetRegisteredObjectName(criterion.ObjectType, out string objectName))) {
           return result;
@@ -1239,7 +1239,7 @@ public static class FCriteria {
 
         // The New flag is read before DataState is reset below, because it picks both the fresh
         // GUID and add versus replace.
-        bool add = (criterion.DataState & DataState.New) != 0;
+        bool add = (criterion.DataState & DataState.Added) != 0;
 
         if(add)
           criterion.Id = new CIdentifier(Guid.NewGuid());
@@ -1261,7 +1261,7 @@ public static class FCriteria {
           return result;
         }
 
-        criterion.DataState = DataState.Normal;
+        criterion.DataState = DataState.Unchanged;
 
         // The copy is stored so the caller's instance is not kept in the stored list.
         criterion = new CCriterion(criterion);
@@ -1291,7 +1291,7 @@ public static class FCriteria {
           return result;
         }		
 
-        result.Check(InvokeCriterionChanged(criterion.Id, add ? DataChangeType.Add : DataChangeType.Update));
+        result.Check(InvokeCriterionChanged(criterion.Id, add ? DataChangeType.Add : DataChangeType.Modify));
       }
     }
 		catch(Exception ex) {
@@ -1316,7 +1316,7 @@ public static class FCriteria {
 		}
 		try
 		{
-      using(FApplication.AcquireStateLockIf(ApplicationState.RegisterClassesStarted)) {
+      using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
         if(!result.Check(LoadCriteriaFromDB(out CriteriaStoredData storedCriteria))) {
           return result;
         }
@@ -1406,13 +1406,13 @@ public static class FCriteria {
     try {
       CriteriaStoredData storedCriteria;
       EVRIVIKUtility.Verify(LoadCriteriaFromDB(out storedCriteria));
-      // An empty object name exports the whole store; WriteAction.NotDefined exports every action
+      // An empty object name exports the whole store; WriteAction.None exports every action
       // of the named object.
       if(objectName != String.Empty) {
         List<CCriterion> criteria;
         List<CCriterion> criteriaToAdd = new List<CCriterion>();
         if(storedCriteria.TryGetValue(objectName, out criteria)) {
-          if(action != WriteAction.NotDefined) {
+          if(action != WriteAction.None) {
             foreach(CCriterion criterion in criteria) {
               if(criterion.Action == action)
                 criteriaToAdd.Add(new CCriterion(criterion));
@@ -1444,7 +1444,7 @@ public static class FCriteria {
 
     try
     {
-      using(FApplication.AcquireStateLockIf(ApplicationState.RegisterClassesStarted)) {
+      using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
         result.Add(_GetCriteriaToExport(objectName, action, out toExportCriteria));
       }
     }
@@ -1488,7 +1488,7 @@ public static class FCriteria {
                 found = true;
                 changeList.Remove(newCriterion.Id);
                 newCriterion.Id = crit.Id;
-                changeList.Add(newCriterion.Id, DataChangeType.Update);
+                changeList.Add(newCriterion.Id, DataChangeType.Modify);
                 break;
               }
             }
@@ -1540,7 +1540,7 @@ public static class FCriteria {
 
     try
     {
-      using(FApplication.AcquireStateLockIf(ApplicationState.RegisterClassesStarted)) {
+      using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
         result.Add(_MergeCriteriaStoredData(deleteBO, deleteAction, criteria));
       }
     }

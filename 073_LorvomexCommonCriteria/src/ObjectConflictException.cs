@@ -73,8 +73,8 @@ namespace Lorvomex.Common.Criteria
 				throw new ConflictsException ("Aktualny ObjectWriteScope niezgodny z typem obiektu kryterium");
 			m_CriterionId = criterion.Id;
             // Overrides the Any status set by the chained constructor: only an ApprovedDuplicate
-            // action yields Warned, every other action yields Conflicted.
-            m_ConflictStatus = criterion.Action == WriteAction.ApprovedDuplicate ? ConflictStatus.Warned : ConflictStatus.Conflicted;
+            // action yields Decided, every other action yields UnDecided.
+            m_ConflictStatus = criterion.Action == WriteAction.ApprovedDuplicate ? ConflictStatus.Decided : ConflictStatus.UnDecided;
 		}
         
         /// <summary>
@@ -244,12 +244,12 @@ namespace Lorvomex.Common.Criteria
                 if (m_ConflictedFields == null)
                     return null;
 				StringBuilder builder = new StringBuilder ();
-				foreach (string field in m_ConflictedFields)
+				foreach (string @field in m_ConflictedFields)
 				{
 					// Comma goes between names only, e.g. fields A and B give "A,B" with no
 					// trailing separator.
 					if (builder.Length > 0) builder.Append (",");
-					builder.Append (field);
+					builder.Append (@field);
 				}
 				return builder.ToString ();
 			}
