@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 
-using Lorvomex.Common.Strings;
 using Lorvomex.Common.Defs;
 
 namespace Lorvomex.Common.Users

@@ -18,7 +18,7 @@ namespace Lorvomex.Common.Users
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.AutoDual)]
     [ProgId("LorvomexCOM.CUser.20.0")]
-    public class CUser : CDataTargetFasade, IUser
+    public class CUser : CDataTargetFasade, IUser, IDRInterpreter
     {
         #region Nested types
 

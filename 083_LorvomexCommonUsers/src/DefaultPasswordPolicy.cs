@@ -1,5 +1,4 @@
 using System;
-using Lorvomex.Common.Strings;
 
 namespace Lorvomex.Common.Users
 {

@@ -6,7 +6,6 @@ namespace Lorvomex.Common.Users
     using Lorvomex.Common.Defs;
     using Lorvomex.Common.Essets;
     using Lorvomex.Common.StructTree.Struct;
-    using Lorvomex.Common.Users.Resources;
 
     /// <summary>
     /// Registers, installs and checks the administrative permissions (conversion, backup, restore,

@@ -8,8 +8,6 @@ using Lorvomex.Common.Defs;
 using Lorvomex.Common.StructTree.Struct;
 using Lorvomex.Common.Application;
 using System.DirectoryServices;
-using Lorvomex.Common.DAL.Cache;
-using Lorvomex.Common.DAL.Preferences;
 using System.Security;
 using Lorvomex.Common.Essets;
 using System.Collections;

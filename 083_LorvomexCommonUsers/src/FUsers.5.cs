@@ -9,10 +9,7 @@ using Lorvomex.Common.Defs;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.StructTree;
 using Lorvomex.Common.Application;
-using PrilaDex.Licensing.Configuration;
 using PrilaDex.Tools;
-using PrilaDex.Tools.Diagnostics;
-using PrilaDex.Tools.Application;
 
 namespace Lorvomex.Common.Users
 {

@@ -4,11 +4,9 @@ using System.Linq;
 using System.Data;
 
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Users.Data;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Application;
 using PrilaDex.Tools;
-using Lorvomex.Common.Users.Permissions;
 
 namespace Lorvomex.Common.Users
 {

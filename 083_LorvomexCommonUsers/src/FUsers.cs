@@ -6,7 +6,6 @@ using System.Security.Cryptography;
 
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Users.MsAdAdapter;
 using Lorvomex.Common.Application;
 
 namespace Lorvomex.Common.Users
