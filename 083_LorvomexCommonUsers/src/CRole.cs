@@ -271,7 +271,7 @@ namespace Lorvomex.Common.Users
         {
             bool result = false;
             CIdentifier ci = new CIdentifier(usId);
-            if (!CIdentifier.IsNullOrEmpty(ci) && ((ci.Kind & KindOfId.KindOfGUIDId) == KindOfId.KindOfGUIDId))
+            if (!CIdentifier.IsNullOrEmpty(ci) && ((ci.Kind & IdentifierKind.Global) == IdentifierKind.Global))
             {
                 if (this.UsersIds != null &&
                     !this.usersids.Contains(ci))
@@ -299,7 +299,7 @@ namespace Lorvomex.Common.Users
         {
             bool result = false;
             IIdentifier ci = new CIdentifier(opId);
-            if (!CIdentifier.IsNullOrEmpty(ci) && ((ci.Kind & KindOfId.KindOfGUIDId) == KindOfId.KindOfGUIDId))
+            if (!CIdentifier.IsNullOrEmpty(ci) && ((ci.Kind & IdentifierKind.Global) == IdentifierKind.Global))
             {
                 if (this.OperationsIds != null &&
                     !this.operationsids.Contains(ci))

@@ -89,7 +89,7 @@ namespace Lorvomex.Common.Users
                 if (user == null)
                 {
                     if (!CIdentifier.IsNullOrEmpty(userId) &&
-                        ChangeType != DataChangeType.Deleted)
+                        ChangeType != DataChangeType.Delete)
                         EVRIVIKUtility.Verify(FUsers.GetUser(userId, out user));
                     else if (originalUser != null)//i.e. creation & deletion
                         return originalUser;

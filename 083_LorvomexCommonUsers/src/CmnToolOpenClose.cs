@@ -105,14 +105,14 @@ namespace Lorvomex.Common.Users
                     EVRIVIKUtility.Verify(FLoginService.ResetAuthenticatedUser());
                 }
 
-                if (FApplication.State == ApplicationState.FirmLogged)
+                if (FApplication.State == ApplicationState.FirmLoggedOn)
                 {
                     EVRIVIKUtility.Verify(FApplication.FirmLogOff());
                 }
 
                 // The state is read again after FirmLogOff, so ExitInstance runs whenever the
                 // state is Initialized at this point.
-                if (FApplication.State == ApplicationState.Initialized)
+                if (FApplication.State == ApplicationState.Loaded)
                 {
                     EVRIVIKUtility.Verify(FApplication.ExitInstance());
                 }

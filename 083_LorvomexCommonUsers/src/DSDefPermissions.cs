@@ -1639,7 +1639,6 @@ namespace Lorvomex.Common.Users
                 this.columnId.AutoIncrementStep = -1;
                 this.columnId.AllowDBNull = false;
                 this.columnGuid.AllowDBNull = false;
-                this.columnOperId.AllowDBNull = false;
                 this.Constraints.Add(new UniqueConstraint("PK_EffPerm", new DataColumn[] { this.columnId }, true));
             }
 

@@ -119,7 +119,7 @@ namespace Lorvomex.Common.Users
             this.tableSets = (SetsDataTable)this.Tables["Sets"];
         }
 
-        [DALExtendedProp(DalManaged = true, Persistent = true, Owner = true, ProvideHistory = HistoryType.None, Synchronizable = false, Version = 2, AllowDBNullColumns = new string[] { "UserId", "GroupId", "RoleId", "AUId", "SetId", "ElementId", "ActiveFrom", "ActiveTo" })]
+        [DALExtendedProp(DalManaged = true, Persistent = true, Owner = true, ProvideHistory = HistoryType.None, Synchronizable = false, Version = 2, AllowDBNullColumns = new string[] { "UserId", "GroupId", "RoleId", "AUId", "SetId", "ElementId", "OperId", "ActiveFrom", "ActiveTo" })]
         [Serializable]
         public partial class EffPermDataTable : DataTable, IEnumerable<EffPermRow>
         {
@@ -286,7 +286,6 @@ namespace Lorvomex.Common.Users
                 this.columnId.AutoIncrementStep = -1;
                 this.columnId.AllowDBNull = false;
                 this.columnGuid.AllowDBNull = false;
-                this.columnOperId.AllowDBNull = false;
                 this.Constraints.Add(new UniqueConstraint("PK_EffPerm", new DataColumn[] { this.columnId }, true));
             }
 

@@ -6,6 +6,7 @@ namespace Lorvomex.Common.Users
     using Lorvomex.Common.Defs;
     using Lorvomex.Common.Essets;
     using Lorvomex.Common.StructTree.Struct;
+    using Resources = Lorvomex.Common.Users;
 
     /// <summary>
     /// Registers, installs and checks the administrative permissions (conversion, backup, restore,
@@ -262,7 +263,7 @@ namespace Lorvomex.Common.Users
 
             // CDW and CD sessions are always treated as holding the permission, without looking up
             // any user.
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CDW || FCommonServer.CurrentSession.CD)
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData || FCommonServer.CurrentSession.CD)
             {
                 has = true;
                 return result;
@@ -385,7 +386,7 @@ namespace Lorvomex.Common.Users
                 // install.
                 if (installParams.TargetVersion.Version >= FDALUpgrader.FirstCommonDatabaseVersion)
                 {
-                    if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CDW || FCommonServer.CurrentSession.CD)
+                    if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData || FCommonServer.CurrentSession.CD)
                         return result;
 
                     // The order matters. _InstallConversionPermission creates the ADM element
@@ -450,7 +451,7 @@ namespace Lorvomex.Common.Users
         {
             CResult result = new CResult(Resources.Resource._InstallConversionPermission);
 
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CDW || FCommonServer.CurrentSession.CD)
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData || FCommonServer.CurrentSession.CD)
                 return result;
 
             try
@@ -590,7 +591,7 @@ namespace Lorvomex.Common.Users
         {
             CResult result = new CResult(Resources.Resource._InstallBackupManagementPermissions);
 
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CDW || FCommonServer.CurrentSession.CD)
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData || FCommonServer.CurrentSession.CD)
                 return result;
 
             try

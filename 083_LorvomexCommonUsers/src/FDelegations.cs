@@ -121,7 +121,7 @@ namespace Lorvomex.Common.Users
                     ds.DelegatedUsers,
                     new DataColumn[]{ds.Users.IdColumn},
                     new DataColumn[]{ds.DelegatedUsers.UserIdColumn},
-                    SSJoinType.Inner)
+                    SSJoinType.LeftInner)
           };
         }
         
@@ -242,7 +242,7 @@ namespace Lorvomex.Common.Users
                   ds.DelegatedUsers,
                   new DataColumn[]{ds.Users.IdColumn},
                   new DataColumn[]{ds.DelegatedUsers.UserIdColumn},
-                  SSJoinType.Inner)
+                  SSJoinType.LeftInner)
           };
         }
         
@@ -914,7 +914,7 @@ namespace Lorvomex.Common.Users
               dep.DelegatedPerms,
               new DataColumn[]{ddp.EffPerm.IdColumn},
               new DataColumn[]{dep.DelegatedPerms.EffPermDestIdColumn},
-              SSJoinType.Inner, 
+              SSJoinType.LeftInner, 
               new CCondition(dep.DelegatedPerms.DelegatedUserIdColumn, delegatedUsersId))
           };
         }
@@ -932,7 +932,7 @@ namespace Lorvomex.Common.Users
             lca.Add(new CCondition(
               SSLogic.And,
               ddp.EffPerm.AUIdColumn, 
-              SSOperationType.IS, 
+              SSOperationType.IsNull, 
               DBNull.Value));
                 
         }

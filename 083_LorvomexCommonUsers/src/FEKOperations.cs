@@ -378,7 +378,7 @@ namespace Lorvomex.Common.Users
         try
         {
           using (FLoginService.AcquireLogonLockIf(true))
-          using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+          using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
           {
             // Only builds an unsaved operation with an empty shortcut. Nothing is written until
             // SaveOperation or AddOperation.
@@ -436,7 +436,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           // In hide mode the lookup sees only operations available under the current licence. An
           // operation that exists in the database but is unavailable comes back as null, with a
@@ -470,7 +470,7 @@ namespace Lorvomex.Common.Users
                         resTable.OperationIdColumn,
                         resTable.GuidColumn)}),
                     null,
-                    ResultSetModifiers.Default,
+                    ResultSetModifiers.None,
                     out request
                   )).Error)
               return Result;
@@ -510,7 +510,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           // In hide mode the shortcut must match exactly, with case-sensitive string equality.
           if (HideUnavailableOperations)
@@ -536,7 +536,7 @@ namespace Lorvomex.Common.Users
                     new List<ICondition>(new ICondition[] {
                       new CCondition(dsDefPerm.EKOperations.ShortcutColumn, shortcut)}),
                     null,
-                    ResultSetModifiers.Default,
+                    ResultSetModifiers.None,
                     out request
                   )).Error)
               return Result;
@@ -572,7 +572,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           // Join pairs each available operation with every equal input shortcut, so a shortcut
           // listed twice yields its id twice. The output follows the order of the cached list,
@@ -619,7 +619,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           // The same Join rules apply here: a repeated shortcut yields the operation repeatedly,
           // in cached-list order.
@@ -672,10 +672,10 @@ namespace Lorvomex.Common.Users
                 new List<ICondition>(new ICondition[]{
                     new CCondition(
                         dsDefPerm.EKOperations.ShortcutColumn,
-                        SSOperationType.InList,
+                        SSOperationType.In,
                         shortcuts )}),
                 null,
-                ResultSetModifiers.Default,
+                ResultSetModifiers.None,
                 out request
               )).Error)
           return Result;
@@ -716,7 +716,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           // Hide mode returns only the requested operations that are currently available, matched
           // in ExtractOnlineAvailables. The database path below is skipped.
@@ -754,9 +754,9 @@ namespace Lorvomex.Common.Users
           CCondition cdID = null;
           CCondition cdGuid = null;
           if (guids.Count > 0)
-            cdGuid = new CCondition(eKOperations.GuidColumn, SSOperationType.InList, guids.ToArray());
+            cdGuid = new CCondition(eKOperations.GuidColumn, SSOperationType.In, guids.ToArray());
           if (intIds.Count > 0)
-            cdID = new CCondition(SSLogic.Or, eKOperations.OperationIdColumn, SSOperationType.InList, intIds.ToArray());
+            cdID = new CCondition(SSLogic.Or, eKOperations.OperationIdColumn, SSOperationType.In, intIds.ToArray());
 
           List<ICondition> conds = new List<ICondition>();
           if (cdGuid != null)
@@ -779,7 +779,7 @@ namespace Lorvomex.Common.Users
                   null,
                   conds,
                   null,
-                  ResultSetModifiers.Default,
+                  ResultSetModifiers.None,
                   out request
                 )).Error)
             return Result;
@@ -821,7 +821,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           if (HideUnavailableOperations)
           {
@@ -852,9 +852,9 @@ namespace Lorvomex.Common.Users
             CCondition cdID = null;
             CCondition cdGuid = null;
             if (guids.Count > 0)
-              cdGuid = new CCondition(dsDefPerm.EKOperations.GuidColumn, SSOperationType.InList, guids.ToArray());
+              cdGuid = new CCondition(dsDefPerm.EKOperations.GuidColumn, SSOperationType.In, guids.ToArray());
             if (intIds.Count > 0)
-              cdID = new CCondition(SSLogic.Or, dsDefPerm.EKOperations.OperationIdColumn, SSOperationType.InList, intIds.ToArray());
+              cdID = new CCondition(SSLogic.Or, dsDefPerm.EKOperations.OperationIdColumn, SSOperationType.In, intIds.ToArray());
 
             List<ICondition> conds = new List<ICondition>();
             if (cdGuid != null)
@@ -876,7 +876,7 @@ namespace Lorvomex.Common.Users
                     null,
                     conds,
                     null,
-                    ResultSetModifiers.NoLocking,
+                    ResultSetModifiers.None,
                     out request
                   )).Error)
               return Result;
@@ -919,7 +919,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           // An IntId match is tried before a GuidId match.
           if (HideUnavailableOperations)
@@ -949,7 +949,7 @@ namespace Lorvomex.Common.Users
                         dsDefPerm.EKOperations.OperationIdColumn,
                         dsDefPerm.EKOperations.GuidColumn)},
                     null,
-                    ResultSetModifiers.NoLocking,
+                    ResultSetModifiers.None,
                     out request
                   )).Error)
               return Result;
@@ -1003,7 +1003,7 @@ namespace Lorvomex.Common.Users
         return Result;
 
       // Dla identyfikatora z kompletną informacją (liczbową i Guid) NIE trzeba przeprowadzać procesu uzupełniania
-      if (operationId.Kind == (IdentifierKind.IntIdentifier | IdentifierKind.GuidIdentifier))
+      if (operationId.Kind == (IdentifierKind.Local | IdentifierKind.Global))
         return Result;
 
       try
@@ -1014,13 +1014,13 @@ namespace Lorvomex.Common.Users
 
         // This reads the table directly, not through _GetOperationsDALRequest. Identifiers are
         // therefore completed even for operations hidden as unavailable.
-        IDALResult ActualResult = DALFExec.ExecuteCmd((new CDALRequest(EKOperations, CDALRequest.GetResCols(EKOperations.OperationIdColumn, EKOperations.GuidColumn), new ICondition[] { DALMaker.MakeIdentifierCondition(operationId, EKOperations.OperationIdColumn, EKOperations.GuidColumn) }, null, null, null, ResultSetModifiers.NoLocking)));
+        IDALResult ActualResult = DALFExec.ExecuteCmd((new CDALRequest(EKOperations, CDALRequest.GetResCols(EKOperations.OperationIdColumn, EKOperations.GuidColumn), new ICondition[] { DALMaker.MakeIdentifierCondition(operationId, EKOperations.OperationIdColumn, EKOperations.GuidColumn) }, null, null, null, ResultSetModifiers.None)));
 
         Result.CheckAndVerify(ActualResult);
 
         using (DALDataReader dataReader = ActualResult.DataReader)
           if (dataReader.Read())
-            if (operationId.Kind == IdentifierKind.GuidIdentifier)
+            if (operationId.Kind == IdentifierKind.Global)
               operationId.IntId = dataReader.GetInt32(EKOperations.OperationIdColumn.ColumnName);
             else
               operationId.GuidId = dataReader.GetGuid(EKOperations.GuidColumn.ColumnName);
@@ -1093,11 +1093,11 @@ namespace Lorvomex.Common.Users
         List<ICondition> conditions = new List<ICondition>();
 
         if (opersByGuid.Count > 0)
-          conditions.Add(DALMaker.MakeIdentifiersCondition(opersByGuid.Values, tableEKOperation.OperationIdColumn, tableEKOperation.GuidColumn, SSOperationType.InList));
+          conditions.Add(DALMaker.MakeIdentifiersCondition(opersByGuid.Values, tableEKOperation.OperationIdColumn, tableEKOperation.GuidColumn, SSOperationType.In));
         if (opersByName.Count > 0)
-          conditions.Add(new CCondition(conditions.Count > 0 ? SSLogic.Or : SSLogic.None, tableEKOperation.ShortcutColumn, SSOperationType.InList, opersByName.Keys));
+          conditions.Add(new CCondition(conditions.Count > 0 ? SSLogic.Or : SSLogic.None, tableEKOperation.ShortcutColumn, SSOperationType.In, opersByName.Keys));
 
-        IDALResult actualResult = DALFExec.ExecuteCmd((new CDALRequest(tableEKOperation, CDALRequest.GetResCols(tableEKOperation.OperationIdColumn, tableEKOperation.GuidColumn, tableEKOperation.ShortcutColumn), conditions.ToArray(), null, null, null, ResultSetModifiers.NoLocking)));
+        IDALResult actualResult = DALFExec.ExecuteCmd((new CDALRequest(tableEKOperation, CDALRequest.GetResCols(tableEKOperation.OperationIdColumn, tableEKOperation.GuidColumn, tableEKOperation.ShortcutColumn), conditions.ToArray(), null, null, null, ResultSetModifiers.None)));
 
         res.CheckAndVerify(actualResult);
 
@@ -1148,7 +1148,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           if (HideUnavailableOperations)
           {
@@ -1182,7 +1182,7 @@ namespace Lorvomex.Common.Users
                         dsDefPerm.EKOperations,
                         new DataColumn[] { dsDefPerm.ElementKinds.ElementKindIdColumn },
                         new DataColumn[] { dsDefPerm.EKOperations.ElementKindIdColumn },
-                        SSJoinType.Inner)
+                        SSJoinType.LeftInner)
                     }),
                     new List<ICondition>(new ICondition[] {
                       new CCondition(
@@ -1193,7 +1193,7 @@ namespace Lorvomex.Common.Users
                         entityName)
                     }),
                     null,
-                    ResultSetModifiers.Default,
+                    ResultSetModifiers.None,
                     out request
                   )).Error)
               return Result;
@@ -1230,7 +1230,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           if (HideUnavailableOperations)
           {
@@ -1262,7 +1262,7 @@ namespace Lorvomex.Common.Users
                         dsDefPerm.EKOperations,
                         new DataColumn[] { dsDefPerm.ElementKinds.ElementKindIdColumn },
                         new DataColumn[] { dsDefPerm.EKOperations.ElementKindIdColumn },
-                        SSJoinType.Inner)
+                        SSJoinType.LeftInner)
                     }),
                     new List<ICondition>(new ICondition[] {
                       DALMaker.MakeIdentifierCondition(
@@ -1275,7 +1275,7 @@ namespace Lorvomex.Common.Users
                         dsDefPerm.ElementKinds.GuidColumn)
                     }),
                     null,
-                    ResultSetModifiers.Default,
+                    ResultSetModifiers.None,
                     out request
                   )).Error)
               return Result;
@@ -1311,7 +1311,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           if (HideUnavailableOperations)
           {
@@ -1343,7 +1343,7 @@ namespace Lorvomex.Common.Users
                         dsDefPerm.EKOperations,
                         new DataColumn[] { dsDefPerm.ElementKinds.ElementKindIdColumn },
                         new DataColumn[] { dsDefPerm.EKOperations.ElementKindIdColumn },
-                        SSJoinType.Inner)
+                        SSJoinType.LeftInner)
                     }),
                     new List<ICondition>(new ICondition[] {
                       new CCondition(
@@ -1355,7 +1355,7 @@ namespace Lorvomex.Common.Users
                         dsDefPerm.ElementKinds.GuidColumn)
                     }),
                     null,
-                    ResultSetModifiers.Default,
+                    ResultSetModifiers.None,
                     out request
                   )).Error)
               return Result;
@@ -1387,7 +1387,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
         }
       }
@@ -1418,8 +1418,8 @@ namespace Lorvomex.Common.Users
             "oper.ElementKindId",
             operation.ElementKindId,
             (!CIdentifier.IsNullOrEmpty(operation.ElementKindId) &&
-            ((operation.ElementKindId.Kind & IdentifierKind.IntIdentifier)
-              == IdentifierKind.IntIdentifier)))
+            ((operation.ElementKindId.Kind & IdentifierKind.Local)
+              == IdentifierKind.Local)))
         ));
       if (Result.Error)
         return Result;
@@ -1427,7 +1427,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         using (TransScope TransScope = new TransScope())
         {
           bool oper2Add = true;
@@ -1506,7 +1506,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           // Odczytaj informacje o rejestracji struktury
           IIdentifier IdSeRegData;
@@ -1540,8 +1540,8 @@ namespace Lorvomex.Common.Users
             operations != null, null, CIdentifier.Empty)),
         new CParamValidator("elemKindId", elemKindId,
           ((!CIdentifier.IsNullOrEmpty(elemKindId) &&
-            (elemKindId.Kind & IdentifierKind.IntIdentifier)
-              == IdentifierKind.IntIdentifier))));
+            (elemKindId.Kind & IdentifierKind.Local)
+              == IdentifierKind.Local))));
       if (!Result.Success)
         return Result;
       // An empty sequence is a successful no-op.
@@ -1551,7 +1551,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           bool isSecured = false;
           // A failed check leaves isSecured false. The result then also gets an
@@ -1653,7 +1653,7 @@ namespace Lorvomex.Common.Users
                 Result.Check(
                   InvokeOperationChanged(
                     new List<IOperation>(operations),
-                    DataChangeType.Post
+                    DataChangeType.Add
                   )
                 );
             }
@@ -1773,7 +1773,7 @@ namespace Lorvomex.Common.Users
         Result.Check(PrepareOperationsList(out SessionData.AllOperations));
       }
       if (invokeRequired)
-        InvokeOperationChanged(new List<IOperation>(SessionData.AllOperations), DataChangeType.Invalidate);
+        InvokeOperationChanged(new List<IOperation>(SessionData.AllOperations), DataChangeType.Modify);
       return Result;
     }
 
@@ -1928,7 +1928,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           // operation is set before the save. A non-null operation does not mean it was stored;
           // only the result tells that. It is reset to null only when an exception is thrown.
@@ -1976,7 +1976,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           IIdentifier IdSeRegData;
           Result.Add(GetIdSeRegDataFromEntityName(entityName, out IdSeRegData));
@@ -2020,7 +2020,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           DataTable temp = new DataTable();
           DSDefPermissions dsDefPerm = new DSDefPermissions();
@@ -2045,7 +2045,7 @@ namespace Lorvomex.Common.Users
                     new CCondition(dsDefPerm.EKOperations.NameColumn, operationName)
                   }),
                   null,
-                  ResultSetModifiers.Default,
+                  ResultSetModifiers.None,
                   out request
                 )).Error)
             return Result;
@@ -2084,7 +2084,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
 
           DSDefPermissions dsDefPerm = new DSDefPermissions();
@@ -2103,13 +2103,13 @@ namespace Lorvomex.Common.Users
                       new CJoinCriteria(
                           new DataColumn[] { dsDefPerm.ElementKinds.ElementKindIdColumn },
                           new DataColumn[] { dsDefPerm.EKOperations.ElementKindIdColumn },
-                          SSJoinType.Inner)
+                          SSJoinType.LeftInner)
                   }),
                   new List<ICondition>(new ICondition[]{
                     new CCondition(dsDefPerm.ElementKinds.NameColumn, entityName)
                   }),
                   null,
-                  ResultSetModifiers.NoLocking,
+                  ResultSetModifiers.None,
                   out request
                 )).Error)
             return Result;
@@ -2147,7 +2147,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           if (Result.Success)
           {
@@ -2176,7 +2176,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
           return _GetAllOperationsForSet(setId, out opers, TransformOperDRToIIdentifier);
       }
       catch (Exception ex)
@@ -2198,7 +2198,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
           return _GetAllOperationsForSet(setId, out opers, TransformOperDRToIOperation);
       }
       catch (Exception ex)
@@ -2256,7 +2256,7 @@ namespace Lorvomex.Common.Users
                   new CCondition(dsDefPerm.Sets.IdColumn, setId.IntId)
                 }),
                 null,
-                ResultSetModifiers.Default,
+                ResultSetModifiers.None,
                 out request
               )).Error)
           return Result;
@@ -2307,7 +2307,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
           Result.Check(_GetAllOperationsForElement(elemId, out opers, TransformOperDRToIIdentifier));
       }
       catch (Exception ex)
@@ -2329,7 +2329,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
           return _GetAllOperationsForElement(elemId, out opers, TransformOperDRToIOperation);
       }
       catch (Exception ex)
@@ -2374,7 +2374,7 @@ namespace Lorvomex.Common.Users
                   new CCondition(dsDefPerm.Elements.ElementIdColumn, elemId.IntId)
                 }),
                 null,
-                ResultSetModifiers.Default,
+                ResultSetModifiers.None,
                 out request
               )).Error)
           return Result;
@@ -2412,13 +2412,13 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           List<int> operIds = new List<int>();
           // Identifiers without an IntId are completed in place through SupplyOperationId, so the
           // caller's objects gain their IntId.
           foreach (IIdentifier oper in operations)
-            if ((oper.Kind & IdentifierKind.IntIdentifier) == 0)
+            if ((oper.Kind & IdentifierKind.Local) == 0)
             {
               Result.CheckAndVerify(SupplyOperationId(oper));
               operIds.Add(oper.IntId);
@@ -2435,9 +2435,9 @@ namespace Lorvomex.Common.Users
                 new CResultColumn(dataSet.ElementKinds.GuidColumn, "EKGuid") },
             new IJoinCriteria[]{
                 new CJoinCriteria(new DataColumn[] { dataSet.ElementKinds.ElementKindIdColumn },
-                                new DataColumn[] { dataSet.EKOperations.ElementKindIdColumn }, SSJoinType.Inner) },
+                                new DataColumn[] { dataSet.EKOperations.ElementKindIdColumn }, SSJoinType.LeftInner) },
             new CCondition[]{
-                new CCondition(dataSet.EKOperations.OperationIdColumn, SSOperationType.InList, operIds) }
+                new CCondition(dataSet.EKOperations.OperationIdColumn, SSOperationType.In, operIds) }
           );
           IDALResult dalResult = DALFExec.ExecuteCmd(request);
           Result.Add(dalResult);
@@ -2471,7 +2471,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
           return _GetAllOperationsForElementKind(ekId, out opers, TransformOperDRToIIdentifier);
       }
       catch (Exception ex)
@@ -2493,7 +2493,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
           Result.Check(_GetAllOperationsForElementKind(ekId, out opers, TransformOperDRToIOperation));
       }
       catch (Exception ex)
@@ -2520,7 +2520,7 @@ namespace Lorvomex.Common.Users
         IIdentifier itmp;
         // Anything other than a pure int identifier is resolved to its IntId, which is written
         // back into the caller's ekId.
-        if (ekId.Kind != IdentifierKind.IntIdentifier)
+        if (ekId.Kind != IdentifierKind.Local)
         {
           EVRIVIKUtility.Verify(FElementKind.GetElementKindId(ekId, out itmp));
           ekId.IntId = itmp.IntId;
@@ -2541,7 +2541,7 @@ namespace Lorvomex.Common.Users
                     ekId.IntId)
                 }),
                 null,
-                ResultSetModifiers.Default,
+                ResultSetModifiers.None,
                 out request
               )).Error)
           return Result;
@@ -2580,7 +2580,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           DSEffPermissions.EKOperationsDataTable resTable = new DSEffPermissions.EKOperationsDataTable();
           CDALRequest request = null;
@@ -2591,7 +2591,7 @@ namespace Lorvomex.Common.Users
                   null,
                   null,
                   null,
-                  ResultSetModifiers.NoLocking,
+                  ResultSetModifiers.None,
                   out request
                 )).Error)
             return Result;
@@ -2630,12 +2630,12 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           DSEffPermissions.EKOperationsDataTable res = new DSEffPermissions.EKOperationsDataTable();
           CCondition cond =
             new CCondition(res.ShortcutColumn,
-              SSOperationType.InList,
+              SSOperationType.In,
               shortcuts.Where(s => !String.IsNullOrEmpty(s)).ToArray()
             );
 
@@ -2648,7 +2648,7 @@ namespace Lorvomex.Common.Users
                   null,
                   new List<ICondition>(new ICondition[]{ cond }),
                   null,
-                  ResultSetModifiers.NoLocking,
+                  ResultSetModifiers.None,
                   out request
                 )).Error)
             return Result;
@@ -2688,7 +2688,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           DSEffPermissions.EKOperationsDataTable eKOperations = new DSEffPermissions.EKOperationsDataTable();
 
@@ -2697,7 +2697,7 @@ namespace Lorvomex.Common.Users
               ids.Where(id => !CIdentifier.IsNullOrEmpty(id)).ToArray(),
               eKOperations.OperationIdColumn,
               eKOperations.GuidColumn,
-              SSOperationType.InList
+              SSOperationType.In
             );
 
           // Wykonaj zapytanie do BY
@@ -2709,7 +2709,7 @@ namespace Lorvomex.Common.Users
                   null,
                   new List<ICondition>(new ICondition[]{ cond }),
                   null,
-                  ResultSetModifiers.NoLocking,
+                  ResultSetModifiers.None,
                   out request
                 )).Error)
             return Result;
@@ -2746,7 +2746,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           IIdentifier IdSeRegData;
           Result.Add(
@@ -2784,7 +2784,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           DSDefPermissions.EKOperationsDataTable table = new DSDefPermissions.EKOperationsDataTable();
           // Only IntId is used; a Guid-only identifier contributes its IntId as it stands.
@@ -2805,11 +2805,11 @@ namespace Lorvomex.Common.Users
                       elemKindId.IntId),
                     new CCondition(
                       table.OperationIdColumn,
-                      SSOperationType.InList,
+                      SSOperationType.In,
                       ids)
                   }),
                   null,
-                  ResultSetModifiers.Default,
+                  ResultSetModifiers.None,
                   out request
                 )).Error)
             return Result;
@@ -2864,7 +2864,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           // The same instance is equal without comparing fields. Otherwise description, element
           // kind, id, name and shortcut must all match.
@@ -3020,7 +3020,7 @@ namespace Lorvomex.Common.Users
         // second query over the distinct kind ids, instead of one lookup per operation.
         IDALResult dalRes =
           DALFExec.ExecuteCmd(
-            new CDALRequest(eKOperations, ResultSetModifiers.NoLocking));
+            new CDALRequest(eKOperations, ResultSetModifiers.None));
         Result.Add(dalRes);
 
         if (Result.Success)
@@ -3037,8 +3037,8 @@ namespace Lorvomex.Common.Users
           dalRes =
             DALFExec.ExecuteCmd(
               new CDALRequest(eKElementKinds,
-                ResultSetModifiers.NoLocking,
-                new CCondition(eKElementKinds.ElementKindIdColumn, SSOperationType.InList, idEK.Keys.ToArray())));
+                ResultSetModifiers.None,
+                new CCondition(eKElementKinds.ElementKindIdColumn, SSOperationType.In, idEK.Keys.ToArray())));
           Result.Add(dalRes);
           foreach (StructTree.Struct.CElementKind ek in
                                       new DREnumerable<StructTree.Struct.CElementKind>(dalRes.DataReader))
@@ -3495,7 +3495,7 @@ namespace Lorvomex.Common.Users
       CResult Result = new CResult("_ReadConditions");
       // No conditions are returned during database processing or before the application reaches
       // the Initialized state.
-      if (FDatabase.Processing || FApplication.State != ApplicationState.Initialized)
+      if (FDatabase.Processing || FApplication.State != ApplicationState.FirmLoggedOn)
         return Result;
 
       lock (SessionData)
@@ -3510,7 +3510,7 @@ namespace Lorvomex.Common.Users
 
           // Przefiltruj uprawnienia w/g elementu kontekstu zdarzenia
           DSDefPermissions.EKOperationsDataTable table = new DSDefPermissions.EKOperationsDataTable();
-          readConditions.Add(new CCondition(table.OperationIdColumn, SSOperationType.InList,
+          readConditions.Add(new CCondition(table.OperationIdColumn, SSOperationType.In,
             free.Select(av => av.Id.IntId).ToArray<int>()));
           return Result;
         }
@@ -3586,7 +3586,7 @@ namespace Lorvomex.Common.Users
         if (extConditions == null)
           extConditions = new List<ICondition>();
         // operacje wyświetlane na podstawie aktualnie zdefiniowanej polityki widzialności elementów
-        extConditions.Add(new CCondition(dsDefPerm.EKOperations.OperationIdColumn, SSOperationType.InList,
+        extConditions.Add(new CCondition(dsDefPerm.EKOperations.OperationIdColumn, SSOperationType.In,
           free.Select(av => av.Id.IntId).ToArray<int>()));
       }
       else
@@ -3663,7 +3663,7 @@ namespace Lorvomex.Common.Users
       // Exactly one filter applies. When online permissions are off, or the request is NoLocking,
       // the read conditions go into the query itself. Otherwise the rows are filtered after the
       // query by GetOnlyAvailablePermissionsRows.
-      if (!OnlinePermissions || modifiers == ResultSetModifiers.NoLocking)
+      if (!OnlinePermissions || modifiers == ResultSetModifiers.None)
       {
         IList<ICondition> readConditions = null;
         if (Result.Check(FEKOperations.ReadConditionsForTable(dtOpersForRequest, out readConditions)).Error)
@@ -3694,7 +3694,7 @@ namespace Lorvomex.Common.Users
 
       // requestTableoperIdColName must name an int column of the result.
       // GetOnlyAvailablePermissionsRows rejects any other column.
-      if (OnlinePermissions && modifiers != ResultSetModifiers.NoLocking)
+      if (OnlinePermissions && modifiers != ResultSetModifiers.None)
         if (Result.Check(
             FEKOperations.GetOnlyAvailablePermissionsRows(
               res.ResultDataSet.Tables["LastJoinRead"],

@@ -72,7 +72,7 @@ namespace Lorvomex.Common.Users
                 // Each public method holds the logon lock and the GridsAcceptCommands state lock
                 // for all its database work. The using blocks release them in reverse order.
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.GridsAcceptCommands))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandRead", tblGroup)));
                 }
@@ -97,7 +97,7 @@ namespace Lorvomex.Common.Users
             try
             {
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.GridsAcceptCommands))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     using (TransScope scope = new TransScope(TransactionScopeOption.Required))
                     {
@@ -159,7 +159,7 @@ namespace Lorvomex.Common.Users
             try
             {
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.GridsAcceptCommands))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DSEffPermissions.GroupsDataTable tblGroups = new DSEffPermissions.GroupsDataTable();
                     result.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(tblGroups,
@@ -196,7 +196,7 @@ namespace Lorvomex.Common.Users
             try
             {
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.GridsAcceptCommands))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DSEffPermissions.GroupsDataTable tblGroups = new DSEffPermissions.GroupsDataTable();
                     result.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(tblGroups,
@@ -235,7 +235,7 @@ namespace Lorvomex.Common.Users
             try
             {
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.GridsAcceptCommands))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
 
                     result.Add(DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", dt)));
@@ -261,7 +261,7 @@ namespace Lorvomex.Common.Users
             try
             {
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.GridsAcceptCommands))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // The add and remove calls below run inside this scope and take the logon and
                     // state locks again while these are held.
@@ -307,7 +307,7 @@ namespace Lorvomex.Common.Users
             try
             {
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.GridsAcceptCommands))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DSPermissions.EffPermDataTable tbEffPermissions = new DSPermissions.EffPermDataTable();
                     DSPermissions.EKOperationsDataTable tbEKOperations = new DSPermissions.EKOperationsDataTable();
@@ -343,7 +343,7 @@ namespace Lorvomex.Common.Users
                     // operation and set combination comes back once.
                     CAggregate[] aggregates = new[]
                                                   {
-                                                      new CAggregate(tbEffPermissions.AUIdColumn, AggregateType.Sum)
+                                                      new CAggregate(tbEffPermissions.AUIdColumn, AggregateType.sum)
                                                   };
 
                     // Element kinds link to sets by definition id and to their operations by
@@ -369,7 +369,7 @@ namespace Lorvomex.Common.Users
                                                                               tbEffPermissions.SetIdColumn,
                                                                               tbEffPermissions.OperIdColumn
                                                                           },
-                                                                      SSJoinType.LeftOuterJoin)
+                                                                      SSJoinType.LeftOuter)
                                                 };
                     // Each id list narrows the result only when it is non-null and non-empty. A
                     // null or empty list leaves that dimension unfiltered. Identifiers are reduced
@@ -495,7 +495,7 @@ namespace Lorvomex.Common.Users
             try
             {
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.GridsAcceptCommands))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DSEffPermissions.GroupsDataTable tbGroups = new DSEffPermissions.GroupsDataTable();
                     var requestSelect = DALMaker.MakeReadRequest(tbGroups,
@@ -539,7 +539,7 @@ namespace Lorvomex.Common.Users
             try
             {
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.GridsAcceptCommands))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     var dsEffPerm = new DSEffPermissions();
 
@@ -547,8 +547,8 @@ namespace Lorvomex.Common.Users
                     var criteria = new ICondition[]
                                        {
                                            new CCondition(dsEffPerm.EffPerm.GroupIdColumn, idGroup.IntId),
-                                           new CCondition(dsEffPerm.EffPerm.OperIdColumn, SSOperationType.Is, "NULL"),
-                                           new CCondition(dsEffPerm.EffPerm.UserIdColumn, SSOperationType.IsNot, "NULL")
+                                           new CCondition(dsEffPerm.EffPerm.OperIdColumn, SSOperationType.IsNull, "NULL"),
+                                           new CCondition(dsEffPerm.EffPerm.UserIdColumn, SSOperationType.IsNotNull, "NULL")
                                        };
 
                     // The join is left outer, but the conditions on EffPerm columns keep only
@@ -556,7 +556,7 @@ namespace Lorvomex.Common.Users
                     // group, a user and a null OperId.
                     var selectItems = DALMaker.MakeSelectItems(new[] { dsEffPerm.Users }, new[] { dsEffPerm.EffPerm });
                     var joinCriteria =
-                        new IJoinCriteria[] { new CJoinCriteria(dsEffPerm.Relations["FK_Users_EffPerm"], SSJoinType.LeftOuterJoin) };
+                        new IJoinCriteria[] { new CJoinCriteria(dsEffPerm.Relations["FK_Users_EffPerm"], SSJoinType.LeftOuter) };
                     var res = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(dsEffPerm.Users, selectItems, joinCriteria,
                                                                                criteria, new IOrderedCol[0],
                                                                                new IAggregate[0]));
@@ -582,7 +582,7 @@ namespace Lorvomex.Common.Users
             try
             {
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.GridsAcceptCommands))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     IIdentifier auId;
 
@@ -711,7 +711,7 @@ namespace Lorvomex.Common.Users
             try
             {
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.GridsAcceptCommands))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DSEffPermissions.EffPermDataTable tbContext = new DSEffPermissions.EffPermDataTable();
                     // This matches rows of every member and the group's own row, so the operation
@@ -755,7 +755,7 @@ namespace Lorvomex.Common.Users
             try
             {
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.GridsAcceptCommands))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DSEffPermissions.EffPermDataTable tbContext = new DSEffPermissions.EffPermDataTable();
                     // Any row with this group and user counts as membership here, including
@@ -786,7 +786,7 @@ namespace Lorvomex.Common.Users
             try
             {
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.GridsAcceptCommands))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     IIdentifier auId;
 
@@ -800,7 +800,7 @@ namespace Lorvomex.Common.Users
                         // creates the first of them.
                         result.Add( DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(tbEffPermissions, 
                                                                         new CCondition( tbEffPermissions.GroupIdColumn, idGroup.IntId ),
-                                                                        new CCondition( tbEffPermissions.UserIdColumn, SSOperationType.Is, "NULL"))));
+                                                                        new CCondition( tbEffPermissions.UserIdColumn, SSOperationType.IsNull, "NULL"))));
                         // Nothing here checks for an existing membership. ModifyGroups4User and
                         // ModifyUsers4Group remove the old rows before calling this.
                         if(result.Success)
@@ -841,7 +841,7 @@ namespace Lorvomex.Common.Users
             try
             {
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.GridsAcceptCommands))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DSEffPermissions.EffPermDataTable tbContext = new DSEffPermissions.EffPermDataTable();
                     // Every row of the user in this group is deleted, both the membership row and
@@ -883,7 +883,7 @@ namespace Lorvomex.Common.Users
             {
 
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.GridsAcceptCommands))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DSEffPermissions.GroupsDataTable oldGroups;
                     // The old group list is read before the scope opens and goes through
@@ -934,7 +934,7 @@ namespace Lorvomex.Common.Users
             try
             {
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.GridsAcceptCommands))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     //prepare criteria for user group
                     var dsEffPerm = new DSEffPermissions();
@@ -943,11 +943,11 @@ namespace Lorvomex.Common.Users
                     var criteria = new ICondition[]
                                    {
                                        new CCondition(dsEffPerm.EffPerm.UserIdColumn, idUser.IntId),
-                                       new CCondition(dsEffPerm.EffPerm.OperIdColumn, SSOperationType.Is, "NULL"),
-                                       new CCondition(dsEffPerm.EffPerm.GroupIdColumn, SSOperationType.IsNot, "NULL")
+                                       new CCondition(dsEffPerm.EffPerm.OperIdColumn, SSOperationType.IsNull, "NULL"),
+                                       new CCondition(dsEffPerm.EffPerm.GroupIdColumn, SSOperationType.IsNotNull, "NULL")
                                    };
                     var selectItems = DALMaker.MakeSelectItems(new[] { dsEffPerm.Groups }, new[] { dsEffPerm.EffPerm });
-                    var joinCriteria = new IJoinCriteria[] { new CJoinCriteria(dsEffPerm.Relations["FK_Groups_EffPerm"], SSJoinType.LeftOuterJoin) };
+                    var joinCriteria = new IJoinCriteria[] { new CJoinCriteria(dsEffPerm.Relations["FK_Groups_EffPerm"], SSJoinType.LeftOuter) };
                     var res =
                         DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(dtGroups, selectItems, joinCriteria, criteria,
                                                                          new IOrderedCol[0], new IAggregate[0]));
@@ -979,7 +979,7 @@ namespace Lorvomex.Common.Users
             {
 
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.GridsAcceptCommands))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DSEffPermissions.UsersDataTable oldUsers = new DSEffPermissions.UsersDataTable();
                     // The old member list goes through EVRIVIKUtility.Verify before the scope opens.

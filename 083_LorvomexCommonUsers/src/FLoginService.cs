@@ -581,7 +581,7 @@ namespace Lorvomex.Common.Users
 			{
 				DSUsers.LoggedOnUsersDataTable table = new DSUsers.LoggedOnUsersDataTable();
 				if (!result.Check(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(table,
-					new CCondition(table.LogoutTimeColumn, SSOperationType.GtEq, EVRIVIKDateTime.Now)))).Success)
+					new CCondition(table.LogoutTimeColumn, SSOperationType.GreaterOrEqual, EVRIVIKDateTime.Now)))).Success)
 					return result;
 
 				IIdentifier servicesUserId = null;

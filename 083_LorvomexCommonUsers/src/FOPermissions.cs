@@ -50,7 +50,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.DataAdministratorMode))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           IElementKind ek;
 
@@ -149,7 +149,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.DataAdministratorMode))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           IElementKind ek;
           res.AddAndVerify(FElementKind.GetElementKindByGuid(ekGuid, out ek));
@@ -251,7 +251,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.DataAdministratorMode))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           DataTable allOperations = new DataTable();
           // opersets is passed as null, so owner narrows nothing here. Both queries are limited
@@ -305,7 +305,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.DataAdministratorMode))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           res.Append(_GetGrantedOperations(userId, owner, opersets, out dt));
         }
@@ -325,7 +325,7 @@ namespace Lorvomex.Common.Users
       {
 
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.DataAdministratorMode))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           DataTable dt;
           res.Check(_GetGrantedOperations(userId, owner, opersets, out dt));
@@ -391,7 +391,7 @@ namespace Lorvomex.Common.Users
       IEnumerable<IIdentifier> opdefIds;
       // The all-data set is identified by its integer id in data administrator mode and by its
       // guid otherwise.
-      if (res.Check(FPermissions._VerifyAccess(userId, new List<IIdentifier>(new IIdentifier[] { FApplication.State == ApplicationState.DataAdministratorMode ? new CIdentifier(FEssets.AllDataSetIId) : new CIdentifier(FEssets.AllDataSetGuid) }),
+      if (res.Check(FPermissions._VerifyAccess(userId, new List<IIdentifier>(new IIdentifier[] { FApplication.State == ApplicationState.FirmLoggedOn ? new CIdentifier(FEssets.AllDataSetIId) : new CIdentifier(FEssets.AllDataSetGuid) }),
         opIds, out wholeTree, true, out opdefIds)).Success)
       {
         if (opdefIds != null)
@@ -432,7 +432,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.DataAdministratorMode))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
 
           IList<IOperation> grantedOperations;
@@ -468,7 +468,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.DataAdministratorMode))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
 
           res.Append(_VerifyAccess(userId, operations, out grantedOperations));
@@ -490,7 +490,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.DataAdministratorMode))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           List<IOperation> ops = new List<IOperation>();
           foreach (IIdentifier id in operationsIds)
@@ -669,7 +669,7 @@ namespace Lorvomex.Common.Users
       List<ICondition> conds = new List<ICondition>();
       conds.Add(new CCondition(dtHist.Columns[defPerm.EffPerm.UserIdColumn.ColumnName], SSOperationType.IsNull, DBNull.Value));
       // Only history records changed strictly after from are included.
-      conds.Add(new CCondition(dtHist.Columns["st_last_modified"], SSOperationType.GreaterThan, from));
+      conds.Add(new CCondition(dtHist.Columns["st_last_modified"], SSOperationType.Greater, from));
       conds.Add(DALMaker.MakeIdentifierCondition(operId, defPerm.EKOperations.OperationIdColumn, defPerm.EKOperations.GuidColumn));
 
       DataTable dt = null;
@@ -701,7 +701,7 @@ namespace Lorvomex.Common.Users
       try
       {
         using (FLoginService.AcquireLogonLockIf(true))
-        using (FApplication.AcquireStateLockIf(ApplicationState.DataAdministratorMode))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           if (userId == null)
           {

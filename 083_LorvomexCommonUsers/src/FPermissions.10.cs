@@ -516,7 +516,7 @@ namespace Lorvomex.Common.Users
             {
                 // While common data is processing, when CD is set on the session, or during
                 // replication, every check passes.
-                if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Processing ||
+                if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData ||
                     FCommonServer.CurrentSession.CD ||
                     ReplicationScope.ReplicationInProgress )
                 {

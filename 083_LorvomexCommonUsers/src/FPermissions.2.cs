@@ -28,7 +28,7 @@ namespace Lorvomex.Common.Users
         new CParamValidator("DT4Event", DT4Event, null)
         );
       // The state lock is held while the handlers run.
-      using (FApplication.AcquireStateLockIf(ApplicationState.Configured))
+      using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
       {
         IIdentifier currUserId;
         r.Check(FLoginService.GetCurrentUserId(out currUserId));
@@ -234,7 +234,7 @@ namespace Lorvomex.Common.Users
         // The logon lock is taken before the state lock.
         using (FLoginService.AcquireLogonLockIf(true))
         {
-          using (FApplication.AcquireStateLockIf(ApplicationState.Configured))
+          using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
           {
             DSEffPermissions.EffPermDataTable userPerms = new DSEffPermissions.EffPermDataTable();
             DSEffPermissions.EKOperationsDataTable ekOperations = new DSEffPermissions.EKOperationsDataTable();

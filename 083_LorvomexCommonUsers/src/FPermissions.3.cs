@@ -41,7 +41,7 @@ namespace Lorvomex.Common.Users
             {
                 using (FLoginService.AcquireLogonLockIf(true))
                 using (FApplication.AcquireStateLockIf(new ApplicationState[]
-                        { ApplicationState.Logged }))
+                        { ApplicationState.FirmLoggedOn }))
                 {
                     DSDefPermissions dsdp = new DSDefPermissions();
 
@@ -190,7 +190,7 @@ namespace Lorvomex.Common.Users
 
                     CAggregate[] aggs = {
                     new CAggregate(
-                        dsdp.EffPerm.AUIdColumn, AggregateType.Count)
+                        dsdp.EffPerm.AUIdColumn, AggregateType.count)
                 };
 
                     List<IJoinCriteria> joinCrit = new List<IJoinCriteria>();
@@ -210,12 +210,12 @@ namespace Lorvomex.Common.Users
                     joinCrit.Add(new CJoinCriteria(
                         new DataColumn[] { dsdp.ElementKinds.ElementKindIdColumn },
                         new DataColumn[] { dsdp.EKOperations.ElementKindIdColumn },
-                        SSJoinType.Inner));
+                        SSJoinType.LeftInner));
 
                     joinCrit.Add(new CJoinCriteria(
                         new DataColumn[] { dsdp.ElementKinds.ElementKindIdColumn },
                         new DataColumn[] { dsdp.Elements.ElementKindIdColumn },
-                        SSJoinType.Inner));
+                        SSJoinType.LeftInner));
 
 
                     if (queryForUsers)
@@ -531,7 +531,7 @@ namespace Lorvomex.Common.Users
             {
                 using (FLoginService.AcquireLogonLockIf(true))
                 using (FApplication.AcquireStateLockIf(new ApplicationState[]
-                        { ApplicationState.Logged }))
+                        { ApplicationState.FirmLoggedOn }))
                 {
                     // GetChanges returns null when nothing was edited, and the method then returns
                     // success without touching the database.
@@ -599,7 +599,7 @@ namespace Lorvomex.Common.Users
                     // see the same pending additions and deletions that are about to be saved.
                     cngs = dt.Copy() as DSEffPermissions.EffPermDataTable;
                     // Vetoed changes return here, before anything is written.
-                    if (!cret.Check(CanChangePermissions(DataChangeType.Change, cngs)).Success)
+                    if (!cret.Check(CanChangePermissions(DataChangeType.Modify, cngs)).Success)
                     {
                         return cret;
                     }
@@ -725,8 +725,8 @@ namespace Lorvomex.Common.Users
                     new CJoinCriteria(
                         ept.OperIdColumn,
                         opt.OperationIdColumn,
-                        SSJoinType.Inner)},
-                ResultSetModifiers.NONE)).Error)
+                        SSJoinType.LeftInner)},
+                ResultSetModifiers.None)).Error)
             {
                 return cret;
             }

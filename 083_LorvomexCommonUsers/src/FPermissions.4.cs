@@ -36,7 +36,7 @@ namespace Lorvomex.Common.Users
 
 			try {
 				using (FLoginService.AcquireLogonLockIf(true))
-				using (FApplication.AcquireStateLockIf(ApplicationState.Server)) {
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 
 					// Deklarowanie pomocnicze danych zestawu definiowanych praw
 					var dsdp = new DSDefPermissions();
@@ -65,7 +65,7 @@ namespace Lorvomex.Common.Users
 					// AUId there is read as a direct grant.
 					var ag = new[]
 						{
-							new CAggregate(dsdp.EffPerm.AUIdColumn, AggregateType.Count)
+							new CAggregate(dsdp.EffPerm.AUIdColumn, AggregateType.count)
 						};
 
 					// Deklaracja zestawu kryteriów łączenia danych
@@ -74,9 +74,9 @@ namespace Lorvomex.Common.Users
 							// Połączenie użytkowników i rodzajów obiektów
 							new CJoinCriteria(dsdp.Users, dsdp.ElementKinds, new ICondition[] {}),
 							new CJoinCriteria(new DataColumn[] { dsdp.ElementKinds.SetDefIdColumn }, new DataColumn[] { dsdp.Sets.DefIdColumn },
-								SSJoinType.Inner, new ICondition[] {}),
+								SSJoinType.LeftInner, new ICondition[] {}),
 							new CJoinCriteria(new DataColumn[] { dsdp.ElementKinds.ElementKindIdColumn }, new DataColumn[] { dsdp.EKOperations.ElementKindIdColumn },
-								SSJoinType.Inner, new ICondition[] {}),
+								SSJoinType.LeftInner, new ICondition[] {}),
 							new CJoinCriteria(dsdp.Users, dsdp.EffPerm, new DataColumn[]{dsdp.Users.IdColumn, dsdp.Sets.IdColumn, dsdp.EKOperations.OperationIdColumn},
 								new DataColumn[]{dsdp.EffPerm.UserIdColumn, dsdp.EffPerm.SetIdColumn, dsdp.EffPerm.OperIdColumn}, 
 								SSJoinType.LeftOuter, new ICondition[] {}),
@@ -315,7 +315,7 @@ namespace Lorvomex.Common.Users
 			try {
 
 				using (FLoginService.AcquireLogonLockIf(true))
-				using (FApplication.AcquireStateLockIf(ApplicationState.Server)) {
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 
 					// Uzyskanie zmian w tabeli definiowanych praw
 					DSDefPermissions.DefPermissionsDataTable dt = dpdt.GetChanges() as DSDefPermissions.DefPermissionsDataTable;
@@ -409,8 +409,8 @@ namespace Lorvomex.Common.Users
 						}
 					}
 					// Sprawdzenie/ustalenie możliwości wykonania zmian przez użytkownika
-					if (!(bool)result.Check(_CanChangePermissions(DataChangeType.Remove, undelepdt, true))) return result;
-					if (!(bool)result.Check(_CanChangePermissions(DataChangeType.Insert, delepdt, true))) return result;
+					if (!(bool)result.Check(_CanChangePermissions(DataChangeType.Delete, undelepdt, true))) return result;
+					if (!(bool)result.Check(_CanChangePermissions(DataChangeType.Add, delepdt, true))) return result;
 
 					// Wykonanie zmian
 					result.Check(_SetEffectivePermissions(degpdt));

@@ -42,10 +42,10 @@ public static partial class FPermissions
                 else if ((i.Kind & EIdentifierKind.Guid) == EIdentifierKind.Guid) guids.Add(i); 
             }
             if (ids.Count > 0)
-                conditions.Add(new CCondition(SSLogic.None, MYT.UserIdColumn, SSOperationType.InList, usersIds));
+                conditions.Add(new CCondition(SSLogic.None, MYT.UserIdColumn, SSOperationType.In, usersIds));
             // Users given by Guid are matched by joining to the users table on its Guid column.
             if (guids.Count > 0)
-                joinCriteria.Add(new CJoinCriteria(MYT.UserIdColumn, USERS.IdColumn, SSJoinType.Inner, new ICondition[] { new CCondition(USERS.GuidColumn, SSOperationType.InList, guids) }));
+                joinCriteria.Add(new CJoinCriteria(MYT.UserIdColumn, USERS.IdColumn, SSJoinType.LeftInner, new ICondition[] { new CCondition(USERS.GuidColumn, SSOperationType.In, guids) }));
         }
         if (esetsIds != null && esetsIds.Count > 0)
         {
@@ -54,23 +54,23 @@ public static partial class FPermissions
             ids = new List<IIdentifier>(); guids = new List<IIdentifier>();
             foreach (var i in esetsIds) { if ((i.Kind & EIdentifierKind.Numeric) == EIdentifierKind.Numeric) ids.Add(i); else if ((i.Kind & EIdentifierKind.Guid) == EIdentifierKind.Guid) guids.Add(i); }
             if (ids.Count > 0)
-                conditions.Add(new CCondition(SSLogic.None, MYT.SetIdColumn, SSOperationType.InList, esetsIds));
+                conditions.Add(new CCondition(SSLogic.None, MYT.SetIdColumn, SSOperationType.In, esetsIds));
             if (guids.Count > 0)
-                joinCriteria.Add(new CJoinCriteria(MYT.SetIdColumn, SETS.IdColumn, SSJoinType.Inner, new ICondition[] { new CCondition(SETS.GuidColumn, SSOperationType.InList, guids) }));
+                joinCriteria.Add(new CJoinCriteria(MYT.SetIdColumn, SETS.IdColumn, SSJoinType.LeftInner, new ICondition[] { new CCondition(SETS.GuidColumn, SSOperationType.In, guids) }));
         }
 
         var DEFOPERS = new DSDefPermissions.EKOperationsDataTable();
         // This join is always present, so only operations that have a definition can produce rows,
         // and the operation Guid condition below has its column available.
-        joinCriteria.Add(new CJoinCriteria(MYT.OperIdColumn, DEFOPERS.OperationIdColumn, SSJoinType.Inner));
+        joinCriteria.Add(new CJoinCriteria(MYT.OperIdColumn, DEFOPERS.OperationIdColumn, SSJoinType.LeftInner));
         if (opersIds != null && opersIds.Count > 0)
         {
             ids = new List<IIdentifier>(); guids = new List<IIdentifier>();
             foreach (var i in opersIds) { if ((i.Kind & EIdentifierKind.Numeric) == EIdentifierKind.Numeric) ids.Add(i); else if ((i.Kind & EIdentifierKind.Guid) == EIdentifierKind.Guid) guids.Add(i); }
             if (ids.Count > 0)
-                conditions.Add(new CCondition(SSLogic.None, MYT.OperIdColumn, SSOperationType.InList, ids));
+                conditions.Add(new CCondition(SSLogic.None, MYT.OperIdColumn, SSOperationType.In, ids));
             if (guids.Count > 0)
-                conditions.Add(new CCondition(DEFOPERS.GuidColumn, SSOperationType.InList, guids));
+                conditions.Add(new CCondition(DEFOPERS.GuidColumn, SSOperationType.In, guids));
         }
 
         IResultColumn[] rc = null;
@@ -245,7 +245,7 @@ public static partial class FPermissions
             // The logon lock is always taken, and the state lock only while the application state
             // is Connecting.
             using (FLoginService.AcquireLogonLockIf(true))
-            using (FApplication.AcquireStateLockIf(ApplicationState.Connecting))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 result.Check(_VerifyAccess(userId, esetIds, operIds, out granted));
         }
         catch (Exception e)
@@ -270,7 +270,7 @@ public static partial class FPermissions
         try
         {
             using (FLoginService.AcquireLogonLockIf(true))
-            using (FApplication.AcquireStateLockIf(ApplicationState.Connecting))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 result.Check(_VerifyAccess(permission.UserId, new[] { permission.SetId }, new[] { permission.OperationId }, out granted));
         }
         catch (Exception e)

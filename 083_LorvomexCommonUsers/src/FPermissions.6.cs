@@ -36,7 +36,7 @@ namespace Lorvomex.Common.Users
                 // The logon lock and the ready-state lock are held across both the read of
                 // existing grants and the save.
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.Ready))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     IIdentifier currentUserId;
                     result.Check(FLoginService.GetCurrentUserId(out currentUserId));
@@ -183,7 +183,7 @@ namespace Lorvomex.Common.Users
                     DSEffPermissions.EffPermDataTable changedEffPerms = to_save_effperms.Copy() as DSEffPermissions.EffPermDataTable;
                     // If CanChangePermissions does not allow the change, the method returns before
                     // anything is saved.
-                    if (!(bool)result.Check(CanChangePermissions(DataChangeType.Modified, changedEffPerms))) return result;
+                    if (!(bool)result.Check(CanChangePermissions(DataChangeType.Modify, changedEffPerms))) return result;
                     result.Check(DALFExec.ExecuteCmd(DALMaker.MakeRequest(@"EVRIVIKReservedCommandSave", to_save_effperms)));
                     // Listeners are notified only after the save succeeds.
                     if (result.Success && changedEffPerms != null)
@@ -222,7 +222,7 @@ namespace Lorvomex.Common.Users
             try
             {
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.Ready))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // While the database is processing or replication is running, every check is
                     // granted.
@@ -316,7 +316,7 @@ namespace Lorvomex.Common.Users
             CResult result = new CResult("_VerifyAccessToElementLoggedOnUser");
             // Service sessions, sessions with CD set, and replication are granted without any
             // lookup.
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Service ||
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData ||
                 FCommonServer.CurrentSession.CD || ReplicationScope.ReplicationInProgress)
             {
                 granted = true;
@@ -422,7 +422,7 @@ namespace Lorvomex.Common.Users
             try
             {
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.Ready))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     List<int> checkedElements = new List<int>();
                     foreach (IIdentifier elementId in elements)
@@ -501,7 +501,7 @@ namespace Lorvomex.Common.Users
             try
             {
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.Ready))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     List<IIdentifier> checkedElements = new List<IIdentifier>();
                     List<IIdentifier> checkedElementGuids = new List<IIdentifier>();
@@ -567,7 +567,7 @@ namespace Lorvomex.Common.Users
                         // The left join to EKOperations makes the operation Guid column available,
                         // so the condition on checkedOperationGuids can be applied to permission
                         // rows.
-                        joinCriteria.Add(new CJoinCriteria(foundRows.OperIdColumn, ekOperationsDataTable.OperationIdColumn, SSJoinType.LeftJoin));
+                        joinCriteria.Add(new CJoinCriteria(foundRows.OperIdColumn, ekOperationsDataTable.OperationIdColumn, SSJoinType.LeftOuter));
 
                         List<ICondition> mainConditions = new List<ICondition>();
                         mainConditions.Add(new CCondition(foundRows.UserIdColumn, SSOperationType.Equal, userId.IntId));
@@ -578,7 +578,7 @@ namespace Lorvomex.Common.Users
                         // The element Guid condition is attached to the join criteria, while the
                         // operation Guid condition goes into the main conditions.
                         if (checkedElementGuids.Count > 0)
-                            joinCriteria.Add(new CJoinCriteria(foundRows.ElementIdColumn, ekElementsDataTable.ElementIdColumn, SSJoinType.LeftJoin,
+                            joinCriteria.Add(new CJoinCriteria(foundRows.ElementIdColumn, ekElementsDataTable.ElementIdColumn, SSJoinType.LeftOuter,
                                 new ICondition[] { new CCondition(ekElementsDataTable.GuidColumn, SSOperationType.In, checkedElementGuids) }));
                         if (checkedOperationGuids.Count > 0)
                             mainConditions.Add(new CCondition(ekOperationsDataTable.GuidColumn, SSOperationType.In, checkedOperationGuids));

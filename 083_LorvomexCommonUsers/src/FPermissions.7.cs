@@ -32,7 +32,7 @@ namespace Lorvomex.Common.Users
                 // The logon lock is taken before the application state lock and released in
                 // reverse order. SetRoleElementsDefinedPermissions takes them in the same order.
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.AppService))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     IIdentifier userId;
                     result.Check(FLoginService.GetCurrentUserId(out userId));
@@ -137,7 +137,7 @@ namespace Lorvomex.Common.Users
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.AppService))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     #region Pobranie operacji na elementach
                     if (!(bool)result.Check(FEKOperations.GetOperations(operationsIds, out operations)))
@@ -273,7 +273,7 @@ namespace Lorvomex.Common.Users
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.AppService))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     #region Pobranie operacji na elementach
                     if (!(bool)result.Check(FEKOperations.GetOperations(operationsIds, out operations)))
@@ -343,7 +343,7 @@ namespace Lorvomex.Common.Users
             {
                 #region Pobranie operacji
 
-                using (FApplication.AcquireStateLockIf(ApplicationState.AppService))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     #region Pobranie operacji na elementach
                     if (!(bool)result.Check(FEKOperations.GetOperation(operationId, out operation)))
@@ -413,7 +413,7 @@ namespace Lorvomex.Common.Users
             try
             {
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.AppService))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // This works on a snapshot of pending changes only. CopyRowsFromRolesToUsers
                     // appends its per-user rows to this snapshot, never to dpdt, so the caller's
@@ -497,7 +497,7 @@ namespace Lorvomex.Common.Users
 
                     // Sprawdzenie blokad
                     var perms = effPerms.Copy() as DSEffPermissions.EffPermDataTable;
-                    if (!(bool)result.Check(CanChangePermissions(DataChangeType.Create, perms)))
+                    if (!(bool)result.Check(CanChangePermissions(DataChangeType.Add, perms)))
                         return result; // Ktoś ma dostęp do tych uprawnień, one nie mogą być usunięte
 
                     // Zapisanie efektywnych uprawnień, będzie dopięta stosowna notyfikacja

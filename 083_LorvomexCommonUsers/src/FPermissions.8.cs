@@ -33,7 +33,7 @@ namespace Lorvomex.Common.Users {
 
 			try {
 				using(FLoginService.AcquireLogonLockIf(true))
-				using(FApplication.AcquireStateLockIf(ApplicationState.Working)) {
+				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 
 					//Identyfikować mogą albo intId, albo guid. Za kluczowy wybieram intId
 					IIdentifier o_CurrentUserId;
@@ -159,7 +159,7 @@ namespace Lorvomex.Common.Users {
 						o_Permissions.Copy() as DSEffPermissions.EffPermDataTable;
 
 					// CanChangePermissions can veto the change. Nothing is saved then.
-					if(!res.Check(CanChangePermissions(DataChangeType.Adding, o_PermissionsToInvokeEvent))) return res;
+					if(!res.Check(CanChangePermissions(DataChangeType.Add, o_PermissionsToInvokeEvent))) return res;
 
 					res.Check(
 						DALFExec.ExecuteCmd(
@@ -196,7 +196,7 @@ namespace Lorvomex.Common.Users {
 
 			try {
 				using(FLoginService.AcquireLogonLockIf(true))
-				using(FApplication.AcquireStateLockIf(ApplicationState.Working)) {
+				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 					DSEffPermissions.EffPermDataTable o_PermissionsToInvokeEvent = null;
 
 					DSEffPermissions.EffPermDataTable d_Prek = null;
@@ -218,7 +218,7 @@ namespace Lorvomex.Common.Users {
 						// The veto check and the event both see exactly what is being removed.
 						o_PermissionsToInvokeEvent = d_Prek.Copy() as DSEffPermissions.EffPermDataTable;
 
-						if(!res.Check(CanChangePermissions(DataChangeType.Deleting, o_PermissionsToInvokeEvent))) return res;
+						if(!res.Check(CanChangePermissions(DataChangeType.Delete, o_PermissionsToInvokeEvent))) return res;
 
 						res.Check(
 							DALFExec.ExecuteCmd(
@@ -298,7 +298,7 @@ namespace Lorvomex.Common.Users {
 				// The join is added to the caller's list when one was passed, so that list gains
 				// this entry.
 				joins.Add(
-						new CJoinCriteria(effPerm.OperIdColumn, dtJoinTable.Columns[eKOperations.OperationIdColumn.ColumnName], SSJoinType.Inner)
+						new CJoinCriteria(effPerm.OperIdColumn, dtJoinTable.Columns[eKOperations.OperationIdColumn.ColumnName], SSJoinType.LeftInner)
 					);
 			}
 			#endregion
@@ -320,7 +320,7 @@ namespace Lorvomex.Common.Users {
 								effPerm,
 								null,
 								resCols,
-								new IJoinCriteria[] { new CJoinCriteria(effPerm.OperIdColumn, dtJoinTable.Columns[eKOperations.OperationIdColumn.ColumnName], SSJoinType.Inner) },
+								new IJoinCriteria[] { new CJoinCriteria(effPerm.OperIdColumn, dtJoinTable.Columns[eKOperations.OperationIdColumn.ColumnName], SSJoinType.LeftInner) },
 								conds,
 								null,
 								null,
@@ -399,9 +399,9 @@ namespace Lorvomex.Common.Users {
 
 			try {
 				using(FLoginService.AcquireLogonLockIf(true))
-				using(FApplication.AcquireStateLockIf(ApplicationState.Working)) {
+				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 					//Sprawdzam czy zalogowany użytkownik ma prawo do wykonania tego polecenia
-					if(Lorvomex.Common.Defs.FConfig.ConfigurationProductLine == EConfigurationProductLine.Enterprise) {
+					if(Lorvomex.Common.Defs.FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex) {
 						bool userHasConversionPermission = false;
 
 						if(!res.Check(FCommonPermissions.CurrentUserHasConversionPermission(out userHasConversionPermission)).Success) return res;
@@ -523,9 +523,9 @@ namespace Lorvomex.Common.Users {
 
 			try {
 				using(FLoginService.AcquireLogonLockIf(true))
-				using(FApplication.AcquireStateLockIf(ApplicationState.Working)) {
+				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 					//Sprawdzam czy zalogowany użytkownik ma prawo do wykonania tego polecenia
-					if(Lorvomex.Common.Defs.FConfig.ConfigurationProductLine == EConfigurationProductLine.Enterprise) {
+					if(Lorvomex.Common.Defs.FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex) {
 						bool userHasConversionPermission = false;
 
 						if(!res.Check(FCommonPermissions.CurrentUserHasConversionPermission(out userHasConversionPermission)).Success) return res;
@@ -672,7 +672,7 @@ namespace Lorvomex.Common.Users {
 
 			try {
 				using(FLoginService.AcquireLogonLockIf(true))
-				using(FApplication.AcquireStateLockIf(ApplicationState.Working)) {
+				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 					esetsId = new List<IIdentifier>();
 
 					DSEffPermissions.EffPermDataTable prek;
@@ -706,7 +706,7 @@ namespace Lorvomex.Common.Users {
 		/// </summary>
 		public static IResult GetSetId(string sName, out IIdentifier setId) {
 			using(FLoginService.AcquireLogonLockIf(true))
-			using(FApplication.AcquireStateLockIf(ApplicationState.Working)) {
+			using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 				return FEssets.GetSetIdByName(sName, out setId);
 			}
 		}
@@ -716,7 +716,7 @@ namespace Lorvomex.Common.Users {
 		/// </summary>
 		public static IResult GetSetIdsForOperation(IIdentifier operid, out List<IIdentifier> setIds) {
 			using(FLoginService.AcquireLogonLockIf(true))
-			using(FApplication.AcquireStateLockIf(ApplicationState.Working)) {
+			using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 				return FEssets.GetSetFromOperation(operid, false, out setIds);
 			}
 		}

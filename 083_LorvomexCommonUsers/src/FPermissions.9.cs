@@ -231,7 +231,7 @@ namespace Lorvomex.Common.Users
 				// the result, not rethrown.
 				using ( FLoginService.AcquireLogonLockIf( true ) )
 				{
-					using ( FApplication.AcquireStateLockIf( ApplicationState.RequireReady ) )
+					using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
 					{
 						result.Add( _IsElementKindAlreadySecured( ekId, out secured ) );
 					}
@@ -358,7 +358,7 @@ namespace Lorvomex.Common.Users
 			{
 				using ( FLoginService.AcquireLogonLockIf( true ) )
 				{
-					using ( FApplication.AcquireStateLockIf( ApplicationState.RequireReady ) )
+					using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
 					{
 						IElementKind ek;
 						result.Add( FElementKind.GetElementKind( elementKindId, out ek ) );
@@ -445,7 +445,7 @@ namespace Lorvomex.Common.Users
 			{
 				using ( FLoginService.AcquireLogonLockIf( true ) )
 				{
-					using ( FApplication.AcquireStateLockIf( ApplicationState.RequireReady ) )
+					using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
 					{
 						result.Append( _SecureElementKind( elementKind, esetName, treeName, treeRootName,
 							out setDefId, out treeId, operations ) );
@@ -489,7 +489,7 @@ namespace Lorvomex.Common.Users
 			{
 				using ( FLoginService.AcquireLogonLockIf( true ) )
 				{
-					using ( FApplication.AcquireStateLockIf( ApplicationState.RequireReady ) )
+					using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
 					{
 						// Sprawdzenie, czy operacja nie jest usunięta - to musi być przed czytaniem DS DefPermissions
 						bool bOperationExists = false;
@@ -522,7 +522,7 @@ namespace Lorvomex.Common.Users
 						List<ICondition> conds = new List<ICondition>();
 						conds.Add( DALMaker.MakeIdentifierCondition( operationId, DSDefPerm.EKOperations.OperationIdColumn, DSDefPerm.EKOperations.GuidColumn, SSOperationType.Equal ) );
 						// Dodanie warunku sprawdzającego, że Element id == NULL poprzez sprawdzenie ElementId na DBNull
-						conds.Add( new CCondition( DSDefPerm.EffPerm.ElementIdColumn, SSOperationType.Is, DBNull.Value ) );
+						conds.Add( new CCondition( DSDefPerm.EffPerm.ElementIdColumn, SSOperationType.IsNull, DBNull.Value ) );
 
 						IDALResult DALResult =
 							DALFExec.ExecuteCmd( DALMaker.MakeJoinReadRequest( DSDefPerm.DefPermissions, resCol,
@@ -608,7 +608,7 @@ namespace Lorvomex.Common.Users
 			{
 				using ( FLoginService.AcquireLogonLockIf( true ) )
 				{
-					using ( FApplication.AcquireStateLockIf( ApplicationState.RequireReady ) )
+					using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
 					{
 						// Sprawdzenie, czy operacja nie jest usunięta - to musi być przed czytaniem DS DefPermissions
 						bool bOperationExists = false;
@@ -638,14 +638,14 @@ namespace Lorvomex.Common.Users
 						List<ICondition> conds = new List<ICondition>();
 						conds.Add( DALMaker.MakeIdentifierCondition( operationId, DSDefPerm.EKOperations.OperationIdColumn, DSDefPerm.EKOperations.GuidColumn, SSOperationType.Equal ) );
 						// Dodanie warunku sprawdzającego, że Element id == NULL poprzez sprawdzenie ElementId na DBNull
-						conds.Add( new CCondition( DSDefPerm.EffPerm.ElementIdColumn, SSOperationType.Is, DBNull.Value ) );
+						conds.Add( new CCondition( DSDefPerm.EffPerm.ElementIdColumn, SSOperationType.IsNull, DBNull.Value ) );
 
 						CDALRequest request = DALMaker.MakeJoinReadRequest( DSDefPerm.DefPermissions, resCol,
 																joins,
 																conds.ToArray() );
 						// SkipDuplicates drops identical rows in the DAL; the Contains checks
 						// below still keep each id once.
-						request.ResultModifier = ResultSetModifiers.SkipDuplicates;
+						request.ResultModifier = ResultSetModifiers.Distinct;
 						IDALResult DALResult =
 							DALFExec.ExecuteCmd( request );
 						result.Check( DALResult );

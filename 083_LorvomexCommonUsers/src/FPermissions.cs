@@ -420,7 +420,7 @@ namespace Lorvomex.Common.Users {
       try {
         // The existence check and the install run under one state lock. Errors go into the result
         // and are not thrown.
-        using (FApplication.AcquireStateLockIf(ApplicationState.FirmOpen)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           Boolean elementKindExists;
           EVRIVIKUtility.Verify(FElementKind.ElementKindExists(new CIdentifier(PERMISSIONS_TO_MODULES_ELEMENTKIND_GUID), out elementKindExists));
           if (!elementKindExists) {

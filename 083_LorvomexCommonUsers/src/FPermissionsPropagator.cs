@@ -98,7 +98,7 @@ namespace Lorvomex.Common.Users
             CResult sret = new CResult("FPermissionsPropagator.FEKOperations_OperationChanged");
 
             // Only additions are propagated. Changes and removals return an empty result.
-            if (args.ChangeType != DataChangeType.Added)
+            if (args.ChangeType != DataChangeType.Add)
             {
                 return sret;
             }

@@ -302,7 +302,7 @@ namespace Lorvomex.Common.Users
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.configured))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           newUser = new CUser();
           // Only integrated logon changes the mode; otherwise the new CUser keeps its default
@@ -331,7 +331,7 @@ namespace Lorvomex.Common.Users
       {
         try
         {
-          using (FApplication.AcquireStateLockIf(ApplicationState.configured))
+          using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
           {
             // A user with no Id is new and always passes. A stored user passes only if the login
             // name is unchanged.
@@ -385,7 +385,7 @@ namespace Lorvomex.Common.Users
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.configured))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           result.Check(_AddUser(user, new Dictionary<string, object>()));
         }
@@ -483,7 +483,7 @@ namespace Lorvomex.Common.Users
             if (!result.Success) { return result; }
 
             // The policy is checked only for users logging in with their own system login.
-            if ((UserAuthenticationMode)user.Authentication == UserAuthenticationMode.UsingOwnSystemLogin)
+            if ((UserAuthenticationMode)user.Authentication == UserAuthenticationMode.UsingStandardLogon)
             {
               var checkingPwdResult = pp.Validate(new CUnEncrypedUserPassword(user.LoginPwd),
                   new CUser(dr));
@@ -796,9 +796,9 @@ namespace Lorvomex.Common.Users
       // A user counts as logged on while some LoggedOnUsers row for them has a logout time at or
       // after now.
       result.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(table, new CCondition(table.UserIdColumn,
-                                                    SSOperationType.Eq,
+                                                    SSOperationType.Equal,
                                                     userId.IntId),
-                                        new CCondition(table.LogoutTimeColumn, SSOperationType.GtEq,
+                                        new CCondition(table.LogoutTimeColumn, SSOperationType.GreaterOrEqual,
                       EVRIVIKDateTime.Now))));
 
       if (!result.Success) { return result; }
@@ -860,7 +860,7 @@ namespace Lorvomex.Common.Users
           result.Add(DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", users)));
           if (!result.Error)
           {
-            InvokeUserChanged(new UserChangedEventArgs(removed, DataChangeType.Remove));
+            InvokeUserChanged(new UserChangedEventArgs(removed, DataChangeType.Delete));
           }
         }
       }
@@ -917,13 +917,13 @@ namespace Lorvomex.Common.Users
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.configured))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           DSUsers.UsersDataTable table = new DSUsers.UsersDataTable();
 
           IDALRequest request = DALMaker.MakeReadRequest(table,
                                                         new CCondition(table.LoginNameColumn,
-                                                          SSOperationType.Eq, loginName));
+                                                          SSOperationType.Equal, loginName));
           result.Add(DALFExec.ExecuteCmd(request));
 
           if (!result.Success) { return result; }
@@ -936,7 +936,7 @@ namespace Lorvomex.Common.Users
 
           // Registered handlers can veto the removal. The first row found supplies the identifier
           // they are given.
-          if (!result.Check(CanChangeUser(new CancelUserChangingEventArgs(new CIdentifier(table[0].Id, table[0].Guid), DataChangeType.Remove, false)))) { return result; }
+          if (!result.Check(CanChangeUser(new CancelUserChangingEventArgs(new CIdentifier(table[0].Id, table[0].Guid), DataChangeType.Delete, false)))) { return result; }
 
           result.Check(_RemoveUser(loginName));
         }

@@ -90,7 +90,7 @@ namespace Lorvomex.Common.Users
 			{
 				// The using disposes the lock object even when _RemoveUser throws, and the catch
 				// below turns the exception into a result error.
-				using (FApplication.AcquireStateLockIf(ApplicationState.RuntimeModeOnly))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					o_Result.Check(_RemoveUser(userId));
 				}
@@ -160,7 +160,7 @@ namespace Lorvomex.Common.Users
 		[ObsoleteFrom("12.0.32.0")]
 		public static IResult GetUserReferencedApps( Guid userGuid, out List<String> refApps )
 		{
-			using (FApplication.AcquireStateLockIf(ApplicationState.RuntimeModeOnly))
+			using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 			{
 				// This obsolete method always returns a null list and an empty result.
 				refApps = null;
@@ -187,7 +187,7 @@ namespace Lorvomex.Common.Users
 			{
 				o_Result.CheckAndVerify( Initialize() );
 
-				using (FApplication.AcquireStateLockIf( ApplicationState.RuntimeModeOnly ))
+				using (FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ))
 				{
 					DSUsers.UsersRow row = null;
 					if (!(bool)o_Result.Check( _GetUser( login, out row ) ))
@@ -223,7 +223,7 @@ namespace Lorvomex.Common.Users
 			{
 				o_Result.CheckAndVerify( Initialize() );
 
-				using (FApplication.AcquireStateLockIf( ApplicationState.RuntimeModeOnly ))
+				using (FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ))
 				{
 					if (!(bool)o_Result.Check( _GetUser( userId, out user ) ))
 					{
@@ -406,7 +406,7 @@ namespace Lorvomex.Common.Users
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf( ApplicationState.RuntimeModeOnly ))
+				using (FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ))
 				{
 					if (!(bool)o_Result.Check( _GetUser( userId, out user ) ))
 					{
@@ -586,7 +586,7 @@ namespace Lorvomex.Common.Users
 			if (o_Result.Error) return o_Result;
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.RuntimeModeOnly))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					if (!(bool)o_Result.Check(_GetUserId(loginName, false, out userId)))
 					{

@@ -139,7 +139,7 @@ namespace Lorvomex.Common.Users
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					IIdentifier userId;
 					if (!(bool)result.Check(_GetUserId(loginName, true, out userId)))
@@ -183,7 +183,7 @@ namespace Lorvomex.Common.Users
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					// The admin role is checked inside the state lock, before any data is changed.
 					result.Check(FRoles.HasAdminRole());
@@ -226,7 +226,7 @@ namespace Lorvomex.Common.Users
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					IIdentifier userId;
 					result.Add(GetUser(loginName, out userId));
@@ -271,7 +271,7 @@ namespace Lorvomex.Common.Users
 			try
 			{
 				result.CheckAndVerify(Initialize());
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					result.Check(CheckAreColumnsSynced(userId));
 					if (result.Error)
@@ -641,7 +641,7 @@ namespace Lorvomex.Common.Users
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DSUsers.UsersDataTable udt = new DSUsers.UsersDataTable();
 					result.Add((IResult)DALFExec.ExecuteCmd(
@@ -715,7 +715,7 @@ namespace Lorvomex.Common.Users
 				return result;
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DSUsers.UsersDataTable udt = new DSUsers.UsersDataTable();
 					result.Add((IResult)DALFExec.ExecuteCmd(

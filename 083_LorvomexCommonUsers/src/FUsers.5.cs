@@ -253,9 +253,9 @@ namespace Lorvomex.Common.Users
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
-					cResult.Check(CanChangeUser(new CancelUserChangingEventArgs(userId, DataChangeType.Modified)));
+					cResult.Check(CanChangeUser(new CancelUserChangingEventArgs(userId, DataChangeType.Modify)));
 
 					if (!cResult.Success)
 					{
@@ -292,7 +292,7 @@ namespace Lorvomex.Common.Users
 							// user.
 							trans.Complete();
 
-							InvokeUserChanged(new UserChangedEventArgs(null, modifiedUser, DataChangeType.Modified));
+							InvokeUserChanged(new UserChangedEventArgs(null, modifiedUser, DataChangeType.Modify));
 						}
 					}
 				}
@@ -343,7 +343,7 @@ namespace Lorvomex.Common.Users
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DSUsers.UsersRow modifiedUserRow;
 					CIdentifier userId = new CIdentifier(userRow.Id, userRow.Guid);
@@ -408,7 +408,7 @@ namespace Lorvomex.Common.Users
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DSUsers.UsersDataTable users = new DSUsers.UsersDataTable();
 					// This is a temporary row carrying only the id and guid. SyncRead fills the
@@ -467,7 +467,7 @@ namespace Lorvomex.Common.Users
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					CUser user = new CUser(userRow);
 
@@ -560,7 +560,7 @@ namespace Lorvomex.Common.Users
 
 				try
 				{
-					using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+					using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 					{
 						bool foundUser = false;
 
@@ -588,7 +588,7 @@ namespace Lorvomex.Common.Users
 						//aktualizujemy rolę lub dodajemy nową
 						if (foundUser)
 						{
-							if (!(bool)result.Check(CanChangeUser(new CancelUserChangingEventArgs(user, DataChangeType.Modified))))
+							if (!(bool)result.Check(CanChangeUser(new CancelUserChangingEventArgs(user, DataChangeType.Modify))))
 							{
 								return result;
 							}
@@ -603,12 +603,12 @@ namespace Lorvomex.Common.Users
 							{
 								// The change event gets the user as it was read before the
 								// modification.
-								result.Check(InvokeUserChanged(new UserChangedEventArgs(originalUser, user, DataChangeType.Modified)));
+								result.Check(InvokeUserChanged(new UserChangedEventArgs(originalUser, user, DataChangeType.Modify)));
 							}
 						}
 						else
 						{
-							if (!(bool)result.Check(CanChangeUser(new CancelUserChangingEventArgs(user, DataChangeType.Added))))
+							if (!(bool)result.Check(CanChangeUser(new CancelUserChangingEventArgs(user, DataChangeType.Add))))
 							{
 								return result;
 							}
@@ -649,7 +649,7 @@ namespace Lorvomex.Common.Users
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					bool foundUser = false;
 
@@ -678,7 +678,7 @@ namespace Lorvomex.Common.Users
 					//aktualizujemy rolę lub dodajemy nową
 					if (!foundUser)
 					{
-						if (!(bool)result.Check(CanChangeUser(new CancelUserChangingEventArgs(user, DataChangeType.Added))))
+						if (!(bool)result.Check(CanChangeUser(new CancelUserChangingEventArgs(user, DataChangeType.Add))))
 						{
 							return result;
 						}
@@ -741,7 +741,7 @@ namespace Lorvomex.Common.Users
 			try
 			{
 				// This takes the lock at Initialized, not at Running as the other entry points do.
-				using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					IIdentifier userID = null;
 					// The user id is looked up only after the login and password pass.
@@ -957,7 +957,7 @@ namespace Lorvomex.Common.Users
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					result.Add(_TryUser(login, password, conditions, integrated));
 				}

@@ -45,7 +45,7 @@ namespace Lorvomex.Common.Users
 
 			// An account stored with one authentication mode is not found by an attempt in the
 			// other mode.
-			conditionsList.Add( new CCondition( dsUsers.Users.AuthenticationColumn, integrated ? ( Int32 )UserAuthenticationMode.UsingIntegratedLogon : ( Int32 )UserAuthenticationMode.UsingInternalApp ) );
+			conditionsList.Add( new CCondition( dsUsers.Users.AuthenticationColumn, integrated ? ( Int32 )UserAuthenticationMode.UsingIntegratedLogon : ( Int32 )UserAuthenticationMode.UsingStandardLogon ) );
 
 			IDALResult dalRes = (IDALResult)DALFExec.ExecuteCmd( new CDALRequest(
 				dsUsers.Users,
@@ -54,7 +54,7 @@ namespace Lorvomex.Common.Users
 				null,
 				null,
 				null,
-				ResultSetModifiers.NONE ) );
+				ResultSetModifiers.None ) );
 
 			res.Check( dalRes );
 
@@ -174,7 +174,7 @@ namespace Lorvomex.Common.Users
 			{
 				using( new PerformanceMeterScope( "FUsers.SaveCurrentUserConfig()" ) )
 				{
-					using( FApplication.AcquireStateLockIf( ApplicationState.Logged ) )
+					using( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
 					{
 						//Users table data
 						IIdentifier currentUid;
@@ -305,7 +305,7 @@ namespace Lorvomex.Common.Users
 
 			try
 			{
-				using( FApplication.AcquireStateLockIf( ApplicationState.Logged ) )
+				using( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
 				{
 					logins = new List<String>();
 
@@ -825,7 +825,7 @@ namespace Lorvomex.Common.Users
 			CResult res = new CResult( "Walidacja hasła" );
 			try
 			{
-				using( FApplication.AcquireStateLockIf( ApplicationState.Logged ) )
+				using( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
 				{
 					IUser user;
 					IIdentifier userId;

@@ -37,7 +37,7 @@ namespace Lorvomex.Common.Users
 			if (ret.Error) return ret;
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					// The same reference is equal without reading any property.
 					if (user1 == user2)
@@ -110,7 +110,7 @@ namespace Lorvomex.Common.Users
 			CResult ret = CResult.New("FUsers.GetCriterionConditionFields");
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					fields = new CriterionConditionField[]
 					{
@@ -153,7 +153,7 @@ namespace Lorvomex.Common.Users
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					string dbColName = string.Empty;
 					if (critCondition.FieldName != null)
@@ -236,7 +236,7 @@ namespace Lorvomex.Common.Users
 				return ret;
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					List<ICondition> dalConditions = new List<ICondition>();
 					DSUsers.UsersDataTable dt = new DSUsers.UsersDataTable();
@@ -287,7 +287,7 @@ namespace Lorvomex.Common.Users
 				return ret;
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					List<ICondition> dalConditions = new List<ICondition>();
 					DSUsers.UsersDataTable dt = new DSUsers.UsersDataTable();
@@ -402,7 +402,7 @@ namespace Lorvomex.Common.Users
 				// The setter notifies listeners right away, so they can run before SaveConfig
 				// below has persisted the new value.
 				IntegratedLogonSecured = true;
-				ret.CheckAndVerify(FConfig.SaveConfig(ConfigEntryScope.Persistent));
+				ret.CheckAndVerify(FConfig.SaveConfig(ConfigEntryScope.Database));
 			}
 			catch (Exception x)
 			{
@@ -448,7 +448,7 @@ namespace Lorvomex.Common.Users
 				ret.CheckAndVerify(Initialize());
 				// Switching off has no precondition beyond initialization.
 				IntegratedLogonSecured = false;
-				ret.CheckAndVerify(FConfig.SaveConfig(ConfigEntryScope.Persistent));
+				ret.CheckAndVerify(FConfig.SaveConfig(ConfigEntryScope.Database));
 			}
 			catch (Exception x)
 			{
@@ -463,9 +463,9 @@ namespace Lorvomex.Common.Users
             {
                 // Only an existing entry whose stored value is a bool true counts as secured; a
                 // missing entry or any other value reads as false.
-                if (FConfig.EntityExists(Resource.IsSidValidationAtLogonEnabledConfigName, ConfigEntryScope.Persistent, out Boolean values).Success && values)
+                if (FConfig.EntityExists(Resource.IsSidValidationAtLogonEnabledConfigName, ConfigEntryScope.Database, out Boolean values).Success && values)
                 {
-                    FConfig.GetEntityValue(Resource.IsSidValidationAtLogonEnabledConfigName, ConfigEntryScope.Persistent, out Object value);
+                    FConfig.GetEntityValue(Resource.IsSidValidationAtLogonEnabledConfigName, ConfigEntryScope.Database, out Object value);
                     return (value is bool && (bool)value);
                 }
                 return false;
@@ -475,11 +475,11 @@ namespace Lorvomex.Common.Users
 				bool exists;
 				// The first write defines the entry; later writes update it, so callers need not
 				// create it beforehand.
-				FConfig.EntityExists(Resource.IsSidValidationAtLogonEnabledConfigName, ConfigEntryScope.Persistent, out exists);
+				FConfig.EntityExists(Resource.IsSidValidationAtLogonEnabledConfigName, ConfigEntryScope.Database, out exists);
 				if (exists)
-					FConfig.SetEntityValue(Resource.IsSidValidationAtLogonEnabledConfigName, value, ConfigEntryScope.Persistent);
+					FConfig.SetEntityValue(Resource.IsSidValidationAtLogonEnabledConfigName, value, ConfigEntryScope.Database);
 				else
-					FConfig.DefineEntity(Resource.IsSidValidationAtLogonEnabledConfigName, value, ConfigEntryScope.Persistent);
+					FConfig.DefineEntity(Resource.IsSidValidationAtLogonEnabledConfigName, value, ConfigEntryScope.Database);
 				foreach (EventHandler ev in SessionData.SecurityChangedHandlers)
 				{
 					// BeginInvoke runs each handler asynchronously with a null sender, so the
@@ -629,7 +629,7 @@ namespace Lorvomex.Common.Users
 					new ICondition[] 
 					{
 						new CCondition(FUsers.Columns.IntId, 
-							bordersCounts? SSOperationType.GreaterEqualThan : SSOperationType.GreaterThan, 
+							bordersCounts? SSOperationType.GreaterOrEqual : SSOperationType.Greater, 
 							id.IntId)
 					},
 					out users);
@@ -647,7 +647,7 @@ namespace Lorvomex.Common.Users
 					new ICondition[] 
 					{
 						new CCondition(FUsers.Columns.IntId, 
-							bordersCounts? SSOperationType.LessEqualThan : SSOperationType.LessThan, 
+							bordersCounts? SSOperationType.LessOrEqual : SSOperationType.Less, 
 							id.IntId)
 					},
 					out users);
@@ -668,10 +668,10 @@ namespace Lorvomex.Common.Users
 					new ICondition[] 
 					{
 						new CCondition(FUsers.Columns.IntId,
-							bordersCounts? SSOperationType.GreaterEqualThan : SSOperationType.GreaterThan, 
+							bordersCounts? SSOperationType.GreaterOrEqual : SSOperationType.Greater, 
 							idFrom.IntId),
 						new CCondition(FUsers.Columns.IntId, 
-							bordersCounts? SSOperationType.LessEqualThan : SSOperationType.LessThan, 
+							bordersCounts? SSOperationType.LessOrEqual : SSOperationType.Less, 
 							idTo.IntId)
 					},
 					out users);
@@ -693,10 +693,10 @@ namespace Lorvomex.Common.Users
 					new ICondition[] 
 					{
 						new CCondition(FUsers.Columns.IntId, 
-							bordersCounts? SSOperationType.LessEqualThan : SSOperationType.LessThan, 
+							bordersCounts? SSOperationType.LessOrEqual : SSOperationType.Less, 
 							idFrom.IntId),
 						new CCondition(SSLogic.Or, FUsers.Columns.IntId, 
-							bordersCounts? SSOperationType.GreaterEqualThan : SSOperationType.GreaterThan, 
+							bordersCounts? SSOperationType.GreaterOrEqual : SSOperationType.Greater, 
 							idTo.IntId)
 					},
 					out users);
@@ -714,7 +714,7 @@ namespace Lorvomex.Common.Users
 					new ICondition[] 
 					{
 						new CCondition(FUsers.Columns.LoginName, 
-							SSOperationType.RequiredLike, 
+							SSOperationType.Like, 
 							likeMask)
 					},
 					out users);
@@ -731,7 +731,7 @@ namespace Lorvomex.Common.Users
 					new ICondition[] 
 					{
 						new CCondition(FUsers.Columns.Description, 
-							SSOperationType.RequiredLike, 
+							SSOperationType.Like, 
 							likeMask)
 					},
 					out users);
@@ -751,7 +751,7 @@ namespace Lorvomex.Common.Users
 				CResult ret = new CResult(ByCustom(conditions, aggregates, out dt));
 				try
 				{
-					using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+					using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 					{
 						// Rows are converted only on success; otherwise users stays null.
 						if (ret.Success)
@@ -793,7 +793,7 @@ namespace Lorvomex.Common.Users
 					new ICondition[] 
 					{
 						new CCondition(FUsers.Columns.IntId, 
-							bordersCounts? SSOperationType.GreaterEqualThan : SSOperationType.GreaterThan, 
+							bordersCounts? SSOperationType.GreaterOrEqual : SSOperationType.Greater, 
 							id.IntId)
 					},
 					out users);
@@ -811,7 +811,7 @@ namespace Lorvomex.Common.Users
 					new ICondition[] 
 					{
 						new CCondition(FUsers.Columns.IntId, 
-							bordersCounts? SSOperationType.LessEqualThan : SSOperationType.LessThan, 
+							bordersCounts? SSOperationType.LessOrEqual : SSOperationType.Less, 
 							id.IntId)
 					},
 					out users);
@@ -830,10 +830,10 @@ namespace Lorvomex.Common.Users
 					new ICondition[] 
 					{
 						new CCondition(FUsers.Columns.IntId,
-							bordersCounts? SSOperationType.GreaterEqualThan : SSOperationType.GreaterThan, 
+							bordersCounts? SSOperationType.GreaterOrEqual : SSOperationType.Greater, 
 							idFrom.IntId),
 						new CCondition(FUsers.Columns.IntId, 
-							bordersCounts? SSOperationType.LessEqualThan : SSOperationType.LessThan, 
+							bordersCounts? SSOperationType.LessOrEqual : SSOperationType.Less, 
 							idTo.IntId)
 					},
 					out users);
@@ -852,10 +852,10 @@ namespace Lorvomex.Common.Users
 					new ICondition[] 
 					{
 						new CCondition(FUsers.Columns.IntId, 
-							bordersCounts? SSOperationType.LessEqualThan : SSOperationType.LessThan, 
+							bordersCounts? SSOperationType.LessOrEqual : SSOperationType.Less, 
 							idFrom.IntId),
 						new CCondition(SSLogic.Or, FUsers.Columns.IntId, 
-							bordersCounts? SSOperationType.GreaterEqualThan : SSOperationType.GreaterThan, 
+							bordersCounts? SSOperationType.GreaterOrEqual : SSOperationType.Greater, 
 							idTo.IntId)
 					},
 					out users);
@@ -872,7 +872,7 @@ namespace Lorvomex.Common.Users
 					new ICondition[] 
 					{
 						new CCondition(FUsers.Columns.LoginName, 
-							SSOperationType.RequiredLike, 
+							SSOperationType.Like, 
 							likeMask)
 					},
 					out users);

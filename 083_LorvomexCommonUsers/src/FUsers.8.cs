@@ -27,7 +27,7 @@ namespace Lorvomex.Common.Users
                 // already be in it.
                 return ByCustom(new ICondition[]
             {
-                new CCondition(FUsers.Columns.Description, SSOperationType.LIKE, (object)likeMask)
+                new CCondition(FUsers.Columns.Description, SSOperationType.Like, (object)likeMask)
             }, out users);
             }
 
@@ -48,7 +48,7 @@ namespace Lorvomex.Common.Users
                 {
                     // The read runs inside the returned scope, which is disposed even if the read
                     // throws.
-                    using (FApplication.AcquireStateLockIf(ApplicationState.LoggedOn_Shared))
+                    using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                     {
                         // Rows go into a local table, so the out parameter is assigned only after
                         // a successful read.

@@ -215,7 +215,7 @@ namespace Lorvomex.Common.Users
             {
                 //Get login info from external logins table
                 DSUsers.ExternalLoginsDataTable data = new DSUsers.ExternalLoginsDataTable();
-                CResult.Verify(DALFExec.ExecuteCmd(new CDALRequest(data, new CCondition(data.GuidColumn, SSOperationType.EQUAL, id.GuidId))));
+                CResult.Verify(DALFExec.ExecuteCmd(new CDALRequest(data, new CCondition(data.GuidColumn, SSOperationType.Equal, id.GuidId))));
 
                 if (data.Rows.Count > 0)
                 {
@@ -246,7 +246,7 @@ namespace Lorvomex.Common.Users
             {
                 //Get login info from external logins table
                 DSUsers.ExternalLoginsDataTable data = new DSUsers.ExternalLoginsDataTable();
-                CResult.Verify(DALFExec.ExecuteCmd(new CDALRequest("EVRIVIKReservedCommandRead", data, new ICondition[] { new CCondition(data.GuidColumn, SSOperationType.EQUAL, userData.Id) })));
+                CResult.Verify(DALFExec.ExecuteCmd(new CDALRequest("EVRIVIKReservedCommandRead", data, new ICondition[] { new CCondition(data.GuidColumn, SSOperationType.Equal, userData.Id) })));
 
                 if (data.Rows.Count == 0)
                 {
@@ -323,10 +323,10 @@ namespace Lorvomex.Common.Users
                 }
 
                 bool tExists;
-                CResult.Verify(FConfig.EntityExists("UsersPasswordPolicy", ConfigEntryScope.GLOBAL, out tExists));
+                CResult.Verify(FConfig.EntityExists("UsersPasswordPolicy", ConfigEntryScope.Global, out tExists));
                 if (tExists)
                 {
-                    CResult.Verify(FConfig.GetEntityValue("UsersPasswordPolicy", ConfigEntryScope.GLOBAL, out tReturn));
+                    CResult.Verify(FConfig.GetEntityValue("UsersPasswordPolicy", ConfigEntryScope.Global, out tReturn));
                 }
 
                 if (tReturn == null)
@@ -336,7 +336,7 @@ namespace Lorvomex.Common.Users
 
                 if (!tExists)
                 {
-                    CResult.Verify(FConfig.DefineEntity("UsersPasswordPolicy", tReturn, ConfigEntryScope.GLOBAL));
+                    CResult.Verify(FConfig.DefineEntity("UsersPasswordPolicy", tReturn, ConfigEntryScope.Global));
                 }
 
                 return tReturn;
@@ -344,7 +344,7 @@ namespace Lorvomex.Common.Users
             set
             {
                 bool tExists;
-                CResult.Verify(FConfig.EntityExists("UsersPasswordPolicy", ConfigEntryScope.GLOBAL, out tExists));
+                CResult.Verify(FConfig.EntityExists("UsersPasswordPolicy", ConfigEntryScope.Global, out tExists));
 
                 // null stands for the default policy, so the stored entry is never empty after a
                 // set.
@@ -355,11 +355,11 @@ namespace Lorvomex.Common.Users
 
                 if (tExists)
                 {
-                    CResult.Verify(FConfig.SetEntityValue("UsersPasswordPolicy", value, ConfigEntryScope.GLOBAL));                 
+                    CResult.Verify(FConfig.SetEntityValue("UsersPasswordPolicy", value, ConfigEntryScope.Global));                 
                 }
                 else
                 {
-                    CResult.Verify(FConfig.DefineEntity("UsersPasswordPolicy", value, ConfigEntryScope.GLOBAL));
+                    CResult.Verify(FConfig.DefineEntity("UsersPasswordPolicy", value, ConfigEntryScope.Global));
                 }
             }
         }
@@ -713,15 +713,15 @@ namespace Lorvomex.Common.Users
                 // raise UserChanged alone.
                 switch (args.ChangeType)
                 {
-                    case DataChangeType.Added:
+                    case DataChangeType.Add:
                         tResult.Check(HandlersInvoker.BeginInvoke(SessionData.AddedUserHandlers,
                             null, new AddedUserEventArgs(args.Id, args.IdsList, args.RemoteNotification)));
                         break;
-                    case DataChangeType.Modified:
+                    case DataChangeType.Modify:
                         tResult.Check(HandlersInvoker.BeginInvoke(SessionData.ModifiedUserHandlers,
                             null, new ModifiedUserEventArgs(args.Id, args.IdsList, args.RemoteNotification)));
                         break;
-                    case DataChangeType.Removed:
+                    case DataChangeType.Delete:
                         tResult.Check(HandlersInvoker.BeginInvoke(SessionData.RemovedUserHandlers,
                             null, new RemovedUserEventArgs(args.Id, args.IdsList, args.RemoteNotification)));
                         break;
@@ -804,7 +804,7 @@ namespace Lorvomex.Common.Users
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.CONFIGURATION))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     bool tHasAdminRole;
                     tResult.CheckAndVerify(FRoles.HasAdminRole(out tHasAdminRole));
@@ -822,7 +822,7 @@ namespace Lorvomex.Common.Users
                         return tResult;
                     }
 
-                    if (args.ChangeType == DataChangeType.Removed)
+                    if (args.ChangeType == DataChangeType.Delete)
                     {
                         CUser tUser = args.OriginalUser as CUser;
                         if (tUser == null)
@@ -888,7 +888,7 @@ namespace Lorvomex.Common.Users
                         }
                     }
 
-                    if (args.ChangeType == DataChangeType.Removed)
+                    if (args.ChangeType == DataChangeType.Delete)
                     {
                         // Each obsolete RemovingUser handler gets fresh args, so one handler's
                         // cancel cannot leak into the next. The first cancel stops the loop, and

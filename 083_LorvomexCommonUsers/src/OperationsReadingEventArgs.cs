@@ -56,9 +56,9 @@ namespace Lorvomex.Common.Users
                             shortcuts.Add(iOper.Shortcut);
                     }
                     if (guids.Count > 0)
-                        conditions.Add(new CCondition(dt.GuidColumn, SSOperationType.OpNotIn, guids));
+                        conditions.Add(new CCondition(dt.GuidColumn, SSOperationType.NotIn, guids));
                     if (shortcuts.Count > 0)
-                        conditions.Add(new CCondition(dt.ShortcutColumn, SSOperationType.OpNotIn, shortcuts));
+                        conditions.Add(new CCondition(dt.ShortcutColumn, SSOperationType.NotIn, shortcuts));
                 }
 
                 // Each extra condition is added as a new CCondition built from the caller's one.

@@ -30,13 +30,13 @@ namespace Lorvomex.Common.Users
 
         #region Constructors
         /// <summary>
-        /// Always reports an empty identifier and DataChangeType.Change. The affected users and
+        /// Always reports an empty identifier and DataChangeType.Modify. The affected users and
         /// roles are described only by the two dictionaries. They are stored as passed, with no
         /// copy and no null check, so handlers may receive null.
         /// </summary>
         internal PermissionsChangedEventArgs(Dictionary<int, DSEffPermissions.EffPermDataTable> usersChangedPermissionsDictionary, Dictionary<int, DSEffPermissions.EffPermDataTable> rolesChangedPermissionsDictionary,
             RemoteNotificationInformation remoteNotification)
-            : base(CIdentifier.Empty, DataChangeType.Change, remoteNotification)
+            : base(CIdentifier.Empty, DataChangeType.Modify, remoteNotification)
         {
             this.usersChangedPermissionsDictionary = usersChangedPermissionsDictionary;
             this.rolesChangedPermissionsDictionary = rolesChangedPermissionsDictionary;

@@ -12,7 +12,7 @@ namespace Lorvomex.Common.Users
         /// </summary>
         internal RemovedUserEventArgs(IIdentifier userId, IList<IIdentifier> usersIds,
              RemoteNotificationInformation notificationInformation)
-            : base(userId, usersIds, DataChangeType.Deleted, notificationInformation)
+            : base(userId, usersIds, DataChangeType.Delete, notificationInformation)
         {
 
         }
@@ -33,7 +33,7 @@ namespace Lorvomex.Common.Users
         /// </summary>
         internal AddedUserEventArgs(IIdentifier userId, IList<IIdentifier> usersIds,
              RemoteNotificationInformation notificationInformation)
-            : base(userId, usersIds, DataChangeType.Created, notificationInformation)
+            : base(userId, usersIds, DataChangeType.Add, notificationInformation)
         {
 
         }
@@ -51,7 +51,7 @@ namespace Lorvomex.Common.Users
         /// </summary>
         internal ModifiedUserEventArgs(IIdentifier userId, IList<IIdentifier> usersIds,
              RemoteNotificationInformation notificationInformation)
-            : base(userId, usersIds, DataChangeType.Modified, notificationInformation)
+            : base(userId, usersIds, DataChangeType.Modify, notificationInformation)
         {
 
         }

@@ -51,9 +51,9 @@ namespace Lorvomex.Common.Users
                     // A condition is emitted only for a non-empty list, so with nothing hidden the
                     // result is empty and no filter applies.
                     if (guids.Count > 0)
-                        conditions.Add(new CCondition(dt.GUIDColumn, SSOperationType.OpNotIn, guids));
+                        conditions.Add(new CCondition(dt.GUIDColumn, SSOperationType.NotIn, guids));
                     if (ids.Count > 0)
-                        conditions.Add(new CCondition(dt.IdColumn, SSOperationType.OpNotIn, ids));
+                        conditions.Add(new CCondition(dt.IdColumn, SSOperationType.NotIn, ids));
                 }
                 return conditions;
             }

@@ -58,7 +58,7 @@ namespace Lorvomex.Common.Users
             {
                 // The lookup runs only while nothing is cached and the change is not a deletion. A
                 // deleted user is never fetched, so User stays null for deletions.
-                if(user == null && ChangeType != DataChangeType.Deleted &&
+                if(user == null && ChangeType != DataChangeType.Delete &&
                     !CIdentifier.IsNullOrEmpty(UserId))
                         EVRIVIKUtility.Verify( FUsers.GetUser(Id, out user));
 
