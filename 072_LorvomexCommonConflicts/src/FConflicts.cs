@@ -367,7 +367,7 @@ namespace Lorvomex.Common.Conflicts
 			try
 			{
 				using (FApplication.AcquireStateLockIf(
-					ApplicationState.Normal))
+					ApplicationState.FirmLoggedOn))
 				{
 					if (!ObjectWriteScope.InScope)
 						throw new NotInObjectWriteScopeException();
@@ -391,9 +391,9 @@ namespace Lorvomex.Common.Conflicts
 					else
 						conflict.ObjectId = new CIdentifier((Guid)dataRow[guidColumn]);
 
-					// Unresolvable conflicts are reported with the child-object warning type. All
+					// Conflicts in Child status are reported with the child-object warning type. All
 					// others are reported with the ordinary save-conflict warning.
-					if (conflict.ConflictStatus == ConflictStatus.Unresolvable)
+					if (conflict.ConflictStatus == ConflictStatus.Child)
 						res.Add(new ChildObjectSaveConflictWarning(conflict));
 					else
 						res.Add(new ObjectSaveConflictWarning(conflict));
@@ -424,9 +424,9 @@ namespace Lorvomex.Common.Conflicts
 			try
 			{
 				using (FApplication.AcquireStateLockIf(
-					ApplicationState.Normal))
+					ApplicationState.FirmLoggedOn))
 				{
-					res.Check(_RegisterConflict(dataRow, guidColumn, conflictedRecordGuid, Guid.Empty, conflictedFields, ConflictStatus.Waiting, out conflictId));
+					res.Check(_RegisterConflict(dataRow, guidColumn, conflictedRecordGuid, Guid.Empty, conflictedFields, ConflictStatus.UnDecided, out conflictId));
 				}
 			}
 			catch (Exception ex)
@@ -453,7 +453,7 @@ namespace Lorvomex.Common.Conflicts
 			try
 			{
 				using (FApplication.AcquireStateLockIf(
-					ApplicationState.Normal))
+					ApplicationState.FirmLoggedOn))
 				{
 					res.Check(_RegisterConflict(dataRow, guidColumn, conflictedRecordGuid, criterionGuid, null, status, out conflictId));
 				}
@@ -481,7 +481,7 @@ namespace Lorvomex.Common.Conflicts
 			// The out value is null, not CIdentifier.Empty, until the save succeeds.
 			conflictId = null;
 			CResult res = EVRIVIKParamsValidator.Validate(DALResource.FConflictsRegisterConflict
-				, new CParamValidator("status", status, ConflictStatus.Ignore)
+				, new CParamValidator("status", status, ConflictStatus.Any)
 				, new CParamValidator("dataRow/dataRow.Table", dataRow, dataRow != null && dataRow.Table != null));
 
 			res.Add(Initialize());
@@ -560,7 +560,7 @@ namespace Lorvomex.Common.Conflicts
 			CResult res = EVRIVIKParamsValidator.Validate(nameof(RegisterConflicts));
 			try
 			{
-				res.Check(_RegisterConflicts(conflictedTable, conflictedRecordGuid, Guid.Empty, ConflictStatus.Waiting));
+				res.Check(_RegisterConflicts(conflictedTable, conflictedRecordGuid, Guid.Empty, ConflictStatus.UnDecided));
 			}
 			catch (Exception ex)
 			{
@@ -603,7 +603,7 @@ namespace Lorvomex.Common.Conflicts
 		{
 			CResult res = EVRIVIKParamsValidator.Validate(DALResource.FConflictsRegisterConflict
 				, new CParamValidator("conflictedTable", conflictedTable)
-				, new CParamValidator("status", status, ConflictStatus.Ignore));
+				, new CParamValidator("status", status, ConflictStatus.Any));
 
 			res.Add(Initialize());
 			if (res.Error)
@@ -741,7 +741,7 @@ namespace Lorvomex.Common.Conflicts
 			try
 			{
 				using (FApplication.AcquireStateLockIf(
-					ApplicationState.Normal))
+					ApplicationState.FirmLoggedOn))
 				{
 					List<DataTable>? tables = null;
 					List<IJoinCriteria>? joins = null;
@@ -780,7 +780,7 @@ namespace Lorvomex.Common.Conflicts
 						}
 						statusCond = new CCondition(
 								conflictsDataTable.Columns[CONFLICT_STATE_COLUMN],
-								SSOperationType.IN,
+								SSOperationType.In,
 								intList);
 						idx++;
 					}
@@ -823,7 +823,7 @@ namespace Lorvomex.Common.Conflicts
 						// Wykonanie zapytania z relacjami
 						IDALResult dalResult = DALFExec.ExecuteCmd(
 								new CDALRequest(null, null, retCols,
-									joins, conditions, new IOrderedCol[0], new IAggregate[0], null))
+									joins, conditions, new IOrderedCol[0], new IAggregate[0], null, ResultSetModifiers.None))
 							 ;
 						res.Check(dalResult);
 						if (dalResult.Success)
@@ -930,7 +930,7 @@ namespace Lorvomex.Common.Conflicts
 			try
 			{
 				using (FApplication.AcquireStateLockIf(
-					ApplicationState.Normal))
+					ApplicationState.FirmLoggedOn))
 				{
 					DataTable? conflictTable = null;
 
@@ -965,7 +965,7 @@ namespace Lorvomex.Common.Conflicts
 			try
 			{
 				using (FApplication.AcquireStateLockIf(
-					ApplicationState.Normal))
+					ApplicationState.FirmLoggedOn))
 				{
 					DataTable? conflictTable = null;
 
@@ -1000,7 +1000,7 @@ namespace Lorvomex.Common.Conflicts
 		{
 			CResult res = EVRIVIKParamsValidator.Validate(DALResource.FConflictsUpdateConflictStatus
 				, new CParamValidator("dt", dt), new CParamValidator("conflictId", conflictId)
-				, new CParamValidator("status", status, ConflictStatus.Ignore));
+				, new CParamValidator("status", status, ConflictStatus.Any));
 
 			res.Add(Initialize());
 			if (res.Error)
@@ -1009,7 +1009,7 @@ namespace Lorvomex.Common.Conflicts
 			try
 			{
 				using (FApplication.AcquireStateLockIf(
-					ApplicationState.Normal))
+					ApplicationState.FirmLoggedOn))
 				{
 					DataTable? conflictTable = null;
 
@@ -1058,7 +1058,7 @@ namespace Lorvomex.Common.Conflicts
 			try
 			{
 				using (FApplication.AcquireStateLockIf(
-					ApplicationState.Normal))
+					ApplicationState.FirmLoggedOn))
 				{
 					// Wczytanie atrybutów tabeli srodowiskowej
 					DALExtendedPropAttribute attr =
@@ -1166,7 +1166,7 @@ namespace Lorvomex.Common.Conflicts
 			try
 			{
 				using (FApplication.AcquireStateLockIf(
-					ApplicationState.Normal))
+					ApplicationState.FirmLoggedOn))
 				{
 					// Jeżeli nie ma tabeli w cache to utworzenie nowej
 					if (!TheCache.ConflictsTableSchema.Hit(dt.TableName))
@@ -1305,7 +1305,7 @@ namespace Lorvomex.Common.Conflicts
 			try
 			{
 				using (FApplication.AcquireStateLockIf(
-					ApplicationState.Normal))
+					ApplicationState.FirmLoggedOn))
 				{
 					if (addlJoins != null)
 					{
@@ -1599,8 +1599,8 @@ namespace Lorvomex.Common.Conflicts
 					if (!res.Check(GetDataTableByObjectName(obj.Name, out DataTable? dt)))
 						return res;
 
-					// Only conflicts still in Waiting state count as pending.
-					if (!res.Check(GetConflicts(dt, out DataTable? dtConflicts, ConflictStatus.Waiting)))
+					// Only conflicts still in UnDecided state count as pending.
+					if (!res.Check(GetConflicts(dt, out DataTable? dtConflicts, ConflictStatus.UnDecided)))
 						return res;
 
 					if (dtConflicts != null && dtConflicts.Rows.Count > 0)
@@ -1921,7 +1921,7 @@ namespace Lorvomex.Common.Conflicts
 			try
 			{
 				using (FApplication.AcquireStateLockIf(
-					ApplicationState.Normal))
+					ApplicationState.FirmLoggedOn))
 				{
 					// The join criteria returned by the delegate are dropped here; only the table
 					// is passed on.
