@@ -569,6 +569,13 @@ namespace Lorvomex.Common.Defs
     }
 
     /// <summary>
+    /// Tryb usuwania obiektu (parametr przestarzałych metod Remove*, które go pomijają)
+    /// </summary>
+    public enum ObjectRemoveMode
+    {
+    }
+
+    /// <summary>
     /// Operator logiczny łączący warunki zapytania
     /// </summary>
     public enum SSLogic

@@ -16,7 +16,7 @@ namespace Lorvomex.Common.StructTree.Struct
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.AutoDual)]
     [ProgId("LorvomexCOM.CRelationType.20.0")]
-    public sealed class CRelationType : IRelationType
+    public sealed class CRelationType : IRelationType, IDRInterpreter, ICopyFrom
     {
         #region IRelationType
 

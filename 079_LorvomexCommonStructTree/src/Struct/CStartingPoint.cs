@@ -11,7 +11,7 @@ namespace Lorvomex.Common.StructTree.Struct
   /// Klasa reprezentująca elementy będące korzeniami struktury
   /// </summary>
   [ComVisible(false)]
-  public class CStartingPoint : IStartingPoint
+  public class CStartingPoint : IStartingPoint, IDRInterpreter, ICopyFrom
   {
     string name;
     CIdentifier id;

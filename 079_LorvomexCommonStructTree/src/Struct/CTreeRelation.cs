@@ -13,7 +13,7 @@ namespace Lorvomex.Common.StructTree.Struct
   /// Klasa reprezentująca element(wraz z atrybutami) jako element drzewa
   /// </summary>
   [ComVisible(false)]
-  public class CTreeRelation : ITreeRelation
+  public class CTreeRelation : ITreeRelation, IDRInterpreter, ICopyFrom
   {
     CIdentifier id;
     int treeId;
@@ -21,7 +21,7 @@ namespace Lorvomex.Common.StructTree.Struct
     int childNodeId;
     TreeItem iParentNode;
     TreeItem iChildNode;
-    Tree iTree;
+    Lorvomex.Common.StructTree.Tree.ITree iTree;
 
     public CTreeRelation()
     {
@@ -71,7 +71,7 @@ namespace Lorvomex.Common.StructTree.Struct
     }
 
     [DisplayName("Drzewo")]
-    public Tree Tree
+    public Lorvomex.Common.StructTree.Tree.ITree Tree
     {
       // Same caching and lookup rules as ParentNode, applied to the tree id.
       get 

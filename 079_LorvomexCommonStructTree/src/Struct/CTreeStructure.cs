@@ -32,8 +32,8 @@ namespace Lorvomex.Common.StructTree.Struct
     /// <summary>
     /// The structure starts with an empty list of relation types and uses the given root as is.
     /// </summary>
-    public CTreeStructure(string name, string description, StructTree.ITreeNode root, IIdentifier id)
-      : base(name, description, id, FTreeStructures.GUID_TREE_RELATION, new System.Collections.Generic.List<StructTree.IRelationType>())
+    public CTreeStructure(string name, string description, Struct.ITreeNode root, IIdentifier id)
+      : base(name, description, id, FTreeStructures.GUID_TREE_RELATION, new System.Collections.Generic.List<Struct.IRelationType>())
     {
       m_Root = root;
     }
@@ -54,12 +54,12 @@ namespace Lorvomex.Common.StructTree.Struct
       : base(row)
     { }
 
-    private StructTree.ITreeNode m_Root;
+    private Struct.ITreeNode m_Root;
 
     /// <summary>
     /// Property reprezentujący korzeń drzewa. 
     /// </summary>
-    public StructTree.ITreeNode Root
+    public Struct.ITreeNode Root
     {
       get { return m_Root; }
       set { m_Root = value; }
@@ -77,7 +77,7 @@ namespace Lorvomex.Common.StructTree.Struct
       // B, A1. A null root gives an empty list.
       get
       {
-        System.Collections.Generic.List<StructTree.ITreeNode> itemList = new System.Collections.Generic.List<StructTree.ITreeNode>();
+        System.Collections.Generic.List<Struct.ITreeNode> itemList = new System.Collections.Generic.List<Struct.ITreeNode>();
         if (m_Root != null)
         {
           itemList.Add(m_Root);
@@ -91,13 +91,13 @@ namespace Lorvomex.Common.StructTree.Struct
     /// Adds all direct children before descending into each one, so siblings stay together ahead of
     /// their subtrees.
     /// </summary>
-    private System.Collections.Generic.IEnumerable<ITreeNode> _Nodes(StructTree.ITreeNode node)
+    private System.Collections.Generic.IEnumerable<ITreeNode> _Nodes(Struct.ITreeNode node)
     {
-      System.Collections.Generic.List<StructTree.ITreeNode> itemList = new System.Collections.Generic.List<StructTree.ITreeNode>();
+      System.Collections.Generic.List<Struct.ITreeNode> itemList = new System.Collections.Generic.List<Struct.ITreeNode>();
       if (node.Children.Count > 0)
       {
         itemList.AddRange(node.Children);
-        foreach (StructTree.ITreeNode child in node.Children)
+        foreach (Struct.ITreeNode child in node.Children)
         {
           itemList.AddRange(_Nodes(child));
         }
@@ -117,7 +117,7 @@ namespace Lorvomex.Common.StructTree.Struct
       {
         if (CIdentifier.IsNullOrEmpty(m_TreeRelationId))
         {
-          StructTree.IRelationType iType;
+          Struct.IRelationType iType;
           EVRIVIKUtility.Verify(FTreeStructures.GetTreeRelationType(Id, FTreeStructures.GUID_TREE_RELATION, out iType));
           if (iType != null)
             m_TreeRelationId = iType.Id;
@@ -140,7 +140,7 @@ namespace Lorvomex.Common.StructTree.Struct
       {
         if (CIdentifier.IsNullOrEmpty(m_AttributesRelationId))
         {
-          StructTree.IRelationType iType;
+          Struct.IRelationType iType;
           EVRIVIKUtility.Verify(FTreeStructures.GetTreeRelationType(Id, FTreeStructures.GUID_ATTRIBUTES_RELATION, out iType));
           if (iType != null)
             m_AttributesRelationId = iType.Id;
@@ -161,7 +161,7 @@ namespace Lorvomex.Common.StructTree.Struct
       {
         if (CIdentifier.IsNullOrEmpty(m_ElementsRelationId))
         {
-          StructTree.IRelationType iType;
+          Struct.IRelationType iType;
           EVRIVIKUtility.Verify(FTreeStructures.GetTreeRelationType(Id, FTreeStructures.GUID_ELEMENTS_RELATION, out iType));
           if (iType != null)
             m_ElementsRelationId = iType.Id;

@@ -5,12 +5,7 @@ using System.Collections.Generic;
 using System.Data;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.DAL;
-using CommandPerform = Lorvomex.Common.Defs.CommandPerform;
-using ContextKey = Lorvomex.Common.Defs.ContextKey;
-using CProtoBO = Lorvomex.Common.Defs.CProtoBO;
 using Resources = Lorvomex.Common.StructTree.Struct.Resources;
-using _CSelectAttribute = Lorvomex.Common.Defs._CSelectAttribute;
-using _Test = Lorvomex.Common.Defs._Test;
 
 
 

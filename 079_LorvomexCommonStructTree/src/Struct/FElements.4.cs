@@ -5,10 +5,8 @@ using System.Linq;
 using System.Transactions;
 using Lorvomex.Common.Criteria;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.StructTree.Struct.Diff;
 using Lorvomex.Common.DAL;
 using System.Data;
-using Lorvomex.Common.StructTree.Struct.Extensions;
 
 namespace Lorvomex.Common.StructTree.Struct
 {

@@ -4,12 +4,8 @@ using System.Text;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.BusinessConflicts;
 using System.Data;
 using Lorvomex.Common.Criteria;
-using Lorvomex.Common.StructTree.Struct.Element.NotifyEventsArgs;
-using Lorvomex.Common.Serialization;
-using Lorvomex.Common.Tuples;
 using System.Linq;
 
 namespace Lorvomex.Common.StructTree.Struct

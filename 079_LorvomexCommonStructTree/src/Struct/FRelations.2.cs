@@ -9,8 +9,6 @@ namespace Lorvomex.Common.StructTree.Struct
 {
     using Lorvomex.Common.Application;
     using Lorvomex.Common.Defs;
-    using Lorvomex.Common.StructTree.Conflicts;
-    using Lorvomex.Common.StructTree.Core;
 
     /// <summary>
     /// Struct utility class handling the <see cref="IRelationType"/> objects.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Defs.Ext;
 
 
 namespace Lorvomex.Common.StructTree.Struct

@@ -1,6 +1,5 @@
 using Lorvomex.Common.Defs;
 
-using Lorvomex.Common.StructTree.Properties;
 using System;
 using System.Collections.Generic;
 using System.Linq;

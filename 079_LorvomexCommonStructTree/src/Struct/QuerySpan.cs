@@ -80,7 +80,7 @@ namespace Lorvomex.Common.StructTree.Struct
             /// <summary>
             /// Struktura związana z odczytem typu relacji
             /// </summary>
-            public Relations.FRelations.RelationsDataTable           Relations = new Relations.FRelations.RelationsDataTable();
+            public FRelations.RelationsDataTable           Relations = new FRelations.RelationsDataTable();
 
 
             /// <summary>

@@ -24,7 +24,7 @@ namespace Lorvomex.Common.StructTree.Tree
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.AutoDual)]
     [ProgId("LorvomexCOM.CNode.20.0")]
-    public class CNode : _CDataTargetFasade, INode, ICopyFrom
+    public class CNode : _CDataTargetFasade, INode, ICopyFrom, IDRInterpreter
     {
         #region MemberVars & Props
         #region MemberVars

@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Conflicts.Versioning;
 
 namespace Lorvomex.Common.StructTree.Tree
 {

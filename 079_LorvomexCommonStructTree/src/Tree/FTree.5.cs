@@ -415,7 +415,7 @@ namespace Lorvomex.Common.StructTree.Tree
         if (clrType == null)
           throw new ArgumentNullException(Resource.TokenClrType);
 
-        TreeDS.FAttributeTypesDataTable dt = new TreeDS.FAttributeTypesDataTable();
+        DSTree.FAttributeTypesDataTable dt = new DSTree.FAttributeTypesDataTable();
         // A new Guid is generated for every type, so calling this twice with the same name stores
         // two types, unless the store rejects the duplicate.
         dt.AddFAttributeTypesRow(typeName, clrType, Guid.NewGuid());
@@ -460,7 +460,7 @@ namespace Lorvomex.Common.StructTree.Tree
         if (typeName == null)
           throw new ArgumentNullException(Resource.TokenTypeName);
 
-        TreeDS.FAttributeTypesDataTable dt = new TreeDS.FAttributeTypesDataTable();
+        DSTree.FAttributeTypesDataTable dt = new DSTree.FAttributeTypesDataTable();
         IDALResult dbres = DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(dt, new CCondition(dt.NameColumn, typeName)));
         if (dbres.Success)
         {

@@ -4,7 +4,7 @@ using System.Data;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Defs.Tracing;
-using Lorvomex.Common.StructTree.Struct.DataSetStruct;
+using static Lorvomex.Common.StructTree.Tree.DSTree;
 using Lorvomex.Common.StructTree.Tree;
 
 namespace Lorvomex.Common.StructTree.Tree

@@ -8,7 +8,6 @@ using Lorvomex.Common.Defs;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.Criteria;
 using Lorvomex.Common.DAL;
-using Lorvomex.Common.DALConnParams;
 using System.Data.Common;
 
 namespace Lorvomex.Common.StructTree.Tree

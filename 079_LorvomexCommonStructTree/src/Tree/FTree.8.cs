@@ -4,14 +4,11 @@ using System.Data;
 using System.Linq;
 using System.Transactions;
 using System.Data.Common;
-using Lorvomex.Common.Application.Config;
 using Lorvomex.Common.Criteria;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Conflicts.Versioning;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.StructTree.Struct;
-using Lorvomex.Common.Conflicts.Resolvers;
 using Lorvomex.Common.Conflicts;
 
 namespace Lorvomex.Common.StructTree.Tree

@@ -1,12 +1,8 @@
 using System;
 using Lorvomex.Common.Defs;
-using CommandPerform = Lorvomex.Common.Defs.CommandPerform;
-using CommandRelator = Lorvomex.Common.Defs.CommandRelator;
-using CProtoBO = Lorvomex.Common.Defs.CProtoBO;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Criteria;
 using Lorvomex.Common.Conflicts;
-using Lorvomex.Common.DebugTools;
 using Lorvomex.Common.Application;
 
 namespace Lorvomex.Common.StructTree.Tree

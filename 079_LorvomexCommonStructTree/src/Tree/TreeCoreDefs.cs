@@ -1,11 +1,7 @@
 using System.Runtime.InteropServices;
-using CommandPerform = Lorvomex.Common.Defs.CommandPerform;
-using CommandRelator = Lorvomex.Common.Defs.CommandRelator;
-using CProtoBO = Lorvomex.Common.Defs.CProtoBO;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Criteria;
 using Lorvomex.Common.Conflicts;
-using Lorvomex.Common.DebugTools;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.Defs;
 
