@@ -60,7 +60,7 @@ namespace Lorvomex.Common.StructTree
 					List<ICondition> conds = new List<ICondition>();
 					joins.Add(new CJoinCriteria(dataSet.Elements.ElementKindIdColumn,
 						dataSet.ElementKinds.ElementKindIdColumn,
-						SSJoinType.InnerJoin));
+						SSJoinType.LeftInner));
 					//czy wyszukiwarka tekstowa
 					bool textSearchFilter = false;
 					{
@@ -86,7 +86,7 @@ namespace Lorvomex.Common.StructTree
 								.PrepareColumnAlias(item, dataSet.ElementExAttributes)));
 						}
 						joins.Add(new CJoinCriteria(dataSet.Elements.ElementIdColumn,
-							dataSet.ElementExAttributes.ElementIdColumn, SSJoinType.LeftJoin));
+							dataSet.ElementExAttributes.ElementIdColumn, SSJoinType.LeftOuter));
 					}
 					MergeRequestParameters(dataSet, null,
 						extJoins, extConditions, null, null, null, resCols, joins, conds,
@@ -104,7 +104,7 @@ namespace Lorvomex.Common.StructTree
 						new IAggregate[]
 						{
 							new CAggregate(dataSet.Elements.ElementIdColumn, AggregateType.Count)
-						}, null, null, ResultSetModifiers.Top));
+						}, null, null, ResultSetModifiers.DataReader));
 					if (res.Check(dalResult))
 					{
 						dr = dalResult.DataReader;
@@ -168,7 +168,7 @@ namespace Lorvomex.Common.StructTree
 
 					joins.Add(new CJoinCriteria(dataSet.Elements.ElementKindIdColumn,
 						dataSet.ElementKinds.ElementKindIdColumn,
-						SSJoinType.InnerJoin));
+						SSJoinType.LeftInner));
 
 					//czy wyszukiwarka tekstowa
 					bool textSearchFilter = false;
@@ -197,7 +197,7 @@ namespace Lorvomex.Common.StructTree
 								.PrepareColumnAlias(item, dataSet.ElementExAttributes)));
 						}
 						joins.Add(new CJoinCriteria(dataSet.Elements.ElementIdColumn,
-							dataSet.ElementExAttributes.ElementIdColumn, SSJoinType.LeftJoin));
+							dataSet.ElementExAttributes.ElementIdColumn, SSJoinType.LeftOuter));
 					}
 
 					// A caller-supplied data set is passed as null here, while a locally created
@@ -216,7 +216,7 @@ namespace Lorvomex.Common.StructTree
 					CDALRequest request = new CDALRequest((DataTable)null, null,
 						readAttributes ? resColsPlus : resCols,
 						joins, conds, orderedCols, aggregates, groupping, null,
-						distinct ? ResultSetModifiers.Top | ResultSetModifiers.Distinct : ResultSetModifiers.Top);
+						distinct ? ResultSetModifiers.DataReader | ResultSetModifiers.Distinct : ResultSetModifiers.DataReader);
 					// Zero or negative maxRowsCount leaves RowsToRetrieve unset; callers pass -1
 					// for no limit.
 					if (maxRowsCount > 0) request.RowsToRetrieve = maxRowsCount;
@@ -327,7 +327,7 @@ namespace Lorvomex.Common.StructTree
 				{
                     // Reading runs under the application state lock, taken according to the
                     // Stopped state.
-                    using (FApplication.AcquireStateLockIf(ApplicationState.Stopped))
+                    using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 					{
 						DALDataReader dr = null;
 						result.Append(_GetElementsReader(null, out dr, null, null, conds, null, null, null,
@@ -400,7 +400,7 @@ namespace Lorvomex.Common.StructTree
 
 				try
 				{
-                    using (FApplication.AcquireStateLockIf(ApplicationState.Stopped))
+                    using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 					{
 						// The element is marked as fully read before saving.
 						if (!iElement.CompleteRead)
@@ -413,13 +413,13 @@ namespace Lorvomex.Common.StructTree
 							// An inserted element in the light correction session state, outside
 							// replication, keeps its Inserted state after a successful save; in
 							// all other cases it becomes Saved.
-							if (iElement.DataState == DataState.Inserted &&
+							if (iElement.DataState == DataState.Added &&
                                 FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CorrectionLightVersion &&
 								!ReplicationScope.ReplicationInProgress)
 							{
 								return result;
 							}
-							iElement.DataState = DataState.Saved;
+							iElement.DataState = DataState.Unchanged;
 						}
 					}
 				}
@@ -458,7 +458,7 @@ namespace Lorvomex.Common.StructTree
 				}
 				try
 				{
-                    using (FApplication.AcquireStateLockIf(ApplicationState.Stopped))
+                    using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 					{
 						IElement element;
 						result.Add(GetElement(elementId, out element));
@@ -521,7 +521,7 @@ namespace Lorvomex.Common.StructTree
 				}
 				try
 				{
-                    using (FApplication.AcquireStateLockIf(ApplicationState.Stopped))
+                    using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 					{
 						// Pobranie przedmiotu
 						IElement element;
@@ -612,7 +612,7 @@ namespace Lorvomex.Common.StructTree
 				{
                     // The lock is held only for the criteria build; exceptions produce a new
                     // result, dropping earlier validation info.
-                    using (FApplication.AcquireStateLockIf(ApplicationState.Stopped))
+                    using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 						return _GetCompliedCriteria(element, out compliedCriteria);
 				}
 				catch (Exception e)

@@ -70,7 +70,7 @@ namespace Lorvomex.Common.StructTree
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Connected))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					ElementRelationsDataTable dt = new ElementRelationsDataTable();
 					var condList = new List<ICondition>();
@@ -99,11 +99,11 @@ namespace Lorvomex.Common.StructTree
 					{
 						// DistinctResults collapses rows that match through several joined records
 						// into one identifier.
-						fRequest = new CDALRequest(dt.ElementRelations, CDALRequest.GetResCols(dt.ElementRelations.RelationTypeIdColumn, dt.RelationType.GuidColumn), condList, null, null, null, ResultSetModifiers.DistinctResults);
+						fRequest = new CDALRequest(dt.ElementRelations, CDALRequest.GetResCols(dt.ElementRelations.RelationTypeIdColumn, dt.RelationType.GuidColumn), condList, null, null, null, ResultSetModifiers.Distinct);
 					}
 					else
 					{
-						fRequest = new CDALRequest(null, null, CDALRequest.GetResCols(dt.ElementRelations.RelationTypeIdColumn, dt.RelationType.GuidColumn), joins, condList, null, null, null, ResultSetModifiers.DistinctResults);
+						fRequest = new CDALRequest(null, null, CDALRequest.GetResCols(dt.ElementRelations.RelationTypeIdColumn, dt.RelationType.GuidColumn), joins, condList, null, null, null, ResultSetModifiers.Distinct);
 					}
 
 					var fRes = DALFExec.ExecuteCmd(fRequest);
@@ -142,7 +142,7 @@ namespace Lorvomex.Common.StructTree
 			
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Connected))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					// Each entry pairs a field path that callers may use in criteria with the CLR
 					// type its values must have and a display caption.
@@ -194,7 +194,7 @@ namespace Lorvomex.Common.StructTree
 			columns = new Dictionary<string, string>();
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Connected))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					// Keys are column paths and values are display captions. A repeated key would
 					// make Add throw.

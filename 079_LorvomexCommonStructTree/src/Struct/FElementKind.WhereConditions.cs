@@ -68,7 +68,7 @@ namespace Lorvomex.Common.StructTree.Struct
 								Structs.ElemKind.Id,
 								bordersCounts ? 
 										SSOperationType.GreaterOrEqual : 
-										SSOperationType.GreaterThen,
+										SSOperationType.Greater,
 								id.IntId)},
 							out elemKinds);
 			}
@@ -86,7 +86,7 @@ namespace Lorvomex.Common.StructTree.Struct
 								Structs.ElemKind.Id,
 								bordersCounts ? 
 										SSOperationType.LessOrEqual : 
-										SSOperationType.LessThen,
+										SSOperationType.Less,
 								id.IntId)},
 							out elemKinds);
 			}
@@ -126,13 +126,13 @@ namespace Lorvomex.Common.StructTree.Struct
 								Structs.ElemKind.Id,
 								bordersCounts ? 
 										SSOperationType.GreaterOrEqual : 
-										SSOperationType.GreaterThen,
+										SSOperationType.Greater,
 								idFrom.IntId),
 							 new CCondition(
 								Structs.ElemKind.Id,
 								bordersCounts ? 
 										SSOperationType.LessOrEqual : 
-										SSOperationType.LessThen,
+										SSOperationType.Less,
 								idTo.IntId)},
 							out elemKinds);
 			}
@@ -157,14 +157,14 @@ namespace Lorvomex.Common.StructTree.Struct
 								Structs.ElemKind.Id,
 								bordersCounts ? 
 										SSOperationType.LessOrEqual : 
-										SSOperationType.LessThen,
+										SSOperationType.Less,
 								idFrom.IntId),
 							 new CCondition(
 								SSLogic.Or,
 								Structs.ElemKind.Id,
 								bordersCounts ? 
 										SSOperationType.GreaterOrEqual : 
-										SSOperationType.GreaterThen,
+										SSOperationType.Greater,
 								idTo.IntId)},
 							out elemKinds);
 			}
@@ -181,7 +181,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				return ByCustom(
 					 new CCondition[]
 					 { new CCondition(Structs.srcDS.ElementKinds.ElementTypeColumn, 
-						 SSOperationType.EqualTo, (int)type) },
+						 SSOperationType.Equal, (int)type) },
 					 out elemKinds);
 			}
 			/// <summary>
@@ -195,7 +195,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				return ByCustom(
 					 new CCondition[]
 					 { new CCondition(Structs.srcDS.ElementKinds.ElementTypeColumn, 
-						 SSOperationType.NotEqualTo, (int)type) },
+						 SSOperationType.NotEqual, (int)type) },
 					 out elemKinds);
 			}
 			/// <summary>
@@ -218,7 +218,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			    CResult ourRes = new CResult(ByCustom(conditions, aggregates, out dt));
                 try
                 {
-                    using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                    using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                     {
                         if (ourRes.Success)
                         {
@@ -296,7 +296,7 @@ namespace Lorvomex.Common.StructTree.Struct
 								Structs.ElemKind.Id,
 								bordersCounts ? 
 										SSOperationType.GreaterOrEqual : 
-										SSOperationType.GreaterThen,
+										SSOperationType.Greater,
 								id.IntId)},
 							out elemKinds);
 			}
@@ -314,7 +314,7 @@ namespace Lorvomex.Common.StructTree.Struct
 								Structs.ElemKind.Id,
 								bordersCounts ? 
 										SSOperationType.LessOrEqual : 
-										SSOperationType.LessThen,
+										SSOperationType.Less,
 								id.IntId)},
 							out elemKinds);
 			}
@@ -351,13 +351,13 @@ namespace Lorvomex.Common.StructTree.Struct
 								Structs.ElemKind.Id,
 								bordersCounts ? 
 										SSOperationType.GreaterOrEqual : 
-										SSOperationType.GreaterThen,
+										SSOperationType.Greater,
 								idFrom.IntId),
 							 new CCondition(
 								Structs.ElemKind.Id,
 								bordersCounts ? 
 										SSOperationType.LessOrEqual : 
-										SSOperationType.LessThen,
+										SSOperationType.Less,
 								idTo.IntId)},
 							out elemKinds);
 			}
@@ -379,14 +379,14 @@ namespace Lorvomex.Common.StructTree.Struct
 								Structs.ElemKind.Id,
 								bordersCounts ? 
 										SSOperationType.LessOrEqual : 
-										SSOperationType.LessThen,
+										SSOperationType.Less,
 								idFrom.IntId),
 							 new CCondition(
 								SSLogic.Or,
 								Structs.ElemKind.Id,
 								bordersCounts ? 
 										SSOperationType.GreaterOrEqual : 
-										SSOperationType.GreaterThen,
+										SSOperationType.Greater,
 								idTo.IntId)},
 							out elemKinds);
 			}
@@ -401,7 +401,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				return ByCustom(
 					 new CCondition[]
 					 { new CCondition(Structs.srcDS.ElementKinds.ElementTypeColumn, 
-						 SSOperationType.EqualTo, (int)type) },
+						 SSOperationType.Equal, (int)type) },
 					 out elemKinds);
 			}
 			/// <summary>
@@ -415,7 +415,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				return ByCustom(
 					 new CCondition[]
 					 { new CCondition(Structs.srcDS.ElementKinds.ElementTypeColumn, 
-						 SSOperationType.NotEqualTo, (int)type) },
+						 SSOperationType.NotEqual, (int)type) },
 					 out elemKinds);
 			}
 			/// <summary>
@@ -448,7 +448,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     return loadSolved;
 				try
 				{
-                    using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                    using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                     {
                         elemKinds = new DataSetStruct.ElementKindsDataTable();
                         IDALResult dalRes =

@@ -140,7 +140,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     // both id caches. Kinds beyond that, or of other types, are loaded from the
                     // database on demand.
                     res.Check(_GetElementKinds(out eks, 200, null, null,
-                              new CCondition[] { new CCondition { Column = tTable.ElementTypeColumn, Comparision = SSOperationType.EqualTo, Value = 0 } },
+                              new CCondition[] { new CCondition { Column = tTable.ElementTypeColumn, Comparision = SSOperationType.Equal, Value = 0 } },
                               null));
 				    if (eks != null)
 				    {
@@ -402,7 +402,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         new CParamValidator("ek", ek, ek != null));
             if (!res.Success)
                 return res;
-            using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly)) 
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) 
             {
                 if (!ReplicationScope.ReplicationInProgress)     
                 {
@@ -1300,7 +1300,7 @@ namespace Lorvomex.Common.StructTree.Struct
             }
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     if (id.GuidId == Guid.Empty)
                     {
@@ -1332,7 +1332,7 @@ namespace Lorvomex.Common.StructTree.Struct
 		[ObsoleteFrom("12.0.31.0")]
 		public static IResult RemoveElementKind(IIdentifier id, ObjectRemoveMode removeMode, out DataChangeType changeType)
 		{
-			changeType = DataChangeType.Remove;
+			changeType = DataChangeType.Delete;
 			return RemoveElementKind(id);
 		}
 
@@ -1362,7 +1362,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 // Converting the row also adds the kind back into the id caches. The Remove event
                 // raised later takes it out again.
                 CElementKind ek = InstanceFromRow(row);
-                res.Add(CanChangeElementKind(ek, DataChangeType.Remove));
+                res.Add(CanChangeElementKind(ek, DataChangeType.Delete));
                 if (!res.Success) 
                     return res;
 
@@ -1414,7 +1414,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         if (row != null)
                             UnPinFromElementKindChangeContext(effContextKey);
                         if (ek != null)
-                            res.Check(OnElementKindChanged(ek, DataChangeType.Remove));
+                            res.Check(OnElementKindChanged(ek, DataChangeType.Delete));
                     }
                     else
                     {
@@ -1502,7 +1502,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                 }
             }
@@ -1540,7 +1540,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.ElementKindsDataTable dt;
                     res.Append(_AllElementKinds(out dt));
@@ -1571,7 +1571,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     res.Append(_AllElementKinds(out dt));
                 }
@@ -1639,7 +1639,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     return res;
                 try
                 {
-                    using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                    using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                     {
                         res.Append(_ElementKindExists(shortcut, out elementKindId));
                     }
@@ -1663,7 +1663,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     res.Append(_ElementKindExists(elementKindId, out exists));
                 }
@@ -1687,7 +1687,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     res.Append(_ElementKindExists(new CIdentifier(elementKindId), out exists));
                 }
@@ -1727,12 +1727,12 @@ namespace Lorvomex.Common.StructTree.Struct
             }
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     iElementKind.CompleteRead = true;
                     res.Add(_SaveElementKind(iElementKind));
                     if (res)
-                        iElementKind.DataState = DataState.Created;
+                        iElementKind.DataState = DataState.Added;
                 }
             }
             catch (Exception exc)
@@ -1840,7 +1840,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     if (SessionData.Cache.TryGetValue(id, out elementKind))
                         return res;
@@ -1871,7 +1871,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     if (SessionData.Cache.TryGetValue(new CIdentifier(id), out elementKind))
                         return res;
@@ -1900,7 +1900,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     res.Append(_GetElementKind(id, out elementKindRow));
                 }
@@ -1933,7 +1933,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try 
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
 					DataSetStruct.ElementKindsRow row;
                     res.Append(_GetElementKindByShortcut(shortcut, out row));
@@ -1965,7 +1965,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try 
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
 					DataSetStruct.ElementKindsRow row;
                     res.Append(_GetElementKindByShortcut(shortcut, out row));
@@ -1992,7 +1992,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     res.Append(_GetElementKindByShortcut(shortcut, out elementKindRow));
                 }
@@ -2021,7 +2021,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     res.Append(
                         _GetElementKind(new CIdentifier(id), out elementKindRow));
@@ -2111,7 +2111,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     IIdentifier id = SessionData.ElementKindIdsByInt.Get(elementKindId);
                     if (id != null)
@@ -2171,7 +2171,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     res.Check(_GetAllElementKinds(out elementkinds));
                 }
@@ -2202,7 +2202,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.ElementKindsDataTable dt = new DataSetStruct.ElementKindsDataTable();
                     res.Check(_GetElementKinds(out elementkinds, -1, null, null,
@@ -2232,7 +2232,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.ElementKindsDataTable dt = new DataSetStruct.ElementKindsDataTable();
 
@@ -2269,7 +2269,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try 
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.ElementKindsDataTable dt = new DataSetStruct.ElementKindsDataTable();
 
@@ -2373,10 +2373,10 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     ek = new CElementKind();
-                    ek.DataState = DataState.New;
+                    ek.DataState = DataState.Added;
                 }
             }
             catch (Exception exc)
@@ -2426,7 +2426,7 @@ namespace Lorvomex.Common.StructTree.Struct
             execInfo = null;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     ReplicationExecuteInfo _execInfo = new ReplicationExecuteInfo(
                         new ReplicationStep<IElementKind, DataSetStruct.ElementKindsDataTable>(
@@ -2475,7 +2475,7 @@ namespace Lorvomex.Common.StructTree.Struct
             }
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.ElementKindsDataTable ekTable = new DataSetStruct.ElementKindsDataTable();
 
@@ -2529,7 +2529,7 @@ namespace Lorvomex.Common.StructTree.Struct
             }
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.ElementKindsDataTable ekTable = new DataSetStruct.ElementKindsDataTable();
                     DataSetStruct.DictionariesDataTable dDataTable = new DataSetStruct.DictionariesDataTable();
@@ -2730,7 +2730,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     if (object.ReferenceEquals(ek1, ek2))
                         result = true;
@@ -2768,7 +2768,7 @@ namespace Lorvomex.Common.StructTree.Struct
           CResult res = CResult.New("FElementKind.GetTableColumnNameForObjectField");
           try
           {
-            using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
               // W tablicy rodzajów składni nazwy pół nie różnią się od tych które spotkamy
               // bezpośrednio w bazie
@@ -2797,7 +2797,7 @@ namespace Lorvomex.Common.StructTree.Struct
             return res;
           try
           {
-            using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
               string fields = string.Empty;
               if (critCondition.FieldName != null)
@@ -2914,7 +2914,7 @@ namespace Lorvomex.Common.StructTree.Struct
           CResult res = CResult.New("FElementKind.GetCriterionConditionFields");
           try
           {
-            using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
               // de name - de human readable name
               fields = new CriterionConditionField[]
@@ -2957,7 +2957,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     List<ICondition> dalConditions = new List<ICondition>();
                     DataSetStruct.ElementKindsDataTable table = new DataSetStruct.ElementKindsDataTable();
@@ -3001,7 +3001,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     List<ICondition> dalConditions = new List<ICondition>();
                     DataSetStruct.ElementKindsDataTable table = new DataSetStruct.ElementKindsDataTable();
@@ -3081,7 +3081,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     case DataChangeType.Add:
                         Add(args.ElementKind.Id.GuidId, args.ElementKind.Id);
                         break;
-                    case DataChangeType.Remove:
+                    case DataChangeType.Delete:
                         Remove(args.ElementKind.Id.GuidId);
                         break;
                 }
@@ -3137,7 +3137,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     case DataChangeType.Add:
                         Add(args.ElementKind.Id.IntId, args.ElementKind.Id);
                         break;
-                    case DataChangeType.Remove:
+                    case DataChangeType.Delete:
                         Remove(args.ElementKind.Id.IntId);
                         break;
                 }

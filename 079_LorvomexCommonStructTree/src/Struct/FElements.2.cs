@@ -371,7 +371,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InitializedInternally))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					// The kind is looked up first only when the identifier carries a Guid but no
 					// integer id, because the query filters on the integer ElementKindId column.
@@ -445,7 +445,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InitializedInternally))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 					result.Append(_GetElement(elementId, out element));
 			}
 			catch (Exception ex)
@@ -477,7 +477,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InitializedInternally))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DataSetStruct.ElementsDataTable dataTable = new DataSetStruct.ElementsDataTable();
 					// Only the Guid column is requested, because the query exists only to test
@@ -532,7 +532,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InitializedInternally))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					result.Append(_GetElement(elementId, out element));
 					// There is no null check here, unlike GetElementByShortcut. When the element
@@ -575,7 +575,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InitializedInternally))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 					result.Append(_GetElement(elementId, out elemRow));
 			}
 			catch (Exception ex)
@@ -609,7 +609,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InitializedInternally))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					IIdentifier ekid = CIdentifier.Empty;
 					result.Add(FElementKind.GetElementKindId(new CIdentifier(guid), out ekid));
@@ -652,7 +652,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InitializedInternally))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					IElement iElement;
 					result.Append(_GetElement(new CIdentifier(elementGuid), out iElement));
@@ -696,7 +696,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InitializedInternally))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					result.Append(_GetElement(new CIdentifier(elementGuid), out iElement));
 					// As in GetElementIdFromGuid, the not-found warning leaves iElement null, so

@@ -26,7 +26,7 @@ namespace Lorvomex.Common.StructTree.Struct
         // empty.
         result.AddAndVerify(Initialize());
 
-        using (FApplication.AcquireStateLockIf(ApplicationState.Normal))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           var table = new DataSetStruct.ElementsDataTable();
           
@@ -115,7 +115,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Normal))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           IElement element;
 
@@ -158,7 +158,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Normal))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           var table = new DataSetStruct.ElementsDataTable();
 
@@ -246,7 +246,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Normal))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           #region Pobranie konta
 
@@ -317,7 +317,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Normal))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
         }
       }
@@ -342,7 +342,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Normal))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
         }
       }
@@ -377,7 +377,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Normal))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           //Pobranie tabeli danych
           var thisDs = _DataSetStruct;
@@ -433,7 +433,7 @@ namespace Lorvomex.Common.StructTree.Struct
       {
         result.AddAndVerify(Initialize());
 
-        using (FApplication.AcquireStateLockIf(ApplicationState.Normal))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           // Each GetElementsCount call takes the state lock again inside the lock held here.
           foreach (var kind in elementKindIds)
@@ -473,7 +473,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Normal))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           var elements = new DataSetStruct.ElementsDataTable();
 
@@ -513,7 +513,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Normal))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           result.Add(_GetElement(elementId, out element));
         }
@@ -566,7 +566,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Normal))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           var ds = new DataSetStruct();
 
@@ -628,7 +628,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Normal))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           var ds = new DataSetStruct();
 
@@ -774,7 +774,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Normal))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           DALDataReader dr;
 

@@ -37,10 +37,10 @@ namespace Lorvomex.Common.StructTree.Struct
             // For Undefined, Add and Update the element gets criteria; every other parent action
             // yields exactly one criterion carrying that action with no ids, so _SaveElement runs
             // the matching case once.
-            if (ObjectWriteScope.ParentAction == WriteAction.Undefined || ObjectWriteScope.ParentAction == WriteAction.Add ||
+            if (ObjectWriteScope.ParentAction == WriteAction.None || ObjectWriteScope.ParentAction == WriteAction.New ||
                 ObjectWriteScope.ParentAction == WriteAction.Update)
             {
-                if (ObjectWriteScope.ParentAction == WriteAction.Undefined)
+                if (ObjectWriteScope.ParentAction == WriteAction.None)
                 {
                     //poniżej jest sprawdzane czy kryteria w ogóle są zdefiniowane,
                     //jak nie ma żadnego kryterium, to będzie prawdziwe gałąź z compliedCriteria.DefinedCriteriaCount == 0
@@ -66,7 +66,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     // element, so the save loop always has at least one step when compliedCriteria
                     // is not null.
                     compliedCriteria.Add(new CompliedCriterion(
-                        WriteAction.Undefined
+                        WriteAction.None
                         , new IIdentifier[]
                         {
                             element.Id
@@ -123,7 +123,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         ObjectWriteScope.Action = cc.Action;
                         switch (cc.Action)
                         {
-                            case WriteAction.Undefined:
+                            case WriteAction.None:
                             {
                                 if (!res.Check(__SaveElement(element)))
                                 {
@@ -131,7 +131,7 @@ namespace Lorvomex.Common.StructTree.Struct
                                 }
                                 break;
                             }
-                            case WriteAction.Add:
+                            case WriteAction.New:
                             {
                                 if (!res.Check(__SaveElement(element)))
                                 {
@@ -165,7 +165,7 @@ namespace Lorvomex.Common.StructTree.Struct
                                 // failure.
                                 element.AccountNo = "";
 
-                                ObjectWriteScope.Action = WriteAction.Undefined;
+                                ObjectWriteScope.Action = WriteAction.None;
                                 res.Check(__SaveElement(element));
 
                                 break;
@@ -305,7 +305,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     //będą miały dane skopiowane z SP_INSERTELEMENTANDATTRS
                     if (!procedureExists)
                     {
-                        if (ObjectWriteScope.Action == WriteAction.Add)
+                        if (ObjectWriteScope.Action == WriteAction.New)
                         {
                             // On Add an empty attribute array is skipped, while on Update
                             // ModifyExAttributesOfElement is called even for an empty array.
@@ -419,11 +419,11 @@ namespace Lorvomex.Common.StructTree.Struct
                 // The write action actually performed is the one returned by the procedure in
                 // @WriteAction, which may differ from the action set before the call.
                 ObjectWriteScope.Action = (WriteAction)((DALParameter)dalParams["@WriteAction"]).Value;
-                if (ObjectWriteScope.Action == WriteAction.Add)
+                if (ObjectWriteScope.Action == WriteAction.New)
                 {
-                    if (!CanChangeScope.IsPermissionAdded(typeof(FElements), DataChangeType.ElementInsert))
+                    if (!CanChangeScope.IsPermissionAdded(typeof(FElements), DataChangeType.Add))
                     {
-                        res.Add(CanChangeElement(iElement, DataChangeType.ElementInsert, false));
+                        res.Add(CanChangeElement(iElement, DataChangeType.Add, false));
                     }
                 }
                 else
@@ -436,12 +436,12 @@ namespace Lorvomex.Common.StructTree.Struct
                             otherThenOriginal = (int)((DALParameter)dalParams["@OtherThenOriginal"]).Value;
                         }
 
-                        if (!CanChangeScope.IsPermissionAdded(typeof(FElements), DataChangeType.ElementUpdate))
+                        if (!CanChangeScope.IsPermissionAdded(typeof(FElements), DataChangeType.Modify))
                         {
                             // The copy made with new CElement is passed to the handlers instead of
                             // the element itself.
                             res.Add(CanChangeElement(new CancelElementChangingEventArgs(new CElement(iElement)  //klonowanie ma na celu przekazanie kopii niezmodyfikowanego elementu
-                                , DataChangeType.ElementUpdate, false, otherThenOriginal > 0 /*ELEMENT ZMODYFIKOWANY*/, otherThenOriginal > 1 /*ROZSZERZENIA TAKŻE ZMODYFIKOWANE*/), true));
+                                , DataChangeType.Modify, false, otherThenOriginal > 0 /*ELEMENT ZMODYFIKOWANY*/, otherThenOriginal > 1 /*ROZSZERZENIA TAKŻE ZMODYFIKOWANE*/), true));
                         }
                 }
 
@@ -506,15 +506,15 @@ namespace Lorvomex.Common.StructTree.Struct
                     // The interpreter may replace inres with a new result, so its return value is
                     // reassigned here.
                     inres = DalSaveExceptionsInterpreter(inres, iElement);
-                    res.AddInfo(string.Format(Resources.RUI_DAL_ERROR, ObjectWriteScope.Action == WriteAction.Add ? Resources.AddingNewElement : Resources.ModifyElement));
+                    res.AddInfo(string.Format(Resources.RUI_DAL_ERROR, ObjectWriteScope.Action == WriteAction.New ? Resources.AddingNewElement : Resources.ModifyElement));
                 }
 
                 // Change notifications are raised only for successful non-conflict writes, with
                 // Insert or Update chosen from the action returned by the procedure.
                 if (inres && !ObjectWriteScope.IsConflictAction)
                 {
-                    res.Check(InvokeElementChanged(iElement, ObjectWriteScope.Action == WriteAction.Add
-                        ? DataChangeType.ElementInsert : DataChangeType.ElementUpdate));
+                    res.Check(InvokeElementChanged(iElement, ObjectWriteScope.Action == WriteAction.New
+                        ? DataChangeType.Add : DataChangeType.Modify));
                 }
             }
             catch (Exception ex)

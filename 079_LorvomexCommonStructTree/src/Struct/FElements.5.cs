@@ -359,7 +359,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 // The application state lock is held for the whole removal, but only while the
                 // application is initializing.
-                using (FApplication.AcquireStateLockIf(ApplicationState.Initializing))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Deletion by integer id alone is completed with the GUID from the stored
                     // element. A missing element ends the call without an error from this step.
@@ -395,7 +395,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 result.AddAndVerify(Initialize());
 
-                using (FApplication.AcquireStateLockIf(ApplicationState.Initializing))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     var elements = new DataSetStruct.ElementsDataTable();
 
@@ -425,7 +425,7 @@ namespace Lorvomex.Common.StructTree.Struct
         {
             // The remove mode is ignored. The change type is always reported as Deleted, even when
             // the removal fails.
-            changeType = DataChangeType.Deleted;
+            changeType = DataChangeType.Delete;
 
             return RemoveElement(id);
         }
@@ -459,9 +459,9 @@ namespace Lorvomex.Common.StructTree.Struct
                 }
                 // The change check runs only when no permission for deletion has already been
                 // added to the scope.
-                if (!CanChangeScope.IsPermissionAdded(typeof(FElements), DataChangeType.Deleted))
+                if (!CanChangeScope.IsPermissionAdded(typeof(FElements), DataChangeType.Delete))
                 {
-                    result.Add(CanChangeElement(oldElement, DataChangeType.Deleted, false));
+                    result.Add(CanChangeElement(oldElement, DataChangeType.Delete, false));
                 }
 
                 if (!result.Success)
@@ -486,7 +486,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 {
                     // Change listeners are notified only after a successful delete, with the
                     // element as read before deletion.
-                    result.Check(InvokeElementChanged(oldElement, DataChangeType.Deleted));
+                    result.Check(InvokeElementChanged(oldElement, DataChangeType.Delete));
                 }
                 else
                 {
@@ -602,7 +602,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Initializing))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     var elementDataTable = new DataSetStruct.ElementsDataTable();
                     var elementKindsTable = new DataSetStruct.ElementKindsDataTable();
@@ -662,7 +662,7 @@ namespace Lorvomex.Common.StructTree.Struct
                                 extDataTable, baseDataTable,
                                 new DataColumn[] { extDataTable.Columns[rel.ChildColumns[0].ColumnName] },
                                 rel.ParentColumns,
-                                SSJoinType.Left);
+                                SSJoinType.LeftOuter);
                             break;
                         }
                     }
@@ -682,7 +682,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     IJoinCriteria[] joins = new CJoinCriteria[] { 
                         new CJoinCriteria(extDataTable, elementDataTable,
                             new DataColumn[] { extDataTable.Columns["ElementGuid"] }, new DataColumn[] { elementDataTable.GuidColumn },
-                            SSJoinType.Left), 
+                            SSJoinType.LeftOuter), 
                         join };
 
                     DataSet dsResult = new DataSet();

@@ -129,7 +129,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			{
 				// The application state lock is held for the whole read, including enumeration of
 				// the reader.
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DALDataReader reader = null;
 					cResult.Append(_GetElementsReader(null, out reader, null, null, conditions, null, null, null, -1, readAttributes, false, new FilterItems()));
@@ -192,7 +192,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					cResult.Append(_AllElementsOfKind(elementKindId, out list));
 				}
@@ -247,13 +247,13 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DataSetStruct.ElementsDataTable elementsDataTable = new DataSetStruct.ElementsDataTable();
 					DataSetStruct.ElementKindsDataTable elementKindsDataTable = new DataSetStruct.ElementKindsDataTable();
 					IDALResult iDALResult = DALFExec.ExecuteCmd(new CDALRequest(elementsDataTable, null, CDALRequest.GetResCols(elementsDataTable.ElementIdColumn, elementsDataTable.GuidColumn), new IJoinCriteria[1]
 					{
-						new CJoinCriteria(elementKindsDataTable.ElementKindIdColumn, elementsDataTable.ElementKindIdColumn, SSJoinType.SSJT_Inner)
+						new CJoinCriteria(elementKindsDataTable.ElementKindIdColumn, elementsDataTable.ElementKindIdColumn, SSJoinType.LeftInner)
 					}, new ICondition[2]
 					{
 						new CCondition(elementsDataTable.ShortcutColumn, shortcut),
@@ -372,7 +372,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DataSetStruct.ElementsDataTable elementsDataTable = new DataSetStruct.ElementsDataTable();
 					if (string.IsNullOrEmpty(element.Title))
@@ -431,7 +431,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					// Shortcut uniqueness is checked only within one kind: the inner join keeps
 					// rows whose kind Guid equals the resolved kind's Guid. The same shortcut may
 					// appear under different kinds.
-					IDALResult iDALResult = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(elementsDataTable, resultColumns, new IJoinCriteria[1] { new CJoinCriteria(elementsDataTable.ElementKindIdColumn, elementKindsDataTable.ElementKindIdColumn, SSJoinType.SSJT_Inner, new CCondition(elementKindsDataTable.GuidColumn, ((IIdentifiable)elementKind).Id.GuidId)) }, list.ToArray(), new IOrderedCol[0], new IAggregate[0]));
+					IDALResult iDALResult = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(elementsDataTable, resultColumns, new IJoinCriteria[1] { new CJoinCriteria(elementsDataTable.ElementKindIdColumn, elementKindsDataTable.ElementKindIdColumn, SSJoinType.LeftInner, new CCondition(elementKindsDataTable.GuidColumn, ((IIdentifiable)elementKind).Id.GuidId)) }, list.ToArray(), new IOrderedCol[0], new IAggregate[0]));
 					cResult.Check(iDALResult);
 					elementsDataTable.Merge(iDALResult.ResultDataSet.Tables["LastJoinRead"]);
 					if (elementsDataTable.Count > 0)
@@ -467,10 +467,10 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					element = new CElement();
-					((IDataState)element).DataState = DataState.Created;
+					((IDataState)element).DataState = DataState.Added;
 				}
 			}
 			catch (Exception exc)
@@ -502,10 +502,10 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					element = new CElement();
-					((IDataState)element).DataState = DataState.Created;
+					((IDataState)element).DataState = DataState.Added;
 					// When the caller passes only an int id, the Guid is looked up and written
 					// back into the caller's identifier object, which is then assigned to the
 					// element.

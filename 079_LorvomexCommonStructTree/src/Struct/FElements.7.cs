@@ -34,7 +34,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.ModificationLock))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					// The same instance is equal to itself without checking any field.
 					if (Object.ReferenceEquals(element1, element2))
@@ -154,7 +154,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.ModificationLock))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					// brak weryfikacji iż istnieje dla elementu rodzic
 					//Ewentualne niespójności zabezpieczy TransValidator
@@ -197,7 +197,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
         public static FillHistoryProcedure GetFillHistoryProcedure()
         {
-            using (FApplication.AcquireStateLockIf(ApplicationState.ModificationLock))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
                 FillHistoryProcedure fhpFill = new FillHistoryProcedure();
 
@@ -259,7 +259,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			try
 			{
 				// Kod, który musi być zsynchronizowany z blokadą modyfikacji i nadpisaniami:
-				using (FApplication.AcquireStateLockIf(ApplicationState.ModificationLock))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					// The join settings and the history fill procedure are registered separately
 					// under the master session and under the slave session. Each database
@@ -371,7 +371,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			try
 			{
 				// Kod, który musi być zsynchronizowany z blokadą modyfikacji i nadpisaniami:
-				using (FApplication.AcquireStateLockIf(ApplicationState.ModificationLock))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DataSetStruct.ElementsDataTable ElementsTable = new DataSetStruct.ElementsDataTable();
 					DataTable ElementsHistoryTable = null;
@@ -412,7 +412,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					// not the whole excluded set. LeftOuterJoinSettingsWithoutHistory applies the
 					// same condition.
 					LeftOuterJoinCriteriaConditions.Add(new CCondition(ElementKinds.GuidColumn, 
-						SSOperationType.SSO_NOT_EXIST_IN_LIST, 
+						SSOperationType.NotIn, 
 						new Guid("93780A28-EF98-46F6-83CC-566189C6155A")))
 						;
 
@@ -445,7 +445,7 @@ namespace Lorvomex.Common.StructTree.Struct
             try
             {
                 // Kod, który musi być zsynchronizowany z blokadą modyfikacji i nadpisaniami:
-                using (FApplication.AcquireStateLockIf(ApplicationState.ModificationLock))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     List<IIdentifier> elementKindIdsToSkip = null;
 
@@ -467,7 +467,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         );
 
                     LeftOuterJoinCriteriaConditions.Add(
-                        new CCondition( eKindTable.GuidColumn, SSOperationType.SSO_NOT_EXIST_IN_LIST, new Guid("93780A28-EF98-46F6-83CC-566189C6155A") )
+                        new CCondition( eKindTable.GuidColumn, SSOperationType.NotIn, new Guid("93780A28-EF98-46F6-83CC-566189C6155A") )
                         );
 
                     // The list was just given two entries, so this branch does not run with the

@@ -246,7 +246,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.CanLogin))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     var ids = new List<int>();
 
@@ -283,7 +283,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         new[]
                         {
                             new CCondition(structTable.Elements.ElementIdColumn,
-                                SSOperationType.IN, ids)
+                                SSOperationType.In, ids)
                         }, null, null));
 
                     result.Add(dalResult);
@@ -396,7 +396,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.CanLogin))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // These names are the ones TranslateCondition recognizes or remaps. The two
                     // dotted names are rewritten there before splitting.
@@ -433,7 +433,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.CanLogin))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Only "Id" is renamed, to the key column "ElementId". Every other field name
                     // is used as the column name unchanged.
@@ -472,7 +472,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.CanLogin))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     var dalConditions = new List<ICondition>();
                     var tables = new ElementDataTables();
@@ -524,7 +524,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.CanLogin))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     var readTable = new DataSetStruct.ElementsDataTable();
 
@@ -589,7 +589,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.CanLogin))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     //naprawa nazwy pola w RuleFilter
                     string fieldName = string.Empty;
@@ -651,7 +651,7 @@ namespace Lorvomex.Common.StructTree.Struct
                                 // A join is registered once per related table name. It is not
                                 // added when the translated operator is Nop.
                                 if (!tables.Joins.ContainsKey(tName) && relCriterionCondition.DALOperator != SSOperationType.Nop)
-                                    tables.Joins.Add(tName, new CJoinCriteria(tables.Elements.ElementKindIdColumn, tables.ElementKinds.GuidColumn, SSJoinType.Left));
+                                    tables.Joins.Add(tName, new CJoinCriteria(tables.Elements.ElementKindIdColumn, tables.ElementKinds.GuidColumn, SSJoinType.LeftOuter));
                             }
 
                             break;
@@ -759,7 +759,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
                 joinCrit = new IJoinCriteria[]
                   {
-                    new CJoinCriteria(stdSet.Elements.ElementKindIdColumn, stdSet.ElementKinds.GuidColumn, SSJoinType.Left)
+                    new CJoinCriteria(stdSet.Elements.ElementKindIdColumn, stdSet.ElementKinds.GuidColumn, SSJoinType.LeftOuter)
                   };
             }
             catch (Exception exc)
@@ -783,7 +783,7 @@ namespace Lorvomex.Common.StructTree.Struct
             columns = new Dictionary<string, string>();
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.CanLogin))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Keys mirror the criterion field names, except the global id, which is not
                     // offered for conflict editing. Adding a duplicate key would throw.

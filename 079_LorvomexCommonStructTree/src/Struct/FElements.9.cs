@@ -121,14 +121,14 @@ namespace Lorvomex.Common.StructTree.Struct {
 					// The state lock is taken only when the application is in the initialized
 					// state; the query and the element conversion run inside it.
 					using (FApplication.AcquireStateLockIf(
-							ApplicationState.Intializated)) {
+							ApplicationState.FirmLoggedOn)) {
 
 						result.Check(
 						ByCustom(new ICondition[] {
 							new CCondition(Structs.Elem.Id,
 								bordersCounts ? 
-									SSOperationType.GreaterThanOrEquals
-									: SSOperationType.GreaterThan,
+									SSOperationType.GreaterOrEqual
+									: SSOperationType.Greater,
 								id.IntId)
 						}, getExtInfo, out elements));
 					}
@@ -159,14 +159,14 @@ namespace Lorvomex.Common.StructTree.Struct {
 				// realizacja
 				try {
 					using (FApplication.AcquireStateLockIf(
-							ApplicationState.Intializated)) {
+							ApplicationState.FirmLoggedOn)) {
 
 						result.Check(
 						ByCustom(new ICondition[] {
 							new CCondition(Structs.Elem.Id,
 								bordersCounts ? 
-									SSOperationType.LessThanOrEquals
-									: SSOperationType.LessThan,
+									SSOperationType.LessOrEqual
+									: SSOperationType.Less,
 								id.IntId)
 						}, getExtInfo, out elements));
 					}
@@ -196,7 +196,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 				// realizacja
 				try {
 					using (FApplication.AcquireStateLockIf(
-							ApplicationState.Intializated)) {
+							ApplicationState.FirmLoggedOn)) {
 
 						// The two conditions carry no explicit logic, so they combine by the
 						// default join into a closed or open range. For example idFrom 10 and idTo
@@ -205,13 +205,13 @@ namespace Lorvomex.Common.StructTree.Struct {
 						ByCustom(new ICondition[] {
 							new CCondition(Structs.Elem.Id,
 								bordersCounts ? 
-									SSOperationType.GreaterThanOrEquals
-									: SSOperationType.GreaterThan,
+									SSOperationType.GreaterOrEqual
+									: SSOperationType.Greater,
 								idFrom.IntId), 
 							new CCondition(Structs.Elem.Id,
 								bordersCounts ? 
-									SSOperationType.LessThanOrEquals
-									: SSOperationType.LessThan,
+									SSOperationType.LessOrEqual
+									: SSOperationType.Less,
  							idTo.IntId)
 						}, getExtInfo, out elements));
 					}
@@ -241,7 +241,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 				// realizacja
 				try {
 					using (FApplication.AcquireStateLockIf(
-							ApplicationState.Intializated)) {
+							ApplicationState.FirmLoggedOn)) {
 
 						// Elements outside the range: the two conditions are joined with Or, so an
 						// Id below idFrom or above idTo matches. With bordersCounts the borders
@@ -252,14 +252,14 @@ namespace Lorvomex.Common.StructTree.Struct {
 						ByCustom(new ICondition[] {
 							new CCondition(Structs.Elem.Id,
 								bordersCounts ? 
-									SSOperationType.LessThanOrEquals
-									: SSOperationType.LessThan,
+									SSOperationType.LessOrEqual
+									: SSOperationType.Less,
 								idFrom.IntId),
 							new CCondition(SSLogic.Or,
 								Structs.Elem.Id,
 								bordersCounts ? 
-									SSOperationType.GreaterThanOrEquals
-									: SSOperationType.GreaterThan,
+									SSOperationType.GreaterOrEqual
+									: SSOperationType.Greater,
 								idTo.IntId)
 						}, getExtInfo, out elements));
 					}
@@ -288,7 +288,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 				// realizacja
 				try {
 					using (FApplication.AcquireStateLockIf(
-							ApplicationState.Intializated)) {
+							ApplicationState.FirmLoggedOn)) {
 						result.Check(
 						ByCustom(new ICondition[] {
 							new CCondition(Structs.Elem.Title,
@@ -321,7 +321,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 				// realizacja
 				try {
 					using (FApplication.AcquireStateLockIf(
-							ApplicationState.Intializated)) {
+							ApplicationState.FirmLoggedOn)) {
 
 						// The element kind is optional; with null the search covers shortcuts of
 						// all kinds, otherwise both conditions must hold.
@@ -332,7 +332,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 									SSOperationType.Like,
 									likeMask),
 								new CCondition(Structs.Elem.ElementKindId,
-									SSOperationType.Equals,
+									SSOperationType.Equal,
 									elementKindId.IntId)
 							}, getExtInfo, out elements));
 						}
@@ -370,7 +370,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 				// realizacja
 				try {
 					using (FApplication.AcquireStateLockIf(
-							ApplicationState.Intializated)) {
+							ApplicationState.FirmLoggedOn)) {
 						result.Check(
 						ByCustom(new ICondition[] {
 							new CCondition(Structs.Elem.AccountNo,
@@ -402,11 +402,11 @@ namespace Lorvomex.Common.StructTree.Struct {
 				// realizacja
 				try {
 					using (FApplication.AcquireStateLockIf(
-							ApplicationState.Intializated)) {
+							ApplicationState.FirmLoggedOn)) {
 						result.Check(
 						ByCustom(new ICondition[] {
 							new CCondition(Structs.Elem.Position,
-								SSOperationType.Equals,
+								SSOperationType.Equal,
 								position)
 						}, getExtInfo, out elements));
 					}
@@ -435,7 +435,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 				// realizacja
 				try {
 					using (FApplication.AcquireStateLockIf(
-							ApplicationState.Intializated)) {
+							ApplicationState.FirmLoggedOn)) {
 						result.Check(
 						ByCustom(new ICondition[] {
 							new CCondition(Structs.Elem.Description,
@@ -528,14 +528,14 @@ namespace Lorvomex.Common.StructTree.Struct {
 				// realizacja
 				try {
 					using (FApplication.AcquireStateLockIf(
-							ApplicationState.Intializated)) {
+							ApplicationState.FirmLoggedOn)) {
 
 						result.Check(
 						ByCustom(new ICondition[] {
 							new CCondition(Structs.Elem.Id,
 								bordersCounts ? 
-									SSOperationType.GreaterThanOrEquals
-									: SSOperationType.GreaterThan,
+									SSOperationType.GreaterOrEqual
+									: SSOperationType.Greater,
 								id.IntId)
 						}, out elements));
 					}
@@ -567,14 +567,14 @@ namespace Lorvomex.Common.StructTree.Struct {
 				// realizacja
 				try {
 					using (FApplication.AcquireStateLockIf(
-							ApplicationState.Intializated)) {
+							ApplicationState.FirmLoggedOn)) {
 
 						result.Check(
 						ByCustom(new ICondition[] {
 							new CCondition(Structs.Elem.Id,
 								bordersCounts ? 
-									SSOperationType.LessThanOrEquals
-									: SSOperationType.LessThan,
+									SSOperationType.LessOrEqual
+									: SSOperationType.Less,
 								id.IntId)
 						}, out elements));
 					}
@@ -610,7 +610,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 				// realizacja
 				try {
 					using (FApplication.AcquireStateLockIf(
-							ApplicationState.Intializated)) {
+							ApplicationState.FirmLoggedOn)) {
 
 						// Same range as the element overload, returned as a raw table without
 						// building elements.
@@ -618,13 +618,13 @@ namespace Lorvomex.Common.StructTree.Struct {
 						ByCustom(new ICondition[] {
 							new CCondition(Structs.Elem.Id,
 								bordersCounts ? 
-									SSOperationType.GreaterThanOrEquals
-									: SSOperationType.GreaterThan,
+									SSOperationType.GreaterOrEqual
+									: SSOperationType.Greater,
 								idFrom.IntId), 
 							new CCondition(Structs.Elem.Id,
 								bordersCounts ? 
-									SSOperationType.LessThanOrEquals
-									: SSOperationType.LessThan,
+									SSOperationType.LessOrEqual
+									: SSOperationType.Less,
  							idTo.IntId)
 						}, out elements));
 					}
@@ -660,7 +660,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 				// realizacja
 				try {
 					using (FApplication.AcquireStateLockIf(
-							ApplicationState.Intializated)) {
+							ApplicationState.FirmLoggedOn)) {
 
 						// Same Or-joined pair as the element overload. Note that bordersCounts
 						// here widens the outside set to include the borders, the reverse of the
@@ -669,14 +669,14 @@ namespace Lorvomex.Common.StructTree.Struct {
 						ByCustom(new ICondition[] {
 							new CCondition(Structs.Elem.Id,
 								bordersCounts ? 
-									SSOperationType.LessThanOrEquals
-									: SSOperationType.LessThan,
+									SSOperationType.LessOrEqual
+									: SSOperationType.Less,
 								idFrom.IntId),
 							new CCondition(SSLogic.Or,
 								Structs.Elem.Id,
 								bordersCounts ? 
-									SSOperationType.GreaterThanOrEquals
-									: SSOperationType.GreaterThan,
+									SSOperationType.GreaterOrEqual
+									: SSOperationType.Greater,
 								idTo.IntId)
 						}, out elements));
 					}
@@ -708,7 +708,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 				// realizacja
 				try {
 					using (FApplication.AcquireStateLockIf(
-							ApplicationState.Intializated)) {
+							ApplicationState.FirmLoggedOn)) {
 						result.Check(
 						ByCustom(new ICondition[] {
 							new CCondition(Structs.Elem.Title,
@@ -746,7 +746,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 				// realizacja
 				try {
 					using (FApplication.AcquireStateLockIf(
-							ApplicationState.Intializated)) {
+							ApplicationState.FirmLoggedOn)) {
 
 						// With a null elementKindId only the shortcut mask applies.
 						if (elementKindId != null) {
@@ -756,7 +756,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 									SSOperationType.Like,
 									likeMask),
 								new CCondition(Structs.Elem.ElementKindId,
-									SSOperationType.Equals,
+									SSOperationType.Equal,
 									elementKindId.IntId)
 							}, out elements));
 						}
@@ -798,7 +798,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 				// realizacja
 				try {
 					using (FApplication.AcquireStateLockIf(
-							ApplicationState.Intializated)) {
+							ApplicationState.FirmLoggedOn)) {
 						result.Check(
 						ByCustom(new ICondition[] {
 							new CCondition(Structs.Elem.AccountNo,
@@ -834,7 +834,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 				// realizacja
 				try {
 					using (FApplication.AcquireStateLockIf(
-							ApplicationState.Intializated)) {
+							ApplicationState.FirmLoggedOn)) {
 						result.Check(
 						ByCustom(new ICondition[] {
 							new CCondition(Structs.Elem.Description,

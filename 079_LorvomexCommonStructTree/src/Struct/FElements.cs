@@ -348,7 +348,7 @@ namespace Lorvomex.Common.StructTree.Struct
             CResult toReturn = EVRIVIKParamsValidator.Validate(Resources.CanChangeElement,
                 new CParamValidator("args", args));
             
-            using (FApplication.AcquireStateLockIf(ApplicationState.UserActionCall))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
                 // During replication every check is skipped and the result is success, so handlers
                 // never cancel replicated changes.
@@ -513,7 +513,7 @@ namespace Lorvomex.Common.StructTree.Struct
         public static IResult CanChangeExAttributes(CancelExAttributesChangingEventArgs args)
         {
             CResult toReturn = new CResult("CanChangeExAttributes");
-            using (FApplication.AcquireStateLockIf(ApplicationState.UserActionCall))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
                 if (ReplicationScope.ReplicationInProgress)
                     return toReturn;
@@ -568,7 +568,7 @@ namespace Lorvomex.Common.StructTree.Struct
         {
             CResult toReturn = new CResult(Resources.CanChangeElement);
 
-            using (FApplication.AcquireStateLockIf(ApplicationState.UserActionCall))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
                 if (ReplicationScope.ReplicationInProgress)
                     return toReturn;
@@ -611,7 +611,7 @@ namespace Lorvomex.Common.StructTree.Struct
         {
             CResult toReturn = new CResult(Resources.CanChangeElement);
 
-            using (FApplication.AcquireStateLockIf(ApplicationState.UserActionCall))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
                 if (ReplicationScope.ReplicationInProgress)
                     return toReturn;

@@ -130,7 +130,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 {
                     // A shared application-state lock is held for the whole read, so the rows are
                     // read under a consistent application state.
-                    using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                    using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                     {
                         lRes.Add(_GetTypeRelations(out DREnumerable<CRelationType> relationTypes, joins, conditions));
 
@@ -199,7 +199,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Perform the query
                     var lTde = new DataSetStruct.RelationTypeDataTable();
@@ -281,7 +281,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Perform the query
                     var lTde = new DataSetStruct.RelationTypeDataTable();
@@ -355,7 +355,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Perform the query
                     var lTde = new DataSetStruct.RelationTypeDataTable();
@@ -423,7 +423,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Perform the query
                     var lTde = new DataSetStruct.RelationTypeDataTable();
@@ -500,7 +500,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
 
                     // All reads and deletes below run in one ambient transaction. Leaving the
@@ -627,7 +627,7 @@ namespace Lorvomex.Common.StructTree.Struct
             }
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     var lDsrTyrel =
                         new DataSetStruct.RelationTypeDataTable();
@@ -696,7 +696,7 @@ namespace Lorvomex.Common.StructTree.Struct
             var lRes = lEVRIVIKPara;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     bool result = false;
                     // A type that already has an identifier is looked up by its guid to decide
@@ -747,7 +747,7 @@ namespace Lorvomex.Common.StructTree.Struct
             CResult lRes = new CResult("_ModifyTypeRelation(IRelationType relType)");
 
             // Check if the element type can be changed
-            lRes.Add(CanChangeTypeRelation(relType.Id, DataChangeType.Update));
+            lRes.Add(CanChangeTypeRelation(relType.Id, DataChangeType.Modify));
 
             if (!lRes.Success)
             {
@@ -756,7 +756,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     var lTde = new DataSetStruct.RelationTypeDataTable();
                     ICondition lCoReq = DALMaker.MakeIdentifierCondition(
@@ -813,7 +813,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // we want to create new relation between types, so new class must be created
                     if (relType.ClassId == Guid.Empty)
@@ -885,7 +885,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     var lDsrRel = new DataSetStruct.ElementRelationsDataTable();
                     var lDsrTyrel = new DataSetStruct.RelationTypeDataTable();
@@ -899,7 +899,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             {
                                 new CJoinCriteria(lDsrTyrel.RelationTypeIdColumn
                                 , lDsrRel.RelationTypeIdColumn,
-                                                 SSJoinType.InnerJoin, DALMaker.MakeIdentifierCondition(relationId,
+                                                 SSJoinType.LeftInner, DALMaker.MakeIdentifierCondition(relationId,
                                                  lDsrRel.RelationIdColumn, lDsrRel.GuidColumn))
                             }, null, null, null));
 
@@ -947,7 +947,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // The object is created under the shared state lock and only after the service
                     // is initialized, the same as every other entry point.

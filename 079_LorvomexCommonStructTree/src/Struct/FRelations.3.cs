@@ -45,7 +45,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				//
 				// Region krytyczny !!!
 				//
-				using (FApplication.AcquireStateLockIf(ApplicationState.Update))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 				
 					DataSetStruct.ElementRelationsDataTable relations = new DataSetStruct.ElementRelationsDataTable();
@@ -118,7 +118,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				//
 				// Region krytyczny !!!
 				//
-                using (FApplication.AcquireStateLockIf(ApplicationState.Update))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.ElementRelationsDataTable relations = new DataSetStruct.ElementRelationsDataTable();
                     CCondition selectByType = new CCondition(relations.RelationTypeIdColumn, idRelationType.IntId);
@@ -172,7 +172,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				//
 				// Region krytyczny !!!
 				//
-                using (FApplication.AcquireStateLockIf(ApplicationState.Update))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.ElementRelationsDataTable relations = new DataSetStruct.ElementRelationsDataTable();
                     // The relation is matched on its GUID column, so at most the rows carrying
@@ -231,16 +231,16 @@ namespace Lorvomex.Common.StructTree.Struct
 				//
 				// Region krytyczny !!!
 				//
-                using (FApplication.AcquireStateLockIf(ApplicationState.Update))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
 
 				
                     DataSetStruct.ElementRelationsDataTable relations = new DataSetStruct.ElementRelationsDataTable();
                     // najważniejsze aby dorównywały brzegi
                     CCondition selectByElement1ID = new CCondition(relations.ElementGuid1Column, elementId.GuidId);
-                    // SSLogic.OR joins the two conditions, so a relation is removed whether the
+                    // SSLogic.Or joins the two conditions, so a relation is removed whether the
                     // element is on side 1 or side 2.
-                    CCondition selectByElement2ID = new CCondition(SSLogic.OR, relations.ElementGuid2Column, SSOperationType.Equal
+                    CCondition selectByElement2ID = new CCondition(SSLogic.Or, relations.ElementGuid2Column, SSOperationType.Equal
                          , elementId.GuidId);
                     CDALRequest request = DALMaker.MakeReadRequest(relations, selectByElement1ID, selectByElement2ID);
                     // Pobieramy obiekty do usunięcia
@@ -285,7 +285,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			// Permission is checked as an Update of the relation type, not as a Delete of
 			// individual relations. The other element-based variants below follow the same rule.
-			result.Add(CanChangeTypeRelation(relationTypeId, DataChangeType.Update));
+			result.Add(CanChangeTypeRelation(relationTypeId, DataChangeType.Modify));
 			if (!result.Success)
 			{
 				return result;
@@ -295,7 +295,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				//
 				// Region krytyczny !!!
 				//
-                using (FApplication.AcquireStateLockIf(ApplicationState.Update))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.ElementRelationsDataTable relations = new DataSetStruct.ElementRelationsDataTable();
                     DataSetStruct.RelationTypeDataTable relationType = new DataSetStruct.RelationTypeDataTable();
@@ -308,12 +308,12 @@ namespace Lorvomex.Common.StructTree.Struct
                     List<CJoinCriteria> joins = new List<CJoinCriteria>();
                     // The inner join with the identifier condition keeps only relations whose type
                     // matches relationTypeId, whether it is given by integer id or by GUID.
-                    joins.Add(new CJoinCriteria(relations.RelationTypeIdColumn, relationType.RelationTypeIdColumn, SSJoinType.Inner, DALMaker.MakeIdentifierCondition(relationTypeId, relationType.RelationTypeIdColumn, relationType.GuidColumn)));
+                    joins.Add(new CJoinCriteria(relations.RelationTypeIdColumn, relationType.RelationTypeIdColumn, SSJoinType.LeftInner, DALMaker.MakeIdentifierCondition(relationTypeId, relationType.RelationTypeIdColumn, relationType.GuidColumn)));
 
                     // A relation is selected when elementId is on either side and its type matches
                     // the join. Relations of other types that touch the element are kept.
                     CCondition selectByElement1ID = new CCondition(relations.ElementGuid1Column, elementId.GuidId);
-                    CCondition selectByElement2ID = new CCondition(SSLogic.OR, relations.ElementGuid2Column, SSOperationType.Equal
+                    CCondition selectByElement2ID = new CCondition(SSLogic.Or, relations.ElementGuid2Column, SSOperationType.Equal
                         , elementId.GuidId);
                     // The result of the read is not added to result. If it fails, the table stays
                     // empty and nothing is deleted.
@@ -367,7 +367,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 result.AddInfo("Nie można usunąć relacji gdyż serwis relacji nie jest zainicjowany");
                 return result;
             }
-            result.Add(CanChangeTypeRelation(relationTypeId, DataChangeType.Update));
+            result.Add(CanChangeTypeRelation(relationTypeId, DataChangeType.Modify));
             if (!result.Success)
             {
                 return result;
@@ -399,7 +399,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 //
                 // Region krytyczny !!!
                 //
-                using (FApplication.AcquireStateLockIf(ApplicationState.Update))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.ElementRelationsDataTable relations = new DataSetStruct.ElementRelationsDataTable();
                     DataSetStruct.RelationTypeDataTable relationType = new DataSetStruct.RelationTypeDataTable();
@@ -410,12 +410,12 @@ namespace Lorvomex.Common.StructTree.Struct
                         columns[i] = new CResultColumn(relations.Columns[i]);
                     }
                     List<CJoinCriteria> joins = new List<CJoinCriteria>();
-                    joins.Add(new CJoinCriteria(relations.RelationTypeIdColumn, relationType.RelationTypeIdColumn, SSJoinType.Inner, DALMaker.MakeIdentifierCondition(relationTypeId, relationType.RelationTypeIdColumn, relationType.GuidColumn)));
+                    joins.Add(new CJoinCriteria(relations.RelationTypeIdColumn, relationType.RelationTypeIdColumn, SSJoinType.LeftInner, DALMaker.MakeIdentifierCondition(relationTypeId, relationType.RelationTypeIdColumn, relationType.GuidColumn)));
 
                     // IN on side 1 ORed with IN on side 2 removes relations of the type that touch
                     // any listed element from either side.
                     CCondition selectByElement1ID = new CCondition(relations.ElementGuid1Column, SSOperationType.In, guids);
-                    CCondition selectByElement2ID = new CCondition(SSLogic.OR, relations.ElementGuid2Column, SSOperationType.In
+                    CCondition selectByElement2ID = new CCondition(SSLogic.Or, relations.ElementGuid2Column, SSOperationType.In
                         , guids);
                     IDALResult read = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(relations, columns, joins.ToArray(), new ICondition[] { selectByElement1ID, selectByElement2ID }, new IOrderedCol[0], new IAggregate[0]));
                     if (read.Success)
@@ -464,7 +464,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 result.AddInfo("Nie można usunąć relacji gdyż serwis relacji nie jest zainicjowany");
                 return result;
             }
-            result.Add(CanChangeTypeRelation(relationTypeId, DataChangeType.Update));
+            result.Add(CanChangeTypeRelation(relationTypeId, DataChangeType.Modify));
             if (!result.Success)
             {
                 return result;
@@ -474,7 +474,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 //
                 // Region krytyczny !!!
                 //
-                using (FApplication.AcquireStateLockIf(ApplicationState.Update))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.ElementRelationsDataTable relations = new DataSetStruct.ElementRelationsDataTable();
                     DataSetStruct.RelationTypeDataTable relationType = new DataSetStruct.RelationTypeDataTable();
@@ -485,10 +485,10 @@ namespace Lorvomex.Common.StructTree.Struct
                         columns[i] = new CResultColumn(relations.Columns[i]);
                     }
                     List<CJoinCriteria> joins = new List<CJoinCriteria>();
-                    joins.Add(new CJoinCriteria(relations.RelationTypeIdColumn, relationType.RelationTypeIdColumn, SSJoinType.Inner, DALMaker.MakeIdentifierCondition(relationTypeId, relationType.RelationTypeIdColumn, relationType.GuidColumn)));
+                    joins.Add(new CJoinCriteria(relations.RelationTypeIdColumn, relationType.RelationTypeIdColumn, SSJoinType.LeftInner, DALMaker.MakeIdentifierCondition(relationTypeId, relationType.RelationTypeIdColumn, relationType.GuidColumn)));
 
                     CCondition selectByElement1ID = new CCondition(relations.ElementGuid1Column, elementId1.GuidId);
-                    // Without SSLogic.OR the two conditions must both hold. Only relations with
+                    // Without SSLogic.Or the two conditions must both hold. Only relations with
                     // elementId1 on side 1 and elementId2 on side 2 are removed, and the reverse
                     // direction is kept.
                     CCondition selectByElement2ID = new CCondition(relations.ElementGuid2Column, elementId2.GuidId);
@@ -540,7 +540,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 result.AddInfo("Nie można usunąć relacji gdyż serwis relacji nie jest zainicjowany");
                 return result;
             }
-            result.Add(CanChangeTypeRelation(relationTypeId, DataChangeType.Update));
+            result.Add(CanChangeTypeRelation(relationTypeId, DataChangeType.Modify));
             if (!result.Success)
             {
                 return result;
@@ -550,7 +550,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 //
                 // Region krytyczny !!!
                 //
-                using (FApplication.AcquireStateLockIf(ApplicationState.Update))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Unlike the other list variant, the GUIDs are gathered inside the lock.
                     // Enumerating elementId2s therefore runs while the application state lock is
@@ -578,7 +578,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         columns[i] = new CResultColumn(relations.Columns[i]);
                     }
                     List<CJoinCriteria> joins = new List<CJoinCriteria>();
-                    joins.Add(new CJoinCriteria(relations.RelationTypeIdColumn, relationType.RelationTypeIdColumn, SSJoinType.Inner, DALMaker.MakeIdentifierCondition(relationTypeId, relationType.RelationTypeIdColumn, relationType.GuidColumn)));
+                    joins.Add(new CJoinCriteria(relations.RelationTypeIdColumn, relationType.RelationTypeIdColumn, SSJoinType.LeftInner, DALMaker.MakeIdentifierCondition(relationTypeId, relationType.RelationTypeIdColumn, relationType.GuidColumn)));
 
                     // Direction matters here as well. elementId1 must be on side 1, and any of the
                     // listed GUIDs must be on side 2.

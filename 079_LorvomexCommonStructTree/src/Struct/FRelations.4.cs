@@ -60,7 +60,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				// The rows are built and saved while holding the lock that AcquireStateLockIf
 				// returns when the application is in the RemoteAccess state. It is released when
 				// the using block ends, including when CreateRelationException is thrown.
-				using(FApplication.AcquireStateLockIf(ApplicationState.RemoteAccess)) {
+				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 					//Zakładam wartości krytyczne bazodanowe, powinny być zakładane w innej metodzie
 					DataSetStruct.ElementRelationsDataTable dt = new ElementRelationsDataTable();
 
@@ -479,7 +479,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 
 			try {
-				using(FApplication.AcquireStateLockIf(ApplicationState.RemoteAccess)) {
+				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 
 					DataSetStruct.ElementRelationsDataTable dt = new ElementRelationsDataTable();
 					//Warunki do zapytania (Where)
@@ -490,15 +490,15 @@ namespace Lorvomex.Common.StructTree.Struct
 					switch(direction)
 					{
 						case RelationDirection.Both:
-							CCondition elemGuid1 = new CCondition(SSLogic.Or, dt.ElementGuid1Column, SSOperationType.isequalto, elementId.GuidId);
-							CCondition elemGuid2 = new CCondition(SSLogic.Or, dt.ElementGuid2Column, SSOperationType.isequalto, elementId.GuidId);
+							CCondition elemGuid1 = new CCondition(SSLogic.Or, dt.ElementGuid1Column, SSOperationType.Equal, elementId.GuidId);
+							CCondition elemGuid2 = new CCondition(SSLogic.Or, dt.ElementGuid2Column, SSOperationType.Equal, elementId.GuidId);
 							joinCondition = new CCondition(SSLogic.Or, new ICondition[]{elemGuid1, elemGuid2});
 							break;
 						case RelationDirection.Right:
-							joinCondition = new CCondition(dt.ElementGuid2Column, SSOperationType.isequalto, elementId.GuidId);
+							joinCondition = new CCondition(dt.ElementGuid2Column, SSOperationType.Equal, elementId.GuidId);
 							break;
 						case RelationDirection.Left:
-							joinCondition = new CCondition(dt.ElementGuid1Column, SSOperationType.isequalto, elementId.GuidId);
+							joinCondition = new CCondition(dt.ElementGuid1Column, SSOperationType.Equal, elementId.GuidId);
 							break;
 					}
 					CCondition relationClause = new CCondition(dt.RelationTypeIdColumn, idType.IntId); //Warunek na typ relacji
@@ -506,11 +506,11 @@ namespace Lorvomex.Common.StructTree.Struct
 					// Both does not widen the type filter.
 					CCondition clauseRelationClause = new CCondition(SSLogic.And, new ICondition[]{joinCondition, relationClause});
 					//Warunki na datę
-					CCondition dateOdLowestCond = new CCondition(dt.DataOdColumn, SSOperationType.isgreaterorequaltoobject, date);
+					CCondition dateOdLowestCond = new CCondition(dt.DataOdColumn, SSOperationType.GreaterOrEqual, date);
 					// Together with the condition above, this restricts the rows by their DataOd
 					// and DataDo against date. All the conditions in the array are passed together
 					// to the reader.
-					CCondition dateOdHighestCond = new CCondition(dt.DataDoColumn, SSOperationType.islessorequaltoobject, date);
+					CCondition dateOdHighestCond = new CCondition(dt.DataDoColumn, SSOperationType.LessOrEqual, date);
 
 					//Właściwe: pobieranie danych
 					DREnumerable<CElementRelations> reader;
@@ -582,7 +582,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using(FApplication.AcquireStateLockIf(ApplicationState.RemoteAccess))
+				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 
 					DataSetStruct.ElementRelationsDataTable dt = new ElementRelationsDataTable();
@@ -593,8 +593,8 @@ namespace Lorvomex.Common.StructTree.Struct
 					//Warunki na relacji
 					CCondition relationClause = new CCondition(dt.RelationTypeIdColumn, idType.IntId); //Warunek na typ relacji
 					//Warunki na datę
-					CCondition dateOdLowestCond = new CCondition(dt.DataOdColumn, SSOperationType.isgreaterorequaltoobject, date);
-					CCondition dateOdHighestCond = new CCondition(dt.DataDoColumn, SSOperationType.islessorequaltoobject, date);
+					CCondition dateOdLowestCond = new CCondition(dt.DataOdColumn, SSOperationType.GreaterOrEqual, date);
+					CCondition dateOdHighestCond = new CCondition(dt.DataDoColumn, SSOperationType.LessOrEqual, date);
 
 					//Właściwe: pobieranie danych
 					DREnumerable<CElementRelations> reader;
@@ -655,7 +655,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 
 			try {
-				using(FApplication.AcquireStateLockIf(ApplicationState.RemoteAccess)) {
+				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 
 					DataSetStruct.ElementRelationsDataTable dt = new ElementRelationsDataTable();
 
@@ -712,7 +712,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 
 			try {
-				using(FApplication.AcquireStateLockIf(ApplicationState.RemoteAccess)) {
+				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 
 					DataSetStruct.ElementRelationsDataTable dt = new ElementRelationsDataTable();
 
@@ -780,7 +780,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 
 			try {
-				using(FApplication.AcquireStateLockIf(ApplicationState.RemoteAccess)) {
+				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 
 					DataSetStruct.ElementRelationsDataTable tblElementRelations = new ElementRelationsDataTable();
 					DataSetStruct.RelationTypeDataTable tblRelationType = new RelationTypeDataTable();
@@ -793,7 +793,7 @@ namespace Lorvomex.Common.StructTree.Struct
 														new IJoinCriteria[]{new CJoinCriteria(
 																				tblElementRelations.RelationTypeIdColumn,
 																				tblRelationType.RelationTypeIdColumn,
-																				SSJoinType.Inner,
+																				SSJoinType.LeftInner,
 																				DALMaker.MakeIdentifierCondition(
 																					relationTypeId,
 																					tblRelationType.RelationTypeIdColumn,

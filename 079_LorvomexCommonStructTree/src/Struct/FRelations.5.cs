@@ -43,7 +43,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			try {
 				// The state lock is taken only when the application is in the main running state,
 				// and it is held for the whole read.
-				using (FApplication.AcquireStateLockIf(ApplicationState.AppMainRunning))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DataSetStruct.ElementRelationsDataTable erDataTable = 
 						new DataSetStruct.ElementRelationsDataTable();
@@ -60,7 +60,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					// MakeIdentifierCondition. Only relation rows whose type matches survive the
 					// join.
 					resolveJoinCriteria.Add(new CJoinCriteria(erDataTable.RelationTypeIdColumn, rtDataTable.RelationTypeIdColumn,
-						SSJoinType.Inner,
+						SSJoinType.LeftInner,
 						DALMaker.MakeIdentifierCondition(relationTypeId, rtDataTable.RelationTypeIdColumn, rtDataTable.GuidColumn)));
 
 					IDALResult readResult = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest
@@ -115,7 +115,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 
 			try {
-				using (FApplication.AcquireStateLockIf(ApplicationState.AppMainRunning))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DataSetStruct.ElementRelationsDataTable erDataTable =
 						new DataSetStruct.ElementRelationsDataTable();
@@ -149,7 +149,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					// The validity window is half-open: a relation is active when DataOd <= date <
 					// DataDo. A relation whose DataDo equals the date is already over, while one
 					// that starts on that date is included.
-					CCondition startDateCondition = new CCondition(erDataTable.DataOdColumn, SSOperationType.LessEqual, date);
+					CCondition startDateCondition = new CCondition(erDataTable.DataOdColumn, SSOperationType.LessOrEqual, date);
 					CCondition endDateCondition = new CCondition(erDataTable.DataDoColumn, SSOperationType.Greater, date);
 
 					// The reader is consumed and disposed here. outRelList stays null when reading
@@ -272,7 +272,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 
 			try {
-				using (FApplication.AcquireStateLockIf(ApplicationState.AppMainRunning))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					//przygotuj tabele db
 					DataSetStruct dbDataSet = new DataSetStruct();
@@ -363,7 +363,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					CCondition idTypecondition = new CCondition(erTable.RelationTypeIdColumn, idType.IntId);
 					CCondition relGuidCondition = new CCondition(SSLogic.And, guidCondition, idTypecondition);
 
-					CCondition startDateCondition = new CCondition(erTable.DataOdColumn, SSOperationType.LessEqual, date);
+					CCondition startDateCondition = new CCondition(erTable.DataOdColumn, SSOperationType.LessOrEqual, date);
 					CCondition endDateCondition = new CCondition(erTable.DataDoColumn, SSOperationType.Greater, date);
 
 					conditionList.Add(relGuidCondition);
@@ -432,7 +432,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 
 			try {
-				using (FApplication.AcquireStateLockIf(ApplicationState.AppMainRunning))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					//przygotuj tabele db
 					DataSetStruct dbDataSet = new DataSetStruct();
@@ -482,7 +482,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					CCondition idTypecondition = new CCondition(erTable.RelationTypeIdColumn, idType.IntId);
 					CCondition relGuidCondition = new CCondition(SSLogic.And, guidCondition, idTypecondition);
 
-					CCondition startDateCondition = new CCondition(erTable.DataOdColumn, SSOperationType.LessEqual, date);
+					CCondition startDateCondition = new CCondition(erTable.DataOdColumn, SSOperationType.LessOrEqual, date);
 					CCondition endDateCondition = new CCondition(erTable.DataDoColumn, SSOperationType.Greater, date);
 
 					conditionList.Add(relGuidCondition);
@@ -573,7 +573,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 
 			try {
-				using (FApplication.AcquireStateLockIf(ApplicationState.AppMainRunning))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					// Attributes are not read for the list form. The dictionary overload passes
 					// its readattributes flag instead.
@@ -638,7 +638,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 
 			try {
-				using (FApplication.AcquireStateLockIf(ApplicationState.AppMainRunning))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					Result.Add(_GetElementRelation(idType, null, date, direction, readattributes, out var elements));
 

@@ -34,7 +34,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.TempStorage))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     var tables = new DataSetStruct();
                     DataSetStruct.ElementRelationsDataTable relTable = tables.ElementRelations;
@@ -68,7 +68,7 @@ namespace Lorvomex.Common.StructTree.Struct
                                 new CJoinCriteria(
                                     new DataColumn[] { elemTable.GuidColumn, elemTable.GuidColumn },
                                     new DataColumn[] { relTable.ElementGuid1Column, relTable.ElementGuid2Column },
-                                    SSJoinType.Inner,
+                                    SSJoinType.LeftInner,
                                     SSLogic.Or));
                             break;
                         case RelationDirection.Right:
@@ -76,14 +76,14 @@ namespace Lorvomex.Common.StructTree.Struct
                                 new CJoinCriteria(
                                     new DataColumn[] { elemTable.GuidColumn },
                                     new DataColumn[] { relTable.ElementGuid2Column },
-                                    SSJoinType.Inner));
+                                    SSJoinType.LeftInner));
                             break;
                         case RelationDirection.Left:
                             joins.Add(
                                 new CJoinCriteria(
                                     new DataColumn[] { elemTable.GuidColumn },
                                     new DataColumn[] { relTable.ElementGuid1Column },
-                                    SSJoinType.Inner));
+                                    SSJoinType.LeftInner));
                             break;
                     }
 
@@ -132,7 +132,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.TempStorage))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     var table = new DataSetStruct.ElementRelationsDataTable();
                     var cmd = DALMaker.MakeReadRequest(table, new CCondition(table.GuidColumn, relationGuid));
@@ -199,7 +199,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.TempStorage))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     bool exists = false;
 
@@ -245,7 +245,7 @@ namespace Lorvomex.Common.StructTree.Struct
             var result = new CResult(Resources.CreateeRelation);
 
             // The relation type must allow creation before any row is built.
-            result.Add(CanChangeTypeRelation(relation.RelationTypeId, DataChangeType.Create));
+            result.Add(CanChangeTypeRelation(relation.RelationTypeId, DataChangeType.Add));
             if (!result.Success)
             {
                 return result;
@@ -253,7 +253,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.TempStorage))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // This covers an identifier that is present but holds an empty Guid, so the
                     // stored row never carries Guid.Empty.
@@ -330,13 +330,13 @@ namespace Lorvomex.Common.StructTree.Struct
 
             // The relation and its type are both checked for permission before the stored row is
             // read.
-            result.Add(CanChangeRelation(Relation.Id, Relation.RelationTypeId, DataChangeType.Create));
+            result.Add(CanChangeRelation(Relation.Id, Relation.RelationTypeId, DataChangeType.Add));
             if (!result.Success)
             {
                 return result;
             }
 
-            result.Add(CanChangeTypeRelation(Relation.RelationTypeId, DataChangeType.Create));
+            result.Add(CanChangeTypeRelation(Relation.RelationTypeId, DataChangeType.Add));
             if (!result.Success)
             {
                 return result;
@@ -344,7 +344,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.TempStorage))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     var table = new DataSetStruct.ElementRelationsDataTable();
 
@@ -435,7 +435,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.TempStorage))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     string fieldName = string.Empty;
                     if (critCondition.FieldName != null)
@@ -552,7 +552,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.TempStorage))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     var relTables = new RelationsDataTable();
                     var condList = new List<ICondition>();
@@ -634,7 +634,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.TempStorage))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     var relTables = new RelationsDataTable();
                     var condList = new List<ICondition>();
@@ -674,7 +674,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             null,
                             null,
                             null,
-                            ResultSetModifiers.DistinctResults);
+                            ResultSetModifiers.Distinct);
                     }
                     else
                     {
@@ -691,7 +691,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             null,
                             null,
                             null,
-                            ResultSetModifiers.DistinctResults);
+                            ResultSetModifiers.Distinct);
                     }
 
                     IDALResult dalResult = DALFExec.ExecuteCmd(cmd);
@@ -747,7 +747,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.TempStorage))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // These names are what TranslateRelationTypeCondition accepts. "Id.GuidId" is
                     // mapped to the Guid column there. Name and Description must exist as columns
@@ -820,7 +820,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.TempStorage))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     columns.Add("Name", "Nazwa");
                     columns.Add("Description", "Opis");
@@ -854,7 +854,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.TempStorage))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     string fieldName = string.Empty;
                     if (critCondition.FieldName != null)
@@ -977,7 +977,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.TempStorage))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     var relTables = new ElementRelationsDataTable();
                     var condList = new List<ICondition>();

@@ -267,13 +267,13 @@ public static partial class FRelations
 		// For a change kind not listed, the caption stays empty.
 		switch (typOfChange)
 		{
-			case DataChangeType.Insert:
+			case DataChangeType.Add:
 				caption = String.Format(Resources.CanChangeTypeRelation, "dodania");
                 break;
 			case DataChangeType.Delete:
 				caption = String.Format(Resources.CanChangeTypeRelation, "usunięcia");
                 break;
-			case DataChangeType.Update:
+			case DataChangeType.Modify:
 				caption = String.Format(Resources.CanChangeTypeRelation, "zmiany istniejącego");
                 break;
 
@@ -282,7 +282,7 @@ public static partial class FRelations
 		}
 		CResult result = new CResult(caption);
 
-		using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.fsActive))
+		using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.FirmLoggedOn))
 		{
 			// omijamy w przypadku replikacji (synchronizacji z programem centralnym)
 			if (ReplicationScope.ReplicationInProgress == false)
@@ -322,13 +322,13 @@ public static partial class FRelations
 		String caption = String.Empty;
 		switch (typOfChange)
 		{
-			case DataChangeType.Insert:
+			case DataChangeType.Add:
 				caption = String.Format(Resources.CanChangeRelation, "dodania");
                 break;
 			case DataChangeType.Delete:
 				caption = String.Format(Resources.CanChangeRelation, "usunięcia");
                 break;
-			case DataChangeType.Update:
+			case DataChangeType.Modify:
 				caption = String.Format(Resources.CanChangeRelation, "zmiany istniejącej");
                 break;
 
@@ -337,7 +337,7 @@ public static partial class FRelations
 		}
 		CResult result = new CResult(caption);
 
-		using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.fsActive))
+		using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.FirmLoggedOn))
 		{
 			// omijamy w przypadku replikacji (synchronizacji z programem centralnym)
 			if (ReplicationScope.ReplicationInProgress == false)
@@ -404,7 +404,7 @@ public static partial class FRelations
 			{
 				try
 				{
-					using (FApplication.AcquireStateLockIf(ApplicationState.fsActive))
+					using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 					{
 						// pobranie danych
 						DataSetStruct.RelationTypeDataTable dtRelationType = new DataSetStruct.RelationTypeDataTable();
@@ -467,13 +467,13 @@ public static partial class FRelations
         }
 
         // Handlers may veto the update before anything is read or written.
-        result.Add(CanChangeTypeRelation(idTypu, DataChangeType.Update));
+        result.Add(CanChangeTypeRelation(idTypu, DataChangeType.Modify));
 		if (result.Success == false)
             return result;
 
         try
 		{
-			using (FApplication.AcquireStateLockIf(ApplicationState.fsActive))
+			using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 			{
 				// pobranie danych
 				DataSetStruct.RelationTypeDataTable dtRelationType = new DataSetStruct.RelationTypeDataTable();
@@ -528,7 +528,7 @@ public static partial class FRelations
 
 		try
 		{
-			using (FApplication.AcquireStateLockIf(ApplicationState.fsActive))
+			using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 			{
 				DataSetStruct.RelationTypeDataTable dtRelationType = new DataSetStruct.RelationTypeDataTable();
 
@@ -579,13 +579,13 @@ public static partial class FRelations
         }
 
         // A new relation has no id yet, so handlers receive null as the id.
-        result.Add(CanChangeRelation(null, relationTyp, DataChangeType.Insert));
+        result.Add(CanChangeRelation(null, relationTyp, DataChangeType.Add));
 		if (result.Success == false)
             return result;
 
         try
 		{
-			using (FApplication.AcquireStateLockIf(ApplicationState.fsActive))
+			using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 			{
 				DataSetStruct.ElementRelationsDataTable dtRelation = new DataSetStruct.ElementRelationsDataTable();
 
@@ -666,13 +666,13 @@ public static partial class FRelations
         }
 
         // Reads Relation.Id before the lookup, so the id must be set.
-        result.Add(CanChangeRelation(Relation.Id, Relation.RelationTypeId, DataChangeType.Update));
+        result.Add(CanChangeRelation(Relation.Id, Relation.RelationTypeId, DataChangeType.Modify));
 		if (result.Success == false)
             return result;
 
         try
 		{
-			using (FApplication.AcquireStateLockIf(ApplicationState.fsActive))
+			using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 			{
 				DataSetStruct.ElementRelationsDataTable dtRelation = new DataSetStruct.ElementRelationsDataTable();
 				// Looks up by Guid, not by the integer id.
@@ -724,7 +724,7 @@ public static partial class FRelations
 
 		try
 		{
-			using (FApplication.AcquireStateLockIf(ApplicationState.fsActive))
+			using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 			{
 				// Only builds an unsaved object in memory; nothing is written.
 				iRelationType = new CRelationType();

@@ -63,9 +63,9 @@ namespace Lorvomex.Common.StructTree.Struct
                 // one row, with null Rt columns. An inner join would drop such structures from
                 // every listing.
                 joins.Add(new CJoinCriteria(new DataColumn[] { dsStruct.Structures.GuidColumn },
-                    new DataColumn[] { dsStruct.StructureRelationTypes.StructureGuidColumn }, SSJoinType.Left));
+                    new DataColumn[] { dsStruct.StructureRelationTypes.StructureGuidColumn }, SSJoinType.LeftOuter));
                 joins.Add(new CJoinCriteria(new DataColumn[] { dsStruct.StructureRelationTypes.RelationTypeGuidColumn },
-                    new DataColumn[] { dsStruct.RelationType.GuidColumn }, SSJoinType.Left));
+                    new DataColumn[] { dsStruct.RelationType.GuidColumn }, SSJoinType.LeftOuter));
             }
 
             // Extra request parts are appended to the lists built above. Nulls among them are
@@ -74,7 +74,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             // ExecuteReader keeps the result as an open reader rather than a filled DataSet. Rows
             // are streamed only while dr stays undisposed.
-            IDALResult res = DALFExec.ExecuteCmd(new CDALRequest(null, null, rcs, joins, conds, orderedCols, null, null, ResultSetModifiers.ExecuteReader));
+            IDALResult res = DALFExec.ExecuteCmd(new CDALRequest(null, null, rcs, joins, conds, orderedCols, null, null, ResultSetModifiers.DataReader));
             retValue.Check(res);
             if (retValue.Success)
             {
@@ -98,7 +98,7 @@ namespace Lorvomex.Common.StructTree.Struct
             CResult retVal = new CResult(Resources.FStructures_SaveStructureRelations);
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Работа))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.StructureRelationTypesDataTable data = new DataSetStruct.StructureRelationTypesDataTable();
                     // Loads the current link rows first so they can be marked deleted. The save
@@ -190,7 +190,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Работа))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.StructuresDataTable data = new DataSetStruct.StructuresDataTable();
                     retValue.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(data, DALMaker.MakeIdentifierCondition(Id, data.StructureIdColumn, data.GuidColumn))));
@@ -249,7 +249,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Работа))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.StructuresDataTable data = new DataSetStruct.StructuresDataTable();
                     List<ICondition> conditions = new List<ICondition>();
@@ -302,7 +302,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Работа))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.StructuresDataTable data = new DataSetStruct.StructuresDataTable();
                     List<ICondition> conditions = new List<ICondition>();
@@ -353,7 +353,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Работа))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DREnumerable<CStructure> res;
                     // An empty condition list reads all structures, ordered by StructureId.
@@ -404,7 +404,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Работа))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.StructuresDataTable data = new DataSetStruct.StructuresDataTable();
                     DREnumerable<CStructure> reader;
@@ -450,7 +450,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             // CanChangeStruct runs before any lock or transaction is taken, so a refused change
             // does no database work.
-            retValue.Add(CanChangeStruct(structure, DataChangeType.Update));
+            retValue.Add(CanChangeStruct(structure, DataChangeType.Modify));
             if (!retValue.Success)
             {
                 return retValue;
@@ -458,7 +458,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Работа))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     using (TransScope transScope = new TransScope(System.Transactions.TransactionScopeOption.Required))
                     {
@@ -551,7 +551,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Работа))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     bool exists = false;
                     if (!CIdentifier.IsNullOrEmpty(structure.Id))
@@ -616,7 +616,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Работа))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.StructuresDataTable data = new DataSetStruct.StructuresDataTable();
                     retValue.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(data, DALMaker.MakeIdentifierCondition(structureId, data.StructureIdColumn, data.GuidColumn))));
@@ -664,7 +664,7 @@ namespace Lorvomex.Common.StructTree.Struct
             relationTypes = null;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Работа))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.StructuresDataTable structures = new DataSetStruct.StructuresDataTable();
                     DataSetStruct.StructureRelationsDataTable structureRelations = new DataSetStruct.StructureRelationsDataTable();
@@ -685,7 +685,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     // structure.
                     joins.Add(new CJoinCriteria(rels.RelationTypeIdColumn, elrels.RelationIdColumn));
                     joins.Add(new CJoinCriteria(elrels.GuidColumn, structureRelations.ElementRelationsGuidColumn));
-                    joins.Add(new CJoinCriteria(structureRelations.StructureGuidColumn, structures.GuidColumn, SSJoinType.Inner,
+                    joins.Add(new CJoinCriteria(structureRelations.StructureGuidColumn, structures.GuidColumn, SSJoinType.LeftInner,
                                                 DALMaker.MakeIdentifierCondition(structureId, structures.StructureIdColumn, structures.GuidColumn)));
                     /// Типы связей выбираются из элементарных отношений
                     IDALResult res = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(rels, cols, joins.ToArray(), new ICondition[0], new IOrderedCol[0], new IAggregate[0]));
@@ -726,7 +726,7 @@ namespace Lorvomex.Common.StructTree.Struct
             relationTypes = null;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Работа))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.StructuresDataTable structures = new DataSetStruct.StructuresDataTable();
                     DataSetStruct.StructureRelationTypesDataTable structureRelationTypes = new DataSetStruct.StructureRelationTypesDataTable();
@@ -743,7 +743,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     // The first join is between RelationTypeId and RelationTypeGuid. The inner
                     // join on structures limits the result to the given structure.
                     joins.Add(new CJoinCriteria(rels.RelationTypeIdColumn, structureRelationTypes.RelationTypeGuidColumn));
-                    joins.Add(new CJoinCriteria(structureRelationTypes.StructureGuidColumn, structures.GuidColumn, SSJoinType.Inner,
+                    joins.Add(new CJoinCriteria(structureRelationTypes.StructureGuidColumn, structures.GuidColumn, SSJoinType.LeftInner,
                                                 DALMaker.MakeIdentifierCondition(structureId, structures.StructureIdColumn, structures.GuidColumn)));
                     /// Типы связей выбираются из элементарных отношений
                     IDALResult res = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(rels, cols, joins.ToArray(), new ICondition[0], new IOrderedCol[0], new IAggregate[0]));

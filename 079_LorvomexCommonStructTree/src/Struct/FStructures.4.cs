@@ -39,7 +39,7 @@ namespace Lorvomex.Common.StructTree.Struct
       }
       // The structure must permit removal before any data is read, so a structure that may not
       // change is left untouched.
-      result.Add(CanChangeStruct(structureId, DataChangeType.Remove));
+      result.Add(CanChangeStruct(structureId, DataChangeType.Delete));
       if(!result.Success)
         return result;
       List<System.Guid> _elemIds;
@@ -47,7 +47,7 @@ namespace Lorvomex.Common.StructTree.Struct
       {
         // The state lock is held for the whole read and delete, so both run under the same
         // application state.
-        using(FApplication.AcquireStateLockIf(ApplicationState.Connected))
+        using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           _elemIds = new List<System.Guid>();
           foreach(IIdentifier elementId in elementIds)
@@ -71,7 +71,7 @@ namespace Lorvomex.Common.StructTree.Struct
       List<CJoinCriteria> joinCrits = new List<CJoinCriteria>();
       //Join by structure
       joinCrits.Add(new CJoinCriteria(structureRelations.StructureGuidColumn, structures.GuidColumn,
-                      SSJoinType.Inner, new ICondition[] { DALMaker.MakeIdentifierCondition(structureId, structures.StructureIdColumn, structures.GuidColumn) }));
+                      SSJoinType.LeftInner, new ICondition[] { DALMaker.MakeIdentifierCondition(structureId, structures.StructureIdColumn, structures.GuidColumn) }));
       List<ICondition> structureRelCondition = new List<ICondition>();
       // With one element, the match goes into the join condition as two equality tests joined by
       // OR. A relation matches when the element is on either side.
@@ -80,7 +80,7 @@ namespace Lorvomex.Common.StructTree.Struct
         CCondition elem1Condition = new CCondition(relations.ElementGuid1Column, _elemIds[0]);
         CCondition elem2Condition = new CCondition(SSLogic.Or, relations.ElementGuid2Column, SSOperationType.Equal, _elemIds[0]);
         joinCrits.Add(new CJoinCriteria(structureRelations.ElementRelationsGuidColumn, relations.GuidColumn,
-                            SSJoinType.Inner, new ICondition[] { new CCondition(elem1Condition, elem2Condition) }));
+                            SSJoinType.LeftInner, new ICondition[] { new CCondition(elem1Condition, elem2Condition) }));
       }
       else
       {
@@ -89,11 +89,11 @@ namespace Lorvomex.Common.StructTree.Struct
         structureRelCondition.Add(new CCondition(relations.ElementGuid1Column, SSOperationType.In, _elemIds));
         structureRelCondition.Add(new CCondition(SSLogic.Or, relations.ElementGuid2Column, SSOperationType.In, _elemIds));
         joinCrits.Add(new CJoinCriteria(structureRelations.ElementRelationsGuidColumn, relations.GuidColumn,
-                            SSJoinType.Inner, new ICondition[0]));
+                            SSJoinType.LeftInner, new ICondition[0]));
       }
       //Join by relation types
       joinCrits.Add(new CJoinCriteria(relations.RelationTypeIdColumn, relationTypes.RelationTypeIdColumn,
-                      SSJoinType.Inner, new ICondition[0]));
+                      SSJoinType.LeftInner, new ICondition[0]));
       IDALResult dalResult = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(structureRelations, resultCols, joinCrits.ToArray(), structureRelCondition.ToArray(), new IOrderedCol[0], new IAggregate[0]));
       if(dalResult.Success)
       {
@@ -158,13 +158,13 @@ namespace Lorvomex.Common.StructTree.Struct
         return result;
       }
       // Removal permission is checked before the lock and the database work.
-      result.Add(CanChangeStruct(structureId, DataChangeType.Remove));
+      result.Add(CanChangeStruct(structureId, DataChangeType.Delete));
       if(!result.Success)
         return result;
       List<System.Guid> _elemIds;
       try
       {
-        using(FApplication.AcquireStateLockIf(ApplicationState.Connected))
+        using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           _elemIds = new List<System.Guid>();
           foreach(IIdentifier elementId in elementId2s)
@@ -187,17 +187,17 @@ namespace Lorvomex.Common.StructTree.Struct
       List<CJoinCriteria> joinCrits = new List<CJoinCriteria>();
       //Join by structure
       joinCrits.Add(new CJoinCriteria(structureRelations.StructureGuidColumn, structures.GuidColumn,
-                      SSJoinType.Inner, new ICondition[] { DALMaker.MakeIdentifierCondition(structureId, structures.StructureIdColumn, structures.GuidColumn) }));
+                      SSJoinType.LeftInner, new ICondition[] { DALMaker.MakeIdentifierCondition(structureId, structures.StructureIdColumn, structures.GuidColumn) }));
       //Set join condition
       CCondition elem1Condition = new CCondition(relations.ElementGuid1Column, elementId1.GuidId);
       // Only relations from elementId1 to one of the given elements are matched. A relation stored
       // the other way round, with elementId1 as the second element, is not removed.
       CCondition elem2Condition = new CCondition(relations.ElementGuid2Column, SSOperationType.In, _elemIds);
       joinCrits.Add(new CJoinCriteria(structureRelations.ElementRelationsGuidColumn, relations.GuidColumn,
-                      SSJoinType.Inner, new ICondition[] { new CCondition(elem1Condition, elem2Condition) }));
+                      SSJoinType.LeftInner, new ICondition[] { new CCondition(elem1Condition, elem2Condition) }));
       //Join by relation types
       joinCrits.Add(new CJoinCriteria(relations.RelationTypeIdColumn, relationTypes.RelationTypeIdColumn, 
-                      SSJoinType.Inner, new ICondition[0]));
+                      SSJoinType.LeftInner, new ICondition[0]));
       IDALResult dalResult = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(structureRelations, resultCols, joinCrits.ToArray(), null, new IOrderedCol[0], new IAggregate[0])); 
       if(dalResult.Success)
       {
@@ -251,12 +251,12 @@ namespace Lorvomex.Common.StructTree.Struct
         return result;
       }
       // Removal permission is checked before the lock and the database work.
-      result.Add(CanChangeStruct(structureId, DataChangeType.Remove));
+      result.Add(CanChangeStruct(structureId, DataChangeType.Delete));
       if(!result.Success)
         return result;
       try
       {
-        using(FApplication.AcquireStateLockIf(ApplicationState.Connected))
+        using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
       DataSetStruct.ElementRelationsDataTable relations = new DataSetStruct.ElementRelationsDataTable();
       DataSetStruct.StructureRelationsDataTable structureRelations = new DataSetStruct.StructureRelationsDataTable();
@@ -269,17 +269,17 @@ namespace Lorvomex.Common.StructTree.Struct
       List<CJoinCriteria> joinCrits = new List<CJoinCriteria>();
       //Join by structure
       joinCrits.Add(new CJoinCriteria(structureRelations.StructureGuidColumn, structures.GuidColumn,
-                      SSJoinType.Inner, new ICondition[] { DALMaker.MakeIdentifierCondition(structureId, structures.StructureIdColumn, structures.GuidColumn) }));
+                      SSJoinType.LeftInner, new ICondition[] { DALMaker.MakeIdentifierCondition(structureId, structures.StructureIdColumn, structures.GuidColumn) }));
       //Set join condition
       CCondition elem1Condition = new CCondition(relations.ElementGuid1Column, elementId1.GuidId);
       // Both conditions apply to one relation row, and the direction is fixed: elementId1 must be
       // the first element and elementId2 the second.
       CCondition elem2Condition = new CCondition(relations.ElementGuid2Column, elementId2.GuidId);
       joinCrits.Add(new CJoinCriteria(structureRelations.ElementRelationsGuidColumn, relations.GuidColumn,
-                      SSJoinType.Inner, new ICondition[]{new CCondition(elem1Condition, elem2Condition)}));
+                      SSJoinType.LeftInner, new ICondition[]{new CCondition(elem1Condition, elem2Condition)}));
       //Join by relation types
       joinCrits.Add(new CJoinCriteria(relations.RelationTypeIdColumn, relationTypes.RelationTypeIdColumn, 
-                      SSJoinType.Inner, new ICondition[0]));
+                      SSJoinType.LeftInner, new ICondition[0]));
       IDALResult dalResult = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(structureRelations, resultCols, joinCrits.ToArray(), null, new IOrderedCol[0], new IAggregate[0])); 
       if(dalResult.Success)
       {
@@ -326,12 +326,12 @@ namespace Lorvomex.Common.StructTree.Struct
         return result;
       }
       // Removal permission is checked before the transaction is opened.
-      result.Add(CanChangeStruct(structureId, DataChangeType.Remove));
+      result.Add(CanChangeStruct(structureId, DataChangeType.Delete));
       if(!result.Success)
         return result;
       try
       {
-        using(FApplication.AcquireStateLockIf(ApplicationState.Connected))
+        using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
       // Relations and relation types are removed in one transaction. If any step fails, the scope
       // is left without Complete, so neither the removed relations nor the removed types are kept.
@@ -387,12 +387,12 @@ namespace Lorvomex.Common.StructTree.Struct
         return result;
       }
       // Removal permission is checked before the transaction is opened.
-      result.Add(CanChangeStruct(structureId, DataChangeType.Remove));
+      result.Add(CanChangeStruct(structureId, DataChangeType.Delete));
       if(!result.Success)
         return result;
       try
       {
-        using(FApplication.AcquireStateLockIf(ApplicationState.Connected))
+        using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
       // Same pattern as removing all relation types, limited to one type: if any step fails,
       // nothing is kept.
@@ -450,7 +450,7 @@ namespace Lorvomex.Common.StructTree.Struct
       }
       try
       {
-        using(FApplication.AcquireStateLockIf(ApplicationState.Connected))
+        using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
       DataSetStruct ds = new DataSetStruct();
       DataSetStruct joinDs = new DataSetStruct();
@@ -463,10 +463,10 @@ namespace Lorvomex.Common.StructTree.Struct
       List<IJoinCriteria> _join = new List<IJoinCriteria>();
       // Elements are reached through ElementGuid2 of a relation, so an element is returned only if
       // it is the second element of some relation in the structure.
-      _join.Add(new CJoinCriteria(new System.Data.DataColumn[]{ds.ElementRelations.ElementGuid2Column}, new System.Data.DataColumn[]{ds.Elements.GuidColumn}, SSJoinType.Inner, new ICondition[0]));
+      _join.Add(new CJoinCriteria(new System.Data.DataColumn[]{ds.ElementRelations.ElementGuid2Column}, new System.Data.DataColumn[]{ds.Elements.GuidColumn}, SSJoinType.LeftInner, new ICondition[0]));
       // This join links the relations to the structure relations so that the structure filter in
       // the condition can apply.
-      _join.Add(new CJoinCriteria(new System.Data.DataColumn[] { joinDs.StructureRelations.ElementRelationsGuidColumn }, new System.Data.DataColumn[]{joinDs.ElementRelations.GuidColumn}, SSJoinType.Inner, new ICondition[0]));
+      _join.Add(new CJoinCriteria(new System.Data.DataColumn[] { joinDs.StructureRelations.ElementRelationsGuidColumn }, new System.Data.DataColumn[]{joinDs.ElementRelations.GuidColumn}, SSJoinType.LeftInner, new ICondition[0]));
       foreach (System.Data.DataColumn column in table.Columns)
         resultCols.Add(new CResultColumn(column));
       // Distinct stops an element that is the second element of several relations from being

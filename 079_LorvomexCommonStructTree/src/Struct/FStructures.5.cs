@@ -50,7 +50,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			try
 			{
 				// The state lock is held for the whole database read.
-				using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DataSetStruct dsStruct = new DataSetStruct();
 					DataSetStruct.ElementsDataTable dtElements = dsStruct.Elements;
@@ -144,7 +144,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			// The structure must allow modification before any data is written; a refusal is
 			// returned as is, without extra info.
-			res.Add(FStructures.CanChangeStruct(structureId, DataChangeType.Modified));
+			res.Add(FStructures.CanChangeStruct(structureId, DataChangeType.Modify));
 			if (!res.Success)
 			{
 				return res;
@@ -152,7 +152,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DataSetStruct.StartingPointsDataTable startingPointsTable = new DataSetStruct.StartingPointsDataTable();
 
@@ -205,7 +205,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				return res;
 			}
 
-			res.Add(FStructures.CanChangeStruct(structureId, DataChangeType.Modified));
+			res.Add(FStructures.CanChangeStruct(structureId, DataChangeType.Modify));
 			if (!res.Success)
 			{
 				return res;
@@ -213,7 +213,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DataSetStruct.StartingPointsDataTable startingPointsTable = new DataSetStruct.StartingPointsDataTable();
 
@@ -266,7 +266,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DataSetStruct.StartingPointsDataTable startingPointsTable = new DataSetStruct.StartingPointsDataTable();
 
@@ -276,7 +276,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					{
 						// The structure is known only after reading the row, so the permission
 						// check has to come after the read and is skipped when no row exists.
-						res.Add(FStructures.CanChangeStruct(new CIdentifier(startingPointsTable[0].StructureGuid), DataChangeType.Modified));
+						res.Add(FStructures.CanChangeStruct(new CIdentifier(startingPointsTable[0].StructureGuid), DataChangeType.Modify));
 						if (!res.Success)
 						{
 							return res;
@@ -326,7 +326,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				return res;
 			}
 
-			res.Add(FStructures.CanChangeStruct(structureId, DataChangeType.Modified));
+			res.Add(FStructures.CanChangeStruct(structureId, DataChangeType.Modify));
 			if (!res.Success)
 			{
 				return res;
@@ -334,7 +334,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DataSetStruct.StartingPointsDataTable startingPointsTable = new DataSetStruct.StartingPointsDataTable();
 
@@ -409,7 +409,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			// Permission is checked only for the target structure passed in, not for the structure
 			// the row belonged to before the move.
-			res.Add(FStructures.CanChangeStruct(structureId, DataChangeType.Modified));
+			res.Add(FStructures.CanChangeStruct(structureId, DataChangeType.Modify));
 			if (!res.Success)
 			{
 				return res;
@@ -417,7 +417,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DataSetStruct.StartingPointsDataTable startingPointsTable = new DataSetStruct.StartingPointsDataTable();
 
@@ -473,7 +473,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					// A null field name is treated as empty, which takes the nested-group path.
 					string fieldName = String.Empty;
@@ -588,7 +588,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					StructuresDataTable dtStructures = new StructuresDataTable();
 
@@ -660,7 +660,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					StructuresDataTable dtStructures = new StructuresDataTable();
 
@@ -753,7 +753,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					// These names must match what TranslateStructCondition accepts: "Id.GuidId" is
 					// mapped to Guid, and the others must be columns of the structures table.
@@ -803,7 +803,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					// Keys are column names and values are their display labels.
 					columns.Add("Name", "Nazwa");

@@ -37,7 +37,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return res;
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.SessionInitialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           string fldName = string.Empty;
           if (critCondition.FieldName != null)
@@ -119,7 +119,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 
 
                       //czy trzeba dolaczenie tabeli do join list
-                      if (!tables.Joins.ContainsKey(subCol) && critExtern.DALOperator != SSOperationType.Default)
+                      if (!tables.Joins.ContainsKey(subCol) && critExtern.DALOperator != SSOperationType.None)
                         tables.Joins.Add(subCol, new CJoinCriteria(tables.StructureRelationTypes.StructureGuidColumn, tables.Structures.Structures.GuidColumn, SSJoinType.LeftOuter, null));
 
                     }
@@ -134,7 +134,7 @@ namespace Lorvomex.Common.StructTree.Struct {
                         return res;
 
                       //czy trzeba dolaczenie tabeli do join list
-                      if (!tables.Joins.ContainsKey(subCol) && critExtern.DALOperator != SSOperationType.Default)
+                      if (!tables.Joins.ContainsKey(subCol) && critExtern.DALOperator != SSOperationType.None)
                         tables.Joins.Add(subCol, new CJoinCriteria(tables.StructureRelationTypes.RelationTypeGuidColumn, tables.Relations.RelationType.GuidColumn, SSJoinType.LeftOuter, null));
 
                     }
@@ -174,7 +174,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return res;
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.SessionInitialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           // Translation registers joins on this session-held table object. The Id variant later
           // builds its query from that join list, so joins added by earlier translations on the
@@ -224,7 +224,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return res;
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.SessionInitialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           StructureRTDataTable strTable = SessionData.StructureRTDataTable;
           List<ICondition> ourCond = new List<ICondition>();
@@ -246,11 +246,11 @@ namespace Lorvomex.Common.StructTree.Struct {
           if (joins.Count == 0)
             req = new CDALRequest(strTable.StructureRelationTypes,
               CDALRequest.GetResCols(new object[] { strTable.StructureRelationTypes.IdColumn, strTable.StructureRelationTypes.GuidColumn }),
-              ourCond, null, null, null, ResultSetModifiers.NoLock | ResultSetModifiers.NoCount);
+              ourCond, null, null, null, ResultSetModifiers.DataReader);
           else
             req = new CDALRequest(null, null,
               CDALRequest.GetResCols(new object[] { strTable.StructureRelationTypes.IdColumn, strTable.StructureRelationTypes.GuidColumn }),
-              joins, ourCond, null, null, null, ResultSetModifiers.NoLock | ResultSetModifiers.NoCount);
+              joins, ourCond, null, null, null, ResultSetModifiers.DataReader);
 
 
           IDALResult dalRes = DALFExec.ExecuteCmd(req);
@@ -327,7 +327,7 @@ namespace Lorvomex.Common.StructTree.Struct {
       if (xtraOrderedCols != null)
         ordCol.AddRange(xtraOrderedCols);
 
-      CDALRequest req = new CDALRequest(null, null, resCol, joins, condList, ordCol, null, null, ResultSetModifiers.NoCount | ResultSetModifiers.NoLock);
+      CDALRequest req = new CDALRequest(null, null, resCol, joins, condList, ordCol, null, null, ResultSetModifiers.DataReader);
       // Zero or negative means no limit is set on the request.
       if (maxRowsCount > 0)
         req.RowsToRetrieve = maxRowsCount;
@@ -365,7 +365,7 @@ namespace Lorvomex.Common.StructTree.Struct {
       }
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.SessionInitialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           //tworzymy warunek
           DataSetStruct.StructureRelationsDataTable strRelations = new DataSetStruct.StructureRelationsDataTable();
@@ -417,7 +417,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return res;
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.SessionInitialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           string fldName = string.Empty;
           if (critCondition.FieldName != null)
@@ -490,7 +490,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return res;
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.SessionInitialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           // A fresh table object is used for each call, so joins never carry over between calls.
           StructureRelDataTable strTable = new StructureRelDataTable();
@@ -535,7 +535,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return res;
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.SessionInitialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           StructureRelDataTable strTable = new StructureRelDataTable();
           List<ICondition> ourCond = new List<ICondition>();
@@ -557,11 +557,11 @@ namespace Lorvomex.Common.StructTree.Struct {
           if (joins.Count == 0)
             req = new CDALRequest(strTable.StructureRelations,
               CDALRequest.GetResCols(new object[] { strTable.StructureRelations.IdColumn, strTable.StructureRelations.GuidColumn }),
-              ourCond, null, null, null, ResultSetModifiers.NoLock | ResultSetModifiers.NoCount);
+              ourCond, null, null, null, ResultSetModifiers.DataReader);
           else
             req = new CDALRequest(null, null,
               CDALRequest.GetResCols(new object[] { strTable.StructureRelations.IdColumn, strTable.StructureRelations.GuidColumn }),
-              joins, ourCond, null, null, null, ResultSetModifiers.NoLock | ResultSetModifiers.NoCount);
+              joins, ourCond, null, null, null, ResultSetModifiers.DataReader);
 
 
           IDALResult dalRes = DALFExec.ExecuteCmd(req);
@@ -605,7 +605,7 @@ namespace Lorvomex.Common.StructTree.Struct {
       fields = null;
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.SessionInitialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           // These names must match the renames and column names handled in
           // TranslateStructRTCondition. "Id.GuidId", "StructureId" and "RelationTypeId" are mapped
@@ -637,7 +637,7 @@ namespace Lorvomex.Common.StructTree.Struct {
       fields = null;
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.SessionInitialized))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           // "StructureGuid" and "ElementRelationsGuid" are used as column names unchanged, so they
           // must exist as columns of StructureRelations.

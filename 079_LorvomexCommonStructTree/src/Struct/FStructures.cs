@@ -208,7 +208,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         action = string.Format(Resources.CanChangeStruct, "usunięcia");
                         break;
                     }
-                case DataChangeType.update:
+                case DataChangeType.Modify:
                     {
                         action = string.Format(Resources.CanChangeStruct, "zmiany istniejącego");
                         break;
@@ -217,7 +217,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             CResult result = new CResult(action);
 
-            using (FApplication.AcquireStateLockIf(ApplicationState.Posting))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
                 // During replication no handler is consulted, so replicated changes can never be
                 // vetoed.
@@ -271,7 +271,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         action = string.Format(Resources.CanChangeStruct, "usunięcia");
                         break;
                     }
-                case DataChangeType.update:
+                case DataChangeType.Modify:
                     {
                         action = string.Format(Resources.CanChangeStruct, "zmiany istniejącego");
                         break;
@@ -280,7 +280,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             CResult result = new CResult(action);
 
-            using (FApplication.AcquireStateLockIf(ApplicationState.Posting))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
                 if (!ReplicationScope.ReplicationInProgress)
                 {
@@ -343,7 +343,7 @@ namespace Lorvomex.Common.StructTree.Struct
             }
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Posting))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.StructuresDataTable tab = new DataSetStruct.StructuresDataTable();
                     DataSetStruct.StructuresRow row = tab.NewStructuresRow();
@@ -396,7 +396,7 @@ namespace Lorvomex.Common.StructTree.Struct
             }
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Posting))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.StructuresDataTable tab = new DataSetStruct.StructuresDataTable();
                     result.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(tab, new ICondition[] { DALMaker.MakeIdentifierCondition(id, tab.StructureIdColumn, tab.GuidColumn) })));
@@ -440,7 +440,7 @@ namespace Lorvomex.Common.StructTree.Struct
             }
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Posting))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.StructuresDataTable tab = new DataSetStruct.StructuresDataTable();
                     result.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(tab, new ICondition[] { new CCondition(tab.NameColumn, name) })));
@@ -473,7 +473,7 @@ namespace Lorvomex.Common.StructTree.Struct
             }
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Posting))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     struktury = new DataSetStruct.StructuresDataTable();
                     result.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(struktury)));
@@ -515,12 +515,12 @@ namespace Lorvomex.Common.StructTree.Struct
             }
             // The veto check runs before the row is read, so handlers see only the id and not the
             // current values. A vetoed update leaves the database untouched.
-            result.Add(FStructures.CanChangeStruct(id, DataChangeType.update));
+            result.Add(FStructures.CanChangeStruct(id, DataChangeType.Modify));
             if (!result.Success) return result;
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Posting))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.StructuresDataTable tab = new DataSetStruct.StructuresDataTable();
                     result.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(tab, new ICondition[] { DALMaker.MakeIdentifierCondition(id, tab.StructureIdColumn, tab.GuidColumn) })));
@@ -562,7 +562,7 @@ namespace Lorvomex.Common.StructTree.Struct
             if (result.Error) return result;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Posting))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     iStructure = new CStructure();
                 }
@@ -580,7 +580,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Posting))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // The structure row and its relations are saved in one transaction. Complete
                     // is called only when both succeed, so a failure in the relations rolls the

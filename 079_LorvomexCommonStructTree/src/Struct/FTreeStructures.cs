@@ -265,7 +265,7 @@ namespace Lorvomex.Common.StructTree.Struct
     private static IResult _ManageInternalElementKind()
     {
       CResult result = new CResult("_ManageInternalElementKind");
-      using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+      using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
       {
         IElementKind ek = null;
         if (!result.Add(_GetInternalElementKind(out ek)))
@@ -326,7 +326,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           iStructure = new CTreeStructure();
         }
@@ -355,7 +355,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           DataSetStruct.StructuresDataTable structTable = new DataSetStruct.StructuresDataTable();
           var conditions = new List<ICondition>();
@@ -386,7 +386,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           DataSetStruct.StructuresDataTable structTable = new DataSetStruct.StructuresDataTable();
           var conditions = new List<ICondition>();
@@ -422,7 +422,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           if (conditions == null) conditions = new List<ICondition>();
           conditions.Add(new CCondition(structTable.ClassIdColumn, GUID_TREE_RELATION));
@@ -451,7 +451,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           DataSetStruct.StructuresDataTable structTable = new DataSetStruct.StructuresDataTable();
           result.Add(FTreeStructures._GetTreeStructures(new List<ICondition>(), out structTable));
@@ -501,7 +501,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           // The InternalCall flag is shared by the whole session. Holding its monitor for the
           // entire operation keeps other threads in that session from clearing it or editing the
@@ -665,7 +665,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           lock (FTreeStructures.SessionData.InternalCall)
           {
@@ -719,7 +719,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           result.Add(FTreeStructures._GetTreeRelationType(treeStructId, classId, out relType));
         }
@@ -826,7 +826,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           lock (FTreeStructures.SessionData.InternalCall)
           {
@@ -940,7 +940,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           lock (FTreeStructures.SessionData.InternalCall)
           {
@@ -981,7 +981,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           lock (FTreeStructures.SessionData.InternalCall)
           {
@@ -1022,7 +1022,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           lock (FTreeStructures.SessionData.InternalCall)
           {
@@ -1062,7 +1062,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           lock (FTreeStructures.SessionData.InternalCall)
           {
@@ -1233,7 +1233,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           lock (FTreeStructures.SessionData.InternalCall)
           {
@@ -1274,7 +1274,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           lock (FTreeStructures.SessionData.InternalCall)
           {
@@ -1315,7 +1315,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           lock (FTreeStructures.SessionData.InternalCall)
           {
@@ -1355,7 +1355,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           lock (FTreeStructures.SessionData.InternalCall)
           {
@@ -1530,7 +1530,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           IList<IElement> rels;
           result.Add(FRelations.GetElementRelation(childElementId, treeStructure.TreeRelationId, EVRIVIKDateTime.Now, RelationDirection.Right, out rels));
@@ -1577,7 +1577,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           IRelationType parentChild;
           result.Add(FTreeStructures._GetTreeRelationType(treeStructure.Id, GUID_TREE_RELATION, out parentChild));
@@ -1614,7 +1614,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           lock (FTreeStructures.SessionData.InternalCall)
           {
@@ -1714,7 +1714,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           lock (FTreeStructures.SessionData.InternalCall)
           {
@@ -1831,7 +1831,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           lock (FTreeStructures.SessionData.InternalCall)
           {
@@ -1913,7 +1913,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           lock (FTreeStructures.SessionData.InternalCall)
           {
@@ -2001,7 +2001,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           List<IElementRelations> rels = null;
           result.Add(FRelations.GetRelation(ElementId, treeStructure.TreeRelationId, out rels));
@@ -2063,7 +2063,7 @@ namespace Lorvomex.Common.StructTree.Struct
       if (result.Error) return result;
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           // This runs before any tree relation type lookup, so at this point it only clears such
           // errors left by Initialize.

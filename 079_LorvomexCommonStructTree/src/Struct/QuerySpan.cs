@@ -202,7 +202,7 @@ namespace Lorvomex.Common.StructTree.Struct
             try
             {
                 // Monitor for enter the state
-                using (Lorvomex.Common.Application.FApplication.AcquireStateLockIf(Lorvomex.Common.Application.ApplicationState.Started))
+                using (Lorvomex.Common.Application.FApplication.AcquireStateLockIf(Lorvomex.Common.Application.ApplicationState.FirmLoggedOn))
                 {
                     // Prepare condition to narrow down query
                     var tStructRel = new DataSetStruct().StructureRelations;
@@ -253,7 +253,7 @@ namespace Lorvomex.Common.StructTree.Struct
             try
             {
                 // Monitor for enter the state
-                using (Lorvomex.Common.Application.FApplication.AcquireStateLockIf(Lorvomex.Common.Application.ApplicationState.Started))
+                using (Lorvomex.Common.Application.FApplication.AcquireStateLockIf(Lorvomex.Common.Application.ApplicationState.FirmLoggedOn))
                 {
                     var fieldName = string.Empty;
                     if (critCondition.FieldName != null)
@@ -326,7 +326,7 @@ namespace Lorvomex.Common.StructTree.Struct
             try
             {
                 // Monitor for enter the state
-                using (Lorvomex.Common.Application.FApplication.AcquireStateLockIf(Lorvomex.Common.Application.ApplicationState.Started))
+                using (Lorvomex.Common.Application.FApplication.AcquireStateLockIf(Lorvomex.Common.Application.ApplicationState.FirmLoggedOn))
                 {
                     var table = new DataSetStruct.StartingPointsDataTable();
                     var dalConditions = new System.Collections.Generic.List<Lorvomex.Common.DAL.ICondition>();
@@ -373,7 +373,7 @@ namespace Lorvomex.Common.StructTree.Struct
             try
             {
                 // Monitor for enter the state
-                using (Lorvomex.Common.Application.FApplication.AcquireStateLockIf(Lorvomex.Common.Application.ApplicationState.Started))
+                using (Lorvomex.Common.Application.FApplication.AcquireStateLockIf(Lorvomex.Common.Application.ApplicationState.FirmLoggedOn))
                 {
                     var table = new DataSetStruct.StartingPointsDataTable();
                     var dalConditions = new System.Collections.Generic.List<Lorvomex.Common.DAL.ICondition>();
@@ -429,7 +429,7 @@ namespace Lorvomex.Common.StructTree.Struct
             try
             {
                 // Monitor for enter the state
-                using (Lorvomex.Common.Application.FApplication.AcquireStateLockIf(Lorvomex.Common.Application.ApplicationState.Started))
+                using (Lorvomex.Common.Application.FApplication.AcquireStateLockIf(Lorvomex.Common.Application.ApplicationState.FirmLoggedOn))
                 {
                     fields = new Lorvomex.Common.Criteria.CriterionConditionField[]
                     {
@@ -539,7 +539,7 @@ namespace Lorvomex.Common.StructTree.Struct
             try
             {
                 // Monitor for enter the state
-                using (Lorvomex.Common.Application.FApplication.AcquireStateLockIf(Lorvomex.Common.Application.ApplicationState.Started))
+                using (Lorvomex.Common.Application.FApplication.AcquireStateLockIf(Lorvomex.Common.Application.ApplicationState.FirmLoggedOn))
                 {
                     // Prepare condition to narrow down query
                     var dt = new DataSetStruct.StartingPointsDataTable();

@@ -51,7 +51,7 @@ public enum RelationsFormFlags
 /// <summary>
 /// Message texts and result captions; the captions name the operation that produced a result.
 /// </summary>
-internal static class Resources
+internal static partial class Resources
 {
 	public const string ReplaceNotSupported = "Replace is not implemented yet";
 	public const string ElementDoesntHasMethod = "Element doesn't has {0} method";

@@ -55,9 +55,9 @@ namespace Lorvomex.Common.StructTree.Struct
                         // A by-hand column still goes to the database for equality, inequality and
                         // null tests; only ordering comparisons on it are checked in memory.
                         if (ColumnInGroup(byHandColumns, c.Column.Table.TableName, c.Column.ColumnName)
-                            && c.Comparision != SSOperationType.EQUALITY
+                            && c.Comparision != SSOperationType.Equal
                             && c.Comparision != SSOperationType.ISNOTNULL
-                            && c.Comparision != SSOperationType.INEQUALITY
+                            && c.Comparision != SSOperationType.NotEqual
                             && c.Comparision != SSOperationType.ISNULL
                             )
                             byHandConds.Add(c);
@@ -139,10 +139,10 @@ namespace Lorvomex.Common.StructTree.Struct
                     compResult = attrC.CompareTo(condC);
                     switch (cond.Comparision)
                     {
-                        case SSOperationType.EQUALITY:
+                        case SSOperationType.Equal:
                             ret = compResult == 0;
                             break;
-                        case SSOperationType.GREATER:
+                        case SSOperationType.Greater:
                             if (!inv)
                                 ret = compResult > 0;
                             else
@@ -154,7 +154,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             else
                                 ret = compResult <= 0;
                             break;
-                        case SSOperationType.LESS:
+                        case SSOperationType.Less:
                             if (!inv)
                                 ret = compResult < 0;
                             else
@@ -166,7 +166,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             else
                                 ret = compResult >= 0;
                             break;
-                        case SSOperationType.INEQUALITY:
+                        case SSOperationType.NotEqual:
                             ret = compResult != 0;
                             break;
                         // Operators without an in-memory rule, such as the null tests, never
@@ -185,7 +185,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 bool result;
                 switch (cond.LogicalOperator)
                 {
-                    case SSLogic.AND:
+                    case SSLogic.And:
                         result = true;
                         foreach (ICondition c in cond.Conditions)
                         {
@@ -194,7 +194,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             result &= CondOk(c, attrs);
                         }
                         return result;
-                    case SSLogic.OR:
+                    case SSLogic.Or:
                         result = false;
                         foreach (ICondition c in cond.Conditions)
                         {

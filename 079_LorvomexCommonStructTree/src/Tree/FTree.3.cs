@@ -39,7 +39,7 @@ namespace Lorvomex.Common.StructTree.Tree {
                                             dsTreeWork.Nodes.IdColumn},
                                 new global::System.Data.DataColumn[] {
                                             dsTreeWork.TreeRelation.GChildNodeColumn},
-                                global::Lorvomex.Common.DAL.SSJoinType.Left, new global::Lorvomex.Common.DAL.ICondition[] {
+                                global::Lorvomex.Common.DAL.SSJoinType.LeftOuter, new global::Lorvomex.Common.DAL.ICondition[] {
                                 })}, new global::Lorvomex.Common.DAL.ICondition[] {
                                 new global::Lorvomex.Common.DAL.CCondition(dsTreeWork.TreeRelation.TreeColumn, treeid.IntId)}, new global::Lorvomex.Common.DAL.IOrderedCol[] {
                                 new global::Lorvomex.Common.DAL.COrderedCol(dsTreeWork.TreeRelation, dsTreeWork.TreeRelation.GParentNodeColumn)}, null));
@@ -128,7 +128,7 @@ namespace Lorvomex.Common.StructTree.Tree {
                                             dsTreeWork.Nodes.IdColumn},
                                 new global::System.Data.DataColumn[] {
                                             dsTreeWork.TreeRelation.GChildNodeColumn},
-                                global::Lorvomex.Common.DAL.SSJoinType.Left, new global::Lorvomex.Common.DAL.ICondition[] {
+                                global::Lorvomex.Common.DAL.SSJoinType.LeftOuter, new global::Lorvomex.Common.DAL.ICondition[] {
                                 })}, new global::Lorvomex.Common.DAL.ICondition[] {
                                 new global::Lorvomex.Common.DAL.CCondition(dsTreeWork.Nodes.IdColumn, nodeid.IntId)}, null, null));
                 if (dalresult.Success) {
@@ -166,7 +166,7 @@ namespace Lorvomex.Common.StructTree.Tree {
                                                 dsTreeWork.Nodes.IdColumn},
                                     new global::System.Data.DataColumn[] {
                                                 dsTreeWork.TreeRelation.GChildNodeColumn},
-                                    global::Lorvomex.Common.DAL.SSJoinType.Left, new global::Lorvomex.Common.DAL.ICondition[] {
+                                    global::Lorvomex.Common.DAL.SSJoinType.LeftOuter, new global::Lorvomex.Common.DAL.ICondition[] {
                                     })}, new global::Lorvomex.Common.DAL.ICondition[] {
                                     new global::Lorvomex.Common.DAL.CCondition(dsTreeWork.TreeRelation.GParentNodeColumn, root),
                                     new global::Lorvomex.Common.DAL.CCondition(dsTreeWork.TreeRelation.GChildNodeColumn, global::Lorvomex.Common.Defs.SSOperationType.NotEqual, root)}, null, null));
@@ -263,7 +263,7 @@ namespace Lorvomex.Common.StructTree.Tree {
                                                 dsTreeWork.Nodes.IdColumn},
                                     new global::System.Data.DataColumn[] {
                                                 dsTreeWork.TreeRelation.GChildNodeColumn},
-                                    global::Lorvomex.Common.DAL.SSJoinType.Left, new global::Lorvomex.Common.DAL.ICondition[] {
+                                    global::Lorvomex.Common.DAL.SSJoinType.LeftOuter, new global::Lorvomex.Common.DAL.ICondition[] {
                                     })}, new global::Lorvomex.Common.DAL.ICondition[] {
                                     new global::Lorvomex.Common.DAL.CCondition(dsTreeWork.Nodes.IdColumn, currid)}, null, null));
                     if (dalresult.Success) {

@@ -155,7 +155,7 @@ namespace Lorvomex.Common.StructTree.Tree
                                                                                  , new IJoinCriteria[] { new CJoinCriteria(elements, treerel
                                                                                                     , new DataColumn[] { elements.ElementIdColumn }
                                                                                                     , new DataColumn[] { treerel.ElementColumn }
-                                                                                                    , SSJoinType.Inner) }
+                                                                                                    , SSJoinType.LeftInner) }
                                                                                  , new ICondition[] { new CCondition(treerel.NodeColumn, SSOperationType.In, nodes) }
                                                                                  , new IOrderedCol[0]
                                                                                  , new IAggregate[0]));
@@ -180,7 +180,7 @@ namespace Lorvomex.Common.StructTree.Tree
                                                                              , new IJoinCriteria[] { new CJoinCriteria(elements, treerel
                                                                                                 , new DataColumn[] { elements.ElementIdColumn }
                                                                                                 , new DataColumn[] { treerel.ElementColumn }
-                                                                                                , SSJoinType.Inner) }
+                                                                                                , SSJoinType.LeftInner) }
                                                                              , new ICondition[] { new CCondition(treerel.NodeColumn, nodeid.IntId) }
                                                                              , new IOrderedCol[0]
                                                                              , new IAggregate[0]));
@@ -255,8 +255,8 @@ namespace Lorvomex.Common.StructTree.Tree
                                                       , CDALRequest.GetResCols(_ds.Tree)
                                                       , new IJoinCriteria[]
                                                           {
-                                                            new CJoinCriteria(new DataColumn[] { _ds.Tree.IdColumn }, new DataColumn[] { _ds.SetsDefs.TreeIdColumn }, SSJoinType.Inner)
-                                                            , new CJoinCriteria(new DataColumn[] { _ds.SetsDefs.DefIdColumn }, new DataColumn[] { _ds.ElementKinds.SetDefIdColumn }, SSJoinType.Inner)
+                                                            new CJoinCriteria(new DataColumn[] { _ds.Tree.IdColumn }, new DataColumn[] { _ds.SetsDefs.TreeIdColumn }, SSJoinType.LeftInner)
+                                                            , new CJoinCriteria(new DataColumn[] { _ds.SetsDefs.DefIdColumn }, new DataColumn[] { _ds.ElementKinds.SetDefIdColumn }, SSJoinType.LeftInner)
                                                           }
                                                       , null
                                                       , null
@@ -347,7 +347,7 @@ namespace Lorvomex.Common.StructTree.Tree
                                                                            , new IJoinCriteria[] { new CJoinCriteria(elements, treerel
                                                                                               , new DataColumn[] { elements.ElementIdColumn }
                                                                                               , new DataColumn[] { treerel.ElementColumn }
-                                                                                              , SSJoinType.Inner) }
+                                                                                              , SSJoinType.LeftInner) }
                                                                            , new ICondition[] { new CCondition(treerel.TreeColumn, treeid.IntId) }
                                                                            , new IOrderedCol[0]
                                                                            , new IAggregate[0]));

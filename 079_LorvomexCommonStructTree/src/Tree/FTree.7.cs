@@ -36,7 +36,7 @@ namespace Lorvomex.Common.StructTree.Tree
 
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
                     string refVarDomColName = string.Empty;
                     if ( critCondition.FieldName != null )
@@ -145,7 +145,7 @@ namespace Lorvomex.Common.StructTree.Tree
 
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
                     TreesDataTables table = new TreesDataTables();
 
@@ -219,7 +219,7 @@ namespace Lorvomex.Common.StructTree.Tree
 
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
                     TreesDataTables table = new TreesDataTables();
 
@@ -304,7 +304,7 @@ namespace Lorvomex.Common.StructTree.Tree
             fields = null;
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
                     fields = new CriterionConditionField[]
                     {
@@ -357,7 +357,7 @@ namespace Lorvomex.Common.StructTree.Tree
             columns = new Dictionary<string, string>();
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
                     columns.Add( "Name", "Nazwa" );
                 }
@@ -391,7 +391,7 @@ namespace Lorvomex.Common.StructTree.Tree
 
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
                     string refVarDomColName = string.Empty;
                     if ( critCondition.FieldName != null )
@@ -474,7 +474,7 @@ namespace Lorvomex.Common.StructTree.Tree
 
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
                     string refVarDomColName = string.Empty;
                     if ( critCondition.FieldName != null )
@@ -557,7 +557,7 @@ namespace Lorvomex.Common.StructTree.Tree
 
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
                     DSTree.NodesDataTable table = new DSTree.NodesDataTable();
 
@@ -624,7 +624,7 @@ namespace Lorvomex.Common.StructTree.Tree
 
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
                     DSTree.NodesDataTable table = new DSTree.NodesDataTable();
 
@@ -696,7 +696,7 @@ namespace Lorvomex.Common.StructTree.Tree
             fields = null;
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
                     fields = new CriterionConditionField[]
                     {
@@ -815,7 +815,7 @@ namespace Lorvomex.Common.StructTree.Tree
 
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
 
                     DSTree.NodesDataTable table = new DSTree.NodesDataTable();
@@ -869,7 +869,7 @@ namespace Lorvomex.Common.StructTree.Tree
             fields = new CriterionConditionField[0];
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
                     // These names include dotted two-part paths such as "Tree.Name". The
                     // translators in this class build no condition for those, so they must be

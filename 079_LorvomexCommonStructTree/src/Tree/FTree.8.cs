@@ -135,7 +135,7 @@ namespace Lorvomex.Common.StructTree.Tree
       }   
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Ctx))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           #region DALConditionsTranslation
 
@@ -211,7 +211,7 @@ namespace Lorvomex.Common.StructTree.Tree
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Ctx))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           #region Definicja tabel wynikowych
           // A fresh table is filled here; translated conditions still point at columns of the
@@ -285,7 +285,7 @@ namespace Lorvomex.Common.StructTree.Tree
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Ctx))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
 
 
@@ -375,12 +375,12 @@ namespace Lorvomex.Common.StructTree.Tree
                   if (!tables.Joins.ContainsKey(strTableName))
                   {
                     // dodajemy JOINa tylko jeśli istotnie posiadamy na nim warunki (tj. mają one niezerowy operator)
-                    if (clonedCrit.DALOperator != SSOperationType.NONE )
+                    if (clonedCrit.DALOperator != SSOperationType.None )
                     {
                       tables.Joins.Add(strTableName,
                         new CJoinCriteria(tables.TreeRelation.GParentNodeColumn,
                           tables.ParentNodes.IdColumn,
-                          SSJoinType.INNER));
+                          SSJoinType.LeftInner));
                     }
                   }
                   #endregion
@@ -403,12 +403,12 @@ namespace Lorvomex.Common.StructTree.Tree
                   if (!tables.Joins.ContainsKey(strTableName))
                   {
                     // dodajemy JOINa tylko jeśli istotnie posiadamy na nim warunki (tj. mają one niezerowy operator)
-                    if (clonedCrit.DALOperator != SSOperationType.NONE )
+                    if (clonedCrit.DALOperator != SSOperationType.None )
                     {
                       tables.Joins.Add(strTableName,
                         new CJoinCriteria(tables.TreeRelation.GChildNodeColumn,
                           tables.ChildNodes.IdColumn,
-                          SSJoinType.INNER));
+                          SSJoinType.LeftInner));
                     }
                   }
                   #endregion
@@ -427,12 +427,12 @@ namespace Lorvomex.Common.StructTree.Tree
                   if (!tables.Joins.ContainsKey(strTableName))
                   {
                     // dodajemy JOINa tylko jeśli istotnie posiadamy na nim warunki (tj. mają one niezerowy operator)
-                    if (clonedCrit.DALOperator != SSOperationType.NONE )
+                    if (clonedCrit.DALOperator != SSOperationType.None )
                     {
                       tables.Joins.Add(strTableName,
                         new CJoinCriteria(tables.TreeRelation.TreeColumn,
                           tables.Tree.IdColumn,
-                          SSJoinType.INNER));
+                          SSJoinType.LeftInner));
                     }
                   }
                   #endregion
@@ -522,17 +522,17 @@ namespace Lorvomex.Common.StructTree.Tree
       joins.Add(new CJoinCriteria(
           tables.TreeRelation.TreeColumn, // join do tablicy drzew
           tables.Tree.IdColumn,     // klucz obcy na tablice drzew
-          SSJoinType.INNER));      
+          SSJoinType.LeftInner));      
 
       joins.Add(new CJoinCriteria(
           tables.TreeRelation.GParentNodeColumn, // join parent node do tablicy nodes
           tables.ParentNodes.IdColumn,     // klucz obcy na tablice nodes
-          SSJoinType.INNER));
+          SSJoinType.LeftInner));
 
       joins.Add(new CJoinCriteria(
           tables.TreeRelation.GChildNodeColumn, // join child node do tablicy nodes
           tables.ChildNodes.IdColumn,     // klucz obcy na tablice nodes
-          SSJoinType.INNER));
+          SSJoinType.LeftInner));
 
       #region Dodawanie xtra opcji
 
@@ -605,7 +605,7 @@ namespace Lorvomex.Common.StructTree.Tree
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Ctx))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           #region Definicja tabel wynikowych
           DSTree.TreeRelationDataTable treeRelationTable = new DSTree.TreeRelationDataTable();
