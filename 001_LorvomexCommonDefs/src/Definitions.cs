@@ -518,6 +518,23 @@ namespace Lorvomex.Common.Defs
     }
 
     /// <summary>
+    /// Rodzaje identyfikatorów obiektów drzew, porównywane z <see cref="IIdentifier.Kind"/>
+    /// (dlatego są wartościami <see cref="IdentifierKind"/>, a nie osobnym wyliczeniem).
+    /// </summary>
+    public static class SSIdentifierKind
+    {
+        /// <summary>
+        /// Identyfikator drzewa (int z bazy)
+        /// </summary>
+        public const IdentifierKind TreeId = IdentifierKind.Local;
+
+        /// <summary>
+        /// Brak rodzaju: identyfikator nieprawidłowy
+        /// </summary>
+        public const IdentifierKind INVALID = IdentifierKind.None;
+    }
+
+    /// <summary>
     /// Delegat powiadamiania o nowych zdarzeniach powiadomień
     /// </summary>
     public delegate void NotificationChangesCallbackDelegate(List<NotificationValue> notificationsChanges);

@@ -43,4 +43,34 @@ namespace Lorvomex.Common.Criteria
             : base(information, context)
         { }
     }
+
+    /// <summary>
+    /// Zapis obiektu odrzucony przez kryterium (akcja Reject).
+    /// </summary>
+    [Serializable]
+    public class ObjectSaveRejectedException : ConflictsException
+    {
+        public ObjectSaveRejectedException()
+            : base(FCriteriaResource.ObjectSaveRejected, ObjectWriteScope.InScope ? ObjectWriteScope.CurrentObjectPath : string.Empty)
+        { }
+
+        public ObjectSaveRejectedException(SerializationInfo information, StreamingContext context)
+            : base(information, context)
+        { }
+    }
+
+    /// <summary>
+    /// Zapis obiektu pominięty przez kryterium (akcja NoChange).
+    /// </summary>
+    [Serializable]
+    public class ObjectSaveIgnoredWarning : EVRIVIKWarning
+    {
+        public ObjectSaveIgnoredWarning()
+            : base(FCriteriaResource.ObjectSaveIgnored)
+        { }
+
+        protected ObjectSaveIgnoredWarning(SerializationInfo information, StreamingContext context)
+            : base(information, context)
+        { }
+    }
 }

@@ -147,20 +147,20 @@ namespace Lorvomex.Common.StructTree.Struct
                                 }
                                 break;
                             }
-                            case WriteAction.Cancel:
+                            case WriteAction.Reject:
                             {
                                 res.Add(new ObjectSaveRejectedException());
                                 break;
                             }
-                            case WriteAction.Succeed:
+                            case WriteAction.NoChange:
                             {
                                 res.Add(new ObjectSaveIgnoredWarning());
                                 break;
                             }
-                            case WriteAction.ConvertAdd:
+                            case WriteAction.Supplement:
                             {
-                                // ConvertAdd clears the account number and saves with the
-                                // Undefined action, so the stored procedure decides the action;
+                                // Supplement clears the account number and saves with the
+                                // None action, so the stored procedure decides the action;
                                 // unlike the other save cases, no operation info is added on
                                 // failure.
                                 element.AccountNo = "";
@@ -170,8 +170,8 @@ namespace Lorvomex.Common.StructTree.Struct
 
                                 break;
                             }
-                            case WriteAction.UpdateOrAddConflict:
-                            case WriteAction.AddConflict:
+                            case WriteAction.PendingDuplicate:
+                            case WriteAction.ApprovedDuplicate:
                         {
                             // The conflicting ids are placed on the scope before
                             // _AddConflictElement runs; the cast requires cc.Ids to implement
@@ -183,7 +183,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             break;
                         }
 
-                        case WriteAction.NotSet:
+                        case WriteAction.AddReference:
                                 break;
                         }
                     }

@@ -435,7 +435,7 @@ namespace Lorvomex.Common.StructTree.Struct
         private static IResult _RemoveElement(IIdentifier id)
         {
             // This requires the identifier to carry the ElementId kind flag.
-            CResult result = EVRIVIKParamsValidator.Validate(Resources.DeleteElement, new CParamValidator("id", id, (id.Kind & IdentifierKinds.ElementId) == IdentifierKinds.ElementId));
+            CResult result = EVRIVIKParamsValidator.Validate(Resources.DeleteElement, new CParamValidator("id", id, (id.Kind & IdentifierKind.Local) == IdentifierKind.Local));
             if (!result)
                 return result;
 

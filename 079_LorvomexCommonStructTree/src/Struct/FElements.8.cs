@@ -255,8 +255,8 @@ namespace Lorvomex.Common.StructTree.Struct
                         // Identifiers that carry no Guid are used by IntId directly. Guid-based
                         // ones are first loaded, to obtain the integer id used in the IN
                         // condition.
-                        if ((elemId.Kind & SIdentifierKind.GuidId) !=
-                          SIdentifierKind.GuidId)
+                        if ((elemId.Kind & IdentifierKind.Global) !=
+                          IdentifierKind.Global)
                             ids.Add(elemId.IntId);
                         else
                         {
