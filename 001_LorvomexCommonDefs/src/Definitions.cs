@@ -582,7 +582,11 @@ namespace Lorvomex.Common.Defs
         IsNotNull,
         StartsWith,
         Contains,
-        EndsWith
+        EndsWith,
+        /// <summary>
+        /// Wartość w przedziale od najmniejszej do największej z podanych wartości, z końcami
+        /// </summary>
+        BetweenInclusive
     }
 
     /// <summary>

@@ -35,6 +35,24 @@ namespace Lorvomex.Common.DAL
 			: this(execTable, outDataSet, resultColumns, joins, conditions, orderedCols, aggregates, null, null, ResultSetModifiers.None) { }
 
 		/// <summary>
+		///   Returns a DAL request (SELECT) for the joined data tables with conditions, without ordering or aggregates.
+		/// </summary>
+		public CDALRequest(DataTable execTable, DataSet outDataSet, ICollection<IResultColumn> resultColumns, ICollection<IJoinCriteria> joins, ICollection<ICondition> conditions)
+			: this(execTable, outDataSet, resultColumns, joins, conditions, null, null, null, null, ResultSetModifiers.None) { }
+
+		/// <summary>
+		///   Returns a DAL request (SELECT) for the joined data tables with parameters, without modifiers.
+		/// </summary>
+		public CDALRequest(DataTable execTable, DataSet outDataSet, ICollection<IResultColumn> resultColumns, ICollection<IJoinCriteria> joins, ICollection<ICondition> conditions, ICollection<IOrderedCol> orderedCols, ICollection<IAggregate> aggregates, ICollection<DALParameter> parameters)
+			: this(execTable, outDataSet, resultColumns, joins, conditions, orderedCols, aggregates, null, parameters, ResultSetModifiers.None) { }
+
+		/// <summary>
+		///   Returns a DAL request (SELECT) of the given result columns of a data table, without modifiers.
+		/// </summary>
+		public CDALRequest(DataTable dataTable, ICollection<IResultColumn> resultColumns, ICollection<ICondition> conditions, ICollection<IOrderedCol> orderedCols, ICollection<IAggregate> aggregates, ICollection<DALParameter> parameters)
+			: this(dataTable, resultColumns, conditions, orderedCols, aggregates, parameters, ResultSetModifiers.None) { }
+
+		/// <summary>
 		///   Returns a DAL request (SELECT) of result columns and aggregates; callers name the parts they give.
 		/// </summary>
 		public CDALRequest(ICollection<IResultColumn> resultColumns = null, ICollection<IAggregate> aggregates = null, ResultSetModifiers resultSetModifier = ResultSetModifiers.None)

@@ -417,7 +417,7 @@ namespace Lorvomex.Common.DAL
     /// CJoinCriteria crit = new CJoinCriteria(dr);
     /// </code>
     /// </example>
-    public class CJoinCriteria : IJoinCriteria
+    public partial class CJoinCriteria : IJoinCriteria
     {
         /// <summary>
         /// Inits the <see cref="Lorvomex.Common.DAL.CJoinCriteria"/> instance

@@ -823,7 +823,7 @@ namespace Lorvomex.Common.Conflicts
 						// Wykonanie zapytania z relacjami
 						IDALResult dalResult = DALFExec.ExecuteCmd(
 								new CDALRequest(null, null, retCols,
-									joins, conditions, new IOrderedCol[0], new IAggregate[0], null, ResultSetModifiers.None))
+									joins, conditions, new IOrderedCol[0], new IAggregate[0], null))
 							 ;
 						res.Check(dalResult);
 						if (dalResult.Success)

@@ -99,11 +99,11 @@ namespace Lorvomex.Common.StructTree
 					{
 						// DistinctResults collapses rows that match through several joined records
 						// into one identifier.
-						fRequest = new CDALRequest(dt.ElementRelations, CDALRequest.GetResCols(dt.ElementRelations.RelationTypeIdColumn, dt.RelationType.GuidColumn), condList, null, null, null, ResultSetModifiers.Distinct);
+						fRequest = new CDALRequest(dt.ElementRelations, CDALRequest.GetResCols(dt.ElementRelations.RelationTypeIdColumn, dt.RelationType.GuidColumn), condList, null, null, null, ResultSetModifiers.Distinct | ResultSetModifiers.DataReader);
 					}
 					else
 					{
-						fRequest = new CDALRequest(null, null, CDALRequest.GetResCols(dt.ElementRelations.RelationTypeIdColumn, dt.RelationType.GuidColumn), joins, condList, null, null, null, ResultSetModifiers.Distinct);
+						fRequest = new CDALRequest(null, null, CDALRequest.GetResCols(dt.ElementRelations.RelationTypeIdColumn, dt.RelationType.GuidColumn), joins, condList, null, null, null, ResultSetModifiers.Distinct | ResultSetModifiers.DataReader);
 					}
 
 					var fRes = DALFExec.ExecuteCmd(fRequest);

@@ -114,7 +114,7 @@ namespace Lorvomex.Common.StructTree.Struct
                                 null,
                                 null,
                                 null,
-                                ResultSetModifiers.Returns_Distinct
+                                ResultSetModifiers.Distinct
                             )
                         );
                     // The DAL outcome is folded into the validation result, so a failed query is

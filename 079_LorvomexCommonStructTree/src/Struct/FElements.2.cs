@@ -485,7 +485,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					IDALResult dalRes = DALFExec.ExecuteCmd(new CDALRequest(dataTable
 						, new IResultColumn[] { new CResultColumn(dataTable.GuidColumn) }
 						, new ICondition[] { DALMaker.MakeIdentifierCondition(elementId, dataTable.ElementIdColumn, dataTable.GuidColumn), }
-						, null, null, null, ResultSetModifiers.SchemaOnly));
+						, null, null, null, ResultSetModifiers.DataReader));
 					DALDataReader reader = dalRes.DataReader;
 					// A failed request leaves exists false, and the DAL result is not merged into
 					// the returned result, so that failure is not reported to the caller.

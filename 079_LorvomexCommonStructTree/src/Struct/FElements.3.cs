@@ -49,7 +49,7 @@ namespace Lorvomex.Common.StructTree.Struct
           // EliminateDuplicatedRows asks the database for distinct (ElementId, Guid) pairs, so
           // each row reaches ids at most once.
           var res = DALFExec.ExecuteCmd(new CDALRequest(table, resCols, new List<ICondition>() { condition }, null, null, null, 
-            ResultSetModifiers.EliminateDuplicatedRows));
+            ResultSetModifiers.Distinct | ResultSetModifiers.DataReader));
 
           if (res.Success && res.DataReader != null)
           {
@@ -401,7 +401,7 @@ namespace Lorvomex.Common.StructTree.Struct
                                    {
                                        new CAggregate(thisDs.Elements.ElementIdColumn, AggregateType.Count)
                                    },
-                                   null, ResultSetModifiers.EliminateDuplicatedRows));
+                                   null, ResultSetModifiers.Distinct | ResultSetModifiers.DataReader));
 
           //Sprawdzenie wyniku zapytania
           if (!result.Check(res))

@@ -81,7 +81,7 @@ namespace Lorvomex.Common.StructTree.Struct
             // The READ UNCOMMITTED table hint means the query takes no shared locks and can return
             // rows that other open transactions have not yet committed.
             var lDRReq = new CDALRequest(lDss.RelationType, lDss, lResCols, lJCoReq, lCoReq, lOrCoReq, null, null,
-                                         ResultSetModifiers.SORowsTableHintREADUNCOMMITED);
+                                         ResultSetModifiers.DataReader);
 
             // Zero or a negative count sets no row limit, and every matching row is returned.
             if (maxRowsCount > 0)

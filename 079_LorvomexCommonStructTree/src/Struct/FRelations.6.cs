@@ -674,7 +674,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             null,
                             null,
                             null,
-                            ResultSetModifiers.Distinct);
+                            ResultSetModifiers.Distinct | ResultSetModifiers.DataReader);
                     }
                     else
                     {
@@ -691,7 +691,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             null,
                             null,
                             null,
-                            ResultSetModifiers.Distinct);
+                            ResultSetModifiers.Distinct | ResultSetModifiers.DataReader);
                     }
 
                     IDALResult dalResult = DALFExec.ExecuteCmd(cmd);

@@ -23,7 +23,7 @@ namespace Lorvomex.Common.StructTree.Struct
         /// <returns>Rezultat dodania relacji do struktury.</returns>
         public static IResult AddRelation(IIdentifier structureId, IIdentifier relationId)
         {
-            var result = IParamValidatorExt.Validate(Resources.FStructures_AddRelation, new IParamValidator[]
+            var result = EVRIVIKParamsValidator.Validate(Resources.FStructures_AddRelation, new IParamValidator[]
             {
                 new CParamValidator(nameof(structureId), structureId),
                 new CParamValidator(nameof(relationId), relationId),
@@ -55,7 +55,7 @@ namespace Lorvomex.Common.StructTree.Struct
         {
             // A null or invalid argument is recorded here, but addRelation validates again and
             // returns before any write.
-            var result = IParamValidatorExt.Validate(Resources.FStructures_AddRelations, new IParamValidator[]
+            var result = EVRIVIKParamsValidator.Validate(Resources.FStructures_AddRelations, new IParamValidator[]
             {
                 new CParamValidator(nameof(structureId), structureId),
                 new CParamValidator(nameof(relationIds), relationIds)
@@ -78,7 +78,7 @@ namespace Lorvomex.Common.StructTree.Struct
         /// </summary>
         private static IResult addRelation(IIdentifier structureId, IEnumerable<IElementRelations> relationIds)
         {
-            var result = IParamValidatorExt.Validate(Resources.StructuresAddRelation, new IParamValidator[]
+            var result = EVRIVIKParamsValidator.Validate(Resources.StructuresAddRelation, new IParamValidator[]
             {
                 new CParamValidator(nameof(structureId), structureId),
                 new CParamValidator(nameof(relationIds), relationIds),
@@ -88,7 +88,7 @@ namespace Lorvomex.Common.StructTree.Struct
             // to be non-null here. An empty GuidId is rejected because it is written into every
             // new row.
             if (result.Success)
-                result.Add(IParamValidatorExt.Validate(Resources.StructuresAddRelation, new IParamValidator[]
+                result.Add(EVRIVIKParamsValidator.Validate(Resources.StructuresAddRelation, new IParamValidator[]
                 {
                     new CParamValidator(nameof(structureId) + ".GuidId", structureId.GuidId, Guid.Empty)
                 }));
@@ -141,9 +141,9 @@ namespace Lorvomex.Common.StructTree.Struct
                             ltypes.Add(id.RelationTypeId.GuidId);
                             // The read fills rtypes, the same table that collects new type rows,
                             // so a type already linked to the structure comes back as a loaded
-                            // row. AddNew appends any messages from the read to the result.
+                            // row. Messages from the read are added to the result.
                             result.Add(DALFExec.ExecuteCmd(DALMaker.
-                                                MakeReadRequest(rtypes, new CCondition(rtypes.RelationTypeGuidColumn, id.RelationTypeId.GuidId))), IResultExt.ConcatMessage.AddNew);
+                                                MakeReadRequest(rtypes, new CCondition(rtypes.RelationTypeGuidColumn, id.RelationTypeId.GuidId))));
                             // A new StructureRelationTypes row is added only when the lookup
                             // succeeded and rtypes is still completely empty. The check is on the
                             // whole table, not on this one type, so once any row is present no
@@ -162,10 +162,10 @@ namespace Lorvomex.Common.StructTree.Struct
                     // Relation rows are saved before the type rows, and a failure here returns
                     // before the types are written. Because ts.Complete() is never reached on that
                     // path, the surrounding transaction is left to roll back.
-                    result.Add(DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", srt).EmptyAuthData()), IResultExt.ConcatMessage.AddNew);
+                    result.Add(DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", srt)));
                     if (!result.Success)
                         return result;
-                    result.Add(DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", rtypes).EmptyAuthData()), IResultExt.ConcatMessage.AddNew);
+                    result.Add(DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", rtypes)));
                     // Both saves share one Required transaction scope, which joins an ambient
                     // transaction if one exists. The scope commits only when both saves succeeded.
                     if (result.Success)
@@ -189,7 +189,7 @@ namespace Lorvomex.Common.StructTree.Struct
         /// <returns>Rezultat pobrania relacji.</returns>
         public static IResult GetRelations(IIdentifier structureId, out DataSetStruct.ElementRelationsDataTable relations)
         {
-            var result = IParamValidatorExt.Validate(Resources.StructuresGetRelations, new IParamValidator[]
+            var result = EVRIVIKParamsValidator.Validate(Resources.StructuresGetRelations, new IParamValidator[]
             {
                 new CParamValidator(nameof(structureId), structureId)
             });
@@ -216,8 +216,8 @@ namespace Lorvomex.Common.StructTree.Struct
 
                     var dd = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(ds.ElementRelations,
                                                                               DALMaker.MakeSelectItems(new System.Data.DataTable[] { ds.ElementRelations }, new[] { ds.StructureRelations }),
-                                                                new CJoinCriteria(ds.ElementRelations.GuidColumn, ds.StructureRelations.ElementRelationsGuidColumn),
-                                                                new CCondition(ds.StructureRelations.StructureGuidColumn, structureId.GuidId)));
+                                                                new IJoinCriteria[] { new CJoinCriteria(ds.ElementRelations.GuidColumn, ds.StructureRelations.ElementRelationsGuidColumn) },
+                                                                new ICondition[] { new CCondition(ds.StructureRelations.StructureGuidColumn, structureId.GuidId) }));
                     if (dd.Success)
                     {
                         // The join result arrives in a table named LastJoinRead. Merging it into
@@ -252,7 +252,7 @@ namespace Lorvomex.Common.StructTree.Struct
         public static IResult GetRelations(IIdentifier structureId, out IList<IIdentifier> structureRelations)
         {
             structureRelations = null;
-            var result = IParamValidatorExt.Validate(Resources.StructuresGetRelations2, new IParamValidator[]
+            var result = EVRIVIKParamsValidator.Validate(Resources.StructuresGetRelations2, new IParamValidator[]
             {
                 new CParamValidator(nameof(structureId), structureId)
             });
@@ -302,7 +302,7 @@ namespace Lorvomex.Common.StructTree.Struct
         public static IResult GetRelationTypes(IIdentifier structureId, out IList<IRelationType> relationTypes)
         {
             relationTypes = null;
-            var result = IParamValidatorExt.Validate(Resources.FStructures_GetRelationTypes, new IParamValidator[]
+            var result = EVRIVIKParamsValidator.Validate(Resources.FStructures_GetRelationTypes, new IParamValidator[]
             {
                 new CParamValidator(nameof(structureId), structureId)
             });
@@ -342,7 +342,7 @@ namespace Lorvomex.Common.StructTree.Struct
         /// <remarks>Jeśli relacja nie istnieje w strukturze, metoda zwraca informację sukcesu.</remarks>
         public static IResult RemoveRelation(IIdentifier structureId, IIdentifier relationId)
         {
-            var result = IParamValidatorExt.Validate(Resources.StructuresRemoveRelation, new IParamValidator[]
+            var result = EVRIVIKParamsValidator.Validate(Resources.StructuresRemoveRelation, new IParamValidator[]
             {
                 new CParamValidator(nameof(relationId), relationId),
                 new CParamValidator(nameof(structureId), structureId)
@@ -378,7 +378,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     if (dataTable.Count != 0)
                     {
                         dataTable[0].Delete();
-                        result.Add(DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", dataTable).EmptyAuthData()));
+                        result.Add(DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", dataTable)));
                     }
                 }
             }
@@ -396,7 +396,7 @@ namespace Lorvomex.Common.StructTree.Struct
         /// <returns>Rezultat usunięcia relacji ze struktury.</returns>
         public static IResult RemoveAllRelations(IIdentifier structureId)
         {
-            var result = IParamValidatorExt.Validate(Resources.StructuresRemoveAllRelations, new IParamValidator[]
+            var result = EVRIVIKParamsValidator.Validate(Resources.StructuresRemoveAllRelations, new IParamValidator[]
             {
                 new CParamValidator(nameof(structureId), structureId)
             });
@@ -433,7 +433,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         // this forward loop runs. The save then sends the deletions.
                         for (int r = 0; r < dataTable.Rows.Count; r++)
                             dataTable.Rows[r].Delete();
-                        result.Add(DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", dataTable).EmptyAuthData()));
+                        result.Add(DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", dataTable)));
                     }
                 }
             }
@@ -452,7 +452,7 @@ namespace Lorvomex.Common.StructTree.Struct
         /// <returns>Rezultat usunięcia relacji ze struktury.</returns>
         public static IResult RemoveAllRelationsByType(IIdentifier structureId, IIdentifier relationTypeId)
         {
-            var result = IParamValidatorExt.Validate(Resources.StructuresRemoveAllRelations, new IParamValidator[]
+            var result = EVRIVIKParamsValidator.Validate(Resources.StructuresRemoveAllRelations, new IParamValidator[]
             {
                 new CParamValidator(nameof(structureId), structureId),
                 new CParamValidator(nameof(relationTypeId), relationTypeId)
@@ -507,7 +507,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             // stay in Rows, so the loop covers every merged row.
                             for (int r = 0; r < dt.Rows.Count; r++)
                                 dt.Rows[r].Delete();
-                            result.Add(DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", dt).EmptyAuthData()));
+                            result.Add(DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", dt)));
                             if (!result.Success) return result;
                         }
                     }
@@ -530,7 +530,7 @@ namespace Lorvomex.Common.StructTree.Struct
         /// <returns>Rezultat usunięcia relacji ze struktury.</returns>
         public static IResult RemoveAllRelationsByElement(IIdentifier structureId, IIdentifier elementId, IIdentifier relationTypeId)
         {
-            var result = IParamValidatorExt.Validate(Resources.StructuresRemoveAllRelations, new IParamValidator[]
+            var result = EVRIVIKParamsValidator.Validate(Resources.StructuresRemoveAllRelations, new IParamValidator[]
             {
                 new CParamValidator(nameof(structureId), structureId),
                 new CParamValidator(nameof(elementId), elementId),
@@ -586,7 +586,7 @@ namespace Lorvomex.Common.StructTree.Struct
                                 dt.Rows[r].Delete();
                             // A failed save returns at once, and the result carries the save
                             // error.
-                            result.Add(DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", dt).EmptyAuthData()));
+                            result.Add(DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", dt)));
                             if (!result.Success) return result;
                         }
                     }

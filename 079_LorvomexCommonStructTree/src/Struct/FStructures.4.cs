@@ -471,7 +471,7 @@ namespace Lorvomex.Common.StructTree.Struct
         resultCols.Add(new CResultColumn(column));
       // Distinct stops an element that is the second element of several relations from being
       // returned more than once.
-      IDALResult dalResult = DALFExec.ExecuteCmd(new CDALRequest(table, ds, resultCols, _join, _conds, new IOrderedCol[0], new IAggregate[0], new DALParameter[0], ResultSetModifiers.Distict));
+      IDALResult dalResult = DALFExec.ExecuteCmd(new CDALRequest(table, ds, resultCols, _join, _conds, new IOrderedCol[0], new IAggregate[0], new DALParameter[0], ResultSetModifiers.Distinct));
       result.Add(dalResult);
       if(result.Success)
       {

@@ -693,7 +693,7 @@ namespace Lorvomex.Common.StructTree.Struct
 						req = new CDALRequest(dtStructures.Structures,
 											  CDALRequest.GetResCols(dtStructures.Structures.StructureIdColumn, dtStructures.Structures.GuidColumn),
 											  dalConditions, null, null, null
-											  , ResultSetModifiers.ReadOnly
+											  , ResultSetModifiers.DataReader
 							);
 					}
 					else
@@ -702,7 +702,7 @@ namespace Lorvomex.Common.StructTree.Struct
 						req = new CDALRequest(null, null,
 											  CDALRequest.GetResCols(dtStructures.Structures.StructureIdColumn, dtStructures.Structures.GuidColumn),
 											  dalJoins, dalConditions, null, null, null
-											  , ResultSetModifiers.ReadOnly
+											  , ResultSetModifiers.DataReader
 							);
 					}
 

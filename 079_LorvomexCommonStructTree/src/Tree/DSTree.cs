@@ -1187,7 +1187,7 @@ namespace Lorvomex.Common.StructTree.Tree
         {
             private DataColumn columnId;
             private DataColumn columnNode;
-            private DataColumn columnAttrType;
+            private DataColumn columnType;
             private DataColumn columnAttrGroup;
             private DataColumn columnValue;
             private DataColumn columnGuid;
@@ -1216,9 +1216,9 @@ namespace Lorvomex.Common.StructTree.Tree
                 get { return this.columnNode; }
             }
 
-            public DataColumn AttrTypeColumn
+            public DataColumn TypeColumn
             {
-                get { return this.columnAttrType; }
+                get { return this.columnType; }
             }
 
             public DataColumn AttrGroupColumn
@@ -1257,11 +1257,11 @@ namespace Lorvomex.Common.StructTree.Tree
                 return (FAttributesRow)this.NewRow();
             }
 
-            public FAttributesRow AddFAttributesRow(NodesRow parentNodesRowByNode, FAttributeTypesRow parentFAttributeTypesRowByAttrType, int AttrGroup, int Value, Guid Guid)
+            public FAttributesRow AddFAttributesRow(NodesRow parentNodesRowByNode, FAttributeTypesRow parentFAttributeTypesRowByType, int AttrGroup, int Value, Guid Guid)
             {
                 FAttributesRow row = this.NewFAttributesRow();
                 row.Node = parentNodesRowByNode.Id;
-                row.AttrType = parentFAttributeTypesRowByAttrType.Id;
+                row.Type = parentFAttributeTypesRowByType.Id;
                 row.AttrGroup = AttrGroup;
                 row.Value = Value;
                 row.Guid = Guid;
@@ -1295,7 +1295,7 @@ namespace Lorvomex.Common.StructTree.Tree
             {
                 this.columnId = this.Columns["Id"];
                 this.columnNode = this.Columns["Node"];
-                this.columnAttrType = this.Columns["AttrType"];
+                this.columnType = this.Columns["Type"];
                 this.columnAttrGroup = this.Columns["AttrGroup"];
                 this.columnValue = this.Columns["Value"];
                 this.columnGuid = this.Columns["Guid"];
@@ -1307,8 +1307,8 @@ namespace Lorvomex.Common.StructTree.Tree
                 this.Columns.Add(this.columnId);
                 this.columnNode = new DataColumn("Node", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnNode);
-                this.columnAttrType = new DataColumn("AttrType", typeof(int), null, MappingType.Element);
-                this.Columns.Add(this.columnAttrType);
+                this.columnType = new DataColumn("Type", typeof(int), null, MappingType.Element);
+                this.Columns.Add(this.columnType);
                 this.columnAttrGroup = new DataColumn("AttrGroup", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnAttrGroup);
                 this.columnValue = new DataColumn("Value", typeof(int), null, MappingType.Element);
@@ -1320,7 +1320,7 @@ namespace Lorvomex.Common.StructTree.Tree
                 this.columnId.AutoIncrementStep = -1;
                 this.columnId.AllowDBNull = false;
                 this.columnNode.AllowDBNull = false;
-                this.columnAttrType.AllowDBNull = false;
+                this.columnType.AllowDBNull = false;
                 this.columnAttrGroup.AllowDBNull = false;
                 this.columnValue.AllowDBNull = false;
                 this.columnGuid.AllowDBNull = false;
@@ -1371,10 +1371,10 @@ namespace Lorvomex.Common.StructTree.Tree
                 set { this[this.tableFAttributes.NodeColumn] = value; }
             }
 
-            public int AttrType
+            public int Type
             {
-                get { return (int)this[this.tableFAttributes.AttrTypeColumn]; }
-                set { this[this.tableFAttributes.AttrTypeColumn] = value; }
+                get { return (int)this[this.tableFAttributes.TypeColumn]; }
+                set { this[this.tableFAttributes.TypeColumn] = value; }
             }
 
             public int AttrGroup

@@ -48,15 +48,15 @@ namespace Lorvomex.Common.StructTree.Tree
                 // given tree. The join maps that child back to its row in Nodes.
                 IDALResult result =
                     DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(ds.Nodes,
-                        DALMaker.MakeSelectItems(new[] {ds.Nodes},null),
+                        DALMaker.MakeSelectItems(new[] {ds.Nodes}, (DataTable[])null),
                                     new[]
                                     {
-                                        DALMaker.MakeJoinCriteria(ds.Nodes.IdColumn, ds.TreeRelation.GChildNodeColumn)
+                                        new CJoinCriteria(ds.Nodes.IdColumn, ds.TreeRelation.GChildNodeColumn)
                                     },
                                     new ICondition[]
                                     {
-                                     DALMaker.MakeCondition (ds.TreeRelation.GParentNodeColumn,ds.TreeRelation.GChildNodeColumn),//=
-                                     DALMaker.MakeCondition (ds.TreeRelation.TreeColumn,treeid.IntId) //=
+                                     new CCondition(ds.TreeRelation.GParentNodeColumn,ds.TreeRelation.GChildNodeColumn),//=
+                                     new CCondition(ds.TreeRelation.TreeColumn,treeid.IntId) //=
                                     }));
                 
                 if (result.Success)
@@ -230,18 +230,18 @@ namespace Lorvomex.Common.StructTree.Tree
                     // treeId take part in the join.
                     IDALResult result =
                         DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(nodesTable,
-                                                                 DALMaker.MakeSelectItems(new[] {nodesTable}, null),
+                                                                 DALMaker.MakeSelectItems(new[] {nodesTable}, (DataTable[])null),
                                                                  new[]
                                                                      {
-                                                                         DALMaker.MakeJoinCriteria (treeRelationTable.GParentNodeColumn, nodesTable.IdColumn,new CCondition [] {
-                                                                             DALMaker.MakeCondition (treeRelationTable.TreeColumn, treeId.IntId)})
+                                                                         new CJoinCriteria(treeRelationTable.GParentNodeColumn, nodesTable.IdColumn, SSJoinType.LeftInner,new CCondition [] {
+                                                                             new CCondition(treeRelationTable.TreeColumn, treeId.IntId)})
                                                                      },
                                                                  new ICondition[]
                                                                      {
-                                                                         DALMaker.MakeCondition(
+                                                                         new CCondition(
                                                                              treeRelationTable.GParentNodeColumn,
                                                                              nodeId.IntId),
-                                                                         DALMaker.MakeCondition(
+                                                                         new CCondition(
                                                                              treeRelationTable.GChildNodeColumn,
                                                                              nodeId.IntId)
                                                                      }));
@@ -359,8 +359,7 @@ namespace Lorvomex.Common.StructTree.Tree
                     // relation's child column, with no restriction on the tree.
                     IDALRequest request =
                         DALMaker.MakeJoinReadRequest(nodesTable,
-                                                     DALMaker.MakeSelectItems(new[] {new DSTree()},
-                                                                              new[]
+                                                     new IResultColumn[]
                                                                                   {
                                                                                       new CResultColumn(
                                                                                           nodesTable.IdColumn),
@@ -368,16 +367,16 @@ namespace Lorvomex.Common.StructTree.Tree
                                                                                           nodesTable.NameColumn),
                                                                                       new CResultColumn(
                                                                                           nodesTable.GuidColumn),
-                                                                                  }),
+                                                                                  },
                                                      new[]
                                                          {
-                                                             DALMaker.MakeJoinCriteria(
+                                                             new CJoinCriteria(
                                                                  treeRelationDataTable.GChildNodeColumn,
                                                                  nodesTable.IdColumn)
                                                          },
                                                      new[]
                                                          {
-                                                             DALMaker.MakeCondition(
+                                                             new CCondition(
                                                                  treeRelationDataTable.GParentNodeColumn,
                                                                  nodeid.IntId)
                                                          });
@@ -440,8 +439,7 @@ namespace Lorvomex.Common.StructTree.Tree
                     // the join criteria. Only relation rows of treeid are joined.
                     IDALRequest request =
                         DALMaker.MakeJoinReadRequest(nodesTable,
-                                                     DALMaker.MakeSelectItems(new[] {new DSTree()},
-                                                                              new[]
+                                                     new IResultColumn[]
                                                                                   {
                                                                                       new CResultColumn(
                                                                                           nodesTable.IdColumn),
@@ -449,22 +447,22 @@ namespace Lorvomex.Common.StructTree.Tree
                                                                                           nodesTable.NameColumn),
                                                                                       new CResultColumn(
                                                                                           nodesTable.GuidColumn),
-                                                                                  }),
+                                                                                  },
                                                      new[]
                                                          {
-                                                             DALMaker.MakeJoinCriteria(
+                                                             new CJoinCriteria(
                                                                  treeRelationDataTable.GChildNodeColumn,
-                                                                 nodesTable.IdColumn,
+                                                                 nodesTable.IdColumn, SSJoinType.LeftInner,
                                                                  new[]
                                                                      {
-                                                                         DALMaker.MakeCondition(
+                                                                         new CCondition(
                                                                              treeRelationDataTable.TreeColumn,
                                                                              treeid.IntId)
                                                                      })
                                                          },
                                                      new[]
                                                          {
-                                                             DALMaker.MakeCondition(
+                                                             new CCondition(
                                                                  treeRelationDataTable.GParentNodeColumn,
                                                                  nodeid.IntId)
                                                          });
@@ -527,23 +525,23 @@ namespace Lorvomex.Common.StructTree.Tree
                         DALMaker.MakeJoinReadRequest(treeDT.TreeRelation,
                                                      new IResultColumn[]
                                                          {
-                                                             DALMaker.MakeResultColumn(treeDT.Nodes.IdColumn),
-                                                             DALMaker.MakeResultColumn(treeDT.Nodes.GuidColumn),
-                                                             DALMaker.MakeResultColumn(treeDT.TreeRelation.TreeColumn),
-                                                             DALMaker.MakeResultColumn(
+                                                             new CResultColumn(treeDT.Nodes.IdColumn),
+                                                             new CResultColumn(treeDT.Nodes.GuidColumn),
+                                                             new CResultColumn(treeDT.TreeRelation.TreeColumn),
+                                                             new CResultColumn(
                                                                  treeDT.TreeRelation.GParentNodeColumn, "Parent"),
-                                                             DALMaker.MakeResultColumn(treeDT.Nodes.NameColumn),
+                                                             new CResultColumn(treeDT.Nodes.NameColumn),
 
                                                          },
                                                      new[]
                                                          {
-                                                             DALMaker.MakeJoinCriteria(treeDT.Nodes.IdColumn,
+                                                             new CJoinCriteria(treeDT.Nodes.IdColumn,
                                                                                        treeDT.TreeRelation.GChildNodeColumn)
                                                          },
                                                      new[]
                                                          {
-                                                             DALMaker.MakeCondition(treeDT.Nodes.NameColumn, name),
-                                                             DALMaker.MakeCondition(
+                                                             new CCondition(treeDT.Nodes.NameColumn, name),
+                                                             new CCondition(
                                                                  treeDT.TreeRelation.GParentNodeColumn, parentid.IntId)
                                                          }));
 
@@ -597,9 +595,9 @@ namespace Lorvomex.Common.StructTree.Tree
                 IDALResult result = DALFExec.ExecuteCmd(
                     new CDALRequest(ds.Tree, null, CDALRequest.GetResCols(ds.Tree),
                     new [] {
-                        DALFactory.GetDefaultCommands().DALMaker.MakeJoinCriteria(ds.Nodes.IdColumn, ds.TreeRelation.GChildNodeColumn)
+                        new CJoinCriteria(ds.Nodes.IdColumn, ds.TreeRelation.GChildNodeColumn)
                         },
-                        new[] { DALFactory.GetDefaultCommands().DALMaker.MakeCondition(ds.Nodes.IdColumn, nodeId.IntId) }));
+                        new[] { new CCondition(ds.Nodes.IdColumn, nodeId.IntId) }));
 
                 if (result.Success)
                 {
@@ -687,9 +685,9 @@ namespace Lorvomex.Common.StructTree.Tree
                         new CDALRequest(tb, 
                             new[]
                                 {
-                                    DALMaker.MakeCondition(
+                                    new CCondition(
                                         tb.NodeColumn, nodeId.IntId), 
-                                    DALMaker.MakeCondition(
+                                    new CCondition(
                                         tb.ElementColumn, SSOperationType.BetweenInclusive, ids)
                                 })));
 

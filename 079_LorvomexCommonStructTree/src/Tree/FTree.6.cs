@@ -466,7 +466,7 @@ namespace Lorvomex.Common.StructTree.Tree
                 {
                     IIdentifier currId = toCheck.Dequeue();
                     FAttributesDataTable tmpDt;
-                    IResult methodResult = GetSubAttributes(currId, null, out tmpDt);
+                    IResult methodResult = GetSubAttributes(currId, (IIdentifier)null, out tmpDt);
                     if (methodResult.Success)
                     {
                         if (null != tmpDt)
@@ -595,22 +595,22 @@ namespace Lorvomex.Common.StructTree.Tree
 
         public static IResult GetNodeAttributes(IIdentifier nodeid, out FAttributesDataTable dt)
         {
-            return GetNodeAttributes(nodeid, null, out dt);
+            return GetNodeAttributes(nodeid, (IIdentifier)null, out dt);
         }
 
         public static IResult GetSubtreeAttributes(IIdentifier nodeid, out FAttributesDataTable dt)
         {
-            return GetSubtreeAttributes(nodeid, null, out dt);
+            return GetSubtreeAttributes(nodeid, (IIdentifier)null, out dt);
         }
 
         public static IResult GetRootPathAttributes(IIdentifier nodeid, out FAttributesDataTable dt)
         {
-            return GetRootPathAttributes(nodeid, null, out dt);
+            return GetRootPathAttributes(nodeid, (IIdentifier)null, out dt);
         }
 
         public static IResult GetSubAttributes(IIdentifier attrid, out FAttributesDataTable dt)
         {
-            return GetSubAttributes(attrid, null, out dt);
+            return GetSubAttributes(attrid, (IIdentifier)null, out dt);
         }
 
         /// <summary>
@@ -877,7 +877,7 @@ namespace Lorvomex.Common.StructTree.Tree
 
             CDALRequest request = new CDALRequest(ds.Tree, ds, 
                 resultColumns, finalJoins.ToArray(),
-                conditions, orderedCols, null, null, ResultSetModifiers.IgnoreDataSetUpdating);
+                conditions, orderedCols, null, null, ResultSetModifiers.DataReader);
 
             // A maxRowsCount of zero or less leaves RowsToRetrieve at its default, with no row
             // limit set here.

@@ -770,7 +770,7 @@ namespace Lorvomex.Common.StructTree.Tree
                 joins,
                 conditionList,
                 orderedCols,
-                null, null, ResultSetModifiers.RealClone );
+                null, null, ResultSetModifiers.DataReader );
             // RowsToRetrieve is set only for a positive limit. The value -1 used by callers leaves
             // it at its default.
             if ( maxRowsCount > 0 )

@@ -560,7 +560,7 @@ namespace Lorvomex.Common.StructTree.Tree
         orderedCols,
         null,
         null,
-        ResultSetModifiers.DistinctOn );
+        ResultSetModifiers.Distinct | ResultSetModifiers.DataReader );
 
       if (maxRowsCount > 0)
         dalCmd.RowsToRetrieve = maxRowsCount;
