@@ -113,7 +113,7 @@ namespace Lorvomex.Common.Users
 
                 // Only a length failure gets the extra message naming the allowed Min and Max.
                 if (e is PasswordPolicyIncorrectLengthException)
-                    result.AddInfo(EVRIVIKUtility.FormatString(Strings.Resource.EXC_INCORRECT_PWD_LENGTH, Min, Max));
+                    result.AddInfo(EVRIVIKUtility.FormatString(Resource.EXC_INCORRECT_PWD_LENGTH, Min, Max));
 
                 // Every exception caught here also marks the login as aborted by the policy.
                 result.Add(new PasswordPolicyCausedLoginAbortException());

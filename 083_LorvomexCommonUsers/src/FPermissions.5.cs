@@ -38,8 +38,8 @@ public static partial class FPermissions
             { 
                 // Identifiers that are neither numeric nor Guid fall into neither list and are
                 // ignored.
-                if ((i.Kind & EIdentifierKind.Numeric) == EIdentifierKind.Numeric) ids.Add(i); 
-                else if ((i.Kind & EIdentifierKind.Guid) == EIdentifierKind.Guid) guids.Add(i); 
+                if ((i.Kind & IdentifierKind.Local) == IdentifierKind.Local) ids.Add(i); 
+                else if ((i.Kind & IdentifierKind.Global) == IdentifierKind.Global) guids.Add(i); 
             }
             if (ids.Count > 0)
                 conditions.Add(new CCondition(SSLogic.None, MYT.UserIdColumn, SSOperationType.In, usersIds));
@@ -52,7 +52,7 @@ public static partial class FPermissions
             var SETS = new ESSets.SetsDataTable();
             // The lists are reset so ids collected for users do not carry into the set filter.
             ids = new List<IIdentifier>(); guids = new List<IIdentifier>();
-            foreach (var i in esetsIds) { if ((i.Kind & EIdentifierKind.Numeric) == EIdentifierKind.Numeric) ids.Add(i); else if ((i.Kind & EIdentifierKind.Guid) == EIdentifierKind.Guid) guids.Add(i); }
+            foreach (var i in esetsIds) { if ((i.Kind & IdentifierKind.Local) == IdentifierKind.Local) ids.Add(i); else if ((i.Kind & IdentifierKind.Global) == IdentifierKind.Global) guids.Add(i); }
             if (ids.Count > 0)
                 conditions.Add(new CCondition(SSLogic.None, MYT.SetIdColumn, SSOperationType.In, esetsIds));
             if (guids.Count > 0)
@@ -66,7 +66,7 @@ public static partial class FPermissions
         if (opersIds != null && opersIds.Count > 0)
         {
             ids = new List<IIdentifier>(); guids = new List<IIdentifier>();
-            foreach (var i in opersIds) { if ((i.Kind & EIdentifierKind.Numeric) == EIdentifierKind.Numeric) ids.Add(i); else if ((i.Kind & EIdentifierKind.Guid) == EIdentifierKind.Guid) guids.Add(i); }
+            foreach (var i in opersIds) { if ((i.Kind & IdentifierKind.Local) == IdentifierKind.Local) ids.Add(i); else if ((i.Kind & IdentifierKind.Global) == IdentifierKind.Global) guids.Add(i); }
             if (ids.Count > 0)
                 conditions.Add(new CCondition(SSLogic.None, MYT.OperIdColumn, SSOperationType.In, ids));
             if (guids.Count > 0)

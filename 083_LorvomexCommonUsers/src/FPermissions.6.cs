@@ -77,7 +77,7 @@ namespace Lorvomex.Common.Users
                         result.Add(FEKOperations.GetElementKindOfOperations(operationsId, out ekOfOpers));
                         foreach (IIdentifier oper in operationsId)
                         {
-                            if ((oper.Kind & SSSettingElementType.DDSetting) == SSSettingElementType.DDSetting)
+                            if ((oper.Kind & IdentifierKind.Local) == IdentifierKind.Local)
                             {
                                 EVRIVIKUtility.Verify(FEKOperations.SupplyOperationId(oper));
                             }
@@ -250,7 +250,7 @@ namespace Lorvomex.Common.Users
                             return result;
                         // Operations without the DDSetting bit are passed to SupplyOperationId
                         // before the lookup, and its result goes through EVRIVIKUtility.Verify.
-                        if ((operationId.Kind & SSSettingElementType.DDSetting) == SSSettingElementType.None)
+                        if ((operationId.Kind & IdentifierKind.Local) == IdentifierKind.None)
                         {
                             EVRIVIKUtility.Verify(FEKOperations.SupplyOperationId(operationId));
                         }
@@ -511,9 +511,9 @@ namespace Lorvomex.Common.Users
                     // and are not counted at the end.
                     foreach (IIdentifier id in elements)
                     {
-                        if ((id.Kind & SSSettingElementType.DDSetting) == SSSettingElementType.DDSetting)
+                        if ((id.Kind & IdentifierKind.Local) == IdentifierKind.Local)
                             checkedElements.Add(id);
-                        else if ((id.Kind & SSSettingElementType.EKSetting) == SSSettingElementType.EKSetting)
+                        else if ((id.Kind & IdentifierKind.Global) == IdentifierKind.Global)
                             checkedElementGuids.Add(id);
                     }
                     if (checkedElements.Count + checkedElementGuids.Count == 0)
@@ -522,9 +522,9 @@ namespace Lorvomex.Common.Users
                     List<IIdentifier> checkedOperationGuids = new List<IIdentifier>();
                     foreach (IIdentifier id in operations)
                     {
-                        if ((id.Kind & SSSettingElementType.DDSetting) == SSSettingElementType.DDSetting)
+                        if ((id.Kind & IdentifierKind.Local) == IdentifierKind.Local)
                             checkedOperations.Add(id);
-                        else if ((id.Kind & SSSettingElementType.EKSetting) == SSSettingElementType.EKSetting)
+                        else if ((id.Kind & IdentifierKind.Global) == IdentifierKind.Global)
                             checkedOperationGuids.Add(id);
                     }
                     if (checkedOperations.Count + checkedOperationGuids.Count == 0)

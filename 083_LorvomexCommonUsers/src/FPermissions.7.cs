@@ -157,8 +157,8 @@ namespace Lorvomex.Common.Users
                     foreach (DSDefPermissions.DefElemPermissionsRow row in dpdt)
                     {
                         // Zmiana nie powoduje usunięcia obiektu
-                        if (row.PermissionGranted == (int)PermValue.Allowed)
-                            row.PermissionGranted = (int)PermValue.Denied;
+                        if (row.PermissionGranted == (int)PermissionInheritedType.Granted)
+                            row.PermissionGranted = (int)PermissionInheritedType.NotGranted;
                     }
 
                     // Skutkuje to mianowicie pobraniem wpisu do dalszej pracy
@@ -292,8 +292,8 @@ namespace Lorvomex.Common.Users
                     foreach (DSDefPermissions.DefElemPermissionsRow row in dpdt)
                     {
                         // Zmiana nie powoduje dodania obiektu
-                        if (row.PermissionGranted == (int)PermValue.Denied)
-                            row.PermissionGranted = (int)PermValue.Allowed;
+                        if (row.PermissionGranted == (int)PermissionInheritedType.NotGranted)
+                            row.PermissionGranted = (int)PermissionInheritedType.Granted;
                     }
 
                     // Skutkuje to mianowicie pobraniem wpisu do dalszej pracy
@@ -369,8 +369,8 @@ namespace Lorvomex.Common.Users
                         foreach (DSDefPermissions.DefElemPermissionsRow row in findedRows)
                         {
                             // Zmiana nie powoduje usunięcia obiektu
-                            if (row.PermissionGranted == (int)PermValue.Allowed)
-                                row.PermissionGranted = (int)PermValue.Denied;
+                            if (row.PermissionGranted == (int)PermissionInheritedType.Granted)
+                                row.PermissionGranted = (int)PermissionInheritedType.NotGranted;
                         }
                     }
 

@@ -427,7 +427,7 @@ namespace Lorvomex.Common.Users
 				// authentication value and is active today; ActiveTo is exclusive, so a user whose
 				// ActiveTo equals today does not count. If dt is null, Any throws and the catch
 				// below turns that into an error result.
-				if (!dt.Any(u => { return !u.Disabled && u.Authentication == (int)Authentication.SageMDDatabaseAuthentication && u.ActiveFrom <= EVRIVIKDateTime.Now.Date && u.ActiveTo > EVRIVIKDateTime.Now.Date; }))
+				if (!dt.Any(u => { return !u.Disabled && u.Authentication == (int)UserAuthenticationMode.UsingStandardLogon && u.ActiveFrom <= EVRIVIKDateTime.Now.Date && u.ActiveTo > EVRIVIKDateTime.Now.Date; }))
 					ret.Add(new UsersException("Brak aktywnego użytkownika z logowanie standardowym w roli Administratora"));
 			}
 			catch (Exception x)

@@ -552,7 +552,7 @@ namespace Lorvomex.Common.Users {
                     result.AddInfo(string.Format("{0}.", exc.Message));
                 } else {
                     result.Add(new EVRIVIKWarning(exc.Message));
-                    Tracing.FTrace.TraceError("Internal error in CPasswordPolicyPasswordExpireSoonConstraint.Validate: {0}", "PasswordPolicy.Validate", exc.Message);
+                    Defs.Tracing.FTrace.TraceError("Internal error in CPasswordPolicyPasswordExpireSoonConstraint.Validate: {0}", "PasswordPolicy.Validate", exc.Message);
                 }
             }
             return result;
