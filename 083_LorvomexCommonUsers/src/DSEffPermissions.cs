@@ -503,8 +503,8 @@ namespace Lorvomex.Common.Users
         public partial class GroupsDataTable : DataTable, IEnumerable<GroupsRow>
         {
             private DataColumn columnId;
-            private DataColumn columnGUID;
             private DataColumn columnName;
+            private DataColumn columnGUID;
             private DataColumn columnDescription;
 
             public GroupsDataTable()
@@ -526,14 +526,14 @@ namespace Lorvomex.Common.Users
                 get { return this.columnId; }
             }
 
-            public DataColumn GUIDColumn
-            {
-                get { return this.columnGUID; }
-            }
-
             public DataColumn NameColumn
             {
                 get { return this.columnName; }
+            }
+
+            public DataColumn GUIDColumn
+            {
+                get { return this.columnGUID; }
             }
 
             public DataColumn DescriptionColumn
@@ -567,6 +567,16 @@ namespace Lorvomex.Common.Users
                 this.Rows.Remove(row);
             }
 
+            public GroupsRow AddGroupsRow(string Name, Guid GUID, string Description)
+            {
+                GroupsRow row = this.NewGroupsRow();
+                row.Name = Name;
+                row.GUID = GUID;
+                row.Description = Description;
+                this.Rows.Add(row);
+                return row;
+            }
+
             public override DataTable Clone()
             {
                 GroupsDataTable cln = (GroupsDataTable)base.Clone();
@@ -582,8 +592,8 @@ namespace Lorvomex.Common.Users
             internal void InitVars()
             {
                 this.columnId = this.Columns["Id"];
-                this.columnGUID = this.Columns["GUID"];
                 this.columnName = this.Columns["Name"];
+                this.columnGUID = this.Columns["GUID"];
                 this.columnDescription = this.Columns["Description"];
             }
 
@@ -591,18 +601,18 @@ namespace Lorvomex.Common.Users
             {
                 this.columnId = new DataColumn("Id", typeof(int), null, MappingType.Element);
                 this.Columns.Add(this.columnId);
-                this.columnGUID = new DataColumn("GUID", typeof(Guid), null, MappingType.Element);
-                this.Columns.Add(this.columnGUID);
                 this.columnName = new DataColumn("Name", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnName);
+                this.columnGUID = new DataColumn("GUID", typeof(Guid), null, MappingType.Element);
+                this.Columns.Add(this.columnGUID);
                 this.columnDescription = new DataColumn("Description", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnDescription);
                 this.columnId.AutoIncrement = true;
                 this.columnId.AutoIncrementSeed = -1;
                 this.columnId.AutoIncrementStep = -1;
                 this.columnId.AllowDBNull = false;
-                this.columnGUID.AllowDBNull = false;
                 this.columnName.AllowDBNull = false;
+                this.columnGUID.AllowDBNull = false;
                 this.Constraints.Add(new UniqueConstraint("PK_Groups", new DataColumn[] { this.columnId }, true));
             }
 
@@ -654,22 +664,6 @@ namespace Lorvomex.Common.Users
                 this[this.tableGroups.IdColumn] = Convert.DBNull;
             }
 
-            public Guid GUID
-            {
-                get { return (Guid)this[this.tableGroups.GUIDColumn]; }
-                set { this[this.tableGroups.GUIDColumn] = value; }
-            }
-
-            public bool IsGUIDNull()
-            {
-                return this.IsNull(this.tableGroups.GUIDColumn);
-            }
-
-            public void SetGUIDNull()
-            {
-                this[this.tableGroups.GUIDColumn] = Convert.DBNull;
-            }
-
             public string Name
             {
                 get { return (string)this[this.tableGroups.NameColumn]; }
@@ -684,6 +678,22 @@ namespace Lorvomex.Common.Users
             public void SetNameNull()
             {
                 this[this.tableGroups.NameColumn] = Convert.DBNull;
+            }
+
+            public Guid GUID
+            {
+                get { return (Guid)this[this.tableGroups.GUIDColumn]; }
+                set { this[this.tableGroups.GUIDColumn] = value; }
+            }
+
+            public bool IsGUIDNull()
+            {
+                return this.IsNull(this.tableGroups.GUIDColumn);
+            }
+
+            public void SetGUIDNull()
+            {
+                this[this.tableGroups.GUIDColumn] = Convert.DBNull;
             }
 
             public string Description

@@ -876,7 +876,7 @@ namespace Lorvomex.Common.Users
                     null,
                     conds,
                     null,
-                    ResultSetModifiers.None,
+                    ResultSetModifiers.DataReader,
                     out request
                   )).Error)
               return Result;
@@ -949,7 +949,7 @@ namespace Lorvomex.Common.Users
                         dsDefPerm.EKOperations.OperationIdColumn,
                         dsDefPerm.EKOperations.GuidColumn)},
                     null,
-                    ResultSetModifiers.None,
+                    ResultSetModifiers.DataReader,
                     out request
                   )).Error)
               return Result;
@@ -1014,7 +1014,7 @@ namespace Lorvomex.Common.Users
 
         // This reads the table directly, not through _GetOperationsDALRequest. Identifiers are
         // therefore completed even for operations hidden as unavailable.
-        IDALResult ActualResult = DALFExec.ExecuteCmd((new CDALRequest(EKOperations, CDALRequest.GetResCols(EKOperations.OperationIdColumn, EKOperations.GuidColumn), new ICondition[] { DALMaker.MakeIdentifierCondition(operationId, EKOperations.OperationIdColumn, EKOperations.GuidColumn) }, null, null, null, ResultSetModifiers.None)));
+        IDALResult ActualResult = DALFExec.ExecuteCmd((new CDALRequest(EKOperations, CDALRequest.GetResCols(EKOperations.OperationIdColumn, EKOperations.GuidColumn), new ICondition[] { DALMaker.MakeIdentifierCondition(operationId, EKOperations.OperationIdColumn, EKOperations.GuidColumn) }, null, null, null, ResultSetModifiers.DataReader)));
 
         Result.CheckAndVerify(ActualResult);
 
@@ -1097,7 +1097,7 @@ namespace Lorvomex.Common.Users
         if (opersByName.Count > 0)
           conditions.Add(new CCondition(conditions.Count > 0 ? SSLogic.Or : SSLogic.None, tableEKOperation.ShortcutColumn, SSOperationType.In, opersByName.Keys));
 
-        IDALResult actualResult = DALFExec.ExecuteCmd((new CDALRequest(tableEKOperation, CDALRequest.GetResCols(tableEKOperation.OperationIdColumn, tableEKOperation.GuidColumn, tableEKOperation.ShortcutColumn), conditions.ToArray(), null, null, null, ResultSetModifiers.None)));
+        IDALResult actualResult = DALFExec.ExecuteCmd((new CDALRequest(tableEKOperation, CDALRequest.GetResCols(tableEKOperation.OperationIdColumn, tableEKOperation.GuidColumn, tableEKOperation.ShortcutColumn), conditions.ToArray(), null, null, null, ResultSetModifiers.DataReader)));
 
         res.CheckAndVerify(actualResult);
 
@@ -2109,7 +2109,7 @@ namespace Lorvomex.Common.Users
                     new CCondition(dsDefPerm.ElementKinds.NameColumn, entityName)
                   }),
                   null,
-                  ResultSetModifiers.None,
+                  ResultSetModifiers.DataReader,
                   out request
                 )).Error)
             return Result;
@@ -2537,7 +2537,7 @@ namespace Lorvomex.Common.Users
                 new List<ICondition>(new ICondition[]{
                   new CCondition(
                     dataTable.ElementKindIdColumn,
-                    SSOperationType.Equals,
+                    SSOperationType.Equal,
                     ekId.IntId)
                 }),
                 null,
@@ -2591,7 +2591,7 @@ namespace Lorvomex.Common.Users
                   null,
                   null,
                   null,
-                  ResultSetModifiers.None,
+                  ResultSetModifiers.DataReader,
                   out request
                 )).Error)
             return Result;
@@ -2648,7 +2648,7 @@ namespace Lorvomex.Common.Users
                   null,
                   new List<ICondition>(new ICondition[]{ cond }),
                   null,
-                  ResultSetModifiers.None,
+                  ResultSetModifiers.DataReader,
                   out request
                 )).Error)
             return Result;
@@ -2709,7 +2709,7 @@ namespace Lorvomex.Common.Users
                   null,
                   new List<ICondition>(new ICondition[]{ cond }),
                   null,
-                  ResultSetModifiers.None,
+                  ResultSetModifiers.DataReader,
                   out request
                 )).Error)
             return Result;
@@ -2801,7 +2801,7 @@ namespace Lorvomex.Common.Users
                   new List<ICondition>(new ICondition[]{
                     new CCondition(
                       table.ElementKindIdColumn, 
-                      SSOperationType.Equals,
+                      SSOperationType.Equal,
                       elemKindId.IntId),
                     new CCondition(
                       table.OperationIdColumn,
@@ -3020,7 +3020,7 @@ namespace Lorvomex.Common.Users
         // second query over the distinct kind ids, instead of one lookup per operation.
         IDALResult dalRes =
           DALFExec.ExecuteCmd(
-            new CDALRequest(eKOperations, ResultSetModifiers.None));
+            new CDALRequest(eKOperations, ResultSetModifiers.DataReader, new ICondition[0]));
         Result.Add(dalRes);
 
         if (Result.Success)
@@ -3037,7 +3037,7 @@ namespace Lorvomex.Common.Users
           dalRes =
             DALFExec.ExecuteCmd(
               new CDALRequest(eKElementKinds,
-                ResultSetModifiers.None,
+                ResultSetModifiers.DataReader,
                 new CCondition(eKElementKinds.ElementKindIdColumn, SSOperationType.In, idEK.Keys.ToArray())));
           Result.Add(dalRes);
           foreach (StructTree.Struct.CElementKind ek in

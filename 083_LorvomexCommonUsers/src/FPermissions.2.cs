@@ -247,7 +247,7 @@ namespace Lorvomex.Common.Users
             List<ICondition> conditions = new List<ICondition>();
             // Rows are filtered only by the user's integer id.
             conditions.Add(new CCondition(userPerms.UserIdColumn, userId.IntId));
-            if (r.Check(_GetEffperm(userPerms, null, conditions, null)).Error)
+            if (r.Check(_GetEffperm(userPerms, null, conditions, null, ResultSetModifiers.None)).Error)
               return r;
 
             if (r.Success)

@@ -273,7 +273,7 @@ namespace Lorvomex.Common.Users
 				if (row.PermissionGranted != (byte)PermissionInheritedType.Granted) {
 					return result; // Deny rights
 				}
-				IIdentifier operation = new CIdentifier(row.OperationId);
+				IIdentifier operation = new CIdentifier(row.OperationId, Guid.Empty);
 				if (!operations.Contains((operation))) {
 					operations.Add(operation);
 				}

@@ -139,9 +139,9 @@ public static partial class FPermissions
 
         // Ids of zero or below and rows without a set are skipped. If no row has a set, the result
         // is not filtered by set.
-        var usersIds = dpdt.Where(r => r.UserId > 0).Select(r => r.UserId).Distinct().Where(id => id > 0).Select(id => new CIdentifier(id));
-        var setsIds = dpdt.Where(r => !r.IsSetIdNull()).Select(r => r.SetId).Distinct().Where(id => id > 0).Select(id => new CIdentifier(id));
-        var operationsIds = dpdt.Where(r => r.OperationId > 0).Select(r => r.OperationId).Distinct().Where(id => id > 0).Select(id => new CIdentifier(id));
+        var usersIds = dpdt.Where(r => r.UserId > 0).Select(r => r.UserId).Distinct().Where(id => id > 0).Select(id => new CIdentifier(id, Guid.Empty));
+        var setsIds = dpdt.Where(r => !r.IsSetIdNull()).Select(r => r.SetId).Distinct().Where(id => id > 0).Select(id => new CIdentifier(id, Guid.Empty));
+        var operationsIds = dpdt.Where(r => r.OperationId > 0).Select(r => r.OperationId).Distinct().Where(id => id > 0).Select(id => new CIdentifier(id, Guid.Empty));
         int maxConditionCount = 0;
         result.Append(_GetEffectivePermissions(out dt, usersIds.ToArray(), setsIds.ToArray(), operationsIds.ToArray(), out maxConditionCount));
         return result;
@@ -214,7 +214,7 @@ public static partial class FPermissions
             result.Check(DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", dt)));
 
             if (result.Success && dt1 != null)
-                result.Check(InvokePermissionsChanged(dt1));         
+                result.Check(InvokePermissionsChanged(dt1, null));         
         }
         catch (Exception e)
         {
@@ -383,7 +383,7 @@ public static partial class FPermissions
                         // returned rows; the same id can appear once per set.
                         foreach (DataRow r in dt.Rows)
                             if (!r.IsNull(MYT.OperIdColumn.ColumnName))
-                                grantedOperations.Add(new CIdentifier((int)r[MYT.OperIdColumn.ColumnName]));
+                                grantedOperations.Add(new CIdentifier((int)r[MYT.OperIdColumn.ColumnName], Guid.Empty));
                     }
                 }
             }

@@ -607,7 +607,7 @@ namespace Lorvomex.Common.Users
                             List<IIdentifier> usersIds = null;
                             // A failed lookup is recorded in result, but processing continues with
                             // an empty member list for that role.
-                            result.Check(FRoles.GetUsersIdsByRole(new CIdentifier(row.RoleId), out usersIds));
+                            result.Check(FRoles.GetUsersIdsByRole(new CIdentifier(row.RoleId, Guid.Empty), out usersIds));
                             if (null == usersIds)
                                 usersIds = new List<IIdentifier>();
 

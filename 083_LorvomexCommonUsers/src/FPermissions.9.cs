@@ -219,7 +219,7 @@ namespace Lorvomex.Common.Users
 			}
 
 			result.Check( Initialize() );
-			if ( result.Failed )
+			if ( result.Error )
 			{
 				return result;
 			}
@@ -349,7 +349,7 @@ namespace Lorvomex.Common.Users
 
 
 			result.Check( Initialize() );
-			if ( result.Failed )
+			if ( result.Error )
 			{
 				return result;
 			}
@@ -436,7 +436,7 @@ namespace Lorvomex.Common.Users
 
 
 			result.Check( Initialize() );
-			if ( result.Failed )
+			if ( result.Error )
 			{
 				return result;
 			}
@@ -514,10 +514,10 @@ namespace Lorvomex.Common.Users
 						CJoinCriteria[] joins = new CJoinCriteria[] { new CJoinCriteria( DSDefPerm.Users, DSDefPerm.ElementKinds ),
 																new CJoinCriteria( DSDefPerm.ElementKinds.SetDefIdColumn, DSDefPerm.Sets.DefIdColumn ),
 																new CJoinCriteria( DSDefPerm.ElementKinds.ElementKindIdColumn, DSDefPerm.EKOperations.ElementKindIdColumn ),
-																new CJoinCriteria( DSDefPerm.Users, DSDefPerm.EffPerm, DSDefPerm.Users.IdColumn,
-																	DSDefPerm.Sets.IdColumn, DSDefPerm.EKOperations.OperationIdColumn,
-																	DSDefPerm.EffPerm.UserIdColumn,
-																	DSDefPerm.EffPerm.SetIdColumn, DSDefPerm.EffPerm.OperIdColumn, SSJoinType.LeftOuter )
+																new CJoinCriteria( DSDefPerm.Users, DSDefPerm.EffPerm, new DataColumn[] { DSDefPerm.Users.IdColumn,
+																	DSDefPerm.Sets.IdColumn, DSDefPerm.EKOperations.OperationIdColumn },
+																	new DataColumn[] { DSDefPerm.EffPerm.UserIdColumn,
+																	DSDefPerm.EffPerm.SetIdColumn, DSDefPerm.EffPerm.OperIdColumn }, SSJoinType.LeftOuter )
 																	};
 						List<ICondition> conds = new List<ICondition>();
 						conds.Add( DALMaker.MakeIdentifierCondition( operationId, DSDefPerm.EKOperations.OperationIdColumn, DSDefPerm.EKOperations.GuidColumn, SSOperationType.Equal ) );
@@ -630,9 +630,9 @@ namespace Lorvomex.Common.Users
 						// permission row for the operation are still returned.
 						CJoinCriteria[] joins = new CJoinCriteria[] { new CJoinCriteria( DSDefPerm.Roles, DSDefPerm.ElementKinds ),
 																new CJoinCriteria( DSDefPerm.ElementKinds.ElementKindIdColumn, DSDefPerm.EKOperations.ElementKindIdColumn ),
-																new CJoinCriteria( DSDefPerm.Roles, DSDefPerm.EffPerm, DSDefPerm.Roles.IdColumn,
-																	DSDefPerm.EKOperations.OperationIdColumn, DSDefPerm.EffPerm.RoleIdColumn,
-																	DSDefPerm.EffPerm.OperIdColumn, SSJoinType.LeftOuter )
+																new CJoinCriteria( DSDefPerm.Roles, DSDefPerm.EffPerm, new DataColumn[] { DSDefPerm.Roles.IdColumn,
+																	DSDefPerm.EKOperations.OperationIdColumn }, new DataColumn[] { DSDefPerm.EffPerm.RoleIdColumn,
+																	DSDefPerm.EffPerm.OperIdColumn }, SSJoinType.LeftOuter )
                                     };
 
 						List<ICondition> conds = new List<ICondition>();

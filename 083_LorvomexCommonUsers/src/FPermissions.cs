@@ -210,7 +210,7 @@ namespace Lorvomex.Common.Users {
         Boolean isAllowed;
         var moduleRight = FApplication.ModuleRight;
 
-        if (moduleRight.IsNullOrEmpty()) {
+        if (CIdentifier.IsNullOrEmpty(moduleRight)) {
           // string.Equals here is ordinal and case-sensitive. Only a service process lets this
           // user type in without the admin role.
           if (Common.Defs.ApplicationInfo.Info.IsService && string.Equals(authUser.UserType, "SageServices")) {
@@ -261,7 +261,7 @@ namespace Lorvomex.Common.Users {
     private static void _GrantRightToModuleToUser(IIdentifier userId) {
       // ConversionRight only decides whether anything is granted. The operation looked up below is
       // the one for ModuleRight.
-      if (FApplication.ConversionRight.IsNullOrEmpty()) {
+      if (CIdentifier.IsNullOrEmpty(FApplication.ConversionRight)) {
         return;
       }
 
@@ -292,7 +292,7 @@ namespace Lorvomex.Common.Users {
     /// <param name="userId"></param>
     /// <returns></returns>
     private static Boolean _CheckUserRightToConversion(IIdentifier userId) {
-      if (!FApplication.ConversionRight.IsNullOrEmpty()) {
+      if (!CIdentifier.IsNullOrEmpty(FApplication.ConversionRight)) {
         Boolean userRight;
         CResult.Verify(FOPermissions.VerifyAccess(userId, out userRight, FApplication.ConversionRight));
         return userRight;
@@ -749,7 +749,7 @@ namespace Lorvomex.Common.Users {
       CResult result = new CResult("PermsChangedEvent");
       IIdentifier leftId = null;
       // Without a current user there is no cache to invalidate.
-      if (!result.Check(FLoginService.GetCurrentUserIdWithoutLogon(out leftId)).Success || leftId.IsNullOrEmpty()) {
+      if (!result.Check(FLoginService.GetCurrentUserIdWithoutLogon(out leftId)).Success || CIdentifier.IsNullOrEmpty(leftId)) {
         return result;
       }
       // Only a change for the current user drops the cache. Role-only changes leave it as it is.

@@ -203,7 +203,7 @@ namespace Lorvomex.Common.Users
 
 				DSEffPermissions ds = new DSEffPermissions();
 				List<IResultColumn> resultColumns = CDALRequest.GetResCols(ds.Roles);
-				CDALRequest request = new CDALRequest(ds.Roles, ds, resultColumns, null, args.InvisibleRolesConditions.ToList(), null, null, null, ResultSetModifiers.None);
+				CDALRequest request = new CDALRequest(ds.Roles, ds, resultColumns, null, args.InvisibleRolesConditions.ToList(), null, null, null, ResultSetModifiers.DataReader);
 				IDALResult dalResult = DALFExec.ExecuteCmd(request);
 				if (result.Check(dalResult).Success)
 					roles = new DREnumerable<CRole>(dalResult.DataReader);
@@ -454,8 +454,12 @@ namespace Lorvomex.Common.Users
 			return new CResult(Resource.NEW_ROLE);
 		}
 
-		public static IResult ValidateRole(IRole role)
+		/// <summary>
+		/// A role needs a name no other role has; valid tells whether it does.
+		/// </summary>
+		public static IResult ValidateRole(IRole role, out bool valid)
 		{
+			valid = false;
 			CResult result = EVRIVIKParamsValidator.Validate(Resource.VALIDATE_ROLE,
 				new CParamValidator("role", role, null),
 				new CParamValidator("role.Name", role == null ? null : role.Name, null, String.Empty));
@@ -467,6 +471,7 @@ namespace Lorvomex.Common.Users
 				if (result.Check(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(table, new CCondition(table.NameColumn, SSOperationType.Equal, role.Name)))).Success
 					&& table.Any(r => r.GUID != role.Id.GuidId))
 					result.Add(new UsersGeneralException(Resource.ROLE_NAME_DUPLICATED));
+				valid = result.Success;
 			}
 			catch (Exception ex)
 			{
@@ -482,7 +487,8 @@ namespace Lorvomex.Common.Users
 		public static IResult SaveRole(IRole role)
 		{
 			CResult result = new CResult(Resource.SAVE_ROLES_DATA);
-			if (!result.Check(ValidateRole(role)).Success || !result.Check(HasAdminRole()).Success)
+			bool valid;
+			if (!result.Check(ValidateRole(role, out valid)).Success || !valid || !result.Check(HasAdminRole()).Success)
 				return result;
 			try
 			{

@@ -860,7 +860,7 @@ namespace Lorvomex.Common.Users
           result.Add(DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", users)));
           if (!result.Error)
           {
-            InvokeUserChanged(new UserChangedEventArgs(removed, DataChangeType.Delete));
+            InvokeUserChanged(new UserChangedEventArgs(removed, DataChangeType.Delete, null));
           }
         }
       }

@@ -438,7 +438,7 @@ namespace Lorvomex.Common.Users
 			{
 				var u_Users = new DSUsers.UsersDataTable();
 				var columns = DALMaker.MakeSelectItems( new DataTable[] { u_Users } );
-				o_Result.Add( DALFExec.ExecuteCmd( new CDALRequest( u_Users, columns, new ICondition[] {DALMaker.MakeIdentifierCondition( userId, u_Users.IdColumn, u_Users.GuidColumn )})) );
+				o_Result.Add( DALFExec.ExecuteCmd( new CDALRequest( u_Users, columns, new ICondition[] {DALMaker.MakeIdentifierCondition( userId, u_Users.IdColumn, u_Users.GuidColumn )}, null, null, null)) );
 				// Only the first row is used. When no row is found, a warning is added instead of
 				// an exception, and user stays null.
 				if (u_Users.Rows.Count > 0)
@@ -466,7 +466,7 @@ namespace Lorvomex.Common.Users
 			{
 				var u_Users = new DSUsers.UsersDataTable();
 				var columns = DALMaker.MakeSelectItems(new DataTable[] { u_Users });
-				o_Result.Add(DALFExec.ExecuteCmd(new CDALRequest(u_Users, columns, new ICondition[] { new CCondition(u_Users.LoginNameColumn, loginName) })));
+				o_Result.Add(DALFExec.ExecuteCmd(new CDALRequest(u_Users, columns, new ICondition[] { new CCondition(u_Users.LoginNameColumn, loginName) }, null, null, null)));
 				// The lookup by login also takes only the first row. Absence is reported as a
 				// warning.
 				if (u_Users.Rows.Count > 0)
@@ -547,7 +547,7 @@ namespace Lorvomex.Common.Users
 
 				// Distinct is used so that extra joins returning several rows per user do not
 				// yield duplicate users.
-				CDALRequest request = new CDALRequest( tbl, ds, resultColumns, joins, conditions, orderColumns, null, null, ResultSetModifiers.Distinct );
+				CDALRequest request = new CDALRequest( tbl, ds, resultColumns, joins, conditions, orderColumns, null, null, ResultSetModifiers.Distinct | ResultSetModifiers.DataReader );
 				// A zero or negative maxRowsCount leaves RowsToRetrieve unset, so the row count is
 				// not limited.
 				if (maxRowsCount > 0)
@@ -676,7 +676,7 @@ namespace Lorvomex.Common.Users
 				DSUsers.UsersDataTable u_Users = new DSUsers.UsersDataTable();
 				IResultColumn[] columns = new IResultColumn[] { new CResultColumn(u_Users.IdColumn), new CResultColumn(u_Users.GuidColumn) };
 
-				IDALResult result = DALFExec.ExecuteCmd(new CDALRequest(u_Users, columns, conditions, orderedCols, null, null, ResultSetModifiers.Distinct));
+				IDALResult result = DALFExec.ExecuteCmd(new CDALRequest(u_Users, columns, conditions, orderedCols, null, null, ResultSetModifiers.Distinct | ResultSetModifiers.DataReader));
 				if ((bool)o_Result.Check(result) && result.DataReader != null)
 				{
 					usersIds = new List<IIdentifier>();
@@ -716,7 +716,7 @@ namespace Lorvomex.Common.Users
 						null,
 						new IAggregate[] { new CAggregate( u_USers.IdColumn ) },
 						null,
-						ResultSetModifiers.Distinct ) );
+						ResultSetModifiers.Distinct | ResultSetModifiers.DataReader ) );
 				if (!(bool)o_Result.Check( o_DALResult ))
 				{
 					return o_Result;

@@ -253,7 +253,7 @@ namespace Lorvomex.Common.Users
 						return ret;
 					DREnumerable<CUser> users;
 
-					ret.Check(_GetUsers(out users, -1, null, null, dalConditions));
+					ret.Check(_GetUsers(out users, -1, null, null, dalConditions, null));
 
 					if (!ret) return ret;
 					// The list is created only after a successful query, so a null list means
@@ -308,7 +308,7 @@ namespace Lorvomex.Common.Users
 							CDALRequest.GetResCols(dt.IdColumn, dt.GuidColumn),
 							dalConditions,
 							null, null, null,
-							ResultSetModifiers.Distinct)
+							ResultSetModifiers.Distinct | ResultSetModifiers.DataReader)
 						{ RowsToRetrieve = 100 });
 					if (!ret.Check(res))
 						return ret;

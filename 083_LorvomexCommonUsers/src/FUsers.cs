@@ -549,7 +549,7 @@ namespace Lorvomex.Common.Users
             CResult tResult = new CResult("_CorrectUserConfigurationBug63073");
             DALDataReader tReader;
 
-            tResult.Check(_GetUsersReader(out tReader, -1));
+            tResult.Check(_GetUsersReader(out tReader, -1, null, null, null, null));
             DSUsers.UsersDataTable tTable = new DSUsers.UsersDataTable();
             tReader.Fill(tTable);
 

@@ -16,7 +16,7 @@ namespace Lorvomex.Common.Users
             try
             {
                 // Both the PrincipalContext and the UserPrincipal are disposed before returning.
-                using (PrincipalContext principalContext = new PrincipalContext(ContextType.Domain, domainName))
+                using (PrincipalContext principalContext = new PrincipalContext(System.DirectoryServices.AccountManagement.ContextType.Domain, domainName))
                 {
                     using (UserPrincipal usr = UserPrincipal.FindByIdentity(principalContext, IdentityType.SamAccountName, samAccountName))
                     {

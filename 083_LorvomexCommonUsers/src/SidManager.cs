@@ -150,7 +150,7 @@ namespace Lorvomex.Common.Users
             {
                 var users = new DSUsers.UsersDataTable();
                 var domainUsers = new List<CUser>();
-                IResult result = FUsers.GetUsers(out var cusers, -1, DALMaker.MakeSelectItems(new[] { users }), null, GetUserQueryParameters(users));
+                IResult result = FUsers.GetUsers(out var cusers, -1, DALMaker.MakeSelectItems(new[] { users }), null, GetUserQueryParameters(users), null, null);
                 domainUsers.AddRange(cusers);
                 if (result.Success)
                 {

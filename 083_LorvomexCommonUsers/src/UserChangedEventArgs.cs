@@ -4,7 +4,7 @@ namespace Lorvomex.Common.Users
     using System.Collections.Generic;
 
     [System.Serializable]
-    public class UserChangedEventArgs : DataChangedEventArgs
+    public partial class UserChangedEventArgs : DataChangedEventArgs
     {
         private IUser originalUser;
         private IUser user;
