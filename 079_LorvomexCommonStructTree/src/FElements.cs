@@ -103,7 +103,7 @@ namespace Lorvomex.Common.StructTree
 						joins, conds, null,
 						new IAggregate[]
 						{
-							new CAggregate(dataSet.Elements.ElementIdColumn, AggregateType.Count)
+							new CAggregate(dataSet.Elements.ElementIdColumn, AggregateType.count)
 						}, null, null, ResultSetModifiers.DataReader));
 					if (res.Check(dalResult))
 					{
@@ -163,7 +163,7 @@ namespace Lorvomex.Common.StructTree
 					// arriving grouped by element.
 					if (readAttributes || extOrderedCols == null || !extOrderedCols.Any())
 					{
-						orderedCols.Add(new COrderedCol(dataSet.Elements, dataSet.Elements.ElementIdColumn, SSOrder.Asc));
+						orderedCols.Add(new COrderedCol(dataSet.Elements, dataSet.Elements.ElementIdColumn, SSOrder.Ascending));
 					}
 
 					joins.Add(new CJoinCriteria(dataSet.Elements.ElementKindIdColumn,
@@ -414,7 +414,7 @@ namespace Lorvomex.Common.StructTree
 							// replication, keeps its Inserted state after a successful save; in
 							// all other cases it becomes Saved.
 							if (iElement.DataState == DataState.Added &&
-                                FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CorrectionLightVersion &&
+                                FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData &&
 								!ReplicationScope.ReplicationInProgress)
 							{
 								return result;

@@ -406,7 +406,7 @@ namespace Lorvomex.Common.StructTree.Struct
             get
             {                
                 //Nadpisanie Id rodzaju elementu kiedy jest tylko guid
-                if (elementKindId != null && elementKindId.Kind != IdentifierKind.IntId && elementKindId.Kind != IdentifierKind.None)
+                if (elementKindId != null && elementKindId.Kind != IdentifierKind.Local && elementKindId.Kind != IdentifierKind.None)
                 {
                     IIdentifier iidRet = null;
                     EVRIVIKUtility.Verify(FElementKind.GetElementKindId(this.elementKindId, out iidRet));
@@ -466,19 +466,19 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 // The status is none without an id, shortcut or kind. It is partial until both
                 // attributes and extended info are loaded.
-                if (base.FillStatus == EFillStatus.fsNone ||
+                if (base.FillStatus == EFillStatus.NotFilled ||
                     CIdentifier.IsNullOrEmpty(Id) ||
                     String.IsNullOrEmpty(Shortcut) || CIdentifier.IsNullOrEmpty(elementKindId))
                 {
-                    return EFillStatus.fsNone;
+                    return EFillStatus.NotFilled;
                 }
-                else if (base.FillStatus == EFillStatus.fsPartial || extendedAttributes == null || !extendedInfoRead)
+                else if (base.FillStatus == EFillStatus.RootFilled || extendedAttributes == null || !extendedInfoRead)
                 {
-                    return EFillStatus.fsPartial;
+                    return EFillStatus.RootFilled;
                 }
                 else
                 {
-                    return EFillStatus.fsComplete;
+                    return EFillStatus.Filled;
                 }
             }
         }

@@ -324,20 +324,20 @@ namespace Lorvomex.Common.StructTree.Struct
                 EFillStatus fill = base.FillStatus;
                 // An object without an identifier or a shortcut counts as unfilled even when data
                 // were read, because both are required to address it.
-                if (fill == EFillStatus.StsNone ||
+                if (fill == EFillStatus.NotFilled ||
                     CIdentifier.IsNullOrEmpty(Id) || String.IsNullOrEmpty(Shortcut))
                 {
-                    return EFillStatus.StsNone;
+                    return EFillStatus.NotFilled;
                 }
-                else if (fill == EFillStatus.StsLight)
+                else if (fill == EFillStatus.RootFilled)
                 {
-                    return EFillStatus.StsLight;
+                    return EFillStatus.RootFilled;
                 }
                 else
                 {
                     // Every base status other than StsNone and StsLight is reported as
                     // StsComplete.
-                    return EFillStatus.StsComplete;
+                    return EFillStatus.Filled;
                 }
             }
         }

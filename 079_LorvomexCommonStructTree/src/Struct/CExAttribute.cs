@@ -480,7 +480,7 @@ namespace Lorvomex.Common.StructTree.Struct
             get
             {
                 // Always reports Complete and ignores assignments.
-                return XmlExImRefOptions.Complete;
+                return XmlExImRefOptions.All;
             }
             set
             {

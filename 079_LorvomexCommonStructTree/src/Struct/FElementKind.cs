@@ -291,13 +291,13 @@ namespace Lorvomex.Common.StructTree.Struct
 				filledEk = ek;
 			    switch (ek.Kind)
                 {
-                    case IdentifierKind.Int:
+                    case IdentifierKind.Local:
                         // A cache miss here calls the loader (_GetElementKindIdByInt), which reads
                         // from the database and returns null when nothing is found.
                         filledEk = ElementKindIdsByInt.Get(ek.IntId);
                         break;
-                    case IdentifierKind.Guid:
-                    case IdentifierKind.IntAndGuid:
+                    case IdentifierKind.Global:
+                    case (IdentifierKind.Local | IdentifierKind.Global):
                         filledEk = ElementKindIdsByGuid.Get(ek.GuidId);
                         break;
                     default:
@@ -519,7 +519,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         {
                             // The map entry is added even when the subscribe call has just failed
                             // and put an error in res.
-                            res.Add(FContext.SubscribeForValueChanges(ElementInElementKindChanged, ctxKey.ContextKey, ctxKey.ContextName, 150, SubscriberPriority.High, SubscribersFloodControl.IgnorePreviousQueued));
+                            res.Add(FContext.SubscribeForValueChanges(ElementInElementKindChanged, ctxKey.ContextKey, ctxKey.ContextName, 150, SubscriberPriority.High, SubscribersFloodControl.SingleEvent));
                             SessionData.ContextChangeToElemKind.Add(ctxKey, ekId);
                         }
                     }
@@ -743,7 +743,7 @@ namespace Lorvomex.Common.StructTree.Struct
             // On a Slave common-data session, or during replication into the common-data session,
             // SetDefId is always stored as null. Set definition ids are not carried across
             // databases.
-            if ((FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Slave) ||
+            if ((FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.OnlyMirror) ||
                 (ReplicationScope.ReplicationInProgress && ReplicationScope.CurrentSessionIsCommonData))
                 r.SetSetDefIdNull();
             else if ((ek.SetDefinitionId != null) && !ek.SetDefinitionId.Equals(CIdentifier.Empty))
@@ -2206,7 +2206,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 {
                     DataSetStruct.ElementKindsDataTable dt = new DataSetStruct.ElementKindsDataTable();
                     res.Check(_GetElementKinds(out elementkinds, -1, null, null,
-                          new ICondition[] { new CCondition(dt.OwnerColumn, SSOperationType.InArray, owners.ToArray()) },
+                          new ICondition[] { new CCondition(dt.OwnerColumn, SSOperationType.In, owners.ToArray()) },
                           null));
                 }
             }
@@ -2443,8 +2443,8 @@ namespace Lorvomex.Common.StructTree.Struct
                             LeftOuterJoinSettingsWithoutHistory,
                             DescribeElementKind
                         ));
-                    _execInfo.AddToExecute(ReplicationPhase.PreAction, ReplicationTarget.Master, Initialize);
-                    _execInfo.AddToExecute(ReplicationPhase.PreAction, ReplicationTarget.Slave, Initialize);
+                    _execInfo.AddToExecute(ReplicationPhase.Before, ReplicationTarget.Master, Initialize);
+                    _execInfo.AddToExecute(ReplicationPhase.Before, ReplicationTarget.Slave, Initialize);
                     execInfo = _execInfo;
                 }
             }

@@ -376,8 +376,8 @@ namespace Lorvomex.Common.StructTree.Struct
 					// The kind is looked up first only when the identifier carries a Guid but no
 					// integer id, because the query filters on the integer ElementKindId column.
 					// An identifier that has both is used as it is.
-					if ((elementKindId.Kind & IdentifierKind.IntIdOnly) != IdentifierKind.IntIdOnly
-							&& (elementKindId.Kind & IdentifierKind.GuidIdOnly) == IdentifierKind.GuidIdOnly)
+					if ((elementKindId.Kind & IdentifierKind.Local) != IdentifierKind.Local
+							&& (elementKindId.Kind & IdentifierKind.Global) == IdentifierKind.Global)
 					{
 						IIdentifier ekid = null;
 						result.Add(FElementKind.GetElementKindId(elementKindId, out ekid));

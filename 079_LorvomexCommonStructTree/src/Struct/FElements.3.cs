@@ -167,7 +167,7 @@ namespace Lorvomex.Common.StructTree.Struct
           var sortedIds = new SortedList<int, IIdentifier>();
           foreach (var id in ids)
           {
-            if (id != null && id.Kind == IdentifierKind.Normal)
+            if (id != null && id.Kind == IdentifierKind.Local)
               sortedIds.Add(id.IntId, id);
           }
 
@@ -399,7 +399,7 @@ namespace Lorvomex.Common.StructTree.Struct
                                    null,
                                    new IAggregate[]
                                    {
-                                       new CAggregate(thisDs.Elements.ElementIdColumn, AggregateType.Count)
+                                       new CAggregate(thisDs.Elements.ElementIdColumn, AggregateType.count)
                                    },
                                    null, ResultSetModifiers.Distinct | ResultSetModifiers.DataReader));
 

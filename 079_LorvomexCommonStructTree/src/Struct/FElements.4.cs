@@ -228,7 +228,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
                     //if account no is set to this value, typed elements insert proc
                     //conditionally set this value instead of elements account no
-                    if (iElement.AccountNo == "COMDA#GENERATEVALIDACCOUNTNO2008" && FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.InInitPhase)
+                    if (iElement.AccountNo == "COMDA#GENERATEVALIDACCOUNTNO2008" && FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData)
                     {
                         //if running integration, setting value to select update instead of insert procedure is necessary
                         //set form value to be set instead of account no
@@ -291,7 +291,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     // Extended attributes are copied here only outside the SlaveCentral product
                     // line, and only when no type-specific insert procedure is registered for the
                     // table.
-                    if (FConfig.ConfigurationProductLine != EConfigurationProductLine.SlaveCentral) {
+                    if (FConfig.ConfigurationProductLine != EConfigurationProductLine.Cyvetro) {
                     //sprawdzanie czy istnieje procedura zapisu dla typu elementu
                     bool procedureExists;
                     if (!res.Check(DALFRegistration.CommandExists(dt.TableName, sp_InsertElementAndAttrs, out procedureExists)).Success)
@@ -676,7 +676,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     if (ids.Count > 0)
                     {
                         ObjectConflictException oce = new ObjectConflictException(elem, ids, paramPaths,
-                            ObjectWriteScope.IsNestedObject ? ConflictStatus.AddConfliect : ConflictStatus.InsertConflict);
+                            ObjectWriteScope.IsNestedObject ? ConflictStatus.Child : ConflictStatus.UnDecided);
                         res.Add(oce);
                     }
                 }

@@ -59,7 +59,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     {
                         iElement.AccountNo = "COMDA#EXIMTOOL2008";
                     }
-                    else if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Restoring)
+                    else if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData)
                     {
                         iElement.AccountNo = "COMDA#UPDATEVALIDACCOUNTNO2008";
                     }

@@ -426,7 +426,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					// id) is checked against every row of the kind.
 					if (new CIdentifier(((IIdentifiable)element).Id) != CIdentifier.Empty)
 					{
-						list.Add(DALMaker.MakeIdentifierCondition(((IIdentifiable)element).Id, elementsDataTable.ElementIdColumn, elementsDataTable.GuidColumn, SSOperationType.SSOT_NotEqual));
+						list.Add(DALMaker.MakeIdentifierCondition(((IIdentifiable)element).Id, elementsDataTable.ElementIdColumn, elementsDataTable.GuidColumn, SSOperationType.NotEqual));
 					}
 					// Shortcut uniqueness is checked only within one kind: the inner join keeps
 					// rows whose kind Guid equals the resolved kind's Guid. The same shortcut may

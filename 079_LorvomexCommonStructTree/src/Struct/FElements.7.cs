@@ -297,10 +297,10 @@ namespace Lorvomex.Common.StructTree.Struct
 					);
 
 					// Wykonaj funkcję Initialize dla każdego slotu replikowania:
-					rInfo.AddToExecute(ReplicationPhase.ReplicationSlots, ReplicationTarget.BusinessDataBase, Initialize);
+					rInfo.AddToExecute(ReplicationPhase.Before, ReplicationTarget.Master, Initialize);
 					// Initialize runs for both the business database and the replication database
 					// slots, so each side is prepared before elements are copied.
-					rInfo.AddToExecute(ReplicationPhase.ReplicationSlots, ReplicationTarget.ReplicationBase, Initialize);
+					rInfo.AddToExecute(ReplicationPhase.Before, ReplicationTarget.Slave, Initialize);
 
 					execInfo = rInfo;
 				}
