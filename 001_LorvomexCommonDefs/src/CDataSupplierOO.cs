@@ -14,7 +14,7 @@ namespace Lorvomex.Common.Defs
         public delegate IResult NewDataFunc(out T obj);
         public delegate IResult GetDataFunc(IIdentifier id, out T obj);
         public delegate IResult SaveFunc(T obj);
-        public delegate IResult ValidateFunc(T obj);
+        public delegate IResult ValidateFunc(T obj, out bool valid);
         public delegate IResult RemoveFunc(T obj);
 
         private readonly NewDataFunc newData;
@@ -126,7 +126,11 @@ namespace Lorvomex.Common.Defs
             try
             {
                 if (this.validate != null)
-                    result.Check(this.validate((T)data));
+                {
+                    bool valid;
+                    if (result.Check(this.validate((T)data, out valid)) && !valid)
+                        result.Add(new ObjectValidationException("Obiekt nie jest poprawny", string.Empty));
+                }
             }
             catch (Exception ex)
             {

@@ -35,6 +35,18 @@ namespace Lorvomex.Common.DAL
 			: this(execTable, outDataSet, resultColumns, joins, conditions, orderedCols, aggregates, null, null, ResultSetModifiers.None) { }
 
 		/// <summary>
+		///   Returns a DAL request (SELECT) for the given data table with conditions and ordering.
+		/// </summary>
+		public CDALRequest(DataTable dataTable, ICollection<ICondition> conditions, ICollection<IOrderedCol> orderedCols)
+			: this(dataTable, conditions, orderedCols, null, null, ResultSetModifiers.None) { }
+
+		/// <summary>
+		///   Returns a DAL request (SELECT) for the joined data tables, without conditions.
+		/// </summary>
+		public CDALRequest(DataTable execTable, DataSet outDataSet, ICollection<IResultColumn> resultColumns, ICollection<IJoinCriteria> joins)
+			: this(execTable, outDataSet, resultColumns, joins, null, null, null, null, null, ResultSetModifiers.None) { }
+
+		/// <summary>
 		///   Returns a DAL request (SELECT) for the joined data tables with conditions, without ordering or aggregates.
 		/// </summary>
 		public CDALRequest(DataTable execTable, DataSet outDataSet, ICollection<IResultColumn> resultColumns, ICollection<IJoinCriteria> joins, ICollection<ICondition> conditions)

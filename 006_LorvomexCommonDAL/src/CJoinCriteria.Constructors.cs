@@ -13,5 +13,11 @@ namespace Lorvomex.Common.DAL
 		/// </summary>
 		public CJoinCriteria(DataColumn parentCol, DataColumn childCol, params ICondition[] conds)
 			: this(parentCol, childCol, SSJoinType.LeftInner, conds) { }
+
+		/// <summary>
+		///   Inner join of the parent columns with the child columns, with the given join conditions.
+		/// </summary>
+		public CJoinCriteria(DataColumn[] parentCols, DataColumn[] childCols, params ICondition[] conds)
+			: this(parentCols, childCols, SSJoinType.LeftInner, conds) { }
 	}
 }

@@ -308,7 +308,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     if (iElementKind == null || !elementKindId.GuidId.Equals(iElementKind.Id.GuidId))
                     {
                         IElementKind iElem;
-                        DbResult dbRes;
+                        IResult dbRes;
                         if ((dbRes = (FElementKind.GetElementKind(elementKindId, out iElem))).Success)
                             this.iElementKind = iElem;
                     }

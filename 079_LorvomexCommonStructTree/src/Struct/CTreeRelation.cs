@@ -80,7 +80,7 @@ namespace Lorvomex.Common.StructTree.Struct
         {
           if (iTree == null || ((IIdentifiable)iTree).Id.IntId != treeId)
           {
-            Tree tree;
+            Lorvomex.Common.StructTree.Tree.ITree tree;
             if (StructTree.Tree.FTree.GetTree(new CIdentifier(treeId, Guid.Empty), out tree).Success)
               iTree = tree;
           }

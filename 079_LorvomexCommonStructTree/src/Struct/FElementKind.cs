@@ -743,7 +743,7 @@ namespace Lorvomex.Common.StructTree.Struct
             // On a Slave common-data session, or during replication into the common-data session,
             // SetDefId is always stored as null. Set definition ids are not carried across
             // databases.
-            if ((FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.OnlyMirror) ||
+            if ((FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.WithCommonData) ||
                 (ReplicationScope.ReplicationInProgress && ReplicationScope.CurrentSessionIsCommonData))
                 r.SetSetDefIdNull();
             else if ((ek.SetDefinitionId != null) && !ek.SetDefinitionId.Equals(CIdentifier.Empty))

@@ -250,7 +250,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         return res;
                     }
 
-                    CDALRequest req = new CDALRequest(sp_SaveElementAndAttrs, dt, dalParams.GetArray());
+                    CDALRequest req = new CDALRequest(sp_SaveElementAndAttrs, dt, dalParams.GetArray<DALParameter>());
                     req.CreateParametersForColumns = false;
 
                     //wykonanie insertu procedurą składowaną
@@ -260,7 +260,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     // "OBJ_VER_TOO_LOW" message, which is turned into a ConcurencySaveException
                     // with a user-readable info; only the first match is converted because of the
                     // break.
-                    res.HasErrors(true, typeof(BadResultException).AsArray());
+                    res.HasErrors(true, new[] { typeof(BadResultException) });
                     foreach (var ex in res.GetErrors(true, new Type[] { }))
                     {
                         if (ex.Message.Equals("OBJ_VER_TOO_LOW"))

@@ -57,7 +57,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			dt = null;
 			CResult cResult = new CResult(Resources.GettingElementsOfKind);
 			DataSetStruct _DataSetStruct = FElements._DataSetStruct;
-			IDALResult iDALResult = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(_DataSetStruct.Elements, DALMaker.MakeSelectItems(new DataTable[1] { _DataSetStruct.Elements }), new IJoinCriteria[1] { new CJoinCriteria(new DataColumn[1] { _DataSetStruct.Elements.ElementKindIdColumn }, new DataColumn[1] { _DataSetStruct.ElementKinds.ElementKindIdColumn }, SSJoinType.SSJT_Left) }, new ICondition[1] { DALMaker.MakeIdentifierCondition(elementKindId, _DataSetStruct.Elements.ElementKindIdColumn, _DataSetStruct.ElementKinds.GuidColumn) }, null, null));
+			IDALResult iDALResult = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(_DataSetStruct.Elements, DALMaker.MakeSelectItems(new DataTable[1] { _DataSetStruct.Elements }), new IJoinCriteria[1] { new CJoinCriteria(new DataColumn[1] { _DataSetStruct.Elements.ElementKindIdColumn }, new DataColumn[1] { _DataSetStruct.ElementKinds.ElementKindIdColumn }, SSJoinType.LeftOuter) }, new ICondition[1] { DALMaker.MakeIdentifierCondition(elementKindId, _DataSetStruct.Elements.ElementKindIdColumn, _DataSetStruct.ElementKinds.GuidColumn) }, null, null));
 			if (((IResult)iDALResult).Success)
 			{
 				dt = new DataSetStruct.ElementsDataTable();

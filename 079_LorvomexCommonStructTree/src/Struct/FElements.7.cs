@@ -682,7 +682,7 @@ namespace Lorvomex.Common.StructTree.Struct
 								eadt,
 								new[] { ElementsTable.ElementIdColumn },
 								new[] { eadt.ElementIdColumn },
-								SSJoinType.SSJ_INNER,
+								SSJoinType.LeftInner,
 								DALMaker.MakeIdentifierCondition(elementId, ElementsTable.ElementIdColumn, ElementsTable.GuidColumn))
 						}));
 

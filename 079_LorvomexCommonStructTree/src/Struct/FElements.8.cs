@@ -650,7 +650,7 @@ namespace Lorvomex.Common.StructTree.Struct
                                     return result;
                                 // A join is registered once per related table name. It is not
                                 // added when the translated operator is Nop.
-                                if (!tables.Joins.ContainsKey(tName) && relCriterionCondition.DALOperator != SSOperationType.Nop)
+                                if (!tables.Joins.ContainsKey(tName) && relCriterionCondition.DALOperator != SSOperationType.None)
                                     tables.Joins.Add(tName, new CJoinCriteria(tables.Elements.ElementKindIdColumn, tables.ElementKinds.GuidColumn, SSJoinType.LeftOuter));
                             }
 

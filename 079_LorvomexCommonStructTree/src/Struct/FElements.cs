@@ -364,8 +364,8 @@ namespace Lorvomex.Common.StructTree.Struct
                 // is an error in the result; otherwise it is only a cancel flag on args.
                 if (args.ChangeType == DataChangeType.Delete)
                 {
-                    if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Replica || 
-                        FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.MSCommonData)
+                    if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.WithCommonData || 
+                        FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData)
                     {
                         if (addException)
                             toReturn.Add(new StructsActionCancelledException(Resources.DeletingElementFromCommonDataRelatedDatabaseIsProhibited, args.ChangeType));

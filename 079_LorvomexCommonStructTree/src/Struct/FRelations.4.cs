@@ -50,7 +50,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			// --- Data check ---
 
 			//Weryfikacja czy typu relacji można modyfikować:
-			res.Add(CanChangeTypeRelation(relationTypeId, DataChangeType.create));
+			res.Add(CanChangeTypeRelation(relationTypeId, DataChangeType.Add));
 			if(!res.Success){
 				return res;
 			}

@@ -748,7 +748,7 @@ public static partial class FRelations
 	{
 		dr = default(DREnumerable<CRelationType>);
 		DALDataReader drRaw = default(DALDataReader);
-		IResult getReaderResult = _GetTypeRelationsReader(out drRaw, maxRowsCount, default(List<ColumnInfo>), joins, conditions, null);
+		IResult getReaderResult = _GetTypeRelationsReader(out drRaw, maxRowsCount, default(List<IResultColumn>), joins, conditions, null);
 		if (getReaderResult.Success)
 		{
 			// Wraps the reader only on success; otherwise dr stays null.

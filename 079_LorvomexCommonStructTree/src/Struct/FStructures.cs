@@ -198,12 +198,12 @@ namespace Lorvomex.Common.StructTree.Struct
             string action = string.Empty;
             switch (typeOfChange)
             {
-                case DataChangeType.insert:
+                case DataChangeType.Add:
                     {
                         action = string.Format(Resources.CanChangeStruct, "dodania");
                         break;
                     }
-                case DataChangeType.delete:
+                case DataChangeType.Delete:
                     {
                         action = string.Format(Resources.CanChangeStruct, "usunięcia");
                         break;
@@ -261,12 +261,12 @@ namespace Lorvomex.Common.StructTree.Struct
             string action = string.Empty;
             switch (typeOfChange)
             {
-                case DataChangeType.insert:
+                case DataChangeType.Add:
                     {
                         action = string.Format(Resources.CanChangeStruct, "dodania");
                         break;
                     }
-                case DataChangeType.delete:
+                case DataChangeType.Delete:
                     {
                         action = string.Format(Resources.CanChangeStruct, "usunięcia");
                         break;

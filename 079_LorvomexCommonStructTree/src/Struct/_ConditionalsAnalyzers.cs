@@ -56,9 +56,9 @@ namespace Lorvomex.Common.StructTree.Struct
                         // null tests; only ordering comparisons on it are checked in memory.
                         if (ColumnInGroup(byHandColumns, c.Column.Table.TableName, c.Column.ColumnName)
                             && c.Comparision != SSOperationType.Equal
-                            && c.Comparision != SSOperationType.ISNOTNULL
+                            && c.Comparision != SSOperationType.IsNotNull
                             && c.Comparision != SSOperationType.NotEqual
-                            && c.Comparision != SSOperationType.ISNULL
+                            && c.Comparision != SSOperationType.IsNull
                             )
                             byHandConds.Add(c);
                         else
@@ -148,7 +148,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             else
                                 ret = compResult < 0;
                             break;
-                        case SSOperationType.GREATEROREQUAL:
+                        case SSOperationType.GreaterOrEqual:
                             if (!inv)
                                 ret = compResult >= 0;
                             else
@@ -160,7 +160,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             else
                                 ret = compResult > 0;
                             break;
-                        case SSOperationType.LESSOREQUAL:
+                        case SSOperationType.LessOrEqual:
                             if (!inv)
                                 ret = compResult <= 0;
                             else

@@ -168,7 +168,7 @@ namespace Lorvomex.Common.StructTree.Tree
                 {
                     if (!bCompleteRead)
                     {
-                        if ( !CIdentifier.IsNullOrEmpty(this.Id) && ((this.Id.Kind & IdentifierKind.FullId) == IdentifierKind.FullId))
+                        if ( !CIdentifier.IsNullOrEmpty(this.Id) && ((this.Id.Kind & (IdentifierKind.Local | IdentifierKind.Global)) == (IdentifierKind.Local | IdentifierKind.Global)))
                         {
                             base.CompleteRead = true;
                             var tmp = this.TreeId;

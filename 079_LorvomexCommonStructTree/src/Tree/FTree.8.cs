@@ -614,7 +614,7 @@ namespace Lorvomex.Common.StructTree.Tree
           #region Przygotowanie zapytania
           List<ICondition> dalConditions = new List<ICondition>();
           dalConditions.Add(new CCondition(treeRelationTable.GuidColumn,
-            SSOperationType.IS_EQUAL, id.GuidId));
+            SSOperationType.Equal, id.GuidId));
           #endregion
 
           #region Realizacja zapytania
