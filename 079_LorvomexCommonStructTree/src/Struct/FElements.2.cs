@@ -392,7 +392,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					DataSetStruct.ElementsDataTable dataTable = new DataSetStruct.ElementsDataTable();
 					result.Check(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(dataTable, new List<ICondition>()
 							{ { new CCondition(dataTable.ShortcutColumn, SSOperationType.Equal, shortcut) },
-								{ new CCondition(dataTable.ElementKindIdColumn, SSOperationType.Equal, elementKindId.IntId) }})));
+								{ new CCondition(dataTable.ElementKindIdColumn, SSOperationType.Equal, elementKindId.IntId) }}.ToArray())));
 					if (!result.Success)
 					{
 						result.AddInfo(EVRIVIKUtility.FormatString(Resources.RUI_DAL_ERROR, Resources.GettingElementByShortcut));

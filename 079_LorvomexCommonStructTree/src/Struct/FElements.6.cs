@@ -549,7 +549,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 		public static IResult CompareElements(IElement element1, IElement element2, out bool result)
 		{
-			return CompareElements(element1, element2, baseCompare: true, out result);
+			return CompareElements(element1, element2, compareAttributes: true, out result);
 		}
 	}
 }

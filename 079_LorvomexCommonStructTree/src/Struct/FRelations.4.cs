@@ -62,7 +62,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				// the using block ends, including when CreateRelationException is thrown.
 				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 					//Zakładam wartości krytyczne bazodanowe, powinny być zakładane w innej metodzie
-					DataSetStruct.ElementRelationsDataTable dt = new ElementRelationsDataTable();
+					DataSetStruct.ElementRelationsDataTable dt = new DataSetStruct.ElementRelationsDataTable();
 
 					// Each target element gets exactly one row. Duplicates in ElementId2s produce
 					// duplicate rows, each with its own Guid. An empty sequence gives an empty
@@ -481,7 +481,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			try {
 				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 
-					DataSetStruct.ElementRelationsDataTable dt = new ElementRelationsDataTable();
+					DataSetStruct.ElementRelationsDataTable dt = new DataSetStruct.ElementRelationsDataTable();
 					//Warunki do zapytania (Where)
 					CCondition joinCondition = null;
 					// Both matches the element on either side, using an OR of the two Guid
@@ -585,7 +585,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 
-					DataSetStruct.ElementRelationsDataTable dt = new ElementRelationsDataTable();
+					DataSetStruct.ElementRelationsDataTable dt = new DataSetStruct.ElementRelationsDataTable();
 					//Warunki do zapytania (Where)
 					//Warunki na elementy
 					CCondition elemGuid1 = new CCondition(dt.ElementGuid1Column, elementId1.GuidId);
@@ -657,7 +657,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			try {
 				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 
-					DataSetStruct.ElementRelationsDataTable dt = new ElementRelationsDataTable();
+					DataSetStruct.ElementRelationsDataTable dt = new DataSetStruct.ElementRelationsDataTable();
 
 					//Warunek wyszukiwania
 					CCondition relationId = new CCondition(dt.GuidColumn, relationGuid);
@@ -714,7 +714,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			try {
 				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 
-					DataSetStruct.ElementRelationsDataTable dt = new ElementRelationsDataTable();
+					DataSetStruct.ElementRelationsDataTable dt = new DataSetStruct.ElementRelationsDataTable();
 
 					//Stworzenie zapytania do bazy danych:
 					CDALRequest request = DALMaker.MakeReadRequest(dt,
@@ -782,7 +782,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			try {
 				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 
-					DataSetStruct.ElementRelationsDataTable tblElementRelations = new ElementRelationsDataTable();
+					DataSetStruct.ElementRelationsDataTable tblElementRelations = new DataSetStruct.ElementRelationsDataTable();
 					DataSetStruct.RelationTypeDataTable tblRelationType = new RelationTypeDataTable();
 
 					//Właściwe: pobieranie danych

@@ -370,7 +370,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					conditionList.Add(startDateCondition);
 					conditionList.Add(endDateCondition);
 
-					Result.Add(FElements.GetElements(out var elements, null, resolveJoinCriteria, null, conditionList));
+					Result.Add(FElements.GetElements(out var elements, null, resolveJoinCriteria, null, conditionList, -1));
 
 					if (Result.Success)
 					{
@@ -499,7 +499,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					conditionList.Add(DALMaker.MakeIdentifierCondition(structureId, 
 						dbDataSet.Structures.StructureIdColumn, dbDataSet.Structures.GuidColumn));
 
-					Result.Add(FElements.GetElements(out var elements, null, resolveJoinCriteria, null, conditionList));
+					Result.Add(FElements.GetElements(out var elements, null, resolveJoinCriteria, null, conditionList, -1));
 
 					if (Result.Success)
 					{
