@@ -201,7 +201,7 @@ namespace Lorvomex.Common.StructTree.Tree
             }
             
             if (ret.Success)
-                ret.Add(LorvomexEnv.CurrentCompany.TreeService.CompareNodes(this, objN, out result));
+                ret.Add(FTree.CompareNodes(this, objN, out result));
 
             return ret;
         }

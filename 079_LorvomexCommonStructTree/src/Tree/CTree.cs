@@ -215,7 +215,7 @@ namespace Lorvomex.Common.StructTree.Tree
       result = false;
       // Type mismatches are added to the result instead of being thrown; the comparison only runs
       // when no error was recorded.
-      CResult r = CheckArguments(MethodInfo.GetCurrentMethod(), obj);
+      CResult r = EVRIVIKParamsValidator.Validate(MethodInfo.GetCurrentMethod().Name, new CParamValidator("obj", obj));
       ITree T = obj as ITree;
       if (null == T)
       {

@@ -1,4 +1,4 @@
-// Typed DataSet of the trees (trees, nodes, node relations, element-node links, attribute types and node attributes), written from what the code reads of it; its .xsd is lost.
+// Typed DataSet of the trees (trees, nodes, node relations, element-node links, attribute types and node attributes; SetsDefs of the sets facade and ElementKinds of DataSetStruct as tables it does not own, for joins), written from what the code reads of it; its .xsd is lost.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -19,6 +19,8 @@ namespace Lorvomex.Common.StructTree.Tree
         private ElementTreeRelationDataTable tableElementTreeRelation;
         private FAttributeTypesDataTable tableFAttributeTypes;
         private FAttributesDataTable tableFAttributes;
+        private SetsDefsDataTable tableSetsDefs;
+        private ElementKindsDataTable tableElementKinds;
 
         public DSTree()
         {
@@ -37,6 +39,10 @@ namespace Lorvomex.Common.StructTree.Tree
             this.Tables.Add(this.tableFAttributeTypes);
             this.tableFAttributes = new FAttributesDataTable();
             this.Tables.Add(this.tableFAttributes);
+            this.tableSetsDefs = new SetsDefsDataTable();
+            this.Tables.Add(this.tableSetsDefs);
+            this.tableElementKinds = new ElementKindsDataTable();
+            this.Tables.Add(this.tableElementKinds);
         }
 
         public TreeDataTable Tree
@@ -74,6 +80,16 @@ namespace Lorvomex.Common.StructTree.Tree
             get { return this.tableFAttributes; }
         }
 
+        public SetsDefsDataTable SetsDefs
+        {
+            get { return this.tableSetsDefs; }
+        }
+
+        public ElementKindsDataTable ElementKinds
+        {
+            get { return this.tableElementKinds; }
+        }
+
         public override DataSet Clone()
         {
             DSTree cln = (DSTree)base.Clone();
@@ -90,6 +106,8 @@ namespace Lorvomex.Common.StructTree.Tree
             this.tableElementTreeRelation = (ElementTreeRelationDataTable)this.Tables["ElementTreeRelation"];
             this.tableFAttributeTypes = (FAttributeTypesDataTable)this.Tables["FAttributeTypes"];
             this.tableFAttributes = (FAttributesDataTable)this.Tables["FAttributes"];
+            this.tableSetsDefs = (SetsDefsDataTable)this.Tables["SetsDefs"];
+            this.tableElementKinds = (ElementKindsDataTable)this.Tables["ElementKinds"];
         }
 
         [DALExtendedProp(DalManaged = true, Persistent = true, Owner = true, ProvideHistory = HistoryType.None, Synchronizable = false, Version = 1)]
@@ -1393,6 +1411,287 @@ namespace Lorvomex.Common.StructTree.Tree
             {
                 get { return (Guid)this[this.tableFAttributes.GuidColumn]; }
                 set { this[this.tableFAttributes.GuidColumn] = value; }
+            }
+        }
+
+        [DALExtendedProp(DalManaged = true, Persistent = true, Owner = false, ProvideHistory = HistoryType.None, Synchronizable = false, Version = 1)]
+        [Serializable]
+        public partial class SetsDefsDataTable : DataTable, IEnumerable<SetsDefsRow>
+        {
+            private DataColumn columnDefId;
+            private DataColumn columnTreeId;
+
+            public SetsDefsDataTable()
+            {
+                this.TableName = "SetsDefs";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
+            }
+
+            protected SetsDefsDataTable(SerializationInfo info, StreamingContext context)
+                : base(info, context)
+            {
+                this.InitVars();
+            }
+
+            public DataColumn DefIdColumn
+            {
+                get { return this.columnDefId; }
+            }
+
+            public DataColumn TreeIdColumn
+            {
+                get { return this.columnTreeId; }
+            }
+
+            [Browsable(false)]
+            public int Count
+            {
+                get { return this.Rows.Count; }
+            }
+
+            public SetsDefsRow this[int index]
+            {
+                get { return (SetsDefsRow)this.Rows[index]; }
+            }
+
+            public void AddSetsDefsRow(SetsDefsRow row)
+            {
+                this.Rows.Add(row);
+            }
+
+            public SetsDefsRow NewSetsDefsRow()
+            {
+                return (SetsDefsRow)this.NewRow();
+            }
+
+            public void RemoveSetsDefsRow(SetsDefsRow row)
+            {
+                this.Rows.Remove(row);
+            }
+
+            public SetsDefsRow FindByDefId(int defId)
+            {
+                return (SetsDefsRow)this.Rows.Find(new object[] { defId });
+            }
+
+            public override DataTable Clone()
+            {
+                SetsDefsDataTable cln = (SetsDefsDataTable)base.Clone();
+                cln.InitVars();
+                return cln;
+            }
+
+            protected override DataTable CreateInstance()
+            {
+                return new SetsDefsDataTable();
+            }
+
+            internal void InitVars()
+            {
+                this.columnDefId = this.Columns["DefId"];
+                this.columnTreeId = this.Columns["TreeId"];
+            }
+
+            private void InitClass()
+            {
+                this.columnDefId = new DataColumn("DefId", typeof(int), null, MappingType.Element);
+                this.Columns.Add(this.columnDefId);
+                this.columnTreeId = new DataColumn("TreeId", typeof(int), null, MappingType.Element);
+                this.Columns.Add(this.columnTreeId);
+                this.columnDefId.AllowDBNull = false;
+                this.columnTreeId.AllowDBNull = false;
+                this.Constraints.Add(new UniqueConstraint("PK_SetsDefs", new DataColumn[] { this.columnDefId }, true));
+            }
+
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
+            {
+                return new SetsDefsRow(builder);
+            }
+
+            protected override Type GetRowType()
+            {
+                return typeof(SetsDefsRow);
+            }
+
+            public IEnumerator<SetsDefsRow> GetEnumerator()
+            {
+                foreach (DataRow row in this.Rows)
+                    yield return (SetsDefsRow)row;
+            }
+
+            System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+            {
+                return this.GetEnumerator();
+            }
+        }
+
+        public partial class SetsDefsRow : DataRow
+        {
+            private SetsDefsDataTable tableSetsDefs;
+
+            internal SetsDefsRow(DataRowBuilder rb)
+                : base(rb)
+            {
+                this.tableSetsDefs = (SetsDefsDataTable)this.Table;
+            }
+
+            public int DefId
+            {
+                get { return (int)this[this.tableSetsDefs.DefIdColumn]; }
+                set { this[this.tableSetsDefs.DefIdColumn] = value; }
+            }
+
+            public int TreeId
+            {
+                get { return (int)this[this.tableSetsDefs.TreeIdColumn]; }
+                set { this[this.tableSetsDefs.TreeIdColumn] = value; }
+            }
+        }
+
+        [DALExtendedProp(DalManaged = true, Persistent = true, Owner = false, ProvideHistory = HistoryType.None, Synchronizable = false, Version = 1, AllowDBNullColumns = new string[] { "SetDefId" })]
+        [Serializable]
+        public partial class ElementKindsDataTable : DataTable, IEnumerable<ElementKindsRow>
+        {
+            private DataColumn columnElementKindId;
+            private DataColumn columnSetDefId;
+
+            public ElementKindsDataTable()
+            {
+                this.TableName = "ElementKinds";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
+            }
+
+            protected ElementKindsDataTable(SerializationInfo info, StreamingContext context)
+                : base(info, context)
+            {
+                this.InitVars();
+            }
+
+            public DataColumn ElementKindIdColumn
+            {
+                get { return this.columnElementKindId; }
+            }
+
+            public DataColumn SetDefIdColumn
+            {
+                get { return this.columnSetDefId; }
+            }
+
+            [Browsable(false)]
+            public int Count
+            {
+                get { return this.Rows.Count; }
+            }
+
+            public ElementKindsRow this[int index]
+            {
+                get { return (ElementKindsRow)this.Rows[index]; }
+            }
+
+            public void AddElementKindsRow(ElementKindsRow row)
+            {
+                this.Rows.Add(row);
+            }
+
+            public ElementKindsRow NewElementKindsRow()
+            {
+                return (ElementKindsRow)this.NewRow();
+            }
+
+            public void RemoveElementKindsRow(ElementKindsRow row)
+            {
+                this.Rows.Remove(row);
+            }
+
+            public ElementKindsRow FindByElementKindId(int elementKindId)
+            {
+                return (ElementKindsRow)this.Rows.Find(new object[] { elementKindId });
+            }
+
+            public override DataTable Clone()
+            {
+                ElementKindsDataTable cln = (ElementKindsDataTable)base.Clone();
+                cln.InitVars();
+                return cln;
+            }
+
+            protected override DataTable CreateInstance()
+            {
+                return new ElementKindsDataTable();
+            }
+
+            internal void InitVars()
+            {
+                this.columnElementKindId = this.Columns["ElementKindId"];
+                this.columnSetDefId = this.Columns["SetDefId"];
+            }
+
+            private void InitClass()
+            {
+                this.columnElementKindId = new DataColumn("ElementKindId", typeof(int), null, MappingType.Element);
+                this.Columns.Add(this.columnElementKindId);
+                this.columnSetDefId = new DataColumn("SetDefId", typeof(int), null, MappingType.Element);
+                this.Columns.Add(this.columnSetDefId);
+                this.columnElementKindId.AllowDBNull = false;
+                this.Constraints.Add(new UniqueConstraint("PK_ElementKinds", new DataColumn[] { this.columnElementKindId }, true));
+            }
+
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
+            {
+                return new ElementKindsRow(builder);
+            }
+
+            protected override Type GetRowType()
+            {
+                return typeof(ElementKindsRow);
+            }
+
+            public IEnumerator<ElementKindsRow> GetEnumerator()
+            {
+                foreach (DataRow row in this.Rows)
+                    yield return (ElementKindsRow)row;
+            }
+
+            System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+            {
+                return this.GetEnumerator();
+            }
+        }
+
+        public partial class ElementKindsRow : DataRow
+        {
+            private ElementKindsDataTable tableElementKinds;
+
+            internal ElementKindsRow(DataRowBuilder rb)
+                : base(rb)
+            {
+                this.tableElementKinds = (ElementKindsDataTable)this.Table;
+            }
+
+            public int ElementKindId
+            {
+                get { return (int)this[this.tableElementKinds.ElementKindIdColumn]; }
+                set { this[this.tableElementKinds.ElementKindIdColumn] = value; }
+            }
+
+            public int SetDefId
+            {
+                get { return (int)this[this.tableElementKinds.SetDefIdColumn]; }
+                set { this[this.tableElementKinds.SetDefIdColumn] = value; }
+            }
+
+            public bool IsSetDefIdNull()
+            {
+                return this.IsNull(this.tableElementKinds.SetDefIdColumn);
+            }
+
+            public void SetSetDefIdNull()
+            {
+                this[this.tableElementKinds.SetDefIdColumn] = Convert.DBNull;
             }
         }
     }
