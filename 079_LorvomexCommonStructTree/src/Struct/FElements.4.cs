@@ -228,7 +228,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
                     //if account no is set to this value, typed elements insert proc
                     //conditionally set this value instead of elements account no
-                    if (iElement.AccountNo == "COMDA#GENERATEVALIDACCOUNTNO2008" && FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.InInitPhase)
+                    if (iElement.AccountNo == "COMDA#GENERATEVALIDACCOUNTNO2008" && FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData)
                     {
                         //if running integration, setting value to select update instead of insert procedure is necessary
                         //set form value to be set instead of account no
@@ -250,7 +250,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         return res;
                     }
 
-                    CDALRequest req = new CDALRequest(sp_SaveElementAndAttrs, dt, dalParams.GetArray());
+                    CDALRequest req = new CDALRequest(sp_SaveElementAndAttrs, dt, dalParams.GetArray<DALParameter>());
                     req.CreateParametersForColumns = false;
 
                     //wykonanie insertu procedurą składowaną
@@ -260,7 +260,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     // "OBJ_VER_TOO_LOW" message, which is turned into a ConcurencySaveException
                     // with a user-readable info; only the first match is converted because of the
                     // break.
-                    res.HasErrors(true, typeof(BadResultException).AsArray());
+                    res.HasErrors(true, new[] { typeof(BadResultException) });
                     foreach (var ex in res.GetErrors(true, new Type[] { }))
                     {
                         if (ex.Message.Equals("OBJ_VER_TOO_LOW"))
@@ -291,7 +291,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     // Extended attributes are copied here only outside the SlaveCentral product
                     // line, and only when no type-specific insert procedure is registered for the
                     // table.
-                    if (FConfig.ConfigurationProductLine != EConfigurationProductLine.SlaveCentral) {
+                    if (FConfig.ConfigurationProductLine != EConfigurationProductLine.Cyvetro) {
                     //sprawdzanie czy istnieje procedura zapisu dla typu elementu
                     bool procedureExists;
                     if (!res.Check(DALFRegistration.CommandExists(dt.TableName, sp_InsertElementAndAttrs, out procedureExists)).Success)
@@ -676,7 +676,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     if (ids.Count > 0)
                     {
                         ObjectConflictException oce = new ObjectConflictException(elem, ids, paramPaths,
-                            ObjectWriteScope.IsNestedObject ? ConflictStatus.AddConfliect : ConflictStatus.InsertConflict);
+                            ObjectWriteScope.IsNestedObject ? ConflictStatus.Child : ConflictStatus.UnDecided);
                         res.Add(oce);
                     }
                 }

@@ -57,7 +57,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			dt = null;
 			CResult cResult = new CResult(Resources.GettingElementsOfKind);
 			DataSetStruct _DataSetStruct = FElements._DataSetStruct;
-			IDALResult iDALResult = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(_DataSetStruct.Elements, DALMaker.MakeSelectItems(new DataTable[1] { _DataSetStruct.Elements }), new IJoinCriteria[1] { new CJoinCriteria(new DataColumn[1] { _DataSetStruct.Elements.ElementKindIdColumn }, new DataColumn[1] { _DataSetStruct.ElementKinds.ElementKindIdColumn }, SSJoinType.SSJT_Left) }, new ICondition[1] { DALMaker.MakeIdentifierCondition(elementKindId, _DataSetStruct.Elements.ElementKindIdColumn, _DataSetStruct.ElementKinds.GuidColumn) }, null, null));
+			IDALResult iDALResult = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(_DataSetStruct.Elements, DALMaker.MakeSelectItems(new DataTable[1] { _DataSetStruct.Elements }), new IJoinCriteria[1] { new CJoinCriteria(new DataColumn[1] { _DataSetStruct.Elements.ElementKindIdColumn }, new DataColumn[1] { _DataSetStruct.ElementKinds.ElementKindIdColumn }, SSJoinType.LeftOuter) }, new ICondition[1] { DALMaker.MakeIdentifierCondition(elementKindId, _DataSetStruct.Elements.ElementKindIdColumn, _DataSetStruct.ElementKinds.GuidColumn) }, null, null));
 			if (((IResult)iDALResult).Success)
 			{
 				dt = new DataSetStruct.ElementsDataTable();
@@ -426,7 +426,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					// id) is checked against every row of the kind.
 					if (new CIdentifier(((IIdentifiable)element).Id) != CIdentifier.Empty)
 					{
-						list.Add(DALMaker.MakeIdentifierCondition(((IIdentifiable)element).Id, elementsDataTable.ElementIdColumn, elementsDataTable.GuidColumn, SSOperationType.SSOT_NotEqual));
+						list.Add(DALMaker.MakeIdentifierCondition(((IIdentifiable)element).Id, elementsDataTable.ElementIdColumn, elementsDataTable.GuidColumn, SSOperationType.NotEqual));
 					}
 					// Shortcut uniqueness is checked only within one kind: the inner join keeps
 					// rows whose kind Guid equals the resolved kind's Guid. The same shortcut may
@@ -549,7 +549,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 		public static IResult CompareElements(IElement element1, IElement element2, out bool result)
 		{
-			return CompareElements(element1, element2, baseCompare: true, out result);
+			return CompareElements(element1, element2, compareAttributes: true, out result);
 		}
 	}
 }
