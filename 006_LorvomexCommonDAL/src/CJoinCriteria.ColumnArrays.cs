@@ -9,12 +9,6 @@ namespace Lorvomex.Common.DAL
 	public partial class CJoinCriteria
 	{
 		/// <summary>
-		///   Inner join pairing the parent columns with the child columns by position.
-		/// </summary>
-		public CJoinCriteria(DataColumn[] parentCols, DataColumn[] childCols, params ICondition[] conds)
-			: this(parentCols, childCols, SSJoinType.LeftInner, conds) { }
-
-		/// <summary>
 		///   Inner join of the joined table to the parent table on the columns paired by position
 		///   (the parent columns may come from tables joined before).
 		/// </summary>
