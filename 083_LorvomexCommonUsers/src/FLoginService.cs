@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Security.Principal;
 using System.Threading;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.DAL;
@@ -368,6 +369,11 @@ namespace Lorvomex.Common.Users
 						return result;
 				}
 
+				// An integrated logon without a login is the logon of the Windows account running the
+				// program.
+				if (integrated && String.IsNullOrEmpty(userName))
+					userName = WindowsIdentity.GetCurrent().Name;
+
 				using (StateLock)
 				{
 					if (IsAnyUserLoggedIn())
@@ -384,6 +390,18 @@ namespace Lorvomex.Common.Users
 					{
 						result.Add(new UsersUserNotFoundException(userName));
 						return result;
+					}
+
+					// With the integrated logon secured, the Windows account must be the one whose SID
+					// the user has.
+					if (integrated && FUsers.IsIntegratedLogonSecured())
+					{
+						SecurityIdentifier sid = WindowsIdentity.GetCurrent().User;
+						if (sid == null || !String.Equals(sid.Value, user.DomainSid, StringComparison.OrdinalIgnoreCase))
+						{
+							result.Add(new UsersNotLoggedInException(String.Format(Resource.SidNotMatch, user.LoginName)));
+							return result;
+						}
 					}
 
 					CSessionData sessionData = SessionData;

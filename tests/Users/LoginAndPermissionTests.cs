@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Lorvomex.Common.DAL;
+using Lorvomex.Common.Defs;
+using Lorvomex.Common.Users;
+using Xunit;
+
+namespace Backend.Tests.Users
+{
+	/// <summary>
+	/// What the login service and the role checks decide in a session where nobody is logged on:
+	/// no user, no administrator role, and a logon asked for through LoginRequiredInt.
+	/// </summary>
+	[Collection("sessions")]
+	public class LoginAndPermissionTests : IDisposable
+	{
+		private readonly string sessionId = "users-" + Guid.NewGuid();
+		private readonly string ownerTag;
+
+		public LoginAndPermissionTests()
+		{
+			Assert.True(FCommonServer.OpenSession(sessionId, false, out ownerTag).Success);
+		}
+
+		public void Dispose()
+		{
+			FCommonServer.CloseSession(sessionId, ownerTag);
+		}
+
+		[Fact]
+		public void NobodyIsLoggedOnInANewSession()
+		{
+			IIdentifier userId;
+
+			Assert.False(FLoginService.IsAnyUserLoggedIn());
+			Assert.True(FLoginService.GetCurrentUserIdWithoutLogon(out userId).Success);
+			Assert.True(CIdentifier.IsNullOrEmpty(userId));
+			Assert.Throws<FLoginServiceLockWrongStateException>(() => FLoginService.AcquireLogonLockIf(true));
+			using (FLoginService.AcquireLogonLockIf(false)) { }
+		}
+
+		[Fact]
+		public void AUserIsAskedForThroughLoginRequiredIntAndItsAbsenceIsAnError()
+		{
+			int asked = 0;
+			EventHandler<EventArgs> handler = (s, e) => asked++;
+			FLoginService.LoginRequiredInt += handler;
+			try
+			{
+				IIdentifier userId;
+				IResult result = FLoginService.GetCurrentUserId(out userId);
+
+				Assert.Equal(1, asked);
+				Assert.True(result.Error);
+				Assert.True(result.HasErrors(false, typeof(UsersNotLoggedInException)));
+				Assert.True(CIdentifier.IsNullOrEmpty(userId));
+			}
+			finally
+			{
+				FLoginService.LoginRequiredInt -= handler;
+			}
+		}
+
+		[Fact]
+		public void WithoutALoggedOnUserTheAdministratorRoleIsRefused()
+		{
+			bool isAdmin;
+
+			Assert.True(FRoles.HasAdminRole().Error);
+			FRoles.HasAdminRole(out isAdmin);
+			Assert.False(isAdmin);
+			Assert.True(FRoles.HasAdminRole(CIdentifier.Empty, out isAdmin).Success);
+			Assert.False(isAdmin);
+		}
+
+		[Fact]
+		public void RolesCannotBeChangedWithoutTheAdministratorRole()
+		{
+			IRole role;
+			Assert.True(FRoles.NewRole(out role).Success);
+			role.Name = "Rola testowa";
+
+			Assert.True(FRoles.AddUserToGlobalRole(new CIdentifier(Guid.NewGuid()), role.Id).Error);
+			Assert.True(FRoles.AddOperToRole(role.Id, new[] { new CIdentifier(Guid.NewGuid()) }).Error);
+		}
+
+		[Fact]
+		public void TheAdministratorRoleIsNeverHiddenFromTheRolesRead()
+		{
+			Guid other = Guid.NewGuid();
+			RolesReadingEventArgs args = new RolesReadingEventArgs();
+			args.AddInvisibleRolesIds(new List<IIdentifier> { new CIdentifier(FRoles.AUID.GuidId), new CIdentifier(other) });
+
+			ICondition condition = args.InvisibleRolesConditions.Single();
+			List<Guid> hidden = ((IEnumerable<Guid>)condition.Value).ToList();
+
+			Assert.Equal(SSOperationType.NotIn, condition.Comparision);
+			Assert.Equal(new[] { other }, hidden);
+		}
+	}
+}
