@@ -602,7 +602,7 @@ namespace Lorvomex.Common.Licencing
                 list.Add((Lorvomex.Common.DAL.ICondition)new Lorvomex.Common.DAL.CCondition(table.VisibleColumn, (object)true));
                 // The search matches visible licences whose number starts with the real prefix. If
                 // several match, the first one returned is used.
-                list.Add((Lorvomex.Common.DAL.ICondition)new Lorvomex.Common.DAL.CCondition(table.LicenceNumberColumn, SSOperationType.SsLike, registration.RealPrefix + "%"));
+                list.Add((Lorvomex.Common.DAL.ICondition)new Lorvomex.Common.DAL.CCondition(table.LicenceNumberColumn, SSOperationType.Like, registration.RealPrefix + "%"));
                 List<ILicence> licences = new List<ILicence>();
                 if (FLicencing.Service)
                 {

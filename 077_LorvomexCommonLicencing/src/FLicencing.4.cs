@@ -340,7 +340,7 @@ namespace Lorvomex.Common.Licencing
         /// </summary>
         private static void PermissionsChanging(object sender, CancelPermissionsChangingEventArgs args)
         {
-            if (FTemporaryOnlineLicencing.Settings.Online || args.ChangeType == SSD.DataChangeType.DELETING || SessionData.RegisteredLMs.Count == 0)
+            if (FTemporaryOnlineLicencing.Settings.Online || args.ChangeType == SSD.DataChangeType.Delete || SessionData.RegisteredLMs.Count == 0)
                 return;
 
                 foreach (String moduleName in SessionData.RegisteredLMs.Keys)
@@ -629,7 +629,7 @@ namespace Lorvomex.Common.Licencing
                 var cache = new DSLicencing.LicencesDataTable();
                 // This uses LIKE, so the number can match more than one row. Only the first row
                 // returned is decoded.
-                res.Add(_GetLicences(cache, new CCondition(cache.LicenceNumberColumn, SSD.SSOperationType.LIKE, number)));
+                res.Add(_GetLicences(cache, new CCondition(cache.LicenceNumberColumn, SSD.SSOperationType.Like, number)));
                 if (res.Success && cache.Count > 0)
                 {
                     res.Check(_MakeFromRow(cache[0], true, out lic));
@@ -868,7 +868,7 @@ namespace Lorvomex.Common.Licencing
 
             var cache = new DSLicencing.LicencesDataTable();
 
-            if (res.Check(GetLicences(true, new DAL.ICondition[] { new CCondition(cache.LicenceNumberColumn, SSD.SSOperationType.IN, licenceNumbers) }, out found)).Error || found == null)      
+            if (res.Check(GetLicences(true, new DAL.ICondition[] { new CCondition(cache.LicenceNumberColumn, SSD.SSOperationType.In, licenceNumbers) }, out found)).Error || found == null)      
                 return res;
             
             lics.AddRange(found
@@ -940,13 +940,13 @@ namespace Lorvomex.Common.Licencing
 
                 if (fItem.Value != null)
                 {
-                    if (fItem.Operator != SSD.SSOperationType.Undefined)
+                    if (fItem.Operator != SSD.SSOperationType.None)
                     {
                         if (fItem.Value is bool)
                         {
                             bool activated = (bool)fItem.Value;
 
-                            if (fItem.Operator == SSD.SSOperationType.NE)
+                            if (fItem.Operator == SSD.SSOperationType.NotEqual)
                                 activated = !activated;
 
                             lics.RemoveAll(l => l.Activated != activated);

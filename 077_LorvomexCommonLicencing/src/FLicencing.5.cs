@@ -28,7 +28,7 @@ namespace Lorvomex.Common.Licencing
 
       // Reading waits on the state lock while licences are being applied, so it does not see a
       // half-applied set.
-      using ( FApplication.AcquireStateLockIf( ApplicationState.ApplyingLicences ) )
+      using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
       {
         CDALRequest request = new CDALRequest( table, xtraConditions );
         // A value of zero or less reads all matching rows.
@@ -95,7 +95,7 @@ namespace Lorvomex.Common.Licencing
         // number starting with the same prefix is a duplicate.
         result.Check( _GetLicences( t,
                                     new CCondition( t.LicenceNumberColumn, SSOperationType.Like, prefix + "%" ),
-                                    new CCondition( t.GuidColumn, SSOperationType.Different, lic.ID.GuidId ) ) );
+                                    new CCondition( t.GuidColumn, SSOperationType.NotEqual, lic.ID.GuidId ) ) );
 
         if ( !result.Success )
         {
@@ -365,7 +365,7 @@ namespace Lorvomex.Common.Licencing
               // Rows are re-read by the prefixes saved in this call, so the product-line check
               // below covers the licences just written. With no saved prefixes the condition list
               // is empty.
-              if ( result.Check( _GetLicences( table, savedPrefixes.Select( s => new CCondition( table.LicenceNumberColumn, SSOperationType.Likep, s + "%" ) ).ToArray() ) ).Error )
+              if ( result.Check( _GetLicences( table, savedPrefixes.Select( s => new CCondition( table.LicenceNumberColumn, SSOperationType.Like, s + "%" ) ).ToArray() ) ).Error )
               {
                 return result;
               }
@@ -382,7 +382,7 @@ namespace Lorvomex.Common.Licencing
                   if ( !GetSageProductLineFromLicence( lic ).CanWorkWith( sageProductLine ) )
                   {
                     row.Visible = false;
-                    changed.Add( new Tuple< DataChangeType, LicenceOperationType, ILicence>( DataChangeType.Updated, LicenceOperationType.Empty, lic ) );
+                    changed.Add( new Tuple< DataChangeType, LicenceOperationType, ILicence>( DataChangeType.Modify, LicenceOperationType.Empty, lic ) );
                   }
                 }
               }
@@ -436,7 +436,7 @@ namespace Lorvomex.Common.Licencing
 
     static IResult _SaveLicence( ILicence lic, bool addCancelExceptions, out DataChangeType changeType, out LicenceOperationType licenceOperationType )
     {
-      changeType = DataChangeType.Default;
+      changeType = DataChangeType.Modify;
       licenceOperationType = LicenceOperationType.Empty;
 
       var result = EVRIVIKParamsValidator.Validate( LResources.SaveLicence, new CParamValidator( "lic", lic ) );
@@ -497,7 +497,7 @@ namespace Lorvomex.Common.Licencing
           { //modyfikacja
             // Only the first matching row is updated, even if several rows match by ID or prefix.
             row = t[ 0 ];
-            changeType = DataChangeType.Updated;
+            changeType = DataChangeType.Modify;
 
             if ( row.HardKey != lic.HardKey )
               licenceOperationType = LicenceOperationType.HardKeyFlag;
@@ -523,7 +523,7 @@ namespace Lorvomex.Common.Licencing
             row.LicenceNumber = lic.LicenceNumber;
             row.ActivationCode = lic.ActivationCode;
 
-            CancelLicenceChangingEventArgs args = new CancelLicenceChangingEventArgs( lic, DataChangeType.Default, LicenceOperationType.Empty );
+            CancelLicenceChangingEventArgs args = new CancelLicenceChangingEventArgs( lic, DataChangeType.Modify, LicenceOperationType.Empty );
             result.Check( CanChangeLicence( args, addCancelExceptions ) );
             // A listener cancelling the change ends the save early. The transaction is not
             // completed, so nothing written inside it is kept.
@@ -635,7 +635,7 @@ namespace Lorvomex.Common.Licencing
               result.Check( _DecodeLicence( ( CLicence ) lic ) );
             }
 
-            CancelLicenceChangingEventArgs args = new CancelLicenceChangingEventArgs( lic, DataChangeType.Updated, LicenceOperationType.Empty );
+            CancelLicenceChangingEventArgs args = new CancelLicenceChangingEventArgs( lic, DataChangeType.Modify, LicenceOperationType.Empty );
             result.Check( CanChangeLicence( args, addCancelExceptions ) );
             if ( args.Cancel )
             {

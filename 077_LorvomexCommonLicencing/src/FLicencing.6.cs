@@ -374,7 +374,7 @@ namespace Lorvomex.Common.Licencing
                 // The compatibility and product-line acceptance checks run only when the
                 // configuration product line is Elite. Otherwise an unduplicated set is accepted
                 // as it is.
-                if (FConfig.ConfigurationProductLine == EConfigurationProductLine.Elite)
+                if (FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex)
                 {
                     // Pobranie całego zestawu nie powinno być możliwe kiedy rejestruje się licencje z różnych linii produktowych
                     if (productLines.Count > 0)
@@ -459,7 +459,7 @@ namespace Lorvomex.Common.Licencing
 
                 // The stored database entry is consulted only for an Elite configuration with an
                 // open company. Otherwise the line derived from the configuration is returned.
-                if (FConfig.ConfigurationProductLine == EConfigurationProductLine.Elite && FApplication.State == ApplicationState.OpenCompany)
+                if (FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex && FApplication.State == ApplicationState.FirmLoggedOn)
                 {
                     bool exists;
                     CResult.Verify(FConfig.EntityExists(Config_Key_SageProductLine, ConfigEntryScope.Database, out exists));
@@ -511,7 +511,7 @@ namespace Lorvomex.Common.Licencing
 
         private static void MarkDatabaseWithSageProductLine(SageProductLine prodLine)
         {
-            if (FConfig.ConfigurationProductLine == EConfigurationProductLine.Elite)
+            if (FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex)
             {
                 bool exists;
                 CResult.Verify(FConfig.EntityExists(Config_Key_SageProductLine, ConfigEntryScope.Database, out exists));

@@ -241,7 +241,7 @@ namespace Lorvomex.Common.Licencing
                     DSLicencing.LicencesDataTable licencesTable = new DSLicencing.LicencesDataTable();
                     // The rows are read again from the database by Guid, so only licences that
                     // need clearing are loaded and saved.
-                    if (Result.Check(_GetLicences(licencesTable, new ICondition[] { new CCondition(licencesTable.GuidColumn, SSOperationType.SSOpIn, licencesToClear) })).Error)
+                    if (Result.Check(_GetLicences(licencesTable, new ICondition[] { new CCondition(licencesTable.GuidColumn, SSOperationType.In, licencesToClear) })).Error)
                         return Result;
                     foreach (DSLicencing.LicencesRow row in licencesTable)
                     {
@@ -837,7 +837,7 @@ namespace Lorvomex.Common.Licencing
         public static IResult CanChangeLicence(CancelLicenceChangingEventArgs args, bool addException)
         {
             CResult Result = EVRIVIKParamsValidator.Validate(LResources.CanChangeLicence, new CParamValidator("args", args));
-            using (FApplication.AcquireStateLockIf(ApplicationState.Logged))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
                 // With no licence in the arguments no handler is asked, and the change is treated
                 // as allowed.

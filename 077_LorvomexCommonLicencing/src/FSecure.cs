@@ -1908,7 +1908,7 @@ namespace Lorvomex.Common.Licencing
                     object pr7 = string.Empty;
                     object pr8 = string.Empty;
 
-                    if (FApplication.State == Common.Application.ApplicationState.LoggedOn)
+                    if (FApplication.State == Common.Application.ApplicationState.FirmLoggedOn)
                     {
                         pr1 = SessionData.CompanyName;
                         if (!result.Check(ExecuteCmd(newLic, "SetFirmName", "Nie powiodło się ustawienie nazwy firmy",
