@@ -5,8 +5,6 @@ using System.Linq;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Defs.Events;
-using Lorvomex.Common.Defs.Properties;
 using Lorvomex.Common.Resources;
 using Lorvomex.Common.Users;
 

@@ -8,7 +8,6 @@ using Lorvomex.Common.Application;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Users;
-using Lorvomex.Common.Users.DAL;
 using Lorvomex.Common.Resources;
 
 namespace Lorvomex.Common.Licencing

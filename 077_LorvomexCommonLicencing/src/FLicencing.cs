@@ -6,7 +6,6 @@ using Lorvomex.Common.Users;
 using System.Data;
 using System.IO;
 using System.Xml.Serialization;
-using Lorvomex.Common.Defs.Resources;
 using Lorvomex.Common.Application;
 
 

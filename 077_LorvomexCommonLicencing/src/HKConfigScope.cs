@@ -2,7 +2,6 @@ using Lorvomex.Common.Defs;
 using System;
 using System.Net.Sockets;
 using Lorvomex.Common.Licencing;
-using Lorvomex.Common.Defs.DAL;
 
 namespace Lorvomex.Common.Licencing
 {
