@@ -304,7 +304,7 @@ namespace Lorvomex.Common.Licencing
             get
             {
                 // dla aplikacji smart
-                if (FConfig.ConfigurationProductLine == EConfigurationProductLine.SmartSME)
+                if (FConfig.ConfigurationProductLine == EConfigurationProductLine.LorvomexStart)
                 {
                     if (Przelacznik1)
                     {
@@ -344,7 +344,7 @@ namespace Lorvomex.Common.Licencing
         protected virtual string GetAppLimitText()
         {
             // dla aplikacji smart
-            if (FConfig.ConfigurationProductLine == EConfigurationProductLine.SmartSME)
+            if (FConfig.ConfigurationProductLine == EConfigurationProductLine.LorvomexStart)
             {
                 // A negative limit, which here can only come from Przelacznik1, is shown as "Bez
                 // limitu".

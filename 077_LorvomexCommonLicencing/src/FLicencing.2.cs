@@ -334,9 +334,9 @@ namespace Lorvomex.Common.Licencing
         public static bool IsLicenceValid(LicenceEventType Status)
         {
             // Validity depends on the order of LicenceEventType values. Every status at or after
-            // WorkerVersionEqForced counts as valid, so reordering or inserting enum members
+            // ExpiringSoon counts as valid, so reordering or inserting enum members
             // changes which statuses pass.
-            return Status >= LicenceEventType.WorkerVersionEqForced;
+            return Status >= LicenceEventType.ExpiringSoon;
         }
 
 

@@ -157,7 +157,7 @@ namespace Lorvomex.Common.Licencing
                     {
                         localRes.RemoveError(errors);
                         registration.Status = LicenceEventType.ExpiredLicence;
-                        FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(registration.Prefix, LicenceEventType.ExpiredLicence, localRes));
+                        FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(new object[] { registration.Prefix, LicenceEventType.ExpiredLicence, localRes }));
                         FTrace.TraceInfo("Common Licencing: {0}, {1}", "Licencing.VerifyErrors", (object)registration.Prefix, (object)LicenceEventType.ExpiredLicence.ToString());
                         return;
                     }
@@ -166,7 +166,7 @@ namespace Lorvomex.Common.Licencing
                     {
                         localRes.RemoveError(errors);
                         registration.Status = LicenceEventType.ExpiredActivatedLicence;
-                        FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(registration.Prefix, LicenceEventType.ExpiredLicence, localRes));
+                        FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(new object[] { registration.Prefix, LicenceEventType.ExpiredLicence, localRes }));
                         FTrace.TraceInfo("Common Licencing: {0}, {1}", "Licencing.VerifyErrors", (object)registration.Prefix, (object)LicenceEventType.ExpiredLicence.ToString());
                         return;
                     }
@@ -175,7 +175,7 @@ namespace Lorvomex.Common.Licencing
                     {
                         localRes.RemoveError(errors);
                         registration.Status = LicenceEventType.ToManyUsersLoggedOn;
-                        FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(registration.Prefix, LicenceEventType.ToManyUsersLoggedOn, localRes));
+                        FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(new object[] { registration.Prefix, LicenceEventType.ToManyUsersLoggedOn, localRes }));
                         FTrace.TraceInfo("Common Licencing: {0}, {1}", "Licencing.VerifyErrors", (object)registration.Prefix, (object)LicenceEventType.ToManyUsersLoggedOn.ToString());
                         return;
                     }
@@ -195,7 +195,7 @@ namespace Lorvomex.Common.Licencing
                     {
                         localRes.RemoveError(errors);
                         registration.Status = LicenceEventType.FindingLicenceError;
-                        FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(registration.Prefix, LicenceEventType.FindingLicenceError, localRes));
+                        FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(new object[] { registration.Prefix, LicenceEventType.FindingLicenceError, localRes }));
                         FTrace.TraceInfo("Common Licencing: {0}, {1}", "Licencing.VerifyErrors", (object)registration.Prefix, (object)LicenceEventType.FindingLicenceError.ToString());
                     }
                 }
@@ -208,7 +208,7 @@ namespace Lorvomex.Common.Licencing
                         return;
                 }
                 registration.Status = LicenceEventType.FindingLicenceError;
-                FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(registration.Prefix, LicenceEventType.FindingLicenceError, localRes));
+                FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(new object[] { registration.Prefix, LicenceEventType.FindingLicenceError, localRes }));
                 FTrace.TraceInfo("Common Licencing: {0}, {1}", "Licencing.VerifyErrors", (object)registration.Prefix, (object)LicenceEventType.FindingLicenceError.ToString());
             }
             finally
@@ -254,7 +254,7 @@ namespace Lorvomex.Common.Licencing
                         if (errors != null && errors.Length != 0)
                         {
                             registration.Status = LicenceEventType.LicenceNotFound;
-                            FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(registration.Prefix, LicenceEventType.LicenceNotFound, res));
+                            FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(new object[] { registration.Prefix, LicenceEventType.LicenceNotFound, res }));
                             FTrace.TraceInfo("Common Licencing: {0}, {1}", "Licencing.VerifyRegisteredModule", (object)registration.Prefix, (object)LicenceEventType.LicenceNotFound.ToString());
                             res.RemoveError(errors);
                             return (IResult)result;
@@ -278,7 +278,7 @@ namespace Lorvomex.Common.Licencing
                 if (licence == null)
                 {
                     registration.Status = LicenceEventType.FindingLicenceError;
-                    FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(registration.Prefix, LicenceEventType.FindingLicenceError, res));
+                    FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(new object[] { registration.Prefix, LicenceEventType.FindingLicenceError, res }));
                     FTrace.TraceInfo("Common Licencing: {0}, {1}", "Licencing.VerifyRegisteredModule", (object)registration.Prefix, (object)LicenceEventType.FindingLicenceError.ToString());
                     return (IResult)result;
                 }
@@ -316,7 +316,7 @@ namespace Lorvomex.Common.Licencing
                 if (licence.Expired)
                 {
                     registration.Status = LicenceEventType.ExpiredLicence;
-                    FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(registration.Prefix, LicenceEventType.ExpiredLicence, res));
+                    FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(new object[] { registration.Prefix, LicenceEventType.ExpiredLicence, res }));
                     FTrace.TraceInfo("Common Licencing: {0}, {1}", "Licencing.VerifyRegisteredModule", (object)registration.Prefix, (object)LicenceEventType.ExpiredLicence.ToString());
                     return result;
                 }
@@ -330,7 +330,7 @@ namespace Lorvomex.Common.Licencing
                     if (licence.UsersLimit < usersCount)
                     {
                         registration.Status = LicenceEventType.ToManyUsersGrantedOn;
-                        FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(registration.Prefix, LicenceEventType.ToManyUsersGrantedOn, res));
+                        FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(new object[] { registration.Prefix, LicenceEventType.ToManyUsersGrantedOn, res }));
                         FTrace.TraceInfo("Common Licencing: {0}, {1}", "Licencing.VerifyRegisteredModule", (object)registration.Prefix, (object)LicenceEventType.ToManyUsersGrantedOn.ToString());
                         return result;
                     }
@@ -348,7 +348,7 @@ namespace Lorvomex.Common.Licencing
                     if (DateTime.Now.Date > licence.TimeOut.Date.AddDays(-30.0))
                     {
                         registration.Status = LicenceEventType.ExpiringSoon;
-                        FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(registration.Prefix, LicenceEventType.ExpiringSoon, res));
+                        FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(new object[] { registration.Prefix, LicenceEventType.ExpiringSoon, res }));
                     }
                     else
                         registration.Status = LicenceEventType.ValidLicence;
@@ -393,7 +393,7 @@ namespace Lorvomex.Common.Licencing
                                 // licence seat at once.
                                 res.Check(FSecure.EndLicence((CLicence)licence));
                                 lockRegistration.Registration.Status = LicenceEventType.NoPermissionToModule;
-                                FCommonServer.BeginInvoke((Delegate)lockRegistration.Registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(lockRegistration.Registration.Prefix, LicenceEventType.NoPermissionToModule, (IResult)res));
+                                FCommonServer.BeginInvoke((Delegate)lockRegistration.Registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(new object[] { lockRegistration.Registration.Prefix, LicenceEventType.NoPermissionToModule, (IResult)res }));
                                 return false;
                             }
                             break;
@@ -425,7 +425,7 @@ namespace Lorvomex.Common.Licencing
                     if (!res.Check(Lorvomex.Common.DAL.FDALResourceLocks.LockResourceWithLimit(FLicencing.SqlLockString + registration.Licence.Prefix, licence.UsersLimit, out lockResult)).Success)
                     {
                         registration.Status = LicenceEventType.LockLicenceError;
-                        FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(registration.Prefix, LicenceEventType.LockLicenceError, (IResult)null));
+                        FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(new object[] { registration.Prefix, LicenceEventType.LockLicenceError, (IResult)null }));
                         FTrace.TraceInfo("Common Licencing: {0}, {1}", "Licencing.LockAndPermissionToModule", (object)registration.Prefix, (object)LicenceEventType.LockLicenceError.ToString());
                         return false;
                     }
@@ -435,7 +435,7 @@ namespace Lorvomex.Common.Licencing
                     if (lockResult < 0)
                     {
                         registration.Status = LicenceEventType.ToManyUsersLoggedOn;
-                        FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(registration.Prefix, LicenceEventType.ToManyUsersLoggedOn, (IResult)null));
+                        FCommonServer.BeginInvoke((Delegate)registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(new object[] { registration.Prefix, LicenceEventType.ToManyUsersLoggedOn, (IResult)null }));
                         FTrace.TraceInfo("Common Licencing: {0}, {1}", "Licencing.LockAndPermissionToModule", (object)registration.Prefix, (object)LicenceEventType.ToManyUsersLoggedOn.ToString());
                         return false;
                     }
@@ -468,7 +468,7 @@ namespace Lorvomex.Common.Licencing
                 if (!allow)
                 {
                     lockRegistration.Registration.Status = LicenceEventType.NoPermissionToModule;
-                    FCommonServer.BeginInvoke((Delegate)lockRegistration.Registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(lockRegistration.Registration.Prefix, LicenceEventType.NoPermissionToModule, (IResult)result));
+                    FCommonServer.BeginInvoke((Delegate)lockRegistration.Registration.LicenceProblem, (AsyncCallback)null, (object)new FCommonServer.ParamsForMetodExecution(new object[] { lockRegistration.Registration.Prefix, LicenceEventType.NoPermissionToModule, (IResult)result }));
                 }
             }
             // A user without the right must not keep a concurrent slot. The slot is released and
@@ -627,7 +627,7 @@ namespace Lorvomex.Common.Licencing
                 {
                     // A licence that is not found is added as a distinct error. The caller turns
                     // it into the LicenceNotFound status instead of a general failure.
-                    result.Add((Exception)new LicenceForModuleNotFoundException(registration.Prefix), false, true);
+                    result.Add((Exception)new LicenceForModuleNotFoundException(registration.Prefix));
                     return (IResult)result;
                 }
                 licence = licences[0];
@@ -715,11 +715,11 @@ namespace Lorvomex.Common.Licencing
                     return (IResult)result;
                 }
                 bool exists = false;
-                result.Check(FConfig.EntityExists(FLicencing.HKConfKey, ConfigEntryScope.ConnectionScope, out exists));
+                result.Check(FConfig.EntityExists(FLicencing.HKConfKey, ConfigEntryScope.Database, out exists));
                 // If no entry is stored, the result succeeds with a null configuration.
                 if (result.Error || !exists)
                     return (IResult)result;
-                result.Check(FConfig.GetEntityValue<IHardKeyConfiguration>(FLicencing.HKConfKey, ConfigEntryScope.ConnectionScope, out hkConfig));
+                result.Check(FConfig.GetEntityValue<IHardKeyConfiguration>(FLicencing.HKConfKey, ConfigEntryScope.Database, out hkConfig));
             }
             catch (Exception ex)
             {
@@ -742,17 +742,17 @@ namespace Lorvomex.Common.Licencing
             try
             {
                 bool exists = false;
-                result.Check(FConfig.EntityExists(FLicencing.HKConfKey, ConfigEntryScope.ConnectionScope, out exists));
+                result.Check(FConfig.EntityExists(FLicencing.HKConfKey, ConfigEntryScope.Database, out exists));
                 if (result.Error)
                     return (IResult)result;
                 // The entry is defined on first save and updated after that. The database
                 // configuration is saved only when this step succeeded.
                 if (!exists)
-                    result.Check(FConfig.DefineEntity(FLicencing.HKConfKey, (object)hkConfig, ConfigEntryScope.ConnectionScope));
+                    result.Check(FConfig.DefineEntity(FLicencing.HKConfKey, (object)hkConfig, ConfigEntryScope.Database));
                 else
-                    result.Check(FConfig.SetEntityValue(FLicencing.HKConfKey, (object)hkConfig, ConfigEntryScope.ConnectionScope));
+                    result.Check(FConfig.SetEntityValue(FLicencing.HKConfKey, (object)hkConfig, ConfigEntryScope.Database));
                 if (result.Success)
-                    result.Add(Lorvomex.Common.DAL.FDALInitialization.SaveDatabaseConfig());
+                    result.Add(Lorvomex.Common.DAL.DALFInitialization.SaveDatabaseConfig());
             }
             catch (Exception ex)
             {

@@ -12,6 +12,7 @@ using SSD = Lorvomex.Common.Defs;
 using PrilaDex.OnlineLicencing.Interfaces;
 using Lorvomex.Common.Resources;
 using Lorvomex.Common.DAL;
+using Lorvomex.Common.DAL.Validation;
 using Lorvomex.Common.Users;
 using Lorvomex.Common.Application;
 using System.Linq;
@@ -441,7 +442,7 @@ namespace Lorvomex.Common.Licencing
                 // Defines the machine-local config entry before the shadow is written. The shadow
                 // is created even when this step fails, because Check is used and not an early
                 // return.
-                res.Add(SSD.FConfig.DefineEntity(SKey, Guid.NewGuid().GetHashCode(), SSD.ConfigEntryScope.LocalMachine));
+                res.Add(SSD.FConfig.DefineEntity(SKey, Guid.NewGuid().GetHashCode(), SSD.ConfigEntryScope.WorkstationCommon));
 
                 if (res.Success)
                 {

@@ -144,7 +144,7 @@ namespace Lorvomex.Common.Licencing
         // prefixes left, the condition list is empty.
         foreach ( var prefix in prefixes.Where( prefix => !string.IsNullOrEmpty( prefix ) ) )
         {
-          conditions.Add( new CCondition( SSLogic.or, t.LicenceNumberColumn, SSOperationType.Like, prefix + "%" ) );
+          conditions.Add( new CCondition( SSLogic.Or, t.LicenceNumberColumn, SSOperationType.Like, prefix + "%" ) );
         }
 
         if ( result.Check( _GetLicences( t, conditions.ToArray() ) ).Error )
@@ -291,7 +291,7 @@ namespace Lorvomex.Common.Licencing
         {
           try
           {
-            SageProductLine sageProductLine = SageProductLine.UNDEFINED;
+            SageProductLine sageProductLine = SageProductLine.Unknown;
 
 
             foreach ( ILicence lic in licences )
@@ -472,7 +472,7 @@ namespace Lorvomex.Common.Licencing
           // The OR condition matches an existing row by its identifier or by the same prefix. This
           // is how a new number with a known prefix updates that row instead of adding a second
           // one.
-          conditions.Add( new CCondition( SSLogic.or, t.LicenceNumberColumn, SSOperationType.Like, lic.Prefix + "%" ) );
+          conditions.Add( new CCondition( SSLogic.Or, t.LicenceNumberColumn, SSOperationType.Like, lic.Prefix + "%" ) );
         }
 
         result.Check( _GetLicences( t, conditions.ToArray() ) );
@@ -735,7 +735,7 @@ namespace Lorvomex.Common.Licencing
     /// <returns></returns>
     public static IResult ValidateLicences( IEnumerable< ILicence> licences )
     {
-      IResult result = EVRIVIKParamsValidator.Validate( "Weryfikacja poprawności grupy licencji", new CParamValidator( "licences", licences ) );
+      CResult result = EVRIVIKParamsValidator.Validate( "Weryfikacja poprawności grupy licencji", new CParamValidator( "licences", licences ) );
       if ( !result.Success )
       {
         return result;

@@ -77,7 +77,7 @@ namespace Lorvomex.Common.Licencing
 
         private static IResult _ValidateLicences(IEnumerable<ILicence> licences)
         {
-            CResult res = new CResult();
+            CResult res = new CResult("_ValidateLicences");
 
             if (licences == null)
                 return res;
@@ -252,23 +252,23 @@ namespace Lorvomex.Common.Licencing
         public static SageProductLine GetSageProductLineFromLicence(ILicence lic)
         {
             if (lic == null)
-                return SageProductLine.Brak;
+                return SageProductLine.Unknown;
             if (FTemporaryOnlineLicencing.Settings.Online)
-                return SageProductLine.Brak;
+                return SageProductLine.Unknown;
 
             // An evaluation licence is tried and loaded first, and its result goes to
             // CResult.Verify.
-            if (lic.Kind == LicenceKind.Evaluation)
+            if (lic.Kind == KindOfLicence.Trial)
                 CResult.Verify(TryLicence((CLicence)lic, true));
 
             // A Norm or Premium configuration fixes the line whatever the licence prefix is.
             // Prefix and switches matter only for other configurations.
             switch (FConfig.ConfigurationProductLine)
             {
-                case EConfigurationProductLine.Norm:
-                    return SageProductLine.NORMEuro;
-                case EConfigurationProductLine.Premium:
-                    return SageProductLine.Premium;
+                case EConfigurationProductLine.Cyvetro:
+                    return SageProductLine.Lorvomex;
+                case EConfigurationProductLine.Lorvomex:
+                    return SageProductLine.LorvomexPro;
             }
 
             if (lic.Prefix.StartsWith("ZENTEDEX")  //prefiksy licencji NORMA Premium
@@ -280,15 +280,15 @@ namespace Lorvomex.Common.Licencing
                 // For these prefixes, only Przelacznik5 on with Przelacznik6 off gives Elite.
                 // Every other switch combination, including both on, gives Norma.
                 if (!lic.Przelacznik5 && !lic.Przelacznik6)
-                    return SageProductLine.Norma;
+                    return SageProductLine.Lorvomex;
 
                 if (lic.Przelacznik5 && !lic.Przelacznik6)
-                    return SageProductLine.Elite;
+                    return SageProductLine.LorvomexPro;
 
-                return SageProductLine.Norma;
+                return SageProductLine.Lorvomex;
             }
 
-            return SageProductLine.Standard;
+            return SageProductLine.Lorvomex;
         }
 
         public static IResult GetLicencesFromString(string strLicences, out List<ILicence> licences)
@@ -451,7 +451,7 @@ namespace Lorvomex.Common.Licencing
 
         public static SageProductLine GetSageProductLine()
         {
-            SageProductLine line = SageProductLine.Brak;
+            SageProductLine line = SageProductLine.Unknown;
             try
             {
                 line = FConfig.GetSageProductLineFromConfigurationProductLine();
@@ -470,9 +470,9 @@ namespace Lorvomex.Common.Licencing
 
                     // A stored Start value is converted to Elite and saved right away, so later
                     // reads see Elite.
-                    if (line == SageProductLine.Start)
+                    if (line == SageProductLine.LorvomexStart)
                     {
-                        line = SageProductLine.Elite;
+                        line = SageProductLine.LorvomexPro;
                         CResult.Verify(FConfig.SetEntityValue(Config_Key_SageProductLine, line, ConfigEntryScope.Database));
                         CResult.Verify(DALFInitialization.SaveDatabaseConfig());
                     }

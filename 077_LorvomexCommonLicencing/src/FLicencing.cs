@@ -295,7 +295,7 @@ namespace Lorvomex.Common.Licencing
             {
                 if (!SessionData.Initialized && !SessionData.Initializing)
                 {
-                    Result.Add(new LicenceException("Serwis licencjonowania nie został zainicjowany"), false, false);
+                    Result.Add(new LicenceException("Serwis licencjonowania nie został zainicjowany"));
                 }
             }
             if (FTemporaryOnlineLicencing.Settings.Online)

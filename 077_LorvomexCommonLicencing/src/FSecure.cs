@@ -1228,7 +1228,7 @@ namespace Lorvomex.Common.Licencing
                                 // true flag marks the new key type. The casts throw if the
                                 // component returns other types, and that exception is caught by
                                 // the outer handler.
-                                lic.HardKeyPropertis = new CHKProperties((string)pr1, (uint)pr2, ((bool)pr3 ? HKType.NewKey : HKType.Old));
+                                lic.HardKeyPropertis = new CHKProperties((string)pr1, (uint)pr2, ((bool)pr3 ? HKType.Local : HKType.Undefined));
                             }
                         }
                     }
@@ -1300,7 +1300,7 @@ namespace Lorvomex.Common.Licencing
                     string ei = "GetAppLimit";
                     // The ReadyForSME product line reads the application limit through a different
                     // command name. Both values land in HardAppLimit.
-                    if (FConfig.ConfigurationProductLine == EConfigurationProductLine.ReadyForSME)
+                    if (FConfig.ConfigurationProductLine == EConfigurationProductLine.LorvomexStart)
                         ei = "GetAppLimit2";
 
                     if (!result.Check(ExecuteCmd(lic, ei, "Nie powiódł się odczyt limitu aplikacji",
