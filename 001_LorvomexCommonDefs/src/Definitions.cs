@@ -586,7 +586,11 @@ namespace Lorvomex.Common.Defs
         /// <summary>
         /// Wartość w przedziale od najmniejszej do największej z podanych wartości, z końcami
         /// </summary>
-        BetweenInclusive
+        BetweenInclusive,
+        /// <summary>
+        /// Wartość należy do wyniku podzapytania (IN (SELECT ...))
+        /// </summary>
+        InSelect
     }
 
     /// <summary>

@@ -53,6 +53,12 @@ namespace Lorvomex.Common.DAL
 			: this(execTable, outDataSet, resultColumns, joins, conditions, null, null, null, null, ResultSetModifiers.None) { }
 
 		/// <summary>
+		///   Returns a DAL request (SELECT) for the joined data tables with conditions and ordering, without aggregates.
+		/// </summary>
+		public CDALRequest(DataTable execTable, DataSet outDataSet, ICollection<IResultColumn> resultColumns, ICollection<IJoinCriteria> joins, ICollection<ICondition> conditions, ICollection<IOrderedCol> orderedCols)
+			: this(execTable, outDataSet, resultColumns, joins, conditions, orderedCols, null, null, null, ResultSetModifiers.None) { }
+
+		/// <summary>
 		///   Returns a DAL request (SELECT) for the joined data tables with parameters, without modifiers.
 		/// </summary>
 		public CDALRequest(DataTable execTable, DataSet outDataSet, ICollection<IResultColumn> resultColumns, ICollection<IJoinCriteria> joins, ICollection<ICondition> conditions, ICollection<IOrderedCol> orderedCols, ICollection<IAggregate> aggregates, ICollection<DALParameter> parameters)

@@ -12,7 +12,7 @@ namespace Lorvomex.Common.Essets
 		/// <summary>
 		/// With no operation given, the criteria condition compares as not-equal.
 		/// </summary>
-		public CCriteriaCondition(DataColumn column) : this(column, SSOperationType.soNotEqual)
+		public CCriteriaCondition(DataColumn column) : this(column, SSOperationType.NotEqual)
 		{}
 		
 		public CCriteriaCondition(ICondition condition) : base(condition)

@@ -4,6 +4,7 @@ namespace Lorvomex.Common.Essets
     using Defs;
     using StructTree;
     using StructTree.Struct;
+    using Essets.DS;
     using System;
     using System.ComponentModel;
     using System.Data;

@@ -7,6 +7,7 @@ namespace Lorvomex.Common.Essets
     using StructTree;
     using StructTree.Struct;
     using StructTree.Tree;
+    using Essets.DS;
     using System;
     using System.Text;
     using System.Collections;
@@ -43,7 +44,7 @@ namespace Lorvomex.Common.Essets
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Launched))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.ElementKindsRow elementKindRow;
                     rc.Check(FElementKind.GetElementKind(elementKindId, out elementKindRow));
@@ -127,7 +128,7 @@ namespace Lorvomex.Common.Essets
             CResult rc = new CResult(GetCriteriaDef(criteriaDefId, out criteriaDefRow));
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Launched))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     if (rc.Success)
                     {
@@ -160,7 +161,7 @@ namespace Lorvomex.Common.Essets
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Launched))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.CriteriaDefsDataTable criteriaDefsTable = new DataSetStruct.CriteriaDefsDataTable();
                     rc.Check(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(criteriaDefsTable, new CCondition(criteriaDefsTable.IdColumn, criteriaDefId.IntId))));
@@ -198,7 +199,7 @@ namespace Lorvomex.Common.Essets
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Launched))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.CriteriaDefsRow criteriaDefRow;
                     rc.Check(GetCriteriaDef(criteriaDefId, out criteriaDefRow));
@@ -244,7 +245,7 @@ namespace Lorvomex.Common.Essets
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Launched))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     ICriteriaDef criteriaDef;
                     rc.Check(GetCriteriaDef(criteriaDefId, out criteriaDef));
@@ -252,7 +253,7 @@ namespace Lorvomex.Common.Essets
                     {
                         if (null != criteriaDef)
                         {
-                            DataSetStruct.FAttributesDataTable attributesTable;
+                            DSTree.FAttributesDataTable attributesTable;
                             // Only attributes of this definition's own attribute type are fetched,
                             // so criteria from other definitions on the same node stay in place.
                             rc.Check(FTree.GetNodeAttributes(nodeId, criteriaDef.AttributeTypeId, out attributesTable));
@@ -265,7 +266,7 @@ namespace Lorvomex.Common.Essets
                                     // A node with no attribute of this type leaves the loop empty
                                     // and the scope still completes, so removing an absent
                                     // criterion succeeds.
-                                    foreach (DataSetStruct.FAttributesRow attribRow in attributesTable.Rows)
+                                    foreach (DSTree.FAttributesRow attribRow in attributesTable.Rows)
                                     {
                                         rc.Check(FTree.RemoveAttribute(new CIdentifier(attribRow.Id, Guid.NewGuid())));
                                         // Stops at the first failed removal; the uncompleted scope
@@ -315,7 +316,7 @@ namespace Lorvomex.Common.Essets
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Launched))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // The scope spans both the saved comparison expression and the node attribute,
                     // so a failure in AddAttribute also undoes the saved expression.
@@ -430,17 +431,17 @@ namespace Lorvomex.Common.Essets
             // formats the value.
             switch(condition.Comparision)
             {
-                case SSOperationType.AreEqual: 
+                case SSOperationType.Equal: 
                     {
                         sb.Append(" = ");
                         break;
                     }
-                case SSOperationType.GreaterThan: 
+                case SSOperationType.Greater: 
                     {
                         sb.Append(" > ");
                         break;
                     }
-                case SSOperationType.GreaterThanOrEqual: 
+                case SSOperationType.GreaterOrEqual: 
                     {
                         sb.Append(" >= ");
                         break;
@@ -460,22 +461,22 @@ namespace Lorvomex.Common.Essets
                         sb.Append(" NOT IN ");
                         break;
                     }
-                case SSOperationType.Is:
+                case SSOperationType.IsNull:
                     {
                         sb.Append(" IS ");
                         break;
                     }
-                case SSOperationType.IsNot:
+                case SSOperationType.IsNotNull:
                     {
                         sb.Append(" IS NOT ");
                         break;
                     }
-                case SSOperationType.LessThan:
+                case SSOperationType.Less:
                     {
                         sb.Append(" < ");
                         break;
                     }
-                case SSOperationType.LessThanOrEqual:
+                case SSOperationType.LessOrEqual:
                     {
                         sb.Append(" <= ");
                         break;
@@ -490,7 +491,7 @@ namespace Lorvomex.Common.Essets
                         sb.Append(" NOT LIKE ");
                         break;
                     }
-                case SSOperationType.NotOf:
+                case SSOperationType.NotEqual:
                     {
                         sb.Append(" <> ");
                         break;

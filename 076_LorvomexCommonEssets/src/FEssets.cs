@@ -4,6 +4,7 @@ using System.Linq;
 using System.Collections.Generic;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.DAL;
+using Lorvomex.Common.Essets.DS;
 
 namespace Lorvomex.Common.Essets
 {
@@ -353,7 +354,7 @@ namespace Lorvomex.Common.Essets
 
       try
       {
-        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.Busy))
+        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.FirmLoggedOn))
         {
           IESetDefinition iesd = null;
           res.Check(GetESetDefinition(setdefId, out iesd));
@@ -466,7 +467,7 @@ namespace Lorvomex.Common.Essets
         ESSets.SetsDataTable usdt = new ESSets.SetsDataTable();
         res.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(usdt,
           new ICondition[] { new CCondition(usdt.ParentIdColumn, sdr.Id) }, 
-          new IOrderedCol[] { new COrderedCol(usdt, usdt.IdColumn, SSOrder.Desc) })));
+          new IOrderedCol[] { new COrderedCol(usdt, usdt.IdColumn, SSOrder.Descending) })));
 
         for (int i = 0; i < usdt.Rows.Count; i++)
         {
@@ -516,7 +517,7 @@ namespace Lorvomex.Common.Essets
             dt.ParentRelations["FK_Sets_Sets"].ChildKeyConstraint.DeleteRule = Rule.Cascade;
             res.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(dt,
               new ICondition[] { new CCondition(dt.DefIdColumn, esetid.IntId) },
-              new IOrderedCol[] { new COrderedCol(dt, dt.IdColumn, SSOrder.Desc) })));
+              new IOrderedCol[] { new COrderedCol(dt, dt.IdColumn, SSOrder.Descending) })));
             if (res.Success)
             {
               List<ESSets.SetsRow> dr2Del = new List<ESSets.SetsRow>();
@@ -690,7 +691,7 @@ namespace Lorvomex.Common.Essets
         return res;
       try
       {
-        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.Busy))
+        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.FirmLoggedOn))
         {
           ESSets.SetsDefsDataTable asdt = new ESSets.SetsDefsDataTable();
           res.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(asdt,
@@ -730,12 +731,12 @@ namespace Lorvomex.Common.Essets
 
       try
       {
-        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.Busy))
+        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.FirmLoggedOn))
         {
           ESSets.SetsDefsDataTable asdt = new ESSets.SetsDefsDataTable();
           res.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(asdt,
             new ICondition[] { DALMaker.MakeIdentifierCondition(iid, 
-                     asdt.DefIdColumn, asdt.GuidColumn, SSOperationType.OR) })));
+                     asdt.DefIdColumn, asdt.GuidColumn, SSOperationType.Equal) })));
           if (res.Success && asdt.Rows.Count > 0)
             esd = InstanceFromRow(asdt.Rows[0] as ESSets.SetsDefsRow);
         }
@@ -769,7 +770,7 @@ namespace Lorvomex.Common.Essets
         return res;
       try
       {
-        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.Busy))
+        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.FirmLoggedOn))
         {
           ESSets.SetsDataTable setsName = new ESSets.SetsDataTable();
           res.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(setsName,
@@ -817,7 +818,7 @@ namespace Lorvomex.Common.Essets
         return res;
       try
       {
-        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.Busy))
+        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.FirmLoggedOn))
         {
           ESSets.SetsDataTable setsName = new ESSets.SetsDataTable();
           res.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(setsName,
@@ -870,7 +871,7 @@ namespace Lorvomex.Common.Essets
         return res;
       try
       {
-        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.Busy))
+        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.FirmLoggedOn))
         {
           if (res.Success)
           {
@@ -904,7 +905,7 @@ namespace Lorvomex.Common.Essets
         return res;
       try
       {
-        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.Busy))
+        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.FirmLoggedOn))
         {
           esd = new ESSets.SetsDefsDataTable();
           res.Add(DALFExec.ExecuteCmd(DALMaker.MakeRequest(
@@ -944,7 +945,7 @@ namespace Lorvomex.Common.Essets
 
       try
       {
-        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.Busy))
+        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.FirmLoggedOn))
         {
           using (TransScope ts = new TransScope())
           {
@@ -1001,7 +1002,7 @@ namespace Lorvomex.Common.Essets
       {
 
         // Odczytanie definicji zbiorów i obiegnięcie ich wszystlich
-        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.Busy))
+        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.FirmLoggedOn))
         {
           ESSets.SetsDataTable sdt = new ESSets.SetsDataTable();
 
@@ -1053,7 +1054,7 @@ namespace Lorvomex.Common.Essets
       try
       {
         // Odczytanie definicji zbiorów i obiegnięcie ich wszystlich
-        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.Busy))
+        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.FirmLoggedOn))
         {
           ESSets.SetsDataTable sdt = new ESSets.SetsDataTable();
 
@@ -1122,7 +1123,7 @@ namespace Lorvomex.Common.Essets
 
       try
       {
-        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.Busy))
+        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.FirmLoggedOn))
         {
           ESSets.SetsDataTable sdt = new ESSets.SetsDataTable();
           StructTree.Struct.DataSetStruct dss = new StructTree.Struct.DataSetStruct();
@@ -1132,12 +1133,12 @@ namespace Lorvomex.Common.Essets
           if (onlyRootSets)
             ic = new CJoinCriteria(sdt, dss.SetsDefs, new DataColumn[] { sdt.DefIdColumn},
               new DataColumn[] { dss.SetsDefs.DefIdColumn },
-              SSJoinType.Inner,
-              new CCondition(sdt.ParentIdColumn, SSOperationType.ISNULL));
+              SSJoinType.LeftInner,
+              new CCondition(sdt.ParentIdColumn, SSOperationType.IsNull));
           else
             ic = new CJoinCriteria(sdt, dss.SetsDefs, new DataColumn[] { sdt.DefIdColumn },
               new DataColumn[] { dss.SetsDefs.DefIdColumn },
-              SSJoinType.Inner);
+              SSJoinType.LeftInner);
           IDALResult idr = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(sdt,
             DALMaker.MakeSelectItems(new DataTable[] { sdt }, new DataTable[0]),
             new IJoinCriteria[]
@@ -1147,12 +1148,12 @@ namespace Lorvomex.Common.Essets
                         dss.SetsDefs, dss.ElementKinds,
                         new DataColumn[] { dss.SetsDefs.DefIdColumn },
                         new DataColumn[] { dss.ElementKinds.SetDefIdColumn },
-                        SSJoinType.Inner),
+                        SSJoinType.LeftInner),
               new CJoinCriteria(
                         dss.ElementKinds, dss.EKOperations,
                         new DataColumn[] { dss.ElementKinds.ElementKindIdColumn },
                         new DataColumn[] { dss.EKOperations.ElementKindIdColumn },
-                        SSJoinType.Inner)
+                        SSJoinType.LeftInner)
             },
             new ICondition[] 
             {
@@ -1218,7 +1219,7 @@ namespace Lorvomex.Common.Essets
       try
       {
         // Odczytanie definicji zbiorów i obiegnięcie ich wszystlich
-        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.Busy))
+        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.FirmLoggedOn))
         {
           ESSets.SetsDataTable sdt = new ESSets.SetsDataTable();
 
@@ -1263,7 +1264,7 @@ namespace Lorvomex.Common.Essets
 
       try
       {
-        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.Busy))
+        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.FirmLoggedOn))
         {
           using (TransScope ts = new TransScope())
           {
@@ -1319,7 +1320,7 @@ namespace Lorvomex.Common.Essets
 
       try
       {
-        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.Busy))
+        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.FirmLoggedOn))
         {
           using (TransScope ts = new TransScope())
           {
@@ -1376,7 +1377,7 @@ namespace Lorvomex.Common.Essets
 
       try
       {
-        using(Application.FApplication.AcquireStateLockIf(Application.ApplicationState.Busy))
+        using(Application.FApplication.AcquireStateLockIf(Application.ApplicationState.FirmLoggedOn))
         {
           ESSets.SetsPropagatedAttribsDataTable spat = new ESSets.SetsPropagatedAttribsDataTable();
           ESSets.SetsPropagatedAttribsRow sar = spat.NewSetsPropagatedAttribsRow();
@@ -1416,7 +1417,7 @@ namespace Lorvomex.Common.Essets
 
       try
       {
-        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.Busy))
+        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.FirmLoggedOn))
         {
           ESSets.SetsPropagatedAttribsDataTable spat = new ESSets.SetsPropagatedAttribsDataTable();
           res.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(spat, new ICondition[] 
@@ -1579,13 +1580,13 @@ namespace Lorvomex.Common.Essets
 
       try
       {
-        StructTree.Struct.DataSetStruct.FAttributesDataTable fatr;
+        StructTree.Tree.DSTree.FAttributesDataTable fatr;
         res.Add(StructTree.Tree.FTree.GetSubtreeAttributes(
           new CIdentifier(sr.NodeId, Guid.NewGuid()), out fatr));
         if (res.Success)
         {
           ESSets.AttribsInSetsDataTable aisdt = new ESSets.AttribsInSetsDataTable();
-          foreach (StructTree.Struct.DataSetStruct.FAttributesRow fa in fatr.Rows)
+          foreach (StructTree.Tree.DSTree.FAttributesRow fa in fatr.Rows)
           {
             ESSets.AttribsInSetsRow aisr = aisdt.NewAttribsInSetsRow();
             aisr.AttribId = fa.Id;
@@ -1732,7 +1733,7 @@ namespace Lorvomex.Common.Essets
 
       try
       {
-        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.Busy))
+        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.FirmLoggedOn))
         {
           fields = new Criteria.CriterionConditionField[] {
         new Criteria.CriterionConditionField("Id.GuidId", typeof(Guid),
@@ -1771,7 +1772,7 @@ namespace Lorvomex.Common.Essets
 
       try
       {
-        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.Busy))
+        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.FirmLoggedOn))
         {
           string fieldName = string.Empty;
           if (critCondition.FieldName != null)
@@ -1864,7 +1865,7 @@ namespace Lorvomex.Common.Essets
       #region Operating
       try
       {
-        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.Busy))
+        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.FirmLoggedOn))
         {
           ESSets.SetsDefsDataTable edt = 
             new ESSets.SetsDefsDataTable();
@@ -1920,7 +1921,7 @@ namespace Lorvomex.Common.Essets
       #region Operating
       try
       {
-        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.Busy))
+        using (Application.FApplication.AcquireStateLockIf(Application.ApplicationState.FirmLoggedOn))
         {
           ESSets.SetsDefsDataTable edt =
             new ESSets.SetsDefsDataTable();

@@ -1,4 +1,4 @@
-// Typed DataSet of the struct facades (element kinds, dictionaries, elements and their extra attributes, relation types, relations, structures, starting points, criteria definitions), written from what the code reads of it; its .xsd is lost.
+// Typed DataSet of the struct facades (element kinds, dictionaries, elements and their extra attributes, relation types, relations, structures, starting points, criteria definitions; SetsDefs of the sets facade and EKOperations of the users part as tables it does not own, for joins), written from what the code reads of it; its .xsd is lost.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -24,6 +24,8 @@ namespace Lorvomex.Common.StructTree.Struct
         private StructureRelationsDataTable tableStructureRelations;
         private StartingPointsDataTable tableStartingPoints;
         private CriteriaDefsDataTable tableCriteriaDefs;
+        private SetsDefsDataTable tableSetsDefs;
+        private EKOperationsDataTable tableEKOperations;
 
         public DataSetStruct()
         {
@@ -52,6 +54,10 @@ namespace Lorvomex.Common.StructTree.Struct
             this.Tables.Add(this.tableStartingPoints);
             this.tableCriteriaDefs = new CriteriaDefsDataTable();
             this.Tables.Add(this.tableCriteriaDefs);
+            this.tableSetsDefs = new SetsDefsDataTable();
+            this.Tables.Add(this.tableSetsDefs);
+            this.tableEKOperations = new EKOperationsDataTable();
+            this.Tables.Add(this.tableEKOperations);
         }
 
         public ElementKindsDataTable ElementKinds
@@ -114,6 +120,16 @@ namespace Lorvomex.Common.StructTree.Struct
             get { return this.tableCriteriaDefs; }
         }
 
+        public SetsDefsDataTable SetsDefs
+        {
+            get { return this.tableSetsDefs; }
+        }
+
+        public EKOperationsDataTable EKOperations
+        {
+            get { return this.tableEKOperations; }
+        }
+
         public override DataSet Clone()
         {
             DataSetStruct cln = (DataSetStruct)base.Clone();
@@ -135,6 +151,8 @@ namespace Lorvomex.Common.StructTree.Struct
             this.tableStructureRelations = (StructureRelationsDataTable)this.Tables["StructureRelations"];
             this.tableStartingPoints = (StartingPointsDataTable)this.Tables["StartingPoints"];
             this.tableCriteriaDefs = (CriteriaDefsDataTable)this.Tables["CriteriaDefs"];
+            this.tableSetsDefs = (SetsDefsDataTable)this.Tables["SetsDefs"];
+            this.tableEKOperations = (EKOperationsDataTable)this.Tables["EKOperations"];
         }
 
         [DALExtendedProp(DalManaged = true, Persistent = true, Owner = true, ProvideHistory = HistoryType.None, Synchronizable = false, Version = 1, AllowDBNullColumns = new string[] { "BaseTableName", "BaseTableXSDSchema", "RelationTableName", "RelationTableXSDSchema", "SetDefId", "ChangesNotifCtxName", "ChangesNotifCtxKey", "InfoHandler", "BulkInfoHandler" })]
@@ -3028,6 +3046,303 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 get { return (string)this[this.tableCriteriaDefs.ComparisonColumn]; }
                 set { this[this.tableCriteriaDefs.ComparisonColumn] = value; }
+            }
+        }
+
+        [DALExtendedProp(DalManaged = true, Persistent = true, Owner = false, ProvideHistory = HistoryType.None, Synchronizable = false, Version = 1, AllowDBNullColumns = new string[] { "TreeId" })]
+        [Serializable]
+        public partial class SetsDefsDataTable : DataTable, IEnumerable<SetsDefsRow>
+        {
+            private DataColumn columnDefId;
+            private DataColumn columnTreeId;
+
+            public SetsDefsDataTable()
+            {
+                this.TableName = "SetsDefs";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
+            }
+
+            protected SetsDefsDataTable(SerializationInfo info, StreamingContext context)
+                : base(info, context)
+            {
+                this.InitVars();
+            }
+
+            public DataColumn DefIdColumn
+            {
+                get { return this.columnDefId; }
+            }
+
+            public DataColumn TreeIdColumn
+            {
+                get { return this.columnTreeId; }
+            }
+
+            [Browsable(false)]
+            public int Count
+            {
+                get { return this.Rows.Count; }
+            }
+
+            public SetsDefsRow this[int index]
+            {
+                get { return (SetsDefsRow)this.Rows[index]; }
+            }
+
+            public void AddSetsDefsRow(SetsDefsRow row)
+            {
+                this.Rows.Add(row);
+            }
+
+            public SetsDefsRow NewSetsDefsRow()
+            {
+                return (SetsDefsRow)this.NewRow();
+            }
+
+            public void RemoveSetsDefsRow(SetsDefsRow row)
+            {
+                this.Rows.Remove(row);
+            }
+
+            public SetsDefsRow FindByDefId(int defId)
+            {
+                return (SetsDefsRow)this.Rows.Find(new object[] { defId });
+            }
+
+            public override DataTable Clone()
+            {
+                SetsDefsDataTable cln = (SetsDefsDataTable)base.Clone();
+                cln.InitVars();
+                return cln;
+            }
+
+            protected override DataTable CreateInstance()
+            {
+                return new SetsDefsDataTable();
+            }
+
+            internal void InitVars()
+            {
+                this.columnDefId = this.Columns["DefId"];
+                this.columnTreeId = this.Columns["TreeId"];
+            }
+
+            private void InitClass()
+            {
+                this.columnDefId = new DataColumn("DefId", typeof(int), null, MappingType.Element);
+                this.Columns.Add(this.columnDefId);
+                this.columnTreeId = new DataColumn("TreeId", typeof(int), null, MappingType.Element);
+                this.Columns.Add(this.columnTreeId);
+                this.columnDefId.AllowDBNull = false;
+                this.Constraints.Add(new UniqueConstraint("PK_SetsDefs", new DataColumn[] { this.columnDefId }, true));
+            }
+
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
+            {
+                return new SetsDefsRow(builder);
+            }
+
+            protected override Type GetRowType()
+            {
+                return typeof(SetsDefsRow);
+            }
+
+            public IEnumerator<SetsDefsRow> GetEnumerator()
+            {
+                foreach (DataRow row in this.Rows)
+                    yield return (SetsDefsRow)row;
+            }
+
+            System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+            {
+                return this.GetEnumerator();
+            }
+        }
+
+        public partial class SetsDefsRow : DataRow
+        {
+            private SetsDefsDataTable tableSetsDefs;
+
+            internal SetsDefsRow(DataRowBuilder rb)
+                : base(rb)
+            {
+                this.tableSetsDefs = (SetsDefsDataTable)this.Table;
+            }
+
+            public int DefId
+            {
+                get { return (int)this[this.tableSetsDefs.DefIdColumn]; }
+                set { this[this.tableSetsDefs.DefIdColumn] = value; }
+            }
+
+            public int TreeId
+            {
+                get { return (int)this[this.tableSetsDefs.TreeIdColumn]; }
+                set { this[this.tableSetsDefs.TreeIdColumn] = value; }
+            }
+
+            public bool IsTreeIdNull()
+            {
+                return this.IsNull(this.tableSetsDefs.TreeIdColumn);
+            }
+
+            public void SetTreeIdNull()
+            {
+                this[this.tableSetsDefs.TreeIdColumn] = Convert.DBNull;
+            }
+        }
+
+        [DALExtendedProp(DalManaged = true, Persistent = true, Owner = false, ProvideHistory = HistoryType.None, Synchronizable = false, Version = 1)]
+        [Serializable]
+        public partial class EKOperationsDataTable : DataTable, IEnumerable<EKOperationsRow>
+        {
+            private DataColumn columnOperationId;
+            private DataColumn columnGuid;
+            private DataColumn columnElementKindId;
+
+            public EKOperationsDataTable()
+            {
+                this.TableName = "EKOperations";
+                this.BeginInit();
+                this.InitClass();
+                this.EndInit();
+            }
+
+            protected EKOperationsDataTable(SerializationInfo info, StreamingContext context)
+                : base(info, context)
+            {
+                this.InitVars();
+            }
+
+            public DataColumn OperationIdColumn
+            {
+                get { return this.columnOperationId; }
+            }
+
+            public DataColumn GuidColumn
+            {
+                get { return this.columnGuid; }
+            }
+
+            public DataColumn ElementKindIdColumn
+            {
+                get { return this.columnElementKindId; }
+            }
+
+            [Browsable(false)]
+            public int Count
+            {
+                get { return this.Rows.Count; }
+            }
+
+            public EKOperationsRow this[int index]
+            {
+                get { return (EKOperationsRow)this.Rows[index]; }
+            }
+
+            public void AddEKOperationsRow(EKOperationsRow row)
+            {
+                this.Rows.Add(row);
+            }
+
+            public EKOperationsRow NewEKOperationsRow()
+            {
+                return (EKOperationsRow)this.NewRow();
+            }
+
+            public void RemoveEKOperationsRow(EKOperationsRow row)
+            {
+                this.Rows.Remove(row);
+            }
+
+            public EKOperationsRow FindByOperationId(int operationId)
+            {
+                return (EKOperationsRow)this.Rows.Find(new object[] { operationId });
+            }
+
+            public override DataTable Clone()
+            {
+                EKOperationsDataTable cln = (EKOperationsDataTable)base.Clone();
+                cln.InitVars();
+                return cln;
+            }
+
+            protected override DataTable CreateInstance()
+            {
+                return new EKOperationsDataTable();
+            }
+
+            internal void InitVars()
+            {
+                this.columnOperationId = this.Columns["OperationId"];
+                this.columnGuid = this.Columns["Guid"];
+                this.columnElementKindId = this.Columns["ElementKindId"];
+            }
+
+            private void InitClass()
+            {
+                this.columnOperationId = new DataColumn("OperationId", typeof(int), null, MappingType.Element);
+                this.Columns.Add(this.columnOperationId);
+                this.columnGuid = new DataColumn("Guid", typeof(Guid), null, MappingType.Element);
+                this.Columns.Add(this.columnGuid);
+                this.columnElementKindId = new DataColumn("ElementKindId", typeof(int), null, MappingType.Element);
+                this.Columns.Add(this.columnElementKindId);
+                this.columnOperationId.AllowDBNull = false;
+                this.columnGuid.AllowDBNull = false;
+                this.columnElementKindId.AllowDBNull = false;
+                this.Constraints.Add(new UniqueConstraint("PK_EKOperations", new DataColumn[] { this.columnOperationId }, true));
+            }
+
+            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
+            {
+                return new EKOperationsRow(builder);
+            }
+
+            protected override Type GetRowType()
+            {
+                return typeof(EKOperationsRow);
+            }
+
+            public IEnumerator<EKOperationsRow> GetEnumerator()
+            {
+                foreach (DataRow row in this.Rows)
+                    yield return (EKOperationsRow)row;
+            }
+
+            System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+            {
+                return this.GetEnumerator();
+            }
+        }
+
+        public partial class EKOperationsRow : DataRow
+        {
+            private EKOperationsDataTable tableEKOperations;
+
+            internal EKOperationsRow(DataRowBuilder rb)
+                : base(rb)
+            {
+                this.tableEKOperations = (EKOperationsDataTable)this.Table;
+            }
+
+            public int OperationId
+            {
+                get { return (int)this[this.tableEKOperations.OperationIdColumn]; }
+                set { this[this.tableEKOperations.OperationIdColumn] = value; }
+            }
+
+            public Guid Guid
+            {
+                get { return (Guid)this[this.tableEKOperations.GuidColumn]; }
+                set { this[this.tableEKOperations.GuidColumn] = value; }
+            }
+
+            public int ElementKindId
+            {
+                get { return (int)this[this.tableEKOperations.ElementKindIdColumn]; }
+                set { this[this.tableEKOperations.ElementKindIdColumn] = value; }
             }
         }
     }
