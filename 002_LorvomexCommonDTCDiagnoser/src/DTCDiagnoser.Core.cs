@@ -242,7 +242,7 @@ namespace Lorvomex.Common.DTCDiagnoser
         }
 
         // Enable windows firewall rules
-        CheckResult(Firewall.EnableRules(true, FirewallRulesGroup.DTCDiagnoser), ref sb);
+        CheckResult(Firewall.EnableRules(true, FirewallRulesGroup.DTC), ref sb);
 
         // Open TCP/135 - RPC Locator Service
         CheckResult(Firewall.OpenTCPPort(135, "RPC Locator Service"), ref sb);

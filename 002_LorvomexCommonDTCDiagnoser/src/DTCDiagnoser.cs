@@ -16,7 +16,7 @@ namespace Lorvomex.Common.DTCDiagnoser
   [ComVisible(true)]
   [ClassInterface(ClassInterfaceType.AutoDual)]
   [ProgId("LorvomexCOM.DTCDiagnoser.20.0")]
-  public class DTCDiagnoser : IDTCDiagnoser
+  public partial class DTCDiagnoser : IDTCDiagnoser
   {
     /// <summary>
     /// COM-visible entry point; the result text and exception are then read through
