@@ -21,9 +21,29 @@ namespace Lorvomex.Common.DTCDiagnoser
     private const int NET_FW_IP_PROTOCOL_TCP = 6;
     private const int NET_FW_PROFILE2_ALL = 0x7FFFFFFF;
 
+    /// <summary>
+    /// Typ obiektu COM o podanym ProgID; null, gdy obiektu nie ma albo środowisko uruchomieniowe
+    /// nie obsługuje aktywacji COM (poza Windows), czyli zapory systemu Windows tam nie ma.
+    /// </summary>
+    private static Type GetComType(string progId)
+    {
+      try
+      {
+        return Type.GetTypeFromProgID(progId, false);
+      }
+      catch (NotImplementedException)
+      {
+        return null;
+      }
+      catch (PlatformNotSupportedException)
+      {
+        return null;
+      }
+    }
+
     private static object CreateComObject(string progId)
     {
-      Type t = Type.GetTypeFromProgID(progId, false);
+      Type t = GetComType(progId);
       return t != null ? Activator.CreateInstance(t) : null;
     }
 
@@ -44,7 +64,7 @@ namespace Lorvomex.Common.DTCDiagnoser
       installed = false;
       try
       {
-        installed = Type.GetTypeFromProgID(PROGID_FW_MGR, false) != null;
+        installed = GetComType(PROGID_FW_MGR) != null;
       }
       catch (Exception e)
       {
