@@ -4,18 +4,13 @@ using System.Windows.Forms;
 namespace Lorvomex.Common.DTCDiagnoser
 {
   /// <summary>
-  /// Domyślne wywołania zwrotne konfiguracji DTC dla okien: błędy każdego etapu są pokazywane w
-  /// oknie błędu, a po zakończeniu użytkownik dostaje informację. Żaden etap nie jest pomijany.
+  /// The callbacks the configuration dialog passes to DTCDiagnoser.SetDefaultConfig: every stage
+  /// goes ahead, and a failure of a step is shown to the user.
   /// </summary>
-  public static class DTCDiagnoserHelpers
+  internal static class DTCDiagnoserHelpers
   {
     public static bool DefaultConfigStageDelegate(DefaultConfigStage configStage)
     {
-      if (configStage == DefaultConfigStage.AfterFinishedConfig)
-      {
-        TopMostMessageBox.Show(Resources.DTCDiagnostics, Resources.DefaultConfigFinished,
-          MessageBoxButtons.OK, MessageBoxIcon.Information);
-      }
       return true;
     }
 
@@ -23,7 +18,7 @@ namespace Lorvomex.Common.DTCDiagnoser
     {
       using (FormError fErr = new FormError(ex, info))
       {
-        fErr.ShowDialog(Form.ActiveForm);
+        fErr.ShowDialog();
       }
     }
   }

@@ -5,8 +5,7 @@ using Lorvomex.Common.Defs;
 namespace Lorvomex.Common.DTCDiagnoser
 {
   /// <summary>
-  /// Wspólna klasa bazowa wyjątków diagnostyki i konfiguracji DTC. Komunikat jest formatowany
-  /// parametrami tak jak w EVRIVIKException.
+  /// Base type of the MSDTC diagnostics errors.
   /// </summary>
   [Serializable]
   public class DTCException : EVRIVIKException
@@ -16,8 +15,8 @@ namespace Lorvomex.Common.DTCDiagnoser
     {
     }
 
-    protected DTCException(string message, params object[] args)
-      : base(message, args)
+    protected DTCException(string message, params object[] p)
+      : base(message, p)
     {
     }
 

@@ -4,174 +4,129 @@ using Lorvomex.Common.Defs;
 namespace Lorvomex.Common.DTCDiagnoser
 {
   /// <summary>
-  /// Konfiguracja zapory systemu Windows przez jej obiekty COM (HNetCfg.*), wiązane późno, więc
-  /// biblioteka nie wymaga interopu NetFwTypeLib. Brak obiektu HNetCfg.FwMgr oznacza brak zapory.
-  /// Każda metoda zwraca IResult z zebranymi wyjątkami zamiast je rzucać.
+  /// Windows Firewall settings the MSDTC setup needs, through the firewall COM API (HNetCfg).
+  /// Where the API is not registered the firewall counts as not installed.
   /// </summary>
   public static class Firewall
   {
-    private const string PROGID_FW_MGR = "HNetCfg.FwMgr";
-    private const string PROGID_FW_POLICY2 = "HNetCfg.FwPolicy2";
-    private const string PROGID_AUTHORIZED_APPLICATION = "HNetCfg.FwAuthorizedApplication";
-    private const string PROGID_OPEN_PORT = "HNetCfg.FWOpenPort";
-
-    // NET_FW_SCOPE_ALL, NET_FW_IP_VERSION_ANY, NET_FW_IP_PROTOCOL_TCP, NET_FW_PROFILE2_ALL
-    private const int NET_FW_SCOPE_ALL = 0;
-    private const int NET_FW_IP_VERSION_ANY = 2;
     private const int NET_FW_IP_PROTOCOL_TCP = 6;
-    private const int NET_FW_PROFILE2_ALL = 0x7FFFFFFF;
+    private const int NET_FW_PROFILE2_ALL = 0x7fffffff;
 
-    /// <summary>
-    /// Typ obiektu COM o podanym ProgID; null, gdy obiektu nie ma albo środowisko uruchomieniowe
-    /// nie obsługuje aktywacji COM (poza Windows), czyli zapory systemu Windows tam nie ma.
-    /// </summary>
-    private static Type GetComType(string progId)
+    private static object _CreateComObject(string progId)
     {
-      try
-      {
-        return Type.GetTypeFromProgID(progId, false);
-      }
-      catch (NotImplementedException)
-      {
-        return null;
-      }
-      catch (PlatformNotSupportedException)
-      {
-        return null;
-      }
-    }
-
-    private static object CreateComObject(string progId)
-    {
-      Type t = GetComType(progId);
-      return t != null ? Activator.CreateInstance(t) : null;
+      Type type = Type.GetTypeFromProgID(progId, false);
+      return type != null ? Activator.CreateInstance(type) : null;
     }
 
     /// <summary>
-    /// Profil bieżący lokalnej polityki zapory.
+    /// Installed means the firewall manager is available and the firewall is enabled in the
+    /// current profile.
     /// </summary>
-    private static dynamic CurrentProfile()
-    {
-      dynamic mgr = CreateComObject(PROGID_FW_MGR);
-      if (mgr == null)
-        throw new InvalidOperationException(Resources.FirewallNotInstalled);
-      return mgr.LocalPolicy.CurrentProfile;
-    }
-
     public static IResult IsFirewallInstalled(out bool installed)
     {
-      CResult result = new CResult(Resources.FirewallIsInstalled);
+      CResult result = new CResult("Sprawdzanie, czy zapora systemu Windows jest włączona");
       installed = false;
       try
       {
-        installed = GetComType(PROGID_FW_MGR) != null;
+        dynamic fwMgr = _CreateComObject("HNetCfg.FwMgr");
+        if (fwMgr != null)
+          installed = (bool)fwMgr.LocalPolicy.CurrentProfile.FirewallEnabled;
       }
-      catch (Exception e)
+      catch (Exception ex)
       {
-        result.Add(e);
+        result.Add(ex);
       }
       return result;
     }
 
     /// <summary>
-    /// Dodaje program do wyjątków zapory (wszystkie adresy, IPv4 i IPv6).
+    /// Lets the application at the given path through the firewall (current profile).
     /// </summary>
     public static IResult AuthorizeApplication(string name, string path)
     {
-      var result = EVRIVIKParamsValidator.Validate(
-        EVRIVIKUtility.FormatString(Resources.FirewallAuthorizeApplication, name),
-        new CParamValidator("name", name, !string.IsNullOrEmpty(name)),
-        new CParamValidator("path", path, !string.IsNullOrEmpty(path))
-      );
-      if (result.Success)
+      CResult result = CResult.New("Dopuszczanie aplikacji przez zaporę: {0}", name);
+      try
       {
-        try
-        {
-          dynamic app = CreateComObject(PROGID_AUTHORIZED_APPLICATION);
-          app.Name = name;
-          app.ProcessImageFileName = path;
-          app.Scope = NET_FW_SCOPE_ALL;
-          app.IpVersion = NET_FW_IP_VERSION_ANY;
-          app.Enabled = true;
-          CurrentProfile().AuthorizedApplications.Add(app);
-        }
-        catch (Exception e)
-        {
-          result.Add(e);
-        }
+        dynamic fwMgr = _CreateComObject("HNetCfg.FwMgr");
+        dynamic app = _CreateComObject("HNetCfg.FwAuthorizedApplication");
+        if (fwMgr == null || app == null)
+          throw new InvalidOperationException("Zapora systemu Windows nie jest zainstalowana.");
+        app.Name = name;
+        app.ProcessImageFileName = path;
+        app.Enabled = true;
+        fwMgr.LocalPolicy.CurrentProfile.AuthorizedApplications.Add(app);
       }
-      return result;
-    }
-
-    public static IResult RemoveAuthorizedApplication(string path)
-    {
-      var result = EVRIVIKParamsValidator.Validate(
-        Resources.FirewallRemoveAuthorizedApplication,
-        new CParamValidator("path", path, !string.IsNullOrEmpty(path))
-      );
-      if (result.Success)
+      catch (Exception ex)
       {
-        try
-        {
-          CurrentProfile().AuthorizedApplications.Remove(path);
-        }
-        catch (Exception e)
-        {
-          result.Add(e);
-        }
+        result.Add(ex);
       }
       return result;
     }
 
     /// <summary>
-    /// Włącza (lub wyłącza) grupę reguł zapory we wszystkich profilach. Grupa jest wskazana
-    /// identyfikatorem zasobu FirewallAPI.dll, np. "@FirewallAPI.dll,-33502" dla DTC.
+    /// Removes the application at the given path from the applications let through the firewall.
+    /// </summary>
+    public static IResult RemoveAuthorizedApplication(string path)
+    {
+      CResult result = CResult.New("Usuwanie aplikacji z wyjątków zapory: {0}", path);
+      try
+      {
+        dynamic fwMgr = _CreateComObject("HNetCfg.FwMgr");
+        if (fwMgr == null)
+          throw new InvalidOperationException("Zapora systemu Windows nie jest zainstalowana.");
+        fwMgr.LocalPolicy.CurrentProfile.AuthorizedApplications.Remove(path);
+      }
+      catch (Exception ex)
+      {
+        result.Add(ex);
+      }
+      return result;
+    }
+
+    /// <summary>
+    /// Enables (or disables) the predefined rule group, named by its FirewallAPI.dll resource id,
+    /// in all profiles.
     /// </summary>
     public static IResult EnableRules(bool enable, FirewallRulesGroup group)
     {
-      CResult result = new CResult(EVRIVIKUtility.FormatString(Resources.FirewallEnableRules, group));
+      CResult result = CResult.New("Włączanie reguł zapory: {0}", group);
       try
       {
-        dynamic policy = CreateComObject(PROGID_FW_POLICY2);
-        // Zapora sprzed Windows Vista nie ma grup reguł.
-        if (policy == null)
-          result.AddInfo(Resources.FirewallRulesNotSupported);
-        else
-          policy.EnableRuleGroup(NET_FW_PROFILE2_ALL, "@FirewallAPI.dll,-" + ((int)group).ToString(), enable);
+        dynamic fwPolicy2 = _CreateComObject("HNetCfg.FwPolicy2");
+        if (fwPolicy2 == null)
+          throw new InvalidOperationException("Zapora systemu Windows nie jest zainstalowana.");
+        fwPolicy2.EnableRuleGroup(NET_FW_PROFILE2_ALL, "@FirewallAPI.dll,-" + (int)group, enable);
       }
-      catch (Exception e)
+      catch (Exception ex)
       {
-        result.Add(e);
+        result.Add(ex);
       }
       return result;
     }
 
     /// <summary>
-    /// Otwiera globalnie port TCP dla wszystkich adresów.
+    /// Opens the TCP port globally (current profile) under the given name.
     /// </summary>
     public static IResult OpenTCPPort(int port, string name)
     {
-      var result = EVRIVIKParamsValidator.Validate(
-        EVRIVIKUtility.FormatString(Resources.FirewallOpenTCPPort, port, name),
-        new CParamValidator("port", port, port > 0 && port <= 65535),
-        new CParamValidator("name", name, !string.IsNullOrEmpty(name))
-      );
-      if (result.Success)
+      CResult result = CResult.New("Otwieranie portu zapory: {0}", port);
+      try
       {
-        try
-        {
-          dynamic openPort = CreateComObject(PROGID_OPEN_PORT);
-          openPort.Name = name;
-          openPort.Port = port;
-          openPort.Protocol = NET_FW_IP_PROTOCOL_TCP;
-          openPort.Scope = NET_FW_SCOPE_ALL;
-          openPort.Enabled = true;
-          CurrentProfile().GloballyOpenPorts.Add(openPort);
-        }
-        catch (Exception e)
-        {
-          result.Add(e);
-        }
+        if (port < 0 || port > 65535)
+          throw new ArgumentOutOfRangeException("port");
+        dynamic fwMgr = _CreateComObject("HNetCfg.FwMgr");
+        dynamic openPort = _CreateComObject("HNetCfg.FWOpenPort");
+        if (fwMgr == null || openPort == null)
+          throw new InvalidOperationException("Zapora systemu Windows nie jest zainstalowana.");
+        openPort.Name = name;
+        openPort.Port = port;
+        openPort.Protocol = NET_FW_IP_PROTOCOL_TCP;
+        openPort.Enabled = true;
+        fwMgr.LocalPolicy.CurrentProfile.GloballyOpenPorts.Add(openPort);
+      }
+      catch (Exception ex)
+      {
+        result.Add(ex);
       }
       return result;
     }

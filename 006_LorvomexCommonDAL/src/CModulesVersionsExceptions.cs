@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Application;
-using Config = Lorvomex.Common.DAL.Config;
 using System.Runtime.Serialization;
 
 namespace Lorvomex.Common.DAL
@@ -162,10 +161,10 @@ namespace Lorvomex.Common.DAL
 		/// A private parameterless constructor. Instances are created only through the internal
 		/// constructors or by deserialization.
 		/// </summary>
-		private ModuleVersionNotFoundWarning() { }
+		private ModuleVersionNotFoundWarning() : base(string.Empty) { }
 
 		internal ModuleVersionNotFoundWarning(IIdentifier verId)
-			: base("Nie odnaleziono wersji modułu o podanym identyfikatorze '{0}'", verId)
+			: base(EVRIVIKUtility.FormatString("Nie odnaleziono wersji modułu o podanym identyfikatorze '{0}'", verId))
 		{
 			// Only one of verId and code is set, depending on the constructor. The other stays
 			// null and is serialized as null.
@@ -173,7 +172,7 @@ namespace Lorvomex.Common.DAL
 		}
 
 		internal ModuleVersionNotFoundWarning(string code)
-			: base("Nie odnaleziono wersji modułu o podanym kodzie '{0}'", code)
+			: base(EVRIVIKUtility.FormatString("Nie odnaleziono wersji modułu o podanym kodzie '{0}'", code))
 		{
 			this.code = code;
 		}

@@ -187,7 +187,7 @@ namespace Lorvomex.Common.DAL
         /// </summary>
         private static void UpdateLogRecordsCount()
         {
-            if (FApplication.State == ApplicationState.Running)
+            if (FApplication.State == ApplicationState.Loaded)
             {
                 if (new TimeSpan(DateTime.Now.Ticks - SessionData.LastRowCountCheck.Ticks).TotalMinutes >= 10)
                 {
@@ -198,9 +198,9 @@ namespace Lorvomex.Common.DAL
                         SessionData.LastRowCountCheck = DateTime.Now;
                         int maxCount = 10000;
                         bool entityExists = false;
-                        FConfig.EntityExists(maxCountKey, ConfigEntryScope.ApplicationPath, out entityExists);
+                        FConfig.EntityExists(maxCountKey, ConfigEntryScope.WorkstationCommon, out entityExists);
                         if (entityExists)
-                            FConfig.GetEntityValue(maxCountKey, ConfigEntryScope.ApplicationPath, out maxCount);
+                            FConfig.GetEntityValue(maxCountKey, ConfigEntryScope.WorkstationCommon, out maxCount);
                         UpdateLogRecordsCount(maxCount);
                     }
                     catch { }
@@ -214,7 +214,7 @@ namespace Lorvomex.Common.DAL
         /// </summary>
         private static void UpdateLogRecordsCount(int maxCount)
         {
-            if (FApplication.State == ApplicationState.Running)
+            if (FApplication.State == ApplicationState.Loaded)
             {
                 try
                 {
@@ -241,7 +241,7 @@ namespace Lorvomex.Common.DAL
                             // An empty table yields no max id, and then nothing is deleted.
                             if (maxId > 0)
                             {
-                                var dlReq = new CDALDeleteRequest(tb, conditions: new ICondition[] { new CCondition(tb.IdColumn, SSOperationType.Less, maxId - maxCount + 1) });
+                                var dlReq = new CDALDeleteRequest(tb, conds: new ICondition[] { new CCondition(tb.IdColumn, SSOperationType.Less, maxId - maxCount + 1) });
                                 var wynik = DALFExec.ExecuteCmd(dlReq);
                             }
                         }
@@ -263,11 +263,11 @@ namespace Lorvomex.Common.DAL
             try
             {
                 bool exists;
-                EVRIVIKUtility.Verify(FConfig.EntityExists(maxCountKey, ConfigEntryScope.ApplicationPath, out exists));
+                EVRIVIKUtility.Verify(FConfig.EntityExists(maxCountKey, ConfigEntryScope.WorkstationCommon, out exists));
                 if (!exists)
-                    EVRIVIKUtility.Verify(FConfig.DefineEntity(maxCountKey, maxNum, ConfigEntryScope.ApplicationPath));
+                    EVRIVIKUtility.Verify(FConfig.DefineEntity(maxCountKey, maxNum, ConfigEntryScope.WorkstationCommon));
                 else
-                    EVRIVIKUtility.Verify(FConfig.SetEntityValue(maxCountKey, maxNum, ConfigEntryScope.ApplicationPath));
+                    EVRIVIKUtility.Verify(FConfig.SetEntityValue(maxCountKey, maxNum, ConfigEntryScope.WorkstationCommon));
                 EVRIVIKUtility.Verify(DALFInitialization.SaveDatabaseConfig());
                 UpdateLogRecordsCount(maxNum);
             }
@@ -288,11 +288,11 @@ namespace Lorvomex.Common.DAL
             try
             {
                 bool exists;
-                EVRIVIKUtility.Verify(FConfig.EntityExists(maxCountKey, ConfigEntryScope.ApplicationPath, out exists));
+                EVRIVIKUtility.Verify(FConfig.EntityExists(maxCountKey, ConfigEntryScope.WorkstationCommon, out exists));
                 if (exists)
                 {
                     int num;
-                    EVRIVIKUtility.Verify(FConfig.GetEntityValue(maxCountKey, ConfigEntryScope.ApplicationPath, out num));
+                    EVRIVIKUtility.Verify(FConfig.GetEntityValue(maxCountKey, ConfigEntryScope.WorkstationCommon, out num));
                     maxNum = num;
                 }
             }
@@ -318,7 +318,7 @@ namespace Lorvomex.Common.DAL
 
             // Writing needs an open session and an application at Running or later; otherwise the
             // event is silently ignored.
-            if (FCommonServer.CurrentSessionOpened && (FApplication.State >= ApplicationState.Running))
+            if (FCommonServer.CurrentSessionOpened && (FApplication.State >= ApplicationState.Loaded))
             {
                 // Wyłączenie trace'owania zdarzeń innych lub od tego samego typu ...
                 EVRIVIKUtility.Verify(FTracingManager.LockTracingFromArea("Lorvomex.Common.DAL", "Lorvomex.Modules.DAL", "Lorvomex.Modules.DALPlugin"));
@@ -401,7 +401,7 @@ namespace Lorvomex.Common.DAL
         public static IResult ClearLog()
         {
             CResult result = new CResult("Czyszczenie loga");
-            if (FApplication.State == ApplicationState.Running)
+            if (FApplication.State == ApplicationState.Loaded)
             {
                 EVRIVIKUtility.Verify(FTracingManager.LockTracingFromArea("Lorvomex.Common.DAL", "Lorvomex.Modules.DAL", "Lorvomex.Modules.DALPlugin"));
                 try

@@ -649,7 +649,7 @@ namespace Lorvomex.Common.DAL
 					dbvi.CommonVersion = cv.Version;
 					dbvi.InstallDate = cv.InstallDate;
 
-					dbvi.UpgradeError = cv.VersionState == EVersionState.UpgradeError || cv.VersionState == EVersionState.UpgradeFatalError;
+					dbvi.UpgradeError = cv.VersionState == EVersionState.UpgradeError || cv.VersionState == EVersionState.UpgradeError;
 					// A previous version equal to 0.0 counts as never upgraded.
 					dbvi.Upgraded = (cv.PreviousVersion != null && cv.PreviousVersion != new Version());
 				}
@@ -1083,10 +1083,10 @@ namespace Lorvomex.Common.DAL
 
 					try
 					{
-						if (FConfig.ConfigurationProductLine == EConfigurationProductLine.SQLServer)
+						if (FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex)
 						{
 							// Oznaczenie bazy jako będącej w trakcie konwersji (ochrona przed równoległą konwersją).
-							using (DbConnection connection = DALWires.FDALWires._PrepareIndependentConnection())
+							using (System.Data.SqlClient.SqlConnection connection = DALWires.FDALWires._PrepareIndependentConnection())
 							{
 								// The current session's spid, hostname and dbname go into the
 								// marker row so that a later run can tell who owns it.
@@ -1236,11 +1236,11 @@ namespace Lorvomex.Common.DAL
 						// delete that affects zero rows throws from inside finally, which replaces
 						// any exception already in flight; the outer catch then records the new
 						// one.
-						if (!upgradeInProgress && FConfig.ConfigurationProductLine == EConfigurationProductLine.SQLServer)
+						if (!upgradeInProgress && FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex)
 						{
 							DateTime cdtnow = EVRIVIKDateTime.Now;
 
-							using (DbConnection connection = DALWires.FDALWires._PrepareIndependentConnection())
+							using (System.Data.SqlClient.SqlConnection connection = DALWires.FDALWires._PrepareIndependentConnection())
 							{
 								String sql = @"SET DATEFORMAT YMD;
 declare @binguid as varbinary(128);
@@ -1326,7 +1326,7 @@ String.Format("{0:yyyy-MM-dd}", cdtnow) + " " + cdtnow.ToLongTimeString(),
 
 				r.Add(new EVRIVIKUserInfo(msg));
 
-				FTrace.TraceEvent(EVRIVIKTraceEventType.RuleViolation, "DALUpgrader.CancelledUserAccountsConversion", msg, FEnvironment.Proces.Type);
+				FTrace.TraceEvent(EVRIVIKTraceEventType.Warning, "DALUpgrader.CancelledUserAccountsConversion", msg, FEnvironment.Proces.Type);
 
 				return r;
 			}

@@ -27,7 +27,7 @@ namespace Lorvomex.Common.DAL
 
             #region exception
             CResult res = EVRIVIKParamsValidator.Validate(DALResource.GetRowsFromHistory,
-                                                  new CParamValidator("dt", dt, new SSEmptyValue[] { }));
+                                                  new CParamValidator("dt", dt, new object[] { }));
 
             if (res.Error)
             {
@@ -50,7 +50,7 @@ namespace Lorvomex.Common.DAL
                 DataTable originalTable = null;
 
                 DALExtendedPropAttribute exAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dt,
-                                                                                                      DAR.ExtendedAttributeObject);
+                                                                                                      DALStrings.ExtendedAttribute);
 
 
                 DataTableType dataTableType = RecognizeDataTable(dt);
@@ -292,7 +292,7 @@ namespace Lorvomex.Common.DAL
             requestedHistory = null;
             #region exception
             CResult res = EVRIVIKParamsValidator.Validate(DALResource.GetRowsFromHistory,
-                                                  new CParamValidator("dt", dt, new SSEmptyValue[] { }));
+                                                  new CParamValidator("dt", dt, new object[] { }));
             if (res.Error)
             {
                 return res;
@@ -302,7 +302,7 @@ namespace Lorvomex.Common.DAL
             try
             {
                 DALExtendedPropAttribute exAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dt, 
-                                                                        DAR.ExtendedAttributeObject);
+                                                                        DALStrings.ExtendedAttribute);
            
 
                 DataTableType dataTableType = RecognizeDataTable(dt);
@@ -447,8 +447,8 @@ namespace Lorvomex.Common.DAL
                     {
                         DateTime dt1 = EVRIVIKDateTime.Now;
                         conditions.Add(new CCondition(SSLogic.And,
-                            new CCondition(requestedHistory.Columns[LAST_MODIFIED_COLUMN_NAME], SSOperationType.GreaterEqual, new DateTime(dt1.Year, dt1.Month, dt1.Day, 0, 0, 0)),
-                            new CCondition(requestedHistory.Columns[LAST_MODIFIED_COLUMN_NAME], SSOperationType.LessEqual, new DateTime(dt1.Year, dt1.Month, dt1.Day, 23, 59, 59, 999))));
+                            new CCondition(requestedHistory.Columns[LAST_MODIFIED_COLUMN_NAME], SSOperationType.GreaterOrEqual, new DateTime(dt1.Year, dt1.Month, dt1.Day, 0, 0, 0)),
+                            new CCondition(requestedHistory.Columns[LAST_MODIFIED_COLUMN_NAME], SSOperationType.LessOrEqual, new DateTime(dt1.Year, dt1.Month, dt1.Day, 23, 59, 59, 999))));
                     }
 
 
@@ -481,7 +481,7 @@ namespace Lorvomex.Common.DAL
                         replicationData == ReplicationData.ExcludeThisPair)
                     {
                         conditions.Add(new CCondition(requestedHistory.Columns[DB_GUID_COLUMN_NAME],
-                            SSOperationType.Different, ReplicationScope.SlaveDBGuid));
+                            SSOperationType.NotEqual, ReplicationScope.SlaveDBGuid));
 
                         // A clone of the table is needed here. Otherwise both sides of the
                         // self-join would point at the same columns and the join conditions could
@@ -490,7 +490,7 @@ namespace Lorvomex.Common.DAL
                         historyJoin = new CJoinCriteria(requestedHistory.Columns[exAttr.GlobalIdentifierColumn],
                             tbl.Columns[exAttr.GlobalIdentifierColumn],
                             SSJoinType.LeftOuter,
-                            new CCondition(tbl.Columns[MODIFICATION_TYPE_COLUMN_NAME], SQLDMLOperation.Insert),
+                            new CCondition(tbl.Columns[MODIFICATION_TYPE_COLUMN_NAME], ModificationType.Inserted),
                             new CCondition(tbl.Columns[DB_GUID_COLUMN_NAME], ReplicationScope.SlaveDBGuid),
                             new CCondition(tbl.Columns[SEQUENCE_ID_COLUMN_NAME], SSOperationType.Greater, requestedHistory.Columns[SEQUENCE_ID_COLUMN_NAME]));
 
@@ -514,7 +514,7 @@ namespace Lorvomex.Common.DAL
                      */
 
                         conditions.Add(new CCondition(requestedHistory.Columns[REPLICATION_ID_COLUMN_NAME],
-                                                                SSOperationType.Different, ReplicationScope.ReplicationId));
+                                                                SSOperationType.NotEqual, ReplicationScope.ReplicationId));
                         
                         // This left outer join attaches the ReplicationInfo table on the
                         // replication id. It is added to the join list after the conflicts join
@@ -688,7 +688,7 @@ namespace Lorvomex.Common.DAL
             rows = new DataRow[] { };
             #region exception
             CResult res = EVRIVIKParamsValidator.Validate(DALResource.GetHistoryRowBySequence,
-                                                  new CParamValidator("historyRow", historyRow, new SSEmptyValue[] { }));
+                                                  new CParamValidator("historyRow", historyRow, new object[] { }));
             if (res.Error)
             {
                 return res;
@@ -707,7 +707,7 @@ namespace Lorvomex.Common.DAL
                     DataTable dtHistory = historyRow.Table.Clone();
 
                     DALExtendedPropAttribute exAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(historyRow.Table,
-                                                                                                          DAR.ExtendedAttributeObject);
+                                                                                                          DALStrings.ExtendedAttribute);
 
 
                     
@@ -806,7 +806,7 @@ namespace Lorvomex.Common.DAL
                 return DataTableType.ServiceDataTable;
 
             DALExtendedPropAttribute hProvider = GetExtendedPropertyObject<DALExtendedPropAttribute>(dt,
-                DAR.ExtendedAttributeObject);
+                DALStrings.ExtendedAttribute);
 
             if (hProvider != null && hProvider.HistoryTable)
                 return DataTableType.HistoryContainerTable;
@@ -828,7 +828,7 @@ namespace Lorvomex.Common.DAL
 
             // The latest change comes from asking for one row of the row's history. Whether it is
             // the newest depends on the order used by that overload.
-            IResult res = GetRowHistory(row, HistoryType.All, false, 1, out dt);
+            IResult res = GetRowHistory(row, HistoryType.Any, false, 1, out dt);
 
             // dt is read only on success, because failure paths leave it null.
             lastChange = (res.Success && dt.Rows.Count > 0) ? dt.Rows[0] : null;
@@ -846,7 +846,7 @@ namespace Lorvomex.Common.DAL
         {
             DataTable dt;
 
-            IResult res = GetRowHistory(table, Guid.Empty, HistoryType.All, false, 1, out dt);
+            IResult res = GetRowHistory(table, Guid.Empty, HistoryType.Any, false, 1, out dt);
 
             lastChange = (res.Success && dt.Rows.Count > 0) ? dt.Rows[0] : null;
 
@@ -863,7 +863,7 @@ namespace Lorvomex.Common.DAL
         {
             DataTable dt;
 
-            IResult res = GetTableHistory(table, HistoryType.All, false, 1, out dt);
+            IResult res = GetTableHistory(table, HistoryType.Any, false, 1, out dt);
 
             lastChange = (res.Success && dt.Rows.Count > 0) ? dt.Rows[0] : null;
 
@@ -900,8 +900,8 @@ namespace Lorvomex.Common.DAL
 
             #region exception
             CResult res = EVRIVIKParamsValidator.Validate(DALResource.GetTableHistory,
-                                                  new CParamValidator("dt", dt, new SSEmptyValue[] { }),
-                                                  new CParamValidator("historyType", historyType, HistoryType.ShowAll));
+                                                  new CParamValidator("dt", dt, new object[] { }),
+                                                  new CParamValidator("historyType", historyType, HistoryType.None));
             if (res.Error)
             {
                 return res;
@@ -994,8 +994,8 @@ namespace Lorvomex.Common.DAL
 
             #region exception
             CResult res = EVRIVIKParamsValidator.Validate(DALResource.GetRowHistory,
-                                                  new CParamValidator("dr", dr, new SSEmptyValue[] { }),
-                                                  new CParamValidator("historyType", historyType, HistoryType.ShowAll));
+                                                  new CParamValidator("dr", dr, new object[] { }),
+                                                  new CParamValidator("historyType", historyType, HistoryType.None));
 
             if (res.Error)
             {

@@ -18,11 +18,11 @@ namespace Lorvomex.Common.DAL
         {
             CResult result = EVRIVIKParamsValidator.Validate(
                 "FDataHistory.OnUpgradedClientTable",
-                new CParamValidator(dataTable, "dataTable"));
+                new CParamValidator("dataTable", dataTable));
             
             try
             {
-                var dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dataTable, DALMaker.DAL_EXTENDED_ATTRIBUTE);
+                var dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dataTable, DALStrings.ExtendedAttribute);
                 
                 if (dalAttr != null 
                     && dalAttr.DalManaged 
@@ -86,7 +86,7 @@ namespace Lorvomex.Common.DAL
         {
             CResult result = EVRIVIKParamsValidator.Validate(
                 "CreateHistoryTriggersOnClientTable",
-                new CParamValidator(dataTable, "dataTable"));
+                new CParamValidator("dataTable", dataTable));
 
             if (result.Error) { return result; }
 
@@ -124,7 +124,7 @@ namespace Lorvomex.Common.DAL
         {
             CResult result = EVRIVIKParamsValidator.Validate(
                 "DropHistoryTriggersOnClientTable",
-                new CParamValidator(dataTable, "dataTable"));
+                new CParamValidator("dataTable", dataTable));
 
             if (result.Error) { return result; }
 
@@ -144,13 +144,13 @@ namespace Lorvomex.Common.DAL
         {
             CResult result = EVRIVIKParamsValidator.Validate(
                 "InstallTriggersOnTable",
-                new CParamValidator(dataTable, "dataTable"));
+                new CParamValidator("dataTable", dataTable));
 
             if (result.Error) { return result; }
 
             try
             {
-                var dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dataTable, DALMaker.DAL_EXTENDED_ATTRIBUTE);
+                var dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dataTable, DALStrings.ExtendedAttribute);
 
                 if (dalAttr != null
                     && dalAttr.DalManaged
@@ -173,13 +173,13 @@ namespace Lorvomex.Common.DAL
         {
             CResult result = EVRIVIKParamsValidator.Validate(
                 "UninstallTriggersOnTable",
-                new CParamValidator(dataTable, "dataTable"));
+                new CParamValidator("dataTable", dataTable));
 
             if (result.Error) { return result; }
 
             try
             {
-                var dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dataTable, DALMaker.DAL_EXTENDED_ATTRIBUTE);
+                var dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dataTable, DALStrings.ExtendedAttribute);
 
                 if (dalAttr != null
                     && dalAttr.DalManaged
@@ -201,11 +201,11 @@ namespace Lorvomex.Common.DAL
         {
             CResult result = EVRIVIKParamsValidator.Validate(
                 DALResource.OnInstalledClientTable,
-                new CParamValidator(dataTable, "dataTable"));
+                new CParamValidator("dataTable", dataTable));
             
             try
             {
-                var dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dataTable, DALMaker.DAL_EXTENDED_ATTRIBUTE);
+                var dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dataTable, DALStrings.ExtendedAttribute);
                 
                 if (dalAttr != null 
                     && dalAttr.DalManaged 
@@ -243,11 +243,11 @@ namespace Lorvomex.Common.DAL
         {
             CResult result = EVRIVIKParamsValidator.Validate(
                 DALResource.OnUninstalledClientTable,
-                new CParamValidator(dataTable, "dataTable"));
+                new CParamValidator("dataTable", dataTable));
             
             try
             {
-                var dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dataTable, DALMaker.DAL_EXTENDED_ATTRIBUTE);
+                var dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dataTable, DALStrings.ExtendedAttribute);
                 
                 if (dalAttr != null 
                     && dalAttr.DalManaged 
@@ -305,7 +305,7 @@ namespace Lorvomex.Common.DAL
             // any exception is added to the same result.
             CResult result = EVRIVIKParamsValidator.Validate(
                 "Compact",
-                new CParamValidator(dateFrom, dateFrom < dateTo, "dateValidity"));
+                new CParamValidator("dateValidity", dateFrom, dateFrom < dateTo));
 
             try
             {
@@ -376,7 +376,7 @@ namespace Lorvomex.Common.DAL
             System.Data.DataTable history;
             EVRIVIKUtility.Verify(GetTableHistoryChangesOfTypeBetween(
                 table,
-                HistoryType.All,
+                HistoryType.Any,
                 dateFrom,
                 dateTo,
                 100,
@@ -491,7 +491,7 @@ namespace Lorvomex.Common.DAL
                         history.Rows.Clear();
                         EVRIVIKUtility.Verify(GetTableHistoryChangesOfTypeBetween(
                             table,
-                            HistoryType.All,
+                            HistoryType.Any,
                             lastModified.AddSeconds(1),
                             dateTo,
                             100,
@@ -522,8 +522,8 @@ namespace Lorvomex.Common.DAL
             historyObject = null;
             CResult result = EVRIVIKParamsValidator.Validate(
                 "FDataHistory.GetHistoryObject",
-                new CParamValidator(dt, "dt"),
-                new CParamValidator(objId, objId != null && !CIdentifier.IsNullOrEmpty(objId.Id), "objId"));
+                new CParamValidator("dt", dt),
+                new CParamValidator("objId", objId, objId != null && !CIdentifier.IsNullOrEmpty(objId.Id)));
 
             if (result.Error) { return result; }
 
@@ -532,7 +532,7 @@ namespace Lorvomex.Common.DAL
                 DataTableType dtt = RecognizeDataTable(dt);
                 // Only history or service tables are read. For an original data table the call
                 // succeeds and produces no object.
-                if (dtt == DataTableType.OriginalDataTable) { return result; }
+                if (dtt == DataTableType.Unknown) { return result; }
                 
                 DataRow first;
                 DataRow last;
@@ -585,7 +585,7 @@ namespace Lorvomex.Common.DAL
                 1,
                 SSOrder.Ascending,
                 out tmp,
-                new CCondition(historyTable.Columns[FDataHistory.MODIFICATION_TYPE_COLUMN_NAME], SSOperationType.Equal, ModificationType.Insert)));
+                new CCondition(historyTable.Columns[FDataHistory.MODIFICATION_TYPE_COLUMN_NAME], SSOperationType.Equal, ModificationType.Inserted)));
 
             // Zero rows found gives null instead of an exception.
             insertedRow = tmp.Rows.Count > 0 ? tmp.Rows[0] : null;
@@ -598,7 +598,7 @@ namespace Lorvomex.Common.DAL
                 1,
                 SSOrder.Descending,
                 out tmp,
-                new CCondition(historyTable.Columns[FDataHistory.MODIFICATION_TYPE_COLUMN_NAME], SSOperationType.Equal, ModificationType.Modify)));
+                new CCondition(historyTable.Columns[FDataHistory.MODIFICATION_TYPE_COLUMN_NAME], SSOperationType.Equal, ModificationType.Updated)));
 
             modifiedRow = tmp.Rows.Count > 0 ? tmp.Rows[0] : null;
         }
@@ -613,7 +613,7 @@ namespace Lorvomex.Common.DAL
         {
             CResult result = EVRIVIKParamsValidator.Validate(
                 "FDataHistory.SaveHistoryObject",
-                new CParamValidator(historyObject, "historyObject"));
+                new CParamValidator("historyObject", historyObject));
 
             if (result.Error) { return result; }
 
@@ -623,7 +623,7 @@ namespace Lorvomex.Common.DAL
                 // before a possible schema swap, so the identifier column name comes from the
                 // original table.
                 DataTable dt = historyObject.FirstHistoryRow.Table;
-                DALExtendedPropAttribute dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dt, DALMaker.DAL_EXTENDED_ATTRIBUTE);
+                DALExtendedPropAttribute dalAttr = GetExtendedPropertyObject<DALExtendedPropAttribute>(dt, DALStrings.ExtendedAttribute);
                 DataRow first;
                 DataRow last;
 
@@ -638,7 +638,7 @@ namespace Lorvomex.Common.DAL
 
                 // Original data tables carry no history entries, so the call ends here
                 // successfully.
-                if (RecognizeDataTable(dt) == DataTableType.OriginalDataTable) { return result;}
+                if (RecognizeDataTable(dt) == DataTableType.Unknown) { return result;}
 
                 // The global identifier column is needed to find and compare the handles below.
                 // Without it the table cannot be processed.
@@ -808,8 +808,8 @@ namespace Lorvomex.Common.DAL
         {
             CResult result = EVRIVIKParamsValidator.Validate(
                 "FDataHistory.RemoveHistoryObject",
-                new CParamValidator(dt, "dt"),
-                new CParamValidator(objId, !CIdentifier.IsNullOrEmpty(objId), "objId"));
+                new CParamValidator("dt", dt),
+                new CParamValidator("objId", objId, !CIdentifier.IsNullOrEmpty(objId)));
 
             if (result.Error) { return result; }
 
@@ -825,12 +825,12 @@ namespace Lorvomex.Common.DAL
                 }
 
                 // można przesłać także identyfikator wiersza
-                if (RecognizeDataTable(dt) == DataTableType.OriginalDataTable) { return result; }
+                if (RecognizeDataTable(dt) == DataTableType.Unknown) { return result; }
 
                 DataTable history;
-                // -1 is passed as the row limit together with HistoryType.All, so every entry of
+                // -1 is passed as the row limit together with HistoryType.Any, so every entry of
                 // the record is fetched.
-                result.CheckAndVerify(GetRowHistory(dt, objId.GuidId, HistoryType.All, false, -1, out history));
+                result.CheckAndVerify(GetRowHistory(dt, objId.GuidId, HistoryType.Any, false, -1, out history));
 
                 DataTable originalTableSchema;
                 // The original schema decides which columns are overwritten. History-only columns
@@ -959,8 +959,8 @@ namespace Lorvomex.Common.DAL
         {
             CResult result = EVRIVIKParamsValidator.Validate(
                 "FDatahistory.RegisterUserResolvers",
-                new CParamValidator(readHandler, "readHandler"),
-                new CParamValidator(saveHandler, "saveHandler"));
+                new CParamValidator("readHandler", readHandler),
+                new CParamValidator("saveHandler", saveHandler));
 
             try
             {
@@ -1053,7 +1053,7 @@ namespace Lorvomex.Common.DAL
                 bool exists;
                 // Returns true while the config key is missing. A successful cleanup or an
                 // explicit mark makes it false from then on.
-                EVRIVIKUtility.Verify(FConfig.EntityExists(KEY_HISTORICAL_DATA_REMOVED, ConfigEntryScope.DataBase, out exists));
+                EVRIVIKUtility.Verify(FConfig.EntityExists(KEY_HISTORICAL_DATA_REMOVED, ConfigEntryScope.Database, out exists));
                 return !exists;
             }
         }
@@ -1062,7 +1062,7 @@ namespace Lorvomex.Common.DAL
         {
             // The entry is written and then the database config is saved, so the choice lasts
             // beyond this session.
-            EVRIVIKUtility.Verify(FConfig.DefineEntity(KEY_HISTORICAL_DATA_REMOVED, true, ConfigEntryScope.DataBase));
+            EVRIVIKUtility.Verify(FConfig.DefineEntity(KEY_HISTORICAL_DATA_REMOVED, true, ConfigEntryScope.Database));
             EVRIVIKUtility.Verify(DALFInitialization.SaveDatabaseConfig());
         }
 
