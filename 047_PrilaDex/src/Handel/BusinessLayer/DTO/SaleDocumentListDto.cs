@@ -1,5 +1,4 @@
 using PrilaDex.Common.Interfaces.Attributes;
-using PrilaDex.Handel.BusinessLayer.Attributes;
 using System;
 
 namespace PrilaDex.Handel.BusinessLayer.DTO

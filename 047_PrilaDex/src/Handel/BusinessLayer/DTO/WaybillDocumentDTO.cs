@@ -3,13 +3,8 @@ namespace PrilaDex.Handel.BusinessLayer.DTO
     using PrilaDex.Common.Interfaces;
     using PrilaDex.Common.Interfaces.Attributes;
     using PrilaDex.Common.Interfaces.Entities;
-    using PrilaDex.Common.Interfaces.Localization;
 
-    using PrilaDex.Handel.BusinessLayer.Attributes;
-    using PrilaDex.Handel.BusinessLayer.Helpers;
     using PrilaDex.Handel.BusinessLayer.Interfaces;
-    using Rennotia.PL.Support.ComArchive.Extensions;
-    using Rennotia.PL.Support.Common.Configuration.CALREBEXSpecific;
     using System;
     using System.ComponentModel.DataAnnotations;
 

@@ -4,15 +4,10 @@ namespace PrilaDex.Handel.BusinessLayer.Entities.Documents
     using System.Data.Linq.Mapping;
     using System.ComponentModel.DataAnnotations;
 
-    using PrilaDex.Handel.BusinessLayer.Entities.Registers.Security;
 
-    using PrilaDex.Handel.BusinessLayer.Resources;
     using PrilaDex.Common.Interfaces;
     using PrilaDex.Common.Interfaces.Attributes;
     using PrilaDex.Common.Interfaces.Entities;
-    using PrilaDex.Common.Interfaces.Localization;
-    using PrilaDex.Handel.BusinessLayer.Attributes;
-    using PrilaDex.Handel.BusinessLayer.Helpers;
     using PrilaDex.Handel.BusinessLayer.Interfaces;
 
     /// <summary>

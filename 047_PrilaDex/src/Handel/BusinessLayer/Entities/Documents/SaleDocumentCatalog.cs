@@ -3,7 +3,6 @@ namespace PrilaDex.Handel.BusinessLayer.Entities.Documents
     using PrilaDex.Common.Interfaces;
     using PrilaDex.Common.Interfaces.Entities;
 
-    using PrilaDex.Handel.BusinessLayer.Entities.Registers;
 
 
     /// <summary>

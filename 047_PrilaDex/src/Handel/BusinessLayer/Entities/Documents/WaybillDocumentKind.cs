@@ -6,11 +6,7 @@ namespace PrilaDex.Handel.BusinessLayer.Entities.Documents
     using PrilaDex.Common.Interfaces;
     using PrilaDex.Common.Interfaces.Attributes;
     using PrilaDex.Common.Interfaces.Entities;
-    using PrilaDex.Common.Interfaces.Localization;
-    using PrilaDex.Handel.BusinessLayer.Attributes;
-    using PrilaDex.Handel.BusinessLayer.Helpers;
     using PrilaDex.Handel.BusinessLayer.Interfaces;
-    using PrilaDex.Handel.BusinessLayer.Resources;
 
     /// <summary>
     /// A document kind for waybills. It has the same shape as the other ICartIndexKind classes, so

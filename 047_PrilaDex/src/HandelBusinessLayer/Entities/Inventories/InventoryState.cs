@@ -1,0 +1,9 @@
+namespace PrilaDex.HandelBusinessLayer.Entities.Inventories
+{
+    /// <summary>
+    /// Stan magazynowy (argument of IAmountStateNavigator.GetAmountReservationState).
+    /// </summary>
+    public class InventoryState
+    {
+    }
+}

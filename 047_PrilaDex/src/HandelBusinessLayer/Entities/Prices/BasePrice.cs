@@ -1,0 +1,9 @@
+namespace PrilaDex.HandelBusinessLayer.Entities.Prices
+{
+    /// <summary>
+    /// Cena narzutowa.
+    /// </summary>
+    public class BasePrice : Price
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace PrilaDex.HandelBusinessLayer.Entities.Prices
+{
+    /// <summary>
+    /// Cło.
+    /// </summary>
+    public class Duty : CurrencyPriceParameter
+    {
+    }
+}

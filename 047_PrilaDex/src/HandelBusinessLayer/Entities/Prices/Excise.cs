@@ -1,0 +1,9 @@
+namespace PrilaDex.HandelBusinessLayer.Entities.Prices
+{
+    /// <summary>
+    /// Akcyza.
+    /// </summary>
+    public class Excise : CurrencyPriceParameter
+    {
+    }
+}
