@@ -1,5 +1,6 @@
 using System.Runtime.Serialization;
 using System.Security.Permissions;
+using System.Windows.Forms;
 
 using Lorvomex.Common.Defs;
  
@@ -48,9 +49,8 @@ namespace Lorvomex.Common.UI.Controls
 			m_VisibleIndex = visibleIndex;
 			m_Visible = visible;
 			m_Width = width;
-			// This assigns a DevExpress ColumnSortOrder to a SortOrder field, so the project must
-			// supply a conversion between the two types.
-			m_SortOrder = sortOrder;
+			// ColumnSortOrder and SortOrder list None, Ascending and Descending in the same order.
+			m_SortOrder = (SortOrder)sortOrder;
 			m_SortIndex = sortIndex;
 		}
 

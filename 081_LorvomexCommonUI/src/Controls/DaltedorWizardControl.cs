@@ -414,7 +414,7 @@ namespace Lorvomex.Common.UI.Controls
             // there.
             if (LicenseManager.UsageMode != LicenseUsageMode.Designtime)
             {
-                StandardPicture = Resources.ControlsResources.WizardImage;
+                StandardPicture = ControlsResources.WizardImage;
             }
         }
         #endregion
@@ -529,7 +529,7 @@ namespace Lorvomex.Common.UI.Controls
             using (SolidBrush brush = new SolidBrush(TitleColor))
             {
                 // The step number is 1-based: index 0 is shown as step 1 of Pages.Count.
-                pe.Graphics.DrawString(string.Format(Resources.ControlsResources.StepOfSteps, 
+                pe.Graphics.DrawString(string.Format(ControlsResources.StepOfSteps, 
                     Pages.IndexOf(selectedPage) + 1, Pages.Count), titleFont, brush, layout, format);
             }
 
@@ -713,15 +713,15 @@ namespace Lorvomex.Common.UI.Controls
 
                 // Next and Finish are swapped only while the text equals one of the two resource
                 // strings, so a custom text set by the caller is never overwritten.
-                if (ButtonNextText.Equals(Lorvomex.Common.UI.Controls.Resources.ControlsResources.ButtonNextText) &&
+                if (ButtonNextText.Equals(ControlsResources.ButtonNextText) &&
                     Pages.IsLastPage(selectedPage))
                 {
-                    ButtonNextText = Lorvomex.Common.UI.Controls.Resources.ControlsResources.ButtonFinishText;
+                    ButtonNextText = ControlsResources.ButtonFinishText;
                 }
-                else if (ButtonNextText.Equals(Lorvomex.Common.UI.Controls.Resources.ControlsResources.ButtonFinishText) &&
+                else if (ButtonNextText.Equals(ControlsResources.ButtonFinishText) &&
                     !Pages.IsLastPage(selectedPage))
                 {
-                    ButtonNextText = Lorvomex.Common.UI.Controls.Resources.ControlsResources.ButtonNextText;
+                    ButtonNextText = ControlsResources.ButtonNextText;
                 }
             }
             if (VisibleButtonBack)
@@ -778,9 +778,9 @@ namespace Lorvomex.Common.UI.Controls
             // defaults, so custom texts last only until the next page change.
             VisibleButtonBack = VisibleButtonCancel = VisibleButtonNext = true;
             EnableCancelButton = EnableBackButton = EnableNextButton = true;
-            ButtonNextText = Lorvomex.Common.UI.Controls.Resources.ControlsResources.ButtonNextText;
-            ButtonBackText = Lorvomex.Common.UI.Controls.Resources.ControlsResources.ButtonBackText;
-            ButtonCancelText = Lorvomex.Common.UI.Controls.Resources.ControlsResources.ButtonCancelText;
+            ButtonNextText = ControlsResources.ButtonNextText;
+            ButtonBackText = ControlsResources.ButtonBackText;
+            ButtonCancelText = ControlsResources.ButtonCancelText;
         }
         #endregion
 

@@ -115,7 +115,7 @@ namespace Lorvomex.Common.UI.Controls.Controls
     /// </summary>
     public override ParametrizationLevel ParametrizationLevel
     {
-      // Always Display, whatever is configured.
+      // Always PerClass, whatever is configured.
       get { return ParametrizationLevel.PerClass; }
     }
     #endregion
