@@ -59,6 +59,23 @@ namespace DevExpress.XtraEditors
 		{
 		}
 
+		private bool firstLoadDone;
+
+		/// <summary>Called once, on the control's first Load.</summary>
+		protected virtual void OnFirstLoad()
+		{
+		}
+
+		protected override void OnLoad(EventArgs e)
+		{
+			if (!firstLoadDone)
+			{
+				firstLoadDone = true;
+				OnFirstLoad();
+			}
+			base.OnLoad(e);
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
@@ -175,6 +192,20 @@ namespace DevExpress.XtraEditors
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 
 		public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
+
+		/// <summary>The tooltip controller of the control; the application's default one while none is set.</summary>
+		public ToolTipController ToolTipController
+		{
+			get { return toolTipController ?? ToolTipController.DefaultController; }
+			set
+			{
+				toolTipController?.RemoveClientControl(this);
+				toolTipController = value;
+				toolTipController?.AddClientControl(this);
+			}
+		}
+
+		private ToolTipController toolTipController;
 
 		public Locations CaptionLocation { get; set; }
 
@@ -307,6 +338,8 @@ namespace DevExpress.XtraEditors
 
 	public enum SplitPanelVisibility { Both, Panel1, Panel2 }
 
+	public enum SplitCollapsePanel { None, Panel1, Panel2 }
+
 	public class SplitContainerControl : SplitContainer
 	{
 		private readonly LookAndFeelLink lookAndFeel;
@@ -330,22 +363,43 @@ namespace DevExpress.XtraEditors
 			set { Orientation = value ? Orientation.Vertical : Orientation.Horizontal; }
 		}
 
+		private int pendingPosition = -1;
+
+		/// <summary>The splitter's distance from the left/top; a value that does not fit yet is applied once the control is large enough.</summary>
 		public int SplitterPosition
 		{
-			get { return SplitterDistance; }
+			get { return pendingPosition >= 0 ? pendingPosition : SplitterDistance; }
 			set
 			{
-				try
-				{
-					SplitterDistance = value;
-				}
-				catch (InvalidOperationException)
-				{
-				}
-				catch (ArgumentOutOfRangeException)
-				{
-				}
+				pendingPosition = value;
+				ApplySplitterPosition();
 			}
+		}
+
+		private void ApplySplitterPosition()
+		{
+			if (pendingPosition < 0)
+				return;
+			int length = Orientation == Orientation.Vertical ? Width : Height;
+			if (pendingPosition < Panel1MinSize || pendingPosition > length - Panel2MinSize - SplitterWidth)
+				return;
+			try
+			{
+				SplitterDistance = pendingPosition;
+				pendingPosition = -1;
+			}
+			catch (InvalidOperationException)
+			{
+			}
+			catch (ArgumentOutOfRangeException)
+			{
+			}
+		}
+
+		protected override void OnSizeChanged(EventArgs e)
+		{
+			base.OnSizeChanged(e);
+			ApplySplitterPosition();
 		}
 
 		public new SplitFixedPanel FixedPanel
@@ -378,6 +432,27 @@ namespace DevExpress.XtraEditors
 		}
 
 		public string Text1 { get; set; }
+
+		/// <summary>The panel that SetPanelCollapsed collapses.</summary>
+		public SplitCollapsePanel CollapsePanel { get; set; }
+
+		/// <summary>Collapses (or shows again) the panel named by CollapsePanel; with None both panels show.</summary>
+		public void SetPanelCollapsed(bool collapsed)
+		{
+			if (!collapsed || CollapsePanel == SplitCollapsePanel.None)
+			{
+				base.Panel1Collapsed = false;
+				base.Panel2Collapsed = false;
+				return;
+			}
+			if (CollapsePanel == SplitCollapsePanel.Panel1)
+				base.Panel1Collapsed = true;
+			else
+				base.Panel2Collapsed = true;
+		}
+
+		/// <summary>The splitter's rectangle within the control.</summary>
+		public Rectangle SplitterBounds { get { return SplitterRectangle; } }
 
 		public event EventHandler SplitterPositionChanged;
 

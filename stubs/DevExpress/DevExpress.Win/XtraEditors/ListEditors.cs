@@ -106,7 +106,7 @@ namespace DevExpress.XtraEditors
 		protected override void UpdateInnerControl()
 		{
 			ComboBox box = Box;
-			int index = box.Items.IndexOf(EditValue);
+			int index = EditValue == null ? -1 : box.Items.IndexOf(EditValue);
 			if (index >= 0)
 			{
 				if (box.SelectedIndex != index)
@@ -510,6 +510,8 @@ namespace DevExpress.XtraEditors
 
 		private NumericUpDown Box { get { return (NumericUpDown)InnerControl; } }
 
+		private static readonly bool IsMono = Type.GetType("Mono.Runtime") != null;
+
 		public decimal Value
 		{
 			get
@@ -537,18 +539,36 @@ namespace DevExpress.XtraEditors
 			box.Minimum = limited ? Properties.MinValue : decimal.MinValue;
 			box.Maximum = limited ? Math.Max(Properties.MinValue, Properties.MaxValue) : decimal.MaxValue;
 			box.Increment = Properties.Increment;
-			box.DecimalPlaces = Math.Min(Properties.DecimalPlaces, 10);
+			box.DecimalPlaces = Places(Value);
 			box.ReadOnly = Properties.ReadOnly;
 			box.InterceptArrowKeys = !Properties.ReadOnly;
 			box.BorderStyle = BorderStyle == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
 			HorzAlignment h = Properties.Appearance.TextOptions.HAlignment;
-			box.TextAlign = h == HorzAlignment.Near ? HorizontalAlignment.Left : h == HorzAlignment.Center ? HorizontalAlignment.Center : HorizontalAlignment.Right;
+			HorizontalAlignment align = h == HorzAlignment.Near ? HorizontalAlignment.Left : h == HorzAlignment.Center ? HorizontalAlignment.Center : HorizontalAlignment.Right;
+			// Mono's NumericUpDown draws right-aligned text under its spin buttons, so there the text stays left.
+			if (align == HorizontalAlignment.Right && IsMono)
+				align = HorizontalAlignment.Left;
+			if (box.TextAlign != align)
+				box.TextAlign = align;
+		}
+
+		/// <summary>The decimal places to show: the format's, else as many as the value has.</summary>
+		private int Places(decimal value)
+		{
+			int places = Properties.DecimalPlaces;
+			if (places >= 0)
+				return Math.Min(places, 10);
+			if (!Properties.IsFloatValue)
+				return 0;
+			decimal normalized = value / 1.000000000000000000000000000000000m;
+			return Math.Min((decimal.GetBits(normalized)[3] >> 16) & 0xFF, 10);
 		}
 
 		protected override void UpdateInnerControl()
 		{
 			NumericUpDown box = Box;
 			decimal v = Value;
+			box.DecimalPlaces = Places(v);
 			if (v < box.Minimum) v = box.Minimum;
 			if (v > box.Maximum) v = box.Maximum;
 			if (box.Value != v)
@@ -564,6 +584,9 @@ namespace DevExpress.XtraEditors
 			if (SettingValue)
 				return;
 			decimal v = Box.Value;
+			int places = Places(v);
+			if (Box.DecimalPlaces < places)
+				Box.DecimalPlaces = places;
 			SetEditValueFromUser(Properties.IsFloatValue ? v : Math.Round(v));
 		}
 

@@ -51,6 +51,15 @@ namespace DevExpress.XtraGrid.Views.Base
 		public event EventHandler LostFocus;
 		public event EventHandler DataSourceChanged;
 
+		/// <summary>Raised when the number of rows shown changes.</summary>
+		public event EventHandler RowCountChanged;
+
+		public event MouseEventHandler MouseWheel;
+
+		protected void RaiseRowCountChanged() { RowCountChanged?.Invoke(this, EventArgs.Empty); }
+
+		protected void RaiseMouseWheel(MouseEventArgs e) { MouseWheel?.Invoke(this, e); }
+
 		public GridControl GridControl
 		{
 			get { return gridControl; }
@@ -206,6 +215,17 @@ namespace DevExpress.XtraGrid.Views.Base
 			using (FileStream fs = File.OpenRead(path))
 				RestoreLayoutFromStream(fs);
 		}
+
+		public void RestoreLayoutFromXml(string path, OptionsLayoutBase options)
+		{
+			RestoreLayoutFromXml(path);
+		}
+
+		public void SaveLayoutToXml(string path, OptionsLayoutBase options)
+		{
+			using (FileStream fs = File.Create(path))
+				SaveLayoutToStream(fs, options);
+		}
 	}
 
 	public class ColumnViewOptionsBehavior
@@ -360,10 +380,6 @@ namespace DevExpress.XtraGrid.Views.Base
 		/// <summary>Raised when a column's settings change.</summary>
 		public event EventHandler ColumnChanged;
 
-		/// <summary>Raised when the number of rows shown changes.</summary>
-		public event EventHandler RowCountChanged;
-
-		public event MouseEventHandler MouseWheel;
 
 		public event DragObjectOverEventHandler DragObjectOver;
 		public event DragObjectDropEventHandler DragObjectDrop;
@@ -581,9 +597,12 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		public virtual void PopulateColumns()
 		{
-			BeginUpdate();
+			bool wasBuilding = building;
+			building = true;
 			try
 			{
+				if (!wasBuilding)
+					props = GridControl != null ? GridControl.GetItemProperties() : PropertyDescriptorCollection.Empty;
 				Columns.Clear();
 				int i = 0;
 				foreach (PropertyDescriptor pd in props)
@@ -600,9 +619,11 @@ namespace DevExpress.XtraGrid.Views.Base
 			}
 			finally
 			{
+				building = wasBuilding;
 				columnsDirty = true;
-				EndUpdate();
 			}
+			if (!building && Grid != null && !IsLoading)
+				ShowRows(focusedRowHandle);
 		}
 
 		public int RowCount { get { EnsureData(); return rows.Count; } }
@@ -1137,6 +1158,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			Grid.DataError += Grid_DataError;
 			Grid.RowValidating += Grid_RowValidating;
 			Grid.MouseWheel += Grid_MouseWheel;
+			Grid.CellParsing += Grid_CellParsing;
 			Grid.ColumnDisplayIndexChanged += Grid_ColumnDisplayIndexChanged;
 			ApplyScrollBars();
 			BorderStyle = borderStyle;
@@ -1161,6 +1183,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			Grid.DataError -= Grid_DataError;
 			Grid.RowValidating -= Grid_RowValidating;
 			Grid.MouseWheel -= Grid_MouseWheel;
+			Grid.CellParsing -= Grid_CellParsing;
 			Grid.ColumnDisplayIndexChanged -= Grid_ColumnDisplayIndexChanged;
 		}
 
@@ -1207,9 +1230,44 @@ namespace DevExpress.XtraGrid.Views.Base
 			Layout?.Invoke(this, EventArgs.Empty);
 		}
 
+		/// <summary>Reads typed numbers and dates as the current culture writes them (thousands separators, currency).</summary>
+		private void Grid_CellParsing(object sender, DataGridViewCellParsingEventArgs e)
+		{
+			string text = e.Value as string;
+			Type t = Nullable.GetUnderlyingType(e.DesiredType) ?? e.DesiredType;
+			if (text == null || t == null)
+				return;
+			System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+			if (text.Trim().Length == 0 && (t.IsValueType && t != e.DesiredType || !t.IsValueType))
+			{
+				e.Value = null;
+				e.ParsingApplied = true;
+				return;
+			}
+			decimal d;
+			DateTime dt;
+			if ((t == typeof(decimal) || t == typeof(double) || t == typeof(float) || t == typeof(int) || t == typeof(long) || t == typeof(short))
+				&& decimal.TryParse(text, System.Globalization.NumberStyles.Any, culture, out d))
+			{
+				try
+				{
+					e.Value = Convert.ChangeType(d, t, culture);
+					e.ParsingApplied = true;
+				}
+				catch (OverflowException)
+				{
+				}
+			}
+			else if (t == typeof(DateTime) && DateTime.TryParse(text, culture, System.Globalization.DateTimeStyles.None, out dt))
+			{
+				e.Value = dt;
+				e.ParsingApplied = true;
+			}
+		}
+
 		private void Grid_MouseWheel(object sender, MouseEventArgs e)
 		{
-			MouseWheel?.Invoke(this, e);
+			RaiseMouseWheel(e);
 		}
 
 
@@ -1235,7 +1293,7 @@ namespace DevExpress.XtraGrid.Views.Base
 				if (Grid.ColumnCount > 0)
 					Grid.RowCount = rows.Count;
 				if (before != Grid.RowCount)
-					RowCountChanged?.Invoke(this, EventArgs.Empty);
+					RaiseRowCountChanged();
 				ApplyOptions();
 				Grid.Invalidate();
 			}

@@ -67,6 +67,21 @@ namespace DevExpress.XtraGrid
 		public void AddRange(GridLevelNode[] nodes) { base.AddRange(nodes); }
 	}
 
+	public class OptionsColumnLayout
+	{
+		public bool RemoveOldColumns { get; set; } = true;
+		public bool AddNewColumns { get; set; } = true;
+		public bool StoreAllOptions { get; set; }
+		public bool StoreLayout { get; set; } = true;
+		public bool StoreAppearance { get; set; }
+	}
+
+	/// <summary>What a grid layout saves and restores (saved columns that no longer exist are skipped, new ones kept).</summary>
+	public class OptionsLayoutGrid : OptionsLayoutBase
+	{
+		public OptionsColumnLayout Columns { get; } = new OptionsColumnLayout();
+	}
+
 	public class EmbeddedNavigator
 	{
 		public bool Visible { get; set; }
@@ -204,7 +219,7 @@ namespace DevExpress.XtraGrid
 		{
 			if (dataSource == null)
 				return null;
-			object list = ListBindingHelper.GetList(dataSource, dataMember);
+			object list = DevExpress.Data.ListHelper.GetList(dataSource, dataMember);
 			IList il = list as IList;
 			if (il != null)
 				return il;
@@ -221,7 +236,7 @@ namespace DevExpress.XtraGrid
 		{
 			if (dataSource == null)
 				return PropertyDescriptorCollection.Empty;
-			return ListBindingHelper.GetListItemProperties(dataSource, dataMember, null);
+			return DevExpress.Data.ListHelper.GetItemProperties(DevExpress.Data.ListHelper.GetList(dataSource, dataMember));
 		}
 
 		protected virtual void OnDataSourceChanged()
