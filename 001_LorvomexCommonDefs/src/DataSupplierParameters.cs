@@ -24,6 +24,16 @@ namespace Lorvomex.Common.Defs
         }
 
         protected DataSupplierParameters(SerializationInfo info, StreamingContext context) : base(info, context) { }
+
+        /// <summary>
+        /// Dokłada podane parametry (wartość o tym samym kluczu jest zastępowana).
+        /// </summary>
+        public void Add(IEnumerable<KeyValuePair<String, Object>> parameters)
+        {
+            if (parameters != null)
+                foreach (KeyValuePair<String, Object> kvp in parameters)
+                    this[kvp.Key] = kvp.Value;
+        }
     }
 
     /// <summary>

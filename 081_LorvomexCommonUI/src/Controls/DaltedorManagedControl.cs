@@ -8,6 +8,7 @@ using System.Linq;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors.Repository;
+using Lorvomex.Common.Application;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Resources;
 using Lorvomex.Common.UI.Engine;
@@ -379,7 +380,7 @@ namespace Lorvomex.Common.UI.Controls
 				if (m_ButtonCopyToClipboard == null)
 				{
 					m_ButtonCopyToClipboard = CreateToolStripButton(ControlsResources.CopyToClipboard
-						, DaltedorStandardIcons.Userw
+						, DaltedorStandardIcons.User
 						, m_CopyToClipboardButtonLocation
 						, new EventHandler(OnButtonCopyToClipboard));
 				}
@@ -1433,8 +1434,8 @@ namespace Lorvomex.Common.UI.Controls
 				if (this.m_ButtonSave == null)
 				{
 					this.m_ButtonSave = CreateToolStripButton(ControlsResources.Save, DaltedorStandardIcons.Save, this.SaveCancelButtonsLocation, OnButtonSave);
-					this.m_ButtonCancel = CreateToolStripButton(ControlsResources.Cancel, DaltedorStandardIcons.Undo, this.SaveCancelButtonsLocation, OnButtonCancel);
-					this.m_ButtonEdit = CreateToolStripButton(ControlsResources.Edit, DaltedorStandardIcons.Modify, this.SaveCancelButtonsLocation, OnButtonEdit);
+					this.m_ButtonCancel = CreateToolStripButton(ControlsResources.Cancel, DaltedorStandardIcons.Cancel, this.SaveCancelButtonsLocation, OnButtonCancel);
+					this.m_ButtonEdit = CreateToolStripButton(ControlsResources.Edit, DaltedorStandardIcons.Edit, this.SaveCancelButtonsLocation, OnButtonEdit);
 				}
 				else
 				{
@@ -1500,9 +1501,9 @@ namespace Lorvomex.Common.UI.Controls
 			{
 				if (this.m_ButtonSelectAll == null)
 				{
-					this.m_ButtonSelectAll = CreateToolStripButton("Wszystko", DaltedorStandardIcons.SelectAll, this.SelectButtonsLocation, OnButtonCheckAll);
-					this.m_ButtonUnSelectAll = CreateToolStripButton("Nic", DaltedorStandardIcons.DeselectAll, this.SelectButtonsLocation, OnButtonUnCheckAll);
-					this.m_ButtonReverseSelect = CreateToolStripButton("Odwróć", DaltedorStandardIcons.UnCheckAll, this.SelectButtonsLocation, OnButtonReverseCheck);
+					this.m_ButtonSelectAll = CreateToolStripButton("Wszystko", DaltedorStandardIcons.All, this.SelectButtonsLocation, OnButtonCheckAll);
+					this.m_ButtonUnSelectAll = CreateToolStripButton("Nic", DaltedorStandardIcons.None, this.SelectButtonsLocation, OnButtonUnCheckAll);
+					this.m_ButtonReverseSelect = CreateToolStripButton("Odwróć", DaltedorStandardIcons.Invert, this.SelectButtonsLocation, OnButtonReverseCheck);
 				}
 				else
 				{
@@ -1651,7 +1652,7 @@ namespace Lorvomex.Common.UI.Controls
 
 			String reason = null;
             // Changes count only while editable, so a read-only control never enables Save.
-            var isDataChanged = IsDataChanged() && Editable;
+            var isDataChanged = IsDataChanged(null) && Editable;
 			
 			if (m_EditMode == EditModeType.AlwaysEditable)
 			{
@@ -1782,7 +1783,7 @@ namespace Lorvomex.Common.UI.Controls
 				{
 					foreach (var res1 in res.Subresults)
 					{
-						if (res1.State == EResultStatus.Error)
+						if (res1.State == EResultStatus.error)
 						{
 							foreach (string l in res1.GetUsersInfos("\n"))
 							{
@@ -2042,7 +2043,7 @@ namespace Lorvomex.Common.UI.Controls
 			EndEditor();
 
 			// The open editor is closed first so its pending value counts toward IsDataChanged.
-			if (IsDataChanged() && !AllowProceedWithDataChanges())
+			if (IsDataChanged(null) && !AllowProceedWithDataChanges())
 			{
 				return false;
 			}
@@ -2059,7 +2060,7 @@ namespace Lorvomex.Common.UI.Controls
 
 			EndEditor();
 
-			if (IsDataChanged() && !AllowProceedWithDataChanges())
+			if (IsDataChanged(null) && !AllowProceedWithDataChanges())
 			{
 				return false;
 			}
@@ -2118,7 +2119,7 @@ namespace Lorvomex.Common.UI.Controls
 			EndEditor();
 			// Edit mode is left only when nothing was changed, so unsaved edits are never dropped
 			// silently.
-			if (Editable && !Edited && !IsDataChanged())
+			if (Editable && !Edited && !IsDataChanged(null))
 				ExitEditMode();
 			IResult r = base.NewData(newDataParams);
 			// A new row always opens in edit mode.
@@ -2130,7 +2131,7 @@ namespace Lorvomex.Common.UI.Controls
 		public override IResult ReadData(ReadDataParameters readParams)
 		{
 			EndEditor();
-			if (Editable && !Edited && !IsDataChanged())
+			if (Editable && !Edited && !IsDataChanged(null))
 				ExitEditMode();
 			IResult r = base.ReadData(readParams);
 			ManageToolStripState();

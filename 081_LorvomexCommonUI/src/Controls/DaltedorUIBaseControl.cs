@@ -14,6 +14,17 @@ namespace Lorvomex.Common.UI.Controls
         private ErrorProvider errorProvider;
 
         /// <summary>
+        /// Menedżer pasków kontrolki (pasek narzędzi kontrolki, menu kontekstowe).
+        /// </summary>
+        protected DevExpress.XtraBars.BarManager barManager;
+
+        public DaltedorUIBaseControl()
+        {
+            barManager = new DevExpress.XtraBars.BarManager();
+            barManager.Form = this;
+        }
+
+        /// <summary>
         /// Dostawca błędów walidacji kontrolki.
         /// </summary>
         [Browsable(false)]
@@ -31,12 +42,32 @@ namespace Lorvomex.Common.UI.Controls
             }
         }
 
+        /// <summary>
+        /// Obsługa skrótu klawiaturowego; zwraca prawdę, gdy skrót został obsłużony.
+        /// </summary>
+        protected virtual bool HandleKeyboardShortcut(KeyEventArgs e)
+        {
+            return false;
+        }
+
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (HandleKeyboardShortcut(new KeyEventArgs(keyData)))
+                return true;
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && errorProvider != null)
             {
                 errorProvider.Dispose();
                 errorProvider = null;
+            }
+            if (disposing && barManager != null)
+            {
+                barManager.Dispose();
+                barManager = null;
             }
             base.Dispose(disposing);
         }

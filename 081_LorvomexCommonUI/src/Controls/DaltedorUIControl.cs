@@ -169,7 +169,7 @@ namespace Lorvomex.Common.UI.Controls
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [System.ComponentModel.Browsable(false)]
         [System.ComponentModel.EditorBrowsable(EditorBrowsableState.Never)]
-        [System.ComponentModel.Obsolete("Proszę nie używać tego property. Kontrolka jest kolorowana skórką DevExpress.")]
+        [System.Obsolete("Proszę nie używać tego property. Kontrolka jest kolorowana skórką DevExpress.")]
         [ObsoleteFrom("15.0.990.0")]
         public bool InformAboutColorSchemeChange = false;
         #endregion
@@ -1190,7 +1190,7 @@ namespace Lorvomex.Common.UI.Controls
             {
                 if (ControlDataObject is IControlData)
                 {
-                    res = ((IControlData)ControlDataObject).HasData(DataState.New);
+                    res = ((IControlData)ControlDataObject).HasData(DataState.Added);
                 }
                 else if (ControlDataObject is DataSet)
                 {
@@ -1217,7 +1217,7 @@ namespace Lorvomex.Common.UI.Controls
             {
                 if (ControlDataObject is IControlData)
                 {
-                    res = ((IControlData)ControlDataObject).HasData(DataState.Changed | DataState.New);
+                    res = ((IControlData)ControlDataObject).HasData(DataState.Modified | DataState.Added);
                 }
                 else if (ControlDataObject is DataSet)
                 {
@@ -1366,7 +1366,7 @@ namespace Lorvomex.Common.UI.Controls
 
         protected virtual bool HandleResult(IResult res)
         {
-            return HandleResult(res, EResultStatus.Failure);
+            return HandleResult(res, EResultStatus.failure);
         }
 
         protected virtual bool HandleResult(IResult res, EResultStatus stateToHandle)
@@ -1390,7 +1390,7 @@ namespace Lorvomex.Common.UI.Controls
         /// <returns></returns>
         public virtual bool HandleResult(IResult ires, string message, string title)
         {
-          return  this._HandleResult(ires, EResultStatus.Failure, message, title);
+          return  this._HandleResult(ires, EResultStatus.failure, message, title);
         }
 
         protected virtual bool _HandleResult(IResult res, EResultStatus stateToHandle)

@@ -333,7 +333,7 @@ namespace Lorvomex.Common.UI.OGS {
                         }
                         catch (Exception x)
                         {
-                            FTrace.TraceEvent(EVRIVIKTraceEventType.Failure, "FormClosing.Failed", "Error invoking MainForm_FormClosing", x);
+                            FTrace.TraceEvent(EVRIVIKTraceEventType.Critical, "FormClosing.Failed", "Error invoking MainForm_FormClosing", x);
                             throw x;
                         }
                         // All handlers run even after one cancels, so the trace lists every reason
@@ -350,7 +350,7 @@ namespace Lorvomex.Common.UI.OGS {
                     e.Cancel = cancel;
 
                 if (e.Cancel)
-                    FTrace.TraceEvent(EVRIVIKTraceEventType.Exception, "FormClosing.Failed", "Zamykanie aplikacji przerwane. Powód (powody) przerwania w dodatkowych informacjach.", e.CloseReason, reasons);
+                    FTrace.TraceEvent(EVRIVIKTraceEventType.Error, "FormClosing.Failed", "Zamykanie aplikacji przerwane. Powód (powody) przerwania w dodatkowych informacjach.", e.CloseReason, reasons);
             }
         }
 
@@ -828,7 +828,7 @@ namespace Lorvomex.Common.UI.OGS {
 		/// <returns>Całk. wynik operacji</returns>
 		public static IRunControlResult RunControl(DaltedorUIControl control, string title, RunState runState)
 		{
-            return RunControl(control, title, runState, DaltedorStandardIcons.OgsBaseMacIcon16);
+            return RunControl(control, title, runState, DaltedorStandardIcons.NoIcon);
         }
 
         /// <summary>
@@ -852,7 +852,7 @@ namespace Lorvomex.Common.UI.OGS {
 		/// <returns>Całk. wynik operacji</returns>
 		public static IRunControlResult RunControl(DaltedorUIControl control, string title)
 		{
-            return RunControl(control, title, new DaltedorForm(), RunState.NonModal, DaltedorStandardIcons.OgsBaseMacIcon16);
+            return RunControl(control, title, new DaltedorForm(), RunState.NonModal, DaltedorStandardIcons.NoIcon);
 		}
 
 		/// <summary>
@@ -864,7 +864,7 @@ namespace Lorvomex.Common.UI.OGS {
 		/// <returns>Całk. wynik operacji</returns>
 		public static IRunControlResult RunControl(DaltedorUIControl control, string title, DaltedorForm form)
 		{
-            return RunControl(control, title, form, RunState.NonModal, DaltedorStandardIcons.OgsBaseMacIcon16);
+            return RunControl(control, title, form, RunState.NonModal, DaltedorStandardIcons.NoIcon);
 		}
 
         /// <summary>
@@ -896,7 +896,7 @@ namespace Lorvomex.Common.UI.OGS {
             {
                 try
                 {
-                    result = (CRunControlResult)RunControl(control, title, form, RunState.Modal, DaltedorStandardIcons.OgsBaseMacIcon16);
+                    result = (CRunControlResult)RunControl(control, title, form, RunState.Modal, DaltedorStandardIcons.NoIcon);
                 }
                 finally
                 {
@@ -922,7 +922,7 @@ namespace Lorvomex.Common.UI.OGS {
 		/// <returns>Całk. wynik operacji</returns>
 		public static IRunControlResult RunControl(DaltedorUIControl control, string title, DaltedorForm form, RunState runState)
 		{
-            return RunControl(control, title, form, null, runState, DaltedorStandardIcons.OgsBaseMacIcon16);
+            return RunControl(control, title, form, null, runState, DaltedorStandardIcons.NoIcon);
 		}
 
 
@@ -952,7 +952,7 @@ namespace Lorvomex.Common.UI.OGS {
         /// <returns>Całk. wynik operacji</returns>
         public static IRunControlResult RunControl(DaltedorUIControl control, string title, DaltedorForm form, IWin32Window owner, RunState runState)
         {
-            return RunControl(control, title, form, owner, runState, DaltedorStandardIcons.OgsBaseMacIcon16);
+            return RunControl(control, title, form, owner, runState, DaltedorStandardIcons.NoIcon);
         }
 
 
@@ -983,7 +983,7 @@ namespace Lorvomex.Common.UI.OGS {
 
                 // The default icon is not passed on, so the runner leaves the form's icon
                 // unchanged.
-                if (icon != DaltedorStandardIcons.OgsBaseMacIcon16)
+                if (icon != DaltedorStandardIcons.NoIcon)
                     runParameters.Add(const_Icon, icon);
 
 				// With no runner or no control, the result is returned with only the validation
@@ -1418,7 +1418,7 @@ namespace Lorvomex.Common.UI.OGS {
 					return result.Add(new Exception(EVRIVIKUtility.FormatString("Element o nazwie '{0}' już istnieje w FStatusStrip", itemName)));
 				}
 
-				AddItem(new DaltedorToolStripSeparator() { Name = itemName }, Sequence.First, Alignment.Left);
+				AddItem((IDaltedorToolStripItem)new DaltedorToolStripSeparator() { Name = itemName }, Sequence.First, Alignment.Left);
 
 			    return result;
 			}
