@@ -52,16 +52,16 @@ namespace Lorvomex.Common.UI.Controls
 		{
 			get
 			{
-				// SEMA and LORVOMEX_ERP share one help line. Any other value gives an empty string,
+				// LorvomexERP2014 and LorvomexERP share one help line. Any other value gives an empty string,
 				// which leaves an empty segment in the online path.
 				switch (FResources.ProductLine)
 				{
-					case SageProductLine.START:
+					case SageProductLine.LorvomexStart:
 						return "Start";
-					case SageProductLine.LORVOMEX_FIRMA:
+					case SageProductLine.Lorvomex:
 						return "Lorvomex";
-					case SageProductLine.SEMA:
-					case SageProductLine.LORVOMEX_ERP:
+					case SageProductLine.LorvomexERP2014:
+					case SageProductLine.LorvomexERP:
 						return "ERP";
 					default:
 						return string.Empty;

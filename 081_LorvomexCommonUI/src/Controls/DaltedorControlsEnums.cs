@@ -130,3 +130,14 @@ namespace Lorvomex.Common.UI.Controls
         Other
     }
 }
+
+namespace Lorvomex.Common.UI.Controls
+{
+    /// <summary>
+    /// Rozmiary ikon elementów menu (skala listy obrazków FResources.GetImageList).
+    /// </summary>
+    public static class MenuImageSize
+    {
+        public const int Large32x32 = 32;
+    }
+}

@@ -751,16 +751,16 @@ namespace Lorvomex.Common.UI.Controls
             string title = "";
             switch (result.State)
             {
-                case EResultStatus.Info:
+                case EResultStatus.success:
                     title = "Informacja";
                     break;
-                case EResultStatus.Warning:
+                case EResultStatus.warning:
                     title = "Ostrzeżenie";
                     break;
-                case EResultStatus.Error:
+                case EResultStatus.error:
                     title = "Problem";
                     break;
-                case EResultStatus.Data:
+                case EResultStatus.failure:
                     title = "Problem zewnętrzny";
                     break;
                 default:
@@ -778,14 +778,14 @@ namespace Lorvomex.Common.UI.Controls
             MessageBoxIcon icon = MessageBoxIcon.None;
             switch (result.State)
             {
-                case EResultStatus.Error:
-                case EResultStatus.Data:
+                case EResultStatus.error:
+                case EResultStatus.failure:
                     icon = MessageBoxIcon.Exclamation;
                     break;
-                case EResultStatus.Info:
+                case EResultStatus.success:
                     icon = MessageBoxIcon.Asterisk;
                     break;
-                case EResultStatus.Warning:
+                case EResultStatus.warning:
                     icon = MessageBoxIcon.Exclamation;
                     break;
                 default:
@@ -898,13 +898,13 @@ namespace Lorvomex.Common.UI.Controls
             {
                 case MessageBoxIcon.Asterisk:
                 case MessageBoxIcon.Question:
-                    return EVRIVIKTraceEventType.Info;
+                    return EVRIVIKTraceEventType.Information;
                 case MessageBoxIcon.Exclamation:
                     return EVRIVIKTraceEventType.Warning;
                 case MessageBoxIcon.Hand:
                     return EVRIVIKTraceEventType.Error;
                 default:
-                    return EVRIVIKTraceEventType.None;
+                    return EVRIVIKTraceEventType.NotSpecified;
             }
         }
         #endregion

@@ -142,7 +142,7 @@ namespace Lorvomex.Common.UI.Controls
             daltedorTableLayoutPanel1.RowCount = 3;
         }
 
-        public override ParametrizationLevel ParametrizationLevel => ParametrizationLevel.Application;
+        public override ParametrizationLevel ParametrizationLevel => ParametrizationLevel.PerClass;
 
         /// <summary>
         /// Wyświetlanie szczegółów technicznych błędów
@@ -260,16 +260,16 @@ namespace Lorvomex.Common.UI.Controls
         {
             // The trace level comes from the result state when a result is given, otherwise from
             // the icon. Question is traced as Information.
-            EVRIVIKTraceEventType tt = EVRIVIKTraceEventType.Other;
+            EVRIVIKTraceEventType tt = EVRIVIKTraceEventType.NotSpecified;
             if (result != null)
             {
                 switch (result.State)
                 {
-                    case EResultStatus.Error: tt = EVRIVIKTraceEventType.Error; break;
-                    case EResultStatus.Warning: tt = EVRIVIKTraceEventType.Warning; break;
-                    case EResultStatus.Critical: tt = EVRIVIKTraceEventType.Critical; break;
-                    case EResultStatus.OK: tt = EVRIVIKTraceEventType.Information; break;
-                    default: tt = EVRIVIKTraceEventType.Other; break;
+                    case EResultStatus.error: tt = EVRIVIKTraceEventType.Error; break;
+                    case EResultStatus.warning: tt = EVRIVIKTraceEventType.Warning; break;
+                    case EResultStatus.failure: tt = EVRIVIKTraceEventType.Critical; break;
+                    case EResultStatus.success: tt = EVRIVIKTraceEventType.Information; break;
+                    default: tt = EVRIVIKTraceEventType.NotSpecified; break;
                 }
             }
             else
@@ -280,7 +280,7 @@ namespace Lorvomex.Common.UI.Controls
                     case MessageBoxIcon.Warning: tt = EVRIVIKTraceEventType.Warning; break;
                     case MessageBoxIcon.Question:
                     case MessageBoxIcon.Information: tt = EVRIVIKTraceEventType.Information; break;
-                    default: tt = EVRIVIKTraceEventType.Other; break;
+                    default: tt = EVRIVIKTraceEventType.NotSpecified; break;
                 }
             }
             // An empty message is replaced by the top-level user info of the result.
@@ -414,7 +414,7 @@ namespace Lorvomex.Common.UI.Controls
             foreach (DaltedorTreeListNode tn in daltedorTreeViewTech.Nodes[0].Nodes)
             {
                 IResult internalResult = tn.Tag as IResult;
-                if (internalResult != null && internalResult.State == EResultStatus.OK)
+                if (internalResult != null && internalResult.State == EResultStatus.success)
                 {
                     tn.Expanded = false;
                 }
@@ -563,7 +563,7 @@ namespace Lorvomex.Common.UI.Controls
             // The default icon follows the result: success gives info, Warning gives exclamation,
             // anything else gives error. In the user tree it is replaced per user info below, with
             // exceptions taking priority over warnings.
-            int iIcon = result.Success ? indexAsterisk : result.State == EResultStatus.Warning ? indexExclamation : indexError;
+            int iIcon = result.Success ? indexAsterisk : result.State == EResultStatus.warning ? indexExclamation : indexError;
 
 
             DaltedorTreeListNode newParentNode = null;
@@ -642,7 +642,7 @@ namespace Lorvomex.Common.UI.Controls
                     // limit. With a limit of 2, the root is at depth 0 and subresults at depths 1
                     // and 2 are added, while children of a depth-2 subresult are not. Subresults
                     // in the OK state are never listed in the user tree.
-                    if (subResult.State != EResultStatus.OK
+                    if (subResult.State != EResultStatus.success
                         && (depth < this.m_iCountSubResultsToShow | m_iCountSubResultsToShow < 0))
                     {
                         AddNodesFromIResult(treeView, subResult, newParentNode, depth + 1, infoToBuild);

@@ -6,6 +6,7 @@ using System.Windows.Forms.VisualStyles;
 using DevExpress.LookAndFeel;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.UI.Engine;
+using Lorvomex.Common.UI.Platform;
 
 namespace Lorvomex.Common.UI.Controls;
 

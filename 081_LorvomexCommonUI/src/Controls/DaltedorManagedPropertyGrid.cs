@@ -137,13 +137,13 @@ namespace Lorvomex.Common.UI.Controls
 			Verbose = false;
 
 			// create toolstrip buttons
-			buttonSave = CreateToolStripButton(ControlsResources.Save, DaltedorStandardIcons.F05dB2, new EventHandler(DaltedorEditor_Save));
-			buttonCancel = CreateToolStripButton(ControlsResources.Cancel, DaltedorStandardIcons.F05dB3, new EventHandler(DaltedorEditor_Cancel));
-			buttonEdit = CreateToolStripButton(ControlsResources.Edit, DaltedorStandardIcons.F05dB1, new EventHandler(DaltedorEditor_Edit));
+			buttonSave = CreateToolStripButton(ControlsResources.Save, DaltedorStandardIcons.Save, new EventHandler(DaltedorEditor_Save));
+			buttonCancel = CreateToolStripButton(ControlsResources.Cancel, DaltedorStandardIcons.Cancel, new EventHandler(DaltedorEditor_Cancel));
+			buttonEdit = CreateToolStripButton(ControlsResources.Edit, DaltedorStandardIcons.Edit, new EventHandler(DaltedorEditor_Edit));
 
 			// The sort buttons show only an icon; their text comes from the tooltips set below.
-			buttonSortByCategory = CreateToolStripButton("", DaltedorStandardIcons.F057A, new EventHandler(DaltedorEditor_SortByCategory));
-			buttonSortByAlphabet = CreateToolStripButton("", DaltedorStandardIcons.F057B, new EventHandler(DaltedorEditor_SortByAlphabet));
+			buttonSortByCategory = CreateToolStripButton("", DaltedorStandardIcons.ByCategories, new EventHandler(DaltedorEditor_SortByCategory));
+			buttonSortByAlphabet = CreateToolStripButton("", DaltedorStandardIcons.Alphabetical, new EventHandler(DaltedorEditor_SortByAlphabet));
 			buttonSortByCategory.ToolTipText = ControlsResources.SortByCategory;
 			buttonSortByAlphabet.ToolTipText = ControlsResources.SortByAlphabet;
 

@@ -256,7 +256,7 @@ namespace Lorvomex.Common.UI.Controls
                     m_ButtonUse =
                         CreateToolStripButton(
                             "&" + ControlsResources.Use,
-                            DaltedorStandardIcons.Execute,
+                            DaltedorStandardIcons.Use,
                             UseButtonLocation,
                             OnButtonUse
                           );

@@ -723,7 +723,7 @@ namespace Lorvomex.Common.UI.Controls
                 this.m_AllowFocusedRowChange = true;
                 if (readParams != null && readParams.DataChangedParameters != null)
                 {
-                    if (readParams.DataChangedParameters.DataChangeType == DataChangeType.Save)
+                    if (readParams.DataChangedParameters.DataChangeType == DataChangeType.Modify)
                     {
                         // równoczesne wywołanie ZAPISZ i ODSWIEZ z komunikatem o przesłaniu identyfikatora
                         // klasy źródłowej oraz identyfikatora obiektu
@@ -745,7 +745,7 @@ namespace Lorvomex.Common.UI.Controls
                     }
                     else
                     {
-                        if (readParams.DataChangedParameters.DataChangeType == DataChangeType.Del)
+                        if (readParams.DataChangedParameters.DataChangeType == DataChangeType.Delete)
                         {
                             // pochodzenie komunikatu jest takie samo jak pliku czytającego dane programu
 
@@ -1391,7 +1391,7 @@ namespace Lorvomex.Common.UI.Controls
                 return;           
 
             var buttonItems = new List<BarItem>();
-            buttonItems.Add(m_ButtonImport = new DaltedorToolStripDropDownButton("Import", DaltedorStandardIcons.Import, null));
+            buttonItems.Add(m_ButtonImport = new DaltedorToolStripDropDownButton("Import", DaltedorStandardIcons.ImportData, null));
 
             foreach (string importKey in imports.Keys)
             {
@@ -1517,7 +1517,7 @@ namespace Lorvomex.Common.UI.Controls
                 return;
             var buttonItems = new List<BarItem>();
 
-            buttonItems.Add(m_ButtonExport = new DaltedorToolStripDropDownButton("Eksport", DaltedorStandardIcons.Export, null));
+            buttonItems.Add(m_ButtonExport = new DaltedorToolStripDropDownButton("Eksport", DaltedorStandardIcons.ExportData, null));
             DaltedorToolStripDropDownButton selectedExport = null;
             DaltedorToolStripDropDownButton allExport = null;
 

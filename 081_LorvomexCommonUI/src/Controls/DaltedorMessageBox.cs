@@ -325,7 +325,7 @@ namespace Lorvomex.Common.UI.Controls
         case MessageBoxIcon.Information:
           return EVRIVIKTraceEventType.Information;
         default:
-          return EVRIVIKTraceEventType.None;
+          return EVRIVIKTraceEventType.NotSpecified;
       }
     }
 
@@ -524,7 +524,7 @@ namespace Lorvomex.Common.UI.Controls
               message = probabbleException.Message;
 
             // owner możemy nie ustawiać - to da nam null i i tak się trzeba spodziewać że **niektóre okna nie będą modalne** 
-            UserInteraction.ShowMessage( owner, message, title, PossibleInteractions.Ok, it );
+            UserInteraction.ShowMessage( owner, message, title, PossibleInteractions.OK, it );
             return result.Success;
           }
         }

@@ -41,6 +41,16 @@ namespace Lorvomex.Common.UI.Controls
     [ToolboxItem(true)]
     public class DaltedorDateTimePicker : DateTimePicker
     {
+        /// <summary>
+        /// Zmiana wartości (jak w edytorach DevExpress).
+        /// </summary>
+        public event System.EventHandler EditValueChanged;
+
+        protected override void OnValueChanged(System.EventArgs eventargs)
+        {
+            base.OnValueChanged(eventargs);
+            EditValueChanged?.Invoke(this, eventargs);
+        }
     }
 
     /// <summary>

@@ -11,7 +11,7 @@ namespace Lorvomex.Common.UI.Controls
     [ToolboxItem(false)]
     public class DaltedorUIBaseControl : XtraUserControl
     {
-        private ErrorProvider errorProvider;
+        protected ErrorProvider errorProvider;
 
         /// <summary>
         /// Menedżer pasków kontrolki (pasek narzędzi kontrolki, menu kontekstowe).

@@ -431,7 +431,7 @@ namespace Lorvomex.Common.UI.Controls
 			string text = result.FinishedOperationDescription;
 			// Icon choice: a failed result gets 1 (error). A successful result in state Success
 			// gets 2. Any other successful state gets 0 (info).
-			int imageIndex = (result.Success ? ((result.State == EResultStatus.Success) ? 2 : 0) : 1);
+			int imageIndex = (result.Success ? ((result.State == EResultStatus.success) ? 2 : 0) : 1);
 			DaltedorTreeListNode daltedorTreeListNode = null;
 			if (text != string.Empty)
 			{
@@ -501,7 +501,7 @@ namespace Lorvomex.Common.UI.Controls
 			// Subresults are expanded only when this result is not in state Success. A successful
 			// top-level result shows only its distinct warning messages, taken from
 			// GetWarnings(true).
-			if (result.State != EResultStatus.Success)
+			if (result.State != EResultStatus.success)
 			{
 				foreach (IResult subresult in result.Subresults)
 				{
@@ -630,7 +630,7 @@ namespace Lorvomex.Common.UI.Controls
 			}
 			catch (Exception ex)
 			{
-				UserInteraction.ShowMessage(ex.Message, ControlsResources.InfoBox_EX_CANNOT_COPY_TO_CLIPBOARD, PossibleInteractions.OK, InteractionType.EXCEPTION);
+				UserInteraction.ShowMessage(ex.Message, ControlsResources.InfoBox_EX_CANNOT_COPY_TO_CLIPBOARD, PossibleInteractions.OK, InteractionType.Error);
 			}
 		}
 
@@ -659,7 +659,7 @@ namespace Lorvomex.Common.UI.Controls
 			}
 			catch (Exception ex)
 			{
-				UserInteraction.ShowMessage(ex.Message, ControlsResources.InfoBox_EX_CANNOT_COPY_TO_CLIPBOARD, PossibleInteractions.OK, InteractionType.EXCEPTION);
+				UserInteraction.ShowMessage(ex.Message, ControlsResources.InfoBox_EX_CANNOT_COPY_TO_CLIPBOARD, PossibleInteractions.OK, InteractionType.Error);
 			}
 		}
 

@@ -50,7 +50,7 @@ namespace Lorvomex.Common.UI.Engine
       // always set.
       if( FCommonServer.CurrentSessionOpened && !FCommonServer.CurrentSession.UiAllowed )
         return;
-      if( FConfig.ConfigurationProductLine == EConfigurationProductLine.Enova )
+      if( FConfig.ConfigurationProductLine == EConfigurationProductLine.Cyvetro )
       {
         DevExpress.UserSkins.BonusSkins.Register();
         DevExpress.LookAndFeel.UserLookAndFeel.Default.SkinName = "Office 2013";
@@ -60,7 +60,7 @@ namespace Lorvomex.Common.UI.Engine
         DevExpress.Skins.SkinManager.Default.RegisterAssembly( typeof( DevExpress.UserSkins.PrilaDex.PrilaDexSkin ).Assembly );
 
         // Zmiana skórki na PrilaDex
-        var skinName = FConfig.ConfigurationProductLine == EConfigurationProductLine.Nexo
+        var skinName = FConfig.ConfigurationProductLine == EConfigurationProductLine.LorvomexStart
                         ? "Start"
                         : FConfig.ConfigurationProductLine.ToString();
         DevExpress.LookAndFeel.UserLookAndFeel.Default.SkinName = skinName;

@@ -125,7 +125,7 @@ namespace Lorvomex.Common.UI.Controls.Controls
             checkBox.Text =  m_filterItem.DisplayName;
             // A row starts checked when the item already holds a value, or when its operator is
             // "is null", which is valid with no value at all.
-            checkBox.Checked = m_filterItem.Value != null || m_filterItem.OperatorText == FilterItemOperator.IsNull.GetDescription();
+            checkBox.Checked = m_filterItem.Value != null || m_filterItem.OperatorText == FilterItemOperator.Null.GetDescription();
             checkBox.CheckedChanged += checkBox_CheckedChanged;
             m_checkBox = AddItem();;
             m_checkBox.Control = checkBox;
@@ -184,7 +184,7 @@ namespace Lorvomex.Common.UI.Controls.Controls
                 }
                 // "Is null" needs no value, so the first input is disabled whatever state the
                 // checkbox is in.
-                if (comboBox != null && firstControl != null && comboBox.SelectedValue != null && comboBox.SelectedValue.ToString() == FilterItemOperator.IsNull.GetDescription())
+                if (comboBox != null && firstControl != null && comboBox.SelectedValue != null && comboBox.SelectedValue.ToString() == FilterItemOperator.Null.GetDescription())
                 {
                     firstControl.Enabled = false;
                 }
@@ -232,8 +232,8 @@ namespace Lorvomex.Common.UI.Controls.Controls
             if (m_filterItem.Type == typeof(bool))
             {
                 list.AddRange(new[] {
-                    new FilterItemOperatorDescription(SSOperationType.Equals, FilterItemOperator.True),
-                    new FilterItemOperatorDescription(SSOperationType.NotEqual, FilterItemOperator.False),
+                    new FilterItemOperatorDescription(SSOperationType.Equal, FilterItemOperator.Yes),
+                    new FilterItemOperatorDescription(SSOperationType.NotEqual, FilterItemOperator.No),
                 });
             }
             else if (m_filterItem.Type == typeof(DateTime))
@@ -241,17 +241,17 @@ namespace Lorvomex.Common.UI.Controls.Controls
                 list.AddRange(new[] {
                     new FilterItemOperatorDescription(SSOperationType.Less, FilterItemOperator.Before),
                     new FilterItemOperatorDescription(SSOperationType.Greater, FilterItemOperator.After),
-                    new FilterItemOperatorDescription(SSOperationType.Equals, FilterItemOperator.Equal),
+                    new FilterItemOperatorDescription(SSOperationType.Equal, FilterItemOperator.Day),
                     new FilterItemOperatorDescription(SSOperationType.Less, FilterItemOperator.Between),
-                    new FilterItemOperatorDescription(SSOperationType.Equals, FilterItemOperator.IsNull)
+                    new FilterItemOperatorDescription(SSOperationType.Equal, FilterItemOperator.Null)
                 });
             }
             else if(m_filterItem.Type == typeof(int))
             {
                 list.AddRange(new[] {
-                    new FilterItemOperatorDescription(SSOperationType.LessOrEqual, FilterItemOperator.LessOrEqual),
+                    new FilterItemOperatorDescription(SSOperationType.LessOrEqual, FilterItemOperator.LessEq),
                     new FilterItemOperatorDescription(SSOperationType.Less, FilterItemOperator.Less),
-                    new FilterItemOperatorDescription(SSOperationType.GreaterOrEqual, FilterItemOperator.GreaterOrEqual),
+                    new FilterItemOperatorDescription(SSOperationType.GreaterOrEqual, FilterItemOperator.GreaterEq),
                     new FilterItemOperatorDescription(SSOperationType.Greater, FilterItemOperator.Greater),
                     new FilterItemOperatorDescription(SSOperationType.Less, FilterItemOperator.Between)
                 });
@@ -259,7 +259,7 @@ namespace Lorvomex.Common.UI.Controls.Controls
             else if (m_filterItem.Type == typeof(string))
             {
                 list.AddRange(new[] {
-                    new FilterItemOperatorDescription(SSOperationType.Like, FilterItemOperator.Parttern),
+                    new FilterItemOperatorDescription(SSOperationType.Like, FilterItemOperator.Like),
                     new FilterItemOperatorDescription(SSOperationType.StartsWith, FilterItemOperator.StartsWith),
                     new FilterItemOperatorDescription(SSOperationType.EndsWith, FilterItemOperator.EndsWith),
                     new FilterItemOperatorDescription(SSOperationType.Contains, FilterItemOperator.Contains)
@@ -268,7 +268,7 @@ namespace Lorvomex.Common.UI.Controls.Controls
             else if (m_filterItem.Type.IsEnum)
             {
                 list.AddRange(new[] {
-                    new FilterItemOperatorDescription(SSOperationType.Like, FilterItemOperator.Parttern)
+                    new FilterItemOperatorDescription(SSOperationType.Like, FilterItemOperator.Like)
                 });
             }
             comboBox.Items.AddRange(list);
@@ -277,7 +277,7 @@ namespace Lorvomex.Common.UI.Controls.Controls
             if (m_filterItem.Type.IsEnum && m_filterItem.Value != null && m_filterItem.Value is Enum)
             {
                // Enums allways shall have a comparer "=".
-                comboBox.SelectedValue = new FilterItemOperatorDescription(SSOperationType.Like, FilterItemOperator.Parttern);
+                comboBox.SelectedValue = new FilterItemOperatorDescription(SSOperationType.Like, FilterItemOperator.Like);
             }
             else if (m_filterItem.Operator != SSOperationType.None && list.Exists(it => it.Description == m_filterItem.OperatorText))
             {

@@ -89,7 +89,7 @@ namespace Lorvomex.Common.UI.Controls.Controls
 
             // Registers the process-wide message filter that is needed for the left-Alt Polish
             // letters; the code shown never removes it.
-            Application.AddMessageFilter(this);
+            System.Windows.Forms.Application.AddMessageFilter(this);
 
             buttonSearchTextEdit.Properties.Appearance.Options.UseForeColor = true;
             buttonSearchTextEdit.Properties.Appearance.ForeColor = SystemColors.GrayText.GetDevExpressSkinColorBySystemColor();

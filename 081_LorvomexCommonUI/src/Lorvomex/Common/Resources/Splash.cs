@@ -21,9 +21,9 @@ namespace Lorvomex.Common.Resources
         public static void ShowSplash_(object obj)
         {
             SplashForm_ form = null;
-            // Application.OpenForms is read from the splash thread. An existing SplashForm_
+            // System.Windows.Forms.Application.OpenForms is read from the splash thread. An existing SplashForm_
             // prevents a second one from opening.
-            foreach (Form f in Application.OpenForms)
+            foreach (Form f in System.Windows.Forms.Application.OpenForms)
             {
                 if (f is SplashForm_)
                 {
@@ -50,7 +50,7 @@ namespace Lorvomex.Common.Resources
             SplashForm_ form = null;
             // The splash form is looked up by type, so closing needs no stored reference. When no
             // splash is open, nothing happens.
-            foreach (Form f in Application.OpenForms)
+            foreach (Form f in System.Windows.Forms.Application.OpenForms)
             {
                 if (f is SplashForm_)
                 {
