@@ -9,4 +9,12 @@ namespace Lorvomex.Common.Defs.Interfaces
         /// </summary>
         ExceptionHandlingHints GetHints(Exception ex);
     }
+
+    /// <summary>
+    /// Provider of handling hints for exceptions of type T (resolved from the service locator by the
+    /// exception's runtime type).
+    /// </summary>
+    public interface IExceptionHandlingHintsProvider<T> : IExceptionHandlingHintsProvider where T : Exception
+    {
+    }
 }

@@ -35,15 +35,4 @@ namespace Lorvomex.Common.UI.Controls
         {
         }
     }
-
-    /// <summary>
-    /// Ustawienia kontrolek Daltedor wspólne dla aplikacji.
-    /// </summary>
-    public static class DaltedorControlsConfig
-    {
-        /// <summary>
-        /// Czy kontrolki z domyślnym trybem edycji wymagają jawnego przejścia do edycji (przycisk Edytuj).
-        /// </summary>
-        public static bool ExplicitEditMode { get; set; }
-    }
 }

@@ -14,6 +14,12 @@ namespace Lorvomex.Common.UI.Controls
         /// <summary>Nazwa elementu</summary>
         string Name { get; }
 
+        /// <summary>Tekst elementu</summary>
+        string Text { get; }
+
+        /// <summary>Czy element jest dostępny</summary>
+        bool Enabled { get; set; }
+
         /// <summary>Gdzie element jest pokazywany</summary>
         DaltedorToolStripItemLocation Location { get; set; }
 
@@ -72,6 +78,9 @@ namespace Lorvomex.Common.UI.Controls
         string Label { get; }
 
         Image Image { get; }
+
+        /// <summary>Edytory (detale) mastera</summary>
+        IDaltedorDetailControl[] Editors { get; }
 
         DataSupplierParameters PrepareDataSupplierParameters();
     }

@@ -828,7 +828,7 @@ namespace Lorvomex.Common.UI.Controls
         /// </summary>
         static InteractionResult UserInteraction_ShowResultHandler(object owner, string message, string title, PossibleInteractions possibleInteractions, InteractionType interactionType, DefaultInteraction defaultInteraction, IResult result, bool showSubIResults, int numberOfSubResultsToShow, bool showInnerExceptions, int numberOfInnerExceptionsToShow)
         {
-            return DaltedorInfoBox.Show(owner as System.Windows.Forms.IWin32Window, message, title, possibleInteractions, interactionType, defaultInteraction, result, showSubIResults, numberOfSubResultsToShow, showInnerExceptions, numberOfInnerExceptionsToShow);
+            return (InteractionResult)DaltedorInfoBox.Show(owner as System.Windows.Forms.IWin32Window, message, title, (System.Windows.Forms.MessageBoxButtons)possibleInteractions, (System.Windows.Forms.MessageBoxIcon)interactionType, (System.Windows.Forms.MessageBoxDefaultButton)defaultInteraction, result, showSubIResults, numberOfSubResultsToShow, showInnerExceptions, numberOfInnerExceptionsToShow);
         }
 
         /// <summary>

@@ -67,8 +67,8 @@ namespace Lorvomex.Common.UI.Controls
 				, IResult result, bool showSubIResults, int numberOfSubResultsToShow, bool showInnerExceptions, int numberOfInnerExceptionsToShow)
 		{
 			// An owner that is not an IWin32Window reaches the dialog as null.
-			return DefaultShowWithUI(owner as IWin32Window, message, title
-				, possibleInteractions, interactionType, defaultInteraction
+			return (InteractionResult)DefaultShowWithUI(owner as IWin32Window, message, title
+				, (MessageBoxButtons)possibleInteractions, (MessageBoxIcon)interactionType, (MessageBoxDefaultButton)defaultInteraction
 				, result, showSubIResults, numberOfSubResultsToShow, showInnerExceptions, numberOfInnerExceptionsToShow);
 		}
 		static private DialogResult DefaultShowWithUI(IWin32Window owner, string message, string title, MessageBoxButtons buttons

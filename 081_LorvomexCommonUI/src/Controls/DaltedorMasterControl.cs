@@ -393,7 +393,7 @@ namespace Lorvomex.Common.UI.Controls
 
             NewDataParameters paramythers = new NewDataParameters();
             EVRIVIKUtility.Verify(AddParametersForDataSupplier(paramythers));
-            EVRIVIKUtility.Verify(SynchronizeClients(GetDataName(ControlDataObject), BaseContract._AddNewRow, paramythers));
+            EVRIVIKUtility.Verify(SynchronizeClients(GetDataName(ControlDataObject), DaltedorManagedControl._AddNewRow, paramythers));
 
             // A pending delayed row change is cancelled, so it cannot send _SelectRow to the
             // clients after _AddNewRow and undo the new row in the details.
@@ -783,7 +783,7 @@ namespace Lorvomex.Common.UI.Controls
         public virtual void SynchronizeClients()
         {
             if (IsMasterSynchronizationEnabled())
-                HandleResult(SynchronizeClients(GetDataName(ControlDataObject), BaseContract._SelectRow, PrepareDataSupplierParameters()));
+                HandleResult(SynchronizeClients(GetDataName(ControlDataObject), DaltedorManagedControl._SelectRow, PrepareDataSupplierParameters()));
         }
 
         protected virtual void SetCurrentRowFocus()

@@ -380,7 +380,7 @@ namespace Lorvomex.Common.UI.Controls
                             // again, so every stored column is forced visible.
                             col.Visible = cs.Visible || m_ButtonColumnsMenu == null;
                             col.Width = cs.Width;
-                            col.SortOrder = cs.SortOrder;
+                            col.SortOrder = (DevExpress.Data.ColumnSortOrder)cs.SortOrder;
                             col.SortIndex = cs.SortIndex;
                         }
                         else

@@ -308,7 +308,7 @@ namespace Lorvomex.Common.UI.Controls
 				{
 					// A sort that starts while a read is running is ignored, so the rows of the
 					// running read are not cleared.
-					if (this.m_CurrentOperation != Operation.None)
+					if (this.m_CurrentOperation != OperationType.None)
 						return;
 					// Rows are cleared before reading so that the new batches start from the top
 					// in the new sort order.
@@ -473,7 +473,7 @@ namespace Lorvomex.Common.UI.Controls
 			CResult result = new CResult(ControlsResources.ReadData);
 			// A read that comes in while another operation is running returns an empty result
 			// without reading anything.
-			if (m_CurrentOperation != Operation.None)
+			if (m_CurrentOperation != OperationType.None)
 				return result;
 
 			bool bOldViewEvent = m_bViewEvent;

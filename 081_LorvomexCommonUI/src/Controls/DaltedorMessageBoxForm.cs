@@ -76,9 +76,9 @@ namespace Lorvomex.Common.UI.Controls
         {
             // Messages from UserInteraction always show with DefaultDesktopOnly and an empty
             // checkbox option.
-            return DefaultShowWithUI(
-                owner as IWin32Window, message, title, possibleInteractions,
-                interactionType, defaultInteraction, MessageBoxOptions.DefaultDesktopOnly,
+            return (InteractionResult)DefaultShowWithUI(
+                owner as IWin32Window, message, title, (MessageBoxButtons)possibleInteractions,
+                (MessageBoxIcon)interactionType, (MessageBoxDefaultButton)defaultInteraction, MessageBoxOptions.DefaultDesktopOnly,
                 CheckBoxOptions.Empty);
         }
 
@@ -136,7 +136,7 @@ namespace Lorvomex.Common.UI.Controls
             // 
             this.daltedorMessageBoxControl1.AutoSize = true;
             this.daltedorMessageBoxControl1.ChangesCancelStyle =
-                Lorvomex.Common.UI.Controls.Controls.ChangesCancelConfirmationStyle.AskForSaveDataAndProceed;
+                Lorvomex.Common.UI.Controls.ChangesCancelConfirmationStyle.AskForSaveDataAndProceed;
             this.daltedorMessageBoxControl1.DataSupplier = null;
             this.daltedorMessageBoxControl1.Label = "Label not set";
             this.daltedorMessageBoxControl1.Location = new System.Drawing.Point(0, 0);

@@ -11,6 +11,32 @@ namespace Lorvomex.Common.UI.Controls
     [ToolboxItem(true)]
     public class DaltedorToolStrip : ToolStrip
     {
+        private bool hasFrame = true;
+
+        public DaltedorToolStrip()
+        {
+            Renderer = new DaltedorToolStripRenderer();
+        }
+
+        /// <summary>
+        /// Czy pasek jest rysowany z ramką.
+        /// </summary>
+        [DefaultValue(true)]
+        public bool HasFrame
+        {
+            get { return hasFrame; }
+            set
+            {
+                hasFrame = value;
+                Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// Czy pasek jest powiadamiany o zmianie schematu kolorów.
+        /// </summary>
+        [DefaultValue(false)]
+        public bool InformAboutColorSchemeChange { get; set; }
     }
 
     /// <summary>
@@ -19,6 +45,35 @@ namespace Lorvomex.Common.UI.Controls
     [ToolboxItem(true)]
     public class DaltedorSplitter : Splitter
     {
+        private int markLength;
+
+        /// <summary>
+        /// Długość znacznika (uchwytu) rysowanego na środku rozdzielacza; 0 - bez znacznika.
+        /// </summary>
+        [DefaultValue(0)]
+        public int MarkLength
+        {
+            get { return markLength; }
+            set
+            {
+                markLength = value;
+                Invalidate();
+            }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (markLength <= 0)
+                return;
+            bool horizontal = Dock == DockStyle.Top || Dock == DockStyle.Bottom;
+            int length = System.Math.Min(markLength, horizontal ? Width : Height);
+            System.Drawing.Point center = new System.Drawing.Point(Width / 2, Height / 2);
+            if (horizontal)
+                e.Graphics.DrawLine(System.Drawing.SystemPens.ControlDark, center.X - length / 2, center.Y, center.X + length / 2, center.Y);
+            else
+                e.Graphics.DrawLine(System.Drawing.SystemPens.ControlDark, center.X, center.Y - length / 2, center.X, center.Y + length / 2);
+        }
     }
 
     /// <summary>

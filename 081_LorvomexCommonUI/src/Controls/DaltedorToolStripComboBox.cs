@@ -33,9 +33,9 @@ namespace Lorvomex.Common.UI.Controls
             {
                 // DropDownList disables typing; DropDown and Simple both allow free text.
                 if (value.Equals(ComboBoxStyle.DropDownList))
-                    ((Edit as RepositoryItemComboBox).TextEditStyle = TextEditStyles.DisableTextEditor);
+                    (Edit as RepositoryItemComboBox).TextEditStyle = TextEditStyles.DisableTextEditor;
                 else
-                    ((Edit as RepositoryItemComboBox).TextEditStyle = TextEditStyles.Standard);
+                    (Edit as RepositoryItemComboBox).TextEditStyle = TextEditStyles.Standard;
             }
         }
 

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using Lorvomex.Common.UI.Controls.Interfaces;
 
 namespace Lorvomex.Common.UI.Controls
 {
@@ -9,7 +10,7 @@ namespace Lorvomex.Common.UI.Controls
     /// (ErrorProvider), tworzonym przy pierwszym użyciu.
     /// </summary>
     [ToolboxItem(false)]
-    public class DaltedorUIBaseControl : XtraUserControl
+    public class DaltedorUIBaseControl : XtraUserControl, IUIControl
     {
         protected ErrorProvider errorProvider;
 
@@ -40,6 +41,30 @@ namespace Lorvomex.Common.UI.Controls
                 }
                 return errorProvider;
             }
+        }
+
+        /// <summary>
+        /// Wstrzymuje układanie kontrolki na czas serii zmian (do EndUpdate).
+        /// </summary>
+        public void BeginUpdate()
+        {
+            SuspendLayout();
+        }
+
+        /// <summary>
+        /// Kończy serię zmian rozpoczętą przez BeginUpdate i układa kontrolkę.
+        /// </summary>
+        public void EndUpdate()
+        {
+            ResumeLayout(true);
+        }
+
+        /// <summary>
+        /// Kontrolka do osadzenia w oknie (ona sama).
+        /// </summary>
+        public virtual Control GetControl()
+        {
+            return this;
         }
 
         /// <summary>

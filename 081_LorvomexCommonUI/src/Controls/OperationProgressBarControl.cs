@@ -450,7 +450,7 @@ namespace Lorvomex.Common.UI.Controls
 			}
 			if (infoToBuild == InfoToBuild.UserFriendlyInfo && result.UsersInfos.Length != 0)
 			{
-				ISCTUserInfo[] evriVikUserInfos = result.EVRIVIKUserInfos;
+				ISCTUserInfo[] evriVikUserInfos = result.EVRIVIKUserInfos.ToArray();
 				foreach (ISCTUserInfo iEVRIVIKUserInfo in evriVikUserInfos)
 				{
 					// This cast requires every ISCTUserInfo to be an EVRIVIKUserInfo; any other

@@ -38,7 +38,7 @@ namespace Lorvomex.Common.Resources
         /// </summary>
         public void ShowSplash()
         {
-            Application.Run(this);
+            System.Windows.Forms.Application.Run(this);
         }
 
         /// <summary>
