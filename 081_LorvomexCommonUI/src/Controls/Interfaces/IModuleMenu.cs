@@ -43,6 +43,15 @@ namespace Lorvomex.Common.UI.Controls.Interfaces
     }
 
     /// <summary>
+    /// Moduł konfigurowany w oknie opcji programu (WinForms): dostarcza strony opcji.
+    /// </summary>
+    public interface IWinFormsConfigurableModule
+    {
+        /// <summary>Strony opcji modułu (null lub pusta lista, gdy moduł nie ma opcji)</summary>
+        List<IOptionsItem> Options { get; }
+    }
+
+    /// <summary>
     /// Kontrolka interfejsu użytkownika, którą można osadzić w oknie.
     /// </summary>
     public interface IUIControl
