@@ -7,7 +7,7 @@ namespace Lorvomex.Common.UI.Controls
 {
     /// <summary>
     /// Podstawa kontrolek interfejsu Daltedor: kontrolka użytkownika z własnym dostawcą błędów
-    /// (ErrorProvider), tworzonym przy pierwszym użyciu.
+    /// (ErrorProvider) i menedżerem pasków (barManager), tworzonymi razem z kontrolką.
     /// </summary>
     [ToolboxItem(false)]
     public class DaltedorUIBaseControl : XtraUserControl, IUIControl
@@ -23,6 +23,7 @@ namespace Lorvomex.Common.UI.Controls
         {
             barManager = new DevExpress.XtraBars.BarManager();
             barManager.Form = this;
+            errorProvider = new ErrorProvider(this);
         }
 
         /// <summary>
@@ -32,15 +33,7 @@ namespace Lorvomex.Common.UI.Controls
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual ErrorProvider ErrorProvider
         {
-            get
-            {
-                if (errorProvider == null)
-                {
-                    errorProvider = new ErrorProvider();
-                    errorProvider.ContainerControl = this;
-                }
-                return errorProvider;
-            }
+            get { return errorProvider; }
         }
 
         /// <summary>
