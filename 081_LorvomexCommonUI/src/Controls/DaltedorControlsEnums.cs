@@ -4,16 +4,14 @@ using DevExpress.XtraBars.Docking;
 namespace Lorvomex.Common.UI.Controls
 {
     /// <summary>
-    /// Where a toolbar item of a managed control is shown: Internal keeps it off the bars,
-    /// External puts it on the parent's (window's) bar, ExternalPreferred goes to whichever bar asks,
-    /// ToolStrip puts it on a bar of the control's own.
+    /// Gdzie pokazywany jest element paska narzędzi kontrolki zarządzanej: Internal - poza paskami okna,
+    /// External - na pasku okna (rodzica), ExternalPreferred - na pasku, który o niego prosi.
     /// </summary>
     public enum DaltedorToolStripItemLocation
     {
         Internal = 0,
         External = 1,
-        ExternalPreferred = 2,
-        ToolStrip = 3
+        ExternalPreferred = 2
     }
 
     /// <summary>

@@ -187,8 +187,8 @@ namespace Lorvomex.Common.UI.Controls
                 // tool strip.
                 if (m_WorkAsSelectionWindow != value)
                 {
-                    UseButtonLocation = value == WorkAsSelectionWindowMode.No ? DaltedorToolStripItemLocation.Internal : DaltedorToolStripItemLocation.ToolStrip;
-                    CloseButtonLocation = value == WorkAsSelectionWindowMode.No ? DaltedorToolStripItemLocation.Internal : DaltedorToolStripItemLocation.ToolStrip;
+                    UseButtonLocation = value == WorkAsSelectionWindowMode.No ? DaltedorToolStripItemLocation.Internal : DaltedorToolStripItemLocation.External;
+                    CloseButtonLocation = value == WorkAsSelectionWindowMode.No ? DaltedorToolStripItemLocation.Internal : DaltedorToolStripItemLocation.External;
                 }
                 m_WorkAsSelectionWindow = value;
             }
