@@ -43,12 +43,14 @@ namespace Lorvomex.Common.UI.Controls
     }
 
     /// <summary>
-    /// Tryb pracy mastera jako okna wyboru.
+    /// Tryb pracy mastera jako okna wyboru: No - zwykła lista; Single - wybór jednego elementu
+    /// (Użyj zamyka okno); Double - okno wyboru, które po Użyj pozostaje otwarte.
     /// </summary>
     public enum WorkAsSelectionWindowMode
     {
         No = 0,
-        Single = 1
+        Single = 1,
+        Double = 2
     }
 
     /// <summary>
