@@ -17,6 +17,9 @@ namespace Lorvomex.Common.UI.Controls
 
         public DaltedorForm()
         {
+            // Help settings come from the form type's DaltedorHelpSettingsAttribute (as for
+            // DaltedorUIControl); callers may change them afterwards.
+            HelpHelper.ApplyHelpSettings(this);
         }
 
         #region IControlRunnable Members
@@ -112,10 +115,7 @@ namespace Lorvomex.Common.UI.Controls
         {
             base.OnLoad(e);
             if (!DesignMode)
-            {
-                HelpHelper.ApplyHelpSettings(this);
                 OnLoadParameters();
-            }
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)
