@@ -17,6 +17,10 @@ namespace PrilaDex.App.Interfaces.Enums
         SimpleNoBorderDraggableShowInTaskbar = 9,
         SimpleStyles = 5,
         StandardStyles = 6,
-        SimpleNoResizeStyles = 7
+        SimpleNoResizeStyles = 7,
+        /// <summary>
+        /// Shown as a tab in the main window's panel, not in a window of its own.
+        /// </summary>
+        TabPanel = 12
     }
 }
