@@ -4,16 +4,14 @@ using DevExpress.XtraBars.Docking;
 namespace Lorvomex.Common.UI.Controls
 {
     /// <summary>
-    /// Where a toolbar item of a managed control is shown: Internal keeps it off the bars,
-    /// External puts it on the parent's (window's) bar, ExternalPreferred goes to whichever bar asks,
-    /// ToolStrip puts it on a bar of the control's own.
+    /// Gdzie pokazywany jest element paska narzędzi kontrolki zarządzanej: Internal - poza paskami okna,
+    /// External - na pasku okna (rodzica), ExternalPreferred - na pasku, który o niego prosi.
     /// </summary>
     public enum DaltedorToolStripItemLocation
     {
         Internal = 0,
         External = 1,
-        ExternalPreferred = 2,
-        ToolStrip = 3
+        ExternalPreferred = 2
     }
 
     /// <summary>
@@ -45,12 +43,14 @@ namespace Lorvomex.Common.UI.Controls
     }
 
     /// <summary>
-    /// Tryb pracy mastera jako okna wyboru.
+    /// Tryb pracy mastera jako okna wyboru: No - zwykła lista; Single - wybór jednego elementu
+    /// (Użyj zamyka okno); Double - okno wyboru, które po Użyj pozostaje otwarte.
     /// </summary>
     public enum WorkAsSelectionWindowMode
     {
         No = 0,
-        Single = 1
+        Single = 1,
+        Double = 2
     }
 
     /// <summary>
@@ -128,5 +128,16 @@ namespace Lorvomex.Common.UI.Controls
         ApplicationSettings,
         CommonMenu,
         Other
+    }
+}
+
+namespace Lorvomex.Common.UI.Controls
+{
+    /// <summary>
+    /// Rozmiary ikon elementów menu (skala listy obrazków FResources.GetImageList).
+    /// </summary>
+    public static class MenuImageSize
+    {
+        public const int Large32x32 = 32;
     }
 }
