@@ -11,4 +11,9 @@ public enum SettingsLevel
   WinUserSettings,
   [Description("AppUserSettings")]
   AppUserSettings,
+  // Levels its callers name (registrations by name in 028, reads/writes in 033 and 049).
+  Invalid,
+  Application,
+  Configuration,
+  UserMachine,
 }
