@@ -37,7 +37,7 @@ namespace PrilaDex.Handel.KSeFSettings.Services
             if (globalSetting != null)
                 return globalSetting.Value;
 
-            return KsefAutoSendEnum.SendInBackgroundUsingWebService;
+            return KsefAutoSendEnum.AutoSendToKSeF;
         }
 
         /// <summary>

@@ -1,0 +1,25 @@
+using System.Data.Entity;
+using PrilaDex.Handel.BusinessLayer.Entities;
+using PrilaDex.HandelBusinessLayer.Entities;
+
+namespace PrilaDex.Handel.Dal
+{
+    /// <summary>
+    /// Context on the trade (Handel) database: the document types and the KSeF sending overrides
+    /// per department and per document type. Raw SQL goes through Database. The database exists
+    /// already, so no initializer touches it.
+    /// </summary>
+    public class TradeDbContext : DbContext
+    {
+        static TradeDbContext()
+        {
+            Database.SetInitializer<TradeDbContext>(new NullDatabaseInitializer<TradeDbContext>());
+        }
+
+        public DbSet<DocumentType> DocumentTypes { get; set; }
+
+        public DbSet<DepartmentKsefSetting> DepartmentKsefSettings { get; set; }
+
+        public DbSet<DocumentTypeKsefSetting> DocumentTypeKsefSettings { get; set; }
+    }
+}
