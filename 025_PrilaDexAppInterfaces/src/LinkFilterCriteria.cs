@@ -5,5 +5,19 @@ namespace PrilaDex.App.Interfaces
     /// </summary>
     public class LinkFilterCriteria
     {
+        /// <summary>
+        /// Name the filter is shown under.
+        /// </summary>
+        public string FilterName { get; set; }
+
+        /// <summary>
+        /// The filter expression.
+        /// </summary>
+        public string FilterString { get; set; }
+
+        /// <summary>
+        /// True when there is a filter expression to apply.
+        /// </summary>
+        public bool HasFilterCriteria => !string.IsNullOrWhiteSpace(FilterString);
     }
 }

@@ -13,7 +13,7 @@ namespace PrilaDex.Common.Application.QuerySources
     // the database query becomes a recursive chain of UNION ALL statements. Such a query with a large number of UNION ALL statements
     // can cause significant performance problems. This wrapper pattern implementation alters Take method argument if its value is
     // less than or equal to the given threshold.
-    public class TakeThresholdQueryableSource : IQueryableSourceWrapper
+    public class TakeThresholdQueryableSource : IQueryableSourceWrapper, IQueryable
     {
         private readonly int takeValueThreshold;
 

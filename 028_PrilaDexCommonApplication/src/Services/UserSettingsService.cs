@@ -80,6 +80,11 @@ namespace PrilaDex.Common.Application.Services
             return settings;
         }
 
+        public T Get<T>() where T : Category, new()
+        {
+            return (T)Get(typeof(T));
+        }
+
         public void Save(Category settingsToSave)
         {
             var settingsType = settingsToSave.GetType();

@@ -93,9 +93,9 @@ namespace PrilaDex.Common.Application.ViewModels.CardIndex
             // Plugins reporting IsVisible false are left out of every panel; plugins without the
             // visibility interface count as visible. Only the first visible top and bottom plugin
             // is used.
-            SideBars = new ObservableCollection<ICardIndexPlugin>(Plugins.Where(x => x.Placement == PluginPlacement.SideBar && (((x) as ICardIndexPluginVisibility)?.IsVisible ?? true)).OrderBy(x => x.SortIndex));
-            TopPlugin = Plugins.FirstOrDefault(x => x.Placement == PluginPlacement.TopBar && (((x) as ICardIndexPluginVisibility)?.IsVisible ?? true));
-            BottomPlugin = Plugins.FirstOrDefault(x => x.Placement == PluginPlacement.BottomBar && (((x) as ICardIndexPluginVisibility)?.IsVisible ?? true));
+            SideBars = new ObservableCollection<ICardIndexPlugin>(Plugins.Where(x => x.Placement == PluginPlacement.Sidebar && (((x) as ICardIndexPluginVisibility)?.IsVisible ?? true)).OrderBy(x => x.SortIndex));
+            TopPlugin = Plugins.FirstOrDefault(x => x.Placement == PluginPlacement.Top && (((x) as ICardIndexPluginVisibility)?.IsVisible ?? true));
+            BottomPlugin = Plugins.FirstOrDefault(x => x.Placement == PluginPlacement.Bottom && (((x) as ICardIndexPluginVisibility)?.IsVisible ?? true));
 
             DragDropTag = basUpdateTableName;
             // Every plugin, including invisible ones, gets the signal manager and the table name

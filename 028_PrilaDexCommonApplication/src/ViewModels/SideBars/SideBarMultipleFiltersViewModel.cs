@@ -16,7 +16,6 @@ using PrilaDex.Common.Interfaces.CardIndex;
 using PrilaDex.Common.Interfaces.CardIndex.FilterRules;
 using PrilaDex.Common.Interfaces.Entities;
 using PrilaDex.Common.Interfaces.Entities.Helpers;
-using PrilaDex.Common.Wpf.Behaviors;
 using PrilaDex.Common.Wpf.Extensions;
 using PrilaDex.Common.Wpf.Helpers;
 using PrilaDex.Common.Wpf.ViewModel;
