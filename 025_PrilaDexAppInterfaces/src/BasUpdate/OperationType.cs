@@ -8,6 +8,10 @@ namespace PrilaDex.App.Interfaces.BasUpdate
         Reload = -1,
         Insert = 2,
         Update = 3,
-        Delete = 4
+        Delete = 4,
+        // Operations its callers name: a table-wide notice that any row may have changed, and a notice that
+        // only asks listeners to refresh.
+        AnyOperation_BedePoleModyfikowane,
+        NotificationOnly
     }
 }

@@ -7,4 +7,8 @@ public enum SetTagsMethod
 {
   EntityFramework,
   Service,
+  // Methods its callers name: tags set by the list's selection filter or by row ids (028), or by the cursor-based stored procedure (029).
+  SearchCondition,
+  Ids,
+  CursorBasedSp,
 }

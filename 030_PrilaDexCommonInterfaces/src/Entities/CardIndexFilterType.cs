@@ -7,4 +7,7 @@ public enum CardIndexFilterType
   /// </summary>
   Default,
   Internal,
+  // Kinds its callers name: a temporary filter added to the list (028's link filter) and a user's own filter (037).
+  Additional,
+  User,
 }

@@ -73,7 +73,7 @@ namespace PrilaDex.Common.Application.ViewModels.CardIndex
                 {
                     foreach (var id in selected)
                     {
-                        this.basUpdate.Publish(this.tableName, id, OperationType.RecordModified);
+                        this.basUpdate.Publish(this.tableName, id, OperationType.Update);
                     }
                 });
             }

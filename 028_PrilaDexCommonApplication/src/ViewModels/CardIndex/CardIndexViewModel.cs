@@ -616,7 +616,7 @@ namespace PrilaDex.Common.Application.ViewModels.CardIndex
             {
                 var classif = e.Info as Lorvomex.Common.StructTree.Struct.FClasifications.RecordsClasifiedEventArgs;
                 int recordId = 0;
-                OperationType operationType = OperationType.Modify;
+                OperationType operationType = OperationType.Update;
                 bool isLocal = true;
                 // The record id comes from Id, or from ClasificationId when Id is null; for any
                 // other identifier kind it stays 0.
@@ -638,17 +638,17 @@ namespace PrilaDex.Common.Application.ViewModels.CardIndex
                 {
                     case DataChangeType.Added:
                         {
-                            operationType = OperationType.Add;
+                            operationType = OperationType.Insert;
                         }
                         break;
                     case DataChangeType.Removed:
                         {
-                            operationType = OperationType.Remove;
+                            operationType = OperationType.Delete;
                         }
                         break;
                     default:
                         {
-                            operationType = OperationType.Modify;
+                            operationType = OperationType.Update;
                         }
                         break;
                 }

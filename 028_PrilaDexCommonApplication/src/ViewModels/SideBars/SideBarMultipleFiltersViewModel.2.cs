@@ -109,7 +109,7 @@ namespace PrilaDex.Common.Application.ViewModels.SideBars
         protected bool IsFocusedItemReadOnly =>
             FocusedItem is null ||
             FocusedItem.Irremovable ||
-            FocusedItem.FilterType != FilterType.None;
+            FocusedItem.FilterType != CardIndexFilterType.Default;
 
         protected abstract IEnumerable<CardIndexFilter> FetchItems();
 
@@ -233,7 +233,7 @@ namespace PrilaDex.Common.Application.ViewModels.SideBars
             var result = cardIndexFilterRulesRunner.Run(rules, new AppliableFilterData<CardIndexFilter, bool>(
                 currentSelected,
                 (CardIndexFilter)rowData.Row,
-                rowData.IsSelected), RunnerMode.ContextOnly);
+                rowData.IsSelected), RunnerMode.First);
 
             return result.As<CardIndexFilter>();
         }

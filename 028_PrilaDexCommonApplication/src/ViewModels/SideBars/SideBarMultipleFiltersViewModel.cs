@@ -364,7 +364,7 @@ namespace PrilaDex.Common.Application.ViewModels.SideBars
             this.SignalManager.Subscribe<FilterUpdatedEvent<TDto>>(this.OnFilterUpdatedEvent);
             this.SignalManager.Subscribe<FilterAppliedEvent<TDto>>(this.OnFilterAppliedEvent);
             // Link filter requests are handled in the local scope only.
-            this.SignalManager.Subscribe<SideBarLinkFilterEvent>(this.OnSetupLinkFilter, EventPubSubScope.Local);
+            this.SignalManager.Subscribe<SideBarLinkFilterEvent>(this.OnSetupLinkFilter, EventPubSubScope.Inner);
         }
 
         private void AddFilter()

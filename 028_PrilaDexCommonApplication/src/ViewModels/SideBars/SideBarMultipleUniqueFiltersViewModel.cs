@@ -24,7 +24,7 @@ namespace PrilaDex.Common.Application.ViewModels.SideBars
 
             // Events are published globally, so the predicate keeps this sidebar from reacting to
             // events meant for other selection views.
-            SignalManager.Subscribe<UniqueFilterAppliedEvent<TDto>>(OnFilterAppliedEvent, arg => UniqueEventFilter(arg), EventPubSubScope.Global);
+            SignalManager.Subscribe<UniqueFilterAppliedEvent<TDto>>(OnFilterAppliedEvent, arg => UniqueEventFilter(arg), EventPubSubScope.Outer);
         }
 
         private bool UniqueEventFilter(UniqueFilterAppliedEvent<TDto> arg)
