@@ -13,6 +13,7 @@ using PrilaDex.Common.Interfaces.Enums;
 using PrilaDex.Common.Tools;
 using PrilaDex.Common.Wpf;
 using Lorvomex.Common.Defs;
+using Lorvomex.Common.Resources;
 using Unity;
 using Unity.Injection;
 using Unity.Interception;

@@ -24,6 +24,7 @@ using PrilaDex.Common.Wpf.Interfaces;
 using PrilaDex.Common.Tools;
 using PrilaDex.SplashAndLogin.Controls;
 using Lorvomex.Common.Defs;
+using Lorvomex.Common.Resources;
 using IInterProcessCache = Lorvomex.Common.Defs.IInterProcessCache;
 using IInterProcessCacheExt = Lorvomex.Common.Defs.IInterProcessCacheExt;
 
