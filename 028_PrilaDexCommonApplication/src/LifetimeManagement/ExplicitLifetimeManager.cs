@@ -8,7 +8,7 @@ namespace PrilaDex.Common.Application.LifetimeManagement
     /// Holds one current instance that can be parked under a string key and later restored, in
     /// addition to the usual container lifetime.
     /// </summary>
-    public class ExplicitLifetimeManager : SynchronizedLifetimeManager
+    public class ExplicitLifetimeManager : SynchronizedLifetimeManager, ITypeLifetimeManager
     {
         public object Scope { get; set; }
 
