@@ -13,7 +13,6 @@ using PrilaDex.Common.Interfaces.Attributes;
 using PrilaDex.Common.Interfaces.CardIndex;
 using PrilaDex.Common.Wpf.ViewModel;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Messages;
 using Lorvomex.Common.StructTree.Struct.FClasifications;
 using System;
 using System.Collections.Generic;
@@ -625,8 +624,8 @@ namespace PrilaDex.Common.Application.ViewModels.CardIndex
                 {
                     switch (id.Kind)
                     {
-                        case IdentifierKind.GUID:
-                        case IdentifierKind.INTID:
+                        case IdentifierKind.Global:
+                        case IdentifierKind.Local:
                             {
                                 recordId = id.IntId;
                             }
@@ -636,12 +635,12 @@ namespace PrilaDex.Common.Application.ViewModels.CardIndex
 
                 switch (classif.ChangeType)
                 {
-                    case DataChangeType.Added:
+                    case DataChangeType.Add:
                         {
                             operationType = OperationType.Insert;
                         }
                         break;
-                    case DataChangeType.Removed:
+                    case DataChangeType.Delete:
                         {
                             operationType = OperationType.Delete;
                         }
