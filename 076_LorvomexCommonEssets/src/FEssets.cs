@@ -509,7 +509,7 @@ namespace Lorvomex.Common.Essets
         {
           using (TransScope ts = new TransScope())
           {
-            ESSets.SetsDataTable dt = new ESSets.SetsDataTable();
+            ESSets.SetsDataTable dt = new ESSets().Sets;
             // With a cascading delete rule on the self-relation, deleting a parent row in memory
             // also deletes the child rows already loaded. Rows are read by Id descending, and the
             // list copy below keeps the loop from touching the Rows collection while rows are

@@ -34,6 +34,7 @@ namespace Lorvomex.Common.Essets.DS
             this.Tables.Add(this.tableSetsPropagatedAttribs);
             this.tableEffCriteria = new EffCriteriaDataTable();
             this.Tables.Add(this.tableEffCriteria);
+            this.Relations.Add(new DataRelation("FK_Sets_Sets", this.tableSets.IdColumn, this.tableSets.ParentIdColumn, true));
         }
 
         public SetsDefsDataTable SetsDefs
@@ -393,7 +394,6 @@ namespace Lorvomex.Common.Essets.DS
                 this.columnName.AllowDBNull = false;
                 this.columnDefId.AllowDBNull = false;
                 this.Constraints.Add(new UniqueConstraint("PK_Sets", new DataColumn[] { this.columnId }, true));
-                this.ChildRelations.Add(new DataRelation("FK_Sets_Sets", this.columnId, this.columnParentId, true));
             }
 
             protected override DataRow NewRowFromBuilder(DataRowBuilder builder)

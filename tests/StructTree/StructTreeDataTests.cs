@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using Lorvomex.Common.Defs;
+using Lorvomex.Common.StructTree.Struct;
+using Lorvomex.Common.StructTree.Tree;
+using Xunit;
+
+namespace Backend.Tests.StructTree
+{
+	[Collection("sessions")]
+	public class StructTreeDataTests
+	{
+		[Fact]
+		public void ElementRelationReadFromItsRowKeepsIdsDatesAndTag()
+		{
+			DataSetStruct.ElementRelationsDataTable table = new DataSetStruct.ElementRelationsDataTable();
+			DataSetStruct.ElementRelationsRow row = table.NewElementRelationsRow();
+			Guid relationGuid = Guid.NewGuid(), element1 = Guid.NewGuid(), element2 = Guid.NewGuid();
+			row.Guid = relationGuid;
+			row.ElementGuid1 = element1;
+			row.ElementGuid2 = element2;
+			row.RelationTypeId = 7;
+			row.DataOd = new DateTime(2020, 1, 1);
+			row.DataDo = new DateTime(2030, 1, 1);
+			string tagText, tagType;
+			Assert.True(_CoderUtil.ToStringEncode(42, out tagText, out tagType).Success);
+			row.TagStringValue = tagText;
+			row.TagOriginalCLRType = tagType;
+			table.AddElementRelationsRow(row);
+
+			CElementRelations relation = new CElementRelations(row);
+			Assert.Equal(relationGuid, relation.Id.GuidId);
+			Assert.Equal(element1, relation.ElementId1.GuidId);
+			Assert.Equal(element2, relation.ElementId2.GuidId);
+			Assert.Equal(7, relation.RelationTypeId.IntId);
+			Assert.Equal(new DateTime(2030, 1, 1), relation.DataDo);
+			Assert.Equal(42, relation.Tag);
+
+			// A relation saved without a tag stores two empty strings and reads back no tag.
+			row.TagStringValue = string.Empty;
+			row.TagOriginalCLRType = string.Empty;
+			Assert.Null(new CElementRelations(row).Tag);
+
+			CElementRelations copy = new CElementRelations();
+			copy.CopyFrom(relation);
+			Assert.Equal(relation.Id, copy.Id);
+			Assert.NotSame(relation.Id, copy.Id);
+		}
+
+		[Fact]
+		public void NodeAttributeRowTakesNodeAndTypeFromTheirRows()
+		{
+			DSTree ds = new DSTree();
+			DSTree.NodesRow node = ds.Nodes.AddNodesRow("Korzeń", Guid.NewGuid());
+			DSTree.FAttributeTypesRow type = ds.FAttributeTypes.AddFAttributeTypesRow("Kolor", typeof(string).FullName, Guid.NewGuid());
+			DSTree.FAttributesRow attribute = ds.FAttributes.AddFAttributesRow(node, type, 0, 15, Guid.NewGuid());
+			Assert.Equal(node.Id, attribute.Node);
+			Assert.Equal(type.Id, attribute.Type);
+			Assert.Equal(15, attribute.Value);
+			// Ids given by the data set before saving are negative and distinct.
+			Assert.True(node.Id < 0);
+		}
+
+		[Fact]
+		public void StructureCopyKeepsItsRelationTypes()
+		{
+			DataSetStruct ds = new DataSetStruct();
+			DataSetStruct.StructuresRow row = ds.Structures.NewStructuresRow();
+			Guid classId = Guid.NewGuid();
+			row.Guid = Guid.NewGuid();
+			row.Name = "Struktura";
+			row.ClassId = classId;
+			ds.Structures.AddStructuresRow(row);
+
+			CStructure structure = new CStructure(row);
+			Assert.Equal("Struktura", structure.Name);
+			Assert.Equal(string.Empty, structure.Description);
+			Assert.Equal(classId, structure.ClassId);
+			CRelationType relationType = new CRelationType("Nadrzędny", "", new CIdentifier(3, Guid.NewGuid()));
+			structure.RelationTypes.Add(relationType);
+
+			CStructure copy = new CStructure((IStructure)structure);
+			Assert.Equal(new List<Guid> { relationType.Id.GuidId }, copy.RelationTypesGuids);
+			Assert.NotSame(structure.RelationTypes, copy.RelationTypes);
+		}
+
+		[Fact]
+		public void ImportantAttributeMayBeWrittenOnlyInsideItsScope()
+		{
+			string tag;
+			Assert.True(FCommonServer.OpenSession("important-attributes-test", false, out tag).Success);
+			try
+			{
+				Guid attribute = Guid.NewGuid();
+				Assert.False(BusinessImportantAttributesWriteScope.Contains(attribute));
+				using (new BusinessImportantAttributesWriteScope(attribute))
+				{
+					Assert.True(BusinessImportantAttributesWriteScope.Contains(attribute));
+					// An inner scope for the same attribute leaves it to the outer one.
+					using (new BusinessImportantAttributesWriteScope(attribute)) { }
+					Assert.True(BusinessImportantAttributesWriteScope.Contains(attribute));
+				}
+				Assert.False(BusinessImportantAttributesWriteScope.Contains(attribute));
+			}
+			finally
+			{
+				FCommonServer.CloseSession("important-attributes-test", tag);
+			}
+		}
+	}
+}
