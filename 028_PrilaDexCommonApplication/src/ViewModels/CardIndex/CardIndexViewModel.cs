@@ -13,7 +13,6 @@ using PrilaDex.Common.Interfaces.Attributes;
 using PrilaDex.Common.Interfaces.CardIndex;
 using PrilaDex.Common.Wpf.ViewModel;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Messages;
 using Lorvomex.Common.StructTree.Struct.FClasifications;
 using System;
 using System.Collections.Generic;
@@ -93,9 +92,9 @@ namespace PrilaDex.Common.Application.ViewModels.CardIndex
             // Plugins reporting IsVisible false are left out of every panel; plugins without the
             // visibility interface count as visible. Only the first visible top and bottom plugin
             // is used.
-            SideBars = new ObservableCollection<ICardIndexPlugin>(Plugins.Where(x => x.Placement == PluginPlacement.SideBar && (((x) as ICardIndexPluginVisibility)?.IsVisible ?? true)).OrderBy(x => x.SortIndex));
-            TopPlugin = Plugins.FirstOrDefault(x => x.Placement == PluginPlacement.TopBar && (((x) as ICardIndexPluginVisibility)?.IsVisible ?? true));
-            BottomPlugin = Plugins.FirstOrDefault(x => x.Placement == PluginPlacement.BottomBar && (((x) as ICardIndexPluginVisibility)?.IsVisible ?? true));
+            SideBars = new ObservableCollection<ICardIndexPlugin>(Plugins.Where(x => x.Placement == PluginPlacement.Sidebar && (((x) as ICardIndexPluginVisibility)?.IsVisible ?? true)).OrderBy(x => x.SortIndex));
+            TopPlugin = Plugins.FirstOrDefault(x => x.Placement == PluginPlacement.Top && (((x) as ICardIndexPluginVisibility)?.IsVisible ?? true));
+            BottomPlugin = Plugins.FirstOrDefault(x => x.Placement == PluginPlacement.Bottom && (((x) as ICardIndexPluginVisibility)?.IsVisible ?? true));
 
             DragDropTag = basUpdateTableName;
             // Every plugin, including invisible ones, gets the signal manager and the table name
@@ -616,7 +615,7 @@ namespace PrilaDex.Common.Application.ViewModels.CardIndex
             {
                 var classif = e.Info as Lorvomex.Common.StructTree.Struct.FClasifications.RecordsClasifiedEventArgs;
                 int recordId = 0;
-                OperationType operationType = OperationType.Modify;
+                OperationType operationType = OperationType.Update;
                 bool isLocal = true;
                 // The record id comes from Id, or from ClasificationId when Id is null; for any
                 // other identifier kind it stays 0.
@@ -625,8 +624,8 @@ namespace PrilaDex.Common.Application.ViewModels.CardIndex
                 {
                     switch (id.Kind)
                     {
-                        case IdentifierKind.GUID:
-                        case IdentifierKind.INTID:
+                        case IdentifierKind.Global:
+                        case IdentifierKind.Local:
                             {
                                 recordId = id.IntId;
                             }
@@ -636,19 +635,19 @@ namespace PrilaDex.Common.Application.ViewModels.CardIndex
 
                 switch (classif.ChangeType)
                 {
-                    case DataChangeType.Added:
+                    case DataChangeType.Add:
                         {
-                            operationType = OperationType.Add;
+                            operationType = OperationType.Insert;
                         }
                         break;
-                    case DataChangeType.Removed:
+                    case DataChangeType.Delete:
                         {
-                            operationType = OperationType.Remove;
+                            operationType = OperationType.Delete;
                         }
                         break;
                     default:
                         {
-                            operationType = OperationType.Modify;
+                            operationType = OperationType.Update;
                         }
                         break;
                 }
