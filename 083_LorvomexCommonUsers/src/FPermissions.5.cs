@@ -10,6 +10,7 @@ using Lorvomex.Common.Defs;
 
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Essets;
+using Lorvomex.Common.Essets.DS;
 using Lorvomex.Common.Users;
 
 
