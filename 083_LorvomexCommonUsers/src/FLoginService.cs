@@ -73,7 +73,7 @@ namespace Lorvomex.Common.Users
 					if (data == null)
 					{
 						data = new CSessionData();
-						FCommonServer.CurrentSession.Add(SessionDataName, data);
+						FCommonServer.CurrentSession[SessionDataName] = data;
 					}
 					return data;
 				}

@@ -57,7 +57,7 @@ namespace Lorvomex.Common.Users
 					if (data == null)
 					{
 						data = new CSessionData();
-						FCommonServer.CurrentSession.Add(Resource.FROLES_SESSION_DATA, data);
+						FCommonServer.CurrentSession[Resource.FROLES_SESSION_DATA] = data;
 					}
 					return data;
 				}
