@@ -27,6 +27,10 @@ namespace DevExpress.XtraBars
 
 	public enum BarItemBorderStyle { None, Single, Raised, Lowered }
 
+	public enum BarItemLinkAlignment { Default, Left, Right }
+
+	public enum BarStaticItemSize { None, Content, Spring }
+
 	[Flags]
 	public enum BarCanDockStyle { None = 0, Floating = 1, Left = 2, Top = 4, Right = 8, Bottom = 16, Standalone = 32, All = 63 }
 
@@ -149,7 +153,7 @@ namespace DevExpress.XtraBars
 		/// <summary>Notes a new link in its owner's persist list (designer-loaded links are noted already).</summary>
 		private void Record(BarItemLink link)
 		{
-			LinksInfo infos = owner is Bar ? ((Bar)owner).LinksPersistInfo : owner is BarSubItem ? ((BarSubItem)owner).LinksPersistInfo : owner is PopupMenu ? ((PopupMenu)owner).LinksPersistInfo : null;
+			LinksInfo infos = owner is Bar ? ((Bar)owner).LinksPersistInfo : owner is BarCustomContainerItem ? ((BarCustomContainerItem)owner).LinksPersistInfo : owner is PopupMenu ? ((PopupMenu)owner).LinksPersistInfo : null;
 			if (infos == null)
 				return;
 			foreach (LinkPersistInfo info in infos)
@@ -404,6 +408,11 @@ namespace DevExpress.XtraBars
 		public int ImageIndex { get { return ImageOptions.ImageIndex; } set { ImageOptions.ImageIndex = value; UpdateLinks(); } }
 		public string ImageKey { get; set; }
 
+		private BarItemLinkAlignment alignment;
+
+		/// <summary>The side of the bar the item's links stand on (Right puts them at the right end).</summary>
+		public BarItemLinkAlignment Alignment { get { return alignment; } set { alignment = value; UpdateLinks(); } }
+
 		public bool IsLinkInMenu(BarItemLink link) { return link != null && !(link.Owner is Bar); }
 
 		/// <summary>Raises ItemClick as a click on the item does.</summary>
@@ -446,6 +455,7 @@ namespace DevExpress.XtraBars
 			t.Name = Name;
 			t.Enabled = enabled;
 			t.Visible = link.Visible && visibility != BarItemVisibility.Never && visibility != BarItemVisibility.OnlyInCustomizing;
+			t.Alignment = alignment == BarItemLinkAlignment.Right ? ToolStripItemAlignment.Right : ToolStripItemAlignment.Left;
 			Image image = ImageOptions.Image ?? ImageOptions.LargeImage;
 			if (image == null && ImageOptions.ImageIndex >= 0 && manager?.Images is ImageList)
 			{
@@ -608,31 +618,42 @@ namespace DevExpress.XtraBars
 
 	public class BarStaticItem : BarItem
 	{
+		private BarStaticItemSize autoSize = BarStaticItemSize.Content;
+
 		public StringAlignment TextAlignment { get; set; }
-		public bool AutoSize { get; set; } = true;
 		public bool AllowHtmlText { get; set; }
+
+		/// <summary>Content sizes the label to its text, None keeps Width, Spring also takes the free room of a status strip.</summary>
+		public BarStaticItemSize AutoSize { get { return autoSize; } set { autoSize = value; UpdateLinks(); } }
 
 		protected internal override ToolStripItem CreateToolStripItem(BarItemLink link, bool inMenu)
 		{
-			ToolStripLabel label = new ToolStripLabel();
+			ToolStripLabel label = link.Bar != null && link.Bar.ToolStrip is StatusStrip ? new ToolStripStatusLabel() : new ToolStripLabel();
 			label.Click += (s, e) => OnClick(link);
 			return label;
+		}
+
+		protected internal override void UpdateToolStripItem(BarItemLink link)
+		{
+			base.UpdateToolStripItem(link);
+			ToolStripItem t = link.ToolStripItem;
+			if (t == null)
+				return;
+			t.AutoSize = autoSize != BarStaticItemSize.None;
+			if (autoSize == BarStaticItemSize.None && Width > 0)
+				t.Width = Width;
+			if (t is ToolStripStatusLabel)
+				((ToolStripStatusLabel)t).Spring = autoSize == BarStaticItemSize.Spring;
 		}
 	}
 
 	/// <summary>An item that holds links of its own: shown as a drop-down button on a bar and a sub-menu in a menu.</summary>
-	public class BarSubItem : BarItem, ILinksOwner
+	public class BarCustomContainerItem : BarItem, ILinksOwner
 	{
-		public BarSubItem()
+		public BarCustomContainerItem()
 		{
 			ItemLinks = new BarItemLinkCollection(this);
 			LinksPersistInfo = new LinksInfo(this);
-		}
-
-		public BarSubItem(BarManager manager, string caption) : this()
-		{
-			Caption = caption;
-			Manager = manager;
 		}
 
 		public event EventHandler Popup;
@@ -690,8 +711,19 @@ namespace DevExpress.XtraBars
 		}
 	}
 
+	public class BarSubItem : BarCustomContainerItem
+	{
+		public BarSubItem() { }
+
+		public BarSubItem(BarManager manager, string caption) : this()
+		{
+			Caption = caption;
+			Manager = manager;
+		}
+	}
+
 	/// <summary>A set of links that shows in place of itself wherever it is linked.</summary>
-	public class BarLinkContainerItem : BarSubItem
+	public class BarLinkContainerItem : BarCustomContainerItem
 	{
 		protected internal override ToolStripItem CreateToolStripItem(BarItemLink link, bool inMenu)
 		{
@@ -762,6 +794,9 @@ namespace DevExpress.XtraBars
 		}
 
 		public int EditWidth { get { return editWidth; } set { editWidth = value; UpdateLinks(); } }
+
+		/// <summary>The tip of the item's editor; shown when the item has no SuperTip of its own.</summary>
+		public SuperToolTip DropDownSuperTip { get; set; } = new SuperToolTip();
 		public int EditHeight { get; set; }
 		public bool CausesValidation { get; set; }
 
@@ -831,8 +866,10 @@ namespace DevExpress.XtraBars
 			host.Visible = link.Visible && Visibility != BarItemVisibility.Never;
 			host.Width = editWidth;
 			host.Control.Width = editWidth;
-			string tip = SuperTip != null && !SuperTip.IsEmpty ? SuperTip.ToString() : Hint;
+			string tip = SuperTip != null && !SuperTip.IsEmpty ? SuperTip.ToString()
+				: DropDownSuperTip != null && !DropDownSuperTip.IsEmpty ? DropDownSuperTip.ToString() : Hint;
 			host.ToolTipText = tip;
+			host.Alignment = Alignment == BarItemLinkAlignment.Right ? ToolStripItemAlignment.Right : ToolStripItemAlignment.Left;
 		}
 	}
 
@@ -1074,7 +1111,7 @@ namespace DevExpress.XtraBars
 				item.Manager = manager;
 			if (item.Id < 0)
 				item.Id = manager.GetNewItemId();
-			BarSubItem sub = item as BarSubItem;
+			BarCustomContainerItem sub = item as BarCustomContainerItem;
 			if (sub != null && !manager.IsInitializing)
 				sub.LinksPersistInfo.CreatePendingLinks(sub.ItemLinks);
 		}
@@ -1214,7 +1251,7 @@ namespace DevExpress.XtraBars
 			{
 				foreach (Bar bar in Bars.Cast<Bar>().ToList())
 					bar.LinksPersistInfo.CreatePendingLinks(bar.ItemLinks);
-				foreach (BarSubItem item in Items.Cast<BarItem>().OfType<BarSubItem>().ToList())
+				foreach (BarCustomContainerItem item in Items.Cast<BarItem>().OfType<BarCustomContainerItem>().ToList())
 					item.LinksPersistInfo.CreatePendingLinks(item.ItemLinks);
 				foreach (PopupMenu menu in popups.ToList())
 					menu.LinksPersistInfo.CreatePendingLinks(menu.ItemLinks);
@@ -1372,7 +1409,7 @@ namespace DevExpress.XtraBars
 	}
 
 	/// <summary>A context menu of bar items, shown as a ContextMenuStrip.</summary>
-	public class PopupMenu : Component, ILinksOwner
+	public class PopupMenu : Component, ILinksOwner, ISupportInitialize
 	{
 		private BarManager manager;
 		private ContextMenuStrip strip;
@@ -1432,9 +1469,24 @@ namespace DevExpress.XtraBars
 		public void RemoveLink(BarItemLink link) { ItemLinks.Remove(link); }
 		public void ClearLinks() { ItemLinks.Clear(); }
 
+		private int updateCount;
+
+		/// <summary>Holds back refilling the shown menu until EndUpdate.</summary>
+		public void BeginUpdate() { updateCount++; }
+
+		public void EndUpdate()
+		{
+			if (updateCount > 0 && --updateCount == 0)
+				((ILinksOwner)this).LinksChanged();
+		}
+
+		public void BeginInit() { }
+
+		public void EndInit() { }
+
 		void ILinksOwner.LinksChanged()
 		{
-			if (strip != null && strip.Visible)
+			if (updateCount == 0 && strip != null && strip.Visible)
 				BarManager.FillItems(strip.Items, ItemLinks, true);
 		}
 
@@ -1493,7 +1545,7 @@ namespace DevExpress.XtraBars
 	}
 
 	/// <summary>A panel shown as a drop-down (hosted in a ToolStripDropDown).</summary>
-	public class PopupControlContainer : Panel
+	public class PopupControlContainer : Panel, ISupportInitialize
 	{
 		private ToolStripDropDown dropDown;
 
@@ -1529,9 +1581,21 @@ namespace DevExpress.XtraBars
 			dropDown.Show(screenPoint);
 		}
 
+		/// <summary>Shows the panel at a point of the screen for the given manager.</summary>
+		public void ShowPopup(BarManager manager, Point screenPoint)
+		{
+			if (manager != null)
+				Manager = manager;
+			ShowPopup(screenPoint);
+		}
+
 		public void HidePopup()
 		{
 			dropDown?.Close();
 		}
+
+		public void BeginInit() { }
+
+		public void EndInit() { }
 	}
 }

@@ -133,7 +133,7 @@ namespace DevExpress.XtraEditors
 		}
 	}
 
-	public class PanelControl : Panel
+	public class PanelControl : Panel, ISupportInitialize
 	{
 		private readonly LookAndFeelLink lookAndFeel;
 		private BorderStyles borderStyle = BorderStyles.Default;
@@ -150,6 +150,10 @@ namespace DevExpress.XtraEditors
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 
 		public bool UseDisabledStatePainter { get; set; } = true;
+
+		public void BeginInit() { }
+
+		public void EndInit() { }
 
 		public new BorderStyles BorderStyle
 		{
@@ -174,7 +178,7 @@ namespace DevExpress.XtraEditors
 		}
 	}
 
-	public class GroupControl : GroupBox
+	public class GroupControl : GroupBox, ISupportInitialize
 	{
 		private readonly LookAndFeelLink lookAndFeel;
 		private bool showCaption = true;
@@ -192,6 +196,10 @@ namespace DevExpress.XtraEditors
 		public AppearanceObject Appearance { get; } = new AppearanceObject();
 
 		public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
+
+		public void BeginInit() { }
+
+		public void EndInit() { }
 
 		/// <summary>The tooltip controller of the control; the application's default one while none is set.</summary>
 		public ToolTipController ToolTipController
@@ -340,6 +348,56 @@ namespace DevExpress.XtraEditors
 
 	public enum SplitCollapsePanel { None, Panel1, Panel2 }
 
+	/// <summary>
+	/// One panel of a SplitContainerControl: it speaks for the SplitterPanel underneath (which cannot be derived from)
+	/// and keeps the panel's minimum size in the container's Panel1MinSize/Panel2MinSize.
+	/// </summary>
+	public class SplitGroupPanel
+	{
+		private readonly SplitContainer owner;
+		private readonly bool first;
+
+		internal SplitGroupPanel(SplitContainer owner, bool first)
+		{
+			this.owner = owner;
+			this.first = first;
+		}
+
+		/// <summary>The Windows Forms panel underneath.</summary>
+		public SplitterPanel Panel { get { return first ? owner.Panel1 : owner.Panel2; } }
+
+		public int MinSize
+		{
+			get { return first ? owner.Panel1MinSize : owner.Panel2MinSize; }
+			set
+			{
+				if (first)
+					owner.Panel1MinSize = value;
+				else
+					owner.Panel2MinSize = value;
+			}
+		}
+
+		public Control.ControlCollection Controls { get { return Panel.Controls; } }
+		public string Name { get { return Panel.Name; } set { Panel.Name = value; } }
+		public string Text { get { return Panel.Text; } set { Panel.Text = value; } }
+		public System.Windows.Forms.Padding Padding { get { return Panel.Padding; } set { Panel.Padding = value; } }
+		public Color BackColor { get { return Panel.BackColor; } set { Panel.BackColor = value; } }
+		public RightToLeft RightToLeft { get { return Panel.RightToLeft; } set { Panel.RightToLeft = value; } }
+		public bool AutoScroll { get { return Panel.AutoScroll; } set { Panel.AutoScroll = value; } }
+		public int Width { get { return Panel.Width; } }
+		public int Height { get { return Panel.Height; } }
+		public Size Size { get { return Panel.Size; } }
+		public bool Visible { get { return Panel.Visible; } }
+
+		public void SuspendLayout() { Panel.SuspendLayout(); }
+		public void ResumeLayout() { Panel.ResumeLayout(); }
+		public void ResumeLayout(bool performLayout) { Panel.ResumeLayout(performLayout); }
+		public void PerformLayout() { Panel.PerformLayout(); }
+
+		public static implicit operator SplitterPanel(SplitGroupPanel panel) { return panel == null ? null : panel.Panel; }
+	}
+
 	public class SplitContainerControl : SplitContainer
 	{
 		private readonly LookAndFeelLink lookAndFeel;
@@ -350,7 +408,15 @@ namespace DevExpress.XtraEditors
 			lookAndFeel = new LookAndFeelLink(this, OnLookAndFeelStyleChangedCore);
 			Orientation = Orientation.Vertical;
 			SplitterMoved += (s, e) => SplitterPositionChanged?.Invoke(this, EventArgs.Empty);
+			panel1 = new SplitGroupPanel(this, true);
+			panel2 = new SplitGroupPanel(this, false);
 		}
+
+		private readonly SplitGroupPanel panel1, panel2;
+
+		public new SplitGroupPanel Panel1 { get { return panel1; } }
+
+		public new SplitGroupPanel Panel2 { get { return panel2; } }
 
 		public UserLookAndFeel LookAndFeel { get { return lookAndFeel.LookAndFeel; } }
 

@@ -92,7 +92,7 @@ namespace DevExpress.XtraEditors
 		}
 	}
 
-	public class BaseEdit : BaseControl
+	public class BaseEdit : BaseControl, ISupportInitialize
 	{
 		private readonly RepositoryItem properties;
 		private object editValue;
@@ -128,6 +128,10 @@ namespace DevExpress.XtraEditors
 		public RepositoryItem Properties { get { return properties; } }
 
 		public virtual string EditorTypeName { get { return properties.EditorTypeName; } }
+
+		public void BeginInit() { }
+
+		public void EndInit() { }
 
 		public event EventHandler EditValueChanged;
 		public event ChangingEventHandler EditValueChanging;

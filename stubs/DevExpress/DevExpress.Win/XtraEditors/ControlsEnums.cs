@@ -377,7 +377,23 @@ namespace DevExpress.XtraEditors.Controls
 		public CheckedListBoxItem(object value, string description, System.Windows.Forms.CheckState state) : this(value, description) { CheckState = state; }
 		public object Value { get; set; }
 		public string Description { get; set; }
-		public System.Windows.Forms.CheckState CheckState { get; set; }
+		private System.Windows.Forms.CheckState checkState;
+
+		/// <summary>The check box of the item; set on an item of a list it checks the list's box too.</summary>
+		public System.Windows.Forms.CheckState CheckState
+		{
+			get { return checkState; }
+			set
+			{
+				checkState = value;
+				Owner?.ItemCheckStateChanged(this);
+			}
+		}
+
+		internal DevExpress.XtraEditors.CheckedListBoxControl Owner { get; set; }
+
+		internal void SetCheckState(System.Windows.Forms.CheckState state) { checkState = state; }
+
 		public bool Enabled { get; set; } = true;
 		public object Tag { get; set; }
 		public override string ToString() { return Description ?? Convert.ToString(Value); }

@@ -2,6 +2,7 @@
 // a CheckedListBox; both take LookAndFeel and Appearance, and the checked list raises the DevExpress-style
 // ItemCheck/ItemChecking events.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -56,7 +57,46 @@ namespace DevExpress.XtraEditors
 		}
 	}
 
-	public class CheckedListBoxControl : CheckedListBox
+	/// <summary>The items of a CheckedListBoxControl, each held in the list underneath as a CheckedListBoxItem.</summary>
+	public class CheckedListBoxItemCollection : IEnumerable
+	{
+		private readonly CheckedListBoxControl owner;
+
+		internal CheckedListBoxItemCollection(CheckedListBoxControl owner) { this.owner = owner; }
+
+		private CheckedListBox.ObjectCollection List { get { return ((CheckedListBox)owner).Items; } }
+
+		public int Count { get { return List.Count; } }
+
+		public CheckedListBoxItem this[int index] { get { return (CheckedListBoxItem)List[index]; } }
+
+		public int Add(object value) { return Add(value, CheckState.Unchecked, true); }
+
+		public int Add(object value, bool isChecked) { return Add(value, isChecked ? CheckState.Checked : CheckState.Unchecked, true); }
+
+		/// <summary>Adds a value with its check state; a disabled item keeps its state when clicked.</summary>
+		public int Add(object value, CheckState state, bool enabled)
+		{
+			CheckedListBoxItem item = value as CheckedListBoxItem ?? new CheckedListBoxItem(value, null, state);
+			item.CheckState = state;
+			item.Enabled = enabled;
+			item.Owner = owner;
+			return List.Add(item, state);
+		}
+
+		public int IndexOf(object item) { return List.IndexOf(item); }
+
+		public void Clear()
+		{
+			foreach (CheckedListBoxItem i in List)
+				i.Owner = null;
+			List.Clear();
+		}
+
+		public IEnumerator GetEnumerator() { return List.GetEnumerator(); }
+	}
+
+	public class CheckedListBoxControl : CheckedListBox, ISupportInitialize
 	{
 		private readonly LookAndFeelLink lookAndFeel;
 		private bool raising;
@@ -68,7 +108,12 @@ namespace DevExpress.XtraEditors
 			CheckOnClick = true;
 			IntegralHeight = false;
 			base.ItemCheck += Base_ItemCheck;
+			items = new CheckedListBoxItemCollection(this);
 		}
+
+		private readonly CheckedListBoxItemCollection items;
+
+		public new CheckedListBoxItemCollection Items { get { return items; } }
 
 		public UserLookAndFeel LookAndFeel { get { return lookAndFeel.LookAndFeel; } }
 
@@ -81,6 +126,10 @@ namespace DevExpress.XtraEditors
 		public event ItemCheckingEventHandler ItemChecking;
 
 		public bool CheckOnClickDefault { get { return CheckOnClick; } }
+
+		public void BeginInit() { }
+
+		public void EndInit() { }
 
 		public new BorderStyles BorderStyle
 		{
@@ -134,14 +183,26 @@ namespace DevExpress.XtraEditors
 				e.NewValue = e.CurrentValue;
 				return;
 			}
+			CheckedListBoxItem cli = Items[e.Index];
+			if (!cli.Enabled)
+			{
+				e.NewValue = e.CurrentValue;
+				return;
+			}
 			e.NewValue = checking.NewValue;
-			CheckedListBoxItem cli = Items[e.Index] as CheckedListBoxItem;
-			if (cli != null)
-				cli.CheckState = e.NewValue;
+			cli.SetCheckState(e.NewValue);
 			int index = e.Index;
 			CheckState state = e.NewValue;
 			// The state is set only after this event; the DevExpress event tells of the change once it is made.
 			BeginInvokeIfCreated(() => ItemCheck?.Invoke(this, new DevExpress.XtraEditors.Controls.ItemCheckEventArgs(index, state)));
+		}
+
+		/// <summary>Shows an item's new check state (set through the item) in the list.</summary>
+		internal void ItemCheckStateChanged(CheckedListBoxItem item)
+		{
+			int index = Items.IndexOf(item);
+			if (index >= 0 && GetItemCheckState(index) != item.CheckState)
+				SetItemCheckState(index, item.CheckState);
 		}
 
 		private void BeginInvokeIfCreated(Action action)

@@ -725,6 +725,12 @@ namespace DevExpress.XtraEditors
 
 	public class PictureEdit : BaseEdit
 	{
+		public PictureEdit()
+		{
+			// A picture is often laid over its parent with a transparent background.
+			SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+		}
+
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public new RepositoryItemPictureEdit Properties { get { return (RepositoryItemPictureEdit)base.Properties; } }
 

@@ -104,6 +104,21 @@ namespace DevExpress.XtraGrid.Views.Base
 
 	public enum NewItemRowPosition { None, Top, Bottom }
 
+	/// <summary>Names the cell a tooltip is shown for (the tooltip's object).</summary>
+	public class CellToolTipInfo
+	{
+		public CellToolTipInfo(int rowHandle, DevExpress.XtraGrid.Columns.GridColumn column, string cellName)
+		{
+			RowHandle = rowHandle;
+			Column = column;
+			CellName = cellName;
+		}
+
+		public int RowHandle { get; }
+		public DevExpress.XtraGrid.Columns.GridColumn Column { get; }
+		public string CellName { get; }
+	}
+
 	public class RowEventArgs : EventArgs
 	{
 		public RowEventArgs(int rowHandle) { RowHandle = rowHandle; }

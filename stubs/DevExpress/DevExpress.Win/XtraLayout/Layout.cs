@@ -27,7 +27,7 @@ namespace DevExpress.XtraLayout
 
 	public enum TextAlignModeItem { UseParentOptions, AutoSize, CustomSize, UseParentOptionsAutoSize }
 
-	public abstract class BaseLayoutItem : Component
+	public abstract class BaseLayoutItem : Component, ISupportInitialize
 	{
 		private LayoutVisibility visibility = LayoutVisibility.Always;
 
@@ -75,6 +75,21 @@ namespace DevExpress.XtraLayout
 			Parent?.Items.Remove(this);
 			int index = group.Items.IndexOf(controller.Target);
 			if (controller.InsertLocation == InsertLocation.After)
+				index++;
+			group.Items.Insert(Math.Max(0, Math.Min(index, group.Items.Count)), this);
+			Parent = group;
+			return true;
+		}
+
+		/// <summary>Moves this item beside baseItem inside baseItem's group: before it for Left/Top, after it for Right/Bottom.</summary>
+		public bool Move(BaseLayoutItem baseItem, InsertType insertType)
+		{
+			if (baseItem == null || baseItem == this || baseItem.Parent == null)
+				return false;
+			LayoutControlGroup group = baseItem.Parent;
+			Parent?.Items.Remove(this);
+			int index = group.Items.IndexOf(baseItem);
+			if (insertType == InsertType.Right || insertType == InsertType.Bottom)
 				index++;
 			group.Items.Insert(Math.Max(0, Math.Min(index, group.Items.Count)), this);
 			Parent = group;
@@ -162,6 +177,14 @@ namespace DevExpress.XtraLayout
 		{
 			item.Parent = this;
 			Items.Add(item);
+			return item;
+		}
+
+		/// <summary>Adds a new empty control item at the end of the group.</summary>
+		public LayoutControlItem AddItem()
+		{
+			LayoutControlItem item = new LayoutControlItem();
+			AddItem(item);
 			return item;
 		}
 

@@ -87,6 +87,23 @@ namespace DevExpress.XtraRichEdit
 			}
 		}
 
+		/// <summary>False leaves the Enter key to the form (its accept button) instead of starting a new paragraph.</summary>
+		public bool AcceptsReturn { get; set; } = true;
+
+		protected override bool IsInputKey(Keys keyData)
+		{
+			if (!AcceptsReturn && (keyData & Keys.KeyCode) == Keys.Enter)
+				return false;
+			return base.IsInputKey(keyData);
+		}
+
+		protected override void OnKeyPress(KeyPressEventArgs e)
+		{
+			if (!AcceptsReturn && e.KeyChar == '\r')
+				e.Handled = true;
+			base.OnKeyPress(e);
+		}
+
 		public string RtfText
 		{
 			get { return Rtf; }

@@ -532,7 +532,7 @@ namespace DevExpress.XtraTreeList
 		public bool InvertSelection { get; set; }
 	}
 
-	public class TreeList : BaseControl
+	public class TreeList : BaseControl, ISupportInitialize
 	{
 		private readonly TreeView view;
 		private TreeListNodes nodes;
@@ -916,6 +916,10 @@ namespace DevExpress.XtraTreeList
 				updateCount--;
 			view.EndUpdate();
 		}
+
+		public void BeginInit() { }
+
+		public void EndInit() { }
 
 		public void BeginUnboundLoad() { BeginUpdate(); }
 		public void EndUnboundLoad() { EndUpdate(); }
