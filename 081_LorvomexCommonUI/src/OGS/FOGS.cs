@@ -777,7 +777,13 @@ namespace Lorvomex.Common.UI.OGS {
             if (runState == RunState.NonModal || form == SessionData.MainForm)
             {
                 if (!form.Visible)
-                    form.Show(ownerForm);
+                {
+                    // An MDI child belongs to its MDI parent and takes no owner: Show(owner) throws for it.
+                    if (form.IsMdiChild)
+                        form.Show();
+                    else
+                        form.Show(ownerForm);
+                }
                 return DialogResult.None;
             }
             else
