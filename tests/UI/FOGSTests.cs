@@ -111,6 +111,32 @@ namespace Backend.Tests.UI
 			Assert.True(result.Success, string.Join(Environment.NewLine, result.GetErrors(true, typeof(Exception)).Select(e => e.ToString())));
 		}
 
+		/// <summary>Handles messages until the condition holds or the time (ms) is up; says whether it holds.</summary>
+		public static bool PumpUntil(Func<bool> condition, int timeout)
+		{
+			DateTime end = DateTime.Now.AddMilliseconds(timeout);
+			while (!condition())
+			{
+				if (DateTime.Now > end)
+					return false;
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(20);
+			}
+			return true;
+		}
+
+		/// <summary>The first control of the type within a control (depth first).</summary>
+		public static T Find<T>(Control parent) where T : Control
+		{
+			foreach (Control c in parent.Controls)
+			{
+				T found = c as T ?? Find<T>(c);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
 		public static void Pump()
 		{
 			for (int i = 0; i < 10; i++)

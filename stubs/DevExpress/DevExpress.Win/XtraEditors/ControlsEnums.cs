@@ -136,20 +136,26 @@ namespace DevExpress.XtraEditors.Controls
 
 		public EditorButton this[int index] { get { return (EditorButton)List[index]; } }
 
+		/// <summary>Told before buttons are added (the editor's default button gives way to designer-listed ones).</summary>
+		internal Action BeforeAdd { get; set; }
+
 		public int Add(EditorButton button)
 		{
+			BeforeAdd?.Invoke();
 			return List.Add(button);
 		}
 
 		public void AddRange(EditorButton[] buttons)
 		{
+			BeforeAdd?.Invoke();
 			foreach (EditorButton b in buttons)
 				List.Add(b);
 		}
 
 		public void Insert(int index, EditorButton button)
 		{
-			List.Insert(index, button);
+			BeforeAdd?.Invoke();
+			List.Insert(Math.Min(index, List.Count), button);
 		}
 
 		public void Remove(EditorButton button)

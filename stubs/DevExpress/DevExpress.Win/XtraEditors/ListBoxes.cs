@@ -78,10 +78,10 @@ namespace DevExpress.XtraEditors
 		public int Add(object value, CheckState state, bool enabled)
 		{
 			CheckedListBoxItem item = value as CheckedListBoxItem ?? new CheckedListBoxItem(value, null, state);
-			item.CheckState = state;
+			item.SetCheckState(state);
 			item.Enabled = enabled;
 			item.Owner = owner;
-			return List.Add(item, state);
+			return owner.AddItem(item, state);
 		}
 
 		public int IndexOf(object item) { return List.IndexOf(item); }
@@ -99,7 +99,8 @@ namespace DevExpress.XtraEditors
 	public class CheckedListBoxControl : CheckedListBox, ISupportInitialize
 	{
 		private readonly LookAndFeelLink lookAndFeel;
-		private bool raising;
+		private bool adding;
+		private int settingByCode;
 
 		public CheckedListBoxControl()
 		{
@@ -140,13 +141,13 @@ namespace DevExpress.XtraEditors
 		public void CheckAll()
 		{
 			for (int i = 0; i < Items.Count; i++)
-				SetItemChecked(i, true);
+				SetState(i, CheckState.Checked);
 		}
 
 		public void UnCheckAll()
 		{
 			for (int i = 0; i < Items.Count; i++)
-				SetItemChecked(i, false);
+				SetState(i, CheckState.Unchecked);
 		}
 
 		public object GetItemValue(int index)
@@ -174,7 +175,8 @@ namespace DevExpress.XtraEditors
 
 		private void Base_ItemCheck(object sender, System.Windows.Forms.ItemCheckEventArgs e)
 		{
-			if (raising)
+			// An item's state given with it when added is no change.
+			if (adding)
 				return;
 			ItemCheckingEventArgs checking = new ItemCheckingEventArgs(e.Index, e.NewValue, e.CurrentValue);
 			ItemChecking?.Invoke(this, checking);
@@ -184,13 +186,16 @@ namespace DevExpress.XtraEditors
 				return;
 			}
 			CheckedListBoxItem cli = Items[e.Index];
-			if (!cli.Enabled)
+			if (!cli.Enabled && settingByCode == 0)
 			{
 				e.NewValue = e.CurrentValue;
 				return;
 			}
 			e.NewValue = checking.NewValue;
 			cli.SetCheckState(e.NewValue);
+			// A change made by code is told of by SetState once it is made.
+			if (settingByCode > 0)
+				return;
 			int index = e.Index;
 			CheckState state = e.NewValue;
 			// The state is set only after this event; the DevExpress event tells of the change once it is made.
@@ -201,8 +206,45 @@ namespace DevExpress.XtraEditors
 		internal void ItemCheckStateChanged(CheckedListBoxItem item)
 		{
 			int index = Items.IndexOf(item);
-			if (index >= 0 && GetItemCheckState(index) != item.CheckState)
-				SetItemCheckState(index, item.CheckState);
+			if (index >= 0)
+				SetState(index, item.CheckState);
+		}
+
+		internal int AddItem(CheckedListBoxItem item, CheckState state)
+		{
+			adding = true;
+			try
+			{
+				return ((CheckedListBox)this).Items.Add(item, state);
+			}
+			finally
+			{
+				adding = false;
+			}
+		}
+
+		/// <summary>Sets an item's state from code; ItemCheck tells of the change after it is made.</summary>
+		private void SetState(int index, CheckState state)
+		{
+			CheckState old = GetItemCheckState(index);
+			if (old == state)
+			{
+				Items[index].SetCheckState(state);
+				return;
+			}
+			settingByCode++;
+			try
+			{
+				SetItemCheckState(index, state);
+			}
+			finally
+			{
+				settingByCode--;
+			}
+			CheckState now = GetItemCheckState(index);
+			Items[index].SetCheckState(now);
+			if (now != old)
+				ItemCheck?.Invoke(this, new DevExpress.XtraEditors.Controls.ItemCheckEventArgs(index, now));
 		}
 
 		private void BeginInvokeIfCreated(Action action)

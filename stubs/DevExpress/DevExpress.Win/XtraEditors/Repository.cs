@@ -287,6 +287,7 @@ namespace DevExpress.XtraEditors.Repository
 			defaultButton = CreateDefaultButton();
 			if (defaultButton != null)
 				Buttons.Add(defaultButton);
+			Buttons.BeforeAdd = BeforeButtonsAdded;
 			Buttons.CollectionChanged += (s, e) => OnPropertiesChanged();
 		}
 
