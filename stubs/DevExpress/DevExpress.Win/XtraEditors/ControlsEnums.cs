@@ -278,6 +278,8 @@ namespace DevExpress.XtraEditors.Controls
 			Width = width;
 		}
 
+		public LookUpColumnInfo(string fieldName, int width, string caption) : this(fieldName, caption, width) { }
+
 		public string FieldName { get; set; }
 		public string Caption { get; set; }
 		public int Width { get; set; } = 20;

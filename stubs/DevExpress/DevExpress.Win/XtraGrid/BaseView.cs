@@ -1083,7 +1083,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
 		public virtual void ExpandAllGroups() { }
 		public virtual void CollapseAllGroups() { }
-		public int GroupCount { get { return 0; } }
+		/// <summary>The number of sort columns the rows are grouped by (as designer code sets it; the rows are shown ungrouped, in that sort).</summary>
+		public int GroupCount { get; set; }
 		public int GetChildRowCount(int rowHandle) { return 0; }
 		public int GetChildRowHandle(int rowHandle, int childIndex) { return GridControl.InvalidRowHandle; }
 		public int GetParentRowHandle(int rowHandle) { return GridControl.InvalidRowHandle; }
