@@ -565,7 +565,21 @@ namespace Lorvomex.Common.Defs
         IsNotNull,
         StartsWith,
         Contains,
-        EndsWith
+        EndsWith,
+        /// <summary>Warunek jest gotowym wyrażeniem SQL (wartość: tekst filtra)</summary>
+        Filter,
+        /// <summary>Warunek stały (wartość logiczna: zawsze spełniony / nigdy)</summary>
+        Any,
+        /// <summary>Równość z symbolem wieloznacznym na końcu wartości</summary>
+        EqualsWithStartFilter,
+        /// <summary>Równość z symbolem wieloznacznym na początku wartości</summary>
+        EqualsWithEndFilter,
+        /// <summary>Równość z symbolami wieloznacznymi na początku i na końcu wartości</summary>
+        EqualsWithStartAndEndFilter,
+        /// <summary>Lista wartości o zmiennej długości (jak In)</summary>
+        VariableSizeArray,
+        /// <summary>Wartość zarezerwowana</summary>
+        Reserved
     }
 
     /// <summary>

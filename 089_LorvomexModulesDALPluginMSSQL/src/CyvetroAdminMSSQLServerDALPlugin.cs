@@ -158,7 +158,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 			CResult res = CResult.New("Pobieranie komendy", req.Command);
 			closeConnection = false;
 			cmd = null;
-			exec = CommandExecution.ExecuteNonQuery;
+			exec = CommandExecution.Unknown;
 
 			try
 			{
@@ -167,7 +167,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 				// Defers to the base plugin first: if it failed, already built a command, or
 				// picked a non-default execution mode, that result is returned unchanged and none
 				// of the commands below are handled here.
-				if (!res || (cmd != null) || (exec != CommandExecution.ExecuteNonQuery))
+				if (!res || (cmd != null) || (exec != CommandExecution.Unknown))
 				{
 					return res;
 				}
@@ -181,62 +181,62 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 				{
 					case "EVRIVIKReservedCommand.CreateUserHistoryTriggerInsert":
 						res.Check(this.CreateUserHistoryTriggerCommand("insert", req, out sqlCode));
-						exec = CommandExecution.ExecuteScript;
+						exec = CommandExecution.NonQuery;
 						break;
 					case "EVRIVIKReservedCommand.CreateUserHistoryTriggerUpdate":
 						res.Check(this.CreateUserHistoryTriggerCommand("update", req, out sqlCode));
-						exec = CommandExecution.ExecuteScript;
+						exec = CommandExecution.NonQuery;
 						break;
 					case "EVRIVIKReservedCommand.CreateUserHistoryTriggerDelete":
 						res.Check(this.CreateUserHistoryTriggerCommand("delete", req, out sqlCode));
-						exec = CommandExecution.ExecuteScript;
+						exec = CommandExecution.NonQuery;
 						break;
 					case "EVRIVIKReservedCommandBeginDBInstall":
 						res.Check(this.BeginDBInstall());
-						exec = CommandExecution.NothingToExecute;
+						exec = CommandExecution.AlreadyExecuted;
 						break;
 					case "EVRIVIKReservedCommandInstallTablesExt":
 						res.Check(this.InstallTablesExt());
-						exec = CommandExecution.NothingToExecute;
+						exec = CommandExecution.AlreadyExecuted;
 						break;
 					case "EVRIVIKReservedCommandInstallResourcesExt":
 						res.Check(this.InstallResourcesExt());
-						exec = CommandExecution.NothingToExecute;
+						exec = CommandExecution.AlreadyExecuted;
 						break;
 					case "EVRIVIKReservedCommandInstallDataExt":
 						res.Check(this.InstallDataExt(req.Parameters));
-						exec = CommandExecution.NothingToExecute;
+						exec = CommandExecution.AlreadyExecuted;
 						break;
 					case "EVRIVIKReservedCommandInstallRelationsExt":
 						res.Check(this.InstallRelationsExt());
-						exec = CommandExecution.NothingToExecute;
+						exec = CommandExecution.AlreadyExecuted;
 						break;
 					case "EVRIVIKReservedCommandInstallIndexesExt":
 						res.Check(this.InstallIndexesExt());
-						exec = CommandExecution.NothingToExecute;
+						exec = CommandExecution.AlreadyExecuted;
 						break;
 					case "EVRIVIKReservedCommandInstallTriggersExt":
 						res.Check(this.InstallTriggersExt());
-						exec = CommandExecution.NothingToExecute;
+						exec = CommandExecution.AlreadyExecuted;
 						break;
 					case "EVRIVIKReservedCommandEndDBInstall":
 						res.Check(this.EndDBInstall());
-						exec = CommandExecution.NothingToExecute;
+						exec = CommandExecution.AlreadyExecuted;
 						break;
 					
 					case "EVRIVIKReservedCommandPrepareUnistall":
 						res.Check(this.BeginDBUninstallExt(req.Parameters));
-						exec = CommandExecution.NothingToExecute;
+						exec = CommandExecution.AlreadyExecuted;
 						break;
 					case "EVRIVIKReservedCommandUninstall":
 						res.Check(this.EndDBUninstallExt(req.Parameters));
-						exec = CommandExecution.NothingToExecute;
+						exec = CommandExecution.AlreadyExecuted;
 						break;
 				}
 				// A SqlCommand is built only when a history-trigger case produced non-empty SQL;
 				// the install and uninstall stages run their work directly and leave cmd null with
 				// exec set to NothingToExecute.
-				if (!string.IsNullOrEmpty(sqlCode) && (exec != CommandExecution.NothingToExecute))
+				if (!string.IsNullOrEmpty(sqlCode) && (exec != CommandExecution.AlreadyExecuted))
 				{
 					closeConnection = true;
 					cmd = new SqlCommand(sqlCode, useSATransaction ? this.SAConnection : this.Connection); 

@@ -219,7 +219,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
         {
             get
             {
-                if (TransScope.Mode == DTCMode.None && TransScope.Current != null)
+                if (TransScope.Mode == DTCMode.Simulated && TransScope.Current != null)
                 {
                     return m_Server.SAConnection;
                 }
@@ -795,7 +795,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
             _LastResults lastResults = null;
             switch (TransScope.Mode)
             {
-                case DTCMode.None:
+                case DTCMode.Simulated:
                     {
                         DbConnection _ret;
                         if (TransScope.Current != null)
@@ -812,7 +812,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         }
                         return _ret as SqlConnection;
                     }
-                case DTCMode.SpawnOrphan:
+                case DTCMode.Native:
                     {
                         lastResults = null;
                         lock (dalRequest)
@@ -985,7 +985,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                 {
                     case "EVRIVIKReservedCommandReleaseAllResources":
                         SqlConnection.ClearAllPools();
-                        exec = CommandExecution.WithoutSql;
+                        exec = CommandExecution.AlreadyExecuted;
                         return ret;
                 }
 
@@ -996,28 +996,28 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                 {
                     case "EVRIVIKReservedCommandInstallResource":
                         ret.Check(InstallResource(req.DataSet.ExtendedProperties["CommandParam"].ToString()));
-                        exec = CommandExecution.WithoutSql;
+                        exec = CommandExecution.AlreadyExecuted;
                         break;
                     case "EVRIVIKReservedCommandBeginDBUpgrade":
                         ret.Check(BeginDBUpgrade(req.Parameters));
-                        exec = CommandExecution.WithoutSql;
+                        exec = CommandExecution.AlreadyExecuted;
                         break;
                     case "EVRIVIKReservedCommandUpgradeDatabase":
                         ret.Check(UpgradeDatabase(req.Parameters));
-                        exec = CommandExecution.WithoutSql;
+                        exec = CommandExecution.AlreadyExecuted;
                         break;
                     case "EVRIVIKReservedCommandEndDBUpgrade":
                         ret.Check(EndDBUpgrade(req.Parameters));
-                        exec = CommandExecution.WithoutSql;
+                        exec = CommandExecution.AlreadyExecuted;
                         break;
                     case "EVRIVIKReservedCommandFinalizeDBUpgrade":
                         ret.Check(FinalizeDBUpgrade(req.Parameters));
-                        exec = CommandExecution.WithoutSql;
+                        exec = CommandExecution.AlreadyExecuted;
                         break;
                     case "EVRIVIKReservedCommand.GetContextInfoSqlParameter":
                         cmd = new SqlCommand();
                         cmd.Parameters.Add(GetContextInfoSqlParameter(req.ActReference));
-                        exec = CommandExecution.Execute;
+                        exec = CommandExecution.NonQuery;
                         break;
                 }
                 if (cmd == null && exec == CommandExecution.Unknown)
@@ -1110,7 +1110,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
             else if (req.Command.StartsWith(prefix + "Scalar"))
                 exec = CommandExecution.Scalar;
             else if (req.Command.StartsWith(prefix + "NonQuery") || req.Command.StartsWith(prefix + "Save"))
-                exec = CommandExecution.Execute;
+                exec = CommandExecution.NonQuery;
             else if (req.Command.StartsWith(prefix + "Read")
               || req.Command.StartsWith(prefix + "Get"))
                 exec = CommandExecution.Reader;
@@ -1656,13 +1656,13 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                 }
             }
             Guid mirrorGuid = Guid.Empty;
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.MirrorDBModified)
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.WithCommonData)
                 mirrorGuid = FCommonServer.CurrentSession.GetData<Guid>("mirrorDBGuid", Guid.Empty);
 
             byte disableHistory = 1; // Defaultwo zapisujemy wszędzie
             if (ReplicationScope.ReplicationInProgress
-                || FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.MirrorDBModified
-                || FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonDataModified)
+                || FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.WithCommonData
+                || FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData)
                 disableHistory = 0;
             else if (actTable != null && actTable.ExtendedProperties != null && actTable.ExtendedProperties.ContainsKey("ExtendedAttribute"))
             {
@@ -1894,7 +1894,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                     if (metaId == null) metaId = value as IIdentifier;
                     if (metaId != null)
                     {
-                        if ((metaId.Kind & IdentifierKind.Guid) != 0)
+                        if ((metaId.Kind & IdentifierKind.Global) != 0)
                         {
                             return EVRIVIKUtility.FormatString("'{0}'", ReplaceSingleQuotes(metaId.GuidId.ToString()));
                         }
@@ -1919,7 +1919,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                     if (metaIdLU == null) metaIdLU = value as IIdentifier;
                     if (metaIdLU != null)
                     {
-                        if ((metaIdLU.Kind & IdentifierKind.LUId) != 0)
+                        if ((metaIdLU.Kind & IdentifierKind.Local) != 0)
                         {
                             return (metaIdLU.IntId).ToString();
                         }

@@ -10,7 +10,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
     using Lorvomex.Common.DAL;
     using System.Data;
     using Lorvomex.Common.Resources;
-    using Lorvomex.Common.Users;
+    //TMPX using Lorvomex.Common.Users;
 
     /// <remarks>For clients of Lorvomex cloud database plugin must be abstracted from version of MS SQL server plugin.</remarks>
     public partial class MSSQLServerDALPluginDefault : MSSQLServerDALPluginBase, IDisposable
@@ -63,7 +63,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
             CResult rr = CResult.New(Resource.GetCommand, req.Command);
 
             cmd = null;
-            exec = CommandExecution.None;
+            exec = CommandExecution.Unknown;
             closeConnection = true;
 
             try
@@ -79,13 +79,13 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 
                 // Stop here if the base failed, built a command or already executed the request.
                 // Going on would overwrite its cmd and exec.
-                if ((!(bool)rr) || (cmd != null) || (exec == CommandExecution.Executed))
+                if ((!(bool)rr) || (cmd != null) || (exec == CommandExecution.AlreadyExecuted))
                     return rr;
 
                 // Reset the outputs after the base call. Each case then starts from a
                 // single-command default with no text.
                 cmdText = null;
-                exec = CommandExecution.Single;
+                exec = CommandExecution.NonQuery;
                 closeConnection = true;
 
                 // Cases that set refTable build DDL or data commands bound to the table in
@@ -96,7 +96,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                     case "EVRIVIKReservedCommand.HistorySupportedOnServerSide":
                         {
                             // For MS SQL there is only client side history support
-                            exec = CommandExecution.None;
+                            exec = CommandExecution.Unknown;
                         }
                         break;
 
@@ -106,7 +106,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         {
                             rr.Check(CreateHistoryTriggerCommand("insert", req, out cmdText));
 
-                            exec = CommandExecution.Single;
+                            exec = CommandExecution.NonQuery;
                             refTable = true;
                         }
                         break;
@@ -115,7 +115,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         {
                             rr.Check(CreateHistoryTriggerCommand("update", req, out cmdText));
 
-                            exec = CommandExecution.Single;
+                            exec = CommandExecution.NonQuery;
                             refTable = true;
                         }
                         break;
@@ -124,7 +124,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         {
                             rr.Check(CreateHistoryTriggerCommand("delete", req, out cmdText));
 
-                            exec = CommandExecution.Single;
+                            exec = CommandExecution.NonQuery;
                             refTable = true;
                         }
                         break;
@@ -133,7 +133,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         {
                             rr.Check(DropHistoryTriggerCommand(req, out cmdText));
 
-                            exec = CommandExecution.Single;
+                            exec = CommandExecution.NonQuery;
                             refTable = true;
                         }
                         break;
@@ -153,7 +153,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                             // text stops a second command from being built.
                             rr.Check(DropTriggerIOD(((IDALRequest)req).ActReference));
 
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                             cmdText = null;
                         }
                         break;
@@ -162,7 +162,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         {
                             rr.Check(CreateTriggerIOD(((IDALRequest)req).ActReference));
 
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                             cmdText = null;
                         }
                         break;
@@ -171,7 +171,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         {
                             rr.Check(Exec_CopyTables(req));
 
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                             cmdText = null;
                         }
                         break;
@@ -181,13 +181,13 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                             // Login installation runs completely inside the call. Only its success
                             // or errors are merged into the result.
                             rr.Check(InstallServerLogins(dp));
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "EVRIVIKReservedCommandInstallServerLoginsAzure":
                         {
                             rr.Check(InstallServerLoginsAzure(dp));
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "EVRIVIKReservedCommandGetServerLogins":
@@ -195,124 +195,124 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                             // Read-only queries put their value in ResultData under a fixed key.
                             // Callers look up that key, so renaming a key breaks them.
                             rr.ResultData.Add("ServerLogins", GetServerLogins());
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "EVRIVIKReservedCommandGetIntegratedUserGroups":
                         {
                             var userGroups = GetIntegratedUserGroups();
                             rr.ResultData.Add("UserGroups", userGroups);
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "EVRIVIKReservedCommandIsWindowsLogonOnServerEnabled":
                         {
                             rr.Check(IsWindowsLogonOnServerEnabled(out bool isWindowsLogonOnServerEnabled));
                             rr.ResultData.Add("IsWindowsLogonOnServerEnabled", isWindowsLogonOnServerEnabled);
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "EVRIVIKReservedCommandIsStandardUserLogonOnServerEnabled":
                         {
                             rr.Check(IsStandardUserLogonOnServerEnabled(out bool isStandardUserLogonOnServerEnabled));
                             rr.ResultData.Add("IsStandardUserLogonOnServerEnabled", isStandardUserLogonOnServerEnabled);
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "EVRIVIKReservedCommandHasUserRightsToCreateDatabase":
                         {
                             rr.Check(HasUserRightsToCreateDatabase(dp, out bool hasUserRights));
                             rr.ResultData.Add("HasUserRightsToCreateDatabase", hasUserRights);
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "EVRIVIKReservedCommandHasUserRightsToCreateDatabaseAzure":
                         {
                             rr.Check(HasUserRightsToCreateDatabaseAzure(dp, out bool hasUserRights));
                             rr.ResultData.Add("HasUserRightsToCreateDatabaseAzure", hasUserRights);
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "EVRIVIKReservedCommandHasUserRightToJoinDatabase":
                         {
                             rr.Check(HasUserRightsToJoinDatabase(dp, out bool hasUserRights));
                             rr.ResultData.Add("HasUserRightsToJoinDatabase", hasUserRights);
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "EVRIVIKReservedCommandHasUserRightToJoinDatabaseAzure":
                         {
                             rr.Check(HasUserRightsToJoinDatabaseAzure(dp, out bool hasUserRights));
                             rr.ResultData.Add("HasUserRightsToJoinDatabaseAzure", hasUserRights);
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "EVRIVIKReservedCommandHasUserRightsToAddLogins":
                         {
                             rr.Check(HasUserRightsToAddLogins(dp, out bool hasUserRights));
                             rr.ResultData.Add("HasUserRightsToAddLogins", hasUserRights);
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "EVRIVIKReservedCommandHasUserRightsToAddLoginsAzure":
                         {
                             rr.Check(HasUserRightsToAddLoginsAzure(dp, out bool hasUserRights));
                             rr.ResultData.Add("HasUserRightsToAddLoginsAzure", hasUserRights);
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "EVRIVIKReservedCommandGetServerDatabases":
                         {
                             var databases = GetServerDatabases();
                             rr.ResultData.Add("ServerDatabases", databases);
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "GetServerDatabasesForAppOwner":
                         {
                             var databases = GetServerDatabasesForAppOwner(dp);
                             rr.ResultData.Add("ServerDatabasesForAppOwner", databases);
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "GetServerDatabasesByType":
                         {
                             var databases = GetServerDatabasesByType(dp);
                             rr.ResultData.Add("ServerDatabasesByType", databases);
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "GetCompanyShortInfo":
                         {
                             var databases = GetCompanyShortInfo(dp);
                             rr.ResultData.Add("GetCompanyShortInfo", databases);
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "EVRIVIKReservedCommandCreateDBUsers":
                         {
                             rr.Check(CreateDBUsers(dp));
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "EVRIVIKReservedCommandCreateDBUsersAzure":
                         {
                             rr.Check(CreateDBUsersAzure(dp));
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "EVRIVIKReservedCommandCheckDBExists":
                         {
                             rr.Check(CheckDBExists(dp, out bool exists));
                             rr.ResultData.Add("CheckDBExists", exists);
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "EVRIVIKReservedCommandCheckDBUser":
                         {
                             rr.Check(CheckDBUser(dp, out bool exists));
                             rr.ResultData.Add("CheckDBUser", exists);
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "EVRIVIKReservedCommandCheckDBUserAzure":
@@ -322,76 +322,76 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                             // as the on-premises check. Callers can then read a single key for
                             // both.
                             rr.ResultData.Add("CheckDBUser", exists);
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "SetDatabaseTypeProperty":
                         {
                             rr.Add("SageDatabaseType", SetDatabaseType(dp));
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "GetServerDatabasesInformations":
                         {
                             var databases = GetServerDatabasesInformations(dp);
                             rr.ResultData.Add("ServerDatabasesInformations", databases);
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "GenerateDefaultDatabaseIndexesSettings":
                         {
                             rr.Check(GenerateDefaultDatabaseIndexesSettings(dp));
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "RebuildDatabaseIndexes":
                         {
                             rr.Check(RebuildDatabaseIndexes(dp));
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "RebuildTableIndexes":
                         {
                             rr.Check(RebuildTableIndexes(dp));
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "UpdateStatisticsForRebuiltIndexesTables":
                         {
                             rr.Check(UpdateStatisticsForRebuiltIndexesTables(dp));
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "GetDatabaseSize":
                         {
                             var databaseSize = GetDatabaseSize();
                             rr.ResultData.Add("DatabaseSize", databaseSize);
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "GetDatabaseIndexesSettingsTablesNames":
                         {
                             var tableNames = GetDatabaseTablesNamesWithDeterminedIndexesSettings();
                             rr.ResultData.Add("DatabaseTablesNamesWithDeterminedIndexesSettings", tableNames);
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "EnableFilestreamForDatabase":
                         {
                             rr.Add(EnableFilestreamForDatabase(dp));
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "GetDatabaseFilestreamPath":
                         {
                             rr.Add("PhysicalPath", GetDatabaseFilestreamPath());
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "FixDefaultLanguageForServerLogins":
                         {
                             rr.Add("PhysicalPath", FixDefaultLanguageForServerLogins(dp));
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "IsTableDataChanged":
@@ -399,7 +399,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                             rr.Check(IsTableDataChanged(dp, out bool result));
                             rr.ResultData.Add("IsTableDataChanged", result);
 
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "EVRIVIKReservedCommandDropPK":
@@ -450,40 +450,40 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                     case "STEffPerm.AddMissingPermissions":
                         {
                             rr.Check(AddPermissions(dp));
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "STEffPerm.DeleteAllPermissionsFromTargetUser":
                         {
                             rr.Check(DeletePermissions(dp));
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "STEffPerm.DownloadPermissionRangeFromTargetUserId":
                         {
                             var lpm = DownloadPermissionRangeFromTargetUserId(dp);
                             rr.ResultData.Add("PermissionRange", lpm);
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "STEffPerm.GrantAccessPermissionsToUser":
                         {
                             rr.Check(GrantAccessToSinglePermissionToUser(dp));
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "CloudCommands.IsAws":
                         {
                             var isAws = GetIsAwsCommand();
                             rr.ResultData.Add("CloudCommands.IsAws", isAws);
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "EVRIVIKReservedCommandIsAzure":
                         {
                             var isAzure = GetIsAzureCommand();
                             rr.ResultData.Add("CloudCommands.IsAzure", isAzure);
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "EVRIVIKReservedCommandLock":
@@ -491,7 +491,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                             rr.Check(LockResource(dp));
 
                             cmdText = null;
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
 
@@ -500,7 +500,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                             rr.Check(UnLockResource(dp));
 
                             cmdText = null;
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
 
@@ -509,7 +509,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                             rr.Check(GetResourceLocksCount(dp));
 
                             cmdText = null;
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
 
@@ -520,7 +520,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                             rr.Check(LockManager.GetExclusiveResourceLockWithLimit(dp));
 
                             cmdText = null;
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
 
@@ -529,7 +529,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                             rr.Check(LockManager.ReleaseExclusiveResourceLockWithLimit(dp));
 
                             cmdText = null;
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
 
@@ -573,7 +573,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                             // Completion marks a command whose result the caller reads back after
                             // running it. GetTime uses the ordinary connection because refTable is
                             // false.
-                            exec = CommandExecution.Completion;
+                            exec = CommandExecution.Scalar;
                             refTable = false;
                         }
                         break;
@@ -598,7 +598,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         {
                             rr.Check(CreateIndexes(dt));
 
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                             cmdText = null;
                         }
                         break;
@@ -607,7 +607,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         {
                             rr.Check(DropIndexes(dt));
 
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                             cmdText = null;
                         }
                         break;
@@ -619,7 +619,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                             refTable = true;
                             // Table-state checks return query text whose result the caller
                             // evaluates, so they use Completion and not Single.
-                            exec = CommandExecution.Completion;
+                            exec = CommandExecution.Scalar;
                         }
                         break;
 
@@ -633,7 +633,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                                 return rr;
 
                             refTable = true;
-                            exec = CommandExecution.Completion;
+                            exec = CommandExecution.Scalar;
                         }
                         break;
 
@@ -641,7 +641,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         {
                             rr.Check(IsTableInstalled(dt, out cmdText));
 
-                            exec = CommandExecution.Completion;
+                            exec = CommandExecution.Scalar;
                             refTable = true;
                         }
                         break;
@@ -650,7 +650,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         {
                             rr.Check(AreRelationsInstalled(dt, out cmdText));
 
-                            exec = CommandExecution.Completion;
+                            exec = CommandExecution.Scalar;
                             refTable = true;
                         }
                         break;
@@ -683,7 +683,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         {
                             rr.Check(DropView(dt, dp));
 
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                             cmdText = null;
                         }
                         break;
@@ -692,7 +692,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         {
                             rr.Check(RenameTable(dt, dp));
 
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                             cmdText = null;
                         }
                         break;
@@ -701,7 +701,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         {
                             rr.Check(RenameConstraint(dt, dp));
 
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                             cmdText = null;
                         }
                         break;
@@ -709,7 +709,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                     case "EVRIVIKReservedCommand.GetDatabaseProperties":
                         {
                             rr.ResultData.Add("DatabaseProperties", GetDatabaseProperties(dp));
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                             cmdText = null;
                         }
                         break;
@@ -717,7 +717,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                     case "EVRIVIKReservedCommand.GetServerProperties":
                         {
                             rr.ResultData.Add("ServerProperties", this.GetServerProperties(dp));
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                             cmdText = null;
                         }
                         break;
@@ -725,7 +725,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                     case "EVRIVIKReservedCommand.ValidateServerProperties":
                         {
                             rr.Check(ValidateServerProperties());
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                             cmdText = null;
                         }
                         break;
@@ -733,7 +733,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                     case "EVRIVIKReservedCommand.GetServerVersion":
                         {
                             rr.ResultData.Add("Ver", this.GetServerVersion());
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                             cmdText = null;
                         }
                         break;
@@ -743,7 +743,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                             // User properties are read through the server SA connection string and
                             // SA credential, not through the request connection.
                             rr.ResultData.Add("DBUserProperties", this.GetDBUserProperties(this.m_Server.SAConnectionString, this.m_Server.SaSqlCredencial));
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                             cmdText = null;
                         }
                         break;
@@ -751,7 +751,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                     case "EVRIVIKReservedCommand.DeleteAuxiliaryTables":
                         {
                             rr.Check(this.DeleteAuxiliaryTables());
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                             cmdText = null;
                         }
                         break;
@@ -760,7 +760,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         {
                             rr.Check(this.StoreRequest(req));
 
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                             cmdText = null;
                         }
                         break;
@@ -780,14 +780,14 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                                     case "EVRIVIKReservedCommandRead":
                                     case "EVRIVIKReservedMultiEntityRead":
                                         {
-                                            exec = CommandExecution.ReadWithCompletion;
+                                            exec = CommandExecution.Fill;
                                             cmdText = null;
                                             break;
                                         }
 
                                     default:
                                         {
-                                            exec = CommandExecution.None;
+                                            exec = CommandExecution.Unknown;
                                             cmdText = null;
                                             break;
                                         }
@@ -830,14 +830,14 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                             else
                                 rr.Add(new DALException(EVRIVIKUtility.FormatString("User has no admin role to execute command. {0}, {1}", this.Name, req.Command)));
 
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                         }
                         break;
                     case "STEffPerm.GenericInsert":
                         {
                             var result_op = InsertGeneric(dp);
 
-                            exec = CommandExecution.Executed;
+                            exec = CommandExecution.AlreadyExecuted;
                             // A null result from InsertGeneric is reported as a missing admin
                             // role. A result with errors has each of its errors copied into rr.
                             if (result_op == null)

@@ -56,7 +56,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
     {
       CResult res = CResult.New(Resource.GetStoredProcedure, req.Command);
       cmdText = "";
-      exec = CommandExecution.Spec;
+      exec = CommandExecution.Unknown;
       return res;
     }
 
@@ -95,7 +95,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
       // The name must have been registered by StoreRequest, and only plain text execution is
       // served. Otherwise cmdText stays null.
       if (req.NestedRequestName != null && m_StoredRequests.TryGetValue(req.NestedRequestName, out cmdType)
-          && exec == CommandExecution.Text)
+          && exec == CommandExecution.Fill)
       {
         // Only the two read commands that StoreRequest turns into a view get a query, and it
         // selects everything from that view.

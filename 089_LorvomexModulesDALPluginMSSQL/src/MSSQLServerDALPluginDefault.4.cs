@@ -9,12 +9,8 @@ using System.Text;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Defs.Extensions;
-using Lorvomex.Common.UI.DAL;
-using Lorvomex.Modules.DALPlugin.MSSQL.Defs;
-using StrSQLErrorCateg = Lorvomex.Common.DAL.DALGenericRes.SQLServerErrorCateg;
-using ParamChecker = Lorvomex.Common.DAL.TStatementParameterChecker.PluginParameterSpecList;
-using ParamSpec = Lorvomex.Common.DAL.TStatementParameterChecker.PluginParameterSpecList.ParamSpec;
-using IParamSpec = Lorvomex.Common.DAL.TStatementParameterChecker.PluginParameterSpecList.IParamSpec;
+//TMPX using Lorvomex.Common.UI.DAL;
+//TMPX using Lorvomex.Modules.DALPlugin.MSSQL.Defs;
 
 namespace Lorvomex.Modules.DALPlugin.MSSQL
 {
@@ -505,7 +501,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                     return String.Format("REPLACE({0}, '{1}', '{2}')", exprValue,
                         expr.Parameters[0].ToString().Replace("'", "''"),
                         expr.Parameters[1].ToString().Replace("'", "''"));
-                case ExpressionType.BitAnd:
+                case ExpressionType.FlagCheck:
                     if (expr.Parameters == null || expr.Parameters.Length != 1)
                         throw new DALException("Nieprawidłowa ilość parametrów dla wyrażenia sprawdzającego flagi");
                     // The flag parameter is inserted with its ToString() form and no quoting.
@@ -708,7 +704,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                     //To make life easier, we assume that column with Key would never match Count() parameter.
                     //So if names and type of aggregated column matches Key,do not use aggregate method at all.
                     //If it's count and types doesn't match, use COUNT(*).
-                    if (aggregate.AgType == AggregateType.Count && aggregate.AggregatedColumn.DataType.Equals(typeof(Guid)))
+                    if (aggregate.AgType == AggregateType.count && aggregate.AggregatedColumn.DataType.Equals(typeof(Guid)))
                     {
                         // A Guid-typed COUNT that comes first becomes COUNT(*), and the column
                         // list ends there. If it is not first, it falls through to COUNT(column).
@@ -894,15 +890,15 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         sb.Append("CROSS ");
                         break;
 
-                    case SSJoinType.Inner:
+                    case SSJoinType.LeftInner:
                         sb.Append("INNER ");
                         break;
 
-                    case SSJoinType.Left:
+                    case SSJoinType.LeftOuter:
                         sb.Append("LEFT OUTER ");
                         break;
 
-                    case SSJoinType.Right:
+                    case SSJoinType.RightOuter:
                         sb.Append("RIGHT OUTER ");
                         break;
 

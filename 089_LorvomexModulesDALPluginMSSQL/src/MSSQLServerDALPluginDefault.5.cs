@@ -5,23 +5,21 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.UI.DAL;
+//TMPX using Lorvomex.Common.UI.DAL;
 using System.Text;
 using System.Linq;
 using System.Transactions;
-using DevExpress.XtraGrid.Views.Base;
-using Lorvomex.Common.UI.Controls;
-using Lorvomex.Common.Users;
-using Lorvomex.Common.Subjects.UI.SqlPsers;
-using Lorvomex.Common.Subjects.Helpers;
-using Lorvomex.Common.Subjects;
-using Lorvomex.Common.UI;
-using Lorvomex.Common.UI.Controls.Grid;
-using Lorvomex.Common.Users.Forms;
+//TMPX using DevExpress.XtraGrid.Views.Base;
+//TMPX using Lorvomex.Common.UI.Controls;
+//TMPX using Lorvomex.Common.Users;
+//TMPX using Lorvomex.Common.Subjects.UI.SqlPsers;
+//TMPX using Lorvomex.Common.Subjects.Helpers;
+//TMPX using Lorvomex.Common.Subjects;
+//TMPX using Lorvomex.Common.UI;
+//TMPX using Lorvomex.Common.UI.Controls.Grid;
+//TMPX using Lorvomex.Common.Users.Forms;
 using Lorvomex.Common.Resources;
 using System.Collections;
-using Lorvomex.Common.Defs.Contexts;
-using Lorvomex.Common.Defs.CfgTree;
 using Lorvomex.Common.Application;
 
 namespace Lorvomex.Modules.DALPlugin.MSSQL
@@ -84,7 +82,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                 {
                     orderItem.Append(", ");
                 }
-                orderItem.Append(TableAlias(data, order.Table) + "." + ColumnNaming(order.Column.ColumnName) + ((order.Order == SSOrder.Asc) ? "ASC" : "DESC"));
+                orderItem.Append(TableAlias(data, order.Table) + "." + ColumnNaming(order.Column.ColumnName) + ((order.Order == SSOrder.Ascending) ? "ASC" : "DESC"));
             }
             if (orderItem.Length > 0)
                 orderItem.Insert(0, " ORDER BY ");
@@ -597,7 +595,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                 dt,
                 null,
                 new IResultColumn[] { new CResultColumn(dt.Columns[0]) },
-                new IJoinCriteria[] { new CJoinCriteria(dt.PrimaryKey, dtActive.PrimaryKey, SSJoinType.LeftJoin) },
+                new IJoinCriteria[] { new CJoinCriteria(dt.PrimaryKey, dtActive.PrimaryKey, SSJoinType.LeftOuter) },
                 null,
                 null,
                 null,

@@ -473,7 +473,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                                     // seek unique constraints (mirror-server)
                                     UniqueConstraint guidConstraint = null;
                                     Guid mirrorId = Guid.Empty;
-                                    if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.MirrorServer)
+                                    if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.WithCommonData)
                                     {
                                         mirrorId = FCommonServer.CurrentSession.GetData<Guid>("mirrorDBGuid", Guid.Empty);
                                     }

@@ -85,11 +85,11 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 				// The base handlers run first; the upgrade resource script is tried only when base
 				// produced no command and did not choose dataset execution.
 				result.Check(base.GetCommand(req, out cmd, out exec, out closeConnection));
-				if (!result || cmd != null || exec == CommandExecution.ByDataSet)
+				if (!result || cmd != null || exec == CommandExecution.AlreadyExecuted)
 					return result;
 				
 				result.Check(Old_GetUpgradeCommand(req, out cmd, out exec, out closeConnection));
-				if (!result || cmd != null || exec == CommandExecution.ByDataSet)
+				if (!result || cmd != null || exec == CommandExecution.AlreadyExecuted)
 					return result;
 			}
 			catch (Exception ex)
@@ -114,7 +114,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 
 			// The defaults returned when no script matches say dataset execution with no command,
 			// so GetCommand stops at the next check.
-			exec = CommandExecution.ByDataSet;
+			exec = CommandExecution.AlreadyExecuted;
 
 			closeConnection = false;
 

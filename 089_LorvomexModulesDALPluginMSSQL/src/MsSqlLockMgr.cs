@@ -96,13 +96,13 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 			lista = new System.Collections.Generic.List<string>();
 			switch(LockType)
 			{
-				case DALFLockTypeEnum.DALF_INTENT_SHARED_LOCK:
+				case DALFLockTypeEnum.IntentShared:
 					if(Shared == 0 && Update ==0 && Exclusive ==0 && IntentExclusive ==0)
 					{
 						if(IntentShared == 1) result = 1;
 					}
 					break;
-				case DALFLockTypeEnum.DALF_SHARED_LOCK:
+				case DALFLockTypeEnum.Shared:
 					if( Update ==0 && Exclusive ==0 )
 					{
 						if(Shared == 1) 
@@ -110,16 +110,16 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 							result = SqlLockCount;
 							if(IntentShared>0 && IntentExclusive ==0)
 							{
-								lista.Add(LockTypeToString(DALFLockTypeEnum.DALF_INTENT_SHARED_LOCK));
+								lista.Add(LockTypeToString(DALFLockTypeEnum.IntentShared));
 							}
 							if(IntentExclusive >0)
 							{
-								lista.Add(LockTypeToString(DALFLockTypeEnum.DALF_INTENT_EXCLUSIVE_LOCK));
+								lista.Add(LockTypeToString(DALFLockTypeEnum.IntentExclusive));
 							}
 						}
 					}
 					break;
-				case DALFLockTypeEnum.DALF_UPDATE_LOCK:
+				case DALFLockTypeEnum.Update:
 					if(Exclusive == 0)
 					{
 						if(Update ==1) 
@@ -128,44 +128,44 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 
 							if(IntentShared>0 && IntentExclusive ==0 && Shared==0)
 							{
-								lista.Add(LockTypeToString(DALFLockTypeEnum.DALF_INTENT_SHARED_LOCK));
+								lista.Add(LockTypeToString(DALFLockTypeEnum.IntentShared));
 							}
 							if(Shared >0)
 							{
-								lista.Add(LockTypeToString(DALFLockTypeEnum.DALF_SHARED_LOCK));
+								lista.Add(LockTypeToString(DALFLockTypeEnum.Shared));
 							}
 							if(IntentExclusive >0)
 							{
-								lista.Add(LockTypeToString(DALFLockTypeEnum.DALF_INTENT_EXCLUSIVE_LOCK));
+								lista.Add(LockTypeToString(DALFLockTypeEnum.IntentExclusive));
 							}
 
 						}
 					}
 					break;
-				case DALFLockTypeEnum.DALF_EXCLUSIVE_LOCK:
+				case DALFLockTypeEnum.Exclusive:
 					if(Exclusive == 1) 
 					{
 						result = SqlLockCount;
 						if(IntentShared>0 && IntentExclusive ==0 && Shared == 0 && Update ==0)
 						{
-							lista.Add(LockTypeToString(DALFLockTypeEnum.DALF_INTENT_SHARED_LOCK));
+							lista.Add(LockTypeToString(DALFLockTypeEnum.IntentShared));
 						}
 						if(Shared>0 && Update ==0)
 						{
-							lista.Add(LockTypeToString(DALFLockTypeEnum.DALF_SHARED_LOCK));
+							lista.Add(LockTypeToString(DALFLockTypeEnum.Shared));
 						}
 						if(Update >0)
 						{
-							lista.Add(LockTypeToString(DALFLockTypeEnum.DALF_UPDATE_LOCK));
+							lista.Add(LockTypeToString(DALFLockTypeEnum.Update));
 						}
 						if(IntentExclusive >0)
 						{
-							lista.Add(LockTypeToString(DALFLockTypeEnum.DALF_INTENT_EXCLUSIVE_LOCK));
+							lista.Add(LockTypeToString(DALFLockTypeEnum.IntentExclusive));
 						}
 
 					}
 					break;
-				case DALFLockTypeEnum.DALF_INTENT_EXCLUSIVE_LOCK:
+				case DALFLockTypeEnum.IntentExclusive:
 						if(Exclusive != 0)
 						{
 							result = SqlLockCount;
@@ -192,23 +192,23 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 		
 			switch(LockType)
 			{
-				case DALFLockTypeEnum.DALF_SHARED_LOCK:
+				case DALFLockTypeEnum.Shared:
 					Shared--;
 					num = Shared;
 					break;
-				case DALFLockTypeEnum.DALF_UPDATE_LOCK:
+				case DALFLockTypeEnum.Update:
 					Update--;
 					num = Update;
 					break;
-				case DALFLockTypeEnum.DALF_EXCLUSIVE_LOCK:
+				case DALFLockTypeEnum.Exclusive:
 					Exclusive--;
 					num = Exclusive;
 					break;
-				case DALFLockTypeEnum.DALF_INTENT_EXCLUSIVE_LOCK:
+				case DALFLockTypeEnum.IntentExclusive:
 					IntentExclusive--;
 					num = IntentExclusive;
 					break;
-				case DALFLockTypeEnum.DALF_INTENT_SHARED_LOCK:
+				case DALFLockTypeEnum.IntentShared:
 					IntentShared--;
 					num = IntentShared;
 					break;
@@ -233,23 +233,23 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 		
 			switch(LockType)
 			{
-				case DALFLockTypeEnum.DALF_SHARED_LOCK:
+				case DALFLockTypeEnum.Shared:
 					Shared++;
 					num = Shared;
 					break;
-				case DALFLockTypeEnum.DALF_UPDATE_LOCK:
+				case DALFLockTypeEnum.Update:
 					Update++;
 					num = Update;
 					break;
-				case DALFLockTypeEnum.DALF_EXCLUSIVE_LOCK:
+				case DALFLockTypeEnum.Exclusive:
 					Exclusive++;
 					num = Exclusive;
 					break;
-				case DALFLockTypeEnum.DALF_INTENT_EXCLUSIVE_LOCK:
+				case DALFLockTypeEnum.IntentExclusive:
 					IntentExclusive++;
 					num = IntentExclusive;
 					break;
-				case DALFLockTypeEnum.DALF_INTENT_SHARED_LOCK:
+				case DALFLockTypeEnum.IntentShared:
 					IntentShared++;
 					num = IntentShared;
 					break;
@@ -275,31 +275,31 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 			
 			switch(LockType)
 			{
-				case DALFLockTypeEnum.DALF_INTENT_SHARED_LOCK:
+				case DALFLockTypeEnum.IntentShared:
 					if(Shared !=0 || IntentShared !=0 || Update !=0 || Exclusive !=0 || IntentExclusive !=0)
 					{
 						str = "";
 					}
 					break;
-				case DALFLockTypeEnum.DALF_SHARED_LOCK:
+				case DALFLockTypeEnum.Shared:
 					if(Shared !=0 || Update !=0 || Exclusive !=0)
 					{
 						str = "";
 					}
 					break;
-				case DALFLockTypeEnum.DALF_UPDATE_LOCK:
+				case DALFLockTypeEnum.Update:
 					if(Update !=0 || Exclusive !=0)
 					{
 						str = "";
 					}
 					break;
-				case DALFLockTypeEnum.DALF_EXCLUSIVE_LOCK:
+				case DALFLockTypeEnum.Exclusive:
 					if(Exclusive !=0)
 					{
 						str = "";
 					}
 					break;
-				case DALFLockTypeEnum.DALF_INTENT_EXCLUSIVE_LOCK:
+				case DALFLockTypeEnum.IntentExclusive:
 					if(Exclusive !=0)
 					{
 						str = "";
@@ -324,19 +324,19 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 
 			switch(LockType)
 			{
-				case DALFLockTypeEnum.DALF_SHARED_LOCK:
+				case DALFLockTypeEnum.Shared:
 					str = "Shared";
 					break;
-				case DALFLockTypeEnum.DALF_UPDATE_LOCK:
+				case DALFLockTypeEnum.Update:
 					str = "Update";
 					break;
-				case DALFLockTypeEnum.DALF_EXCLUSIVE_LOCK:
+				case DALFLockTypeEnum.Exclusive:
 					str = "Exclusive";
 					break;
-				case DALFLockTypeEnum.DALF_INTENT_EXCLUSIVE_LOCK:
+				case DALFLockTypeEnum.IntentExclusive:
 					str = "IntentExclusive";
 					break;
-				case DALFLockTypeEnum.DALF_INTENT_SHARED_LOCK:
+				case DALFLockTypeEnum.IntentShared:
 					str = "IntentShared";
 					break;
 				default:

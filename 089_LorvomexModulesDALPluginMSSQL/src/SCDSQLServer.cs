@@ -686,7 +686,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 					IIdentifier currUser = CurrentLoginData.UserId;
 					if (currUser != null)
 					{
-						if (currUser.Kind == IdentifierKind.Sql || currUser.Kind == IdentifierKind.Uuid)
+						if (currUser.Kind == IdentifierKind.Local || currUser.Kind == IdentifierKind.Global)
 						{
 							appUserId = currUser.IntId;
 						}

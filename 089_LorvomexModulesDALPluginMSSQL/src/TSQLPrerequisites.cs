@@ -12,44 +12,44 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL {
         /// </summary>
         public static string RemapOp( SSOperationType o ) {
             switch (o) {
-                case SSOperationType.otEqual:
+                case SSOperationType.Equal:
                     return " = ";
-                case SSOperationType.otGreater:
+                case SSOperationType.Greater:
                     return " > ";
-                case SSOperationType.otGreaterEqual:
+                case SSOperationType.GreaterOrEqual:
                     return " >= ";
-                case SSOperationType.otLess:
+                case SSOperationType.Less:
                     return " < ";
-                case SSOperationType.otLessEqual:
+                case SSOperationType.LessOrEqual:
                     return " <= ";
-                case SSOperationType.otDifferent:
+                case SSOperationType.NotEqual:
                     return " <> ";
-                case SSOperationType.otIn:
+                case SSOperationType.In:
                 // A variable-size array is rendered with the same " in " keyword as otIn, so the
                 // value side must be a parenthesised list.
-                case SSOperationType.otVariableSizeArray:
+                case SSOperationType.VariableSizeArray:
                     return " in ";
-                case SSOperationType.otInNot:
+                case SSOperationType.NotIn:
                     return " not in ";
-                case SSOperationType.otLike:
+                case SSOperationType.Like:
                     return " like ";
-                case SSOperationType.otNotLike:
+                case SSOperationType.NotLike:
                     return " not like ";
                 // " is " and " is not " need NULL appended by the caller to form a valid
                 // predicate.
-                case SSOperationType.otIsNull:
+                case SSOperationType.IsNull:
                     return " is ";
-                case SSOperationType.otIsNotNull:
+                case SSOperationType.IsNotNull:
                     return " is not ";
                 // Beginning, containing and ending all map to " like ". The wildcard placement has
                 // to be carried by the pattern value itself.
-                case SSOperationType.otBeginningWith:
+                case SSOperationType.StartsWith:
                     return " like ";
-                case SSOperationType.otContaining:
+                case SSOperationType.Contains:
                     return " like ";
-                case SSOperationType.otEndingWith:
+                case SSOperationType.EndsWith:
                     return " like ";
-                case SSOperationType.otReserved:
+                case SSOperationType.Reserved:
                     return " kopytko ";
                 default:
                     return " = ";
@@ -64,15 +64,15 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL {
         {
             switch (aT)
             {
-                case AggregateType.atCount:
+                case AggregateType.count:
                     return "count";
-                case AggregateType.atSum:
+                case AggregateType.sum:
                     return "sum";
-                case AggregateType.atMax:
+                case AggregateType.max:
                     return "max";
-                case AggregateType.atMin:
+                case AggregateType.min:
                     return "min";
-                case AggregateType.atAvg:
+                case AggregateType.avg:
                     return "avg";
                 default:
                     throw new DALException("Nieznany typ funkcji agregującej");
@@ -87,9 +87,9 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL {
         {
             switch (l)
             {
-                case SSLogic.ltAND:
+                case SSLogic.And:
                     return "AND";
-                case SSLogic.ltOR:
+                case SSLogic.Or:
                     return "OR";
                 default:
                     throw new DALException("Nieznany typ funkcji logicznej");
