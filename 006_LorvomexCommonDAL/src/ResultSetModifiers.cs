@@ -23,6 +23,11 @@ namespace Lorvomex.Common.DAL {
         /// <summary>
         /// 0x02 is not used; flags can be combined, for example Distinct | DataReader = 0x05.
         /// </summary>
-        BatchUpdate = 0x08
+        BatchUpdate = 0x08,
+
+        /// <summary>
+        /// insert leaves the identity columns to the server (no identity value is sent or read back)
+        /// </summary>
+        IgnoreIdentityColumnsOnInsert = 0x10
     }
 }

@@ -330,7 +330,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                     {
                         // Zly parametr
                         pphp.Correct = false; // jawna ustawiem wynika z try catch'a
-                        ret.Add(new DALPluginParameterIncorrectException(pphp, Resource.EmptyParameterValue, new string[] { pphp.ParameterAttribute.Name }));
+                        ret.Add(new DALPluginParameterIncorrectException(paramName, Resource.EmptyParameterValue, new string[] { pphp.ParameterAttribute.Name }));
                     }
                 }
             }
@@ -630,7 +630,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         }
                         else
                         {
-                            DALSaveFKConstraintException y = new DALSaveFKConstraintException(se.Message, SQLServer, Database, foundTable, null, quotetedText);
+                            DALSaveFKConstraintException y = new DALSaveFKConstraintException(se.Message, SQLServer, Database, foundTable, null, quotetedText, null, null);
                             ret.Add(y);
                         }
                         return ret;
@@ -665,7 +665,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         }
                         else
                         {
-                            DALSaveFKConstraintException y = new DALSaveFKConstraintException(se.Message, SQLServer, Database, foundTable, null, quotetedText);
+                            DALSaveFKConstraintException y = new DALSaveFKConstraintException(se.Message, SQLServer, Database, foundTable, null, quotetedText, null, null);
                             ret.Add(y);
                         }
                         return ret;
@@ -846,7 +846,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
             {
                 SqlDataAdapter mssqlAdapter = new SqlDataAdapter();
                 // bulkInsert set max batch size
-                bool bulkInsert = (((req.ResultModifier & AdditionalResultModifiers.BulkInsert) != 0) ? true : false);
+                bool bulkInsert = (((req.ResultModifier & ResultSetModifiers.BatchUpdate) != 0) ? true : false);
                 if (bulkInsert)
                 {
                     mssqlAdapter.UpdateBatchSize = 20;

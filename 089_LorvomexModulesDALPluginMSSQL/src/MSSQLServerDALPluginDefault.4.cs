@@ -670,7 +670,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
             // --------------------------------------
             sb.Append("SELECT ");
 
-            if ((data.ResultModifier & ResultModifierType.Distinct) == ResultModifierType.Distinct)
+            if ((data.ResultModifier & ResultSetModifiers.Distinct) == ResultSetModifiers.Distinct)
                 sb.Append("DISTINCT ");
 
             // A value of 0 or less means no TOP clause, so every row is returned.

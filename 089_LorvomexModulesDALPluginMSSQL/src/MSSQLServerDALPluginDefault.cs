@@ -398,7 +398,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                 {
                     // When this flag is set the identity column is left to the server and no value
                     // is read back.
-                    bool ignoreIdentitiesOnInsert = (req.ResultModifier & ResultModifier.IgnoreIdentityColumnsOnInsert) != 0;
+                    bool ignoreIdentitiesOnInsert = (req.ResultModifier & ResultSetModifiers.IgnoreIdentityColumnsOnInsert) != 0;
 
                     DALSqlCommandBuilder cb = new DALSqlCommandBuilder(req.ActReference, GetLastOpenedConnection(req), FullTableNaming(req.ActReference));
                     cmdIns = cb.GetInsertCommand(true);

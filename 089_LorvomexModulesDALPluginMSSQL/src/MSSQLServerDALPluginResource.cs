@@ -102,7 +102,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 		#endregion
 
 
-		internal List<string> UpgradeCommandsNames => GetResourcesNames(UpgradeCommands.ResourceManager);
+		internal List<string> UpgradeCommandsNames => GetResourcesNames(UpgradeCommands.ResourceManager, null);
 
 		private IResult Old_GetUpgradeCommand(SCDALIDALInternalRequest req, out DbCommand cmd,
 			out CommandExecution exec, out bool closeConnection)
@@ -160,7 +160,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 
 						SCDALTransactionHelper.SetupCommand(Command, true);
 
-						using (SCDALDataReader reader = new SCDALDataReader(Command.ExecuteReader()))
+						using (SCDALDataReader reader = new SCDALDataReader(Command.ExecuteReader(), null))
 						{
 							// Write out the returned bunches of rows:
 							while (reader.Read())

@@ -1,0 +1,5 @@
+using System.Runtime.CompilerServices;
+
+// The MS SQL plugin raises this assembly's exceptions through their internal constructors
+// (DeleteBlockedByModuleException, DALNotSupportedServerVersionException, ...), as the separate assemblies did.
+[assembly: InternalsVisibleTo("Lorvomex.Modules.DALPlugin.MSSQL")]
