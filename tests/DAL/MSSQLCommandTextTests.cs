@@ -1,0 +1,153 @@
+using System;
+using System.Data;
+using System.Reflection;
+using System.Text;
+using Lorvomex.Common.DAL;
+using Lorvomex.Common.Defs;
+using Lorvomex.Modules.DALPlugin.MSSQL;
+using Xunit;
+
+namespace Backend.Tests.DAL
+{
+	/// <summary>
+	/// SQL text the MS SQL plugin builds without a server: the command builder's INSERT/UPDATE/DELETE, the WHERE clause
+	/// of a request with conditions, operator and type mapping.
+	/// </summary>
+	[Collection("sessions")]
+	public class MSSQLCommandTextTests
+	{
+		private static DataTable Contractors()
+		{
+			DataTable dt = new DataTable("STContractors");
+			DataColumn id = dt.Columns.Add("ContractorId", typeof(int));
+			id.AutoIncrement = true;
+			dt.Columns.Add("Name", typeof(string)).MaxLength = 50;
+			dt.Columns.Add("City", typeof(string)).MaxLength = 30;
+			dt.Columns.Add("Credit", typeof(decimal));
+			dt.PrimaryKey = new[] { id };
+			return dt;
+		}
+
+		private static string Where(MSSQLServerDALPluginDefault plugin, IDALInternalRequest req)
+		{
+			MethodInfo prepareWhere = typeof(MSSQLServerDALPluginDefault).GetMethod("PrepareWhere", BindingFlags.Instance | BindingFlags.NonPublic);
+			return ((StringBuilder)prepareWhere.Invoke(plugin, new object[] { req, false })).ToString();
+		}
+
+		private static T InSession<T>(Func<T> work)
+		{
+			string tag;
+			string id = "mssql-" + Guid.NewGuid();
+			Assert.True(FCommonServer.OpenSession(id, false, out tag).Success);
+			try
+			{
+				return work();
+			}
+			finally
+			{
+				FCommonServer.CloseSession(id, tag);
+			}
+		}
+
+		[Fact]
+		public void InsertCommandLeavesOutTheIdentityKeyAndTakesEveryOtherColumnAsAParameter()
+		{
+			string text = InSession(() =>
+			{
+				using (DALSqlCommandBuilder cb = new DALSqlCommandBuilder(Contractors(), null, "SSCommon.[STContractors]"))
+					return cb.GetInsertCommand(true).CommandText;
+			});
+
+			Assert.StartsWith("INSERT INTO SSCommon.[STContractors]", text);
+			Assert.DoesNotContain("ContractorId", text);
+			Assert.Contains("Name", text);
+			Assert.Contains("City", text);
+			Assert.Contains("Credit", text);
+			Assert.DoesNotContain("'", text);
+		}
+
+		[Fact]
+		public void UpdateAndDeleteFindTheRowByItsKeyThroughParameters()
+		{
+			string[] texts = InSession(() =>
+			{
+				using (DALSqlCommandBuilder cb = new DALSqlCommandBuilder(Contractors(), null, "SSCommon.[STContractors]"))
+					return new[] { cb.GetUpdateCommand(true).CommandText, cb.GetDeleteCommand(true).CommandText };
+			});
+
+			Assert.StartsWith("UPDATE SSCommon.[STContractors]", texts[0]);
+			Assert.Contains(" WHERE ", texts[0]);
+			Assert.Contains("ContractorId", texts[0].Substring(texts[0].IndexOf(" WHERE ", StringComparison.Ordinal)));
+			Assert.StartsWith("DELETE FROM SSCommon.[STContractors]", texts[1]);
+			Assert.Contains("ContractorId", texts[1]);
+			Assert.DoesNotContain("'", texts[0]);
+		}
+
+		[Fact]
+		public void ConditionsOfAReadRequestBecomeOneWhereClauseJoinedByTheirLogic()
+		{
+			DataTable dt = Contractors();
+			string where = InSession(() => Where(new MSSQLServerDALPluginDefault(), new CDALIntRequest(new CDALRequest(dt,
+				new CCondition(dt.Columns["City"], SSOperationType.Equal, "Kraków"),
+				new CCondition(SSLogic.And, dt.Columns["Credit"], SSOperationType.GreaterOrEqual, 100m),
+				new CCondition(SSLogic.Or, dt.Columns["Name"], SSOperationType.Like, "A%")))));
+
+			Assert.StartsWith(" WHERE ", where);
+			int city = where.IndexOf("City", StringComparison.Ordinal);
+			int and = where.IndexOf("AND", StringComparison.Ordinal);
+			int credit = where.IndexOf("Credit", StringComparison.Ordinal);
+			int or = where.IndexOf("OR", StringComparison.Ordinal);
+			int name = where.IndexOf("Name", StringComparison.Ordinal);
+			Assert.True(city > 0 && city < and && and < credit && credit < or && or < name, where);
+			Assert.Contains(" = ", where);
+			Assert.Contains(" >= ", where);
+			Assert.Contains(" like ", where);
+			Assert.Contains("Kraków", where);
+			Assert.Contains("100", where);
+		}
+
+		[Fact]
+		public void AnEmptyInListDropsTheConditionAndAListIsWrittenInParentheses()
+		{
+			DataTable dt = Contractors();
+			string none = InSession(() => Where(new MSSQLServerDALPluginDefault(), new CDALIntRequest(new CDALRequest(dt,
+				new CCondition(dt.Columns["ContractorId"], SSOperationType.In, new int[0])))));
+			string some = InSession(() => Where(new MSSQLServerDALPluginDefault(), new CDALIntRequest(new CDALRequest(dt,
+				new CCondition(dt.Columns["ContractorId"], SSOperationType.In, new[] { 3, 5, 8 })))));
+
+			Assert.Equal(string.Empty, none);
+			Assert.Contains(" in ", some);
+			Assert.Contains("(3,5,8)", some.Replace(" ", string.Empty));
+		}
+
+		[Fact]
+		public void StartFilterEscapesWildcardsOfTheValueAndAppendsOne()
+		{
+			DataTable dt = Contractors();
+			string where = InSession(() => Where(new MSSQLServerDALPluginDefault(), new CDALIntRequest(new CDALRequest(dt,
+				new CCondition(dt.Columns["Name"], SSOperationType.EqualsWithStartFilter, "50%_")))));
+
+			Assert.Contains("50@%@_%", where);
+			Assert.Contains("ESCAPE '@'", where);
+		}
+
+		[Fact]
+		public void OperatorsLogicAndTypesMapToTSql()
+		{
+			Assert.Equal(" <> ", SQLOperators.RemapOp(SSOperationType.NotEqual));
+			Assert.Equal(" not in ", SQLOperators.RemapOp(SSOperationType.NotIn));
+			Assert.Equal(" is not ", SQLOperators.RemapOp(SSOperationType.IsNotNull));
+			Assert.Equal(" like ", SQLOperators.RemapOp(SSOperationType.StartsWith));
+			Assert.Equal("AND", SQLOperators.RemapLogic(SSLogic.And));
+			Assert.Equal("OR", SQLOperators.RemapLogic(SSLogic.Or));
+			Assert.Throws<DALException>(() => SQLOperators.RemapLogic(SSLogic.None));
+			Assert.Equal("sum", SQLOperators.RemapAggr(AggregateType.sum));
+
+			DataTable dt = Contractors();
+			Assert.Equal("nvarchar(50)", TypesRemaper.Remap(dt.Columns["Name"]));
+			Assert.Equal("int", TypesRemaper.Remap(dt.Columns["ContractorId"]));
+			Assert.Equal("decimal (29,6)", TypesRemaper.Remap(dt.Columns["Credit"]));
+			Assert.Equal("NVARCHAR(MAX)", TypesRemaper.Remap(new DataColumn("Notes", typeof(string))));
+		}
+	}
+}
