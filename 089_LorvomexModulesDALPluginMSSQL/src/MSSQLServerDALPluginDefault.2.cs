@@ -10,7 +10,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
     using Lorvomex.Common.DAL;
     using System.Data;
     using Lorvomex.Common.Resources;
-    //TMPX using Lorvomex.Common.Users;
+    using Lorvomex.Common.Users;
 
     /// <remarks>For clients of Lorvomex cloud database plugin must be abstracted from version of MS SQL server plugin.</remarks>
     public partial class MSSQLServerDALPluginDefault : MSSQLServerDALPluginBase, IDisposable

@@ -9,8 +9,6 @@ using System.Text;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Defs.Extensions;
-//TMPX using Lorvomex.Common.UI.DAL;
-//TMPX using Lorvomex.Modules.DALPlugin.MSSQL.Defs;
 
 namespace Lorvomex.Modules.DALPlugin.MSSQL
 {
