@@ -47,7 +47,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 			}
 			else
 			{
-				DALParameter p = new DALParameter(pn, SCConvert.GetDbType(value == null ? typeof(object) : value.GetType()), value);
+				DALParameter p = new DALParameter(pn.Substring(1), SCConvert.GetDbType(value == null ? typeof(object) : value.GetType()), value);
 				dp.Add(p);
 			}
 		}
@@ -139,10 +139,10 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 			try
 			{
 				DALParameterCollection logins = new DALParameterCollection();
-				logins.Add(new DALParameter("@AdminLogin", DbType.String, (object)GetStringParam(dp, PN_AdminLogin) ?? DBNull.Value));
-				logins.Add(new DALParameter("@AdminPwd", DbType.String, (object)GetStringParam(dp, PN_AdminPwd) ?? DBNull.Value));
-				logins.Add(new DALParameter("@UserLogin", DbType.String, (object)GetStringParam(dp, PN_UserLogin) ?? DBNull.Value));
-				logins.Add(new DALParameter("@UserPwd", DbType.String, (object)GetStringParam(dp, PN_UserPwd) ?? DBNull.Value));
+				logins.Add(new DALParameter("AdminLogin", DbType.String, (object)GetStringParam(dp, PN_AdminLogin) ?? DBNull.Value));
+				logins.Add(new DALParameter("AdminPwd", DbType.String, (object)GetStringParam(dp, PN_AdminPwd) ?? DBNull.Value));
+				logins.Add(new DALParameter("UserLogin", DbType.String, (object)GetStringParam(dp, PN_UserLogin) ?? DBNull.Value));
+				logins.Add(new DALParameter("UserPwd", DbType.String, (object)GetStringParam(dp, PN_UserPwd) ?? DBNull.Value));
 				this.ExecuteDDLScript(true,
 					"IF @AdminLogin IS NOT NULL AND NOT EXISTS (SELECT 1 FROM sys.sql_logins WHERE name = @AdminLogin) " +
 					"BEGIN DECLARE @s1 nvarchar(max) = N'CREATE LOGIN ' + QUOTENAME(@AdminLogin) + N' WITH PASSWORD = ' + QUOTENAME(@AdminPwd, N''''); EXEC sp_executesql @s1; END; " +
@@ -244,7 +244,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 			try
 			{
 				DALParameterCollection pars = new DALParameterCollection();
-				pars.Add(new DALParameter("@UserName", DbType.String, (object)GetStringParam(dp, "@UserName") ?? DBNull.Value));
+				pars.Add(new DALParameter("UserName", DbType.String, (object)GetStringParam(dp, "@UserName") ?? DBNull.Value));
 				object o = this.ExecuteDDLScript<object>(onMaster, sql, pars, true);
 				hasRight = o != null && o != DBNull.Value && Convert.ToInt32(o) == 1;
 			}
@@ -333,8 +333,8 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 					CreateSQLUser4Azure(user);
 
 				DALParameterCollection pars = new DALParameterCollection();
-				pars.Add(new DALParameter("@AdminLogin", DbType.String, (object)admin ?? DBNull.Value));
-				pars.Add(new DALParameter("@UserLogin", DbType.String, (object)user ?? DBNull.Value));
+				pars.Add(new DALParameter("AdminLogin", DbType.String, (object)admin ?? DBNull.Value));
+				pars.Add(new DALParameter("UserLogin", DbType.String, (object)user ?? DBNull.Value));
 				this.ExecuteDDLScript(false,
 					"IF @AdminLogin IS NOT NULL AND EXISTS (SELECT 1 FROM sys.database_principals WHERE name = @AdminLogin) AND IS_ROLEMEMBER(N'db_owner', @AdminLogin) = 0 " +
 					"BEGIN DECLARE @s1 nvarchar(max) = N'ALTER ROLE db_owner ADD MEMBER ' + QUOTENAME(@AdminLogin); EXEC sp_executesql @s1; END; " +
