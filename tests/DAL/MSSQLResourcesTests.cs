@@ -45,6 +45,15 @@ namespace Backend.Tests.DAL
 			Assert.Contains("adm", string.Format(Read("SpecialCommands", "FixDBUsersDefaultLanguage"), "adm", "usr"));
 			Assert.Contains("@ciUserGuid1", string.Format(Read("TriggersResources", "ContextInfoParsing"), 1));
 			Assert.Contains("SSCommon.STElements_IOD", string.Format(Read("TriggersResources", "DropTriggerIOD"), "SSCommon.STElements"));
+			string insert = string.Format(Read("TriggersResources", "PrepareHistoryTriggerInsertStmnt"), "Notes", "SSCommon.[STNotes]", "SSCommon.[STNotesRep]", "[Body]", "[NoteId], [Body]", 2, "");
+			Assert.StartsWith("CREATE TRIGGER [Notes_HistoryInsert] ON SSCommon.[STNotes] AFTER INSERT", insert);
+			Assert.Contains("INSERT INTO SSCommon.[STNotesRep] ([NoteId], [Body], [st_last_modified], [st_state]", insert);
+			string delete = string.Format(Read("TriggersResources", "PrepareHistoryTriggerDeleteStmnt"), "Notes", "SSCommon.[STNotes]", "", "d.[NoteId]", "Guid", "@[NoteId]", "SSCommon.[STNotesRep]", "[Body], ", "[NoteId], ", 1, "@NoteId");
+			Assert.Contains("SELECT [NoteId], [Body], GETDATE(), 1,", delete);
+			string update = string.Format(Read("TriggersResources", "PrepareHistoryTriggerUpdateStmnt"), "Notes", "SSCommon.[STNotes]", "SSCommon.[STNotesRep]", "[NoteId], [Body]", "[Body] = inserted1.[Body]", "FROM x", 3,
+				string.Format(Read("TriggersResources", "HistoryRowsLimitComponent"), "SSCommon.[STNotesRep]", "Guid", 9, 3), "");
+			Assert.Contains("SELECT TOP (9) h2.[st_seq_id]", update);
+			Assert.Contains("DROP TRIGGER SSCommon.Notes_HistoryDelete", string.Format(Read("TriggersResources", "DropHistoryTriggersStmnt"), "SSCommon.Notes"));
 			// Entries the plugin passes through FormatString without arguments hold no format items.
 			foreach (string p in new[] { "GetServerDatabases", "GetServerVersion", "GetDatabaseTablesNamesWithDeterminedIndexesSettings", "EnableFilestreamForDatabase", "GetDatabaseFilestreamPath" })
 				Assert.DoesNotMatch(new Regex(@"\{\d"), Read("SpecialCommands", p));
