@@ -115,3 +115,30 @@ namespace Backend.Tests.DAL
 		}
 	}
 }
+
+namespace Backend.Tests.DAL
+{
+	[Collection("sessions")]
+	public class MSSQLPluginCommandsTests
+	{
+		[Fact]
+		public void TheResourcePluginServesItsLocalCommandsAndTheProceduresItInstalls()
+		{
+			string tag;
+			string session = "mssql-" + Guid.NewGuid();
+			Assert.True(FCommonServer.OpenSession(session, false, out tag).Success);
+			try
+			{
+				var served = new MSSQLServerDALPluginResource().ServedCommands;
+				Assert.Contains("ScalarGetSageDatabaseType", served);
+				Assert.Contains("GetPKFKconstraintsNames", served);
+				Assert.Contains("SaveCorrectDatabaseProperties_SA", served);
+				Assert.Contains("EVRIVIKReservedCommandInstallServerLogins", new MSSQLServerDALPluginDefault().ServedCommands);
+			}
+			finally
+			{
+				FCommonServer.CloseSession(session, tag);
+			}
+		}
+	}
+}
