@@ -326,7 +326,7 @@ namespace Lorvomex.Common.StructTree
 				try
 				{
                     // Reading runs under the application state lock, taken according to the
-                    // Stopped state.
+                    // FirmLoggedOn state.
                     using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 					{
 						DALDataReader dr = null;

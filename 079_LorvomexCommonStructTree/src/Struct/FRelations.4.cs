@@ -58,7 +58,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			//Właściwa: Tworzenie relacji pomiędzy elementami
 			try {
 				// The rows are built and saved while holding the lock that AcquireStateLockIf
-				// returns when the application is in the RemoteAccess state. It is released when
+				// returns when the application is in the FirmLoggedOn state. It is released when
 				// the using block ends, including when CreateRelationException is thrown.
 				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 					//Zakładam wartości krytyczne bazodanowe, powinny być zakładane w innej metodzie
