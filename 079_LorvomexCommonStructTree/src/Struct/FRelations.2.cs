@@ -9,8 +9,6 @@ namespace Lorvomex.Common.StructTree.Struct
 {
     using Lorvomex.Common.Application;
     using Lorvomex.Common.Defs;
-    using Lorvomex.Common.StructTree.Conflicts;
-    using Lorvomex.Common.StructTree.Core;
 
     /// <summary>
     /// Struct utility class handling the <see cref="IRelationType"/> objects.
@@ -83,7 +81,7 @@ namespace Lorvomex.Common.StructTree.Struct
             // The READ UNCOMMITTED table hint means the query takes no shared locks and can return
             // rows that other open transactions have not yet committed.
             var lDRReq = new CDALRequest(lDss.RelationType, lDss, lResCols, lJCoReq, lCoReq, lOrCoReq, null, null,
-                                         ResultSetModifiers.SORowsTableHintREADUNCOMMITED);
+                                         ResultSetModifiers.DataReader);
 
             // Zero or a negative count sets no row limit, and every matching row is returned.
             if (maxRowsCount > 0)
@@ -132,7 +130,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 {
                     // A shared application-state lock is held for the whole read, so the rows are
                     // read under a consistent application state.
-                    using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                    using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                     {
                         lRes.Add(_GetTypeRelations(out DREnumerable<CRelationType> relationTypes, joins, conditions));
 
@@ -201,7 +199,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Perform the query
                     var lTde = new DataSetStruct.RelationTypeDataTable();
@@ -283,7 +281,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Perform the query
                     var lTde = new DataSetStruct.RelationTypeDataTable();
@@ -357,7 +355,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Perform the query
                     var lTde = new DataSetStruct.RelationTypeDataTable();
@@ -425,7 +423,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Perform the query
                     var lTde = new DataSetStruct.RelationTypeDataTable();
@@ -502,7 +500,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
 
                     // All reads and deletes below run in one ambient transaction. Leaving the
@@ -629,7 +627,7 @@ namespace Lorvomex.Common.StructTree.Struct
             }
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     var lDsrTyrel =
                         new DataSetStruct.RelationTypeDataTable();
@@ -698,7 +696,7 @@ namespace Lorvomex.Common.StructTree.Struct
             var lRes = lEVRIVIKPara;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     bool result = false;
                     // A type that already has an identifier is looked up by its guid to decide
@@ -749,7 +747,7 @@ namespace Lorvomex.Common.StructTree.Struct
             CResult lRes = new CResult("_ModifyTypeRelation(IRelationType relType)");
 
             // Check if the element type can be changed
-            lRes.Add(CanChangeTypeRelation(relType.Id, DataChangeType.Update));
+            lRes.Add(CanChangeTypeRelation(relType.Id, DataChangeType.Modify));
 
             if (!lRes.Success)
             {
@@ -758,7 +756,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     var lTde = new DataSetStruct.RelationTypeDataTable();
                     ICondition lCoReq = DALMaker.MakeIdentifierCondition(
@@ -815,7 +813,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // we want to create new relation between types, so new class must be created
                     if (relType.ClassId == Guid.Empty)
@@ -887,7 +885,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     var lDsrRel = new DataSetStruct.ElementRelationsDataTable();
                     var lDsrTyrel = new DataSetStruct.RelationTypeDataTable();
@@ -901,7 +899,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             {
                                 new CJoinCriteria(lDsrTyrel.RelationTypeIdColumn
                                 , lDsrRel.RelationTypeIdColumn,
-                                                 SSJoinType.InnerJoin, DALMaker.MakeIdentifierCondition(relationId,
+                                                 SSJoinType.LeftInner, DALMaker.MakeIdentifierCondition(relationId,
                                                  lDsrRel.RelationIdColumn, lDsrRel.GuidColumn))
                             }, null, null, null));
 
@@ -949,7 +947,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.LockShared))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // The object is created under the shared state lock and only after the service
                     // is initialized, the same as every other entry point.

@@ -50,7 +50,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			// --- Data check ---
 
 			//Weryfikacja czy typu relacji można modyfikować:
-			res.Add(CanChangeTypeRelation(relationTypeId, DataChangeType.create));
+			res.Add(CanChangeTypeRelation(relationTypeId, DataChangeType.Add));
 			if(!res.Success){
 				return res;
 			}
@@ -58,11 +58,11 @@ namespace Lorvomex.Common.StructTree.Struct
 			//Właściwa: Tworzenie relacji pomiędzy elementami
 			try {
 				// The rows are built and saved while holding the lock that AcquireStateLockIf
-				// returns when the application is in the RemoteAccess state. It is released when
+				// returns when the application is in the FirmLoggedOn state. It is released when
 				// the using block ends, including when CreateRelationException is thrown.
-				using(FApplication.AcquireStateLockIf(ApplicationState.RemoteAccess)) {
+				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 					//Zakładam wartości krytyczne bazodanowe, powinny być zakładane w innej metodzie
-					DataSetStruct.ElementRelationsDataTable dt = new ElementRelationsDataTable();
+					DataSetStruct.ElementRelationsDataTable dt = new DataSetStruct.ElementRelationsDataTable();
 
 					// Each target element gets exactly one row. Duplicates in ElementId2s produce
 					// duplicate rows, each with its own Guid. An empty sequence gives an empty
@@ -479,9 +479,9 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 
 			try {
-				using(FApplication.AcquireStateLockIf(ApplicationState.RemoteAccess)) {
+				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 
-					DataSetStruct.ElementRelationsDataTable dt = new ElementRelationsDataTable();
+					DataSetStruct.ElementRelationsDataTable dt = new DataSetStruct.ElementRelationsDataTable();
 					//Warunki do zapytania (Where)
 					CCondition joinCondition = null;
 					// Both matches the element on either side, using an OR of the two Guid
@@ -490,15 +490,15 @@ namespace Lorvomex.Common.StructTree.Struct
 					switch(direction)
 					{
 						case RelationDirection.Both:
-							CCondition elemGuid1 = new CCondition(SSLogic.Or, dt.ElementGuid1Column, SSOperationType.isequalto, elementId.GuidId);
-							CCondition elemGuid2 = new CCondition(SSLogic.Or, dt.ElementGuid2Column, SSOperationType.isequalto, elementId.GuidId);
+							CCondition elemGuid1 = new CCondition(SSLogic.Or, dt.ElementGuid1Column, SSOperationType.Equal, elementId.GuidId);
+							CCondition elemGuid2 = new CCondition(SSLogic.Or, dt.ElementGuid2Column, SSOperationType.Equal, elementId.GuidId);
 							joinCondition = new CCondition(SSLogic.Or, new ICondition[]{elemGuid1, elemGuid2});
 							break;
 						case RelationDirection.Right:
-							joinCondition = new CCondition(dt.ElementGuid2Column, SSOperationType.isequalto, elementId.GuidId);
+							joinCondition = new CCondition(dt.ElementGuid2Column, SSOperationType.Equal, elementId.GuidId);
 							break;
 						case RelationDirection.Left:
-							joinCondition = new CCondition(dt.ElementGuid1Column, SSOperationType.isequalto, elementId.GuidId);
+							joinCondition = new CCondition(dt.ElementGuid1Column, SSOperationType.Equal, elementId.GuidId);
 							break;
 					}
 					CCondition relationClause = new CCondition(dt.RelationTypeIdColumn, idType.IntId); //Warunek na typ relacji
@@ -506,11 +506,11 @@ namespace Lorvomex.Common.StructTree.Struct
 					// Both does not widen the type filter.
 					CCondition clauseRelationClause = new CCondition(SSLogic.And, new ICondition[]{joinCondition, relationClause});
 					//Warunki na datę
-					CCondition dateOdLowestCond = new CCondition(dt.DataOdColumn, SSOperationType.isgreaterorequaltoobject, date);
+					CCondition dateOdLowestCond = new CCondition(dt.DataOdColumn, SSOperationType.GreaterOrEqual, date);
 					// Together with the condition above, this restricts the rows by their DataOd
 					// and DataDo against date. All the conditions in the array are passed together
 					// to the reader.
-					CCondition dateOdHighestCond = new CCondition(dt.DataDoColumn, SSOperationType.islessorequaltoobject, date);
+					CCondition dateOdHighestCond = new CCondition(dt.DataDoColumn, SSOperationType.LessOrEqual, date);
 
 					//Właściwe: pobieranie danych
 					DREnumerable<CElementRelations> reader;
@@ -582,10 +582,10 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using(FApplication.AcquireStateLockIf(ApplicationState.RemoteAccess))
+				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 
-					DataSetStruct.ElementRelationsDataTable dt = new ElementRelationsDataTable();
+					DataSetStruct.ElementRelationsDataTable dt = new DataSetStruct.ElementRelationsDataTable();
 					//Warunki do zapytania (Where)
 					//Warunki na elementy
 					CCondition elemGuid1 = new CCondition(dt.ElementGuid1Column, elementId1.GuidId);
@@ -593,8 +593,8 @@ namespace Lorvomex.Common.StructTree.Struct
 					//Warunki na relacji
 					CCondition relationClause = new CCondition(dt.RelationTypeIdColumn, idType.IntId); //Warunek na typ relacji
 					//Warunki na datę
-					CCondition dateOdLowestCond = new CCondition(dt.DataOdColumn, SSOperationType.isgreaterorequaltoobject, date);
-					CCondition dateOdHighestCond = new CCondition(dt.DataDoColumn, SSOperationType.islessorequaltoobject, date);
+					CCondition dateOdLowestCond = new CCondition(dt.DataOdColumn, SSOperationType.GreaterOrEqual, date);
+					CCondition dateOdHighestCond = new CCondition(dt.DataDoColumn, SSOperationType.LessOrEqual, date);
 
 					//Właściwe: pobieranie danych
 					DREnumerable<CElementRelations> reader;
@@ -655,9 +655,9 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 
 			try {
-				using(FApplication.AcquireStateLockIf(ApplicationState.RemoteAccess)) {
+				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 
-					DataSetStruct.ElementRelationsDataTable dt = new ElementRelationsDataTable();
+					DataSetStruct.ElementRelationsDataTable dt = new DataSetStruct.ElementRelationsDataTable();
 
 					//Warunek wyszukiwania
 					CCondition relationId = new CCondition(dt.GuidColumn, relationGuid);
@@ -712,9 +712,9 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 
 			try {
-				using(FApplication.AcquireStateLockIf(ApplicationState.RemoteAccess)) {
+				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 
-					DataSetStruct.ElementRelationsDataTable dt = new ElementRelationsDataTable();
+					DataSetStruct.ElementRelationsDataTable dt = new DataSetStruct.ElementRelationsDataTable();
 
 					//Stworzenie zapytania do bazy danych:
 					CDALRequest request = DALMaker.MakeReadRequest(dt,
@@ -780,9 +780,9 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 
 			try {
-				using(FApplication.AcquireStateLockIf(ApplicationState.RemoteAccess)) {
+				using(FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
 
-					DataSetStruct.ElementRelationsDataTable tblElementRelations = new ElementRelationsDataTable();
+					DataSetStruct.ElementRelationsDataTable tblElementRelations = new DataSetStruct.ElementRelationsDataTable();
 					DataSetStruct.RelationTypeDataTable tblRelationType = new RelationTypeDataTable();
 
 					//Właściwe: pobieranie danych
@@ -793,7 +793,7 @@ namespace Lorvomex.Common.StructTree.Struct
 														new IJoinCriteria[]{new CJoinCriteria(
 																				tblElementRelations.RelationTypeIdColumn,
 																				tblRelationType.RelationTypeIdColumn,
-																				SSJoinType.Inner,
+																				SSJoinType.LeftInner,
 																				DALMaker.MakeIdentifierCondition(
 																					relationTypeId,
 																					tblRelationType.RelationTypeIdColumn,

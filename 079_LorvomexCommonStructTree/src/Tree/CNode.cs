@@ -24,7 +24,7 @@ namespace Lorvomex.Common.StructTree.Tree
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.AutoDual)]
     [ProgId("LorvomexCOM.CNode.20.0")]
-    public class CNode : _CDataTargetFasade, INode, ICopyFrom
+    public class CNode : _CDataTargetFasade, INode, ICopyFrom, IDRInterpreter
     {
         #region MemberVars & Props
         #region MemberVars
@@ -168,7 +168,7 @@ namespace Lorvomex.Common.StructTree.Tree
                 {
                     if (!bCompleteRead)
                     {
-                        if ( !CIdentifier.IsNullOrEmpty(this.Id) && ((this.Id.Kind & IdentifierKind.FullId) == IdentifierKind.FullId))
+                        if ( !CIdentifier.IsNullOrEmpty(this.Id) && ((this.Id.Kind & (IdentifierKind.Local | IdentifierKind.Global)) == (IdentifierKind.Local | IdentifierKind.Global)))
                         {
                             base.CompleteRead = true;
                             var tmp = this.TreeId;
@@ -201,7 +201,7 @@ namespace Lorvomex.Common.StructTree.Tree
             }
             
             if (ret.Success)
-                ret.Add(LorvomexEnv.CurrentCompany.TreeService.CompareNodes(this, objN, out result));
+                ret.Add(FTree.CompareNodes(this, objN, out result));
 
             return ret;
         }

@@ -8,7 +8,6 @@ using Lorvomex.Common.Defs;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.Criteria;
 using Lorvomex.Common.DAL;
-using Lorvomex.Common.DALConnParams;
 using System.Data.Common;
 
 namespace Lorvomex.Common.StructTree.Tree
@@ -37,7 +36,7 @@ namespace Lorvomex.Common.StructTree.Tree
 
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
                     string refVarDomColName = string.Empty;
                     if ( critCondition.FieldName != null )
@@ -146,7 +145,7 @@ namespace Lorvomex.Common.StructTree.Tree
 
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
                     TreesDataTables table = new TreesDataTables();
 
@@ -220,7 +219,7 @@ namespace Lorvomex.Common.StructTree.Tree
 
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
                     TreesDataTables table = new TreesDataTables();
 
@@ -305,7 +304,7 @@ namespace Lorvomex.Common.StructTree.Tree
             fields = null;
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
                     fields = new CriterionConditionField[]
                     {
@@ -358,7 +357,7 @@ namespace Lorvomex.Common.StructTree.Tree
             columns = new Dictionary<string, string>();
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
                     columns.Add( "Name", "Nazwa" );
                 }
@@ -392,7 +391,7 @@ namespace Lorvomex.Common.StructTree.Tree
 
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
                     string refVarDomColName = string.Empty;
                     if ( critCondition.FieldName != null )
@@ -475,7 +474,7 @@ namespace Lorvomex.Common.StructTree.Tree
 
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
                     string refVarDomColName = string.Empty;
                     if ( critCondition.FieldName != null )
@@ -558,7 +557,7 @@ namespace Lorvomex.Common.StructTree.Tree
 
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
                     DSTree.NodesDataTable table = new DSTree.NodesDataTable();
 
@@ -625,7 +624,7 @@ namespace Lorvomex.Common.StructTree.Tree
 
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
                     DSTree.NodesDataTable table = new DSTree.NodesDataTable();
 
@@ -697,7 +696,7 @@ namespace Lorvomex.Common.StructTree.Tree
             fields = null;
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
                     fields = new CriterionConditionField[]
                     {
@@ -771,7 +770,7 @@ namespace Lorvomex.Common.StructTree.Tree
                 joins,
                 conditionList,
                 orderedCols,
-                null, null, ResultSetModifiers.RealClone );
+                null, null, ResultSetModifiers.DataReader );
             // RowsToRetrieve is set only for a positive limit. The value -1 used by callers leaves
             // it at its default.
             if ( maxRowsCount > 0 )
@@ -816,7 +815,7 @@ namespace Lorvomex.Common.StructTree.Tree
 
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
 
                     DSTree.NodesDataTable table = new DSTree.NodesDataTable();
@@ -870,7 +869,7 @@ namespace Lorvomex.Common.StructTree.Tree
             fields = new CriterionConditionField[0];
             try
             {
-                using ( FApplication.AcquireStateLockIf( ApplicationState.Initialized ) )
+                using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
                 {
                     // These names include dotted two-part paths such as "Tree.Name". The
                     // translators in this class build no condition for those, so they must be
