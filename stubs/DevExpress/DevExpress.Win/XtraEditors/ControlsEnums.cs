@@ -136,20 +136,26 @@ namespace DevExpress.XtraEditors.Controls
 
 		public EditorButton this[int index] { get { return (EditorButton)List[index]; } }
 
+		/// <summary>Told before buttons are added (the editor's default button gives way to designer-listed ones).</summary>
+		internal Action BeforeAdd { get; set; }
+
 		public int Add(EditorButton button)
 		{
+			BeforeAdd?.Invoke();
 			return List.Add(button);
 		}
 
 		public void AddRange(EditorButton[] buttons)
 		{
+			BeforeAdd?.Invoke();
 			foreach (EditorButton b in buttons)
 				List.Add(b);
 		}
 
 		public void Insert(int index, EditorButton button)
 		{
-			List.Insert(index, button);
+			BeforeAdd?.Invoke();
+			List.Insert(Math.Min(index, List.Count), button);
 		}
 
 		public void Remove(EditorButton button)
@@ -272,6 +278,8 @@ namespace DevExpress.XtraEditors.Controls
 			Width = width;
 		}
 
+		public LookUpColumnInfo(string fieldName, int width, string caption) : this(fieldName, caption, width) { }
+
 		public string FieldName { get; set; }
 		public string Caption { get; set; }
 		public int Width { get; set; } = 20;
@@ -377,7 +385,23 @@ namespace DevExpress.XtraEditors.Controls
 		public CheckedListBoxItem(object value, string description, System.Windows.Forms.CheckState state) : this(value, description) { CheckState = state; }
 		public object Value { get; set; }
 		public string Description { get; set; }
-		public System.Windows.Forms.CheckState CheckState { get; set; }
+		private System.Windows.Forms.CheckState checkState;
+
+		/// <summary>The check box of the item; set on an item of a list it checks the list's box too.</summary>
+		public System.Windows.Forms.CheckState CheckState
+		{
+			get { return checkState; }
+			set
+			{
+				checkState = value;
+				Owner?.ItemCheckStateChanged(this);
+			}
+		}
+
+		internal DevExpress.XtraEditors.CheckedListBoxControl Owner { get; set; }
+
+		internal void SetCheckState(System.Windows.Forms.CheckState state) { checkState = state; }
+
 		public bool Enabled { get; set; } = true;
 		public object Tag { get; set; }
 		public override string ToString() { return Description ?? Convert.ToString(Value); }
