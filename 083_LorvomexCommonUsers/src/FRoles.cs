@@ -67,7 +67,9 @@ namespace Lorvomex.Common.Users
 		#endregion
 
 		/// <summary>
-		/// Registers the roles' tables (DSEffPermissions) with the DAL, once per session.
+		/// Prepares the roles of the session once: the administrator role's id is read from the
+		/// database of the session (AUID). The roles' tables (DSEffPermissions) are registered with
+		/// the DAL by FGroups and FDelegations.
 		/// </summary>
 		public static IResult Initialize()
 		{
@@ -79,7 +81,9 @@ namespace Lorvomex.Common.Users
 				{
 					if (data.Initialized)
 						return result;
-					DALFRegistration.RegisterEntitiesEvent += DALFRegistration_RegisterEntitiesEvent;
+					IIdentifier auId;
+					if (result.Check(_GetRoleId(AdminRoleGuid, out auId)).Success && !CIdentifier.IsNullOrEmpty(auId))
+						data.AURoleId = auId;
 					data.Initialized.State = true;
 				}
 			}
@@ -88,11 +92,6 @@ namespace Lorvomex.Common.Users
 				result.Add(ex);
 			}
 			return result;
-		}
-
-		private static IResult DALFRegistration_RegisterEntitiesEvent(DALFRegistration.RegisterEntitiesEventArgs e)
-		{
-			return DALFRegistration.RegisterEntitiesDefault(new DSEffPermissions());
 		}
 
 		/// <summary>
