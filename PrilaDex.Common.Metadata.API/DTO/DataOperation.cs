@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Serialization;
+using PrilaDex.Common.Metadata.API.Enums;
+
+namespace PrilaDex.Common.Metadata.API.DTO
+{
+    /// <summary>
+    /// An operation that can be run on data of one XPath (read from the DataOperations XML of the
+    /// data or built in by a service), with its tags (e.g. "BuildIn", "Custom", "Override").
+    /// </summary>
+    [XmlType("DataOperation")]
+    public class DataOperation
+    {
+        public DataOperation()
+        {
+        }
+
+        public DataOperation(string dataXPath, string operationName, params string[] tags)
+        {
+            DataXPath = dataXPath;
+            OperationName = operationName;
+            Tags = tags ?? new string[0];
+        }
+
+        [XmlAttribute]
+        public string DataXPath { get; set; }
+
+        [XmlAttribute]
+        public string OperationName { get; set; }
+
+        [XmlAttribute]
+        public string DisplayName { get; set; }
+
+        [XmlAttribute]
+        public string Description { get; set; }
+
+        [XmlAttribute]
+        public string PermissionId { get; set; }
+
+        [XmlAttribute]
+        public int ExecutionPriority { get; set; }
+
+        [XmlAttribute]
+        public DataTransferMode DataTransferMode { get; set; }
+
+        [XmlAttribute]
+        public string SelectedDataElements { get; set; }
+
+        [XmlAttribute]
+        public bool NeedsBusyIndicator { get; set; }
+
+        [XmlArray("Tags")]
+        [XmlArrayItem("Tag")]
+        public string[] Tags { get; set; } = new string[0];
+
+        [XmlArray("NextOperations")]
+        [XmlArrayItem("Operation")]
+        public string[] NextOperations { get; set; }
+
+        [XmlArray("OperationConditions")]
+        [XmlArrayItem("Condition")]
+        public OperationCondition[] OperationConditions { get; set; }
+
+        public bool HasTag(string tag)
+        {
+            return Tags != null && Tags.Contains(tag);
+        }
+
+        public void AddTags(params string[] tags)
+        {
+            Tags = (Tags ?? new string[0]).Union(tags ?? new string[0]).ToArray();
+        }
+
+        public void RemoveTags(params string[] tags)
+        {
+            Tags = (Tags ?? new string[0]).Except(tags ?? new string[0]).ToArray();
+        }
+
+        /// <summary>
+        /// A member-wise copy bound to another data XPath.
+        /// </summary>
+        public virtual DataOperation CloneWith(string dataXPath)
+        {
+            var clone = (DataOperation)MemberwiseClone();
+            clone.DataXPath = dataXPath;
+            clone.Tags = Tags?.ToArray();
+            return clone;
+        }
+
+        public override string ToString()
+        {
+            return $"{DataXPath}:{OperationName}";
+        }
+    }
+
+    /// <summary>
+    /// A condition of an operation: a filter expression over the data and the message shown when
+    /// it does not hold.
+    /// </summary>
+    public class OperationCondition
+    {
+        [XmlAttribute]
+        public string Condition { get; set; }
+
+        [XmlAttribute]
+        public string Message { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Common.Metadata.API.Repositories
+{
+    public interface IContextInfoRepository
+    {
+    }
+}

@@ -1,0 +1,8 @@
+
+namespace PrilaDex.Common.Metadata.API.Services
+{
+    public interface ICanExecuteChecker
+    {
+        void CheckIfServiceHaveCanExecutes(IDataOperationsService service);
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Common.Metadata.API.Services
+{
+    public interface IValidationInfoUIService
+    {
+    }
+}
