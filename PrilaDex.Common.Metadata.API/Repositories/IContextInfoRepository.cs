@@ -2,5 +2,6 @@ namespace PrilaDex.Common.Metadata.API.Repositories
 {
     public interface IContextInfoRepository
     {
+        object GetContextInfoValue(string value);
     }
 }

@@ -1,0 +1,6 @@
+namespace PrilaDex.Common.Metadata.API.DTO.Company
+{
+    public class Address
+    {
+    }
+}

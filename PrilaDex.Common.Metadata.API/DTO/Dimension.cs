@@ -1,0 +1,6 @@
+namespace PrilaDex.Common.Metadata.API.DTO
+{
+    public class Dimension
+    {
+    }
+}

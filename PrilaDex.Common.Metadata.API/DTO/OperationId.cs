@@ -1,0 +1,32 @@
+using System;
+
+namespace PrilaDex.Common.Metadata.API.DTO
+{
+    /// <summary>
+    /// The id of a permission operation: an int, a Guid or a code.
+    /// </summary>
+    public class OperationId
+    {
+        object id;
+
+        public OperationId(string id)
+        {
+            this.id = id;
+        }
+
+        public OperationId(int id)
+        {
+            this.id = id;
+        }
+
+        public OperationId(Guid id)
+        {
+            this.id = id;
+        }
+
+        public object Id
+        {
+            get { return id; }
+        }
+    }
+}
