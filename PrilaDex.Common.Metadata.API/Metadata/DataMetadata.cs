@@ -1,6 +1,230 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Serialization;
+using PrilaDex.Common.Metadata.API.DTO;
+
 namespace PrilaDex.Common.Metadata.API.Metadata
 {
-    public class DataMetadata
+    /// <summary>
+    /// The description of one element of data (a field, a complex type or a collection), built from
+    /// the DataMetadata XML. Instances are cached, so they are serializable.
+    /// </summary>
+    [Serializable]
+    public abstract class DataMetadata
     {
+        public string Name { get; set; }
+
+        public string VisibleName { get; set; }
+
+        public string Description { get; set; }
+
+        public string ErrorMessage { get; set; }
+
+        /// <summary>
+        /// The element's path in the data, set when the metadata tree is built.
+        /// </summary>
+        public string XPath { get; set; }
+
+        public ValidationMetadata Validation { get; set; }
+
+        public bool HasValidation
+        {
+            get { return Validation != null; }
+        }
+
+        public ModifiableMetadata Modifiable { get; set; }
+
+        public bool Override { get; set; }
+
+        public bool Final { get; set; }
+
+        public bool Template { get; set; }
+
+        /// <summary>
+        /// Sets the paths of the element and its children from the given root down.
+        /// </summary>
+        public virtual void InitializeValues(DataMetadata root)
+        {
+            if (this == root && string.IsNullOrEmpty(XPath))
+                XPath = "/" + Name;
+        }
+
+        /// <summary>
+        /// This element and every element under it, of the given type.
+        /// </summary>
+        public virtual IEnumerable<T> GetAsFlatList<T>() where T : DataMetadata
+        {
+            if (this is T self)
+                yield return self;
+        }
+
+        public DataMetadata Clone()
+        {
+            return (DataMetadata)MemberwiseClone();
+        }
+
+        public override string ToString()
+        {
+            return XPath ?? Name;
+        }
+    }
+
+    /// <summary>
+    /// A value of a simple .NET type.
+    /// </summary>
+    [Serializable]
+    public class SimpleDataMetadata : DataMetadata
+    {
+        [XmlIgnore]
+        public Type Type { get; set; }
+
+        public object InitValue { get; set; }
+
+        public bool IsNullable { get; set; }
+
+        public bool SkipCacheInitialization { get; set; }
+
+        /// <summary>
+        /// Where the field takes its values from (a dictionary, another data), if anywhere.
+        /// </summary>
+        public DataRelation DataRelation { get; set; }
+
+        public CalculatedExpression CalculatedExpression { get; set; }
+    }
+
+    /// <summary>
+    /// A value chosen from a fixed list.
+    /// </summary>
+    [Serializable]
+    public class EnumDataMetadata : SimpleDataMetadata
+    {
+        public List<string> PossibleValues { get; set; }
+    }
+
+    /// <summary>
+    /// A type made of fields; with MaxOccurs above 1 a collection whose one field is its item.
+    /// </summary>
+    [Serializable]
+    public class ComplexDataMetadata : DataMetadata
+    {
+        public ComplexDataMetadata()
+        {
+            Fields = new List<DataMetadata>();
+        }
+
+        public List<DataMetadata> Fields { get; set; }
+
+        public string TargetType { get; set; }
+
+        public int MinOccurs { get; set; }
+
+        public int MaxOccurs { get; set; }
+
+        public string BaseType
+        {
+            get { return BaseTypes?.FirstOrDefault(); }
+        }
+
+        public List<string> BaseTypes { get; set; }
+
+        public string NotificationDataName { get; set; }
+
+        public int LockOwner { get; set; }
+
+        public int LockType { get; set; }
+
+        public bool QueryLock { get; set; }
+
+        public string CustomFieldsDefinitionId { get; set; }
+
+        /// <summary>
+        /// Data names whose change notifications concern this data, with the path they relate to.
+        /// </summary>
+        public Dictionary<string, string> RelatedNotifications { get; set; }
+
+        public DataMetadata this[string name]
+        {
+            get { return Fields.FirstOrDefault(f => f.Name == name); }
+        }
+
+        public void Add(DataMetadata field)
+        {
+            Fields.Add(field);
+        }
+
+        public override void InitializeValues(DataMetadata root)
+        {
+            base.InitializeValues(root);
+            foreach (var field in Fields)
+            {
+                field.XPath = (XPath == "/" ? "" : XPath) + "/" + field.Name;
+                field.InitializeValues(root);
+            }
+        }
+
+        public override IEnumerable<T> GetAsFlatList<T>()
+        {
+            foreach (var item in base.GetAsFlatList<T>())
+                yield return item;
+            foreach (var field in Fields)
+                foreach (var item in field.GetAsFlatList<T>())
+                    yield return item;
+        }
+    }
+
+    /// <summary>
+    /// When the element may be changed: a filter condition over the data and the message shown
+    /// when it may not.
+    /// </summary>
+    [Serializable]
+    [XmlRoot("Modifiable")]
+    public class ModifiableMetadata
+    {
+        [XmlAttribute]
+        public bool Value { get; set; } = true;
+
+        [XmlAttribute]
+        public string Condition { get; set; }
+
+        [XmlAttribute]
+        public string Message { get; set; }
+    }
+
+    /// <summary>
+    /// The expression a field's value is calculated with.
+    /// </summary>
+    [Serializable]
+    public class CalculatedExpression
+    {
+        [XmlText]
+        public string Expression { get; set; }
+    }
+
+    /// <summary>
+    /// The validation rules of an element; gives the messages for a value that breaks them.
+    /// </summary>
+    [Serializable]
+    public class ValidationMetadata
+    {
+        public ValidationMetadata()
+        {
+            Rules = new List<Func<object, DataFieldMessage>>();
+        }
+
+        [XmlIgnore]
+        public List<Func<object, DataFieldMessage>> Rules { get; set; }
+
+        public DataFieldMessagesList Validate(object value)
+        {
+            var result = new DataFieldMessagesList();
+            foreach (var rule in Rules)
+            {
+                var message = rule(value);
+                if (message != null)
+                    result.Add(message);
+            }
+            return result;
+        }
     }
 }

@@ -1,6 +1,0 @@
-namespace PrilaDex.Common.Metadata.API.Metadata
-{
-    public class SimpleDataMetadata : DataMetadata
-    {
-    }
-}
