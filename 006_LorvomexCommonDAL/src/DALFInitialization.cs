@@ -134,7 +134,7 @@ namespace Lorvomex.Common.DAL
                 // connected, and it runs asynchronously so log-on does not wait for the server
                 // query.
                 if (string.IsNullOrEmpty(sessionState.ParentSessionId) && 
-                    sessionState.CommonDataSessionState != CommonDataState.NotConnected)
+                    sessionState.CommonDataSessionState != CommonDataState.OnlyMirror)
                 {
                     SessionData.SnapshotAsyncResult = FCommonServer.BeginInvoke<EventHandler, EventArgs>(null, new EventHandler(_InfoSnapshot), EventArgs.Empty, null, null);
                 }
@@ -271,14 +271,14 @@ namespace Lorvomex.Common.DAL
             {
                 EVRIVIKUtility.Verify(FConfig.LoadConfig(new Dictionary<string, object>(), ConfigEntryScope.Database));
             }
-            // Do not import external source on other state than ApplicationState.Running!
-            if (FApplication.State == ApplicationState.Running)
+            // Do not import external source on other state than ApplicationState.Loaded!
+            if (FApplication.State == ApplicationState.Loaded)
             {
                 EVRIVIKUtility.Verify(FConfig.ImportFromExternalSources(true, ConfigEntryScope.Database));
             }
         }
 
-        private delegate IResult LoadConfig(Stream stream, params ConfigEntryScope[] scopesToLoad);
+        private delegate IResult LoadConfig(Stream stream, ConfigEntryScope scopeToLoad);
 
         private delegate IResult LoadConfigWithContext(Stream stream, ConfigEntryScope scope, string contextName);
 
@@ -326,7 +326,7 @@ namespace Lorvomex.Common.DAL
             return res;
         }
 
-        private delegate IResult SaveConfig(Stream stream, params ConfigEntryScope[] scopesToSave);
+        private delegate IResult SaveConfig(Stream stream, ConfigEntryScope scopeToSave);
 
         private static void _SaveDatabaseConfig(LoadConfigWithContext loadConfig = null, SaveConfig saveConfig = null)
         {
@@ -359,7 +359,7 @@ namespace Lorvomex.Common.DAL
                         CResult.Verify(FConfig.LoadConfig(ms, ConfigEntryScope.Database, contextName));
 
                     // Merge current configuration to temporary one
-                    CResult.Verify(FContext.MergeContexts(contextName, ConfigEntryScope.Database.ToString(), ContextMergeType.UpdateDestination));
+                    CResult.Verify(FContext.MergeContexts(contextName, ConfigEntryScope.Database.ToString(), ContextMergeType.UseSourceContextValues));
                     // There is no place in the current context to remember what is marked as deleted
                     CResult.Verify(FContext.ClearDeletedEntries(ConfigEntryScope.Database.ToString()));
                 }
@@ -825,7 +825,7 @@ namespace Lorvomex.Common.DAL
                     // Only critical, configurable plugins are checked. A transaction error makes
                     // the whole plugin check fail with a DTC-configuration error instead of asking
                     // the user for parameters.
-                    if (plugReg.CriticalPlugin && plugReg.ConfigurationMode == DALPluginConfigurationMode.Configurable)
+                    if (plugReg.CriticalPlugin && plugReg.ConfigurationMode == PluginConfigurationMode.byUser)
                         if (!(pluginInitResult = plugReg.Instance.IsInitialized()).Success)
                             if (pluginInitResult.HasErrors(true, typeof(System.Transactions.TransactionException)))
                                 throw new DALFInitializationException(pluginInitResult.GetErrors(true, typeof(System.Transactions.TransactionException))[0],
@@ -853,7 +853,7 @@ namespace Lorvomex.Common.DAL
                 {
                     // Plugins are re-read from the registry by id, so the current instance is
                     // checked rather than the one in the list.
-                    if (plugReg.ConfigurationMode == DALPluginConfigurationMode.Configurable && plugReg.CriticalPlugin)
+                    if (plugReg.ConfigurationMode == PluginConfigurationMode.byUser && plugReg.CriticalPlugin)
                         if (!(pluginInitResult = DALRegistry.RegisteredPlugins[plugReg.RuntimeRegUId].Instance.IsInitialized()).Success)
                             if (pluginInitResult.HasErrors(true, typeof(System.Transactions.TransactionException)))
                                 throw new DALFInitializationException(pluginInitResult.GetErrors(true, typeof(System.Transactions.TransactionException))[0],
@@ -1280,7 +1280,7 @@ namespace Lorvomex.Common.DAL
                 }
                 sb.AppendLine();
                 
-                FTrace.TraceEvent(EVRIVIKTraceEventType.DALInformationMajorVerbose, "DAL.Information", sb.ToString());
+                FTrace.TraceEvent(EVRIVIKTraceEventType.Verbose, "DAL.Information", sb.ToString());
             }
             else
             {

@@ -185,7 +185,7 @@ namespace Lorvomex.Common.DAL
                                         }
                                         else
                                         {
-                                            throw new DataHistoryHandleException(dr);
+                                            throw new DataHistoryHandleException(dr, DALResource.EX_HISTORY_NO_HANDLE);
                                         }
                                     }
                                     else
@@ -635,28 +635,6 @@ namespace Lorvomex.Common.DAL
             return result;
         }
         #region PutToHistory implementation
-        private class PutRowToHistoryDetails
-        {
-            public PutRowToHistoryDetails(ModificationType mType,
-                IIdentifier uId, string cl, string host, string server,
-                bool replication, Guid replicationId)
-            {
-                this.ModificationType = mType;
-                this.ModifiedBy = uId;
-                this.Client = cl;
-                this.Host = host;
-                this.Server = server;
-                this.InReplicationProcess = replication;
-                this.ReplicationId = replicationId;
-            }
-            public ModificationType ModificationType { get; set; }
-            public IIdentifier ModifiedBy { get; set; }
-            public string Client { get; set; }
-            public string Host { get; set; }
-            public string Server { get; set; }
-            public Guid ReplicationId { get; set; }
-            public bool InReplicationProcess { get; set; }
-        }
         private static PutRowToHistoryDetails PrepareRowDetails()
         {
             IIdentifier uId = CurrentLoginData.UserId;
@@ -707,21 +685,21 @@ namespace Lorvomex.Common.DAL
                     switch (dr.RowState)
                     {
                         case DataRowState.Added:
-                            if ((dALExtProp.ProvideHistory & HistoryType.HistoryInsert) != 0)
+                            if ((dALExtProp.ProvideHistory & HistoryType.Inserted) != 0)
                             {
                                 details.ModificationType = ModificationType.Inserted;
                                 putInHistory = true;
                             }
                             break;
                         case DataRowState.Modified:
-                            if ((dALExtProp.ProvideHistory & HistoryType.HistoryUpdate) != 0)
+                            if ((dALExtProp.ProvideHistory & HistoryType.Updated) != 0)
                             {
                                 details.ModificationType = ModificationType.Updated;
                                 putInHistory = true;
                             }
                             break;
                         case DataRowState.Deleted:
-                            if ((dALExtProp.ProvideHistory & HistoryType.HistoryDelete) != 0)
+                            if ((dALExtProp.ProvideHistory & HistoryType.Deleted) != 0)
                             {
                                 details.ModificationType = ModificationType.Deleted;
                                 putInHistory = true;

@@ -468,7 +468,7 @@ namespace Lorvomex.Common.DAL
 
             try
             {
-                result.Check(GetTableHistoryChangesOfTypeBetween(dataTable, HistoryType.All, fromDate, toDate, -1, withoutConflicts, replicationData, ssOrder, Guid.Empty, out requestedHistory));
+                result.Check(GetTableHistoryChangesOfTypeBetween(dataTable, HistoryType.Any, fromDate, toDate, -1, withoutConflicts, replicationData, ssOrder, Guid.Empty, out requestedHistory));
                 if (result.Success)
                 {
                     // This guard is needed because the do-while loop below reads Rows[start]
@@ -848,7 +848,7 @@ namespace Lorvomex.Common.DAL
 
                 if (modify)
                 {
-                    HistoryType hType = HistoryType.All;
+                    HistoryType hType = HistoryType.Any;
                     result.Add(GetHistoryRowDetailType(historyRow, out hType));
                     if (!result.Success)
                         return result;
@@ -888,7 +888,7 @@ namespace Lorvomex.Common.DAL
             //Rozpoznajemy czy nie ma oryginalnego wiersza czy jest jeszcze tabela
             DataRow oldOriginalRow = null;
             //Pobranie oryginalnego wiersza do odtworzenia
-            GetOriginalRow(historyRow, out oldOriginalRow).Verify();
+            CResult.Verify(GetOriginalRow(historyRow, out oldOriginalRow));
 
             // 1.1 Tworzymy nowy oryginalny wiersz zgodnie z tabel¹, któn¹ w¹ rekonstruujemy
             DataRow aRow = table.NewRow();
