@@ -14,5 +14,24 @@ namespace PrilaDex.Common.Metadata.API.DTO
         }
 
         public string UIMetadata { get; set; }
+
+        /// <summary>
+        /// Takes the result of the next UI metadata service of a chain: its metadata (when it gave
+        /// any) replaces this one's, its messages are added.
+        /// </summary>
+        public void Add(UIOperationResult other)
+        {
+            if (other == null)
+                return;
+
+            if (other.UIMetadata != null)
+            {
+                UIMetadata = other.UIMetadata;
+                ResultData = other.UIMetadata;
+            }
+
+            if (other.Messages != null)
+                Messages.AddRange(other.Messages);
+        }
     }
 }
