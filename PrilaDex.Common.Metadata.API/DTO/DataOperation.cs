@@ -63,9 +63,25 @@ namespace PrilaDex.Common.Metadata.API.DTO
         [XmlArrayItem("Condition")]
         public OperationCondition[] OperationConditions { get; set; }
 
-        public bool HasTag(string tag)
+        [XmlArray("OperationParams")]
+        [XmlArrayItem("Param")]
+        public OperationParam[] OperationParams { get; set; }
+
+        /// <summary>
+        /// True when the operation has any of the tags.
+        /// </summary>
+        public bool HasTags(params string[] tags)
         {
-            return Tags != null && Tags.Contains(tag);
+            return Tags != null && tags != null && Tags.Intersect(tags).Any();
+        }
+
+        /// <summary>
+        /// True when a tag of the operation satisfies the predicate (tags are tried in order and
+        /// the first match ends the search).
+        /// </summary>
+        public bool HasTags(Func<string, bool> predicate)
+        {
+            return Tags != null && Tags.Any(predicate);
         }
 
         public void AddTags(params string[] tags)
@@ -102,7 +118,7 @@ namespace PrilaDex.Common.Metadata.API.DTO
     public class OperationCondition
     {
         [XmlAttribute]
-        public string Condition { get; set; }
+        public string Expression { get; set; }
 
         [XmlAttribute]
         public string Message { get; set; }

@@ -60,6 +60,14 @@ namespace PrilaDex.Common.Metadata.API.DTO
             return TryGetParam(name, out value) ? value : defaultValue;
         }
 
+        /// <summary>
+        /// The bool parameter's value; the default when it is missing or not a bool.
+        /// </summary>
+        public bool TestParam(string name, bool defaultValue)
+        {
+            return GetParam(name, defaultValue);
+        }
+
         public bool TryGetParam<T>(string name, out T value)
         {
             object obj;

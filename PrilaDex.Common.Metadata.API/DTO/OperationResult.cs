@@ -44,13 +44,18 @@ namespace PrilaDex.Common.Metadata.API.DTO
         {
         }
 
-        public OperationResult(ExecuteOperationArgs operationArgs, string message, MessageSeverity severity, string xPath)
+        public OperationResult(ExecuteOperationArgs operationArgs, string message, MessageSeverity severity, string xPath = null)
             : this(operationArgs)
         {
             Messages.Add(new DataFieldMessage(message, xPath, severity));
         }
 
         public ExecuteOperationArgs OperationArgs { get; set; }
+
+        /// <summary>
+        /// False for a result made by a customization rather than by the program itself.
+        /// </summary>
+        public bool IsCoreResult { get; set; } = true;
 
         public object ResultData { get; set; }
 
@@ -107,7 +112,7 @@ namespace PrilaDex.Common.Metadata.API.DTO
                 if (ResultData is bool b)
                     return b;
                 if (ResultData is CanExecuteOperationResultData data)
-                    return data.Access;
+                    return data.Result;
                 return false;
             }
         }
@@ -262,13 +267,13 @@ namespace PrilaDex.Common.Metadata.API.DTO
     /// </summary>
     public class CanExecuteOperationResultData
     {
-        public CanExecuteOperationResultData(bool access, string reason)
+        public CanExecuteOperationResultData(bool result, string reason)
         {
-            Access = access;
+            Result = result;
             Reason = reason;
         }
 
-        public bool Access { get; set; }
+        public bool Result { get; set; }
 
         public string Reason { get; set; }
     }

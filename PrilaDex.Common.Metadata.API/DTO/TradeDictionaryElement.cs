@@ -1,6 +1,12 @@
+using System;
+
 namespace PrilaDex.Common.Metadata.API.DTO
 {
-    public class TradeDictionaryElement
+    /// <summary>
+    /// An element of a trade dictionary (one kept by the trade module, named by its shortcut).
+    /// </summary>
+    [Serializable]
+    public class TradeDictionaryElement : DictionaryElement
     {
     }
 }

@@ -70,5 +70,8 @@ namespace PrilaDex.Common.Metadata.API.DTO
 
         [XmlAttribute]
         public bool UseUserSettings { get; set; }
+
+        [XmlAttribute]
+        public string RelativeSource { get; set; }
     }
 }

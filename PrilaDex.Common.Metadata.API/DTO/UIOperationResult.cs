@@ -7,11 +7,17 @@ namespace PrilaDex.Common.Metadata.API.DTO
     /// </summary>
     public class UIOperationResult : OperationResult
     {
-        public UIOperationResult(ExecuteOperationArgs operationArgs, string uiMetadata, IDictionary<string, object> resultValues = null)
-            : base(operationArgs, (object)uiMetadata, resultValues)
+        public UIOperationResult(ExecuteOperationArgs operationArgs, string uiMetadata, XPath focusedUiItemXPath = null)
+            : base(operationArgs, (object)uiMetadata)
         {
             UIMetadata = uiMetadata;
+            FocusedUiItemXPath = focusedUiItemXPath;
         }
+
+        /// <summary>
+        /// The UI item the form should focus after applying the metadata, if any.
+        /// </summary>
+        public XPath FocusedUiItemXPath { get; set; }
 
         public string UIMetadata { get; set; }
 
@@ -29,6 +35,9 @@ namespace PrilaDex.Common.Metadata.API.DTO
                 UIMetadata = other.UIMetadata;
                 ResultData = other.UIMetadata;
             }
+
+            if (!XPath.IsNullOrEmpty(other.FocusedUiItemXPath))
+                FocusedUiItemXPath = other.FocusedUiItemXPath;
 
             if (other.Messages != null)
                 Messages.AddRange(other.Messages);

@@ -29,6 +29,11 @@ namespace PrilaDex.Common.Metadata.API.DTO
             Type = type;
         }
 
+        public static XPath Empty
+        {
+            get { return new XPath(string.Empty, XPathType.Data); }
+        }
+
         public string Path { get; set; }
 
         public XPathType Type { get; set; }

@@ -9,6 +9,6 @@ namespace PrilaDex.Common.Metadata.API.Interfaces
         XElement GetXmlWithChangedOnlyAndAttribs(XElement xmlNew, XElement xmlOld, string[] unchangedXPathsToDrop = null);
         XElement GetXmlWithChangedAttribs(XElement xmlNew, XElement xmlOld);
         XDocument CreateXmlWithChangeStatus(XDocument newXml, XDocument oldXml, string[] elementsToApplyStatus);
-        Dictionary<string, (XmlElementChangeType, XElement)> CompareXml(XElement xmlNew, XElement xmlOld);
+        Dictionary<string, (XmlElementChangeType ChangeType, XElement XElement)> CompareXml(XElement xmlNew, XElement xmlOld);
     }
 }

@@ -10,7 +10,7 @@ namespace PrilaDex.Common.Metadata.API.Services
     {
         int GetNumberOfChildren(object data, string xPath);
         bool HasValueByXPath(object data, string xPath);
-        object GetValueByXPath(object data, string xPath, Type type);
+        object GetValueByXPath(object data, string xPath, Type type = null);
         bool SetValueByXPath(object data, string xPath, object value);
         event EventHandler<ValueModifiedEventArgs> ValueModified;
     }
