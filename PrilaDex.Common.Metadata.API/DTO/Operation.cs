@@ -20,5 +20,23 @@ namespace PrilaDex.Common.Metadata.API.DTO
         public string Module { get; set; }
 
         public string Description { get; set; }
+
+        /// <summary>
+        /// True when the id names this operation (by int id, Guid or shortcut).
+        /// </summary>
+        public bool Matches(OperationId operationId)
+        {
+            switch (operationId?.Id)
+            {
+                case int id:
+                    return Id == id;
+                case Guid guid:
+                    return Guid == guid;
+                case string code:
+                    return string.Equals(Shortcut, code, StringComparison.OrdinalIgnoreCase);
+                default:
+                    return false;
+            }
+        }
     }
 }

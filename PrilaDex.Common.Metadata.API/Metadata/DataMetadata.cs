@@ -59,6 +59,27 @@ namespace PrilaDex.Common.Metadata.API.Metadata
                 yield return self;
         }
 
+        /// <summary>
+        /// This element and every element under it that satisfies the predicate.
+        /// </summary>
+        public IEnumerable<DataMetadata> GetAsFlatList(Func<DataMetadata, bool> predicate)
+        {
+            return GetAsFlatList<DataMetadata>().Where(predicate);
+        }
+
+        /// <summary>
+        /// The element (this one or one under it) at the data path; indexes in the path are
+        /// ignored, since the metadata describes every item of a collection once.
+        /// </summary>
+        public DataMetadata FindByXPath(string xPath)
+        {
+            if (xPath == null)
+                return null;
+
+            var path = System.Text.RegularExpressions.Regex.Replace(xPath, @"\[\d+\]", string.Empty).TrimEnd('/');
+            return GetAsFlatList<DataMetadata>().FirstOrDefault(m => string.Equals(m.XPath, path, StringComparison.Ordinal));
+        }
+
         public DataMetadata Clone()
         {
             return (DataMetadata)MemberwiseClone();

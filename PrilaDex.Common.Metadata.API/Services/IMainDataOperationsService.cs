@@ -11,6 +11,7 @@ namespace PrilaDex.Common.Metadata.API.Services
     {
         void RegisterDataOperationsService<T>(IEnumerable<string> dataXPaths) where T : IDataOperationsService;
         IList<DataOperation> GetOperationsWithDescendants(string dataXPath);
+        List<IDataOperationsService> GetServicesToExecuteOperation(ExecuteOperationArgs operationArgs);
         void AbortOperation(ExecuteOperationArgs operationArgs, OperationResult result);
     }
 }

@@ -2,5 +2,6 @@ namespace PrilaDex.Common.Metadata.API.Services
 {
     public interface IUserSessionService
     {
+        string GetSessionId();
     }
 }

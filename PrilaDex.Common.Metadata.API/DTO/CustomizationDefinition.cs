@@ -1,6 +1,0 @@
-namespace PrilaDex.Common.Metadata.API.DTO
-{
-    public class CustomizationDefinition
-    {
-    }
-}
