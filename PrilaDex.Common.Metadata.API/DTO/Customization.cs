@@ -40,6 +40,11 @@ namespace PrilaDex.Common.Metadata.API.DTO
 
         public string SharedCode { get; set; }
 
+        /// <summary>
+        /// Using directives the definition's code needs, added to the generated file.
+        /// </summary>
+        public string UsingsCode { get; set; }
+
         public List<CustomizationFunction> Functions { get; set; } = new List<CustomizationFunction>();
 
         /// <summary>

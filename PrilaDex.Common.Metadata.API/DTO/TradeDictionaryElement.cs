@@ -8,5 +8,8 @@ namespace PrilaDex.Common.Metadata.API.DTO
     [Serializable]
     public class TradeDictionaryElement : DictionaryElement
     {
+        public bool IsVatRegister { get; set; }
+
+        public int DocumentTypeId { get; set; }
     }
 }

@@ -55,6 +55,24 @@ namespace PrilaDex.Common.Metadata.API.Extensions
         }
 
         /// <summary>
+        /// Adds the other dictionary's entries to this one; its values replace existing ones.
+        /// </summary>
+        public static void Append<TKey, TValue>(this IDictionary<TKey, TValue> target, IDictionary<TKey, TValue> source)
+        {
+            if (target == null || source == null)
+                return;
+
+            foreach (var entry in source)
+                target[entry.Key] = entry.Value;
+        }
+
+        public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
+        {
+            foreach (var item in items)
+                action(item);
+        }
+
+        /// <summary>
         /// The value of the type written in the XML text.
         /// </summary>
         public static object ToType(this string value, Type type)

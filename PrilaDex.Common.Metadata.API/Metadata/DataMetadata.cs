@@ -210,6 +210,12 @@ namespace PrilaDex.Common.Metadata.API.Metadata
 
         [XmlAttribute]
         public string Message { get; set; }
+
+        /// <summary>
+        /// The permission the user needs to change the element.
+        /// </summary>
+        [XmlAttribute]
+        public string PermissionId { get; set; }
     }
 
     /// <summary>
@@ -235,6 +241,19 @@ namespace PrilaDex.Common.Metadata.API.Metadata
 
         [XmlIgnore]
         public List<Func<object, DataFieldMessage>> Rules { get; set; }
+
+        /// <summary>
+        /// Rules that bring a value to its normal form (e.g. trimmed, upper-case), applied in order.
+        /// </summary>
+        [XmlIgnore]
+        public List<Func<object, object>> Normalizers { get; set; } = new List<Func<object, object>>();
+
+        public object Normalize(object value)
+        {
+            foreach (var normalizer in Normalizers)
+                value = normalizer(value);
+            return value;
+        }
 
         public DataFieldMessagesList Validate(object value)
         {

@@ -24,7 +24,7 @@ namespace PrilaDex.Common.Metadata.API.Metadata
         public string DisplayMember { get; set; }
 
         [XmlElement]
-        public DataSourceDefinition DataSource { get; set; }
+        public DataSource DataSource { get; set; }
 
         [XmlArray("Filters")]
         [XmlArrayItem("Filter", typeof(Filter))]
@@ -54,13 +54,20 @@ namespace PrilaDex.Common.Metadata.API.Metadata
     }
 
     /// <summary>
-    /// A named source of rows (e.g. a server-mode queryable source).
+    /// Where the related rows come from: a named source (e.g. a server-mode queryable source of
+    /// Type "Query") and whether its rows may be cached.
     /// </summary>
     [Serializable]
-    public class DataSourceDefinition
+    public class DataSource
     {
         [XmlAttribute]
+        public string Type { get; set; }
+
+        [XmlAttribute]
         public string Name { get; set; }
+
+        [XmlAttribute]
+        public bool Cache { get; set; } = true;
     }
 
     /// <summary>
