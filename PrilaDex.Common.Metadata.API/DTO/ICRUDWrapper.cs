@@ -7,6 +7,8 @@ namespace PrilaDex.Common.Metadata.API.DTO
     /// </summary>
     public interface ICRUDWrapper
     {
+        OperationResult ExecuteOperationAndApplyData(ExecuteOperationArgs operationArgs);
+
         ExecuteOperationArgs CreateExecuteOperationArgs(string dataXPath, string operationName, ExecuteOperationArgs baseArgs, Dictionary<string, object> operationParams = null);
     }
 }

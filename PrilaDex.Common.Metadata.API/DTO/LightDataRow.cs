@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+
 namespace PrilaDex.Common.Metadata.API.DTO
 {
     /// <summary>
@@ -11,5 +14,10 @@ namespace PrilaDex.Common.Metadata.API.DTO
         public int _Index { get; set; }
 
         public bool _Modified { get; set; }
+
+        /// <summary>
+        /// UI attributes set on the row's elements: element name, attribute, value.
+        /// </summary>
+        public List<Tuple<string, string, object>> _AttributeChanges { get; set; }
     }
 }

@@ -10,7 +10,7 @@ namespace PrilaDex.Common.Metadata.API.DTO
 
         public string XPath { get; set; }
 
-        public int Index { get; set; }
+        public int? Index { get; set; }
 
         public object[] ReferencedValues { get; set; }
     }

@@ -71,13 +71,5 @@ namespace PrilaDex.Common.Metadata.API.Extensions
             foreach (var item in items)
                 action(item);
         }
-
-        /// <summary>
-        /// The value of the type written in the XML text.
-        /// </summary>
-        public static object ToType(this string value, Type type)
-        {
-            return XmlConverter.ToType(value, type);
-        }
     }
 }

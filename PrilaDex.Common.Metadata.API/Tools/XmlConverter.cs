@@ -15,7 +15,7 @@ namespace PrilaDex.Common.Metadata.API.Tools
         /// The value of the type written in the text; an empty text gives null for reference and
         /// nullable types and the default value otherwise.
         /// </summary>
-        public static object ToType(string value, Type type)
+        public static object ToType(this string value, Type type)
         {
             var underlying = Nullable.GetUnderlyingType(type);
             var target = underlying ?? type;

@@ -668,7 +668,7 @@ internal sealed class FilterParser
 
         if (filter[currentPosition] != bracket)
         {
-            FilteringError error = bracket == OpeningBracket ? FilteringError.BrakOwierającegoNawiasuOkrągłego : FilteringError.BrakZamykającegoNawiasuOkrągłego;
+            FilteringError error = bracket == OpeningBracket ? FilteringError.BrakNawiasuOtwierającego : FilteringError.BrakNawiasuZamykającego;
             throw new FilteringException(error, currentPosition);
         }
 

@@ -9,16 +9,17 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 
 using Ext = PrilaDex.Common.Metadata.API.Extensions;
-using API = PrilaDex.Common.Metadata.API.Metadata;
 using Srv = PrilaDex.Common.Metadata.ApplicationLayer.Server;
 using PrilaDex.Common.Metadata.API.Services;
 using Microsoft.Extensions.Caching.Distributed;
 using PrilaDex.Common.Metadata.ApplicationLayer.Server.Repositories;
 using PrilaDex.Common.Metadata.ApplicationLayer.Server.Extensions;
 using PrilaDex.Common.Metadata.API.Events;
+using PrilaDex.Common.Metadata.API.Extensions;
 
 namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
 {
+    using API = PrilaDex.Common.Metadata.API.Metadata;
     /// <summary>
     /// Builds DataMetadata from XML definitions and caches each result per session under a key that
     /// includes cacheStartedAt, so moving that timestamp makes every earlier entry unreachable
