@@ -1,0 +1,8 @@
+namespace PrilaDex.Common.Metadata.API.Enums
+{
+    public enum WindowType
+    {
+        Window,
+        ModalDialog,
+    }
+}
