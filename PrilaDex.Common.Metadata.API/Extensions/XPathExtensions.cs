@@ -132,6 +132,26 @@ namespace PrilaDex.Common.Metadata.API.Extensions
             return -1;
         }
 
+        /// <summary>
+        /// The path with the (last) element of the given name carrying the index.
+        /// </summary>
+        public static string SetElementIndex(this string xPath, string elementName, int index)
+        {
+            if (string.IsNullOrEmpty(xPath))
+                return xPath;
+
+            var elements = xPath.GetPathElements();
+            for (var i = elements.Length - 1; i >= 0; i--)
+            {
+                if (elements[i].RemoveElementIndex() == elementName)
+                {
+                    elements[i] = elementName.MakeElementIndex(index);
+                    break;
+                }
+            }
+            return (xPath.StartsWith(Root) ? Root : string.Empty) + string.Join(Separator, elements);
+        }
+
         private static IEnumerable<object> Flatten(IEnumerable<object> parts)
         {
             foreach (var part in parts)

@@ -229,42 +229,114 @@ namespace PrilaDex.Common.Metadata.API.Metadata
     }
 
     /// <summary>
-    /// The validation rules of an element; gives the messages for a value that breaks them.
+    /// The validation rules of an element: rules whose breach is an error and rules whose breach
+    /// is a warning. Gives the messages for a value that breaks them and the value's normal form.
     /// </summary>
     [Serializable]
     public class ValidationMetadata
     {
-        public ValidationMetadata()
-        {
-            Rules = new List<Func<object, DataFieldMessage>>();
-        }
+        public List<ValidationItem> ErrorItems { get; set; } = new List<ValidationItem>();
 
-        [XmlIgnore]
-        public List<Func<object, DataFieldMessage>> Rules { get; set; }
-
-        /// <summary>
-        /// Rules that bring a value to its normal form (e.g. trimmed, upper-case), applied in order.
-        /// </summary>
-        [XmlIgnore]
-        public List<Func<object, object>> Normalizers { get; set; } = new List<Func<object, object>>();
+        public List<ValidationItem> WarningItems { get; set; } = new List<ValidationItem>();
 
         public object Normalize(object value)
         {
-            foreach (var normalizer in Normalizers)
-                value = normalizer(value);
+            foreach (var item in ErrorItems.Concat(WarningItems))
+                value = item.Normalize(value);
             return value;
         }
 
         public DataFieldMessagesList Validate(object value)
         {
             var result = new DataFieldMessagesList();
-            foreach (var rule in Rules)
+            foreach (var item in ErrorItems)
             {
-                var message = rule(value);
+                var message = item.Check(value);
                 if (message != null)
-                    result.Add(message);
+                    result.Add(new DataFieldMessage(message, null, MessageSeverity.Error));
+            }
+            foreach (var item in WarningItems)
+            {
+                var message = item.Check(value);
+                if (message != null)
+                    result.Add(new DataFieldMessage(message, null, MessageSeverity.Warning));
             }
             return result;
+        }
+    }
+
+    /// <summary>
+    /// One validation rule; Error is the message shown when a value breaks it.
+    /// </summary>
+    [Serializable]
+    public abstract class ValidationItem
+    {
+        public string Error { get; set; }
+
+        /// <summary>
+        /// The message for a value that breaks the rule; null when the value keeps it.
+        /// </summary>
+        public abstract string Check(object value);
+
+        public virtual object Normalize(object value)
+        {
+            return value;
+        }
+    }
+
+    /// <summary>
+    /// A text may have at most MaxLength characters.
+    /// </summary>
+    [Serializable]
+    public class MaxLengthValidationItem : ValidationItem
+    {
+        public int MaxLength { get; set; }
+
+        public override string Check(object value)
+        {
+            return value is string text && text.Length > MaxLength ? Error : null;
+        }
+    }
+
+    /// <summary>
+    /// A value of a grid column must not repeat in another row of the table (Items, column
+    /// ColumnName); the grid gives the rule its table before each check.
+    /// </summary>
+    [Serializable]
+    public class DuplicateValueValidationItem : ValidationItem
+    {
+        [NonSerialized]
+        private System.Data.DataTable items;
+
+        public System.Data.DataTable Items
+        {
+            get { return items; }
+            set { items = value; }
+        }
+
+        public string ColumnName { get; set; }
+
+        public override string Check(object value)
+        {
+            if (Items == null || string.IsNullOrEmpty(ColumnName) || !Items.Columns.Contains(ColumnName)
+                || value == null || value is DBNull || (value is string s && s.Length == 0))
+                return null;
+
+            var count = Items.Rows.Cast<System.Data.DataRow>()
+                .Count(r => r.RowState != System.Data.DataRowState.Deleted && Equals(r[ColumnName], value));
+            return count > 1 ? Error : null;
+        }
+    }
+
+    /// <summary>
+    /// Marks a grid column whose value may be set in one row only; the grid enforces it.
+    /// </summary>
+    [Serializable]
+    public class SingleValidationItem : ValidationItem
+    {
+        public override string Check(object value)
+        {
+            return null;
         }
     }
 }
