@@ -9,7 +9,6 @@ using PrilaDex.Common.Metadata.API.DTO;
 using PrilaDex.Common.Metadata.API.Events;
 using PrilaDex.Common.Metadata.API.Metadata;
 using PrilaDex.Common.Metadata.API.Repositories;
-using PrilaDex.Common.Metadata.API.Resources;
 using PrilaDex.Common.Metadata.API.Services;
 using PrilaDex.Common.Metadata.API.Tools;
 using PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools;

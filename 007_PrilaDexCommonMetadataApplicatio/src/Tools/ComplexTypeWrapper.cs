@@ -7,7 +7,6 @@ using PrilaDex.Common.Metadata.API.Extensions;
 using PrilaDex.Common.Metadata.API.Metadata;
 using PrilaDex.Common.Metadata.API.Services;
 using PrilaDex.Common.Metadata.API.DTO;
-using PrilaDex.Common.Metadata.API.Serialization;
 using PrilaDex.Common.Metadata.ApplicationLayer.Server.Services;
 using System.Reflection.Emit;
 using System.Runtime.CompilerServices;
