@@ -1,4 +1,5 @@
 using System.Xml.Serialization;
+using PrilaDex.App.Interfaces.Enums;
 
 namespace PrilaDex.Common.Metadata.API.DTO
 {
@@ -17,7 +18,10 @@ namespace PrilaDex.Common.Metadata.API.DTO
         {
         }
 
-        [XmlAttribute]
+        /// <summary>
+        /// The name of the UI metadata node the operation was read from.
+        /// </summary>
+        [XmlIgnore]
         public string NodeName { get; set; }
 
         [XmlAttribute]
@@ -65,8 +69,21 @@ namespace PrilaDex.Common.Metadata.API.DTO
         [XmlAttribute]
         public string Style { get; set; }
 
-        [XmlAttribute]
-        public string LinkType { get; set; }
+        /// <summary>
+        /// The link kind as the UI metadata writes it (attribute LinkType); LinkType holds it
+        /// parsed, or null when it names no link kind.
+        /// </summary>
+        [XmlAttribute("LinkType")]
+        public string LinkTypeString { get; set; }
+
+        [XmlIgnore]
+        public LinkType? LinkType { get; set; }
+
+        /// <summary>
+        /// The index of the node among its same-named siblings in the UI metadata.
+        /// </summary>
+        [XmlIgnore]
+        public int NodeIndex { get; set; }
 
         [XmlAttribute]
         public bool UseUserSettings { get; set; }
