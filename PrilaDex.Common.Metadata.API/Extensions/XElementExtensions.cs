@@ -27,16 +27,6 @@ namespace PrilaDex.Common.Metadata.API.Extensions
         }
 
         /// <summary>
-        /// The path of the first element of the document whose attribute has the value.
-        /// </summary>
-        public static string GetXPath(this XDocument document, string attributeValue, string attributeName = "Name")
-        {
-            return document?.Descendants()
-                .FirstOrDefault(e => e.Attribute(attributeName)?.Value == attributeValue)
-                .GetXPath();
-        }
-
-        /// <summary>
         /// The element at the (absolute) path in the tree of the given element.
         /// </summary>
         public static XElement GetElement(this XElement element, string xPath)

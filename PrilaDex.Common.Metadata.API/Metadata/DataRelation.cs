@@ -76,7 +76,7 @@ namespace PrilaDex.Common.Metadata.API.Metadata
     [Serializable]
     public class Filter
     {
-        [XmlAttribute]
+        [XmlText]
         public string Value { get; set; }
 
         public virtual Filter Clone()
