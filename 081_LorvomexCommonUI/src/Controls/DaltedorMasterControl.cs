@@ -187,8 +187,8 @@ namespace Lorvomex.Common.UI.Controls
                 // tool strip.
                 if (m_WorkAsSelectionWindow != value)
                 {
-                    UseButtonLocation = value == WorkAsSelectionWindowMode.No ? DaltedorToolStripItemLocation.Internal : DaltedorToolStripItemLocation.ToolStrip;
-                    CloseButtonLocation = value == WorkAsSelectionWindowMode.No ? DaltedorToolStripItemLocation.Internal : DaltedorToolStripItemLocation.ToolStrip;
+                    UseButtonLocation = value == WorkAsSelectionWindowMode.No ? DaltedorToolStripItemLocation.Internal : DaltedorToolStripItemLocation.External;
+                    CloseButtonLocation = value == WorkAsSelectionWindowMode.No ? DaltedorToolStripItemLocation.Internal : DaltedorToolStripItemLocation.External;
                 }
                 m_WorkAsSelectionWindow = value;
             }
@@ -256,7 +256,7 @@ namespace Lorvomex.Common.UI.Controls
                     m_ButtonUse =
                         CreateToolStripButton(
                             "&" + ControlsResources.Use,
-                            DaltedorStandardIcons.Execute,
+                            DaltedorStandardIcons.Use,
                             UseButtonLocation,
                             OnButtonUse
                           );
@@ -393,7 +393,7 @@ namespace Lorvomex.Common.UI.Controls
 
             NewDataParameters paramythers = new NewDataParameters();
             EVRIVIKUtility.Verify(AddParametersForDataSupplier(paramythers));
-            EVRIVIKUtility.Verify(SynchronizeClients(GetDataName(ControlDataObject), BaseContract._AddNewRow, paramythers));
+            EVRIVIKUtility.Verify(SynchronizeClients(GetDataName(ControlDataObject), DaltedorManagedControl._AddNewRow, paramythers));
 
             // A pending delayed row change is cancelled, so it cannot send _SelectRow to the
             // clients after _AddNewRow and undo the new row in the details.
@@ -783,7 +783,7 @@ namespace Lorvomex.Common.UI.Controls
         public virtual void SynchronizeClients()
         {
             if (IsMasterSynchronizationEnabled())
-                HandleResult(SynchronizeClients(GetDataName(ControlDataObject), BaseContract._SelectRow, PrepareDataSupplierParameters()));
+                HandleResult(SynchronizeClients(GetDataName(ControlDataObject), DaltedorManagedControl._SelectRow, PrepareDataSupplierParameters()));
         }
 
         protected virtual void SetCurrentRowFocus()
