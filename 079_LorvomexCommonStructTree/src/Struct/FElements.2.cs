@@ -371,13 +371,13 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InitializedInternally))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					// The kind is looked up first only when the identifier carries a Guid but no
 					// integer id, because the query filters on the integer ElementKindId column.
 					// An identifier that has both is used as it is.
-					if ((elementKindId.Kind & IdentifierKind.IntIdOnly) != IdentifierKind.IntIdOnly
-							&& (elementKindId.Kind & IdentifierKind.GuidIdOnly) == IdentifierKind.GuidIdOnly)
+					if ((elementKindId.Kind & IdentifierKind.Local) != IdentifierKind.Local
+							&& (elementKindId.Kind & IdentifierKind.Global) == IdentifierKind.Global)
 					{
 						IIdentifier ekid = null;
 						result.Add(FElementKind.GetElementKindId(elementKindId, out ekid));
@@ -391,8 +391,8 @@ namespace Lorvomex.Common.StructTree.Struct
 					}
 					DataSetStruct.ElementsDataTable dataTable = new DataSetStruct.ElementsDataTable();
 					result.Check(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(dataTable, new List<ICondition>()
-							{ { new CCondition(dataTable.ShortcutColumn, OperStd.EQ, shortcut) },
-								{ new CCondition(dataTable.ElementKindIdColumn, OperStd.EQ, elementKindId.IntId) }})));
+							{ { new CCondition(dataTable.ShortcutColumn, SSOperationType.Equal, shortcut) },
+								{ new CCondition(dataTable.ElementKindIdColumn, SSOperationType.Equal, elementKindId.IntId) }}.ToArray())));
 					if (!result.Success)
 					{
 						result.AddInfo(EVRIVIKUtility.FormatString(Resources.RUI_DAL_ERROR, Resources.GettingElementByShortcut));
@@ -445,7 +445,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InitializedInternally))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 					result.Append(_GetElement(elementId, out element));
 			}
 			catch (Exception ex)
@@ -477,7 +477,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InitializedInternally))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DataSetStruct.ElementsDataTable dataTable = new DataSetStruct.ElementsDataTable();
 					// Only the Guid column is requested, because the query exists only to test
@@ -485,7 +485,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					IDALResult dalRes = DALFExec.ExecuteCmd(new CDALRequest(dataTable
 						, new IResultColumn[] { new CResultColumn(dataTable.GuidColumn) }
 						, new ICondition[] { DALMaker.MakeIdentifierCondition(elementId, dataTable.ElementIdColumn, dataTable.GuidColumn), }
-						, null, null, null, ResultSetModifiers.SchemaOnly));
+						, null, null, null, ResultSetModifiers.DataReader));
 					DALDataReader reader = dalRes.DataReader;
 					// A failed request leaves exists false, and the DAL result is not merged into
 					// the returned result, so that failure is not reported to the caller.
@@ -532,7 +532,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InitializedInternally))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					result.Append(_GetElement(elementId, out element));
 					// There is no null check here, unlike GetElementByShortcut. When the element
@@ -575,7 +575,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InitializedInternally))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 					result.Append(_GetElement(elementId, out elemRow));
 			}
 			catch (Exception ex)
@@ -609,7 +609,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InitializedInternally))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					IIdentifier ekid = CIdentifier.Empty;
 					result.Add(FElementKind.GetElementKindId(new CIdentifier(guid), out ekid));
@@ -652,7 +652,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InitializedInternally))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					IElement iElement;
 					result.Append(_GetElement(new CIdentifier(elementGuid), out iElement));
@@ -696,7 +696,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InitializedInternally))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					result.Append(_GetElement(new CIdentifier(elementGuid), out iElement));
 					// As in GetElementIdFromGuid, the not-found warning leaves iElement null, so
