@@ -84,10 +84,10 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Services
  		{
  			switch(operationType)
  			{
- 			   case OperationType.Add:    return DataChangeType.Added;
- 			   case OperationType.Modify: return DataChangeType.Changed;
- 			   case OperationType.Remove: return DataChangeType.Removed;
- 			   // Any other operation is reported as a removal, the same as Remove.
+ 			   case OperationType.Insert: return DataChangeType.Added;
+ 			   case OperationType.Update: return DataChangeType.Changed;
+ 			   case OperationType.Delete: return DataChangeType.Removed;
+ 			   // Any other operation is reported as a removal, the same as Delete.
  			   default:                   return DataChangeType.Removed;
  			}
  		}

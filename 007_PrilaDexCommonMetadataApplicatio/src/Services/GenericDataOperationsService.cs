@@ -372,7 +372,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Services
             {
                 var parameters = new Dictionary<string, string>();
                 parameters.Add("Operation", operationArgs.OperationName);
-                this.telemetryLimitedService.Value.TrackPageView(operationArgs.DataXPath, parameters, null, TelemetryStrategy.GlobalAndSystem);
+                this.telemetryLimitedService.Value.TrackPageView(operationArgs.DataXPath, parameters, null, TelemetryStrategy.SendNew);
             }
         }
 
