@@ -2,8 +2,6 @@ using Lorvomex.MultiCompanyActions.Application.Actions.User;
 using Lorvomex.MultiCompanyActions.Application.Services;
 using Lorvomex.MultiCompanyActions.Business.Actions;
 using Lorvomex.MultiCompanyActions.Business.Actions.Database;
-using Lorvomex.MultiCompanyActions.Business.Actions.Database.Upgrade;
-using Lorvomex.MultiCompanyActions.Business.Actions.User;
 using Lorvomex.MultiCompanyActions.Interfaces.Enums;
 using Lorvomex.MultiCompanyActions.Interfaces.Interfaces;
 using Lorvomex.MultiCompanyActions.Interfaces.LoginDetails;

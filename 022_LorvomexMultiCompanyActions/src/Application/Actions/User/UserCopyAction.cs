@@ -4,8 +4,6 @@ using Lorvomex.MultiCompanyActions.Business.StaticStrings;
 using Lorvomex.MultiCompanyActions.Enums.Actions;
 using Lorvomex.MultiCompanyActions.Enums.Actions.Reports;
 using Lorvomex.MultiCompanyActions.Interfaces.Actions.Reports;
-using Lorvomex.MultiCompanyActions.Interfaces.Enums.Users;
-using Lorvomex.MultiCompanyActions.Interfaces.Enums.Users.UserRegistration;
 using Lorvomex.MultiCompanyActions.Interfaces.Interfaces;
 using Lorvomex.MultiCompanyActions.Interfaces.LoginDetails;
 using Lorvomex.MultiCompanyActions.Interfaces.Permissions;
