@@ -36,7 +36,7 @@ namespace Lorvomex.Common.Users
                 // The logon lock and the ready-state lock are held across both the read of
                 // existing grants and the save.
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.Ready))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     IIdentifier currentUserId;
                     result.Check(FLoginService.GetCurrentUserId(out currentUserId));
@@ -77,7 +77,7 @@ namespace Lorvomex.Common.Users
                         result.Add(FEKOperations.GetElementKindOfOperations(operationsId, out ekOfOpers));
                         foreach (IIdentifier oper in operationsId)
                         {
-                            if ((oper.Kind & SSSettingElementType.DDSetting) == SSSettingElementType.DDSetting)
+                            if ((oper.Kind & IdentifierKind.Local) == IdentifierKind.Local)
                             {
                                 EVRIVIKUtility.Verify(FEKOperations.SupplyOperationId(oper));
                             }
@@ -183,7 +183,7 @@ namespace Lorvomex.Common.Users
                     DSEffPermissions.EffPermDataTable changedEffPerms = to_save_effperms.Copy() as DSEffPermissions.EffPermDataTable;
                     // If CanChangePermissions does not allow the change, the method returns before
                     // anything is saved.
-                    if (!(bool)result.Check(CanChangePermissions(DataChangeType.Modified, changedEffPerms))) return result;
+                    if (!(bool)result.Check(CanChangePermissions(DataChangeType.Modify, changedEffPerms))) return result;
                     result.Check(DALFExec.ExecuteCmd(DALMaker.MakeRequest(@"EVRIVIKReservedCommandSave", to_save_effperms)));
                     // Listeners are notified only after the save succeeds.
                     if (result.Success && changedEffPerms != null)
@@ -222,7 +222,7 @@ namespace Lorvomex.Common.Users
             try
             {
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.Ready))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // While the database is processing or replication is running, every check is
                     // granted.
@@ -250,7 +250,7 @@ namespace Lorvomex.Common.Users
                             return result;
                         // Operations without the DDSetting bit are passed to SupplyOperationId
                         // before the lookup, and its result goes through EVRIVIKUtility.Verify.
-                        if ((operationId.Kind & SSSettingElementType.DDSetting) == SSSettingElementType.None)
+                        if ((operationId.Kind & IdentifierKind.Local) == IdentifierKind.None)
                         {
                             EVRIVIKUtility.Verify(FEKOperations.SupplyOperationId(operationId));
                         }
@@ -316,7 +316,7 @@ namespace Lorvomex.Common.Users
             CResult result = new CResult("_VerifyAccessToElementLoggedOnUser");
             // Service sessions, sessions with CD set, and replication are granted without any
             // lookup.
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Service ||
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData ||
                 FCommonServer.CurrentSession.CD || ReplicationScope.ReplicationInProgress)
             {
                 granted = true;
@@ -422,7 +422,7 @@ namespace Lorvomex.Common.Users
             try
             {
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.Ready))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     List<int> checkedElements = new List<int>();
                     foreach (IIdentifier elementId in elements)
@@ -501,7 +501,7 @@ namespace Lorvomex.Common.Users
             try
             {
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.Ready))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     List<IIdentifier> checkedElements = new List<IIdentifier>();
                     List<IIdentifier> checkedElementGuids = new List<IIdentifier>();
@@ -511,9 +511,9 @@ namespace Lorvomex.Common.Users
                     // and are not counted at the end.
                     foreach (IIdentifier id in elements)
                     {
-                        if ((id.Kind & SSSettingElementType.DDSetting) == SSSettingElementType.DDSetting)
+                        if ((id.Kind & IdentifierKind.Local) == IdentifierKind.Local)
                             checkedElements.Add(id);
-                        else if ((id.Kind & SSSettingElementType.EKSetting) == SSSettingElementType.EKSetting)
+                        else if ((id.Kind & IdentifierKind.Global) == IdentifierKind.Global)
                             checkedElementGuids.Add(id);
                     }
                     if (checkedElements.Count + checkedElementGuids.Count == 0)
@@ -522,9 +522,9 @@ namespace Lorvomex.Common.Users
                     List<IIdentifier> checkedOperationGuids = new List<IIdentifier>();
                     foreach (IIdentifier id in operations)
                     {
-                        if ((id.Kind & SSSettingElementType.DDSetting) == SSSettingElementType.DDSetting)
+                        if ((id.Kind & IdentifierKind.Local) == IdentifierKind.Local)
                             checkedOperations.Add(id);
-                        else if ((id.Kind & SSSettingElementType.EKSetting) == SSSettingElementType.EKSetting)
+                        else if ((id.Kind & IdentifierKind.Global) == IdentifierKind.Global)
                             checkedOperationGuids.Add(id);
                     }
                     if (checkedOperations.Count + checkedOperationGuids.Count == 0)
@@ -567,7 +567,7 @@ namespace Lorvomex.Common.Users
                         // The left join to EKOperations makes the operation Guid column available,
                         // so the condition on checkedOperationGuids can be applied to permission
                         // rows.
-                        joinCriteria.Add(new CJoinCriteria(foundRows.OperIdColumn, ekOperationsDataTable.OperationIdColumn, SSJoinType.LeftJoin));
+                        joinCriteria.Add(new CJoinCriteria(foundRows.OperIdColumn, ekOperationsDataTable.OperationIdColumn, SSJoinType.LeftOuter));
 
                         List<ICondition> mainConditions = new List<ICondition>();
                         mainConditions.Add(new CCondition(foundRows.UserIdColumn, SSOperationType.Equal, userId.IntId));
@@ -578,7 +578,7 @@ namespace Lorvomex.Common.Users
                         // The element Guid condition is attached to the join criteria, while the
                         // operation Guid condition goes into the main conditions.
                         if (checkedElementGuids.Count > 0)
-                            joinCriteria.Add(new CJoinCriteria(foundRows.ElementIdColumn, ekElementsDataTable.ElementIdColumn, SSJoinType.LeftJoin,
+                            joinCriteria.Add(new CJoinCriteria(foundRows.ElementIdColumn, ekElementsDataTable.ElementIdColumn, SSJoinType.LeftOuter,
                                 new ICondition[] { new CCondition(ekElementsDataTable.GuidColumn, SSOperationType.In, checkedElementGuids) }));
                         if (checkedOperationGuids.Count > 0)
                             mainConditions.Add(new CCondition(ekOperationsDataTable.GuidColumn, SSOperationType.In, checkedOperationGuids));

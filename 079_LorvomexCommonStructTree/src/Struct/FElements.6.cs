@@ -57,7 +57,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			dt = null;
 			CResult cResult = new CResult(Resources.GettingElementsOfKind);
 			DataSetStruct _DataSetStruct = FElements._DataSetStruct;
-			IDALResult iDALResult = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(_DataSetStruct.Elements, DALMaker.MakeSelectItems(new DataTable[1] { _DataSetStruct.Elements }), new IJoinCriteria[1] { new CJoinCriteria(new DataColumn[1] { _DataSetStruct.Elements.ElementKindIdColumn }, new DataColumn[1] { _DataSetStruct.ElementKinds.ElementKindIdColumn }, SSJoinType.SSJT_Left) }, new ICondition[1] { DALMaker.MakeIdentifierCondition(elementKindId, _DataSetStruct.Elements.ElementKindIdColumn, _DataSetStruct.ElementKinds.GuidColumn) }, null, null));
+			IDALResult iDALResult = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(_DataSetStruct.Elements, DALMaker.MakeSelectItems(new DataTable[1] { _DataSetStruct.Elements }), new IJoinCriteria[1] { new CJoinCriteria(new DataColumn[1] { _DataSetStruct.Elements.ElementKindIdColumn }, new DataColumn[1] { _DataSetStruct.ElementKinds.ElementKindIdColumn }, SSJoinType.LeftOuter) }, new ICondition[1] { DALMaker.MakeIdentifierCondition(elementKindId, _DataSetStruct.Elements.ElementKindIdColumn, _DataSetStruct.ElementKinds.GuidColumn) }, null, null));
 			if (((IResult)iDALResult).Success)
 			{
 				dt = new DataSetStruct.ElementsDataTable();
@@ -129,7 +129,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			{
 				// The application state lock is held for the whole read, including enumeration of
 				// the reader.
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DALDataReader reader = null;
 					cResult.Append(_GetElementsReader(null, out reader, null, null, conditions, null, null, null, -1, readAttributes, false, new FilterItems()));
@@ -192,7 +192,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					cResult.Append(_AllElementsOfKind(elementKindId, out list));
 				}
@@ -247,13 +247,13 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DataSetStruct.ElementsDataTable elementsDataTable = new DataSetStruct.ElementsDataTable();
 					DataSetStruct.ElementKindsDataTable elementKindsDataTable = new DataSetStruct.ElementKindsDataTable();
 					IDALResult iDALResult = DALFExec.ExecuteCmd(new CDALRequest(elementsDataTable, null, CDALRequest.GetResCols(elementsDataTable.ElementIdColumn, elementsDataTable.GuidColumn), new IJoinCriteria[1]
 					{
-						new CJoinCriteria(elementKindsDataTable.ElementKindIdColumn, elementsDataTable.ElementKindIdColumn, SSJoinType.SSJT_Inner)
+						new CJoinCriteria(elementKindsDataTable.ElementKindIdColumn, elementsDataTable.ElementKindIdColumn, SSJoinType.LeftInner)
 					}, new ICondition[2]
 					{
 						new CCondition(elementsDataTable.ShortcutColumn, shortcut),
@@ -372,7 +372,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DataSetStruct.ElementsDataTable elementsDataTable = new DataSetStruct.ElementsDataTable();
 					if (string.IsNullOrEmpty(element.Title))
@@ -426,12 +426,12 @@ namespace Lorvomex.Common.StructTree.Struct
 					// id) is checked against every row of the kind.
 					if (new CIdentifier(((IIdentifiable)element).Id) != CIdentifier.Empty)
 					{
-						list.Add(DALMaker.MakeIdentifierCondition(((IIdentifiable)element).Id, elementsDataTable.ElementIdColumn, elementsDataTable.GuidColumn, SSOperationType.SSOT_NotEqual));
+						list.Add(DALMaker.MakeIdentifierCondition(((IIdentifiable)element).Id, elementsDataTable.ElementIdColumn, elementsDataTable.GuidColumn, SSOperationType.NotEqual));
 					}
 					// Shortcut uniqueness is checked only within one kind: the inner join keeps
 					// rows whose kind Guid equals the resolved kind's Guid. The same shortcut may
 					// appear under different kinds.
-					IDALResult iDALResult = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(elementsDataTable, resultColumns, new IJoinCriteria[1] { new CJoinCriteria(elementsDataTable.ElementKindIdColumn, elementKindsDataTable.ElementKindIdColumn, SSJoinType.SSJT_Inner, new CCondition(elementKindsDataTable.GuidColumn, ((IIdentifiable)elementKind).Id.GuidId)) }, list.ToArray(), new IOrderedCol[0], new IAggregate[0]));
+					IDALResult iDALResult = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(elementsDataTable, resultColumns, new IJoinCriteria[1] { new CJoinCriteria(elementsDataTable.ElementKindIdColumn, elementKindsDataTable.ElementKindIdColumn, SSJoinType.LeftInner, new CCondition(elementKindsDataTable.GuidColumn, ((IIdentifiable)elementKind).Id.GuidId)) }, list.ToArray(), new IOrderedCol[0], new IAggregate[0]));
 					cResult.Check(iDALResult);
 					elementsDataTable.Merge(iDALResult.ResultDataSet.Tables["LastJoinRead"]);
 					if (elementsDataTable.Count > 0)
@@ -467,10 +467,10 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					element = new CElement();
-					((IDataState)element).DataState = DataState.Created;
+					((IDataState)element).DataState = DataState.Added;
 				}
 			}
 			catch (Exception exc)
@@ -502,10 +502,10 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					element = new CElement();
-					((IDataState)element).DataState = DataState.Created;
+					((IDataState)element).DataState = DataState.Added;
 					// When the caller passes only an int id, the Guid is looked up and written
 					// back into the caller's identifier object, which is then assigned to the
 					// element.
@@ -549,7 +549,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 		public static IResult CompareElements(IElement element1, IElement element2, out bool result)
 		{
-			return CompareElements(element1, element2, baseCompare: true, out result);
+			return CompareElements(element1, element2, compareAttributes: true, out result);
 		}
 	}
 }
