@@ -78,7 +78,7 @@ namespace Cyvetro.Modules.Versions
                     hInitialConfigModule,
                     "{FAC69B63-B58D-41DD-B19E-C9C5F0782C8E}",
                     ModuleDependencyOrder.Before,
-                    ModuleDependencyPresence.Dependency)
+                    ModuleDependencyPresence.Required)
             };
         }
 
