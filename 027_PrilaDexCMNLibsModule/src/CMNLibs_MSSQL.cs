@@ -72,7 +72,7 @@ namespace PrilaDex.CMNLibs.Module
 
             // The session is closed only while the application is in the Initialized state; in any
             // other state the call only logs.
-            if (FApplication.State == ApplicationState.Initialized)
+            if (FApplication.State == ApplicationState.Unloaded)
             {
                 EVRIVIKUtility.Verify(FCommonServer.CloseSession(iCMNRunParams.SessionId, sessionOwnerTag));
             }
@@ -117,7 +117,7 @@ namespace PrilaDex.CMNLibs.Module
 
             // ExitInstance runs only while the application is Running, so calling this twice or
             // before EnterInstance does nothing.
-            if (FApplication.State == ApplicationState.Running)
+            if (FApplication.State == ApplicationState.Loaded)
             {
                 EVRIVIKUtility.Verify(FApplication.ExitInstance());
             }
