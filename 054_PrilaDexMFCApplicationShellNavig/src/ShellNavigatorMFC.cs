@@ -6,7 +6,6 @@ using PrilaDex.App.Interfaces.Enums;
 using PrilaDex.App.Interfaces.Navigation;
 using PrilaDex.Common.Controls;
 using PrilaDex.Common.Interfaces;
-using PrilaDex.Common.Tools.Extensions;
 using PrilaDex.Navigation.Interfaces;
 using PrilaDex.Navigation.Services;
 using System;
@@ -122,7 +121,7 @@ namespace PrilaDex.MFCApplication.ShellNavigator
 
 		public bool? ShowWindow(UserControl control, string title)
 		{
-			return ShowWindow(control, title, WindowLayoutType.CommonChildWindow, true);
+			return ShowWindow(control, title, WindowLayoutType.Simple, true);
 		}
 
 		public Func<object, object> GetViewDelegate { get; set; }
@@ -183,7 +182,7 @@ namespace PrilaDex.MFCApplication.ShellNavigator
 			throw new NotSupportedException();
 		}
 
-		public bool? ShowWindow(UserControl control, string title = null, WindowLayoutType windowLayoutType = WindowLayoutType.CommonChildWindow, bool isSingleInstanceWindow = true)
+		public bool? ShowWindow(UserControl control, string title = null, WindowLayoutType windowLayoutType = WindowLayoutType.Simple, bool isSingleInstanceWindow = true)
 		{
 			if (!sessionWithGUI.WithGUI)
 				return null;
@@ -229,14 +228,14 @@ namespace PrilaDex.MFCApplication.ShellNavigator
 			return true;
 		}
 
-		public bool? ShowDialog(UserControl control, string title = null, WindowLayoutType windowLayoutType = WindowLayoutType.CommonChildWindow)
+		public bool? ShowDialog(UserControl control, string title = null, WindowLayoutType windowLayoutType = WindowLayoutType.Simple)
 		{
 			return ShowDialog(control, out var _, title, windowLayoutType);
 		}
 
 		private bool owneredByMainFrame;
 
-		public bool? ShowDialog(UserControl control, out bool boolValue, string title = null, WindowLayoutType windowLayoutType = WindowLayoutType.CommonChildWindow)
+		public bool? ShowDialog(UserControl control, out bool boolValue, string title = null, WindowLayoutType windowLayoutType = WindowLayoutType.Simple)
 		{
 			boolValue = false;
 			if (!sessionWithGUI.WithGUI)
@@ -300,8 +299,8 @@ namespace PrilaDex.MFCApplication.ShellNavigator
 
 			// Adds room for the frame and the header/footer, except for borderless windows. A
 			// desired size of 400x300 gives a 430x370 dialog, or 400x300 with no border.
-			var side = windowLayoutType == WindowLayoutType.CommonNoBorderWindow ? 0 : 30;
-			var headerAndFooter = windowLayoutType == WindowLayoutType.CommonNoBorderWindow ? 0 : 70;
+			var side = windowLayoutType == WindowLayoutType.SimpleNoBorder ? 0 : 30;
+			var headerAndFooter = windowLayoutType == WindowLayoutType.SimpleNoBorder ? 0 : 70;
 
 			if (hasControlParams != null)
 			{
@@ -336,33 +335,33 @@ namespace PrilaDex.MFCApplication.ShellNavigator
 			Window dialog;
 			switch (windowLayoutType)
 			{
-				case WindowLayoutType.CommonWindow:
+				case WindowLayoutType.Standard:
 					dialog = new BaseWindow {  InnerControl = control, SizeToContent = SizeToContent.Manual }; 
 					break;
-				case WindowLayoutType.CommonWindowStyles:
+				case WindowLayoutType.StandardStyles:
 					dialog = new BaseWindowStyles {  InnerControl = control, SizeToContent = SizeToContent.Manual }; 
 					break;
-				case WindowLayoutType.CommonChildWindow:
+				case WindowLayoutType.Simple:
 					dialog = new CommonWindow { InnerControl = control, SizeToContent = SizeToContent.Manual, SettingsService = settingsService }; 
 					break;
-				case WindowLayoutType.CommonChildWindowStyles:
+				case WindowLayoutType.SimpleStyles:
 					dialog = new CommonWindowStyles { InnerControl = control, SizeToContent = SizeToContent.Manual }; 
 					break;
-				case WindowLayoutType.CommonFixesSizeWindow:
+				case WindowLayoutType.StandardNoResize:
 					dialog = new BaseWindow { InnerControl = control, SizeToContent = SizeToContent.Manual, ResizeMode = ResizeMode.NoResize };
 					break;
-				case WindowLayoutType.CommonPopupWindow:
+				case WindowLayoutType.SimpleNoResizeDontShowInTaskbar:
 					dialog = new BaseWindow { InnerControl = control, SizeToContent = SizeToContent.Manual, ResizeMode = ResizeMode.NoResize, ShowInTaskbar = false };
 					break;
-				case WindowLayoutType.CommonFixesSizeWindowStyles:
+				case WindowLayoutType.SimpleNoResizeStyles:
 					dialog = new BaseWindowStyles { InnerControl = control, SizeToContent = SizeToContent.Manual, ResizeMode = ResizeMode.NoResize }; 
 					break;
-				case WindowLayoutType.CommonNoBorderWindow:
+				case WindowLayoutType.SimpleNoBorder:
 					// Borderless windows are centered on the screen regardless of any owner.
 					dialog = new Window { Content = control, SizeToContent = SizeToContent.Manual, WindowStyle = WindowStyle.None, ResizeMode = ResizeMode.NoResize, WindowStartupLocation = WindowStartupLocation.CenterScreen };
 					break;
-				case WindowLayoutType.CommonLessBorderWindow:
-				case WindowLayoutType.CommonSplashWindow:
+				case WindowLayoutType.SimpleNoBorderDraggable:
+				case WindowLayoutType.SimpleNoBorderDraggableShowInTaskbar:
 					dialog = new Window { Content = control, SizeToContent = SizeToContent.Manual, WindowStyle = WindowStyle.None, ResizeMode = ResizeMode.NoResize, WindowStartupLocation = WindowStartupLocation.CenterScreen };
 					// These windows have no title bar, so a left click anywhere on them starts a
 					// drag.
