@@ -133,7 +133,7 @@ namespace PrilaDex.Common.Application
             {
                 // Interception is configured on the underlying Unity container, because Prism's
                 // registry does not expose Unity policy injection.
-                var rootContainer = base.CreateContainerExtension().GetContainer();
+                var rootContainer = Container.GetContainer();
 
                 // Konstruowanie obszaru nazw, w których należy rejestrować logi dla aplikacji
                 var mi = from t in TypeNamesToLogExceptions
@@ -187,6 +187,9 @@ namespace PrilaDex.Common.Application
             containerRegistry.Register<IGlobalMutexFactory, GlobalMutexFactory>();
             containerRegistry.Register<IInterProcessCache, InterProcessCacheOnMMF>();
             containerRegistry.Register<IInterProcessCacheExt, InterProcessCacheExt>();
+
+            // Prism 8 has no ConfigureContainer step: the application's registrations run here, after the common ones.
+            ConfigureContainer();
         }
 
         protected override void ConfigureRegionAdapterMappings(RegionAdapterMappings regionAdapterMappings)
