@@ -97,7 +97,7 @@ namespace PrilaDex.Payroll.Application
         {
             get
             {
-                return SageProductLine.ZENTEDEXKadryPlace;
+                return SageProductLine.LorvomexERP;
             }
         }
 

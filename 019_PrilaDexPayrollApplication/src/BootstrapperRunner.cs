@@ -6,6 +6,7 @@ using PrilaDex.SplashAndLogin.Controls;
 using System;
 using System.Linq;
 using System.Windows;
+using Prism.Ioc;
 using Prism.Unity;
 using Unity;
 using System.Reflection;
@@ -114,7 +115,7 @@ namespace PrilaDex.Payroll.Application
         /// </summary>
         public static IUnityContainer Container
         {
-            get { return bootstrapper.Container; }
+            get { return bootstrapper.Container.GetContainer(); }
         }
 
         #endregion

@@ -5,6 +5,7 @@ using System.Windows;
 using Cyvetro.Kadry.ZENTEDEXAppServices;
 using Cyvetro.Modules.X3Services;
 using Prism.Modularity;
+using Prism.Unity;
 using Unity;
 using Unity.Lifetime;
 using PrilaDex.Administration.Interfaces.Services;
@@ -13,6 +14,7 @@ using PrilaDex.Anonymization.SQL.Module;
 using PrilaDex.App.Interfaces;
 using PrilaDex.BackupOnline.Service;
 using PrilaDex.CMNLibs.Interfaces;
+using PrilaDex.CMNLibs.Module;
 using PrilaDex.Common.Application;
 using PrilaDex.Common.Interfaces;
 using PrilaDex.Common.Styles.Generic.Behaviors;
@@ -108,7 +110,7 @@ namespace PrilaDex.Payroll.Application
         protected override void ConfigureContainer()
         {
             base.ConfigureContainer();
-            Container
+            Container.GetContainer()
                 .RegisterInstance<IModuleRightToCheck>(new ModuleRightToCheck(Payroll.Interfaces.KDConstants.PermissionToModuleGuid))
                 .RegisterType<IApplicationInfo, ApplicationInfo>(new ContainerControlledLifetimeManager())
                 .RegisterType<IKDApplicationInfo, ApplicationInfo>(new ContainerControlledLifetimeManager())
@@ -136,14 +138,14 @@ namespace PrilaDex.Payroll.Application
             // be skipped when isOleVersion is true, as InitializeModules does for the loaders.
             if (isOleVersion == false)
             {
-                Container.RegisterTypeWithOurPolicy<ICreateCompany, CreateCompany>(new ContainerControlledLifetimeManager());
-                Container.RegisterTypeWithOurPolicy<IUpgradeCompany, UpgradeCompany>(new ContainerControlledLifetimeManager());
-                Container.RegisterTypeWithOurPolicy<IJoinCompany, JoinCompany>(new ContainerControlledLifetimeManager());
-                Container.RegisterTypeWithOurPolicy<IRemindersLoader, RemindersLoader>(new ContainerControlledLifetimeManager());
-                Container.RegisterTypeWithOurPolicy<IHRsysLoader, HRsysLoader>(new ContainerControlledLifetimeManager());
-                Container.RegisterTypeWithOurPolicy<IEzlaLoader, EzlaLoader>(new ContainerControlledLifetimeManager());
-                Container.RegisterTypeWithOurPolicy<IPpkLoader, PpkLoader>(new ContainerControlledLifetimeManager());
-                Container
+                Container.GetContainer().RegisterTypeWithOurPolicy<ICreateCompany, CreateCompany>(new ContainerControlledLifetimeManager());
+                Container.GetContainer().RegisterTypeWithOurPolicy<IUpgradeCompany, UpgradeCompany>(new ContainerControlledLifetimeManager());
+                Container.GetContainer().RegisterTypeWithOurPolicy<IJoinCompany, JoinCompany>(new ContainerControlledLifetimeManager());
+                Container.GetContainer().RegisterTypeWithOurPolicy<IRemindersLoader, RemindersLoader>(new ContainerControlledLifetimeManager());
+                Container.GetContainer().RegisterTypeWithOurPolicy<IHRsysLoader, HRsysLoader>(new ContainerControlledLifetimeManager());
+                Container.GetContainer().RegisterTypeWithOurPolicy<IEzlaLoader, EzlaLoader>(new ContainerControlledLifetimeManager());
+                Container.GetContainer().RegisterTypeWithOurPolicy<IPpkLoader, PpkLoader>(new ContainerControlledLifetimeManager());
+                Container.GetContainer()
                     .RegisterType<ISplashViewModelParameters, SplashViewModelParameters>()
                     .RegisterType<IHelpOnline, HelpOnlineID>(new ContainerControlledLifetimeManager())
                     .RegisterType<IZipCodeMgr, ZipCodeMgr>(new ContainerControlledLifetimeManager());
@@ -151,7 +153,7 @@ namespace PrilaDex.Payroll.Application
 
             // ISplashViewModelParameters is registered again here without a lifetime manager, so
             // it exists in embedded mode as well; the later registration replaces the earlier one.
-            Container
+            Container.GetContainer()
                 .RegisterType<IRepairService, RepairService>(new ContainerControlledLifetimeManager())
                 .RegisterType<ICustomDisplayElementService, CustomDisplayElementService>(new ContainerControlledLifetimeManager())
                 .RegisterType<ISessionData, SessionData>(new ContainerControlledLifetimeManager())
@@ -166,8 +168,8 @@ namespace PrilaDex.Payroll.Application
             // means no GUI.
             Container.Resolve<ISessionWithGUI>().WithGUI = (isOleVersion == false && BootstrapperRunner.ShowSplash);
 
-            Container.RegisterTypeWithOurPolicy<IReportsUIService, ReportsUIService>(new ContainerControlledLifetimeManager());
-            Container.RegisterTypeWithOurPolicy<IHideUserRoles, PayrollHideUserRoles>(new ContainerControlledLifetimeManager());
+            Container.GetContainer().RegisterTypeWithOurPolicy<IReportsUIService, ReportsUIService>(new ContainerControlledLifetimeManager());
+            Container.GetContainer().RegisterTypeWithOurPolicy<IHideUserRoles, PayrollHideUserRoles>(new ContainerControlledLifetimeManager());
         }
 
         protected override void ShowSplash()
@@ -178,9 +180,9 @@ namespace PrilaDex.Payroll.Application
             }
         }
 
-        public override void Run(bool runWithDefaultConfiguration)
+        public new void Run()
         {
-            base.Run(runWithDefaultConfiguration);
+            base.Run();
             // Version checking is switched on only after the base Run has finished, so it does not
             // apply during startup itself.
             FModulesVersions.VerifySystemVersion = true;
@@ -191,11 +193,11 @@ namespace PrilaDex.Payroll.Application
             return new ModuleCatalog();
         }
 
-        protected override void ConfigureModuleCatalog()
+        protected override void ConfigureModuleCatalog(IModuleCatalog catalog)
         {
-            base.ConfigureModuleCatalog();
+            base.ConfigureModuleCatalog(catalog);
 
-            ModuleCatalog moduleCatalog = (ModuleCatalog)ModuleCatalog;
+            ModuleCatalog moduleCatalog = (ModuleCatalog)catalog;
 
             moduleCatalog.AddModule(typeof(NavigationModule));
             moduleCatalog.AddModule(typeof(CMNLibsModule));
@@ -315,9 +317,9 @@ namespace PrilaDex.Payroll.Application
             modulesToLoad = list;
         }
 
-        protected override void InitializeShell()
+        protected override void InitializeShell(DependencyObject shell)
         {
-            base.InitializeShell();
+            base.InitializeShell(shell);
         }
     }
 }

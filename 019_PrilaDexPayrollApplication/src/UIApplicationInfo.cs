@@ -25,7 +25,7 @@ namespace PrilaDex.Payroll.Application
             {
                 // Non-standard distributions append their name. Example: base "X" with
                 // distribution Demo gives "X Demo".
-                if (Distribution != AppDistribution.Standard)
+                if (Distribution != AppDistribution.Release)
                 {
                     return string.Join(" ", base.ProductName, Distribution);
                 }
