@@ -32,7 +32,7 @@ namespace Lorvomex.Common.Users
                 // The logon lock is taken before the application state lock and released in
                 // reverse order. SetRoleElementsDefinedPermissions takes them in the same order.
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.AppService))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     IIdentifier userId;
                     result.Check(FLoginService.GetCurrentUserId(out userId));
@@ -137,7 +137,7 @@ namespace Lorvomex.Common.Users
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.AppService))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     #region Pobranie operacji na elementach
                     if (!(bool)result.Check(FEKOperations.GetOperations(operationsIds, out operations)))
@@ -157,8 +157,8 @@ namespace Lorvomex.Common.Users
                     foreach (DSDefPermissions.DefElemPermissionsRow row in dpdt)
                     {
                         // Zmiana nie powoduje usunięcia obiektu
-                        if (row.PermissionGranted == (int)PermValue.Allowed)
-                            row.PermissionGranted = (int)PermValue.Denied;
+                        if (row.PermissionGranted == (int)PermissionInheritedType.Granted)
+                            row.PermissionGranted = (int)PermissionInheritedType.NotGranted;
                     }
 
                     // Skutkuje to mianowicie pobraniem wpisu do dalszej pracy
@@ -273,7 +273,7 @@ namespace Lorvomex.Common.Users
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.AppService))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     #region Pobranie operacji na elementach
                     if (!(bool)result.Check(FEKOperations.GetOperations(operationsIds, out operations)))
@@ -292,8 +292,8 @@ namespace Lorvomex.Common.Users
                     foreach (DSDefPermissions.DefElemPermissionsRow row in dpdt)
                     {
                         // Zmiana nie powoduje dodania obiektu
-                        if (row.PermissionGranted == (int)PermValue.Denied)
-                            row.PermissionGranted = (int)PermValue.Allowed;
+                        if (row.PermissionGranted == (int)PermissionInheritedType.NotGranted)
+                            row.PermissionGranted = (int)PermissionInheritedType.Granted;
                     }
 
                     // Skutkuje to mianowicie pobraniem wpisu do dalszej pracy
@@ -343,7 +343,7 @@ namespace Lorvomex.Common.Users
             {
                 #region Pobranie operacji
 
-                using (FApplication.AcquireStateLockIf(ApplicationState.AppService))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     #region Pobranie operacji na elementach
                     if (!(bool)result.Check(FEKOperations.GetOperation(operationId, out operation)))
@@ -369,8 +369,8 @@ namespace Lorvomex.Common.Users
                         foreach (DSDefPermissions.DefElemPermissionsRow row in findedRows)
                         {
                             // Zmiana nie powoduje usunięcia obiektu
-                            if (row.PermissionGranted == (int)PermValue.Allowed)
-                                row.PermissionGranted = (int)PermValue.Denied;
+                            if (row.PermissionGranted == (int)PermissionInheritedType.Granted)
+                                row.PermissionGranted = (int)PermissionInheritedType.NotGranted;
                         }
                     }
 
@@ -413,7 +413,7 @@ namespace Lorvomex.Common.Users
             try
             {
                 using (FLoginService.AcquireLogonLockIf(true))
-                using (FApplication.AcquireStateLockIf(ApplicationState.AppService))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // This works on a snapshot of pending changes only. CopyRowsFromRolesToUsers
                     // appends its per-user rows to this snapshot, never to dpdt, so the caller's
@@ -497,7 +497,7 @@ namespace Lorvomex.Common.Users
 
                     // Sprawdzenie blokad
                     var perms = effPerms.Copy() as DSEffPermissions.EffPermDataTable;
-                    if (!(bool)result.Check(CanChangePermissions(DataChangeType.Create, perms)))
+                    if (!(bool)result.Check(CanChangePermissions(DataChangeType.Add, perms)))
                         return result; // Ktoś ma dostęp do tych uprawnień, one nie mogą być usunięte
 
                     // Zapisanie efektywnych uprawnień, będzie dopięta stosowna notyfikacja
@@ -607,7 +607,7 @@ namespace Lorvomex.Common.Users
                             List<IIdentifier> usersIds = null;
                             // A failed lookup is recorded in result, but processing continues with
                             // an empty member list for that role.
-                            result.Check(FRoles.GetUsersIdsByRole(new CIdentifier(row.RoleId), out usersIds));
+                            result.Check(FRoles.GetUsersIdsByRole(new CIdentifier(row.RoleId, Guid.Empty), out usersIds));
                             if (null == usersIds)
                                 usersIds = new List<IIdentifier>();
 

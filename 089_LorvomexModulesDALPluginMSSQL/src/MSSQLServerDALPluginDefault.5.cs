@@ -5,23 +5,11 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.UI.DAL;
 using System.Text;
 using System.Linq;
 using System.Transactions;
-using DevExpress.XtraGrid.Views.Base;
-using Lorvomex.Common.UI.Controls;
-using Lorvomex.Common.Users;
-using Lorvomex.Common.Subjects.UI.SqlPsers;
-using Lorvomex.Common.Subjects.Helpers;
-using Lorvomex.Common.Subjects;
-using Lorvomex.Common.UI;
-using Lorvomex.Common.UI.Controls.Grid;
-using Lorvomex.Common.Users.Forms;
 using Lorvomex.Common.Resources;
 using System.Collections;
-using Lorvomex.Common.Defs.Contexts;
-using Lorvomex.Common.Defs.CfgTree;
 using Lorvomex.Common.Application;
 
 namespace Lorvomex.Modules.DALPlugin.MSSQL
@@ -84,7 +72,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                 {
                     orderItem.Append(", ");
                 }
-                orderItem.Append(TableAlias(data, order.Table) + "." + ColumnNaming(order.Column.ColumnName) + ((order.Order == SSOrder.Asc) ? "ASC" : "DESC"));
+                orderItem.Append(TableAlias(data, order.Table) + "." + ColumnNaming(order.Column.ColumnName) + ((order.Order == SSOrder.Ascending) ? "ASC" : "DESC"));
             }
             if (orderItem.Length > 0)
                 orderItem.Insert(0, " ORDER BY ");
@@ -597,7 +585,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                 dt,
                 null,
                 new IResultColumn[] { new CResultColumn(dt.Columns[0]) },
-                new IJoinCriteria[] { new CJoinCriteria(dt.PrimaryKey, dtActive.PrimaryKey, SSJoinType.LeftJoin) },
+                new IJoinCriteria[] { new CJoinCriteria(dt.PrimaryKey, dtActive.PrimaryKey, SSJoinType.LeftOuter) },
                 null,
                 null,
                 null,

@@ -5,10 +5,8 @@ using System.Linq;
 using System.Transactions;
 using Lorvomex.Common.Criteria;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.StructTree.Struct.Diff;
 using Lorvomex.Common.DAL;
 using System.Data;
-using Lorvomex.Common.StructTree.Struct.Extensions;
 
 namespace Lorvomex.Common.StructTree.Struct
 {
@@ -39,10 +37,10 @@ namespace Lorvomex.Common.StructTree.Struct
             // For Undefined, Add and Update the element gets criteria; every other parent action
             // yields exactly one criterion carrying that action with no ids, so _SaveElement runs
             // the matching case once.
-            if (ObjectWriteScope.ParentAction == WriteAction.Undefined || ObjectWriteScope.ParentAction == WriteAction.Add ||
+            if (ObjectWriteScope.ParentAction == WriteAction.None || ObjectWriteScope.ParentAction == WriteAction.New ||
                 ObjectWriteScope.ParentAction == WriteAction.Update)
             {
-                if (ObjectWriteScope.ParentAction == WriteAction.Undefined)
+                if (ObjectWriteScope.ParentAction == WriteAction.None)
                 {
                     //poniżej jest sprawdzane czy kryteria w ogóle są zdefiniowane,
                     //jak nie ma żadnego kryterium, to będzie prawdziwe gałąź z compliedCriteria.DefinedCriteriaCount == 0
@@ -68,7 +66,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     // element, so the save loop always has at least one step when compliedCriteria
                     // is not null.
                     compliedCriteria.Add(new CompliedCriterion(
-                        WriteAction.Undefined
+                        WriteAction.None
                         , new IIdentifier[]
                         {
                             element.Id
@@ -125,7 +123,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         ObjectWriteScope.Action = cc.Action;
                         switch (cc.Action)
                         {
-                            case WriteAction.Undefined:
+                            case WriteAction.None:
                             {
                                 if (!res.Check(__SaveElement(element)))
                                 {
@@ -133,7 +131,7 @@ namespace Lorvomex.Common.StructTree.Struct
                                 }
                                 break;
                             }
-                            case WriteAction.Add:
+                            case WriteAction.New:
                             {
                                 if (!res.Check(__SaveElement(element)))
                                 {
@@ -149,31 +147,31 @@ namespace Lorvomex.Common.StructTree.Struct
                                 }
                                 break;
                             }
-                            case WriteAction.Cancel:
+                            case WriteAction.Reject:
                             {
                                 res.Add(new ObjectSaveRejectedException());
                                 break;
                             }
-                            case WriteAction.Succeed:
+                            case WriteAction.NoChange:
                             {
                                 res.Add(new ObjectSaveIgnoredWarning());
                                 break;
                             }
-                            case WriteAction.ConvertAdd:
+                            case WriteAction.Supplement:
                             {
-                                // ConvertAdd clears the account number and saves with the
-                                // Undefined action, so the stored procedure decides the action;
+                                // Supplement clears the account number and saves with the
+                                // None action, so the stored procedure decides the action;
                                 // unlike the other save cases, no operation info is added on
                                 // failure.
                                 element.AccountNo = "";
 
-                                ObjectWriteScope.Action = WriteAction.Undefined;
+                                ObjectWriteScope.Action = WriteAction.None;
                                 res.Check(__SaveElement(element));
 
                                 break;
                             }
-                            case WriteAction.UpdateOrAddConflict:
-                            case WriteAction.AddConflict:
+                            case WriteAction.PendingDuplicate:
+                            case WriteAction.ApprovedDuplicate:
                         {
                             // The conflicting ids are placed on the scope before
                             // _AddConflictElement runs; the cast requires cc.Ids to implement
@@ -185,7 +183,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             break;
                         }
 
-                        case WriteAction.NotSet:
+                        case WriteAction.AddReference:
                                 break;
                         }
                     }
@@ -230,7 +228,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
                     //if account no is set to this value, typed elements insert proc
                     //conditionally set this value instead of elements account no
-                    if (iElement.AccountNo == "COMDA#GENERATEVALIDACCOUNTNO2008" && FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.InInitPhase)
+                    if (iElement.AccountNo == "COMDA#GENERATEVALIDACCOUNTNO2008" && FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData)
                     {
                         //if running integration, setting value to select update instead of insert procedure is necessary
                         //set form value to be set instead of account no
@@ -252,7 +250,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         return res;
                     }
 
-                    CDALRequest req = new CDALRequest(sp_SaveElementAndAttrs, dt, dalParams.GetArray());
+                    CDALRequest req = new CDALRequest(sp_SaveElementAndAttrs, dt, dalParams.GetArray<DALParameter>());
                     req.CreateParametersForColumns = false;
 
                     //wykonanie insertu procedurą składowaną
@@ -262,7 +260,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     // "OBJ_VER_TOO_LOW" message, which is turned into a ConcurencySaveException
                     // with a user-readable info; only the first match is converted because of the
                     // break.
-                    res.HasErrors(true, typeof(BadResultException).AsArray());
+                    res.HasErrors(true, new[] { typeof(BadResultException) });
                     foreach (var ex in res.GetErrors(true, new Type[] { }))
                     {
                         if (ex.Message.Equals("OBJ_VER_TOO_LOW"))
@@ -293,7 +291,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     // Extended attributes are copied here only outside the SlaveCentral product
                     // line, and only when no type-specific insert procedure is registered for the
                     // table.
-                    if (FConfig.ConfigurationProductLine != EConfigurationProductLine.SlaveCentral) {
+                    if (FConfig.ConfigurationProductLine != EConfigurationProductLine.Cyvetro) {
                     //sprawdzanie czy istnieje procedura zapisu dla typu elementu
                     bool procedureExists;
                     if (!res.Check(DALFRegistration.CommandExists(dt.TableName, sp_InsertElementAndAttrs, out procedureExists)).Success)
@@ -307,7 +305,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     //będą miały dane skopiowane z SP_INSERTELEMENTANDATTRS
                     if (!procedureExists)
                     {
-                        if (ObjectWriteScope.Action == WriteAction.Add)
+                        if (ObjectWriteScope.Action == WriteAction.New)
                         {
                             // On Add an empty attribute array is skipped, while on Update
                             // ModifyExAttributesOfElement is called even for an empty array.
@@ -421,11 +419,11 @@ namespace Lorvomex.Common.StructTree.Struct
                 // The write action actually performed is the one returned by the procedure in
                 // @WriteAction, which may differ from the action set before the call.
                 ObjectWriteScope.Action = (WriteAction)((DALParameter)dalParams["@WriteAction"]).Value;
-                if (ObjectWriteScope.Action == WriteAction.Add)
+                if (ObjectWriteScope.Action == WriteAction.New)
                 {
-                    if (!CanChangeScope.IsPermissionAdded(typeof(FElements), DataChangeType.ElementInsert))
+                    if (!CanChangeScope.IsPermissionAdded(typeof(FElements), DataChangeType.Add))
                     {
-                        res.Add(CanChangeElement(iElement, DataChangeType.ElementInsert, false));
+                        res.Add(CanChangeElement(iElement, DataChangeType.Add, false));
                     }
                 }
                 else
@@ -438,12 +436,12 @@ namespace Lorvomex.Common.StructTree.Struct
                             otherThenOriginal = (int)((DALParameter)dalParams["@OtherThenOriginal"]).Value;
                         }
 
-                        if (!CanChangeScope.IsPermissionAdded(typeof(FElements), DataChangeType.ElementUpdate))
+                        if (!CanChangeScope.IsPermissionAdded(typeof(FElements), DataChangeType.Modify))
                         {
                             // The copy made with new CElement is passed to the handlers instead of
                             // the element itself.
                             res.Add(CanChangeElement(new CancelElementChangingEventArgs(new CElement(iElement)  //klonowanie ma na celu przekazanie kopii niezmodyfikowanego elementu
-                                , DataChangeType.ElementUpdate, false, otherThenOriginal > 0 /*ELEMENT ZMODYFIKOWANY*/, otherThenOriginal > 1 /*ROZSZERZENIA TAKŻE ZMODYFIKOWANE*/), true));
+                                , DataChangeType.Modify, false, otherThenOriginal > 0 /*ELEMENT ZMODYFIKOWANY*/, otherThenOriginal > 1 /*ROZSZERZENIA TAKŻE ZMODYFIKOWANE*/), true));
                         }
                 }
 
@@ -508,15 +506,15 @@ namespace Lorvomex.Common.StructTree.Struct
                     // The interpreter may replace inres with a new result, so its return value is
                     // reassigned here.
                     inres = DalSaveExceptionsInterpreter(inres, iElement);
-                    res.AddInfo(string.Format(Resources.RUI_DAL_ERROR, ObjectWriteScope.Action == WriteAction.Add ? Resources.AddingNewElement : Resources.ModifyElement));
+                    res.AddInfo(string.Format(Resources.RUI_DAL_ERROR, ObjectWriteScope.Action == WriteAction.New ? Resources.AddingNewElement : Resources.ModifyElement));
                 }
 
                 // Change notifications are raised only for successful non-conflict writes, with
                 // Insert or Update chosen from the action returned by the procedure.
                 if (inres && !ObjectWriteScope.IsConflictAction)
                 {
-                    res.Check(InvokeElementChanged(iElement, ObjectWriteScope.Action == WriteAction.Add
-                        ? DataChangeType.ElementInsert : DataChangeType.ElementUpdate));
+                    res.Check(InvokeElementChanged(iElement, ObjectWriteScope.Action == WriteAction.New
+                        ? DataChangeType.Add : DataChangeType.Modify));
                 }
             }
             catch (Exception ex)
@@ -678,7 +676,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     if (ids.Count > 0)
                     {
                         ObjectConflictException oce = new ObjectConflictException(elem, ids, paramPaths,
-                            ObjectWriteScope.IsNestedObject ? ConflictStatus.AddConfliect : ConflictStatus.InsertConflict);
+                            ObjectWriteScope.IsNestedObject ? ConflictStatus.Child : ConflictStatus.UnDecided);
                         res.Add(oce);
                     }
                 }
