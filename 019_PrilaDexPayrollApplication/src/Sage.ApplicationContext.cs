@@ -1,5 +1,3 @@
-using PrilaDex.Defs;
-using PrilaDex.Payroll.Application.Resources;
 using Lorvomex.Common.Users;
 
 namespace PrilaDex.Payroll.Application
