@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using PrilaDex.Common.Interfaces;
@@ -8,8 +9,9 @@ using PrilaDex.Common.Interfaces.Enums;
 namespace PrilaDex.Common.Controls
 {
     /// <summary>
-    /// A window that hosts one view (InnerControl). With a SettingsService it keeps its size per
-    /// view type in the Windows user's settings: read when it opens, saved when it closes.
+    /// A window that hosts one view (InnerControl). With a SettingsService it keeps its frame
+    /// (position and size) per view type in the Windows user's settings when it closes; with
+    /// OpenUsingLastFrameParams it opens in the frame kept last time.
     /// </summary>
     public class CommonWindow : Window
     {
@@ -24,6 +26,16 @@ namespace PrilaDex.Common.Controls
 
         public ISettingsService SettingsService { get; set; }
 
+        /// <summary>
+        /// Opens the window in the frame saved when a window with the same view closed last.
+        /// </summary>
+        public bool OpenUsingLastFrameParams { get; set; }
+
+        /// <summary>
+        /// False: the window cannot be minimized (it goes back to its normal state).
+        /// </summary>
+        public bool CanMinimize { get; set; } = true;
+
         private string SettingsName
         {
             get { return InnerControl == null ? null : "CommonWindow." + InnerControl.GetType().FullName; }
@@ -32,14 +44,14 @@ namespace PrilaDex.Common.Controls
         protected override void OnSourceInitialized(EventArgs e)
         {
             base.OnSourceInitialized(e);
-            if (SettingsService == null || SettingsName == null || !SettingsService.IsExist(SettingsLevel.WinUserSettings, SettingsName))
+            if (!OpenUsingLastFrameParams || SettingsService == null || SettingsName == null || !SettingsService.IsExist(SettingsLevel.WinUserSettings, SettingsName))
                 return;
 
             SettingsService.ReadSettings(SettingsLevel.WinUserSettings, SettingsName, out string value);
-            Size size;
+            Rect frame;
             try
             {
-                size = Size.Parse(value);
+                frame = Rect.Parse(value);
             }
             catch (FormatException)
             {
@@ -49,9 +61,21 @@ namespace PrilaDex.Common.Controls
             {
                 return;
             }
+            if (frame.IsEmpty)
+                return;
             SizeToContent = SizeToContent.Manual;
-            Width = size.Width;
-            Height = size.Height;
+            WindowStartupLocation = WindowStartupLocation.Manual;
+            Left = frame.Left;
+            Top = frame.Top;
+            Width = frame.Width;
+            Height = frame.Height;
+        }
+
+        protected override void OnStateChanged(EventArgs e)
+        {
+            if (!CanMinimize && WindowState == WindowState.Minimized)
+                WindowState = WindowState.Normal;
+            base.OnStateChanged(e);
         }
 
         protected override void OnClosing(CancelEventArgs e)
@@ -60,7 +84,8 @@ namespace PrilaDex.Common.Controls
             if (e.Cancel || SettingsService == null || SettingsName == null || WindowState != WindowState.Normal)
                 return;
 
-            SettingsService.SaveSettings(SettingsLevel.WinUserSettings, SettingsName, new Size(ActualWidth, ActualHeight).ToString(System.Globalization.CultureInfo.InvariantCulture));
+            var frame = new Rect(Left, Top, ActualWidth, ActualHeight);
+            SettingsService.SaveSettings(SettingsLevel.WinUserSettings, SettingsName, frame.ToString(CultureInfo.InvariantCulture));
         }
     }
 }

@@ -326,21 +326,21 @@ namespace PrilaDex.MFCApplication.ShellNavigator
 
             switch (windowLayoutType)
             {
-                case WindowLayoutType.Default:
+                case WindowLayoutType.Standard:
                     dialog = new BaseWindow
                     {
                         InnerControl = control,
                         SizeToContent = SizeToContent.Manual
                     };
                     break;
-                case WindowLayoutType.BaseWindowStyles:
+                case WindowLayoutType.StandardStyles:
                     dialog = new BaseWindowStyles
                     {
                         InnerControl = control,
                         SizeToContent = SizeToContent.Manual
                     };
                     break;
-                case WindowLayoutType.CommonWindow:
+                case WindowLayoutType.Simple:
                     dialog = new CommonWindow
                     {
                         InnerControl = control,
@@ -348,7 +348,7 @@ namespace PrilaDex.MFCApplication.ShellNavigator
                         CanMinimize = openViewParams.CanMinimize
                     };
                     break;
-                case WindowLayoutType.CommonWindow_NoResize:
+                case WindowLayoutType.SimpleNoResize:
                     dialog = new CommonWindow
                     {
                         InnerControl = control,
@@ -356,14 +356,14 @@ namespace PrilaDex.MFCApplication.ShellNavigator
                         ResizeMode = ResizeMode.NoResize
                     };
                     break;
-                case WindowLayoutType.CommonWindowStyles:
+                case WindowLayoutType.SimpleStyles:
                     dialog = new CommonWindowStyles
                     {
                         InnerControl = control,
                         SizeToContent = SizeToContent.Manual
                     };
                     break;
-                case WindowLayoutType.BaseWindow_NoResize:
+                case WindowLayoutType.StandardNoResize:
                     dialog = new BaseWindow
                     {
                         InnerControl = control,
@@ -371,7 +371,7 @@ namespace PrilaDex.MFCApplication.ShellNavigator
                         ResizeMode = ResizeMode.NoResize
                     };
                     break;
-                case WindowLayoutType.BaseWindowStyles_NoResize:
+                case WindowLayoutType.SimpleNoResizeStyles:
                     dialog = new BaseWindowStyles
                     {
                         InnerControl = control,
@@ -379,7 +379,7 @@ namespace PrilaDex.MFCApplication.ShellNavigator
                         ResizeMode = ResizeMode.NoResize
                     };
                     break;
-                case WindowLayoutType.StyleNoFrame:
+                case WindowLayoutType.SimpleNoBorder:
                     dialog = new Window
                     {
                         Content = control,
@@ -389,8 +389,8 @@ namespace PrilaDex.MFCApplication.ShellNavigator
                         WindowStartupLocation = WindowStartupLocation.CenterScreen
                     };
                     break;
-                case WindowLayoutType.StyleNoFrame_NoMove:
-                case WindowLayoutType.StyleNoFrame_BorderResize:
+                case WindowLayoutType.SimpleNoBorderDraggable:
+                case WindowLayoutType.SimpleNoBorderDraggableShowInTaskbar:
                     dialog = new Window
                     {
                         Content = control,
@@ -436,7 +436,7 @@ namespace PrilaDex.MFCApplication.ShellNavigator
             var widthMargin = 0;
             var heightMargin = 0;
 
-            if (openViewParams.WindowLayoutType != WindowLayoutType.StyleNoFrame)
+            if (openViewParams.WindowLayoutType != WindowLayoutType.SimpleNoBorder)
             {
                 widthMargin = 40;
                 heightMargin = 110;
