@@ -217,28 +217,28 @@ namespace PrilaDex.MFCApplication.ShellNavigator
             Window dialog;
             switch (windowLayoutType)
             {
-                case WindowLayoutType.Default:
+                case WindowLayoutType.Standard:
                     dialog = new PrilaDex.Common.Controls.BaseWindow { InnerControl = control, SizeToContent = SizeToContent.Manual };
                     break;
-                case WindowLayoutType.DefaultStyles:
+                case WindowLayoutType.StandardStyles:
                     dialog = new PrilaDex.Common.Controls.BaseWindowStyles { InnerControl = control, SizeToContent = SizeToContent.Manual };
                     break;
-                case WindowLayoutType.SettingsSave:
+                case WindowLayoutType.Simple:
                     dialog = new PrilaDex.Common.Controls.CommonWindow { InnerControl = control, SizeToContent = SizeToContent.Manual, SettingsService = this.settingsService };
                     break;
-                case WindowLayoutType.SettingsSaveStyles:
+                case WindowLayoutType.SimpleStyles:
                     dialog = new PrilaDex.Common.Controls.CommonWindowStyles { InnerControl = control, SizeToContent = SizeToContent.Manual };
                     break;
-                case WindowLayoutType.NoResizeCenterOwner:
+                case WindowLayoutType.StandardNoResize:
                     dialog = new PrilaDex.Common.Controls.BaseWindow { InnerControl = control, SizeToContent = SizeToContent.Manual, ResizeMode = System.Windows.ResizeMode.NoResize };
                     break;
-                case WindowLayoutType.NoResizeCenterOwnerNoTaskbar:
+                case WindowLayoutType.SimpleNoResizeDontShowInTaskbar:
                     dialog = new PrilaDex.Common.Controls.BaseWindow { InnerControl = control, SizeToContent = SizeToContent.Manual, ResizeMode = System.Windows.ResizeMode.NoResize, ShowInTaskbar = false };
                     break;
-                case WindowLayoutType.NoResizeCenterOwnerStyles:
+                case WindowLayoutType.SimpleNoResizeStyles:
                     dialog = new PrilaDex.Common.Controls.BaseWindowStyles { InnerControl = control, SizeToContent = SizeToContent.Manual, ResizeMode = System.Windows.ResizeMode.NoResize };
                     break;
-                case WindowLayoutType.NoBorderNoResizeCenterScreen:
+                case WindowLayoutType.SimpleNoBorder:
                     // Borderless layouts host the control directly as Content, because a plain
                     // Window has no InnerControl.
                     dialog = new Window
@@ -250,8 +250,8 @@ namespace PrilaDex.MFCApplication.ShellNavigator
                         WindowStartupLocation = WindowStartupLocation.CenterScreen,
                     };
                     break;
-                case WindowLayoutType.NoBorderNoResizeCenterScreenShadow:
-                case WindowLayoutType.NoBorderNoResizeCenterScreenShadowNoTaskbar:
+                case WindowLayoutType.SimpleNoBorderDraggableShowInTaskbar:
+                case WindowLayoutType.SimpleNoBorderDraggable:
                     dialog = new Window
                     {
                         Content = control,
@@ -307,8 +307,8 @@ namespace PrilaDex.MFCApplication.ShellNavigator
         private void SetDialogSize(UserControl userControl, Window dialog, WindowLayoutType windowLayoutType)
         {
             var itemAsIHasControlParams = userControl as IHasControlParams;
-            int width = windowLayoutType == WindowLayoutType.NoBorderNoResizeCenterScreen ? 0 : 30;
-            int height = windowLayoutType == WindowLayoutType.NoBorderNoResizeCenterScreen ? 0 : 70;
+            int width = windowLayoutType == WindowLayoutType.SimpleNoBorder ? 0 : 30;
+            int height = windowLayoutType == WindowLayoutType.SimpleNoBorder ? 0 : 70;
 
             if (itemAsIHasControlParams != null)
             {
