@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows;
 using Cyvetro.Kadry.ZENTEDEXAppServices;
 using Cyvetro.Modules.X3Services;
+using Prism.Ioc;
 using Prism.Modularity;
 using Prism.Unity;
 using Unity;
