@@ -8,7 +8,7 @@ namespace Lorvomex.Common.UI.DAL
     using System.Runtime.CompilerServices;
 
     [DebuggerNonUserCode, GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
-    internal class DALResources
+    internal partial class DALResources
     {
         private static System.Globalization.CultureInfo resourceCulture;
         private static System.Resources.ResourceManager resourceMan;

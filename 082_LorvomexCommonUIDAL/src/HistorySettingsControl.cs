@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.UI.Controls;
-using Lorvomex.Common.Users;
 
 namespace Lorvomex.Common.UI.DAL;
 

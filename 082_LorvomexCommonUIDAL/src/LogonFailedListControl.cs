@@ -5,13 +5,10 @@ using Lorvomex.Common.Application;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Resources;
-using Lorvomex.Common.Licencing;
-using Lorvomex.Common.Users;
 using Lorvomex.Common.Defs.Tracing;
 using Lorvomex.Common.UI.Controls;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using Lorvomex.Common.UI.Controls.IframeaDevXtra;
 using AppResources = Lorvomex.Common.UI.DAL.DALResources;
 
 namespace Lorvomex.Common.UI.DAL

@@ -8,7 +8,6 @@ using Lorvomex.Common.Defs;
 using Lorvomex.Common.Defs.Tracing;
 using Lorvomex.Common.Resources;
 using Lorvomex.Common.UI.Controls;
-using Lorvomex.Common.Users;
 using AppResources = Lorvomex.Common.UI.DAL.DALResources;
 
 namespace Lorvomex.Common.UI.DAL

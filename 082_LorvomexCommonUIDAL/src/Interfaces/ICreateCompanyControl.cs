@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.DAL;
-using Lorvomex.Common.Users.DAL;
 
 namespace Lorvomex.Common.UI.DAL.Interfaces
 {
