@@ -10,6 +10,7 @@ using Lorvomex.Common.Defs;
 
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Essets;
+using Lorvomex.Common.Essets.DS;
 using Lorvomex.Common.Users;
 
 
@@ -38,39 +39,39 @@ public static partial class FPermissions
             { 
                 // Identifiers that are neither numeric nor Guid fall into neither list and are
                 // ignored.
-                if ((i.Kind & EIdentifierKind.Numeric) == EIdentifierKind.Numeric) ids.Add(i); 
-                else if ((i.Kind & EIdentifierKind.Guid) == EIdentifierKind.Guid) guids.Add(i); 
+                if ((i.Kind & IdentifierKind.Local) == IdentifierKind.Local) ids.Add(i); 
+                else if ((i.Kind & IdentifierKind.Global) == IdentifierKind.Global) guids.Add(i); 
             }
             if (ids.Count > 0)
-                conditions.Add(new CCondition(SSLogic.None, MYT.UserIdColumn, SSOperationType.InList, usersIds));
+                conditions.Add(new CCondition(SSLogic.None, MYT.UserIdColumn, SSOperationType.In, usersIds));
             // Users given by Guid are matched by joining to the users table on its Guid column.
             if (guids.Count > 0)
-                joinCriteria.Add(new CJoinCriteria(MYT.UserIdColumn, USERS.IdColumn, SSJoinType.Inner, new ICondition[] { new CCondition(USERS.GuidColumn, SSOperationType.InList, guids) }));
+                joinCriteria.Add(new CJoinCriteria(MYT.UserIdColumn, USERS.IdColumn, SSJoinType.LeftInner, new ICondition[] { new CCondition(USERS.GuidColumn, SSOperationType.In, guids) }));
         }
         if (esetsIds != null && esetsIds.Count > 0)
         {
             var SETS = new ESSets.SetsDataTable();
             // The lists are reset so ids collected for users do not carry into the set filter.
             ids = new List<IIdentifier>(); guids = new List<IIdentifier>();
-            foreach (var i in esetsIds) { if ((i.Kind & EIdentifierKind.Numeric) == EIdentifierKind.Numeric) ids.Add(i); else if ((i.Kind & EIdentifierKind.Guid) == EIdentifierKind.Guid) guids.Add(i); }
+            foreach (var i in esetsIds) { if ((i.Kind & IdentifierKind.Local) == IdentifierKind.Local) ids.Add(i); else if ((i.Kind & IdentifierKind.Global) == IdentifierKind.Global) guids.Add(i); }
             if (ids.Count > 0)
-                conditions.Add(new CCondition(SSLogic.None, MYT.SetIdColumn, SSOperationType.InList, esetsIds));
+                conditions.Add(new CCondition(SSLogic.None, MYT.SetIdColumn, SSOperationType.In, esetsIds));
             if (guids.Count > 0)
-                joinCriteria.Add(new CJoinCriteria(MYT.SetIdColumn, SETS.IdColumn, SSJoinType.Inner, new ICondition[] { new CCondition(SETS.GuidColumn, SSOperationType.InList, guids) }));
+                joinCriteria.Add(new CJoinCriteria(MYT.SetIdColumn, SETS.IdColumn, SSJoinType.LeftInner, new ICondition[] { new CCondition(SETS.GuidColumn, SSOperationType.In, guids) }));
         }
 
         var DEFOPERS = new DSDefPermissions.EKOperationsDataTable();
         // This join is always present, so only operations that have a definition can produce rows,
         // and the operation Guid condition below has its column available.
-        joinCriteria.Add(new CJoinCriteria(MYT.OperIdColumn, DEFOPERS.OperationIdColumn, SSJoinType.Inner));
+        joinCriteria.Add(new CJoinCriteria(MYT.OperIdColumn, DEFOPERS.OperationIdColumn, SSJoinType.LeftInner));
         if (opersIds != null && opersIds.Count > 0)
         {
             ids = new List<IIdentifier>(); guids = new List<IIdentifier>();
-            foreach (var i in opersIds) { if ((i.Kind & EIdentifierKind.Numeric) == EIdentifierKind.Numeric) ids.Add(i); else if ((i.Kind & EIdentifierKind.Guid) == EIdentifierKind.Guid) guids.Add(i); }
+            foreach (var i in opersIds) { if ((i.Kind & IdentifierKind.Local) == IdentifierKind.Local) ids.Add(i); else if ((i.Kind & IdentifierKind.Global) == IdentifierKind.Global) guids.Add(i); }
             if (ids.Count > 0)
-                conditions.Add(new CCondition(SSLogic.None, MYT.OperIdColumn, SSOperationType.InList, ids));
+                conditions.Add(new CCondition(SSLogic.None, MYT.OperIdColumn, SSOperationType.In, ids));
             if (guids.Count > 0)
-                conditions.Add(new CCondition(DEFOPERS.GuidColumn, SSOperationType.InList, guids));
+                conditions.Add(new CCondition(DEFOPERS.GuidColumn, SSOperationType.In, guids));
         }
 
         IResultColumn[] rc = null;
@@ -139,9 +140,9 @@ public static partial class FPermissions
 
         // Ids of zero or below and rows without a set are skipped. If no row has a set, the result
         // is not filtered by set.
-        var usersIds = dpdt.Where(r => r.UserId > 0).Select(r => r.UserId).Distinct().Where(id => id > 0).Select(id => new CIdentifier(id));
-        var setsIds = dpdt.Where(r => !r.IsSetIdNull()).Select(r => r.SetId).Distinct().Where(id => id > 0).Select(id => new CIdentifier(id));
-        var operationsIds = dpdt.Where(r => r.OperationId > 0).Select(r => r.OperationId).Distinct().Where(id => id > 0).Select(id => new CIdentifier(id));
+        var usersIds = dpdt.Where(r => r.UserId > 0).Select(r => r.UserId).Distinct().Where(id => id > 0).Select(id => new CIdentifier(id, Guid.Empty));
+        var setsIds = dpdt.Where(r => !r.IsSetIdNull()).Select(r => r.SetId).Distinct().Where(id => id > 0).Select(id => new CIdentifier(id, Guid.Empty));
+        var operationsIds = dpdt.Where(r => r.OperationId > 0).Select(r => r.OperationId).Distinct().Where(id => id > 0).Select(id => new CIdentifier(id, Guid.Empty));
         int maxConditionCount = 0;
         result.Append(_GetEffectivePermissions(out dt, usersIds.ToArray(), setsIds.ToArray(), operationsIds.ToArray(), out maxConditionCount));
         return result;
@@ -214,7 +215,7 @@ public static partial class FPermissions
             result.Check(DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", dt)));
 
             if (result.Success && dt1 != null)
-                result.Check(InvokePermissionsChanged(dt1));         
+                result.Check(InvokePermissionsChanged(dt1, null));         
         }
         catch (Exception e)
         {
@@ -245,7 +246,7 @@ public static partial class FPermissions
             // The logon lock is always taken, and the state lock only while the application state
             // is Connecting.
             using (FLoginService.AcquireLogonLockIf(true))
-            using (FApplication.AcquireStateLockIf(ApplicationState.Connecting))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 result.Check(_VerifyAccess(userId, esetIds, operIds, out granted));
         }
         catch (Exception e)
@@ -270,7 +271,7 @@ public static partial class FPermissions
         try
         {
             using (FLoginService.AcquireLogonLockIf(true))
-            using (FApplication.AcquireStateLockIf(ApplicationState.Connecting))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 result.Check(_VerifyAccess(permission.UserId, new[] { permission.SetId }, new[] { permission.OperationId }, out granted));
         }
         catch (Exception e)
@@ -383,7 +384,7 @@ public static partial class FPermissions
                         // returned rows; the same id can appear once per set.
                         foreach (DataRow r in dt.Rows)
                             if (!r.IsNull(MYT.OperIdColumn.ColumnName))
-                                grantedOperations.Add(new CIdentifier((int)r[MYT.OperIdColumn.ColumnName]));
+                                grantedOperations.Add(new CIdentifier((int)r[MYT.OperIdColumn.ColumnName], Guid.Empty));
                     }
                 }
             }

@@ -90,7 +90,7 @@ namespace Lorvomex.Common.Users
 			{
 				// The using disposes the lock object even when _RemoveUser throws, and the catch
 				// below turns the exception into a result error.
-				using (FApplication.AcquireStateLockIf(ApplicationState.RuntimeModeOnly))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					o_Result.Check(_RemoveUser(userId));
 				}
@@ -160,7 +160,7 @@ namespace Lorvomex.Common.Users
 		[ObsoleteFrom("12.0.32.0")]
 		public static IResult GetUserReferencedApps( Guid userGuid, out List<String> refApps )
 		{
-			using (FApplication.AcquireStateLockIf(ApplicationState.RuntimeModeOnly))
+			using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 			{
 				// This obsolete method always returns a null list and an empty result.
 				refApps = null;
@@ -187,7 +187,7 @@ namespace Lorvomex.Common.Users
 			{
 				o_Result.CheckAndVerify( Initialize() );
 
-				using (FApplication.AcquireStateLockIf( ApplicationState.RuntimeModeOnly ))
+				using (FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ))
 				{
 					DSUsers.UsersRow row = null;
 					if (!(bool)o_Result.Check( _GetUser( login, out row ) ))
@@ -223,7 +223,7 @@ namespace Lorvomex.Common.Users
 			{
 				o_Result.CheckAndVerify( Initialize() );
 
-				using (FApplication.AcquireStateLockIf( ApplicationState.RuntimeModeOnly ))
+				using (FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ))
 				{
 					if (!(bool)o_Result.Check( _GetUser( userId, out user ) ))
 					{
@@ -406,7 +406,7 @@ namespace Lorvomex.Common.Users
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf( ApplicationState.RuntimeModeOnly ))
+				using (FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ))
 				{
 					if (!(bool)o_Result.Check( _GetUser( userId, out user ) ))
 					{
@@ -438,7 +438,7 @@ namespace Lorvomex.Common.Users
 			{
 				var u_Users = new DSUsers.UsersDataTable();
 				var columns = DALMaker.MakeSelectItems( new DataTable[] { u_Users } );
-				o_Result.Add( DALFExec.ExecuteCmd( new CDALRequest( u_Users, columns, new ICondition[] {DALMaker.MakeIdentifierCondition( userId, u_Users.IdColumn, u_Users.GuidColumn )})) );
+				o_Result.Add( DALFExec.ExecuteCmd( new CDALRequest( u_Users, columns, new ICondition[] {DALMaker.MakeIdentifierCondition( userId, u_Users.IdColumn, u_Users.GuidColumn )}, null, null, null)) );
 				// Only the first row is used. When no row is found, a warning is added instead of
 				// an exception, and user stays null.
 				if (u_Users.Rows.Count > 0)
@@ -466,7 +466,7 @@ namespace Lorvomex.Common.Users
 			{
 				var u_Users = new DSUsers.UsersDataTable();
 				var columns = DALMaker.MakeSelectItems(new DataTable[] { u_Users });
-				o_Result.Add(DALFExec.ExecuteCmd(new CDALRequest(u_Users, columns, new ICondition[] { new CCondition(u_Users.LoginNameColumn, loginName) })));
+				o_Result.Add(DALFExec.ExecuteCmd(new CDALRequest(u_Users, columns, new ICondition[] { new CCondition(u_Users.LoginNameColumn, loginName) }, null, null, null)));
 				// The lookup by login also takes only the first row. Absence is reported as a
 				// warning.
 				if (u_Users.Rows.Count > 0)
@@ -547,7 +547,7 @@ namespace Lorvomex.Common.Users
 
 				// Distinct is used so that extra joins returning several rows per user do not
 				// yield duplicate users.
-				CDALRequest request = new CDALRequest( tbl, ds, resultColumns, joins, conditions, orderColumns, null, null, ResultSetModifiers.Distinct );
+				CDALRequest request = new CDALRequest( tbl, ds, resultColumns, joins, conditions, orderColumns, null, null, ResultSetModifiers.Distinct | ResultSetModifiers.DataReader );
 				// A zero or negative maxRowsCount leaves RowsToRetrieve unset, so the row count is
 				// not limited.
 				if (maxRowsCount > 0)
@@ -586,7 +586,7 @@ namespace Lorvomex.Common.Users
 			if (o_Result.Error) return o_Result;
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.RuntimeModeOnly))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					if (!(bool)o_Result.Check(_GetUserId(loginName, false, out userId)))
 					{
@@ -676,7 +676,7 @@ namespace Lorvomex.Common.Users
 				DSUsers.UsersDataTable u_Users = new DSUsers.UsersDataTable();
 				IResultColumn[] columns = new IResultColumn[] { new CResultColumn(u_Users.IdColumn), new CResultColumn(u_Users.GuidColumn) };
 
-				IDALResult result = DALFExec.ExecuteCmd(new CDALRequest(u_Users, columns, conditions, orderedCols, null, null, ResultSetModifiers.Distinct));
+				IDALResult result = DALFExec.ExecuteCmd(new CDALRequest(u_Users, columns, conditions, orderedCols, null, null, ResultSetModifiers.Distinct | ResultSetModifiers.DataReader));
 				if ((bool)o_Result.Check(result) && result.DataReader != null)
 				{
 					usersIds = new List<IIdentifier>();
@@ -716,7 +716,7 @@ namespace Lorvomex.Common.Users
 						null,
 						new IAggregate[] { new CAggregate( u_USers.IdColumn ) },
 						null,
-						ResultSetModifiers.Distinct ) );
+						ResultSetModifiers.Distinct | ResultSetModifiers.DataReader ) );
 				if (!(bool)o_Result.Check( o_DALResult ))
 				{
 					return o_Result;

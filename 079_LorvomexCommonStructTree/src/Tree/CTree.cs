@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Conflicts.Versioning;
 
 namespace Lorvomex.Common.StructTree.Tree
 {
@@ -216,7 +215,7 @@ namespace Lorvomex.Common.StructTree.Tree
       result = false;
       // Type mismatches are added to the result instead of being thrown; the comparison only runs
       // when no error was recorded.
-      CResult r = CheckArguments(MethodInfo.GetCurrentMethod(), obj);
+      CResult r = EVRIVIKParamsValidator.Validate(MethodInfo.GetCurrentMethod().Name, new CParamValidator("obj", obj));
       ITree T = obj as ITree;
       if (null == T)
       {
