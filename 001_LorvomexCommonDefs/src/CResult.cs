@@ -260,6 +260,13 @@ namespace Lorvomex.Common.Defs {
         }
 
         /// <summary>
+        /// Tworzy wynik bez opisu operacji (opis jak przy konstrukcji z pustego wyniku).
+        /// </summary>
+        public static CResult New() {
+            return new CResult((IResult)null);
+        }
+
+        /// <summary>
         /// Umożliwia tworzenie stworzenia i inicjalizację obiektu z pomocą 
         /// formatowania jednowierszowego opisu błędu.
         /// </summary>

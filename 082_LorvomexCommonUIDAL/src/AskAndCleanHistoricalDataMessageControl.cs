@@ -133,7 +133,7 @@ namespace Lorvomex.Common.UI.DAL
 			{
 				// Button2 makes No the default, so pressing Enter never deletes data. The hint
 				// about the "Historia danych" window is appended only on the first ask.
-				result = messageBoxGeneralForm.DefaultShow(owner, string.Format("{0}{1}", PrimaryAskAndCleanQuestion, isfirstAsk ? SecondaryPartOfAskAndCleanQuestion : string.Empty), AskAndCleanTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2, MessageBoxOptions.DefaultDesktopOnly, new CheckBoxOptions(true, false, AskAndCleanCheckboxQuestion));
+				result = (InteractionResult)messageBoxGeneralForm.DefaultShow(owner, string.Format("{0}{1}", PrimaryAskAndCleanQuestion, isfirstAsk ? SecondaryPartOfAskAndCleanQuestion : string.Empty), AskAndCleanTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2, MessageBoxOptions.DefaultDesktopOnly, new CheckBoxOptions(true, false, AskAndCleanCheckboxQuestion));
 				switch(result)
 				{
 					// Only Yes deletes data. Any other result, such as a closed window, leaves the

@@ -142,11 +142,11 @@ namespace Lorvomex.Common.UI.DAL
             this.btnCopyToClipboard.DialogResult = DialogResult.None;
             this.btnCopyToClipboard.GradientMode = System.Drawing.Drawing2D.LinearGradientMode.Vertical;
             this.btnCopyToClipboard.ImageIndex = 1;
-            this.btnCopyToClipboard.ImageList = (object)this.imageListSmall;
+            this.btnCopyToClipboard.ImageList = this.imageListSmall;
             this.btnCopyToClipboard.InformAboutColorSchemeChange = true;
             this.btnCopyToClipboard.Location = new System.Drawing.Point(242, 215);
             this.btnCopyToClipboard.Name = "btnCopyToClipboard";
-            this.btnCopyToClipboard.RotationState = DaltedorSimpleRotationState.NoRotation;
+            this.btnCopyToClipboard.RotationState = DaltedorSimpleRotationState.Normal;
             this.btnCopyToClipboard.Shortcut = Keys.None;
             this.btnCopyToClipboard.Size = new System.Drawing.Size(25, 25);
             this.btnCopyToClipboard.TabIndex = 2;

@@ -53,7 +53,7 @@ namespace Lorvomex.Common.UI.DAL
             this.daltedorButtonDefault.InformAboutColorSchemeChange = true;
             this.daltedorButtonDefault.Location = new Point(0x67, 0x1a1);
             this.daltedorButtonDefault.Name = "daltedorButtonDefault";
-            this.daltedorButtonDefault.RotationState = DaltedorSimpleRotationState.None;
+            this.daltedorButtonDefault.RotationState = DaltedorSimpleRotationState.Normal;
             this.daltedorButtonDefault.Shortcut = Keys.None;
             this.daltedorButtonDefault.ShowFocusFrame = true;
             this.daltedorButtonDefault.Size = new Size(0x55, 0x23);
@@ -68,7 +68,7 @@ namespace Lorvomex.Common.UI.DAL
             this.daltedorButtonDefaultForAll.InformAboutColorSchemeChange = true;
             this.daltedorButtonDefaultForAll.Location = new Point(12, 0x1a1);
             this.daltedorButtonDefaultForAll.Name = "daltedorButtonDefaultForAll";
-            this.daltedorButtonDefaultForAll.RotationState = DaltedorSimpleRotationState.None;
+            this.daltedorButtonDefaultForAll.RotationState = DaltedorSimpleRotationState.Normal;
             this.daltedorButtonDefaultForAll.Shortcut = Keys.None;
             this.daltedorButtonDefaultForAll.ShowFocusFrame = true;
             this.daltedorButtonDefaultForAll.Size = new Size(0x55, 0x23);
@@ -83,7 +83,7 @@ namespace Lorvomex.Common.UI.DAL
             this.daltedorButtonCancel.InformAboutColorSchemeChange = true;
             this.daltedorButtonCancel.Location = new Point(0x1da, 0x1a1);
             this.daltedorButtonCancel.Name = "daltedorButtonCancel";
-            this.daltedorButtonCancel.RotationState = DaltedorSimpleRotationState.None;
+            this.daltedorButtonCancel.RotationState = DaltedorSimpleRotationState.Normal;
             this.daltedorButtonCancel.Shortcut = Keys.None;
             this.daltedorButtonCancel.ShowFocusFrame = true;
             this.daltedorButtonCancel.Size = new Size(0x55, 0x23);
@@ -97,7 +97,7 @@ namespace Lorvomex.Common.UI.DAL
             this.daltedorButtonOK.InformAboutColorSchemeChange = true;
             this.daltedorButtonOK.Location = new Point(0x17f, 0x1a1);
             this.daltedorButtonOK.Name = "daltedorButtonOK";
-            this.daltedorButtonOK.RotationState = DaltedorSimpleRotationState.None;
+            this.daltedorButtonOK.RotationState = DaltedorSimpleRotationState.Normal;
             this.daltedorButtonOK.Shortcut = Keys.None;
             this.daltedorButtonOK.ShowFocusFrame = true;
             this.daltedorButtonOK.Size = new Size(0x55, 0x23);

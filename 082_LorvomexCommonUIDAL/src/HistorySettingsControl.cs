@@ -37,9 +37,9 @@ public class HistorySettingsControl : DaltedorMasterGrid
 	{
 		InitializeComponent();
 
-		AddDeleteButtonsLocation = DaltedorToolStripItemLocation.Right;
-		SaveCancelButtonsLocation = DaltedorToolStripItemLocation.Left;
-		SelectButtonsLocation = DaltedorToolStripItemLocation.Left;
+		AddDeleteButtonsLocation = DaltedorToolStripItemLocation.External;
+		SaveCancelButtonsLocation = DaltedorToolStripItemLocation.External;
+		SelectButtonsLocation = DaltedorToolStripItemLocation.External;
 
 		// Zmiana CheckListSelector, aby odpowiadał naszej sytuacji
 		m_CheckListSelector = new CheckGridSelectorAnyData((DevExpress.XtraGrid.GridControl)Grid, "HistoryWritesEnabled");
@@ -47,14 +47,14 @@ public class HistorySettingsControl : DaltedorMasterGrid
 		// Standardowy przycisk ustawień domyślnych
 		m_ButtonSetDefault = CreateToolStripButton(
 			 "Ustawienia &domyślne",
-			 Common.Resources.DaltedorStandardIcons.DefaultsButton,
-			 DaltedorToolStripItemLocation.Left,
+			 Common.Resources.DaltedorStandardIcons.Settings,
+			 DaltedorToolStripItemLocation.External,
 			 OnButtonSetDefault);
 
 		m_ButtonRemoveHistoricalData = CreateToolStripButton(
 			"Usuń dane &historyczne",
-			Common.Resources.DaltedorStandardIcons.DefaultsButton,
-			DaltedorToolStripItemLocation.Left,
+			Common.Resources.DaltedorStandardIcons.Settings,
+			DaltedorToolStripItemLocation.External,
 			OnRemoveHistoricalData);
 		// The static event outlives this control, so the handler is removed in OnClosing; without
 		// that the closed control would stay referenced and be called.
@@ -178,7 +178,7 @@ public class HistorySettingsControl : DaltedorMasterGrid
 
 	protected override object PrepareDataObject()
 	{
-		FDALInstaller.GetTotalDataSet(out DataSet dataSet, false).Verify();
+		EVRIVIKUtility.Verify(FDALInstaller.GetTotalDataSet(out DataSet dataSet, false));
 		DALMaker.MoveAttrs2ExtendedProp(dataSet);
 
 		// Pobieranie listy tabel aplikacji

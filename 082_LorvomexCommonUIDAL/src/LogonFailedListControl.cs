@@ -48,7 +48,7 @@ namespace Lorvomex.Common.UI.DAL
 
         protected override object PrepareDataObject()
         {
-            _OperationLogSupplier = DataSupplier = new LogonFailedSupplier();
+            DataSupplier = _OperationLogSupplier = new LogonFailedSupplier();
             return m_OperationLogBindingList;
         }
 

@@ -89,7 +89,7 @@ namespace Lorvomex.Common.UI.DAL
                         if (filter.Type == typeof(DateTime))
                         {
                             if ((filter.Operator == SSOperationType.Less) ||
-                                    (filter.Operator == SSOperationType.LEqual))
+                                    (filter.Operator == SSOperationType.LessOrEqual))
                             {
                                 // An upper date bound is moved to the end of its day, for example
                                 // 2020-03-05 10:00 becomes 2020-03-05 23:59:59.
@@ -117,7 +117,7 @@ namespace Lorvomex.Common.UI.DAL
                     // dla przedziału dat dodaje warunek obejmujący cały ostatni dzień
                     if ((filter.Type == typeof(DateTime)) && (filter.Value2 != null))
                     {
-                        if (filter.Operator == SSOperationType.Between)
+                        if (filter.Operator == SSOperationType.BetweenInclusive)
                         {
                             // Between gets an extra upper bound built from Value2, set to 23:59:59
                             // of the last day.

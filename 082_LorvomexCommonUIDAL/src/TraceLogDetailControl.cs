@@ -81,7 +81,7 @@ namespace Lorvomex.Common.UI.DAL
     {
       // Failures from the base read are collected into the result rather than thrown, so callers
       // must inspect the returned IResult.
-      IResult result = CResult.New("ReadData", new object[0]);
+      CResult result = CResult.New("ReadData", new object[0]);
       try
       {
         result.Check(base.ReadData(readParams));

@@ -63,11 +63,11 @@ namespace Lorvomex.Common.UI.DAL
 
             //Zdefiniowanie przycisków w toolStripie
             m_ButtonRefresh = CreateToolStripButton("&Odśwież", DaltedorStandardIcons.Refresh, 
-                DaltedorToolStripItemLocation.Right, new EventHandler(OnButtonRefresh));
+                DaltedorToolStripItemLocation.External, new EventHandler(OnButtonRefresh));
             AddToolStripItems(m_ButtonRefresh);
 
-            m_ButtonSettings = CreateToolStripButton("&Ustawienia", DaltedorStandardIcons.OpenFolder, 
-                DaltedorToolStripItemLocation.Right, new EventHandler(OnButtonSettings));
+            m_ButtonSettings = CreateToolStripButton("&Ustawienia", DaltedorStandardIcons.Directory, 
+                DaltedorToolStripItemLocation.External, new EventHandler(OnButtonSettings));
             AddToolStripItems(m_ButtonSettings);
 
             // kolumna Icon jest na czas wywołania SetupColumnsMenu usuwana ze zbioru kolumn

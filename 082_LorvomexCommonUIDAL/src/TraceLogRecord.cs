@@ -73,7 +73,7 @@ namespace Lorvomex.Common.UI.DAL
 
             // CriticalError shares the error icon; every type other than the three named ones,
             // such as audit entries, falls back to the info icon.
-            if (eventType == EVRIVIKTraceEventType.Error || eventType == EVRIVIKTraceEventType.CriticalError)
+            if (eventType == EVRIVIKTraceEventType.Error || eventType == EVRIVIKTraceEventType.Critical)
             {
                 icon = ErrorIcon;
             }
@@ -294,21 +294,21 @@ namespace Lorvomex.Common.UI.DAL
                 // The letters map to fixed types regardless of the description language, and any
                 // other first letter gives null.
                 case 'a':
-                    return EVRIVIKTraceEventType.CriticalError;
+                    return EVRIVIKTraceEventType.Critical;
                 case 'b':
                     return EVRIVIKTraceEventType.Error;
                 case 'i':
                     return EVRIVIKTraceEventType.Information;
                 case 'w':
-                    return EVRIVIKTraceEventType.AccessDenied;
+                    return EVRIVIKTraceEventType.Access;
                 case 'z':
-                    return EVRIVIKTraceEventType.Informative;
+                    return EVRIVIKTraceEventType.Information;
                 case 'o':
                     return EVRIVIKTraceEventType.Warning;
                 case 's':
-                    return EVRIVIKTraceEventType.SystemAudit;
+                    return EVRIVIKTraceEventType.Verbose;
                 case 'k':
-                    return EVRIVIKTraceEventType.UserAudit;
+                    return EVRIVIKTraceEventType.Performance;
                 default:
                     return null;
             }

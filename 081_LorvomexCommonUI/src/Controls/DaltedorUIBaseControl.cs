@@ -19,11 +19,50 @@ namespace Lorvomex.Common.UI.Controls
         /// </summary>
         protected DevExpress.XtraBars.BarManager barManager;
 
+        /// <summary>
+        /// Pasy dokowania menedżera pasków po czterech stronach kontrolki (kontrolki pochodne ustawiają
+        /// w InitializeComponent tylko ich rozmiar i położenie).
+        /// </summary>
+        protected DevExpress.XtraBars.BarDockControl barDockControlTop;
+        protected DevExpress.XtraBars.BarDockControl barDockControlBottom;
+        protected DevExpress.XtraBars.BarDockControl barDockControlLeft;
+        protected DevExpress.XtraBars.BarDockControl barDockControlRight;
+
         public DaltedorUIBaseControl()
         {
             barManager = new DevExpress.XtraBars.BarManager();
+            barDockControlTop = CreateBarDockControl(DockStyle.Top);
+            barDockControlBottom = CreateBarDockControl(DockStyle.Bottom);
+            barDockControlLeft = CreateBarDockControl(DockStyle.Left);
+            barDockControlRight = CreateBarDockControl(DockStyle.Right);
             barManager.Form = this;
             errorProvider = new ErrorProvider(this);
+        }
+
+        private DevExpress.XtraBars.BarDockControl CreateBarDockControl(DockStyle dock)
+        {
+            DevExpress.XtraBars.BarDockControl control = new DevExpress.XtraBars.BarDockControl();
+            control.CausesValidation = false;
+            control.Dock = dock;
+            control.Manager = barManager;
+            Controls.Add(control);
+            return control;
+        }
+
+        /// <summary>
+        /// Pasy dokowania zostają na końcu kolekcji kontrolek (dokowane jako pierwsze), tak jak gdy projektant
+        /// dodaje je po zawartości, więc zawartość z Dock = Fill ich nie przykrywa.
+        /// </summary>
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            if (e.Control is DevExpress.XtraBars.BarDockControl)
+                return;
+            foreach (DevExpress.XtraBars.BarDockControl control in new[] { barDockControlTop, barDockControlBottom, barDockControlLeft, barDockControlRight })
+            {
+                if (control != null && Controls.Contains(control))
+                    Controls.SetChildIndex(control, Controls.Count - 1);
+            }
         }
 
         /// <summary>
