@@ -54,7 +54,7 @@ namespace Lorvomex.Common.UI.DAL
 
             ControlDataObject = PrepareDataObject();
             DataSupplier = new EnabledModulesSupplier(icdi);
-            Container.Add(DataSupplier);
+            Container.Add((System.ComponentModel.IComponent)DataSupplier);
             m_CheckListSelector = new EnableModulesCheckGridSelector(this, View);
 
             CloseWindowOnUserLogOn = true;
@@ -163,21 +163,21 @@ namespace Lorvomex.Common.UI.DAL
 
         private void InitializeButtons()
         {
-            bool readOnly = FApplication.State.Equals(ApplicationState.ReadOnly);
+            bool readOnly = FApplication.State.Equals(ApplicationState.FirmLoggedOn);
             // Editing of the Enabled column and the Save, Cancel and Select buttons all follow the
             // same read-only test, so both are on or off together.
             colEnabled.OptionsColumn.AllowEdit = readOnly;
 
             if (readOnly)
             {
-                SaveCancelButtonsLocation = SelectButtonsLocation = DaltedorToolStripItemLocation.Show;
+                SaveCancelButtonsLocation = SelectButtonsLocation = DaltedorToolStripItemLocation.External;
             }
             else
             {
-                SaveCancelButtonsLocation = SelectButtonsLocation = DaltedorToolStripItemLocation.Hide;
+                SaveCancelButtonsLocation = SelectButtonsLocation = DaltedorToolStripItemLocation.Internal;
             }
 
-            AddDeleteButtonsLocation = DaltedorToolStripItemLocation.Hide;
+            AddDeleteButtonsLocation = DaltedorToolStripItemLocation.Internal;
         }
 
         #region IUIControl Members
@@ -203,7 +203,7 @@ namespace Lorvomex.Common.UI.DAL
 
             try
             {
-                if (!FApplication.State.Equals(ApplicationState.ReadOnly))
+                if (!FApplication.State.Equals(ApplicationState.FirmLoggedOn))
                 {
                     using (new CursorScope(Cursors.WaitCursor))
                     {
@@ -219,7 +219,7 @@ namespace Lorvomex.Common.UI.DAL
                     // The licence list is fetched but not used; ReadData then rebuilds the grid.
                     returnValue.Check(FLicencing.GetActiveLicences(out licenceList));
 
-                    returnValue.Check(ReadData());
+                    returnValue.Check(ReadData(null));
                 }
             }
             catch (Exception ex)
@@ -432,7 +432,7 @@ namespace Lorvomex.Common.UI.DAL
                     {
                         switch (action)
                         {
-                            case SelectingActions.SelectAll:
+                            case SelectingActions.SelectingAll:
                                 var moduleDataBaseVersion = modulesVers!.FirstOrDefault(m => m.Code.Equals(selMod.Code));
 
                                 FModulesVersions.GetRegisteredModule(selMod.Code, out var registeredModule);
@@ -443,10 +443,10 @@ namespace Lorvomex.Common.UI.DAL
                                 if (!selMod.Enabled)
                                     cantEnableModules.Add(selMod.Code);
                                 break;
-                            case SelectingActions.UnselectAll:
+                            case SelectingActions.UnselectingAll:
                                 selMod.Enabled = false;
                                 break;
-                            case SelectingActions.InvertSelection:
+                            case SelectingActions.InvertingSelection:
                                 if (selMod.Enabled)
                                 {
                                     selMod.Enabled = false;
@@ -483,17 +483,17 @@ namespace Lorvomex.Common.UI.DAL
 
             public void SelectAll()
             {
-                Select(SelectingActions.SelectAll);
+                Select(SelectingActions.SelectingAll);
             }
 
             public void UnselectAll()
             {
-                Select(SelectingActions.UnselectAll);
+                Select(SelectingActions.UnselectingAll);
             }
 
             public void InvertSelection()
             {
-                Select(SelectingActions.InvertSelection);
+                Select(SelectingActions.InvertingSelection);
             }
             #endregion
         }

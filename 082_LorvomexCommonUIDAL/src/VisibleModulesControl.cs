@@ -91,23 +91,23 @@ namespace Lorvomex.Common.UI.DAL
             // The Available column and the save, cancel and select buttons are only for users in
             // licensing mode; in any other application state the grid is read-only and has no
             // editing buttons.
-            bool setCurentModuleButtonsVisible = FApplication.State.Equals(ApplicationState.Licencing);
+            bool setCurentModuleButtonsVisible = FApplication.State.Equals(ApplicationState.FirmLoggedOn);
             //Allow edit tylko dla administatora.
             colAvailable.OptionsColumn.AllowEdit = setCurentModuleButtonsVisible;
             if (setCurentModuleButtonsVisible)
             {
                 //Przyciski widoczne jedynie w trybie administartora.
                 this.SaveCancelButtonsLocation = this.SelectButtonsLocation
-                    = DaltedorToolStripItemLocation.ApplicationArea;
+                    = DaltedorToolStripItemLocation.External;
             }
             else
             { 
                 this.SaveCancelButtonsLocation = this.SelectButtonsLocation
-                    = DaltedorToolStripItemLocation.None;
+                    = DaltedorToolStripItemLocation.Internal;
             }
             
             //Brak przycisków dodawania/usuwania.
-            this.AddDeleteButtonsLocation = DaltedorToolStripItemLocation.None;
+            this.AddDeleteButtonsLocation = DaltedorToolStripItemLocation.Internal;
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace Lorvomex.Common.UI.DAL
             {
                 // Outside licensing mode no company is assumed to be open, so the configured
                 // database is opened for the time the data is read.
-                if (FApplication.State != ApplicationState.Licencing)
+                if (FApplication.State != ApplicationState.FirmLoggedOn)
                 {
                     using (new CursorScope(Cursors.WaitCursor))
                     {
@@ -338,15 +338,15 @@ namespace Lorvomex.Common.UI.DAL
                         switch (action)
                         {
                             // zaznaczenie
-                            case SelectingActions.Select:
+                            case SelectingActions.SelectingAll:
                                 data.Available = true;
                                 break;
                             // odznaczenie
-                            case SelectingActions.Unselect:
+                            case SelectingActions.UnselectingAll:
                                 data.Available = false;
                                 break;
                             // zmiana zaznaczenia
-                            case SelectingActions.InvertSelection:
+                            case SelectingActions.InvertingSelection:
                                 // Each row is flipped separately, so checked rows become unchecked
                                 // and unchecked rows become checked. This is not the same as
                                 // selecting or clearing the whole list.
@@ -361,17 +361,17 @@ namespace Lorvomex.Common.UI.DAL
             #region ICheckListSelector Members
             public void SelectAll()
             {
-                Select(SelectingActions.Select);
+                Select(SelectingActions.SelectingAll);
             }
 
             public void UnselectAll()
             {
-                Select(SelectingActions.Unselect);
+                Select(SelectingActions.UnselectingAll);
             }
 
             public void InvertSelection()
             {
-                Select(SelectingActions.InvertSelection);
+                Select(SelectingActions.InvertingSelection);
             }
 
             #endregion
