@@ -74,7 +74,11 @@ namespace Lorvomex.Common.Defs
         /// <summary>
         /// Moduł zależny jest przygotowywany po module bieżącym
         /// </summary>
-        After
+        After,
+        /// <summary>
+        /// Kolejność przygotowania modułu zależnego względem modułu bieżącego nie jest ustalona
+        /// </summary>
+        NoOrder
     }
 
     /// <summary>

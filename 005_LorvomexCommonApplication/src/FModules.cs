@@ -658,7 +658,7 @@ namespace Lorvomex.Common.Application
 						continue;
 					if (dependency.Order == ModuleDependencyOrder.After)
 						before[other].Add(module);
-					else
+					else if (dependency.Order == ModuleDependencyOrder.Before)
 						before[module].Add(other);
 				}
 			}

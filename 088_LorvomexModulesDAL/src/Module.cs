@@ -7,6 +7,7 @@ using Lorvomex.Common.UI.Controls;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.UI.Controls.Interfaces;
 using Lorvomex.Common.DAL;
+using Lorvomex.Common.DAL.Validation;
 using Lorvomex.Common.UI.DAL;
 using Lorvomex.Common.Licencing;
 using Lorvomex.Common.Services;
@@ -52,8 +53,8 @@ namespace Lorvomex.Modules.DAL
         protected override ICollection<ModuleDependency> GetDependentOnModules()
         {
             return new ModuleDependency[] {
-                     new ModuleDependency(this, "{C845E853-89C8-4a61-A03C-EAC55310E2E9}", ModuleDependencyPresence.NecessaryPresent), 
-                     new ModuleDependency(this, "{5545431A-3C65-47de-87CE-CF5E1DC43AE4}", ModuleDependencyOrder.NoOrder, ModuleDependencyPresence.NecessaryPresent)
+                     new ModuleDependency(this, "{C845E853-89C8-4a61-A03C-EAC55310E2E9}", ModuleDependencyPresence.Required), 
+                     new ModuleDependency(this, "{5545431A-3C65-47de-87CE-CF5E1DC43AE4}", ModuleDependencyOrder.NoOrder, ModuleDependencyPresence.Required)
                      };
         }
 
@@ -277,7 +278,7 @@ namespace Lorvomex.Modules.DAL
 
 			oResult.Check(DALFInitialization.LoadDatabaseConfig());
 			bool bExists;
-			oResult.Check(FConfig.EntityExists(KEY_LAST_FIRM_ACCESS, ConfigEntryScope.File, out bExists));
+			oResult.Check(FConfig.EntityExists(KEY_LAST_FIRM_ACCESS, ConfigEntryScope.Database, out bExists));
 
 			// If the key is missing, lastAccess stays at MinValue, so the check below passes and a
 			// first stamp is written.
@@ -287,7 +288,7 @@ namespace Lorvomex.Modules.DAL
 			// Both conditions must hold. If the existence check failed, no stored value is read.
 			if (oResult.Success & bExists)
 			{
-				oResult.Check(FConfig.GetEntityValue<DateTime>(KEY_LAST_FIRM_ACCESS, ConfigEntryScope.File, out lastAccess));
+				oResult.Check(FConfig.GetEntityValue<DateTime>(KEY_LAST_FIRM_ACCESS, ConfigEntryScope.Database, out lastAccess));
 
 				if (oResult.Success)
 				{
@@ -328,16 +329,16 @@ namespace Lorvomex.Modules.DAL
 		private void _SetLastDatabaseAccess()
 		{
 			bool bExists;
-			EVRIVIKUtility.Verify(FConfig.EntityExists(KEY_LAST_FIRM_ACCESS, ConfigEntryScope.File, out bExists));
+			EVRIVIKUtility.Verify(FConfig.EntityExists(KEY_LAST_FIRM_ACCESS, ConfigEntryScope.Database, out bExists));
 			DateTime dtNow = EVRIVIKDateTime.Now;
 
 			if (bExists)
 			{
-				EVRIVIKUtility.Verify(FConfig.SetEntityValue(KEY_LAST_FIRM_ACCESS, dtNow, ConfigEntryScope.File));
+				EVRIVIKUtility.Verify(FConfig.SetEntityValue(KEY_LAST_FIRM_ACCESS, dtNow, ConfigEntryScope.Database));
 			}
 			else
 			{
-				EVRIVIKUtility.Verify(FConfig.DefineEntity(KEY_LAST_FIRM_ACCESS, dtNow, ConfigEntryScope.File));
+				EVRIVIKUtility.Verify(FConfig.DefineEntity(KEY_LAST_FIRM_ACCESS, dtNow, ConfigEntryScope.Database));
 			}
 			EVRIVIKUtility.Verify(DALFInitialization.SaveDatabaseConfig());
 		}

@@ -42,10 +42,10 @@ namespace Lorvomex.Modules.DAL
             {
                 CResult oResult = CResult.New(Resource.ApplyChanges);
 
-                oResult.Check(ctrl.WriteData());
+                oResult.Check(ctrl.WriteData(null));
                 // A null argument is passed on as given.
                 oResult.Check(DALFInitialization.InitializeDALPlugins(null));
-                oResult.Check(ctrl.ReadData());
+                oResult.Check(ctrl.ReadData(null));
 
                 if (!oResult)
                 {
@@ -60,7 +60,7 @@ namespace Lorvomex.Modules.DAL
             {
                 CResult oResult = CResult.New(Resource.CancelChanges);
 
-                oResult.Check(ctrl.CancelChanges());
+                oResult.Check(ctrl.CancelChanges(null));
 
                 if (!oResult)
                 {
