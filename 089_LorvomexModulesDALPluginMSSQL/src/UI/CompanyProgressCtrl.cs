@@ -8,7 +8,6 @@ using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.Utils;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
-using Lorvomex.Modules.DALPlugin.MSSQL.DAL;
 using Lorvomex.Common.UI.Controls;
 using Lorvomex.Common.UI.DAL;
 
@@ -64,7 +63,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
             // progressCtrl
             // 
             this.progressCtrl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-            this.progressCtrl.ChangesCancelStyle = Lorvomex.Common.UI.Controls.ChangesCancelConfirmationStyle.Disabled;
+            this.progressCtrl.ChangesCancelStyle = Lorvomex.Common.UI.Controls.ChangesCancelConfirmationStyle.DontAskForAnythingAndProceed;
             this.progressCtrl.DataSupplier = null;
             this.progressCtrl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.progressCtrl.Label = "Label not set";

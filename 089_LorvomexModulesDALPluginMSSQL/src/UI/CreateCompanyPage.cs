@@ -5,17 +5,10 @@ using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.Utils;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.DAL;
-using Lorvomex.Modules.DALPlugin.MSSQL.DAL;
 using Lorvomex.Common.UI.Controls;
 using Lorvomex.Common.UI.DAL;
 using System.Data.SqlClient;
-using Lorvomex.Modules.DALPlugin.MSSQL.DAL.Enum;
-using Lorvomex.Modules.DALPlugin.MSSQL.DAL.Logic;
 using Lorvomex.Common.UI.DAL.Interfaces;
-using Lorvomex.Common.UI.DAL.Exceptions;
-using Lorvomex.Common.UI.DAL.UI;
-using Lorvomex.Common.UI.DAL.Delegates;
-using Lorvomex.Common.UI.DAL.Dialogs;
 
 namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
 {

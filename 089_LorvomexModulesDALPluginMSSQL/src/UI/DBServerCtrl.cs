@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.UI.Controls;
-using ITipUI = Lorvomex.Common.UI.Controls.ITipUI;
 using System.Drawing;
 using Lorvomex.Common.DAL;
 
@@ -50,7 +49,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
             // changed nor raises OnServerName.
             this.serverTextBox.TextChanged += this.serverTextBox_TextChanged;
 
-            ChangesCancelStyle = ChangesCancelConfirmationStyle.WithStrongWarningBox;
+            ChangesCancelStyle = ChangesCancelConfirmationStyle.AskForLeaveEditableDataAndCancelOperation;
         }
         #endregion .ctor
 

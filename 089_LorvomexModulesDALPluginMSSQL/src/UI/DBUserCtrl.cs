@@ -214,20 +214,20 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
       {
         if (string.IsNullOrEmpty(this.User.Trim()))
         {
-          this.ErrorProvider.SetError((Control) this.textBoxUser, Lorvomex.Common.Resources.Resource.EmptyDBUserName);
+          this.ErrorProvider.SetError((Control) this.textBoxUser, Lorvomex.Modules.DALPlugin.MSSQL.Resource.EmptyDBUserName);
           flag = false;
         }
         // Texts are compared only when the repeat row is shown.
         if (this.showPasswordRepeat && this.textBoxPassword.Text != this.textBoxPasswordRpt.Text)
         {
-          this.ErrorProvider.SetError((Control) this.textBoxPasswordRpt, Lorvomex.Common.Resources.Resource.PasswordsAreNotEquals);
+          this.ErrorProvider.SetError((Control) this.textBoxPasswordRpt, Lorvomex.Modules.DALPlugin.MSSQL.Resource.PasswordsAreNotEquals);
           flag = false;
         }
         // Both boxes must pass the strength rule, so when the repeat row is hidden its box still
         // counts. The rule is applied only when IsCloudDb and IsAccountCreator are both set.
         if ((!this.ValidatePassword(this.textBoxPassword.Text) || !this.ValidatePassword(this.textBoxPasswordRpt.Text)) && this.IsCloudDb && this.IsAccountCreator)
         {
-          this.ErrorProvider.SetError((Control) this.textBoxPassword, Lorvomex.Common.Resources.Resource.PasswordPolicyNotCorrect);
+          this.ErrorProvider.SetError((Control) this.textBoxPassword, Lorvomex.Modules.DALPlugin.MSSQL.Resource.PasswordPolicyNotCorrect);
           flag = false;
         }
       }
@@ -266,11 +266,11 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
     /// </summary>
     public IResult CheckErrorRefersToUserName(DALPluginParameterIncorrectException ex, out bool valid)
     {
-      CResult result = new CResult(Lorvomex.Common.Resources.Resource.FRes_MSSQLPlugin_Validate);
+      CResult result = new CResult(Lorvomex.Modules.DALPlugin.MSSQL.Resource.FRes_MSSQLPlugin_Validate);
       if (ex != null && !string.IsNullOrWhiteSpace(ex.ParamName) && (ex.ParamName == "UserName" || ex.ParamName == "SAUser"))
       {
-        this.ErrorProvider.SetError((Control) this.textBoxUser, Lorvomex.Common.Resources.Resource.WrongDBUserName);
-        result.Add((Exception) new ObjectValidationWarning(Lorvomex.Common.Resources.Resource.WrongDBUserName, ex.ParamName));
+        this.ErrorProvider.SetError((Control) this.textBoxUser, Lorvomex.Modules.DALPlugin.MSSQL.Resource.WrongDBUserName);
+        result.Add((Exception) new ObjectValidationWarning(Lorvomex.Modules.DALPlugin.MSSQL.Resource.WrongDBUserName, ex.ParamName));
         valid = false;
       }
       else

@@ -231,7 +231,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
 
                     string msg = string.Format("Podany {0} pochodzi z innego serwera baz danych.\r\nCzy chcesz go naprawić?", singularNoun);
 
-                    if (InteractionResult.Yes == Lorvomex.Common.Defs.UserInteraction.ShowMessage(msg, "Sprawdzanie użytkownika", PossibleInteractions.Yes_No, InteractionType.Warning))
+                    if (InteractionResult.Yes == Lorvomex.Common.Defs.UserInteraction.ShowMessage(msg, "Sprawdzanie użytkownika", PossibleInteractions.YesNo, InteractionType.Warning))
                     {
                         // fixAlien is only ever set here and never cleared, so a "no" on a later
                         // check leaves an earlier "yes" in place.

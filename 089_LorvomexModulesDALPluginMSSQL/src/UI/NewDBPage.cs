@@ -6,11 +6,8 @@ using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.Utils;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
-using Lorvomex.Modules.DALPlugin.MSSQL.DAL;
 using Lorvomex.Common.UI.Controls;
 using Lorvomex.Common.UI.DAL.Interfaces;
-using Lorvomex.Common.UI.DAL.UI;
-using Lorvomex.Common.UI.DAL.Dialogs;
 
 namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
 {
