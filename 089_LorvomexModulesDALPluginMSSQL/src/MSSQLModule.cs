@@ -86,7 +86,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                 new ModuleDependency(
                 this, 
                 "{FAC69B63-B58D-41DD-B19E-C9C5F0782C8E}",
-                ModuleDependencyOrder.MustBeAfter,
+                ModuleDependencyOrder.Before,
                 ModuleDependencyPresence.Required
                 ) 
             };
@@ -453,17 +453,17 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                 result.CheckAndVerify(
                     FConfig.LoadConfig(
                     TimeSpan.FromSeconds(10),
-                    ConfigEntryScope.CurrentStation
+                    ConfigEntryScope.WorkstationClientDependent
                 ));
                 bool entityExists; object o;
-                result.CheckAndVerify(FConfig.EntityExists(Guid, ConfigEntryScope.CurrentStation, out entityExists));
+                result.CheckAndVerify(FConfig.EntityExists(Guid, ConfigEntryScope.WorkstationClientDependent, out entityExists));
                 if (entityExists)
                 {
                     o = null;
                     result.CheckAndVerify(
                         FConfig.GetEntityValue(
                         Guid,
-                        ConfigEntryScope.CurrentStation,
+                        ConfigEntryScope.WorkstationClientDependent,
                         out o
                     ));
 
@@ -479,7 +479,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                     m_ConfiguredDatabases = new ConfiguredDatabases();
                 // The load time is set even when nothing was stored. The merge resolver compares
                 // it with LastModified to decide which entries from another source are new.
-                m_ConfiguredDatabases.LoadDateTime = FConfig.GetLoadTime(ConfigEntryScope.CurrentStation);
+                m_ConfiguredDatabases.LoadDateTime = FConfig.GetLoadTime(ConfigEntryScope.WorkstationClientDependent);
             }
             catch (Exception ex)
             {
@@ -496,7 +496,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
             try
             {
                 bool entityExists;
-                result.CheckAndVerify(FConfig.EntityExists(Guid, ConfigEntryScope.CurrentStation, out entityExists));
+                result.CheckAndVerify(FConfig.EntityExists(Guid, ConfigEntryScope.WorkstationClientDependent, out entityExists));
                 //Konfiguracja baz zapisana na stacji roboczej				
                 ConfiguredDatabases tmpCD = (ConfiguredDatabases)m_ConfiguredDatabases.Clone();
                 // An existing entry is updated, and a missing one is defined first. Setting a
@@ -507,7 +507,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         FConfig.SetEntityValue(
                             Guid,
                             tmpCD,
-                            ConfigEntryScope.CurrentStation
+                            ConfigEntryScope.WorkstationClientDependent
                         )
                     );
                 }
@@ -517,14 +517,14 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         FConfig.DefineEntity(
                             Guid,
                             tmpCD,
-                            ConfigEntryScope.CurrentStation
+                            ConfigEntryScope.WorkstationClientDependent
                         )
                     );
                 }
 
                 result.CheckAndVerify(
                     FConfig.SaveConfig(
-                    ConfigEntryScope.CurrentStation
+                    ConfigEntryScope.WorkstationClientDependent
                 ));
                 // Reloading after a save refreshes LoadDateTime and replaces the in-memory list
                 // with what was actually stored.
@@ -875,7 +875,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                                         m_criticalFailsCount,
                                         maxcriticalFailsCount),
                                     "Problem z dostępem do usług systemowych",
-                                    PossibleInteractions.Ok,
+                                    PossibleInteractions.OK,
                                     InteractionType.Error,
                                     res);
                             }
@@ -887,7 +887,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                                         m_criticalFailsCount,
                                          maxcriticalFailsCount),
                                     "Problem z dostępem do usług systemowych",
-                                    PossibleInteractions.Ok,
+                                    PossibleInteractions.OK,
                                     InteractionType.Error,
                                     res);
                             }
@@ -907,7 +907,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                             // counter does not change.
                             if (span > new TimeSpan(0, 0, mincriticalreportintervalsec))
                             {
-                                UserInteraction.ShowResult("Występują sporadyczne problemy z dostępem do usług systemowych (MS DTC).\n Proszę poinformować administratora systemu. \n (Kombinacja klawiszy \"Lewy Alt+PrintScreen\" skopiuje zawartość tego okna do schowka.)\n Należy skonfigurować MSDTC zgodnie z dokumentacją i zapewnić odpowiednie zasoby. \n\n Ostatnia operacja zmiany danych nie powiodła się.", "Problem z dostępem do usług systemowych", PossibleInteractions.Ok, InteractionType.Error, res);
+                                UserInteraction.ShowResult("Występują sporadyczne problemy z dostępem do usług systemowych (MS DTC).\n Proszę poinformować administratora systemu. \n (Kombinacja klawiszy \"Lewy Alt+PrintScreen\" skopiuje zawartość tego okna do schowka.)\n Należy skonfigurować MSDTC zgodnie z dokumentacją i zapewnić odpowiednie zasoby. \n\n Ostatnia operacja zmiany danych nie powiodła się.", "Problem z dostępem do usług systemowych", PossibleInteractions.OK, InteractionType.Error, res);
                             }
                         }
                     }
@@ -915,14 +915,14 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                     {
                         // The very first failure has nothing to compare with, so it always shows
                         // the plain message and never counts as critical.
-                        UserInteraction.ShowResult("Wystąpił problem z dostępem do usług systemowych(MS DTC).\n Proszę poinformować administratora systemu. \n (Kombinacja klawiszy \"Lewy Alt+PrintScreen\" skopiuje zawartość tego okna do schowka.)\n Należy skonfigurować MSDTC zgodnie z dokumentacją i zapewnić odpowiednie zasoby. \n\n Ostatnia operacja zmiany danych nie powiodła się.", "Problem z dostępem do usług systemowych", PossibleInteractions.Ok, InteractionType.Error, res);
+                        UserInteraction.ShowResult("Wystąpił problem z dostępem do usług systemowych(MS DTC).\n Proszę poinformować administratora systemu. \n (Kombinacja klawiszy \"Lewy Alt+PrintScreen\" skopiuje zawartość tego okna do schowka.)\n Należy skonfigurować MSDTC zgodnie z dokumentacją i zapewnić odpowiednie zasoby. \n\n Ostatnia operacja zmiany danych nie powiodła się.", "Problem z dostępem do usług systemowych", PossibleInteractions.OK, InteractionType.Error, res);
                     }
                 }
                 catch (Exception) //jeśli próba poinformowania (jeden lub drugi UserInteraction.) nie powiodła się, należy wyłączyć
                 {
                     // If even showing a message throws, the module treats the transaction service
                     // as unusable and asks the application to exit.
-                    UserInteraction.ShowResult("Nie działa MS DTC. Należy je skonfigurować na serwerze MSSQL i na stacji roboczej wg dokumentacji. Aplikacja przerwie pracę.", "Źle skonfigurowane DTC", PossibleInteractions.Ok, InteractionType.Error, res);
+                    UserInteraction.ShowResult("Nie działa MS DTC. Należy je skonfigurować na serwerze MSSQL i na stacji roboczej wg dokumentacji. Aplikacja przerwie pracę.", "Źle skonfigurowane DTC", PossibleInteractions.OK, InteractionType.Error, res);
                     FTrace.TraceEvent(EVRIVIKTraceEventType.Critical, "MSSQLModule.TransactionsSubsystemDown", "DTC nie działa", m_transfails.ToArray());
                     EVRIVIKUtility.Verify(FCore.RequestApplicationExit());
                 }
@@ -936,7 +936,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         // as not done.
                         if (m_criticalFailsCount > maxcriticalFailsCount)
                         {
-                            UserInteraction.ShowResult("Nie działa MS DTC. Należy je skonfigurować na serwerze MSSQL i na stacji roboczej wg dokumentacji. Aplikacja przerwie pracę.", "Źle skonfigurowane DTC", PossibleInteractions.Ok, InteractionType.Error, res);
+                            UserInteraction.ShowResult("Nie działa MS DTC. Należy je skonfigurować na serwerze MSSQL i na stacji roboczej wg dokumentacji. Aplikacja przerwie pracę.", "Źle skonfigurowane DTC", PossibleInteractions.OK, InteractionType.Error, res);
                             FTrace.TraceEvent(EVRIVIKTraceEventType.Critical, "MSSQLModule.TransactionsSubsystemDown", "DTC nie działa", m_transfails.ToArray());
                             EVRIVIKUtility.Verify(FCore.RequestApplicationExit());
                         }
@@ -1069,14 +1069,14 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
             bool exist = false;
 
             result.CheckAndVerify(
-                FConfig.EntityExists(CompLevMsgKey, ConfigEntryScope.CurrentUser, out exist));
+                FConfig.EntityExists(CompLevMsgKey, ConfigEntryScope.User, out exist));
 
             if (exist)
             {
                 result.CheckAndVerify(
                         FConfig.GetEntityValue(
                             CompLevMsgKey,
-                            ConfigEntryScope.CurrentUser, out data
+                            ConfigEntryScope.User, out data
                         )
                     );
                 if(data == null)
@@ -1108,14 +1108,14 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
             if (chb.Checked)
             {
                 CResult interResult = new CResult(
-                    (FConfig.EntityExists(CompLevMsgKey, ConfigEntryScope.CurrentUser, out exist)));
+                    (FConfig.EntityExists(CompLevMsgKey, ConfigEntryScope.User, out exist)));
                 if (exist)
                 {
                     interResult.CheckAndVerify(
                         FConfig.SetEntityValue(
                             CompLevMsgKey,
                             false,
-                            ConfigEntryScope.CurrentUser
+                            ConfigEntryScope.User
                         )
                     );
                 }
@@ -1125,7 +1125,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         FConfig.DefineEntity(
                            CompLevMsgKey,
                             false,
-                            ConfigEntryScope.CurrentUser
+                            ConfigEntryScope.User
                         )
                     );
                 }
@@ -1451,10 +1451,10 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                 dbuserpage.OnServerNameChange += OnServerNameChangeInform;
                 wizardPages.Add(dbuserpage);
                 wizardPages.Add(new NewDBPage());
-                var userspage1 = new DBUsersPage(success: true, inactive: false);
+                var userspage1 = new DBUsersPage(admin: true, joinCompany: false);
                 OnServerNameChange += userspage1.ServerNameChanged;
                 wizardPages.Add(userspage1);
-                var userspage2 = new DBUsersPage(success: false, inactive: false);
+                var userspage2 = new DBUsersPage(admin: false, joinCompany: false);
                 OnServerNameChange += userspage2.ServerNameChanged;
                 wizardPages.Add(userspage2);
                 wizardPages.Add((IDaltedorWizardPage)new CreateCompanyPage());
