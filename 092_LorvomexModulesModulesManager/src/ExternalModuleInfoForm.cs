@@ -104,7 +104,7 @@ namespace Lorvomex.Modules.ModulesManager
             // On refusal the form stays open so the user can tick the required modules.
             if (!AreRequiredModulesChecked())
             {
-                UserInteraction.ShowMessage(Resource.RequiredModulesNotAccepted, Resource.RequiredModulesNotAcceptedCaption, PossibleInteractions.Default, Common.Defs.InteractionType.Warning);
+                UserInteraction.ShowMessage(Resource.RequiredModulesNotAccepted, Resource.RequiredModulesNotAcceptedCaption, PossibleInteractions.OK, Common.Defs.InteractionType.Warning);
                 AcceptLoading = false;
                 return;
             }
