@@ -8,8 +8,6 @@ using Lorvomex.Common.Defs;
 using Lorvomex.Common.StructTree.Struct;
 using Lorvomex.Common.Application;
 using System.DirectoryServices;
-using Lorvomex.Common.DAL.Cache;
-using Lorvomex.Common.DAL.Preferences;
 using System.Security;
 using Lorvomex.Common.Essets;
 using System.Collections;
@@ -221,7 +219,7 @@ namespace Lorvomex.Common.Users
 			}
 
 			result.Check( Initialize() );
-			if ( result.Failed )
+			if ( result.Error )
 			{
 				return result;
 			}
@@ -233,7 +231,7 @@ namespace Lorvomex.Common.Users
 				// the result, not rethrown.
 				using ( FLoginService.AcquireLogonLockIf( true ) )
 				{
-					using ( FApplication.AcquireStateLockIf( ApplicationState.RequireReady ) )
+					using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
 					{
 						result.Add( _IsElementKindAlreadySecured( ekId, out secured ) );
 					}
@@ -351,7 +349,7 @@ namespace Lorvomex.Common.Users
 
 
 			result.Check( Initialize() );
-			if ( result.Failed )
+			if ( result.Error )
 			{
 				return result;
 			}
@@ -360,7 +358,7 @@ namespace Lorvomex.Common.Users
 			{
 				using ( FLoginService.AcquireLogonLockIf( true ) )
 				{
-					using ( FApplication.AcquireStateLockIf( ApplicationState.RequireReady ) )
+					using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
 					{
 						IElementKind ek;
 						result.Add( FElementKind.GetElementKind( elementKindId, out ek ) );
@@ -438,7 +436,7 @@ namespace Lorvomex.Common.Users
 
 
 			result.Check( Initialize() );
-			if ( result.Failed )
+			if ( result.Error )
 			{
 				return result;
 			}
@@ -447,7 +445,7 @@ namespace Lorvomex.Common.Users
 			{
 				using ( FLoginService.AcquireLogonLockIf( true ) )
 				{
-					using ( FApplication.AcquireStateLockIf( ApplicationState.RequireReady ) )
+					using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
 					{
 						result.Append( _SecureElementKind( elementKind, esetName, treeName, treeRootName,
 							out setDefId, out treeId, operations ) );
@@ -491,7 +489,7 @@ namespace Lorvomex.Common.Users
 			{
 				using ( FLoginService.AcquireLogonLockIf( true ) )
 				{
-					using ( FApplication.AcquireStateLockIf( ApplicationState.RequireReady ) )
+					using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
 					{
 						// Sprawdzenie, czy operacja nie jest usunięta - to musi być przed czytaniem DS DefPermissions
 						bool bOperationExists = false;
@@ -516,15 +514,15 @@ namespace Lorvomex.Common.Users
 						CJoinCriteria[] joins = new CJoinCriteria[] { new CJoinCriteria( DSDefPerm.Users, DSDefPerm.ElementKinds ),
 																new CJoinCriteria( DSDefPerm.ElementKinds.SetDefIdColumn, DSDefPerm.Sets.DefIdColumn ),
 																new CJoinCriteria( DSDefPerm.ElementKinds.ElementKindIdColumn, DSDefPerm.EKOperations.ElementKindIdColumn ),
-																new CJoinCriteria( DSDefPerm.Users, DSDefPerm.EffPerm, DSDefPerm.Users.IdColumn,
-																	DSDefPerm.Sets.IdColumn, DSDefPerm.EKOperations.OperationIdColumn,
-																	DSDefPerm.EffPerm.UserIdColumn,
-																	DSDefPerm.EffPerm.SetIdColumn, DSDefPerm.EffPerm.OperIdColumn, SSJoinType.LeftOuter )
+																new CJoinCriteria( DSDefPerm.Users, DSDefPerm.EffPerm, new DataColumn[] { DSDefPerm.Users.IdColumn,
+																	DSDefPerm.Sets.IdColumn, DSDefPerm.EKOperations.OperationIdColumn },
+																	new DataColumn[] { DSDefPerm.EffPerm.UserIdColumn,
+																	DSDefPerm.EffPerm.SetIdColumn, DSDefPerm.EffPerm.OperIdColumn }, SSJoinType.LeftOuter )
 																	};
 						List<ICondition> conds = new List<ICondition>();
 						conds.Add( DALMaker.MakeIdentifierCondition( operationId, DSDefPerm.EKOperations.OperationIdColumn, DSDefPerm.EKOperations.GuidColumn, SSOperationType.Equal ) );
 						// Dodanie warunku sprawdzającego, że Element id == NULL poprzez sprawdzenie ElementId na DBNull
-						conds.Add( new CCondition( DSDefPerm.EffPerm.ElementIdColumn, SSOperationType.Is, DBNull.Value ) );
+						conds.Add( new CCondition( DSDefPerm.EffPerm.ElementIdColumn, SSOperationType.IsNull, DBNull.Value ) );
 
 						IDALResult DALResult =
 							DALFExec.ExecuteCmd( DALMaker.MakeJoinReadRequest( DSDefPerm.DefPermissions, resCol,
@@ -610,7 +608,7 @@ namespace Lorvomex.Common.Users
 			{
 				using ( FLoginService.AcquireLogonLockIf( true ) )
 				{
-					using ( FApplication.AcquireStateLockIf( ApplicationState.RequireReady ) )
+					using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
 					{
 						// Sprawdzenie, czy operacja nie jest usunięta - to musi być przed czytaniem DS DefPermissions
 						bool bOperationExists = false;
@@ -632,22 +630,22 @@ namespace Lorvomex.Common.Users
 						// permission row for the operation are still returned.
 						CJoinCriteria[] joins = new CJoinCriteria[] { new CJoinCriteria( DSDefPerm.Roles, DSDefPerm.ElementKinds ),
 																new CJoinCriteria( DSDefPerm.ElementKinds.ElementKindIdColumn, DSDefPerm.EKOperations.ElementKindIdColumn ),
-																new CJoinCriteria( DSDefPerm.Roles, DSDefPerm.EffPerm, DSDefPerm.Roles.IdColumn,
-																	DSDefPerm.EKOperations.OperationIdColumn, DSDefPerm.EffPerm.RoleIdColumn,
-																	DSDefPerm.EffPerm.OperIdColumn, SSJoinType.LeftOuter )
+																new CJoinCriteria( DSDefPerm.Roles, DSDefPerm.EffPerm, new DataColumn[] { DSDefPerm.Roles.IdColumn,
+																	DSDefPerm.EKOperations.OperationIdColumn }, new DataColumn[] { DSDefPerm.EffPerm.RoleIdColumn,
+																	DSDefPerm.EffPerm.OperIdColumn }, SSJoinType.LeftOuter )
                                     };
 
 						List<ICondition> conds = new List<ICondition>();
 						conds.Add( DALMaker.MakeIdentifierCondition( operationId, DSDefPerm.EKOperations.OperationIdColumn, DSDefPerm.EKOperations.GuidColumn, SSOperationType.Equal ) );
 						// Dodanie warunku sprawdzającego, że Element id == NULL poprzez sprawdzenie ElementId na DBNull
-						conds.Add( new CCondition( DSDefPerm.EffPerm.ElementIdColumn, SSOperationType.Is, DBNull.Value ) );
+						conds.Add( new CCondition( DSDefPerm.EffPerm.ElementIdColumn, SSOperationType.IsNull, DBNull.Value ) );
 
 						CDALRequest request = DALMaker.MakeJoinReadRequest( DSDefPerm.DefPermissions, resCol,
 																joins,
 																conds.ToArray() );
 						// SkipDuplicates drops identical rows in the DAL; the Contains checks
 						// below still keep each id once.
-						request.ResultModifier = ResultSetModifiers.SkipDuplicates;
+						request.ResultModifier = ResultSetModifiers.Distinct;
 						IDALResult DALResult =
 							DALFExec.ExecuteCmd( request );
 						result.Check( DALResult );
@@ -713,7 +711,6 @@ namespace Lorvomex.Common.Users
 
 		#region Private methods
 
-		private delegate void NotifyRemoteServiceOnUserPermsChangedDelegate( DSEffPermissions.EffPermDataTable DT4Event );
 		#endregion
 		#endregion
 	}
