@@ -260,6 +260,13 @@ namespace Lorvomex.Common.Defs {
         }
 
         /// <summary>
+        /// Tworzy pusty (udany) wynik bez opisu.
+        /// </summary>
+        public static CResult New() {
+            return new CResult(String.Empty);
+        }
+
+        /// <summary>
         /// Umożliwia tworzenie stworzenia i inicjalizację obiektu z pomocą 
         /// formatowania jednowierszowego opisu błędu.
         /// </summary>

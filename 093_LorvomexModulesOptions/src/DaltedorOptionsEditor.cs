@@ -25,9 +25,9 @@ namespace Lorvomex.Modules.Options
 
 			this.ImageKey = Lorvomex.Common.Resources.DaltedorStandardIcons.Settings.ToString();
 
-			this.btnApply = this.CreateToolStripButton("Zastosuj", Lorvomex.Common.Resources.DaltedorStandardIcons.ButtonOK, new EventHandler(this.AppyClick));
-			this.btnCancel = this.CreateToolStripButton("Anuluj", Lorvomex.Common.Resources.DaltedorStandardIcons.ButtonCancel, new EventHandler(this.CancelClick));
-			this.btnDefault = this.CreateToolStripButton("Przywróć domyślne", Lorvomex.Common.Resources.DaltedorStandardIcons.Undo, new EventHandler(this.DefaultsClick));
+			this.btnApply = this.CreateToolStripButton("Zastosuj", Lorvomex.Common.Resources.DaltedorStandardIcons.Approve, new EventHandler(this.AppyClick));
+			this.btnCancel = this.CreateToolStripButton("Anuluj", Lorvomex.Common.Resources.DaltedorStandardIcons.Cancel, new EventHandler(this.CancelClick));
+			this.btnDefault = this.CreateToolStripButton("Przywróć domyślne", Lorvomex.Common.Resources.DaltedorStandardIcons.Cancel, new EventHandler(this.DefaultsClick));
 
 			this.AddToolStripItems(new object[] { this.btnApply, this.btnCancel, this.btnDefault });
 			this.IsMainDetailControl = true;

@@ -90,7 +90,7 @@ namespace Lorvomex.Modules.Options
 
           // Every entry uses the same icon, whose key must exist in the image list built from
           // DaltedorStandardIcons.
-          lvi.ImageKey = DaltedorStandardIcons.OptionSet.ToString();
+          lvi.ImageKey = DaltedorStandardIcons.Options.ToString();
 
           //Dane
           lvi.Tag = item;
