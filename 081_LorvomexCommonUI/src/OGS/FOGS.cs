@@ -2646,7 +2646,7 @@ namespace Lorvomex.Common.UI.OGS {
 					// become the top-level menu.
 					result.CheckAndVerify(BuildMenuListRecursive(menuTree.Root, out BarItemLinkCollection menu, ref barItems));
 
-					BarLinkContainerItem rootItem = menu != null && menu.Count > 0 ? menu[0].Item as BarLinkContainerItem : null;
+					BarCustomContainerItem rootItem = menu != null && menu.Count > 0 ? menu[0].Item as BarCustomContainerItem : null;
 
 					if (rootItem == null)
 						throw new OGSMenuException((XNode)null, "FOGS.Menu.BuildMenu: Internal");
@@ -2654,11 +2654,11 @@ namespace Lorvomex.Common.UI.OGS {
 					RemoveUnwanted(rootItem);
 
 					// elementy występujące po menu help są wstawiane przed nim
-					BarLinkContainerItem helpItem = null;
+					BarCustomContainerItem helpItem = null;
 					XNode helpNode = menuTree.GetNodeWithAttribute(FOGSResource.MENU_ATTR_ID, "PMI_HELP");
 					if (helpNode != null && helpNode.HasAttribute(FOGSResource.MENU_ATTR_ITEM_INSTANCE))
 					{
-						helpItem = helpNode[FOGSResource.MENU_ATTR_ITEM_INSTANCE] as BarLinkContainerItem;
+						helpItem = helpNode[FOGSResource.MENU_ATTR_ITEM_INSTANCE] as BarCustomContainerItem;
 					}
 
 					// Top-level items are copied in map order until the Help item has been added.
@@ -2912,7 +2912,7 @@ namespace Lorvomex.Common.UI.OGS {
 							levelItems[levelItems.Count - 1].MostRecentlyUsed = false;
 							barItems.Add(item);
 
-							BarLinkContainerItem containerItem = item as BarLinkContainerItem;
+							BarCustomContainerItem containerItem = item as BarCustomContainerItem;
 							// A container item reused from an earlier build is emptied here. Its
 							// children are added again below from the current map.
 							if (containerItem != null)
@@ -2922,7 +2922,7 @@ namespace Lorvomex.Common.UI.OGS {
 
 					if (menuNode.NodesCount > 0)
 					{
-						BarLinkContainerItem parentContainer = item as BarLinkContainerItem;
+						BarCustomContainerItem parentContainer = item as BarCustomContainerItem;
 						if (parentContainer == null && ntype == NodeMenuType.MenuItem)
 						{
 							throw new OGSMenuMapImplementationException(menuNode);

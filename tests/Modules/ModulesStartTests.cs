@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using Lorvomex.Common.Application;
+using Lorvomex.Common.Defs;
+using Lorvomex.Common.UI.Controls;
+using Lorvomex.Common.UI.Controls.Interfaces;
+using Lorvomex.Common.UI.OGS;
+using Lorvomex.Modules.Conflicts;
+using Lorvomex.Modules.ModulesManager;
+using Lorvomex.Modules.Options;
+using Backend.Tests.UI;
+using Xunit;
+
+namespace Backend.Tests.Modules
+{
+	/// <summary>
+	/// The CMN modules come in through the program's own start: a session is opened, the instance
+	/// is entered with a module list naming the module's assembly (as the list FModules builds),
+	/// the loader finds the module's class in that assembly, prepares and initializes it, and the
+	/// menus the modules provide go into the FOGS main window; then the instance is left and the
+	/// session closed.
+	/// </summary>
+	[Collection("sessions")]
+	public class ModulesStartTests
+	{
+		static readonly string CoreTail = ", Version = " + EVRIVIKUtility.GetCoreVersion() + ", Culture = neutral, PublicKeytoken = 94f0c0fc2739de1f";
+
+		/// <summary>What the started instance showed: its modules and the main window's menu bar.</summary>
+		class Started
+		{
+			public IModule[] Modules;
+			public List<BarItem> MenuItems = new List<BarItem>();
+			public ToolStrip MenuBar;
+		}
+
+		static void RunInstance(string sessionId, string moduleAssembly, Action<Started> check)
+		{
+			string tag;
+			Ui.Ok(FCommonServer.OpenSession(sessionId, false, out tag));
+			DaltedorForm mainForm = new DaltedorForm { IsMdiContainer = true, Text = "Lorvomex", Width = 900, Height = 600 };
+			BarManager manager = new BarManager { Form = mainForm };
+			Bar mainMenu = new Bar(manager, "Menu") { DockStyle = BarDockStyle.Top };
+			manager.MainMenu = mainMenu;
+			Started started = new Started { MenuBar = mainMenu.ToolStrip };
+			FOGS.Menu.MenuNeedRefreshHandler refresh = (links, items) =>
+			{
+				// The main window shows the menu FOGS builds from the map and the modules' items.
+				mainMenu.ClearLinks();
+				foreach (BarItemLink link in links)
+					mainMenu.AddItem(link.Item);
+				started.MenuItems = items;
+			};
+			List<IModuleToLoad> toLoad = new List<IModuleToLoad>();
+			if (moduleAssembly != null)
+				toLoad.Add(new CModuleToLoad(new AssemblyName(moduleAssembly + CoreTail), true));
+			// CommonData (086) is not in this build: the marker keeps EnterInstance from adding it.
+			toLoad.Add(CModuleToLoad.SuppressLoadingCommonDataModule);
+			ModulesListToLoadCompletingEventHandler list = (out IEnumerable<IModuleToLoad> modules) => modules = toLoad;
+			bool entered = false;
+			try
+			{
+				Ui.Ok(FOGS.SetMainForm(mainForm));
+				mainForm.Show();
+				Ui.Pump();
+				FOGS.Menu.MenuNeedRefresh += refresh;
+				FModules.ModulesListToLoadCompleting += list;
+
+				Assert.Equal(ApplicationState.Unloaded, FApplication.State);
+				Ui.Ok(FApplication.EnterInstance("ModulesTest"));
+				entered = true;
+				Assert.Equal(ApplicationState.Loaded, FApplication.State);
+
+				IModule[] loaded;
+				Ui.Ok(FModules.GetModules(out loaded));
+				started.Modules = loaded;
+				foreach (IModule module in loaded)
+					Assert.Equal(ModuleState.Initialized, module.Controller.State);
+
+				// The modules' menus go into the main window's menu map, as the shell puts them there.
+				List<IModuleMenuItem> items = FModules.GetModulesInterfaceImplementations<IModuleMenuProvider>()
+					.Where(p => p.Menu != null).SelectMany(p => p.Menu).ToList();
+				if (items.Count > 0)
+					Ui.Ok(FOGS.Menu.AddMenuItemsToMenuTree(items));
+				Ui.Pump();
+
+				check(started);
+			}
+			finally
+			{
+				FModules.ModulesListToLoadCompleting -= list;
+				FOGS.Menu.MenuNeedRefresh -= refresh;
+				if (entered)
+				{
+					Ui.Ok(FApplication.ExitInstance());
+					Assert.Equal(ApplicationState.Unloaded, FApplication.State);
+				}
+				FOGS.Deinitialize();
+				mainForm.Dispose();
+				Ui.Ok(FCommonServer.CloseSession(sessionId, tag));
+			}
+		}
+
+		static T Single<T>(IModule[] modules) where T : IModule
+		{
+			return Assert.IsType<T>(Assert.Single(modules, m => m is T));
+		}
+
+		[Fact]
+		public void ModulesManagerIsLoadedWithEveryInstance()
+		{
+			// EnterInstance puts the modules manager (092) on every list itself: the list given names
+			// no module, and the loader still finds it by its assembly name.
+			RunInstance("mods-manager", null, started =>
+			{
+				bool onList;
+				Ui.Ok(FModules.IsModuleToLoadOnList(new AssemblyName("Lorvomex.Modules.ModulesManager" + CoreTail), out onList));
+				Assert.True(onList);
+				ModuleManager manager = Single<ModuleManager>(started.Modules);
+				Assert.Equal("{C845E853-89C8-4a61-A03C-EAC55310E2E9}", manager.Guid);
+				Assert.Equal("Zewnętrzne moduły użytkownika", manager.Name);
+				// It has no menu of its own: it asks about external modules while they load.
+				Assert.False(manager is IModuleMenuProvider);
+			});
+		}
+
+		[Fact]
+		public void OptionsModuleIsLoadedAndItsSettingsItemIsInTheMainWindowMenu()
+		{
+			RunInstance("mods-options", "Lorvomex.Modules.Options", started =>
+			{
+				OptionsModule options = Single<OptionsModule>(started.Modules);
+				Single<ModuleManager>(started.Modules);
+
+				bool contains;
+				Ui.Ok(FOGS.Menu.ContainsMenuItem("Options", out contains));
+				Assert.True(contains);
+				BarItem item = Assert.Single(started.MenuItems, i => i.Caption == "&Ustawienia");
+				Assert.Contains(started.MenuBar.Items.Cast<ToolStripItem>(), i => i.Text == "&Ustawienia" && i.Visible);
+			});
+		}
+
+		[Fact]
+		public void ConflictsModuleIsLoadedAndInitialized()
+		{
+			RunInstance("mods-conflicts", "Lorvomex.Modules.Conflicts", started =>
+			{
+				ConflictsModule conflicts = Single<ConflictsModule>(started.Modules);
+				Assert.Equal("{1DB6DEA8-0685-4c46-A9AF-59CCE0752038}", conflicts.Guid);
+				Assert.Equal("Konflikty obiektów biznesowych", conflicts.Name);
+				Assert.False(conflicts is IModuleMenuProvider);
+			});
+		}
+	}
+}
