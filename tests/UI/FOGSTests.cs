@@ -137,6 +137,18 @@ namespace Backend.Tests.UI
 			return null;
 		}
 
+		/// <summary>Every control of the type within a control (depth first, in order).</summary>
+		public static IEnumerable<T> All<T>(Control parent) where T : Control
+		{
+			foreach (Control c in parent.Controls)
+			{
+				if (c is T)
+					yield return (T)c;
+				foreach (T inner in All<T>(c))
+					yield return inner;
+			}
+		}
+
 		public static void Pump()
 		{
 			for (int i = 0; i < 10; i++)
