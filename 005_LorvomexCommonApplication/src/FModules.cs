@@ -462,7 +462,7 @@ namespace Lorvomex.Common.Application
 			CancelExternalModuleEventArgs args = new CancelExternalModuleEventArgs(notSigned);
 			handlers(null, args);
 
-			List<IModuleToLoad> cancelled = args.ModList.Where(p => args.Cancel || !p.Second).Select(p => p.First).ToList();
+			List<IModuleToLoad> cancelled = args.ModList.Where(p => args.Cancel || p.Second).Select(p => p.First).ToList();
 			foreach (IModuleToLoad module in cancelled)
 			{
 				result.Add(new FModulesWarning(Resource.CannotLoadCancelledException, _ModuleToLoadName(module)));

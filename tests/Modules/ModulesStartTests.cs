@@ -128,6 +128,43 @@ namespace Backend.Tests.Modules
 		}
 
 		[Fact]
+		public void ModulesManagerKeepsOutTheExternalModulesTheUserRefused()
+		{
+			RunInstance("mods-manager-ext", null, started =>
+			{
+				Single<ModuleManager>(started.Modules);
+
+				// Add-ins from outside the trusted source (their names carry another public key
+				// token) are loaded into the running instance. The user's saved decisions, which the
+				// manager keeps per assembly, say: Conflicts may load, Options may not. (Without a
+				// saved decision the manager asks in a dialog; it hides the WPF splash first, which
+				// does not run under Mono.)
+				CModuleToLoad allowed = new CModuleToLoad(new AssemblyName("Lorvomex.Modules.Conflicts" + CoreTail), false, true);
+				CModuleToLoad refused = new CModuleToLoad(new AssemblyName("Lorvomex.Modules.Options" + CoreTail), false, true);
+				ExternalModulesEntity decisions = new ExternalModulesEntity();
+				decisions[allowed.AssemblyName.FullName] = false;
+				decisions[refused.AssemblyName.FullName] = true;
+				bool exists;
+				Ui.Ok(FConfig.EntityExists("EXT_MODULES_ENTITY_NAME", ConfigEntryScope.User, out exists));
+				if (exists)
+					Ui.Ok(FConfig.SetEntityValue("EXT_MODULES_ENTITY_NAME", decisions, ConfigEntryScope.User));
+				else
+					Ui.Ok(FConfig.DefineEntity("EXT_MODULES_ENTITY_NAME", decisions, ConfigEntryScope.User));
+
+				IResult load = FModules.Load(new IModuleToLoad[] { allowed, refused });
+				Assert.True(load.Success);
+
+				IModule[] modules;
+				Ui.Ok(FModules.GetModules(out modules));
+				ConflictsModule conflicts = Single<ConflictsModule>(modules);
+				Assert.Equal(ModuleState.Initialized, conflicts.Controller.State);
+				Assert.DoesNotContain(modules, m => m is OptionsModule);
+				Assert.Contains(refused.WarningList, w => w.Contains("Lorvomex.Modules.Options"));
+				Assert.Empty(allowed.WarningList);
+			});
+		}
+
+		[Fact]
 		public void OptionsModuleIsLoadedAndItsSettingsItemIsInTheMainWindowMenu()
 		{
 			RunInstance("mods-options", "Lorvomex.Modules.Options", started =>
