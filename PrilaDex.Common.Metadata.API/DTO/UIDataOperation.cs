@@ -1,0 +1,94 @@
+using System.Xml.Serialization;
+using PrilaDex.App.Interfaces.Enums;
+
+namespace PrilaDex.Common.Metadata.API.DTO
+{
+    /// <summary>
+    /// An operation as the UI shows it: captions, icon, key gesture, place in menus.
+    /// </summary>
+    [XmlType("UIDataOperation")]
+    public class UIDataOperation : DataOperation
+    {
+        public UIDataOperation()
+        {
+        }
+
+        public UIDataOperation(string dataXPath, string operationName, params string[] tags)
+            : base(dataXPath, operationName, tags)
+        {
+        }
+
+        /// <summary>
+        /// The name of the UI metadata node the operation was read from.
+        /// </summary>
+        [XmlIgnore]
+        public string NodeName { get; set; }
+
+        [XmlAttribute]
+        public string XPathUI { get; set; }
+
+        [XmlAttribute]
+        public string DisplayName2 { get; set; }
+
+        [XmlAttribute]
+        public string IconName { get; set; }
+
+        [XmlAttribute]
+        public string OperationPath { get; set; }
+
+        [XmlAttribute]
+        public string KeyGestureText { get; set; }
+
+        [XmlAttribute]
+        public string KeyGestureDisplayText { get; set; }
+
+        [XmlAttribute]
+        public string KeyGestureGroup { get; set; }
+
+        [XmlAttribute]
+        public int KeyGestureGroupOrder { get; set; }
+
+        [XmlAttribute]
+        public int DisplayOrder { get; set; }
+
+        [XmlAttribute]
+        public bool AlignToRight { get; set; }
+
+        [XmlAttribute]
+        public bool HideWhenDisabled { get; set; }
+
+        [XmlAttribute]
+        public bool HasState { get; set; }
+
+        [XmlAttribute]
+        public string StateParameterName { get; set; }
+
+        [XmlAttribute]
+        public bool StartupState { get; set; }
+
+        [XmlAttribute]
+        public string Style { get; set; }
+
+        /// <summary>
+        /// The link kind as the UI metadata writes it (attribute LinkType); LinkType holds it
+        /// parsed, or null when it names no link kind.
+        /// </summary>
+        [XmlAttribute("LinkType")]
+        public string LinkTypeString { get; set; }
+
+        [XmlIgnore]
+        public LinkType? LinkType { get; set; }
+
+        /// <summary>
+        /// The index of the node among its same-named siblings in the UI metadata.
+        /// </summary>
+        [XmlIgnore]
+        public int NodeIndex { get; set; }
+
+        [XmlAttribute]
+        public bool UseUserSettings { get; set; }
+
+        [XmlAttribute]
+        public string RelativeSource { get; set; }
+    }
+}
