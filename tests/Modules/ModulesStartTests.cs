@@ -176,7 +176,31 @@ namespace Backend.Tests.Modules
 				Ui.Ok(FOGS.Menu.ContainsMenuItem("Options", out contains));
 				Assert.True(contains);
 				BarItem item = Assert.Single(started.MenuItems, i => i.Caption == "&Ustawienia");
-				Assert.Contains(started.MenuBar.Items.Cast<ToolStripItem>(), i => i.Text == "&Ustawienia" && i.Visible);
+				ToolStripItem shown = started.MenuBar.Items.Cast<ToolStripItem>().Single(i => i.Text == "&Ustawienia");
+				Assert.True(shown.Visible);
+
+				// Choosing it opens the settings window over the main window, with a page group for
+				// each loaded module that has options (none of the modules loaded here has any).
+				string title = null;
+				int groups = -1;
+				System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
+				answer.Tick += (s, e) =>
+				{
+					FormModulesOptions form = Application.OpenForms.OfType<FormModulesOptions>().FirstOrDefault();
+					if (form == null || !form.Visible)
+						return;
+					answer.Stop();
+					title = form.Text;
+					groups = Ui.All<TreeView>(form).Single().Nodes.Count;
+					((IButtonControl)Ui.All<Control>(form).Single(c => c.Text == "Anuluj")).PerformClick();
+				};
+				answer.Start();
+				shown.PerformClick();
+				answer.Stop();
+				answer.Dispose();
+				Assert.Equal("Ustawienia", title);
+				Assert.Equal(0, groups);
+				Assert.Empty(Application.OpenForms.OfType<FormModulesOptions>());
 			});
 		}
 
