@@ -10,9 +10,9 @@ namespace Lorvomex.PL.Common.eArchive.DTO.Helpers
 	public static class CreateOrganizationMutationBuilder
 	{
 		/// <summary>
-		/// The identifier type defaults to Nip and the address may stay null.
+		/// The identifier type defaults to NIP and the address may stay null.
 		/// </summary>
-		public static MutationQueryBuilder Build(string name, string identifier, AddressInput address = null, IdentifierType identifierType = IdentifierType.Nip)
+		public static MutationQueryBuilder Build(string name, string identifier, AddressInput address = null, IdentifierType identifierType = IdentifierType.NIP)
 		{
 			CreateNewOrganizationInput input = new()
 			{
@@ -40,7 +40,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO.Helpers
 	}
 
 	/// <summary>
-	/// Builds a create-company mutation for an existing tenant, always with a Nip identifier,
+	/// Builds a create-company mutation for an existing tenant, always with a NIP identifier,
 	/// returning the company fields and its tenant id.
 	/// </summary>
 	public static class CreateCompanyMutationBuilder
@@ -51,7 +51,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO.Helpers
 			{
 				TenantId = tenantId,
 				Identifier = nip,
-				IdentifierType = IdentifierType.Nip,
+				IdentifierType = IdentifierType.NIP,
 				Name = name,
 				IsDemo = isDemo
 			};
