@@ -79,7 +79,7 @@ namespace Lorvomex.PL.Common.eArchive.API.DTO
             }
         }
         /// <summary>
-        /// Stored under key "InvoiceBoundEnumType", not "InvoiceType". Reads buffer when unset.
+        /// Stored under key "InvoiceBoundEnumType", not "InvoiceType". Reads INTERNAL (a sale invoice, as KsefInvoicesSendOperationArgs defaults) when unset.
         /// </summary>
         public InvoiceBoundEnumType InvoiceType
         {
@@ -89,7 +89,7 @@ namespace Lorvomex.PL.Common.eArchive.API.DTO
                 if (val != null)
                     return (InvoiceBoundEnumType)val;
                 else
-                    return InvoiceBoundEnumType.buffer;
+                    return InvoiceBoundEnumType.INTERNAL;
 
             }
             set

@@ -6,15 +6,15 @@ namespace Lorvomex.PL.Common.eArchive.API.Extensions
     {
         public static LorvomexSystemEnumType ConvertAppModuleCodeToLorvomexSystemEnumType(string moduleCode)
         {
-            // Matching is case-sensitive. Any other code, including null, gives Unknown.
+            // Matching is case-sensitive. Any other code, including null, gives Undefined.
             switch (moduleCode)
             {
                 case "HMF":
-                    return LorvomexSystemEnumType.HRM;
+                    return LorvomexSystemEnumType.Trade;
                 case "FKF":
-                    return LorvomexSystemEnumType.Finances;
+                    return LorvomexSystemEnumType.Accounting;
                 default:
-                    return LorvomexSystemEnumType.Unknown;
+                    return LorvomexSystemEnumType.Undefined;
             }
         }
     }
