@@ -83,12 +83,31 @@ namespace Lorvomex.Common.Defs
     }
 
     /// <summary>
+    /// Nie odnaleziono obiektu
+    /// </summary>
+    [Serializable]
+    public class ObjectNotFoundException : EVRIVIKException
+    {
+        protected ObjectNotFoundException() { }
+
+        public ObjectNotFoundException(string msg) : base(msg) { }
+
+        public ObjectNotFoundException(string msg, params object[] p) : base(msg, p) { }
+
+        protected ObjectNotFoundException(SerializationInfo info, StreamingContext context) : base(info, context) { }
+    }
+
+    /// <summary>
     /// Nie odnaleziono obiektu (ostrzeżenie)
     /// </summary>
     [Serializable]
     public class ObjectNotFoundWarning : EVRIVIKWarning
     {
         public ObjectNotFoundWarning(string msg) : base(msg) { }
+
+        public ObjectNotFoundWarning(string msg, params object[] p) : base(msg, p) { }
+
+        protected ObjectNotFoundWarning() { }
 
         protected ObjectNotFoundWarning(SerializationInfo info, StreamingContext context) : base(info, context) { }
     }

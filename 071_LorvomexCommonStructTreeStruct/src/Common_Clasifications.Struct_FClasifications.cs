@@ -8,11 +8,8 @@ using Lorvomex.Common.Essets;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.StructTree;
 using Lorvomex.Common.Criteria;
-using Lorvomex.Common.StructTree.Data;
 using Lorvomex.Common.Users;
 using Lorvomex.Common.Dictionaries;
-using Lorvomex.Common.DAL.Data;
-using Lorvomex.Common.StructTree.StructClient;
 
 namespace Lorvomex.Common.StructTree.Struct
 {

@@ -1,8 +1,6 @@
 using System;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Exceptions;
 using Lorvomex.Common.StructTree.Struct;
-using Lorvomex.Common.StructTree.DatabaseObjectEvents;
 
 namespace Lorvomex.Common.StructTree.Struct
 {

@@ -1,4 +1,3 @@
-using Lorvomex.Common.Exceptions;
 using System.Resources;
 
 namespace Lorvomex.Common.StructTree.Struct

@@ -325,7 +325,7 @@ namespace Lorvomex.Common.StructTree.Struct
                                         {
                                          new CJoinCriteria(ds.Dimensions.IdColumn, 
                                             ds.ClasificationDims.DimensionsIdColumn,
-                                            SSJoinType.InnerJoin,
+                                            SSJoinType.LeftInner,
                                             new ICondition[] 
                                                 { 
                                                     new CCondition(ds.Dimensions.ElementKindGuidColumn,
@@ -335,7 +335,7 @@ namespace Lorvomex.Common.StructTree.Struct
                                              ds.ClasificationsDef.IdColumn),
                                          new CJoinCriteria(ds.ClasificationsDef.IdColumn,
                                              ds.Clasifications.ClasificationsDefIdColumn,
-                                             SSJoinType.InnerJoin,
+                                             SSJoinType.LeftInner,
                                              new ICondition[] 
                                                 { 
                                                     new CCondition(ds.Clasifications.SaveDictValuesColumn, true)
@@ -420,7 +420,7 @@ namespace Lorvomex.Common.StructTree.Struct
                          new ICondition[] {
                           new CCondition(dt.ClasificationIdColumn, SSOperationType.IsNotNull),    
                           new CCondition(dt.StateColumn, (int)RecordStatus.New),
-                          new CCondition(dt.IdColumn, SSOperationType.GreaterThan, recordId)
+                          new CCondition(dt.IdColumn, SSOperationType.Greater, recordId)
                          },
                          new IOrderedCol[] { new COrderedCol(dt.IdColumn) },
                          null,

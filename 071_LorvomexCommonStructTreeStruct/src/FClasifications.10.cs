@@ -41,7 +41,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 // The insert is refused before anything is written if the classification may not
                 // be changed. This check runs outside the transaction scope.
-                res.Add(CanChangeClasification(new CIdentifier(clasification.Id.GuidId), DataChangeType.Insert));
+                res.Add(CanChangeClasification(new CIdentifier(clasification.Id.GuidId), DataChangeType.Add));
                 if (!res.Success)
                     return res;
 
@@ -196,7 +196,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     {
                         scope.Complete();
                         //Wyzwalamy event o dodaniu klasyfikacji
-                        OnClasificationChanged(clasification, DataChangeType.Insert);
+                        OnClasificationChanged(clasification, DataChangeType.Add);
                     }
                 }
             }
@@ -800,7 +800,7 @@ namespace Lorvomex.Common.StructTree.Struct
             // An inner join means only classified records that have a classification row appear in
             // the view.
             join.Add(new CJoinCriteria(FKColumn(ic, classifiedTable), ClasificationTable.Columns[ClasificationElementIdColumnName],
-                                                                                                    SSJoinType.InnerJoin));
+                                                                                                    SSJoinType.LeftInner));
             List<IResultColumn> fieldsProper = new List<IResultColumn>();
             Dictionary<string, DataSetClasifications.ElementsDataTable> kindsForColumn = new Dictionary<string, DataSetClasifications.ElementsDataTable>();
 

@@ -83,9 +83,9 @@ namespace Lorvomex.Common.StructTree.Struct
             return result;
          try
          {
-            using (FApplication.AcquireStateLockIf(ApplicationState.SET))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
-               result.Add(CanChangeClasification(clasificationId, DataChangeType.Removal));
+               result.Add(CanChangeClasification(clasificationId, DataChangeType.Delete));
                if (!result.Success)
                   return result;
                using (TransScope lTransScope = new TransScope())
@@ -135,7 +135,7 @@ namespace Lorvomex.Common.StructTree.Struct
                      SessionData.ClasificationTablesDataSet.Tables[lTableName].ParentRelations.Clear();
                      SessionData.ClasificationTablesDataSet.Tables[lTableName].Constraints.Clear();
                      SessionData.ClasificationTablesDataSet.Tables.Remove(lTableName);
-                     OnClasificationChanged(new DataChangedEventArgs(clasificationId, DataChangeType.Removal), false);
+                     OnClasificationChanged(new DataChangedEventArgs(clasificationId, DataChangeType.Delete), false);
                   }
                }
             }
@@ -163,7 +163,7 @@ namespace Lorvomex.Common.StructTree.Struct
          result.AddAndVerify(Initialize());
          try
          {
-            using (FApplication.AcquireStateLockIf(ApplicationState.SET))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
                DataSetClasifications.ClasificationsDataTable ClasificationsData = new DataSetClasifications.ClasificationsDataTable();
                List<ICondition> xconditions = new List<ICondition>(); // warunki wyszukania
@@ -172,7 +172,7 @@ namespace Lorvomex.Common.StructTree.Struct
                   // A classification that cannot be removed would make the whole batch roll back,
                   // so each one is checked before any command runs. Whether the loop stops at the
                   // first failure depends on AddAndVerify.
-                  result.AddAndVerify(CanChangeClasification(item, DataChangeType.Removal)); // nie ma sensu usuwać, bo i tak skończy się na rollbacku
+                  result.AddAndVerify(CanChangeClasification(item, DataChangeType.Delete)); // nie ma sensu usuwać, bo i tak skończy się na rollbacku
                   // The OR conditions together match every requested id in one query. Example: ids
                   // 5 and 9 give Id = 5 OR Id = 9.
                   xconditions.Add(new CCondition(SSLogic.OR, ClasificationsData.IdColumn, SSOperationType.Equal, item.IntId));
@@ -236,7 +236,7 @@ namespace Lorvomex.Common.StructTree.Struct
                               SessionData.ClasificationTablesDataSet.Tables[item.Value].ParentRelations.Clear();
                               SessionData.ClasificationTablesDataSet.Tables[item.Value].Constraints.Clear();
                               SessionData.ClasificationTablesDataSet.Tables.Remove(item.Value);
-                              OnClasificationChanged(new DataChangedEventArgs(item.Key, DataChangeType.Removal), false);
+                              OnClasificationChanged(new DataChangedEventArgs(item.Key, DataChangeType.Delete), false);
                            }
                         }
                         catch
@@ -298,7 +298,7 @@ namespace Lorvomex.Common.StructTree.Struct
             return result;
          try
          {
-            using (FApplication.AcquireStateLockIf(ApplicationState.SET))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
                dimColumnName = DimColumnName(dimId);
             }
@@ -324,7 +324,7 @@ namespace Lorvomex.Common.StructTree.Struct
             return result;
          try
          {
-            using (FApplication.AcquireStateLockIf(ApplicationState.SET))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
                dimColumnName = DimColumnName(dimSymbol);
             }
@@ -405,7 +405,7 @@ namespace Lorvomex.Common.StructTree.Struct
             return result;
          try
          {
-            using (FApplication.AcquireStateLockIf(ApplicationState.SET))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
                result.Check(_GetDimSymbol(dimId, out dimSymbol));
             }
@@ -451,7 +451,7 @@ namespace Lorvomex.Common.StructTree.Struct
             return result;
          try
          {
-            using (FApplication.AcquireStateLockIf(ApplicationState.SET))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
                DataSetClasifications.ClasificationDimsDataTable ClasificationDimsData = new DataSetClasifications.ClasificationDimsDataTable();
                DataSetClasifications.ClasificationsDefDataTable ClasificationsDefData = new DataSetClasifications.ClasificationsDefDataTable();
@@ -514,7 +514,7 @@ namespace Lorvomex.Common.StructTree.Struct
             return result;
          try
          {
-            using (FApplication.AcquireStateLockIf(ApplicationState.SET))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
                // A negative IntId is resolved to the stored row's Id and Guid first, because the
                // private method below reads rows by a positive integer id.

@@ -2,24 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 
-using Lorvomex.Common.Users.Defs;
-using Lorvomex.Common.Users.Struct;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Dictionaries.Defs;
-using Lorvomex.Common.Dictionaries.Struct;
-using Lorvomex.Common.Essets.DAL;
-using Lorvomex.Common.Criteria.Defs;
-using Lorvomex.Common.Criteria.Struct;
 
 using Lorvomex.Common.Application;
 
-using Lorvomex.Common.StructTree.Defs;
-using Lorvomex.Common.StructTree.Defs.Sense;
-using Lorvomex.Common.Conflicts.Defs;
-using Lorvomex.Common.Conflicts.Struct;
 
-using Lorvomex.Common.StructTree.DAL;
 
 namespace Lorvomex.Common.StructTree.Struct
 {
@@ -62,9 +50,9 @@ namespace Lorvomex.Common.StructTree.Struct
 				// declares this dimension are visited.
 				IJoinCriteria[] joinCriteria = new IJoinCriteria[]
                 {
-                    new CJoinCriteria(dimDefs.IdColumn, dims.DimensionsIdColumn, SSJoinType.Inner),
-                    new CJoinCriteria(dims.ClasificationsDefIdColumn, clasDef.IdColumn, SSJoinType.Inner),
-                    new CJoinCriteria(clasDef.IdColumn, clasifications.ClasificationsDefIdColumn, SSJoinType.Inner)
+                    new CJoinCriteria(dimDefs.IdColumn, dims.DimensionsIdColumn, SSJoinType.LeftInner),
+                    new CJoinCriteria(dims.ClasificationsDefIdColumn, clasDef.IdColumn, SSJoinType.LeftInner),
+                    new CJoinCriteria(clasDef.IdColumn, clasifications.ClasificationsDefIdColumn, SSJoinType.LeftInner)
                 };
 
 				List<ICondition> whereConditions = new List<ICondition>();
@@ -226,8 +214,8 @@ namespace Lorvomex.Common.StructTree.Struct
 
                 IJoinCriteria[] joinCriteria = new IJoinCriteria[]
                 {
-                    new CJoinCriteria(clasDef.IdColumn, dims.ClasificationsDefIdColumn, SSJoinType.Inner),
-                    new CJoinCriteria(dims.DimensionsIdColumn, dimDefs.IdColumn, SSJoinType.Inner),
+                    new CJoinCriteria(clasDef.IdColumn, dims.ClasificationsDefIdColumn, SSJoinType.LeftInner),
+                    new CJoinCriteria(dims.DimensionsIdColumn, dimDefs.IdColumn, SSJoinType.LeftInner),
                 };
 
 				ICondition[] whereConditions = new ICondition[]
@@ -362,13 +350,13 @@ namespace Lorvomex.Common.StructTree.Struct
                     if (clas.UseIntFK)
                     {
                         DALReq = new CDALRequest(null, null, new IResultColumn[] { new CResultColumn(dcClaElementIdC) },
-                            new IJoinCriteria[] { new CJoinCriteria(dcClaElementIdC, dtFK, SSJoinType.Inner) },
+                            new IJoinCriteria[] { new CJoinCriteria(dcClaElementIdC, dtFK, SSJoinType.LeftInner) },
                             new ICondition[] { new CCondition(dcClaElementIdC, SSOperationType.EqualTo, elementId.IntId) }, null, null, null, ResultSetModifiers.Distinct);
                     }
                     else
                     {
                         DALReq = new CDALRequest(null, null, new IResultColumn[] { new CResultColumn(dcClaElementIdC) },
-                            new IJoinCriteria[] { new CJoinCriteria(dcClaElementIdC, dtFK, SSJoinType.Inner) },
+                            new IJoinCriteria[] { new CJoinCriteria(dcClaElementIdC, dtFK, SSJoinType.LeftInner) },
                             new ICondition[] { DALMaker.MakeIdentifierCondition(elementId, dtSchema.PrimaryKey[0], dcClaElementIdC) }, null, null, null, ResultSetModifiers.Distinct);
                     }
 					// Only existence matters, so a single distinct row is enough; hasElement
@@ -508,7 +496,7 @@ namespace Lorvomex.Common.StructTree.Struct
           // quietly ignore those ids.
           if (pkG != String.Empty && dtSchema.Columns.Contains(pkG))
           {
-            conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, dtSchema.Columns[pkG], SSOperationType.OneOf, lst2));
+            conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, dtSchema.Columns[pkG], SSOperationType.In, lst2));
           }
           else
           {
@@ -519,12 +507,12 @@ namespace Lorvomex.Common.StructTree.Struct
         // One id uses EqualTo, several use OneOf. For example, ids 5 and 9 give one OneOf
         // condition on the foreign key column.
         if (lst.Count == 1) conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, recIdDataColumnSchema, SSOperationType.EqualTo, lst[0]));
-        else if (lst.Count > 0) conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, recIdDataColumnSchema, SSOperationType.OneOf, lst));
+        else if (lst.Count > 0) conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, recIdDataColumnSchema, SSOperationType.In, lst));
       }
       else
       {
         if (lst2.Count == 1) conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, recIdDataColumnSchema, SSOperationType.EqualTo, lst2[0]));
-        else if (lst2.Count > 0) conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, recIdDataColumnSchema, SSOperationType.OneOf, lst2));
+        else if (lst2.Count > 0) conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, recIdDataColumnSchema, SSOperationType.In, lst2));
 
         if (lst.Count > 0)
         {
@@ -532,7 +520,7 @@ namespace Lorvomex.Common.StructTree.Struct
           // int column; otherwise the call fails.
           if (dtSchema.PrimaryKey != null && dtSchema.PrimaryKey.Length == 1 && dtSchema.PrimaryKey[0].DataType == typeof(int))
           {
-            conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, dtSchema.PrimaryKey[0], SSOperationType.OneOf, lst));
+            conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, dtSchema.PrimaryKey[0], SSOperationType.In, lst));
           }
           else
           {
@@ -548,7 +536,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				}
 				IJoinCriteria[] joinCriteria = new IJoinCriteria[]
                 {
-                    new CJoinCriteria(recIdDataColumn, recIdDataColumnSchema, SSJoinType.Inner)
+                    new CJoinCriteria(recIdDataColumn, recIdDataColumnSchema, SSJoinType.LeftInner)
                 };
                                 
 				CDALRequest DALReq = new CDALRequest(null, null, CDALRequest.GetResCols(dtClas), joinCriteria, whereConditions, null, null, null, ResultSetModifiers.None);

@@ -46,7 +46,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 // The lock is held only for the conversion and the lookup. The using block
                 // releases it even when an exception leaves the block.
-                using (FApplication.AcquireStateLockIf(ApplicationState.StopUpdateAdd))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
 					// null and an empty list differ here. null is passed on unchanged, as the
 					// overloads without a required set do. An empty list is passed as an empty
@@ -98,7 +98,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 // The lock covers both the Guid conversion and the lookup. Disposal releases it on
                 // every exit path.
-                using (FApplication.AcquireStateLockIf(ApplicationState.StopUpdateAdd))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
 					List<IIdentifier> requiredElements = null;
 					// A null Guid list stays null. Any non-null list, even an empty one, is
@@ -161,7 +161,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 // The state lock spans just the lookup and is released by using even if the lookup
                 // throws.
-                using (FApplication.AcquireStateLockIf(ApplicationState.StopUpdateAdd))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
 					// requiredRecords is forwarded as given. null and an empty list reach
 					// _GetRecordsByDimsValues unchanged.
@@ -214,7 +214,7 @@ namespace Lorvomex.Common.StructTree.Struct
             try
             {
                 // The lock is disposed on every path, including when the lookup throws.
-                using (FApplication.AcquireStateLockIf(ApplicationState.StopUpdateAdd))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
 					// The id list is produced by the called method. records-style callers get null
 					// when a check fails before this point.
@@ -269,7 +269,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 // The lock is held only while the lookup runs and is released by using on any
                 // exit.
-                using (FApplication.AcquireStateLockIf(ApplicationState.StopUpdateAdd))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Passing null for the required records means no restriction to a subset.
                     result.Check(_GetRecordsByDimsValues(clasificationId, null, attributes, out table));
@@ -320,7 +320,7 @@ namespace Lorvomex.Common.StructTree.Struct
             try
             {
                 // The lock scope is the single lookup call and is released on any exit.
-                using (FApplication.AcquireStateLockIf(ApplicationState.StopUpdateAdd))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // null for the required records leaves the search over the whole
                     // classification.
@@ -371,7 +371,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 // The conversion runs inside the lock, so the lock covers it as well as the
                 // lookup.
-                using (FApplication.AcquireStateLockIf(ApplicationState.StopUpdateAdd))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // The lookup takes object values. Each identifier value is reduced to its
                     // GuidId before matching.
@@ -429,7 +429,7 @@ namespace Lorvomex.Common.StructTree.Struct
             try
             {
                 // The lock is held across both the conversion and the lookup.
-                using (FApplication.AcquireStateLockIf(ApplicationState.StopUpdateAdd))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Values are stored as their GuidId, so matching is by Guid, not by identifier
                     // object.
@@ -475,7 +475,7 @@ namespace Lorvomex.Common.StructTree.Struct
             try
             {
                 // Both conversions happen under the lock, which is released on every exit path.
-                using (FApplication.AcquireStateLockIf(ApplicationState.StopUpdateAdd))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Attributes are converted first. If that throws, the Guid list is never
                     // built.
@@ -530,7 +530,7 @@ namespace Lorvomex.Common.StructTree.Struct
             try
             {
                 // The lock covers the conversions and the lookup. Disposal releases it.
-                using (FApplication.AcquireStateLockIf(ApplicationState.StopUpdateAdd))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Identifier values become their GuidId, since the lookup compares object
                     // values.
@@ -598,7 +598,7 @@ namespace Lorvomex.Common.StructTree.Struct
             try
             {
                 // The lock is held for the conversion and the lookup and released on any exit.
-                using (FApplication.AcquireStateLockIf(ApplicationState.StopUpdateAdd))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Each value is stored as its GuidId for comparison by the lookup.
                     Dictionary<IIdentifier, object> _attributes = new Dictionary<IIdentifier, object>();
@@ -655,7 +655,7 @@ namespace Lorvomex.Common.StructTree.Struct
             try
             {
                 // The lock spans the conversion and the lookup.
-                using (FApplication.AcquireStateLockIf(ApplicationState.StopUpdateAdd))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Values are reduced to GuidId before matching.
                     Dictionary<IIdentifier, object> _attributes = new Dictionary<IIdentifier, object>();
@@ -755,7 +755,7 @@ namespace Lorvomex.Common.StructTree.Struct
             try
             {
                 // The lock covers the conversion and the lookup and is released on any exit.
-                using (FApplication.AcquireStateLockIf(ApplicationState.StopUpdateAdd))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
 					// null Guids mean no restriction. An empty list is passed as empty.
 					List<IIdentifier> requiredElements = null;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Lorvomex.Common.DAL;
 using System.Data;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.StructTree.Patterns.Ext;
 using Lorvomex.Common.Application;
 
 namespace Lorvomex.Common.StructTree.Struct
@@ -105,12 +104,12 @@ namespace Lorvomex.Common.StructTree.Struct
                         // Guid, depending on UseIntFK. The join has to use the matching key, or no
                         // element will ever be found.
                         if (lClasification.UseIntFK)
-                            lJoinCriteria.Add(new CJoinCriteria(lClasificationTable.Columns[DimColumnName(lDimension.Symbol)], lElements.ElementIdColumn, SSJoinType.Left));
+                            lJoinCriteria.Add(new CJoinCriteria(lClasificationTable.Columns[DimColumnName(lDimension.Symbol)], lElements.ElementIdColumn, SSJoinType.LeftOuter));
                         else
-                            lJoinCriteria.Add(new CJoinCriteria(lClasificationTable.Columns[DimColumnName(lDimension.Symbol)], lElements.GuidColumn, SSJoinType.Left));
+                            lJoinCriteria.Add(new CJoinCriteria(lClasificationTable.Columns[DimColumnName(lDimension.Symbol)], lElements.GuidColumn, SSJoinType.LeftOuter));
                         // The element kind is joined off the element, not off the classification
                         // row, so it resolves only when the element itself has resolved.
-                        lJoinCriteria.Add(new CJoinCriteria(lElements.ElementKindIdColumn, lElementKinds.ElementKindIdColumn, SSJoinType.Left));
+                        lJoinCriteria.Add(new CJoinCriteria(lElements.ElementKindIdColumn, lElementKinds.ElementKindIdColumn, SSJoinType.LeftOuter));
                     }
                 }
 
@@ -131,7 +130,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
                 // This join is Inner, so only records that have a classification row produce a
                 // result row. An unclassified record gives zero rows, not a row full of nulls.
-                lJoinCriteria.Add(new CJoinCriteria(lClasifyPK, lClasifyFK, SSJoinType.Inner));
+                lJoinCriteria.Add(new CJoinCriteria(lClasifyPK, lClasifyFK, SSJoinType.LeftInner));
 
                 ICondition[] lConditions = null;
                 // The record filter follows the way the classified table is keyed. With UseIntFK
@@ -253,7 +252,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.WaitIfStarting))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     lResult.Check(_GetRecord(clasificationId, recordId, out values));
                 }
@@ -286,7 +285,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.WaitIfStarting))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // A single record is read through the multi-record query, with an empty
                     // dimension-value filter. The table then has at most the rows for this one
@@ -319,7 +318,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.WaitIfStarting))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Passing null for both the record list and the dimension values means "no
                     // filter", so every classified record is returned.
@@ -354,7 +353,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.WaitIfStarting))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     lResult.Check(_GetRecordsByDimsValues(clasificationId, requiredRecords, null, out table));
                 }
@@ -387,7 +386,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.WaitIfStarting))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     lResult.Check(_GetRecordsIdsByDimsValues(clasificationId, null, null, out records));
                 }
@@ -565,7 +564,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.WaitIfStarting))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // A single record goes through the same batch path as many records, so both
                     // follow the same rules.
@@ -608,7 +607,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.WaitIfStarting))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     List<IIdentifier> recordIds = new List<IIdentifier>();
                     recordIds.Add(recordId);
@@ -652,7 +651,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.WaitIfStarting))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     lResult.Check(_ClasifyRecords(clasificationId, records, dimsValues));
                 }
@@ -682,7 +681,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.WaitIfStarting))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // The IIdentifier-valued map is widened to object values. Keys are the same
                     // instances, so _GetDimsValuesByDimIntId may change the caller's keys.

@@ -160,13 +160,13 @@ namespace Lorvomex.Common.StructTree.Struct
                 req.ResultModifier = ResultSetModifiers.RowsAffected;
                 res.Add(DALFExec.ExecuteCmd(req));
 
-                // Subscribers are notified with DataChangeType.Create and the ids as the caller
+                // Subscribers are notified with DataChangeType.Add and the ids as the caller
                 // passed them, whether the rows were updated or inserted, and even if the save
                 // added an error to res.
                 InvokeRecordsClasified(new RecordsClasifiedEventArgs(
                     clasificationId,
                     recordsIds,
-                    DataChangeType.Create));
+                    DataChangeType.Add));
             }
             catch (Exception ex)
             {

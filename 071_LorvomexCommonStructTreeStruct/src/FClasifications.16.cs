@@ -33,7 +33,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 // The state lock is held only for the length of the read, and only in the
                 // Production state.
-                using (FApplication.AcquireStateLockIf(ApplicationState.Production))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_GetAllClasifiedItems(new CIdentifier(clasificationGuid), uis, out items));
                 }
@@ -60,7 +60,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Production))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_GetAllClasifiedItems(clasificationId, uis, out items));
                 }
@@ -121,7 +121,7 @@ namespace Lorvomex.Common.StructTree.Struct
             // must equal the record's FK column (picked by FKColumn), so records with no value row
             // are left out.
             joins.Add(new CJoinCriteria(clasificationValueTable.Columns[ClasificationElementIdColumnName_],
-                clasificationTable.Columns[fkColumn], SSJoinType.Inner));
+                clasificationTable.Columns[fkColumn], SSJoinType.LeftInner));
 
             CDALRequest request = new CDALRequest(null, null, columns, joins.ToArray(), null, null, null, null,
                     ResultSetModifiers.NoModifier);
@@ -251,7 +251,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Production))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
 
                     IClasification clasification = null;
@@ -369,7 +369,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Production))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
 
                 }
@@ -404,7 +404,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Production))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
 
                     result.Check(_FillClasItem(item, new CIdentifier(clasificationGuid), uis, values));
@@ -426,7 +426,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Production))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_FillClasItem(item, clasificationId, uis, values));
                 }
@@ -549,7 +549,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Production))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
 
                     DataSetClasifications.ClasificationsDataTable clasifications = null;
@@ -692,7 +692,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Production))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     string fieldName = String.Empty;
                     if (critCondition.FieldName != null)
@@ -775,7 +775,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Production))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     var all = new ClasificationsDefDataTable();
 

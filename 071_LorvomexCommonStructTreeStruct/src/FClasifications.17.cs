@@ -14,9 +14,7 @@ using System.Linq;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Xml;
 using FA = Lorvomex.Common.Application.FApplication;
-using FD = Lorvomex.Common.Dictionaries.FDictionaries;
 using FU = Lorvomex.Common.Users.FUsers;
 using FCrit = Lorvomex.Common.Criteria.FCriteria;
 using CritCondition=Lorvomex.Common.Criteria.CriterionCondition;
@@ -238,7 +236,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				return result;
 			try
 			{
-				using (FA.AcquireStateLockIf(ApplicationState.Working))
+				using (FA.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					ClasificationsDefDataTable tables = new ClasificationsDefDataTable();
 					List<ICondition> conditionsList = new List<ICondition>();
@@ -307,7 +305,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			fields = null;
 			try
 			{
-				using (FA.AcquireStateLockIf(ApplicationState.Working))
+				using (FA.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					fields = new CritConditionField[]
 						{
@@ -355,7 +353,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			columns = new Dictionary<string, string>();
 			try
 			{
-				using (FA.AcquireStateLockIf(ApplicationState.Working))
+				using (FA.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					columns.Add("Name", "Nazwa");
 					columns.Add("Description", "Opis");
@@ -391,7 +389,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				return result;
 			try
 			{
-				using (FA.AcquireStateLockIf(ApplicationState.Working))
+				using (FA.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					string fieldName = String.Empty;
 					if (critCondition.FieldName != null)
@@ -471,7 +469,7 @@ namespace Lorvomex.Common.StructTree.Struct
 												tables.Joins.Add(masterCol,
 													new CJoinCriteria(tables.Clasifications.ClasificationsDefIdColumn,
 													tables.ClasificationDefs.ClasificationsDef.IdColumn,
-													SSJoinType.Left));
+													SSJoinType.LeftOuter));
 										}
 										break;
 								}
@@ -513,7 +511,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				return result;
 			try
 			{
-				using (FA.AcquireStateLockIf(ApplicationState.Working))
+				using (FA.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					ClasificationsDataTable tables = new ClasificationsDataTable();
 					List<ICondition> conditionsList = new List<ICondition>();
@@ -561,7 +559,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				return result;
 			try
 			{
-				using (FA.AcquireStateLockIf(ApplicationState.Working))
+				using (FA.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					ClasificationsDataTable tables = new ClasificationsDataTable();
 					List<ICondition> conditionsList = new List<ICondition>();
@@ -626,7 +624,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			fields = null;
 			try
 			{
-				using (FA.AcquireStateLockIf(ApplicationState.Working))
+				using (FA.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					fields = new CritConditionField[]
 						{
@@ -676,7 +674,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			columns = new Dictionary<string, string>();
 			try
 			{
-				using (FA.AcquireStateLockIf(ApplicationState.Working))
+				using (FA.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					columns.Add("Name", "Nazwa");
 					columns.Add("TypeName", "Nazwa typu");

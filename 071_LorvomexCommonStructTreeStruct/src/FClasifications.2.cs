@@ -354,7 +354,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     operation = string.Format(
                         ClasificationsResources.CanChangeClasificationDef, "usunięcia");
                     break;
-                case DataChangeType.Change:
+                case DataChangeType.Modify:
                     operation = string.Format(
                         ClasificationsResources.CanChangeClasificationDef, "zmiany istniejącej");
                     break;
@@ -365,7 +365,7 @@ namespace Lorvomex.Common.StructTree.Struct
             if (clasDefID == null
                 // Czy nastąpiła zmiana (nieistniejącej definicji klasyfikacji
                 // nie można usunąć oraz zmiany)
-                || typeOfChange == DataChangeType.Change)
+                || typeOfChange == DataChangeType.Modify)
                 return result;
 
             // zaden event podczas replikacji
@@ -453,7 +453,7 @@ namespace Lorvomex.Common.StructTree.Struct
         private static IResult CanChangeClasificationDef(IClasificationDef clasDef)
         {
             // Only handlers registered for definition edits are asked here, always with
-            // DataChangeType.Change.
+            // DataChangeType.Modify.
             CResult result = new CResult(
                 string.Format(ClasificationsResources.CanChangeClasificationDef, 
                 "zmiany istniejącej"));
@@ -504,13 +504,13 @@ namespace Lorvomex.Common.StructTree.Struct
                         result.AddInfoIfNotExistInCurrent(reason);
                         result.Add(new 
                             StructsActionCancelledException(reason, clasDef.Id,
-                            DataChangeType.Change, evHandler));
+                            DataChangeType.Modify, evHandler));
                     }
                     else
                     {
                         result.Add(new 
                             StructsActionCancelledException(clasDef.Id,
-                            DataChangeType.Change, evHandler));
+                            DataChangeType.Modify, evHandler));
                     }
                     return result;
                 }
@@ -546,7 +546,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     operation = string.Format(
                         ClasificationsResources.CanChangeClasification, "usunięcia");
                     break;
-                case DataChangeType.Change:
+                case DataChangeType.Modify:
                     operation = string.Format(
                         ClasificationsResources.CanChangeClasification, "zmiany istniejącego");
                     break;

@@ -447,7 +447,7 @@ namespace Lorvomex.Common.StructTree.Struct
       {
         // The application state lock is taken only while the application is in the UserFunctioning
         // state; it is released when the using block ends.
-        using (FApplication.AcquireStateLockIf(ApplicationState.UserFunctioning))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           viewName = _GetClasificationViewName(clasification);
         }
@@ -479,7 +479,7 @@ namespace Lorvomex.Common.StructTree.Struct
       }
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.UserFunctioning))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           r.Check(_GetClasificationViewName(clasificationId, out viewName));
         }
@@ -522,7 +522,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.UserFunctioning))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           r.Check(_RecordClassifiedByDimExists(dimId, null, out exists));
         }
@@ -564,7 +564,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.UserFunctioning))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           r.Check(_RecordClassifiedByDimExists(dimId, clasDefId, out exists));
         }
@@ -621,9 +621,9 @@ namespace Lorvomex.Common.StructTree.Struct
         dsCl.Clasifications,
         DALMaker.MakeSelectItems(new DataTable[] { dsCl.Clasifications }),
         new IJoinCriteria[] {
-          new CJoinCriteria(new DataColumn[] { dsCl.Clasifications.ClasificationsDefIdColumn }, new DataColumn[] { dsCl.ClasificationsDef.IdColumn }, SSJoinType.InnerJoin),
-          new CJoinCriteria(new DataColumn[] { dsCl.ClasificationsDef.IdColumn }, new DataColumn[] { dsCl.ClasificationDims.ClasificationsDefIdColumn }, SSJoinType.InnerJoin),
-          new CJoinCriteria(new DataColumn[] { dsCl.ClasificationDims.DimensionsIdColumn }, new DataColumn[] { dsCl.Dimensions.IdColumn }, SSJoinType.InnerJoin),
+          new CJoinCriteria(new DataColumn[] { dsCl.Clasifications.ClasificationsDefIdColumn }, new DataColumn[] { dsCl.ClasificationsDef.IdColumn }, SSJoinType.LeftInner),
+          new CJoinCriteria(new DataColumn[] { dsCl.ClasificationsDef.IdColumn }, new DataColumn[] { dsCl.ClasificationDims.ClasificationsDefIdColumn }, SSJoinType.LeftInner),
+          new CJoinCriteria(new DataColumn[] { dsCl.ClasificationDims.DimensionsIdColumn }, new DataColumn[] { dsCl.Dimensions.IdColumn }, SSJoinType.LeftInner),
         },
         conds.ToArray())));
       if(r.Check(readRes).Error)
@@ -694,7 +694,7 @@ namespace Lorvomex.Common.StructTree.Struct
     public static DataTable GetClasificationTable(IIdentifier clasificationId)
     {
       EVRIVIKUtility.Verify(Initialize());
-      using (FApplication.AcquireStateLockIf(ApplicationState.UserFunctioning))
+      using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
       {
         return _GetClasificationTable(clasificationId);
       }
@@ -901,7 +901,7 @@ namespace Lorvomex.Common.StructTree.Struct
       }
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.UserFunctioning))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           r.Check(_GetClasificationDef(clasificationDefId, out clasificationsDefRow));
         }
@@ -938,7 +938,7 @@ namespace Lorvomex.Common.StructTree.Struct
       }
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.UserFunctioning))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           var defTab = new DataSetClasifications.ClasificationsDefDataTable();
 

@@ -627,7 +627,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     // never holds a definition whose changes were rolled back.
                     SessionData.AddClasDefToCache(new CClasificationDef(clasificationDef));
 
-                    OnClasificationDefChanged(clasificationDef, Lorvomex.Common.Defs.DataChangeType.Update);
+                    OnClasificationDefChanged(clasificationDef, Lorvomex.Common.Defs.DataChangeType.Modify);
                 }
             }
             catch (Exception e)

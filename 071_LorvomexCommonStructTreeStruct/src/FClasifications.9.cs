@@ -10,7 +10,6 @@ using Lorvomex.Common.Defs;
 using Lorvomex.Common.Dictionaries;
 using Lorvomex.Common.Essets;
 using Lorvomex.Common.Users;
-using Lorvomex.Common.Users.Struct;
 
 namespace Lorvomex.Common.StructTree.Struct {
     public static partial class FClasifications {
@@ -65,7 +64,7 @@ namespace Lorvomex.Common.StructTree.Struct {
             var joins = new List<IJoinCriteria>();
             // The join to the definition table is always first, so the extra joins may reference
             // ClasificationsDef.
-            joins.Add(new CJoinCriteria(dataSet.Clasifications.ClasificationsDefIdColumn, dataSet.ClasificationsDef.IdColumn, SSJoinType.InnerJoin));
+            joins.Add(new CJoinCriteria(dataSet.Clasifications.ClasificationsDefIdColumn, dataSet.ClasificationsDef.IdColumn, SSJoinType.LeftInner));
             if (xJoins != null) {
                 joins.AddRange(xJoins);
             }
@@ -98,7 +97,7 @@ namespace Lorvomex.Common.StructTree.Struct {
             try {
                 // The application state lock is held only if the application is initialized, so
                 // the read cannot overlap a state change.
-                using (FApplication.AcquireStateLockIf(ApplicationState.Initialized)) {
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
                     ICondition condition = null;
                     if (ids != null) {
                         var intIds = new List<int>();
@@ -222,7 +221,7 @@ namespace Lorvomex.Common.StructTree.Struct {
             // dataSet.Clasifications right after.
             _AdjustClasificationsDataTable(dataSet.Clasifications);
             IDALResult res = new CDALResult(DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(dataSet.Clasifications, DALMaker.MakeSelectItems(new DataTable[] { dataSet.Clasifications })
-                                                                                            , new[] { new CJoinCriteria(new[] { dataSet.Clasifications.ClasificationsDefIdColumn }, new[] { dataSet.ClasificationsDef.IdColumn }, SSJoinType.InnerJoin) }
+                                                                                            , new[] { new CJoinCriteria(new[] { dataSet.Clasifications.ClasificationsDefIdColumn }, new[] { dataSet.ClasificationsDef.IdColumn }, SSJoinType.LeftInner) }
                                                                                             , new[] { DALMaker.MakeIdentifierCondition(clasificationDefId, dataSet.ClasificationsDef.IdColumn, dataSet.ClasificationsDef.GuidColumn) }
                                                                                             , null, null)));
             result.Check(res);
@@ -247,7 +246,7 @@ namespace Lorvomex.Common.StructTree.Struct {
             clasificationTable = new DataSetClasifications.ClasificationsDataTable();
             DataSetClasifications dataSet = new DataSetClasifications();
             _AdjustClasificationsDataTable(dataSet.Clasifications);
-            var joinCriterias = new[] { new CJoinCriteria(new[] { dataSet.Clasifications.ClasificationsDefIdColumn }, new[] { dataSet.ClasificationsDef.IdColumn }, SSJoinType.InnerJoin) };
+            var joinCriterias = new[] { new CJoinCriteria(new[] { dataSet.Clasifications.ClasificationsDefIdColumn }, new[] { dataSet.ClasificationsDef.IdColumn }, SSJoinType.LeftInner) };
             var conds = new List<ICondition>();
             foreach (var id in clasificationsDefsIds) {
                 conds.Add(new CCondition(SSLogic.Or, dataSet.ClasificationsDef.IdColumn, SSOperationType.Equal, id.IntId));
@@ -279,9 +278,9 @@ namespace Lorvomex.Common.StructTree.Struct {
                 DataSetClasifications dataSet = new DataSetClasifications();
                 IDALResult readResult = DALFExec.ExecuteCmd(new CDALRequest(null, null, new[] { new CResultColumn(dataSet.Clasifications.IdColumn), new CResultColumn(dataSet.Clasifications.GuidColumn) }, new IJoinCriteria[]
                                                                                                                           {
-                                                                                                                              new CJoinCriteria(dataSet.Clasifications.ClasificationsDefIdColumn, dataSet.ClasificationsDef.IdColumn, SSJoinType.InnerJoin)
-                                                                                                                            , new CJoinCriteria(dataSet.ClasificationsDef.IdColumn, dataSet.ClasificationDims.ClasificationsDefIdColumn, SSJoinType.InnerJoin)
-                                                                                                                            , new CJoinCriteria(dataSet.ClasificationDims.DimensionsIdColumn, dataSet.Dimensions.IdColumn, SSJoinType.InnerJoin)
+                                                                                                                              new CJoinCriteria(dataSet.Clasifications.ClasificationsDefIdColumn, dataSet.ClasificationsDef.IdColumn, SSJoinType.LeftInner)
+                                                                                                                            , new CJoinCriteria(dataSet.ClasificationsDef.IdColumn, dataSet.ClasificationDims.ClasificationsDefIdColumn, SSJoinType.LeftInner)
+                                                                                                                            , new CJoinCriteria(dataSet.ClasificationDims.DimensionsIdColumn, dataSet.Dimensions.IdColumn, SSJoinType.LeftInner)
                                                                                                                           }, new[] { DALMaker.MakeIdentifierCondition(dimensionId, dataSet.Dimensions.IdColumn, dataSet.Dimensions.GuidColumn) }, null, null, null, null, ResultSetModifiers.DataReader));
 
                 // clasificationsIds stays null on a failed read, and it also stays null when

@@ -6,12 +6,10 @@ using Lorvomex.Common.DAL;
 using Lorvomex.Common.Application;
 using System.Collections.Generic;
 using Lorvomex.Common.Criteria;
-using Lorvomex.Common.Essets.CriterionConditions;
 using Lorvomex.Common.Essets;
 using Lorvomex.Common.Conflicts;
 using System.Data.SqlTypes;
 
-using FN = Lorvomex.Common.Essets.FEssets.FieldName;
 
 namespace Lorvomex.Common.StructTree.Struct
 {

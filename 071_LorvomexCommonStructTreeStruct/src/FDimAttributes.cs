@@ -223,7 +223,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DataSetClasifications.DimAttributesDataTable table =
 						new DataSetClasifications.DimAttributesDataTable();
@@ -280,7 +280,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DataSetClasifications.DimAttributesDataTable table =
 						new DataSetClasifications.DimAttributesDataTable();
@@ -334,7 +334,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DataSetClasifications.DimAttributesDataTable table =
 						new DataSetClasifications.DimAttributesDataTable();
@@ -386,7 +386,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					table = new DataSetClasifications.DimAttributesDataTable();
 
@@ -434,7 +434,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DataSetClasifications.DimAttributesDataTable table =
 						new DataSetClasifications.DimAttributesDataTable();
@@ -489,7 +489,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DataSetClasifications.DimAttributesDataTable table =
 						new DataSetClasifications.DimAttributesDataTable();
@@ -537,7 +537,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DataSetClasifications.DimAttributesDataTable table =
 						new DataSetClasifications.DimAttributesDataTable();
@@ -585,7 +585,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DataSetClasifications.DimAttributesDataTable table =
 						new DataSetClasifications.DimAttributesDataTable();
@@ -635,7 +635,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DataSetClasifications.DimAttributesDataTable table =
 						new DataSetClasifications.DimAttributesDataTable();
@@ -678,7 +678,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					// The logon lock, the state lock and the transaction scope are taken in this
 					// order and released in reverse order when the block ends.
 					using (FLoginService.AcquireLogonLockIf(true))
-					using (FApplication.AcquireStateLockIf(ApplicationState.Running))
+					using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 					using (TransScope scope = new TransScope(TransactionScopeOption.Required))
 					{
 						DataSetClasifications.DimAttributesDataTable table = new DataSetClasifications.DimAttributesDataTable();

@@ -357,7 +357,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 // Taken only while the application is in the login state, so registration does not
                 // interleave with log-on or log-off.
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     lock (SessionData.ChangeHandlers)
                     {
@@ -394,7 +394,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     lock (SessionData.ChangeHandlers)
                     {
@@ -466,7 +466,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_IsDimensionUsed(dimId, out used));
                 }
@@ -497,7 +497,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 resCols.Add(new CResultColumn(dimTable.IdColumn));
                 // Matches on the integer id or the GUID, whichever the identifier carries.
                 whatForSelect.Add(DALMaker.MakeIdentifierCondition(dimId, dimTable.IdColumn, dimTable.GuidColumn));
-                allJoins.Add(new CJoinCriteria(dimTable.IdColumn, table.DimensionsIdColumn, SSJoinType.Inner));
+                allJoins.Add(new CJoinCriteria(dimTable.IdColumn, table.DimensionsIdColumn, SSJoinType.LeftInner));
 
                 IDALResult dalresult = DALFExec.ExecuteCmd(new CDALRequest("EVRIVIKReservedMultiEntityRead", table, null, resCols.ToArray(), allJoins.ToArray(), whatForSelect.ToArray(), null, null, null, ResultSetModifiers.None));
                 result.Check(dalresult);
@@ -552,7 +552,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 // Vetoes run before any write; a Create check skips the existence test, because
                 // the dimension does not exist yet.
-                if (!result.Check(CanChangeDimension(new CancelDimensionChangingEventArgs(new CIdentifier(dimGuid), Common.Defs.DataChangeType.Create))))
+                if (!result.Check(CanChangeDimension(new CancelDimensionChangingEventArgs(new CIdentifier(dimGuid), Common.Defs.DataChangeType.Add))))
                     return result;
 
                 // Loaded only to confirm that the dictionary exists; the object itself is not used
@@ -629,7 +629,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
                     // The object is built from the arguments rather than reloaded, so it carries
                     // no attributes and no integer id of the element kind.
-                    InvokeDimensionChanged(new DimensionChangedEventArgs(dim, Common.Defs.DataChangeType.Create));
+                    InvokeDimensionChanged(new DimensionChangedEventArgs(dim, Common.Defs.DataChangeType.Add));
                 }
                 
                 
@@ -672,7 +672,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_AddDimension(name, symbol, Guid.NewGuid(), Common.Defs.CIdentifier.Empty, false, dimCLRType, out dimensionId));
                 }
@@ -709,7 +709,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Add( _AddDimension(name, symbol, dimGuid, Common.Defs.CIdentifier.Empty, false, dimCLRType, out dimensionId) );
                 }
@@ -748,7 +748,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Add(_AddDimension(name, symbol, dimGuid, elementKindId, addElements, null, out dimensionId));
                 }
@@ -784,7 +784,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_AddDimension(name, symbol, Guid.NewGuid(), elementKindId, addElements, null, out dimensionId));
                 }
@@ -829,7 +829,7 @@ namespace Lorvomex.Common.StructTree.Struct
             result = new Common.Defs.CResult(Initialize());
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     if (result.Error)
                         return result;
@@ -877,7 +877,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_GetAllDimensions(out dimensions));
                 }
@@ -921,7 +921,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 ekCols = null;
 
                 IJoinCriteria[] joins = new IJoinCriteria[] { 
-                    new CJoinCriteria(t1.ElementKindGuidColumn, t2.GuidColumn, SSJoinType.Left) };
+                    new CJoinCriteria(t1.ElementKindGuidColumn, t2.GuidColumn, SSJoinType.LeftOuter) };
 
                 // With no root table, the DAL builds the query from the result columns and joins,
                 // and returns the rows in "LastJoinRead".
@@ -1076,7 +1076,7 @@ namespace Lorvomex.Common.StructTree.Struct
             List<IJoinCriteria> allJoins = new List<IJoinCriteria>();
             // The dictionary join always comes first; extra joins come after it and may build on
             // it.
-            allJoins.Add(new CJoinCriteria(dictionaryDataSet.Dimensions.ElementKindGuidColumn, dictionaryDataSet.ElementKinds.GuidColumn, SSJoinType.Left));
+            allJoins.Add(new CJoinCriteria(dictionaryDataSet.Dimensions.ElementKindGuidColumn, dictionaryDataSet.ElementKinds.GuidColumn, SSJoinType.LeftOuter));
             if (joins != null)
                 allJoins.AddRange(joins);
 
@@ -1154,7 +1154,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 ekCols = null;
 
                 IJoinCriteria[] joins = new IJoinCriteria[] { 
-                    new CJoinCriteria(t1.ElementKindGuidColumn, t2.GuidColumn, SSJoinType.Left) };
+                    new CJoinCriteria(t1.ElementKindGuidColumn, t2.GuidColumn, SSJoinType.LeftOuter) };
 
                 // Matches on the integer id or the GUID, whichever the identifier carries.
                 ICondition[] cond = new ICondition[] { DALMaker.MakeIdentifierCondition(id, t1.IdColumn, t1.GuidColumn) };
@@ -1234,7 +1234,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     int elementKindIntId = -1;
                     int dimensionIdInt = -1;
@@ -1269,7 +1269,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     IDimension tmp;
                     if (SessionData.Cache.TryGetValue(new CIdentifier(dimGuid), out tmp))
@@ -1311,7 +1311,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 using (FLoginService.AcquireLogonLockIf(true))
                 {
-                    using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                    using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                     {
                         List<Guid> want = new List<Guid>();
                         foreach (Guid g in dimsGuids)
@@ -1367,7 +1367,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 using (FLoginService.AcquireLogonLockIf(true))
                 {
-                    using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                    using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                     {
                         DataSetClasifications.DimensionsDataTable dt = new DataSetClasifications.DimensionsDataTable();
                         List<ICondition> conditions = new List<ICondition>();
@@ -1375,7 +1375,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         {
                             // Each condition is joined with OR, so a dimension matches when its
                             // dictionary is any of the given ones.
-                            conditions.Add(new CCondition(SSLogic.or, dt.ElementKindGuidColumn, SSOperationType.Like, g));
+                            conditions.Add(new CCondition(SSLogic.Or, dt.ElementKindGuidColumn, SSOperationType.Like, g));
                         }
 
                         List<IResultColumn> resultCols = new List<IResultColumn> { new CResultColumn(dt.IdColumn), new CResultColumn(dt.GuidColumn) };
@@ -1431,7 +1431,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetClasifications.DimensionsDataTable dtResult = new DataSetClasifications.DimensionsDataTable();
                     result.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(dtResult, new CCondition(dtResult.SymbolColumn, (String)symbol))));
@@ -1474,7 +1474,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_ModifyDimension(id, symbol, name, elementKindId, null));
                 }
@@ -1507,7 +1507,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // The worker's result is returned directly, so the validation and
                     // initialization messages gathered above are discarded.
@@ -1543,7 +1543,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                if (!result.Check(CanChangeDimension( new CancelDimensionChangingEventArgs(id, Common.Defs.DataChangeType.Update) )))
+                if (!result.Check(CanChangeDimension( new CancelDimensionChangingEventArgs(id, Common.Defs.DataChangeType.Modify) )))
                     return result;
 
                 IDict dict = null;
@@ -1613,7 +1613,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         Id = id,
                         Name = name,
                         Symbol = symbol
-                    }, Common.Defs.DataChangeType.Update));                                
+                    }, Common.Defs.DataChangeType.Modify));                                
             }
             catch (StructsActionCancelledException sace)
             {
@@ -1652,7 +1652,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_RemoveDimension(dimensionId));
                 }
@@ -1778,7 +1778,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 {
                     // Matches on integer ids only, so every identifier passed in must carry its
                     // IntId.
-                    conditions.Add(new CCondition(SSLogic.or, table.IdColumn, SSOperationType.Equal, dimId.IntId));
+                    conditions.Add(new CCondition(SSLogic.Or, table.IdColumn, SSOperationType.Equal, dimId.IntId));
                 }
 
                 result.AddAndVerify(DALFExec.ExecuteCmd(new CDALDeleteRequest(table, conditions.ToArray())));
@@ -1813,9 +1813,9 @@ namespace Lorvomex.Common.StructTree.Struct
                 List<ICondition> conditions = new List<ICondition>();
                 foreach (Common.Defs.IIdentifier dimId in dimensionsIds)
                 {
-                    conditions.Add(new CCondition(SSLogic.or, table.DimensionsIdColumn, SSOperationType.Equal, dimId.IntId));
+                    conditions.Add(new CCondition(SSLogic.Or, table.DimensionsIdColumn, SSOperationType.Equal, dimId.IntId));
                 }
-                List<IJoinCriteria> joins = new List<IJoinCriteria> { new CJoinCriteria(dimTable.IdColumn, table.DimensionsIdColumn, SSJoinType.Inner) };
+                List<IJoinCriteria> joins = new List<IJoinCriteria> { new CJoinCriteria(dimTable.IdColumn, table.DimensionsIdColumn, SSJoinType.LeftInner) };
 
                 var dalResult = DALFExec.ExecuteCmd(new CDALRequest("EVRIVIKReservedMultiEntityRead", table, null, resCols, joins, conditions, null, null, null, ResultSetModifiers.None));
                 result.AddAndVerify(dalResult);
@@ -1856,7 +1856,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     exists = _DimensionExists(dimId);
                 }
@@ -1920,7 +1920,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
 
                     // Existence is checked first, because _ModifyDimension reports a missing
@@ -1977,7 +1977,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     elements = new List<Common.Defs.IIdentifier>();
                     DataSetClasifications.DimensionElementsDataTable table = new DataSetClasifications.DimensionElementsDataTable();
@@ -2015,14 +2015,14 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     elements = new DataSetClasifications.ElementsDataTable();
                     DataSetClasifications dataSet = new DataSetClasifications();
                     IDALResult dalResult = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(
                         dataSet.Elements,
                         DALMaker.MakeSelectItems(new DataTable[] { dataSet.Elements }, new DataTable[] { dataSet.DimensionElements }),
-                        new IJoinCriteria[] { new CJoinCriteria(new DataColumn[] { dataSet.Elements.ElementIdColumn }, new DataColumn[] { dataSet.DimensionElements.ElementIdColumn }, SSJoinType.Inner) },
+                        new IJoinCriteria[] { new CJoinCriteria(new DataColumn[] { dataSet.Elements.ElementIdColumn }, new DataColumn[] { dataSet.DimensionElements.ElementIdColumn }, SSJoinType.LeftInner) },
                         new ICondition[] { new CCondition(dataSet.DimensionElements.DimensionIdColumn, dimensionId.IntId) },
                         null,
                         null));
@@ -2064,7 +2064,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     IList<Common.Defs.IIdentifier> elements = null;
                     result.Add(GetElements(dimensionId, out elements));
@@ -2111,9 +2111,9 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
-                    if (!result.Check(CanChangeDimension(new CancelDimensionChangingEventArgs(dimensionId, Common.Defs.DataChangeType.Update))))
+                    if (!result.Check(CanChangeDimension(new CancelDimensionChangingEventArgs(dimensionId, Common.Defs.DataChangeType.Modify))))
                         return result;
 
                     IElement elementExists = null;
@@ -2185,9 +2185,9 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
-                    if (!result.Check(CanChangeDimension(new CancelDimensionChangingEventArgs(dimensionId, Common.Defs.DataChangeType.Update))))
+                    if (!result.Check(CanChangeDimension(new CancelDimensionChangingEventArgs(dimensionId, Common.Defs.DataChangeType.Modify))))
                         return result;
 
                     DataSetClasifications.DimensionElementsDataTable t1 = new DataSetClasifications.DimensionElementsDataTable();
@@ -2196,7 +2196,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     DREnumerable<CElement> elements = null;
                     result.Add(FElements.GetElements(out elements,
                         elementKindId,
-                        new IJoinCriteria[] { new CJoinCriteria(t2.ElementIdColumn, t1.ElementIdColumn, SSJoinType.Left, new CCondition(t1.DimensionIdColumn, dimensionId.IntId)) },
+                        new IJoinCriteria[] { new CJoinCriteria(t2.ElementIdColumn, t1.ElementIdColumn, SSJoinType.LeftOuter, new CCondition(t1.DimensionIdColumn, dimensionId.IntId)) },
                         null,
                         new ICondition[] { new CCondition(t1.GuidColumn, SSOperationType.Is, DBNull.Value) },
                         -1));
@@ -2282,9 +2282,9 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
-                    if (!result.Check(CanChangeDimension(new CancelDimensionChangingEventArgs(dimensionId, Common.Defs.DataChangeType.Update))))
+                    if (!result.Check(CanChangeDimension(new CancelDimensionChangingEventArgs(dimensionId, Common.Defs.DataChangeType.Modify))))
                         return result;
 
                     DataSetClasifications.DimensionElementsDataTable t = new DataSetClasifications.DimensionElementsDataTable();
@@ -2348,9 +2348,9 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
-                    if (!result.Check(CanChangeDimension(new CancelDimensionChangingEventArgs(dimensionId, Common.Defs.DataChangeType.Update))))
+                    if (!result.Check(CanChangeDimension(new CancelDimensionChangingEventArgs(dimensionId, Common.Defs.DataChangeType.Modify))))
                         return result;
 
                     DataSetClasifications.DimensionElementsDataTable t = new DataSetClasifications.DimensionElementsDataTable();
@@ -2405,7 +2405,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     List<ICondition> conditions = new List<ICondition>();
                     foreach (var dimId in dimensionsIds)
                     {
-                        conditions.Add(new CCondition(SSLogic.or, t.DimensionIdColumn, SSOperationType.Equal, dimId.IntId));
+                        conditions.Add(new CCondition(SSLogic.Or, t.DimensionIdColumn, SSOperationType.Equal, dimId.IntId));
                     }
 
                     result.AddAndVerify(DALFExec.ExecuteCmd(new CDALDeleteRequest(t, conditions.ToArray())));
@@ -2444,7 +2444,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetClasifications.DimensionElementsDataTable t = new DataSetClasifications.DimensionElementsDataTable();
                     result.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(t, new CCondition(t.DimensionIdColumn, dimensionId.IntId), new CCondition(t.ElementIdColumn, elementId.IntId))));
@@ -2483,7 +2483,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetClasifications.DimensionElementsDataTable dataTable = new DataSetClasifications.DimensionElementsDataTable();
                     result.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(dataTable, new CCondition(dataTable.GuidColumn, guidToFind))));
@@ -2520,7 +2520,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     table = new DataSetClasifications.DimAttributesDataTable();
                     result.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(table, new CCondition(table.DimensionIdColumn, dimensionId.IntId))));
@@ -2676,7 +2676,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
                 switch (args.ChangeType)
                 {
-                    case Common.Defs.DataChangeType.Create:
+                    case Common.Defs.DataChangeType.Add:
                         // Create uses Add, not AddOrUpdate, which can fail if the dimension is
                         // already cached; the catch records that in the result.
                         SessionData.Cache.Add(new CDimension(args.Dimension));
@@ -2685,7 +2685,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             null, 
                             new AddedDimensionEventArgs(args.Dimension)));
                         break;
-                    case Common.Defs.DataChangeType.Update:
+                    case Common.Defs.DataChangeType.Modify:
                         SessionData.Cache.AddOrUpdate(new CDimension(args.Dimension));
                         result.Check(Common.Defs.HandlersInvoker.BeginInvoke(
                             SessionData.ModifiedDimensionHandlers, 
@@ -2805,13 +2805,13 @@ namespace Lorvomex.Common.StructTree.Struct
 
             switch (typeOfChange)
             {
-                case Common.Defs.DataChangeType.Create:
+                case Common.Defs.DataChangeType.Add:
                     prefix = String.Format(ClasificationsResources.CanChangeDimension, "dodania");
                     break;
                 case Common.Defs.DataChangeType.Delete:
                     prefix = String.Format(ClasificationsResources.CanChangeDimension, "usunięcia");
                     break;
-                case Common.Defs.DataChangeType.Update:
+                case Common.Defs.DataChangeType.Modify:
                     prefix = String.Format(ClasificationsResources.CanChangeDimension, "zmiany istniejącego");
                     break;
             }
@@ -2822,12 +2822,12 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 // A Create with an identifier, or an empty one, is allowed; Update and Delete with
                 // an empty identifier throw.
-                if (!dimId.Equals(Common.Defs.CIdentifier.Empty) && typeOfChange != Common.Defs.DataChangeType.Create)
+                if (!dimId.Equals(Common.Defs.CIdentifier.Empty) && typeOfChange != Common.Defs.DataChangeType.Add)
                 {
                     if (!_DimensionExists(dimId))
                         throw new DimensionException(dimId, ClasificationsResources.GettingDimensionById);
                 }
-                else if (typeOfChange != Common.Defs.DataChangeType.Create)
+                else if (typeOfChange != Common.Defs.DataChangeType.Add)
                     throw new DimensionException(dimId, "dimId = empty");
 
                 if (SessionData.DimensionChangingHandlers != null)

@@ -117,7 +117,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
 
                     string field = string.Empty;
@@ -205,7 +205,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DimensionsDataTable tables = new DimensionsDataTable();
 
@@ -262,7 +262,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DimensionsDataTable tables = new DimensionsDataTable();
 
@@ -332,7 +332,7 @@ namespace Lorvomex.Common.StructTree.Struct
             fields = null;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     fields = new CriterionConditionField[]{
                 new CriterionConditionField("Id.GuidId", typeof(Guid), "Identyfikator globalny"),
@@ -378,7 +378,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     columns.Add("Symbol", "Symbol");
                     columns.Add("Name", "Nazwa");

@@ -303,7 +303,7 @@ namespace Lorvomex.Common.StructTree.Struct {
       if ( !result.Check(Initialize()) )
         return result;
 
-      using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+      using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
         result.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(scalarGroupsTable)));
       }
 
@@ -318,7 +318,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           var scalarGroupTable = new DataSetClasifications.ScalarGroupsDataTable();
 
           if (!result.Check(DALFExec.ExecuteCmd(new CDALRequest(scalarGroupTable, DALMaker.MakeIdentifierCondition(id, scalarGroupTable.IdColumn, scalarGroupTable.GuidColumn))))) 
@@ -365,7 +365,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           var scalarGroupTable = new DataSetClasifications.ScalarGroupsDataTable();
           var newRow = scalarGroupTable.NewScalarGroupsRow();
           newRow.Guid = guid;
@@ -417,7 +417,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           var scalarGroupTable = new DataSetClasifications.ScalarGroupsDataTable();
 
           if (!result.Check(DALFExec.ExecuteCmd(new CDALRequest(scalarGroupTable, 
@@ -446,7 +446,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           var scalarGroupTable = new DataSetClasifications.ScalarGroupsDataTable();
 
           if (!result.Check(DALFExec.ExecuteCmd(new CDALRequest(scalarGroupTable, 
@@ -479,7 +479,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           var scalarGroupTable = new DataSetClasifications.ScalarGroupsDataTable();
 
           if (!result.Check(DALFExec.ExecuteCmd(new CDALRequest(scalarGroupTable, new CCondition(scalarGroupTable.NameColumn, name)))))
@@ -508,7 +508,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using ( FApplication.AcquireStateLockIf(ApplicationState.Firm) ) {
+        using ( FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn) ) {
           if ( !_CompleteGroupId(ref id) ) {
             if ( addException )
               result.Add(new ScalarGroupIdNotFoundException(id));
@@ -551,7 +551,7 @@ namespace Lorvomex.Common.StructTree.Struct {
       if ( !result || !result.Check(Initialize()) )
         return result;
 
-      using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+      using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
         if ( (groupId.Kind & IdentifierKind.Int) != IdentifierKind.Int )
           if ( !result.Check(CompleteGroupId(ref groupId, true)) )
             return result;
@@ -569,7 +569,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
           result.Check(_SaveScalars(groupId, scalars));
       }
       catch (Exception e) {
@@ -658,7 +658,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using ( FApplication.AcquireStateLockIf(ApplicationState.Firm) ) {
+        using ( FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn) ) {
           result.Append(_AddScalar2Group(groupId, scalar, addedDate, out scalarId));
         }
       }
@@ -682,7 +682,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           IIdentifier groupId = null;
           result.Check(GetGroupId(groupName, out groupId));
           if ( !result.Success )
@@ -733,7 +733,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           DataTable groupTable = null;
           result.Check(GetGroupTable(groupId, out groupTable));
           if ( !result.Success )
@@ -824,7 +824,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           result.Append(_GetScalar<T>(groupId, scalarId, out scalar))
 ;      }
       }
@@ -848,7 +848,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           IIdentifier groupId = null;
           result.Check(GetGroupId(groupName, out groupId));
           if (result.Success)
@@ -893,7 +893,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         conditions.Add(new CCondition(scalarsTable.Columns[ScalarColumnNames.Added], SSOperationType.GreaterThanOrEqualTo, dateFrom));
 
       if (dateTo != EVRIVIKDateTime.MaxValue)
-        conditions.Add(new CCondition(scalarsTable.Columns[ScalarColumnNames.Added], SSOperationType.LessThan, dateTo));
+        conditions.Add(new CCondition(scalarsTable.Columns[ScalarColumnNames.Added], SSOperationType.Less, dateTo));
 
       // Do query
       IDALResult allDataReader = DALFExec.ExecuteCmd(
@@ -923,7 +923,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using ( FApplication.AcquireStateLockIf(ApplicationState.Firm) ) {
+        using ( FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn) ) {
           result.Append( _GetScalars(groupId, wantedScalars, owner, dateFrom, dateTo, out scalars) );
 
         }
@@ -951,7 +951,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           IIdentifier groupId = null;
           result.Check(GetGroupId(groupName, out groupId));
           if (result.Success)
@@ -976,7 +976,7 @@ namespace Lorvomex.Common.StructTree.Struct {
                               new CParamValidator("dateTo", dateTo, null));
 
       try {
-        using ( FApplication.AcquireStateLockIf(ApplicationState.Firm) ) {
+        using ( FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn) ) {
           List<IIdentifier> wantedScalarsList = null;
           if ( wantedScalars != null ) {
             wantedScalarsList = new List<IIdentifier>();
@@ -1015,7 +1015,7 @@ namespace Lorvomex.Common.StructTree.Struct {
                               new CParamValidator("dateTo", dateTo, null));
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           // Convertir el IEnumerable a una lista de Identifiers.
           List<IIdentifier> wantedScalarsList = null;
           if (wantedScalars != null) {

@@ -860,13 +860,13 @@ namespace Lorvomex.Common.StructTree.Struct
 
         // The result is Partial when anything linked is missing or not full: attributes, the main
         // dictionary element, or an instance whose identifier is set.
-        if (base.FillStatus == EFillStatus.Partial || extendedAttributes == null || elementInMainDict == null || elementInMainDict.FillStatus != EFillStatus.Full ||
-            (!CIdentifier.IsNullOrEmpty(defaultElement) && (defaultElementInstance == null || defaultElementInstance.FillStatus != EFillStatus.Full)) ||
-            (!CIdentifier.IsNullOrEmpty(suggestedElement) && (suggestedElementInstance == null || suggestedElementInstance.FillStatus != EFillStatus.Full)) ||
-            (!CIdentifier.IsNullOrEmpty(emptyElement) && (emptyElementInstance == null || emptyElementInstance.FillStatus != EFillStatus.Full)))
+        if (base.FillStatus == EFillStatus.Partial || extendedAttributes == null || elementInMainDict == null || elementInMainDict.FillStatus != EFillStatus.Filled ||
+            (!CIdentifier.IsNullOrEmpty(defaultElement) && (defaultElementInstance == null || defaultElementInstance.FillStatus != EFillStatus.Filled)) ||
+            (!CIdentifier.IsNullOrEmpty(suggestedElement) && (suggestedElementInstance == null || suggestedElementInstance.FillStatus != EFillStatus.Filled)) ||
+            (!CIdentifier.IsNullOrEmpty(emptyElement) && (emptyElementInstance == null || emptyElementInstance.FillStatus != EFillStatus.Filled)))
           return EFillStatus.Partial;
 
-        return EFillStatus.Full;
+        return EFillStatus.Filled;
       }
     }
 

@@ -18,7 +18,7 @@ namespace Lorvomex.Common.StructTree.Struct
 	public static partial class FDicts
 	{
 		//operacje mające uprawnienia i które można delegować
-		public static class Operations
+		public static partial class Operations
 		{
 			/// <summary>
 			/// Each read builds a new COperation; the id falls back to the fixed guid while
@@ -164,12 +164,12 @@ namespace Lorvomex.Common.StructTree.Struct
 			/// </summary>
 			public static IResult ByIdGreaterThan(IIdentifier id, bool bordersCounts, out List<IDict> dicts)
 			{
-				return ByCustom(new CCondition[] { new CCondition(Structs.ElemKind.Id, bordersCounts ? SSOperationType.GreaterThanOrEqual : SSOperationType.GreaterThan, id.IntId) }, out dicts);
+				return ByCustom(new CCondition[] { new CCondition(Structs.ElemKind.Id, bordersCounts ? SSOperationType.GreaterOrEqual : SSOperationType.Greater, id.IntId) }, out dicts);
 			}
 
 			public static IResult ByIdLessThan(IIdentifier id, bool bordersCounts, out List<IDict> dicts)
 			{
-				return ByCustom(new CCondition[] { new CCondition(Structs.ElemKind.Id, bordersCounts ? SSOperationType.LessThanOrEqual : SSOperationType.LessThan, id.IntId) }, out dicts);
+				return ByCustom(new CCondition[] { new CCondition(Structs.ElemKind.Id, bordersCounts ? SSOperationType.LessOrEqual : SSOperationType.Less, id.IntId) }, out dicts);
 			}
 
 			public static IResult ByGuidMask(string guidMask, out List<IDict> dicts)
@@ -185,8 +185,8 @@ namespace Lorvomex.Common.StructTree.Struct
 				return ByCustom(
 					new CCondition[] 
 					{ 
-						new CCondition(Structs.ElemKind.Id,	bordersCounts ? SSOperationType.GreaterThanOrEqual : SSOperationType.GreaterThan, idFrom.IntId), 
-						new CCondition(Structs.ElemKind.Id,	bordersCounts ? SSOperationType.LessThanOrEqual : SSOperationType.LessThan, idTo.IntId) 
+						new CCondition(Structs.ElemKind.Id,	bordersCounts ? SSOperationType.GreaterOrEqual : SSOperationType.Greater, idFrom.IntId), 
+						new CCondition(Structs.ElemKind.Id,	bordersCounts ? SSOperationType.LessOrEqual : SSOperationType.Less, idTo.IntId) 
 					}, out dicts);
 			}
 
@@ -199,8 +199,8 @@ namespace Lorvomex.Common.StructTree.Struct
 				return ByCustom(
 					new CCondition[] 
 					{ 
-						new CCondition(Structs.ElemKind.Id,	bordersCounts ? SSOperationType.LessThanOrEqual : SSOperationType.LessThan, idFrom.IntId), 
-						new CCondition(SSLogic.Or,	Structs.ElemKind.Id,	bordersCounts ? SSOperationType.GreaterThanOrEqual : SSOperationType.GreaterThan, idTo.IntId) 
+						new CCondition(Structs.ElemKind.Id,	bordersCounts ? SSOperationType.LessOrEqual : SSOperationType.Less, idFrom.IntId), 
+						new CCondition(SSLogic.Or,	Structs.ElemKind.Id,	bordersCounts ? SSOperationType.GreaterOrEqual : SSOperationType.Greater, idTo.IntId) 
 					}, out dicts);
 			}
 
@@ -256,12 +256,12 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			public static IResult ByIdGreaterThan(IIdentifier id, bool bordersCounts, out DataSetStruct.DictionariesDataTable dicts)
 			{
-				return ByCustom(new CCondition[] { new CCondition(Structs.ElemKind.Id, bordersCounts ? SSOperationType.GreaterThanOrEqual : SSOperationType.GreaterThan, id.IntId) }, out dicts);
+				return ByCustom(new CCondition[] { new CCondition(Structs.ElemKind.Id, bordersCounts ? SSOperationType.GreaterOrEqual : SSOperationType.Greater, id.IntId) }, out dicts);
 			}
 
 			public static IResult ByIdLessThan(IIdentifier id, bool bordersCounts, out DataSetStruct.DictionariesDataTable dicts)
 			{
-				return ByCustom(new CCondition[] { new CCondition(Structs.ElemKind.Id, bordersCounts ? SSOperationType.LessThanOrEqual : SSOperationType.LessThan, id.IntId) }, out dicts);
+				return ByCustom(new CCondition[] { new CCondition(Structs.ElemKind.Id, bordersCounts ? SSOperationType.LessOrEqual : SSOperationType.Less, id.IntId) }, out dicts);
 			}
 
 			public static IResult ByGuidMask(string guidMask, out DataSetStruct.DictionariesDataTable dicts)
@@ -274,8 +274,8 @@ namespace Lorvomex.Common.StructTree.Struct
 				return ByCustom(
 					new CCondition[] 
 					{ 
-						new CCondition(Structs.ElemKind.Id, bordersCounts ? SSOperationType.GreaterThanOrEqual : SSOperationType.GreaterThan, idFrom.IntId), 
-						new CCondition(Structs.ElemKind.Id, bordersCounts ? SSOperationType.LessThanOrEqual : SSOperationType.LessThan, idTo.IntId) 
+						new CCondition(Structs.ElemKind.Id, bordersCounts ? SSOperationType.GreaterOrEqual : SSOperationType.Greater, idFrom.IntId), 
+						new CCondition(Structs.ElemKind.Id, bordersCounts ? SSOperationType.LessOrEqual : SSOperationType.Less, idTo.IntId) 
 					}, out dicts);
 			}
 
@@ -284,8 +284,8 @@ namespace Lorvomex.Common.StructTree.Struct
 				return ByCustom(
 					new CCondition[] 
 					{ 
-						new CCondition(Structs.ElemKind.Id, bordersCounts ? SSOperationType.LessThanOrEqual : SSOperationType.LessThan, idFrom.IntId), 
-						new CCondition(SSLogic.Or, Structs.ElemKind.Id, bordersCounts ? SSOperationType.GreaterThanOrEqual : SSOperationType.GreaterThan, idTo.IntId) 
+						new CCondition(Structs.ElemKind.Id, bordersCounts ? SSOperationType.LessOrEqual : SSOperationType.Less, idFrom.IntId), 
+						new CCondition(SSLogic.Or, Structs.ElemKind.Id, bordersCounts ? SSOperationType.GreaterOrEqual : SSOperationType.Greater, idTo.IntId) 
 					}, out dicts);
 			}
 
@@ -353,7 +353,7 @@ namespace Lorvomex.Common.StructTree.Struct
 								dictsPreRead,
 								null,
 								DALMaker.MakeSelectItems(new System.Data.DataTable[] { dictsPreRead }),
-								new IJoinCriteria[] { new CJoinCriteria(dictsPreRead.ElementKindIdColumn, elemKindPreRead.ElementKindIdColumn, SSJoinType.Inner) },
+								new IJoinCriteria[] { new CJoinCriteria(dictsPreRead.ElementKindIdColumn, elemKindPreRead.ElementKindIdColumn, SSJoinType.LeftInner) },
 								convConds,
 								null,
 								null,

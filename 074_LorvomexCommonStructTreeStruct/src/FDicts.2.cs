@@ -105,7 +105,7 @@ namespace Lorvomex.Common.StructTree.Struct
         {
             // For an insert only the new dictionary exists. For update or delete the old one
             // identifies the target.
-            IDict dict = (args.ChangeType == DataChangeType.Insert) ? args.NewDict : args.OldDict;
+            IDict dict = (args.ChangeType == DataChangeType.Add) ? args.NewDict : args.OldDict;
             if (!m_InternalCall)
             {
                 if (dict != null)
@@ -154,7 +154,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Connected))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Append(_GetMainDict(out mainDictId));
                 }
@@ -201,7 +201,7 @@ namespace Lorvomex.Common.StructTree.Struct
         {
             CResult result = EVRIVIKParamsValidator.Validate("FDicts.ManageMainDict");
 
-			using (FApplication.AcquireStateLockIf(ApplicationState.Connected))
+			using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
                 IIdentifier mainDictId;
                 if (!result.Add(_GetMainDict(out mainDictId)))
@@ -479,11 +479,11 @@ namespace Lorvomex.Common.StructTree.Struct
                 // While delegating, an update passes only if the current user holds the delegate
                 // right on the element. While a new dictionary is being added, an insert always
                 // passes.
-                if (SessionData.DelegatingPermissions && args.ChangeType == DataChangeType.Update)
+                if (SessionData.DelegatingPermissions && args.ChangeType == DataChangeType.Modify)
                 {
                     EVRIVIKUtility.Verify(VerifyAccessToDict(element.Id, DelegateOperationId, out hasPermission));
                 }
-                else if (SessionData.AddingNewDict && args.ChangeType == DataChangeType.Insert)
+                else if (SessionData.AddingNewDict && args.ChangeType == DataChangeType.Add)
                 {
                     hasPermission = true;
                 }
@@ -550,7 +550,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 if (ReplicationScope.ReplicationInProgress)
                     return result;
 
-                using (FApplication.AcquireStateLockIf(ApplicationState.Connected))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Deleting is refused on the common data server and on integration objects,
                     // whatever the user's rights.
@@ -612,13 +612,13 @@ namespace Lorvomex.Common.StructTree.Struct
         {
             switch (typeOfChange)
             {
-                case DataChangeType.Insert:
+                case DataChangeType.Add:
                     // The inserted word fills the resource's format slot and names the kind of
                     // change.
                     return EVRIVIKUtility.FormatString(FDictsResources.CanChangeDict, "dodania");
                 case DataChangeType.Delete:
                     return EVRIVIKUtility.FormatString(FDictsResources.CanChangeDict, "usunięcia");
-                case DataChangeType.Update:
+                case DataChangeType.Modify:
                 default:
                     return EVRIVIKUtility.FormatString(FDictsResources.CanChangeDict, "modyfikacji");
             }
@@ -674,7 +674,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return result;
             switch (typeOfChange)
             {
-                case DataChangeType.Insert:
+                case DataChangeType.Add:
                     // Adding is checked against the global add right, not against a particular
                     // dictionary.
                     result.CheckAndVerify(FPermissions.VerifyAccess(AddDictPermissionRequest, out canChange));
@@ -690,7 +690,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         outMsg = EVRIVIKUtility.FormatString(FDictsResources.UserHasNoRightToDeleteDict, oldDict.Shortcut);
                     break;
 
-                case DataChangeType.Update:
+                case DataChangeType.Modify:
                     // Same rule as in the event firing: newDictNotNull is false only for two
                     // distinct non-null instances. Only then are the two compared field by field.
                     bool newDictNotNull = newDict != null && oldDict != null && newDict != oldDict ? false : true;
@@ -757,7 +757,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 if (!canChange)
                 {
-                    result.Add(new DictActionCancelledException(outMsg, DataChangeType.Update));
+                    result.Add(new DictActionCancelledException(outMsg, DataChangeType.Modify));
                     return result;
                 }
             }
@@ -784,7 +784,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Connected))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // A dictionary in the Undefined state is not checked and may always be
                     // changed.
@@ -793,7 +793,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
                     // The handlers see this as an update in which only the old dictionary is
                     // given.
-                    if (!result.Check(_CanChangeDict_FireDictionaryChangingEvent(dict, null, DataChangeType.Update, out canChange, out outMsg)))
+                    if (!result.Check(_CanChangeDict_FireDictionaryChangingEvent(dict, null, DataChangeType.Modify, out canChange, out outMsg)))
                         return result;
 
                     if (!canChange)

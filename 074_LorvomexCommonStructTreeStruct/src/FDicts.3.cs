@@ -58,13 +58,13 @@ namespace Lorvomex.Common.StructTree.Struct
                     //Zwi¹zane z wszystkimi modyfikacjami sprawdŸ, czy u¿ytkownik ma uprawnienia do modyfikacji s³owników
                     switch (args.ChangeType)
                     {
-                        case DataChangeType.Added:
+                        case DataChangeType.Add:
                             operationId = SessionData.AddElementsOperationId;
                             break;
                         case DataChangeType.Edited:
                             operationId = SessionData.EditElementsOperationId;
                             break;
-                        case DataChangeType.Deleted:
+                        case DataChangeType.Delete:
                             operationId = SessionData.DeleteElementsOperationId;
                             break;
                     }
@@ -76,10 +76,10 @@ namespace Lorvomex.Common.StructTree.Struct
                     {  
                         switch (args.ChangeType)
                         {
-                            case DataChangeType.Added: 
+                            case DataChangeType.Add: 
                                 args.CancelChange(operationId, string.Format(FDictsResources.UserHasNoRightToAddDictElements, dict.Shortcut));
                                 return;
-                            case DataChangeType.Deleted:
+                            case DataChangeType.Delete:
                                 args.CancelChange(operationId, string.Format(FDictsResources.UserHasNoRightToDeleteDictElements, dict.Shortcut));
                                 return;
                             case DataChangeType.Edited:
@@ -188,7 +188,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 // Taken only when the application is initialized; the lookup joins dictionaries to
                 // element kinds because the shortcut is stored on the kind.
-                using (FApplication.AcquireStateLockIf(ApplicationState.Initialized ))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn ))
                 {
                     DataSetStruct.DictionariesDataTable dict = new DataSetStruct.DictionariesDataTable();
                     DataSetStruct.ElementKindsDataTable elementKinds = new DataSetStruct.ElementKindsDataTable();
@@ -196,7 +196,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
                     CDALRequest dalReq = new CDALRequest(dict, result_dataSet,
                         DALMaker.MakeSelectItems(new DataTable[] { dict }),
-                        new IJoinCriteria[] { new CJoinCriteria(dict.ElementKindIdColumn, elementKinds.ElementKindIdColumn, SSJoinType.Inner) },
+                        new IJoinCriteria[] { new CJoinCriteria(dict.ElementKindIdColumn, elementKinds.ElementKindIdColumn, SSJoinType.LeftInner) },
                         new ICondition[] { new CCondition(elementKinds.ShortcutColumn, shortcut) },
                         null, null, null,
                         ResultSetModifiers.OneResult);
@@ -240,7 +240,7 @@ namespace Lorvomex.Common.StructTree.Struct
             IDALResult res=null;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.DictionariesDataTable dict = new DataSetStruct.DictionariesDataTable();
                     res = DALFExec.ExecuteCmd(new CDALRequest(dict, ResultSetModifiers.OneResult,
@@ -275,7 +275,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
         public static IResult GetDictReferencedApps(Guid dictGuid, out List<string> refApps)
         {
-            using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
                 refApps = null;
                 // "refApps" is always null and the result carries no error.
@@ -285,7 +285,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
         public static IResult GetDictsReferencedApps(List<Guid> dictsGuids, out Dictionary<Guid, List<string>> refApps)
         {
-            using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
                 // Always an empty dictionary, whatever guids are passed.
                 refApps = new Dictionary<Guid, List<string>>();
@@ -346,7 +346,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     
                     IIdentifier userId = null;
@@ -390,7 +390,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return result;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     //For identificators with Id less or equal 0 fetch the user
                     foreach (IIdentifier userId in userIds)
@@ -436,7 +436,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     //User has only logonId, cannot use it in FPermissions module because all interfaces need IIdentificators with IntID properties set
                     if (userId.IntId<=0)
@@ -488,7 +488,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return result;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     foreach (IIdentifier userId in userIds)//For identificators with Id less or equal 0 fetch the user
                         if (userId.IntId <= 0)
@@ -529,7 +529,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     //User has only logonId, cannot use it in FPermissions
                     if (userId.IntId <= 0)
@@ -571,7 +571,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // The permission module's own result is returned directly, and the earlier
                     // validation messages are not carried over.
@@ -599,7 +599,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Initialized))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     //Fetch role ID when role has no ID
                     foreach (IIdentifier roleId in roleIds)

@@ -134,11 +134,11 @@ namespace Lorvomex.Common.StructTree.Struct
               // Any other change type reports null.
               switch (changeType)
               {
-                case DataChangeType.Added:
+                case DataChangeType.Add:
                   dict = newDict;
                   break;
                 case DataChangeType.Modified:
-                case DataChangeType.Deleted:
+                case DataChangeType.Delete:
                   dict = oldDict;
                   break;
               }
@@ -328,7 +328,7 @@ namespace Lorvomex.Common.StructTree.Struct
     {
       dr = (DataSetStruct.DictionariesRow) null;
       CResult result = new CResult (FDictsResources.AddingNewDictionary);
-      result.Add (FDicts.CanChangeDict ((IDict) null, dict, DataChangeType.Added));
+      result.Add (FDicts.CanChangeDict ((IDict) null, dict, DataChangeType.Add));
       if (!result.Success)
         return (IResult) result;
       using (TransScope transScope = new TransScope (TransactionScopeOption.Required))
@@ -495,7 +495,7 @@ namespace Lorvomex.Common.StructTree.Struct
         // Synchronous handlers run inside the transaction. Their failure keeps Complete from being
         // called, so the whole add is rolled back.
         if ((bool) result)
-          result.Check (FDicts.Invoke_Synchronous_DictionaryChanged (dict, DataChangeType.Added));
+          result.Check (FDicts.Invoke_Synchronous_DictionaryChanged (dict, DataChangeType.Add));
         if (result.Success)
           transScope.Complete ();
         if (FCommonServer.CurrentSession.CommonDataSessionState != CommonDataState.Admin)
@@ -503,7 +503,7 @@ namespace Lorvomex.Common.StructTree.Struct
       }
       // Asynchronous handlers are notified only after the transaction scope has been disposed.
       if ((bool) result)
-        result.Check (FDicts.InvokeDictionaryChanged (dict, DataChangeType.Added));
+        result.Check (FDicts.InvokeDictionaryChanged (dict, DataChangeType.Add));
       return (IResult) result;
     }
 

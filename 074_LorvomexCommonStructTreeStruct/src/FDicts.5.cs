@@ -1,23 +1,14 @@
-using Lorvomex.Common.DAL.FindInformationNFARelations;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Transactions;
-using Lorvomex.Common.Ext;
 using Lorvomex.Common.Criteria;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Defs.Collections;
-using Lorvomex.Common.Factories;
 using Lorvomex.Common.DAL;
-using Lorvomex.Common.DAL.Criteria;
 using Lorvomex.Common.StructTree.Struct;
 
 using Lorvomex.Common.Application;
-using Lorvomex.Common.StructTreeDAL.Struct;
 using Lorvomex.Common.Dictionaries;
-using Lorvomex.Common.DAL.Commands;
-using Lorvomex.Common.DAL.Commands.Structs;
-using Lorvomex.Common.Essets.Properties;
 
 namespace Lorvomex.Common.StructTree.Struct
 {
@@ -196,7 +187,7 @@ namespace Lorvomex.Common.StructTree.Struct
 									new CJoinCriteria(
 										element.ElementKindIdColumn,
 										dictKind.ElementKindIdColumn,
-										SSJoinType.Inner,
+										SSJoinType.LeftInner,
 										new ICondition[] { 
 											DALMaker.MakeIdentifierCondition(
 												iDict.Id,
@@ -455,7 +446,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				CanChangeDict(
 					oldDict,
 					dict,
-					DataChangeType.Changed));
+					DataChangeType.Modify));
 			if (!myRetVal.Success)
 				return myRetVal;
 
@@ -616,19 +607,19 @@ namespace Lorvomex.Common.StructTree.Struct
 
 
 				if (myRetVal)
-					myRetVal.Check(Invoke_Synchronous_DictionaryChanged(dict, DataChangeType.Changed));
+					myRetVal.Check(Invoke_Synchronous_DictionaryChanged(dict, DataChangeType.Modify));
 				if (myRetVal.Success)
 				{
 					transScope.Complete();
 					// The asynchronous change notification is raised only after Complete, while
 					// the synchronous one runs inside the transaction and can veto it.
-					myRetVal.Check(InvokeDictionaryChanged(dict, DataChangeType.Changed));
+					myRetVal.Check(InvokeDictionaryChanged(dict, DataChangeType.Modify));
 				}
 			}
 
 			// Runs even when the save above failed; the attribute diff then compares against the
 			// stored old attributes.
-			using (new CanChangeScope(typeof(FElements), DataChangeType.Changed))
+			using (new CanChangeScope(typeof(FElements), DataChangeType.Modify))
 			{
 				if (dict != null)
 				{
@@ -653,7 +644,7 @@ namespace Lorvomex.Common.StructTree.Struct
         [Obsolete("Używaj metody RemoveDict(IIdentifier id)"), ObsoleteFrom("12.0.31.0")]
 		public static IResult RemoveDict(IIdentifier id, ObjectRemoveMode removeMode, out DataChangeType changeType)
 		{
-			changeType = DataChangeType.Deleted;
+			changeType = DataChangeType.Delete;
 			return RemoveDict(id);
 		}
 		/// <summary>
@@ -744,7 +735,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					CanChangeDict(
 						dict,
 						null,
-						DataChangeType.Deleted));
+						DataChangeType.Delete));
 				if (!myRetVal.Success)
 					return myRetVal;
 
@@ -767,7 +758,7 @@ namespace Lorvomex.Common.StructTree.Struct
 								m_InternalCall = true;
 								try
 								{
-									using (new CanChangeScope(typeof(FElements), DataChangeType.Deleted))
+									using (new CanChangeScope(typeof(FElements), DataChangeType.Delete))
 									{
 										// Returning here leaves the scope uncompleted, so the
 										// dictionary row deletion is rolled back too.
@@ -787,7 +778,7 @@ namespace Lorvomex.Common.StructTree.Struct
 						myRetVal.Check(FElementKind.RemoveElementKind(id));
 						if (myRetVal)
 							myRetVal.Check(
-								Invoke_Synchronous_DictionaryChanged(dict, DataChangeType.Deleted));
+								Invoke_Synchronous_DictionaryChanged(dict, DataChangeType.Delete));
 						if (myRetVal)
 							scope.Complete();
 					}
@@ -796,7 +787,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				// On failure the result is passed through DalSaveExceptionsInterpreter, which may
 				// replace it with a different result.
 				if (myRetVal)
-					myRetVal.Check(InvokeDictionaryChanged(dict, DataChangeType.Deleted));
+					myRetVal.Check(InvokeDictionaryChanged(dict, DataChangeType.Delete));
 				else
 					myRetVal = DalSaveExceptionsInterpreter(myRetVal, dict);
 

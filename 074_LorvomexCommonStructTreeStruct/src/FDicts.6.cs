@@ -9,7 +9,6 @@ namespace Lorvomex.Common.StructTree.Struct
     using System;
     using System.Collections;
     using System.Collections.Generic;
-    using Lorvomex.Common.DalCfg;
     using System.Data;
 
     /// <summary>
@@ -38,7 +37,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 // The reference operation is inert: after validation and initialisation it only
                 // takes and releases the state lock.
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                 }
             }
@@ -112,7 +111,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return result;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // The reader-backed enumerable is returned while the lock is held, but it is
                     // enumerated after the lock is released. The caller owns it and must dispose
@@ -142,7 +141,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return result;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // pobranie liczby słowników
                     DataSetStruct dataset = new DataSetStruct();
@@ -183,7 +182,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return result;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct dataset = new DataSetStruct();
                     List<ICondition> conds = new List<ICondition>();
@@ -210,7 +209,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return result;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // When an exception is caught, dicts is nulled so the caller never receives a
                     // half-built enumerable alongside an error.
@@ -268,7 +267,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return result;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Append(_GetDicts(out dicts));
                 }
@@ -297,7 +296,7 @@ namespace Lorvomex.Common.StructTree.Struct
             DREnumerable<CDict> lstOut = null;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // pobranie danych
                     DataSetStruct dataset = new DataSetStruct();
@@ -366,7 +365,7 @@ namespace Lorvomex.Common.StructTree.Struct
             DREnumerable<CDict> lstOut = null;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // pobranie danych
                     DataSetStruct dataset = new DataSetStruct();
@@ -426,7 +425,7 @@ namespace Lorvomex.Common.StructTree.Struct
             DREnumerable<CDict> lstOut = null;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // pobranie danych
                     DataSetStruct dataset = new DataSetStruct();
@@ -473,7 +472,7 @@ namespace Lorvomex.Common.StructTree.Struct
             DREnumerable<CDict> lstOut = null;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct dataset = new DataSetStruct();
                     result.Append(_GetDicts(out lstOut));
@@ -520,7 +519,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return result;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct dataset = new DataSetStruct();
 
@@ -580,7 +579,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Saving runs inside a scope that allows Modify changes for FElements. It is
                     // opened after the state lock and released before it.
@@ -637,7 +636,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // The lock is taken so the criteria are computed against a stable application
                     // state.

@@ -9,12 +9,7 @@ using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Dictionaries;
 using Lorvomex.Common.Users;
-using Lorvomex.Common.StructTree.Conflicts;
-using Lorvomex.Common.StructTree.ExAttributes;
 using Lorvomex.Common.StructTree.Struct;
-using Lorvomex.Common.StructTree.StructDomain.Conflicts;
-using Lorvomex.Common.StructTree.StructTypes;
-using Lorvomex.Common.StructTree.Validators;
 #endregion Using
 
 namespace Lorvomex.Common.StructTree.Struct
@@ -178,7 +173,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			{
 				// The state lock is taken around every database access. Initialize must succeed
 				// before it is taken.
-				using (FApplication.AcquireStateLockIf(ApplicationState.SQLConnectionAlive))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					result.Append(_GetDict(id, out dict));
 				}
@@ -210,7 +205,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.SQLConnectionAlive))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					result.Append(_GetDict(id, out dictRow));
 				}
@@ -243,7 +238,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.SQLConnectionAlive))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					IDict dictionary = null;
 
@@ -285,7 +280,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.SQLConnectionAlive))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					result.Append(_GetDictByShortcut(shortcut, out dict));
 				}
@@ -311,7 +306,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.SQLConnectionAlive))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					result.Append(_GetDictByShortcut(shortcut, out dictRow));
 				}
@@ -346,7 +341,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			{
 				// Only the read runs under the lock. The null check below runs after the lock is
 				// released.
-				using (FApplication.AcquireStateLockIf(ApplicationState.SQLConnectionAlive))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					result.Append(_GetDict(new CIdentifier(dictGuid), out dict));
 				}
@@ -385,7 +380,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.SQLConnectionAlive))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					result.Append(_GetDict(new CIdentifier(dictGuid), out dict));
 				}
@@ -414,7 +409,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.SQLConnectionAlive))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					var elementKindsTable = new DataSetStruct.ElementKindsDataTable();
 
@@ -461,7 +456,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				{
 					result.AddAndVerify(Initialize());
 
-					using (FApplication.AcquireStateLockIf(ApplicationState.SQLConnectionAlive))
+					using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 					{
 						var elementKindsTable = new DataSetStruct.DictionariesDataTable();
 						var conditions = new List<ICondition>();

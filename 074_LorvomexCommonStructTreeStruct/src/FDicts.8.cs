@@ -128,7 +128,7 @@ namespace Lorvomex.Common.StructTree.Struct {
             List<IJoinCriteria> joins = new List<IJoinCriteria>();
             // The inner join drops any dictionary whose ElementKindId has no ElementKinds row.
             CJoinCriteria joinElementKinds = new CJoinCriteria(ds.Dictionaries.ElementKindIdColumn, ds.ElementKinds.ElementKindIdColumn,
-                                                    SSJoinType.Inner);
+                                                    SSJoinType.LeftInner);
             joins.Add(joinElementKinds);
 
             // Dictionaries and Elements are matched by Guid. The join is outer, so a dictionary

@@ -7,7 +7,6 @@ using Lorvomex.Common.Criteria;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Conflicts;
 using Lorvomex.Common.Users;
-using Lorvomex.Common.Users.Defs;
 using Lorvomex.Common.Essets;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.StructTree.Struct;

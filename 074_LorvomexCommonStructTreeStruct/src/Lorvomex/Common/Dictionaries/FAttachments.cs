@@ -12,13 +12,11 @@ namespace Lorvomex.Common.Dictionaries {
   using K = Lorvomex.Common.StructTree.Struct.FElementKind;
   using D = Lorvomex.Common.StructTree.Struct.FDicts;
   using E = Lorvomex.Common.StructTree.Struct.FElements;
-  using F = Lorvomex.Common.StructTree.Struct.IField;
   using IDT = Lorvomex.Common.Defs.IDataTarget;
   using IE = Lorvomex.Common.StructTree.Struct.IElement;
   using ID = Lorvomex.Common.StructTree.Struct.IDict;
   using IEK = Lorvomex.Common.StructTree.Struct.IElementKind;
   using P = Lorvomex.Common.Defs.EVRIVIKParamsValidator;
-  using V = Lorvomex.Common.Defs.EVRIVIKParamValidators;
   using CancelElementChangingEventArgs = Lorvomex.Common.StructTree.Struct.CancelElementChangingEventArgs;
   using CancelDictionaryChangingEventArgs = Lorvomex.Common.StructTree.Struct.CancelDictionaryChangingEventArgs;
 
@@ -416,7 +414,7 @@ namespace Lorvomex.Common.Dictionaries {
       // change to them is cancelled. User-added formats in the same dictionary stay editable.
       if (args.Elements.Any(x =>
       x.ElementKind.Equals(m_ForbiddenFormatDict_Id)
-      && args.ChangeType != DataChangeType.Create
+      && args.ChangeType != DataChangeType.Add
       && (x.Id.GuidId == DefaultFormatsGuids.FormatBat
         || x.Id.GuidId == DefaultFormatsGuids.FormatExe
         || x.Id.GuidId == DefaultFormatsGuids.FormatJar
@@ -432,7 +430,7 @@ namespace Lorvomex.Common.Dictionaries {
 
       // On Create only NewDict exists; on Modify and Delete the dictionary being changed is
       // OldDict.
-      ID target = (args.ChangeType == DataChangeType.Create) ? args.NewDict : args.OldDict;
+      ID target = (args.ChangeType == DataChangeType.Add) ? args.NewDict : args.OldDict;
 
       // Only the forbidden formats dictionary is guarded; changes to every other dictionary pass
       // through.
