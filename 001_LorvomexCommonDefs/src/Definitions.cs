@@ -514,7 +514,11 @@ namespace Lorvomex.Common.Defs
         /// <summary>
         /// Identyfikator modułu rejestrowanego przez SAG
         /// </summary>
-        SAG = 3
+        SAG = 3,
+        /// <summary>
+        /// Identyfikator obiektu jeszcze niezapisanego (FClasifications sprawdza tę flagę)
+        /// </summary>
+        NotYetSaved = 4
     }
 
     /// <summary>

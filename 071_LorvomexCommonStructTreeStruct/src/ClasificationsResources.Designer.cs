@@ -83,6 +83,8 @@ namespace Lorvomex.Common.StructTree.Struct
         internal static string ClasifiedTableNotRegisteredException { get { return Get("ClasifiedTableNotRegisteredException"); } }
         internal static string createClasificationColumn { get { return Get("createClasificationColumn"); } }
         internal static string createClasificationDataTable { get { return Get("createClasificationDataTable"); } }
+        internal static string DefEventArgsInitArgs { get { return Get("DefEventArgsInitArgs"); } }
+        internal static string DefEventReceiver { get { return Get("DefEventReceiver"); } }
         internal static string DefineClasificationDimsOperationDescription { get { return Get("DefineClasificationDimsOperationDescription"); } }
         internal static string DefineClasificationDimsOperationShortcut { get { return Get("DefineClasificationDimsOperationShortcut"); } }
         internal static string DeleteDimension { get { return Get("DeleteDimension"); } }

@@ -108,7 +108,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 return res;
             }
-            if (args.ChangeType != DataChangeType.Edit)
+            if (args.ChangeType != DataChangeType.Modify)
             {
                 return res;
             }
@@ -548,7 +548,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 if (ClasificationDictValuesRefreshed != null)
                 {
-                    ClasificationDictValuesRefreshed(this, new DataChangedEventArgs(clasificationId, DataChangeType.Edit));
+                    ClasificationDictValuesRefreshed(this, new DataChangedEventArgs(clasificationId, DataChangeType.Modify));
                 }
             }
             catch

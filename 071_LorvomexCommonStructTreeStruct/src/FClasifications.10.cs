@@ -823,12 +823,12 @@ namespace Lorvomex.Common.StructTree.Struct
                     if (ic.UseIntFK)
                     {
                         join.Add(new CJoinCriteria(ClasificationTable.Columns[colName], eleDT.ElementIdColumn,
-                  SSJoinType.LeftOuterJoin));
+                  SSJoinType.LeftOuter));
                     }
                     else
                     {
                         join.Add(new CJoinCriteria(ClasificationTable.Columns[colName], eleDT.GuidColumn,
-                  SSJoinType.LeftOuterJoin));
+                  SSJoinType.LeftOuter));
                     }
                     kindsForColumn.Add(colName, eleDT);
                 }

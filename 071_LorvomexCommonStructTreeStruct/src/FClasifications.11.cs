@@ -175,7 +175,7 @@ namespace Lorvomex.Common.StructTree.Struct
                   result.AddAndVerify(CanChangeClasification(item, DataChangeType.Delete)); // nie ma sensu usuwać, bo i tak skończy się na rollbacku
                   // The OR conditions together match every requested id in one query. Example: ids
                   // 5 and 9 give Id = 5 OR Id = 9.
-                  xconditions.Add(new CCondition(SSLogic.OR, ClasificationsData.IdColumn, SSOperationType.Equal, item.IntId));
+                  xconditions.Add(new CCondition(SSLogic.Or, ClasificationsData.IdColumn, SSOperationType.Equal, item.IntId));
                }
                using (TransScope lTransScope = new TransScope(System.Transactions.TransactionScopeOption.Required))
                {

@@ -160,7 +160,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			{
 				// While the application is in teaching mode, the state lock is held for the whole
 				// read; otherwise the call runs without it.
-				using (FApplication.AcquireStateLockIf(ApplicationState.TeachingMode))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					retVal.Check(_GetAllDimensions(clasificationDefId, out dimensions));
 				}
@@ -328,7 +328,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.TeachingMode))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					IClasification clas;
 					if (!retVal.Check(_GetClasification(clasificationId, out clas))) return retVal;
@@ -351,7 +351,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     {
                         DALReq = new CDALRequest(null, null, new IResultColumn[] { new CResultColumn(dcClaElementIdC) },
                             new IJoinCriteria[] { new CJoinCriteria(dcClaElementIdC, dtFK, SSJoinType.LeftInner) },
-                            new ICondition[] { new CCondition(dcClaElementIdC, SSOperationType.EqualTo, elementId.IntId) }, null, null, null, ResultSetModifiers.Distinct);
+                            new ICondition[] { new CCondition(dcClaElementIdC, SSOperationType.Equal, elementId.IntId) }, null, null, null, ResultSetModifiers.Distinct);
                     }
                     else
                     {
@@ -506,12 +506,12 @@ namespace Lorvomex.Common.StructTree.Struct
         }
         // One id uses EqualTo, several use OneOf. For example, ids 5 and 9 give one OneOf
         // condition on the foreign key column.
-        if (lst.Count == 1) conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, recIdDataColumnSchema, SSOperationType.EqualTo, lst[0]));
+        if (lst.Count == 1) conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, recIdDataColumnSchema, SSOperationType.Equal, lst[0]));
         else if (lst.Count > 0) conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, recIdDataColumnSchema, SSOperationType.In, lst));
       }
       else
       {
-        if (lst2.Count == 1) conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, recIdDataColumnSchema, SSOperationType.EqualTo, lst2[0]));
+        if (lst2.Count == 1) conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, recIdDataColumnSchema, SSOperationType.Equal, lst2[0]));
         else if (lst2.Count > 0) conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, recIdDataColumnSchema, SSOperationType.In, lst2));
 
         if (lst.Count > 0)

@@ -374,7 +374,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.AcquireStateChecks))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // odczytanie rekordu
                     DataTable table = null;
@@ -449,7 +449,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.AcquireStateChecks))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // odczytanie wszystkich rekordów
                     DataTable table = null;

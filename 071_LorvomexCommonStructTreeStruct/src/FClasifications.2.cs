@@ -81,19 +81,19 @@ namespace Lorvomex.Common.StructTree.Struct
                 // The ERP 19.0 and 23.10 steps only set a flag. Triggers are reinstalled once, at
                 // the latest-version step, even when both steps apply in one run.
                 if (upgradeParams.UpgradingModuleToVersion(new Version(19, 0))
-					&& FConfig.ConfigurationProductLine == EConfigurationProductLine.ERP)
+					&& FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex)
                 {
                     reinstallClasificationsTriggers = true;
                 }
                 if (upgradeParams.UpgradingModuleToVersion(new Version(19, 10))
-                    && FConfig.ConfigurationProductLine == EConfigurationProductLine.ERP)
+                    && FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex)
                 {
                     // Zainstaluj tabelę UaktualnienieRejestru (jeżeli nie istnieje)
                     DataSetClasifications.ClasificationsToRefreshDataTable clasificationsToRefreshTable = new DataSetClasifications.ClasificationsToRefreshDataTable();
                     result.CheckAndVerify(FDALInstaller.InstallTable(clasificationsToRefreshTable));
                 }
                 if (upgradeParams.UpgradingModuleToVersion(new Version(23, 10))
-                    && FConfig.ConfigurationProductLine == EConfigurationProductLine.ERP)
+                    && FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex)
                 {
                     reinstallClasificationsTriggers = true;
                 }
@@ -392,7 +392,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 // gdy typ operacji to Create/Add wtedy można je usuwać, 
                 // (podczas modyfikacji można usunąć tylko takie, które jeszcze
                 // nie zostały zapisane, dlatego bez tej flagi)
-            else if ((clasDefID.Kind & EIDKinds.NotYetSaved) == EIDKinds.NotYetSaved)
+            else if ((clasDefID.Kind & IdentifierKind.NotYetSaved) == IdentifierKind.NotYetSaved)
                 {
                 result.Add(new ClasificationException(clasDefID.ToString()));
                 return result;
@@ -574,7 +574,7 @@ namespace Lorvomex.Common.StructTree.Struct
             // gdy typ operacji to Create/Add wtedy można je usuwać, 
             // (podczas modyfikacji można usunąć tylko takie, które jeszcze
             // nie zostały zapisane, dlatego bez tej flagi)
-            else if ((clasID.Kind & EIDKinds.NotYetSaved) == EIDKinds.NotYetSaved)
+            else if ((clasID.Kind & IdentifierKind.NotYetSaved) == IdentifierKind.NotYetSaved)
             {
                 result.Add(new ClasificationException(clasID.ToString()));
                 return result;

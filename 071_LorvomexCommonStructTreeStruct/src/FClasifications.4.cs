@@ -267,7 +267,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			{
 				// The lock is taken only while the application is in Reconfiguration state, so
 				// reading does not race with reconfiguration.
-				using (FApplication.AcquireStateLockIf(ApplicationState.Reconfiguration))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					if (DatabaseUpgradingScope.Upgrading && DatabaseUpgradingScope.ModulesUpgradeParams != null && DatabaseUpgradingScope.ModulesUpgradeParams.TargetSystemVersion < new Version(14, 0))
 						clasificationDefTable.Columns.Remove(clasificationDefTable.BIDimsMaxCountColumn);
@@ -913,7 +913,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Reconfiguration))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					// Passing true here is fixed and does not use forceRemovingClasifications.
 					ret.Check(_RemoveClasificationDef(clasificationDefId, true)); // Usuwanie definicji klasyfikacji o podanym identyfikatorze

@@ -34,7 +34,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     {
                         // The state lock is acquired only when the application is in Setup, and it
                         // is held for the whole removal.
-                        using (FApplication.AcquireStateLockIf(ApplicationState.Setup))
+                        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                         {
                             result.Check(_RemoveClasificationDef(clasificationDefId));
                         }
@@ -192,7 +192,7 @@ namespace Lorvomex.Common.StructTree.Struct
             // should keep this order.
             using (FLoginService.AcquireLogonLockIf(true))
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Setup))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     //Próba pozyskania listy IDs wszystkich klasyfikacji dla których definicja klasyfikacji jest zdefiniowana
                     DataSetClasifications.ClasificationsDataTable clasifications;

@@ -505,7 +505,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (Lorvomex.Common.Application.FApplication.AcquireStateLockIf(Lorvomex.Common.Application.ApplicationState.UserDataAccess))
+                using (Lorvomex.Common.Application.FApplication.AcquireStateLockIf(Lorvomex.Common.Application.ApplicationState.FirmLoggedOn))
                 {
                     bool exists = false;
                     rsr.Add(ClasificationDefExists(clsDef.Id, out exists));
@@ -555,7 +555,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (Lorvomex.Common.Application.FApplication.AcquireStateLockIf(Lorvomex.Common.Application.ApplicationState.UserDataAccess))
+                using (Lorvomex.Common.Application.FApplication.AcquireStateLockIf(Lorvomex.Common.Application.ApplicationState.FirmLoggedOn))
                 {
                     bool exists = false;
                     rzo.Add(ClasificationExists(clasification.Id, out exists));

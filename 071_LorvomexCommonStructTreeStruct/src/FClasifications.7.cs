@@ -87,7 +87,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
           DataSetClasifications.ClasificationsDataTable clasdt = new DataSetClasifications.ClasificationsDataTable();
           _AdjustClasificationsDataTable(clasdt);
-          if((clasification.Id.Kind & IdentifierKind.Guid) != 0)
+          if((clasification.Id.Kind & IdentifierKind.Global) != 0)
             result.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(clasdt, new CCondition(clasdt.GuidColumn, clasification.Id.GuidId))));
           else
             result.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(clasdt, new CCondition(clasdt.IdColumn, clasification.Id.IntId))));
@@ -124,7 +124,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
               // Triggers are removed before the table is altered and reinstalled only after the
               // cache is refreshed, so they are never compiled against a half-changed table.
-              if(FConfig.ConfigurationProductLine == EConfigurationProductLine.PayrollAdvanced
+              if(FConfig.ConfigurationProductLine == EConfigurationProductLine.Cyvetro
                 && result.Check(FDataHistory.UninstallTriggersOnTable(dtOld)).Error)
               {
                 return result;
@@ -311,7 +311,7 @@ namespace Lorvomex.Common.StructTree.Struct
               if(SessionData.ClasificationTablesDataSet.Tables.Contains(classifiedTableName))
                 dtOld = SessionData.ClasificationTablesDataSet.Tables[classifiedTableName];
 
-              if (FConfig.ConfigurationProductLine == EConfigurationProductLine.PayrollAdvanced)
+              if (FConfig.ConfigurationProductLine == EConfigurationProductLine.Cyvetro)
               {
                 result.Check(FDataHistory.InstallTriggersOnTable(dtOld));
               }

@@ -435,7 +435,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			{
 				// Held for the whole lookup, so reads do not interleave with application
 				// initialization.
-				using( FApplication.AcquireStateLockIf( ApplicationState.InitializationApplicationState ) )
+				using( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
 				{//jeœli zapis to blokujemy do zakoñczenia transakcji a jeœli odczyt to do dokoñczenia czeytania
 
 					DataSetClasifications.ClasificationsRow row = null;
@@ -449,7 +449,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					}
 					else
 					{
-						if( ( clasificationId.Kind & IdentifierKind.GuidId ) != 0 )
+						if( ( clasificationId.Kind & IdentifierKind.Global ) != 0 )
 						{
 							result.Add( DALFExec.ExecuteCmd( DALMaker.MakeReadRequest( dtClasificationsTable,
 								new ICondition[1] { new CCondition( dtClasificationsTable.GuidColumn, clasificationId.GuidId ) } ) ) );
@@ -489,7 +489,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using( FApplication.AcquireStateLockIf( ApplicationState.InitializationApplicationState ) )
+				using( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
 				{//jeœli zapis to blokujemy do zakoñczenia transakcji a jeœli odczyt to do dokoñczenia czeytania
 
 					DataSetClasifications.ClasificationsRow rowExtended = null;
@@ -553,7 +553,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using( FApplication.AcquireStateLockIf( ApplicationState.InitializationApplicationState ) )
+				using( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
 				{//jeœli zapis to blokujemy do zakoñczenia transakcji a jeœli odczyt to do dokoñczenia czeytania
 					if( result.Check( _GetClasification( clasificationId, out clasificationRow ) ) == false )
 						return result;
@@ -626,7 +626,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				}
 				else
 				{
-					if( ( clasificationId.Kind & IdentifierKind.GuidId ) != 0 )
+					if( ( clasificationId.Kind & IdentifierKind.Global ) != 0 )
 					{
 						result.Add( DALFExec.ExecuteCmd( DALMaker.MakeReadRequest( dtClasificationsTable,
 							new ICondition[1] { new CCondition( dtClasificationsTable.GuidColumn, clasificationId.GuidId ) } ) ) );

@@ -119,10 +119,10 @@ namespace Lorvomex.Common.StructTree.Struct {
                         clasificationTable = new DataSetClasifications.ClasificationsDataTable();
                         ICondition intCond = null, guidCond = null;
                         if (intIds.Count > 0) {
-                            intCond = new CCondition(clasificationTable.IdColumn, SSOperationType.InList, intIds);
+                            intCond = new CCondition(clasificationTable.IdColumn, SSOperationType.In, intIds);
                         }
                         if (guidIds.Count > 0) {
-                            guidCond = new CCondition(clasificationTable.GuidColumn, SSOperationType.InList, guidIds);
+                            guidCond = new CCondition(clasificationTable.GuidColumn, SSOperationType.In, guidIds);
                         }
                         if (intCond != null && guidCond != null) {
                             // Both lists present are combined into one compound condition built

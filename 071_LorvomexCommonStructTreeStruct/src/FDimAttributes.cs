@@ -689,7 +689,7 @@ namespace Lorvomex.Common.StructTree.Struct
 						{
 							// Each condition is joined with OR, so one delete request removes the
 							// attributes of all listed dimensions.
-							conditions.Add(new CCondition(SSLogic.OR, table.DimensionIdColumn, SSOperationType.Equal, id.IntId));
+							conditions.Add(new CCondition(SSLogic.Or, table.DimensionIdColumn, SSOperationType.Equal, id.IntId));
 						}
 						
 						result.AddAndVerify(DALFExec.ExecuteCmd(new CDALDeleteRequest(table, conditions.ToArray())));

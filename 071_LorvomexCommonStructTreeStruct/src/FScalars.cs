@@ -217,7 +217,7 @@ namespace Lorvomex.Common.StructTree.Struct {
     private static IResult CreateGroupTable(IIdentifier groupId, Type scalarType, bool installTable) {
       CResult result = new CResult(ClasificationsResources.FScalars_CreateGroupTable);
 
-      if ( (groupId.Kind & IdentifierKind.Int) != IdentifierKind.Int )
+      if ( (groupId.Kind & IdentifierKind.Local) != IdentifierKind.Local )
         if( ! result.Check(CompleteGroupId(ref groupId, true)) )
           return result;
       
@@ -526,7 +526,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 
     private static bool _CompleteGroupId(ref IIdentifier id) {
       if (!CIdentifier.IsNullOrEmpty(id)) {
-        if (id.Kind == IdentifierKind.Both)
+        if (id.Kind == (IdentifierKind.Local | IdentifierKind.Global))
           return true;
 
         // Obtener la entidad correspondiente.
@@ -552,7 +552,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
-        if ( (groupId.Kind & IdentifierKind.Int) != IdentifierKind.Int )
+        if ( (groupId.Kind & IdentifierKind.Local) != IdentifierKind.Local )
           if ( !result.Check(CompleteGroupId(ref groupId, true)) )
             return result;
 
@@ -744,11 +744,11 @@ namespace Lorvomex.Common.StructTree.Struct {
           List<int> ints = new List<int>();
           foreach (IIdentifier id in wantedScalars) {
             switch (id.Kind) {
-              case IdentifierKind.Guid:
-              case IdentifierKind.Both:
+              case IdentifierKind.Global:
+              case (IdentifierKind.Local | IdentifierKind.Global):
                 guids.Add(id.GuidId);
                 break;
-              case IdentifierKind.Int:
+              case IdentifierKind.Local:
                 ints.Add(id.IntId);
                 break;
               case IdentifierKind.None:
@@ -1156,11 +1156,11 @@ namespace Lorvomex.Common.StructTree.Struct {
 
       try {
         if ( upgradeParams.UpgradingModuleToVersion(new Version(19, 0)) &&
-            FConfig.ConfigurationProductLine == EConfigurationProductLine.Accountant ) {
+            FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex ) {
           result.CheckAndVerify(ReinstallScalarsTriggers());
         }
         if ( upgradeParams.UpgradingModuleToVersion(new Version(23, 10)) &&
-            FConfig.ConfigurationProductLine == EConfigurationProductLine.Accountant ) {
+            FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex ) {
           result.CheckAndVerify(ReinstallScalarsTriggers());
         }
         if ( upgradeParams.UpgradingModuleToLatestVersion ) {

@@ -565,9 +565,9 @@ namespace Lorvomex.Common.StructTree.Struct
       {
         // When the identifier holds only one part, the other part is looked up and written into
         // the same object; the IntId and GuidId found are kept for later calls.
-        if ((iid.Kind & (CIdentifier.IDKind.IntPart | CIdentifier.IDKind.GuidPart)) != (CIdentifier.IDKind.IntPart | CIdentifier.IDKind.GuidPart))
+        if ((iid.Kind & (IdentifierKind.Local | IdentifierKind.Global)) != (IdentifierKind.Local | IdentifierKind.Global))
         {
-          if ((iid.Kind & CIdentifier.IDKind.GuidPart) == CIdentifier.IDKind.GuidPart)
+          if ((iid.Kind & IdentifierKind.Global) == IdentifierKind.Global)
           {
             int elementId;
             if (FElements.GetElementIdFromGuid(iid.GuidId, out elementId).Success)
@@ -855,16 +855,16 @@ namespace Lorvomex.Common.StructTree.Struct
       {
         // Without an Id or a shortcut the dictionary cannot be identified, so its fill state is
         // Unknown.
-        if (base.FillStatus == EFillStatus.Unknown || CIdentifier.IsNullOrEmpty(Id) || string.IsNullOrEmpty(Shortcut))
-          return EFillStatus.Unknown;
+        if (base.FillStatus == EFillStatus.NotFilled || CIdentifier.IsNullOrEmpty(Id) || string.IsNullOrEmpty(Shortcut))
+          return EFillStatus.NotFilled;
 
         // The result is Partial when anything linked is missing or not full: attributes, the main
         // dictionary element, or an instance whose identifier is set.
-        if (base.FillStatus == EFillStatus.Partial || extendedAttributes == null || elementInMainDict == null || elementInMainDict.FillStatus != EFillStatus.Filled ||
+        if (base.FillStatus == EFillStatus.RootFilled || extendedAttributes == null || elementInMainDict == null || elementInMainDict.FillStatus != EFillStatus.Filled ||
             (!CIdentifier.IsNullOrEmpty(defaultElement) && (defaultElementInstance == null || defaultElementInstance.FillStatus != EFillStatus.Filled)) ||
             (!CIdentifier.IsNullOrEmpty(suggestedElement) && (suggestedElementInstance == null || suggestedElementInstance.FillStatus != EFillStatus.Filled)) ||
             (!CIdentifier.IsNullOrEmpty(emptyElement) && (emptyElementInstance == null || emptyElementInstance.FillStatus != EFillStatus.Filled)))
-          return EFillStatus.Partial;
+          return EFillStatus.RootFilled;
 
         return EFillStatus.Filled;
       }

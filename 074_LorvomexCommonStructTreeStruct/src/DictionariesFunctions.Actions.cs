@@ -217,7 +217,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 				try
 				{
-					using (FApplication.AcquireStateLockIf(ApplicationState.Configuring))
+					using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 					{
 						if (res.Success)
 						{
@@ -307,7 +307,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 				try
 				{
-					using (FApplication.AcquireStateLockIf(ApplicationState.Configuring))
+					using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 					{
 						var dictsPreRead = new DataSetStruct.DictionariesDataTable();
 						var elemKindPreRead = new DataSetStruct.ElementKindsDataTable();

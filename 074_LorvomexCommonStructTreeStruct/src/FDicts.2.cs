@@ -21,7 +21,7 @@ namespace Lorvomex.Common.StructTree.Struct
             CResult result = new CResult("CheckDictsGlobalOperations");
             // On the common data server, or with the CD flag set, lookup of operations is skipped
             // and the result stays successful.
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonDataServer || FCommonServer.CurrentSession.CD)
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData || FCommonServer.CurrentSession.CD)
                 return result;
 
             IIdentifier elemKindId;
@@ -555,8 +555,8 @@ namespace Lorvomex.Common.StructTree.Struct
                     // Deleting is refused on the common data server and on integration objects,
                     // whatever the user's rights.
                     if (typeOfChange == DataChangeType.Delete &&
-                        (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonDataServer
-                        || FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonDataIntegrationObject))
+                        (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData
+                        || FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData))
                     {
                         outMsg = FDictsResources.DeletingDictFromCommonDataRelatedDatabaseProhibited;
                         canChange = false;
@@ -633,7 +633,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             //oddzielamy poprzez warunek do FDatabase.Processing
             //bo w momencie kiedy wczytywane sa ustawienia puszczany jest rozkaz dodania danych do uzytkownikow
-            if (FDatabase.Processing || FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonDataServer || ReplicationScope.ReplicationInProgress)
+            if (FDatabase.Processing || FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData || ReplicationScope.ReplicationInProgress)
                 return result;
             // Handlers run in order. The first one that cancels stops the loop, and its reason
             // becomes the message.
@@ -670,7 +670,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             //oddzielamy poprzez warunek do FDatabase.Processing
             //bo w momencie kiedy wczytywane sa ustawienia puszczany jest rozkaz dodania danych do uzytkownikow
-            if (FDatabase.Processing || FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonDataServer || ReplicationScope.ReplicationInProgress )
+            if (FDatabase.Processing || FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData || ReplicationScope.ReplicationInProgress )
                 return result;
             switch (typeOfChange)
             {

@@ -23,7 +23,7 @@ namespace Lorvomex.Common.StructTree.Struct
         private static void FElements_ElementChanging(object sender, CancelElementChangingEventArgs args)
         {
             //W trakcie inicjalizacji przetwarzania przez bazê, w trakcie replikacji, gdy sesja dostarcza dane z pamiêci wspó³dzielonej, nie s¹ podejmowane dzia³ania
-            if (FDatabase.Processing || FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Cache || ReplicationScope.ReplicationInProgress)
+            if (FDatabase.Processing || FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData || ReplicationScope.ReplicationInProgress)
                 return;
             //Dokonywane s¹ ró¿ne zmiany: dodawanie, nowych g³ównych elementów
             //Edytowanie istniej¹cych, oraz istniej¹cych g³ównych elementów
@@ -61,7 +61,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         case DataChangeType.Add:
                             operationId = SessionData.AddElementsOperationId;
                             break;
-                        case DataChangeType.Edited:
+                        case DataChangeType.Modify:
                             operationId = SessionData.EditElementsOperationId;
                             break;
                         case DataChangeType.Delete:
@@ -82,7 +82,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             case DataChangeType.Delete:
                                 args.CancelChange(operationId, string.Format(FDictsResources.UserHasNoRightToDeleteDictElements, dict.Shortcut));
                                 return;
-                            case DataChangeType.Edited:
+                            case DataChangeType.Modify:
                                 bool hasEditAttributesOperation = false;
                                 string message = string.Format(FDictsResources.UserHasNoRightToModifyDictElements, dict.Shortcut);
                                 // Only a real edit, not a test run, and only when the data is not
@@ -113,7 +113,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         }
                     }
                     //Zwi¹zane z modyfikacj¹ flagi aktywne
-                    if (args.ChangeType == DataChangeType.Edited && args.ActivityChanged)
+                    if (args.ChangeType == DataChangeType.Modify && args.ActivityChanged)
                     {
                         EVRIVIKUtility.Verify(VerifyAccessToDict(dict, SessionData.ChangeActivityOperationId, out access));
 
@@ -134,7 +134,7 @@ namespace Lorvomex.Common.StructTree.Struct
         {
             // As with element changes, no rights are checked during database processing,
             // replication, or when the session serves data from the cache.
-            if ((FDatabase.Processing) || (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Cache) || ReplicationScope.ReplicationInProgress)
+            if ((FDatabase.Processing) || (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData) || ReplicationScope.ReplicationInProgress)
                 return;
             //Dostêp do s³ownika z pamiêci wspó³dzielonej
             IDict dict = SessionData.GetDictFromCache(args.ElementKindId);
@@ -309,7 +309,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return result;
 
             //Gdy replikacja w toku, lub podczas inicjalizacji tez uprawnieñ nie sprawdzamy.
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Cache ||
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData ||
                 FCommonServer.CurrentSession.CD ||
                 ReplicationScope.ReplicationInProgress)
             {

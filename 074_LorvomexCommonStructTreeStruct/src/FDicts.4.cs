@@ -47,7 +47,7 @@ namespace Lorvomex.Common.StructTree.Struct
         return (IResult) result;
       try
       {
-        using (FApplication.AcquireStateLockIf (ApplicationState.Ready))
+        using (FApplication.AcquireStateLockIf (ApplicationState.FirmLoggedOn))
           return FPermissions.DenyRoleAccessToElement (roleId, operationId, dict.ElementInMainDict.Id);
       }
       catch (Exception ex)
@@ -71,7 +71,7 @@ namespace Lorvomex.Common.StructTree.Struct
         return (IResult) result;
       try
       {
-        using (FApplication.AcquireStateLockIf (ApplicationState.Ready))
+        using (FApplication.AcquireStateLockIf (ApplicationState.FirmLoggedOn))
         {
           foreach (IIdentifier identifier in roleIds)
           {
@@ -385,7 +385,7 @@ namespace Lorvomex.Common.StructTree.Struct
             ((CDataTargetFasade) element).DataState = DataState.Added;
             result.Add (FElements.SaveElement ((IElement) element));
             dict.ElementInMainDict = (IElement) element;
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Admin)
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData)
               dict.ElementInMainDict.CompleteRead = true;
           }
           else
@@ -498,7 +498,7 @@ namespace Lorvomex.Common.StructTree.Struct
           result.Check (FDicts.Invoke_Synchronous_DictionaryChanged (dict, DataChangeType.Add));
         if (result.Success)
           transScope.Complete ();
-        if (FCommonServer.CurrentSession.CommonDataSessionState != CommonDataState.Admin)
+        if (FCommonServer.CurrentSession.CommonDataSessionState != CommonDataState.CommonData)
           FDicts.SessionData.AddDictToCache (new CDict (dict));
       }
       // Asynchronous handlers are notified only after the transaction scope has been disposed.

@@ -672,7 +672,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.DictManagementInProgress))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					// A caller may pass only the numeric id; the Guid is resolved first because
 					// _RemoveDict compares it with GUID_MAIN_DICT.

@@ -306,7 +306,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     // dictionaries, not all of them. The type filter is added only for a concrete
                     // type; AllTyps skips it.
                     ICondition condAct = new CCondition(dataset.Elements.ActiveColumn, bActiv);
-                    if (enTyp != DictsType.AllTyps)
+                    if (enTyp != DictsType.NotSet)
                         conds = new ICondition[] {
                         condAct, 
                         new CCondition(dataset.Dictionaries.DictsTypeColumn, (int)enTyp) 
@@ -373,7 +373,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     ICondition[] conds = null;
                     ICondition condAct =
                         new CCondition(dataset.Elements.ActiveColumn, bActiv);
-                    if (enTyp != DictsType.AllTyps)
+                    if (enTyp != DictsType.NotSet)
                         conds = new ICondition[] {
                         condAct, 
                         new CCondition(dataset.Dictionaries.DictsTypeColumn, (int)enTyp)  };
@@ -525,7 +525,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
                     ICondition[] conds = null;
                     ICondition condAct = new CCondition(dataset.Elements.ActiveColumn, active);
-                    if (type != DictsType.AllTyps)
+                    if (type != DictsType.NotSet)
                         conds = new ICondition[] {
                         condAct, 
                         new CCondition(dataset.Dictionaries.DictsTypeColumn, (int)type) 
@@ -659,7 +659,7 @@ namespace Lorvomex.Common.StructTree.Struct
             // worked out here. Any other parent action is passed through unchanged as the only
             // criterion.
             if (ObjectWriteScope.ParentAction == default(WriteAction) ||
-                ObjectWriteScope.ParentAction == WriteAction.Add ||
+                ObjectWriteScope.ParentAction == WriteAction.New ||
                 ObjectWriteScope.ParentAction == WriteAction.Update)
             {
                 // Criteria are checked against stored data only at the top level. Under a parent
@@ -694,7 +694,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 if (dictExists)
                     compliedCriteria.Add(new CompliedCriterion(WriteAction.Update, new IIdentifier[] { iDict.Id }, new IIdentifiable[] { iDict }));
                 else
-                    compliedCriteria.Add(new CompliedCriterion(WriteAction.Add));
+                    compliedCriteria.Add(new CompliedCriterion(WriteAction.New));
 
             }
             else
@@ -727,7 +727,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         ObjectWriteScope.Action = compliedCriterion.Action;
                         switch (compliedCriterion.Action)
                         {
-                            case WriteAction.Add:
+                            case WriteAction.New:
                                 result.Check(_AddDict(iDict));
                                 break;
                             case WriteAction.Update:

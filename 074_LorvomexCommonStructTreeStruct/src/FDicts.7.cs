@@ -624,7 +624,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					// A left outer join keeps dictionaries whose element has no extended
 					// attributes.
 					var elementsExAttributesJoin = new CJoinCriteria(dataSet.Elements.ElementIdColumn, dataSet.ElementExAttributes.ElementIdColumn
-						, SSJoinType.LeftOuterJoin);
+						, SSJoinType.LeftOuter);
 
 					((List<IJoinCriteria>)joins).Add(elementsExAttributesJoin);
 

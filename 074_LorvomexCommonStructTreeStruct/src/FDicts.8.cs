@@ -179,7 +179,7 @@ namespace Lorvomex.Common.StructTree.Struct {
                 return result;
             }
             try {
-                using (FApplication.AcquireStateLockIf(ApplicationState.MaintenanceWrite)) {
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
                     DataSetStruct.ElementKindsDataTable ekt = new DataSetStruct.ElementKindsDataTable();
                     if (String.IsNullOrEmpty(d.Name)) {
                         result.Add(new ObjectValidationException("Nazwa słownika nie może być pusta", "Name"));
@@ -233,7 +233,7 @@ namespace Lorvomex.Common.StructTree.Struct {
                 return result;
             }
             try {
-                using (FApplication.AcquireStateLockIf(ApplicationState.MaintenanceWrite)) {
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
                     d = new CDict();
                     // A new dictionary is marked FullFilled, so it is treated as fully loaded and
                     // does not trigger a reload from the database.
@@ -310,7 +310,7 @@ namespace Lorvomex.Common.StructTree.Struct {
             execInfo = null;
             CResult result = new CResult("Replikacja słowników");
             try {
-                using (FApplication.AcquireStateLockIf(ApplicationState.MaintenanceWrite)) {
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
                     DataSetStruct.DictionariesDataTable dt = new DataSetStruct.DictionariesDataTable();
 
                     // The replication step matches master and slave records by the Guid column.
@@ -430,7 +430,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         /// <param name="id">Identyfikator słownika, dla którego atrybuty są usuwane</param>
         private static IResult DeleteExAttributesFromDict(IIdentifier id) {
             CResult result = EVRIVIKParamsValidator.Validate(FDictsResources.DeletingExAttributes,
-                new CParamValidator("id", id, (id.Kind & IdentifierKind.Int) != 0));
+                new CParamValidator("id", id, (id.Kind & IdentifierKind.Local) != 0));
             if (result.Error) {
                 return result;
             }

@@ -160,7 +160,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 // The conflict column keys refer to Elements columns under an "ElementsCon_"
                 // prefix. The values are the Polish labels that are displayed.
-                using (FApplication.AcquireStateLockIf(ApplicationState.WorkingOffline))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     columns.Add("ElementsCon_Shortcut", "Skrót");
                     columns.Add("ElementsCon_Name", "Nazwa");
@@ -250,7 +250,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return rResult;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.WorkingOffline))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // The same reference, including two nulls that passed validation, counts as
                     // equal without looking at any field or attribute.

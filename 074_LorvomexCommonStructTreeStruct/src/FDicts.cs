@@ -468,7 +468,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             // Nothing is installed when no common database exists or when CD is set. The method
             // returns an empty successful result.
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.HealthyNoCommonDbExist || FCommonServer.CurrentSession.CD)
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.OnlyMirror || FCommonServer.CurrentSession.CD)
                 return result;
 
             IIdentifier ekindId = null;
@@ -497,7 +497,7 @@ namespace Lorvomex.Common.StructTree.Struct
         {
             CResult result = new CResult("_InstallDictsOperations");
 
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.HealthyNoCommonDbExist || FCommonServer.CurrentSession.CD)
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.OnlyMirror || FCommonServer.CurrentSession.CD)
                 return result;
 
             IIdentifier ekindId = null;
@@ -550,7 +550,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             // This skip condition matches the install methods. Under it, no operation ids are
             // loaded, and the id properties keep whatever SessionData already holds.
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.HealthyNoCommonDbExist || FCommonServer.CurrentSession.CD)
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.OnlyMirror || FCommonServer.CurrentSession.CD)
                 return result;
 
             IIdentifier ekindId = null;

@@ -125,7 +125,7 @@ namespace Lorvomex.Common.Dictionaries {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           // A copy of the cached dictionary is returned, so callers never receive the session's
           // own instance.
           if (SessionData.DictForbiddenFormats != null) {
@@ -398,7 +398,7 @@ namespace Lorvomex.Common.Dictionaries {
 
       // Database processing, common data export and replication must be able to write these
       // elements, so every check below is skipped for them.
-      if (Lorvomex.Common.DAL.FDatabase.Processing || FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonDataExport
+      if (Lorvomex.Common.DAL.FDatabase.Processing || FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData
           || ReplicationScope.ReplicationInProgress) {
         return;
       }
@@ -620,7 +620,7 @@ namespace Lorvomex.Common.Dictionaries {
 
       // The application state lock is taken only while the application is active, so that loading
       // or creating the dictionary is not interleaved with a state change.
-      using (FApplication.AcquireStateLockIf(ApplicationState.Active)) {
+      using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
         IIdentifier forbiddenFormatDictId = null;
 
         if (!result.Add(_GetForbiddenFormatDict(out forbiddenFormatDictId))) {
