@@ -178,7 +178,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             // parallel with another holder of the same lock name. The finally
                             // block releases it on success, failure or cancellation.
                             CResult.Verify(
-                                FDALResourceLocks.LockResource(lockObjName, DALFLockTypeEnum.Session
+                                FDALResourceLocks.LockResource(lockObjName, DALFLockTypeEnum.Shared
                             ));
                             // Repeats until a Phase2 pass finds no per-classification records, so
                             // work queued during a pass is handled in the same run. Phase1's
@@ -195,7 +195,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         finally
                         {
                             CResult.Verify(
-                                FDALResourceLocks.UnLockResource("ClasificationsDictValuesRefresher", DALFLockTypeEnum.Session
+                                FDALResourceLocks.UnLockResource("ClasificationsDictValuesRefresher", DALFLockTypeEnum.Shared
                             ));
                         }
                     }
@@ -310,7 +310,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     {
                         IElement elem;
                         CResult.Verify(FElements.GetElement(
-                            new CIdentifier(dr.ElementId), out elem));
+                            new CIdentifier(dr.ElementId, Guid.Empty), out elem));
                         // If the element no longer exists, its record is still marked Handled,
                         // with no classification records produced.
                         if (elem != null)
@@ -445,7 +445,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         cancellationToken.ThrowIfCancellationRequested();
 
                         recordId = drRefresh.Id;
-                        CIdentifier clsId = new CIdentifier(drRefresh.ClasificationId);
+                        CIdentifier clsId = new CIdentifier(drRefresh.ClasificationId, Guid.Empty);
                         IClasification cls = null;
                         CResult.Verify(FClasifications.GetClasification(clsId, out cls));
                         if (cls == null)
@@ -459,7 +459,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
                         IElement elem;
                         CResult.Verify(FElements.GetElement(
-                            new CIdentifier(drRefresh.ElementId), out elem));
+                            new CIdentifier(drRefresh.ElementId, Guid.Empty), out elem));
 
                         if (elem != null)
                         {

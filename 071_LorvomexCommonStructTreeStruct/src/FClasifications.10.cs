@@ -486,7 +486,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     }
                 }
                 //Historia tylko dla wybranej linii produktowej
-                if (FConfig.ConfigurationProductLine != EConfigurationProductLine.LorvomexERPPartner) dalAttr.ProvideHistory = HistoryType.None;
+                if (FConfig.ConfigurationProductLine != EConfigurationProductLine.Lorvomex) dalAttr.ProvideHistory = HistoryType.None;
                 clasificationDataTable.ExtendedProperties["ExtendedAttribute"] = dalAttr;
                 ds.Tables.Add(clasificationDataTable);
                 if (classifiedTable != null)

@@ -477,7 +477,7 @@ namespace Lorvomex.Common.StructTree.Struct
                            DALMaker.MakeIdentifierCondition(dimensionId, DimensionsData.IdColumn, DimensionsData.GuidColumn)
                         }
                   ,
-                  null, null, null, ResultSetModifiers.Top1)
+                  null, null, null, ResultSetModifiers.DataReader)
  {RowsToRetrieve = 1});
                if (!result.Check(queryResult))
                   return result;

@@ -29,7 +29,7 @@ namespace Lorvomex.Common.StructTree.Struct
 		public static IResult IsDimInBusinessUse(IIdentifier dimensionId, IIdentifier clasDefID, out bool inUse)
 		{
 			inUse = false;
-			CResult retVal = new EVRIVIKParamsValidator().Validate("Sprawdzenie użycia wymiaru w sklasyfikowaniu jakiegokolwiek obiektu", 
+			CResult retVal = EVRIVIKParamsValidator.Validate("Sprawdzenie użycia wymiaru w sklasyfikowaniu jakiegokolwiek obiektu", 
 					new CParamValidator("dimensionId", dimensionId, !CIdentifier.IsNullOrEmpty(dimensionId)));
 			if (!retVal) return retVal;
 			retVal.Check(Initialize());
@@ -96,7 +96,7 @@ namespace Lorvomex.Common.StructTree.Struct
 		private static IResult _IsDimInBusinessUse(IIdentifier dimensionId, IIdentifier classificationId, out bool inUse)
 		{
 			inUse = false;
-			CResult retVal = new EVRIVIKParamsValidator().Validate("Sprawdzenie użycia wymiaru w sklasyfikowaniu jakiegokolwiek obiektu w danej klasyfikacji",
+			CResult retVal = EVRIVIKParamsValidator.Validate("Sprawdzenie użycia wymiaru w sklasyfikowaniu jakiegokolwiek obiektu w danej klasyfikacji",
 					new CParamValidator("dimensionId", dimensionId, !CIdentifier.IsNullOrEmpty(dimensionId)),
 					new CParamValidator("classificationId", classificationId, !CIdentifier.IsNullOrEmpty(classificationId)));
 			if (!retVal) return retVal;
@@ -125,7 +125,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
                 // Matches records whose dimension column holds a value; one row is enough, so
                 // RowsToRetrieve is 1.
-                CCondition includeCondition = new CCondition(table.Columns[dimColName], SSOperationType.NonEmptyNotEqualTo, (DataColumn)null);
+                CCondition includeCondition = new CCondition(table.Columns[dimColName], SSOperationType.NotEqual, (DataColumn)null);
 
                 IDALResult DALRes = DALFExec.ExecuteCmd(new CDALRequest(table, new ICondition[] { includeCondition }) { RowsToRetrieve = 1 });
 				if (!retVal.Check(DALRes)) return retVal;
@@ -152,7 +152,7 @@ namespace Lorvomex.Common.StructTree.Struct
 		{
 			dimensions = new List<IClasificationDimension>();
 
-			CResult retVal = new EVRIVIKParamsValidator().Validate(ClasificationsResources.ClasificationGetAllDimensions);
+			CResult retVal = EVRIVIKParamsValidator.Validate(ClasificationsResources.ClasificationGetAllDimensions);
 			retVal.Check(Initialize());
 			if (!retVal.Success) return retVal;
 
@@ -175,7 +175,7 @@ namespace Lorvomex.Common.StructTree.Struct
 		private static IResult _GetAllDimensions(IIdentifier clasificationDefId, out List<IClasificationDimension> dimensions)
 		{
 			dimensions = new List<IClasificationDimension>();
-			CResult retVal = new EVRIVIKParamsValidator().Validate(ClasificationsResources.ClasificationGetAllDimensions,
+			CResult retVal = EVRIVIKParamsValidator.Validate(ClasificationsResources.ClasificationGetAllDimensions,
 				new CParamValidator("clasificationDefId", clasificationDefId, !CIdentifier.IsNullOrEmpty(clasificationDefId)));
 			if (!retVal) return retVal;
 
@@ -320,7 +320,7 @@ namespace Lorvomex.Common.StructTree.Struct
 		public static IResult HasElement(IIdentifier clasificationId, IIdentifier elementId, out Boolean hasElement)
 		{
 			hasElement = false;
-			CResult retVal = new EVRIVIKParamsValidator().Validate(ClasificationsResources.ClasificationHasElement,
+			CResult retVal = EVRIVIKParamsValidator.Validate(ClasificationsResources.ClasificationHasElement,
 				new CParamValidator("clasificationId", clasificationId, !CIdentifier.IsNullOrEmpty(clasificationId)),
 				new CParamValidator("elementId", elementId, !CIdentifier.IsNullOrEmpty(elementId)));
 			
@@ -387,7 +387,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			recordsIds = new List<IIdentifier>();
 
 			//ważne warunki brzegowe
-			CResult retVal = new EVRIVIKParamsValidator().Validate(ClasificationsResources.ClasificationGetElements,
+			CResult retVal = EVRIVIKParamsValidator.Validate(ClasificationsResources.ClasificationGetElements,
 				new CParamValidator("clasificationId", clasificationId, !CIdentifier.IsNullOrEmpty(clasificationId)));
 			if (!retVal.Success) return retVal;
 
@@ -412,7 +412,7 @@ namespace Lorvomex.Common.StructTree.Struct
 		{
 			table = null;
 			//ważne warunki brzegowe
-			CResult retVal = new EVRIVIKParamsValidator().Validate(ClasificationsResources.ClasificationGetElements,
+			CResult retVal = EVRIVIKParamsValidator.Validate(ClasificationsResources.ClasificationGetElements,
 				new CParamValidator("clasificationId", clasificationId, !CIdentifier.IsNullOrEmpty(clasificationId)));
 			if (!retVal.Success) return retVal;
 
@@ -442,7 +442,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             // Przekazywany parametr musi być wtedy ustawiony na NULL
                             if (pair.Value == null)
                             {
-                                whereConditions.Add(new CCondition(dtClas.Columns[dimColName], SSOperationType.NonEmptyEqualTo, null));
+                                whereConditions.Add(new CCondition(dtClas.Columns[dimColName], SSOperationType.Equal, null));
                             }
                             else
                             {
@@ -472,7 +472,7 @@ namespace Lorvomex.Common.StructTree.Struct
       {
         foreach (IIdentifier id in requiredRecordsIds)
         {
-          if ((id.Kind & EIdentifierKind.GuidId) == EIdentifierKind.GuidId) lst2.Add(id.GuidId);
+          if ((id.Kind & IdentifierKind.Global) == IdentifierKind.Global) lst2.Add(id.GuidId);
           else lst.Add(id.IntId);
         }
       }

@@ -155,9 +155,8 @@ namespace Lorvomex.Common.StructTree.Struct
                     return res;
 
                 // zapisanie zmian
-                CDALRequest req = DALMaker.MakeRequest(EVRIVIKReservedCommands.EVRIVIKReservedCommandSave, table);
-                // The save is asked to report the number of rows affected.
-                req.ResultModifier = ResultSetModifiers.RowsAffected;
+                CDALRequest req = DALMaker.MakeRequest(DALCommands.Save, table);
+                req.ResultModifier = ResultSetModifiers.None;
                 res.Add(DALFExec.ExecuteCmd(req));
 
                 // Subscribers are notified with DataChangeType.Add and the ids as the caller
@@ -404,7 +403,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         table.Rows[0].Delete();
                         // zapisanie zmian
                         IDALRequest req = DALMaker.MakeRequest(
-                            EVRIVIKReservedCommands.EVRIVIKReservedCommandSave, table);
+                            DALCommands.Save, table);
                         IDALResult dalResult = DALFExec.ExecuteCmd(req);
                         res.Add(dalResult);
                     }
@@ -467,7 +466,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             table.Rows[i].Delete();
                         // usunięcie istniejących wierszy
                         IDALRequest req = DALMaker.MakeRequest(
-                            EVRIVIKReservedCommands.EVRIVIKReservedCommandSave, table);
+                            DALCommands.Save, table);
                         IDALResult dalResult = DALFExec.ExecuteCmd(req);
                         res.Add(dalResult);
                     }

@@ -124,7 +124,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 clasificationTable.Columns[fkColumn], SSJoinType.LeftInner));
 
             CDALRequest request = new CDALRequest(null, null, columns, joins.ToArray(), null, null, null, null,
-                    ResultSetModifiers.NoModifier);
+                    ResultSetModifiers.None);
 
             #endregion
 

@@ -55,7 +55,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 // come from the same row, so the constraint rename gets matching old and new
                 // definitions and applies the current naming to the foreign keys.
                 if (upgradeParams.UpgradingModuleToVersion(new Version(15, 1)) 
-                    && FConfig.ConfigurationProductLine == EConfigurationProductLine.EFK)
+                    && FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex)
                 {
                     // Dodaj constrainty foreign key dla poszczególnych tabel klasyfikacji
                     result.CheckAndVerify(GetAllClasifications(out tblClasifications));
@@ -227,7 +227,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             string dimSymbol = (string)row["DIM_symbol"];
 
                             // Pobierz tablice klasyfikacji 
-                            DataTable clasTbl = _GetClasificationTable(new CIdentifier(clasId));
+                            DataTable clasTbl = _GetClasificationTable(new CIdentifier(clasId, Guid.Empty));
                             // Each dimension has its own column in the classification table, and
                             // its name is derived from the dimension symbol.
                             string colName = DimColumnName(dimSymbol);
@@ -922,7 +922,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 // The refresh runs with all permissions, so it does not depend on the current
                 // user's rights.
-                using (new PermissionScope(PermissionScopeOption.AllowAll))
+                using (new PermissionScope(PermissionScopeOption.Suppress))
                 {
                     if (remoteInvoked)
                     {
@@ -1045,7 +1045,7 @@ namespace Lorvomex.Common.StructTree.Struct
             }
             try
             {
-                using (new PermissionScope(PermissionScopeOption.AllowAll))
+                using (new PermissionScope(PermissionScopeOption.Suppress))
                 {
                     if (remoteInvoked)
                     {

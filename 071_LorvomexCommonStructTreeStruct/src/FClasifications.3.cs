@@ -657,7 +657,7 @@ namespace Lorvomex.Common.StructTree.Struct
           // 2.1 Utworzenie kryterium
           CDALRequest sel = new CDALRequest(clTable, new ICondition[]
           {
-            new CCondition(clTable.Columns[dimColumnName], SSOperationType.Not_Equal, DBNull.Value)
+            new CCondition(clTable.Columns[dimColumnName], SSOperationType.NotEqual, DBNull.Value)
           });
           // Only one row is requested because finding any non-null dimension value is enough to
           // answer the question.

@@ -546,7 +546,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			// definition's list needs no update.
 			foreach (IIdentifier dimReference in clasifDef.DimensionsIds)
 			{
-				if (dimReference.Kind != IdentifierKind.Integer)
+				if (dimReference.Kind != IdentifierKind.Local)
 				{
 					IIdentifier dimIdentifier = dimReference;
 					ret.Check(FDimensions._SupplyDimensionId(dimReference, out dimIdentifier));

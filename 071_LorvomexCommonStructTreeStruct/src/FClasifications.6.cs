@@ -585,7 +585,7 @@ namespace Lorvomex.Common.StructTree.Struct
         private static Defs.IResult _ForceConstraintsGoodNames(IClasification clasification, DataTable classifiedTable)
         {
             Defs.CResult r = new Defs.CResult("Wymuszenie dobrych nazw relacji w talei klasyfikującej");
-            if (Defs.FConfig.ConfigurationProductLine == Defs.EConfigurationProductLine.AzureLine)
+            if (Defs.FConfig.ConfigurationProductLine == Defs.EConfigurationProductLine.Lorvomex)
             {
                 DataTable clsDataTable;
                 if(r.Check(_CreateClasificationDataTable(clasification, false, out clsDataTable, classifiedTable.Clone())).Error)

@@ -502,7 +502,7 @@ namespace Lorvomex.Common.StructTree.Struct
 						IClasificationDef def = null;
 						// A classification is returned only together with its definition. If the
 						// definition read fails, clasification stays null.
-						if( result.Check( _GetClasificationDef( new CIdentifier( rowExtended.ClasificationsDefId ), out def ) ) == false )
+						if( result.Check( _GetClasificationDef( new CIdentifier( rowExtended.ClasificationsDefId, Guid.Empty ), out def ) ) == false )
 							return result;
 						clas.ClasificationDef = def;
 						clasification = clas;
@@ -536,7 +536,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			{
 				CClasification clas = new CClasification( clRow );
 				IClasificationDef def = null;
-				if( result.Check( _GetClasificationDef( new CIdentifier( clRow.ClasificationsDefId ), useDefsCache, out def ) ) == false )
+				if( result.Check( _GetClasificationDef( new CIdentifier( clRow.ClasificationsDefId, Guid.Empty ), useDefsCache, out def ) ) == false )
 					return result;
 				clas.ClasificationDef = def;
 				clasification = clas;

@@ -104,7 +104,7 @@ namespace Lorvomex.Common.StructTree.Struct {
                         var guidIds = new List<Guid>();
                         foreach (var id in ids) {
                             // Null or empty identifiers are skipped instead of matching nothing.
-                            if (id.IsNullOrEmpty()) {
+                            if (CIdentifier.IsNullOrEmpty(id)) {
                                 continue;
                             }
                             // A non-empty guid takes priority, so an identifier that has both a
@@ -315,7 +315,7 @@ namespace Lorvomex.Common.StructTree.Struct {
                 if (guids != null) {
                     var conds = new List<ICondition>();
                     foreach (var g in guids) {
-                        conds.Add(new CCondition(SSLogic.Or, clasificationTable.GuidColumn, SSOperationType.Likeness, g));
+                        conds.Add(new CCondition(SSLogic.Or, clasificationTable.GuidColumn, SSOperationType.Like, g));
                     }
                     IDALResult res = DALFExec.ExecuteCmd(new CDALRequest(clasificationTable, new List<IResultColumn> {
                                                                                                     new CResultColumn(clasificationTable.IdColumn), 

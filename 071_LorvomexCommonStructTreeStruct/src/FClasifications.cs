@@ -7,6 +7,7 @@ using Lorvomex.Common.Application;
 using System.Collections.Generic;
 using Lorvomex.Common.Criteria;
 using Lorvomex.Common.Essets;
+using FCriteria = Lorvomex.Common.Criteria.FCriteria;
 using Lorvomex.Common.Conflicts;
 using System.Data.SqlTypes;
 

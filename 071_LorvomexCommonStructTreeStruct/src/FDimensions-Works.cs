@@ -1080,7 +1080,7 @@ namespace Lorvomex.Common.StructTree.Struct
             if (joins != null)
                 allJoins.AddRange(joins);
 
-            CDALRequest request = new CDALRequest(dictionaryDataSet.Dimensions, dictionaryDataSet, resCols, allJoins.ToArray(), conditions, orders, null, null, ResultSetModifiers.NoCommandTimeout);
+            CDALRequest request = new CDALRequest(dictionaryDataSet.Dimensions, dictionaryDataSet, resCols, allJoins.ToArray(), conditions, orders, null, null, ResultSetModifiers.DataReader);
 
             // Zero or a negative count means no limit on the number of rows.
             if (maxRowsCount > 0)
@@ -1380,7 +1380,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
                         List<IResultColumn> resultCols = new List<IResultColumn> { new CResultColumn(dt.IdColumn), new CResultColumn(dt.GuidColumn) };
                         IDALResult dalResult = DALFExec.ExecuteCmd(
-                            new CDALRequest(dt, resultCols, conditions.ToArray(), null, null, null, ResultSetModifiers.NoCommandTimeout));
+                            new CDALRequest(dt, resultCols, conditions.ToArray(), null, null, null, ResultSetModifiers.DataReader));
                         // A failed query is not copied into the result, so the caller sees success
                         // with an empty list.
                         if (dalResult.Success)
@@ -2198,7 +2198,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         elementKindId,
                         new IJoinCriteria[] { new CJoinCriteria(t2.ElementIdColumn, t1.ElementIdColumn, SSJoinType.LeftOuter, new CCondition(t1.DimensionIdColumn, dimensionId.IntId)) },
                         null,
-                        new ICondition[] { new CCondition(t1.GuidColumn, SSOperationType.Is, DBNull.Value) },
+                        new ICondition[] { new CCondition(t1.GuidColumn, SSOperationType.IsNull, DBNull.Value) },
                         -1));
                     if (!result.Success || elements == null)
                         return result;

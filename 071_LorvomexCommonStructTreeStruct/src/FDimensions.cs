@@ -286,14 +286,14 @@ namespace Lorvomex.Common.StructTree.Struct
                         dalRequest = new CDALRequest(
                             tables.Dimensions,
                             CDALRequest.GetResCols(tables.Dimensions.IdColumn, tables.Dimensions.GuidColumn),
-                            dalConditions, null, null, null, ResultSetModifiers.NoCommandTimeout);
+                            dalConditions, null, null, null, ResultSetModifiers.DataReader);
                     }
                     else
                     {
                         dalRequest = new CDALRequest(
                             (DataTable)null, (DataSet)null,
                             CDALRequest.GetResCols(tables.Dimensions.IdColumn, tables.Dimensions.GuidColumn),
-                            joinCriteria, dalConditions, null, null, null, ResultSetModifiers.NoCommandTimeout);
+                            joinCriteria, dalConditions, null, null, null, ResultSetModifiers.DataReader);
                     }
 
                     IDALResult dalResult = DALFExec.ExecuteCmd(dalRequest);

@@ -761,7 +761,7 @@ namespace Lorvomex.Common.StructTree.Struct {
           if (guids.Count > 0) {
             conditions.Add(new CCondition(groupTable.Columns[ScalarColumnNames.Guid], SSOperationType.In, guids));
             if (ints.Count > 0) 
-              conditions.Add(new CCondition(SSLogic.Disyunction, groupTable.Columns[ScalarColumnNames.Id], SSOperationType.In, ints));
+              conditions.Add(new CCondition(SSLogic.Or, groupTable.Columns[ScalarColumnNames.Id], SSOperationType.In, ints));
           }
           else if (ints.Count > 0) 
             conditions.Add(new CCondition(groupTable.Columns[ScalarColumnNames.Id], SSOperationType.In, ints));
@@ -890,14 +890,14 @@ namespace Lorvomex.Common.StructTree.Struct {
         conditions.Add(new CCondition(scalarsTable.Columns[ScalarColumnNames.Owner], FApplication.InstanceId)); 
 
       if (dateFrom != EVRIVIKDateTime.MinValue)
-        conditions.Add(new CCondition(scalarsTable.Columns[ScalarColumnNames.Added], SSOperationType.GreaterThanOrEqualTo, dateFrom));
+        conditions.Add(new CCondition(scalarsTable.Columns[ScalarColumnNames.Added], SSOperationType.GreaterOrEqual, dateFrom));
 
       if (dateTo != EVRIVIKDateTime.MaxValue)
         conditions.Add(new CCondition(scalarsTable.Columns[ScalarColumnNames.Added], SSOperationType.Less, dateTo));
 
       // Do query
       IDALResult allDataReader = DALFExec.ExecuteCmd(
-                                   new CDALRequest(scalarsTable, ResultSetModifiers.ByTableOrderByAuditDate, conditions.ToArray()));
+                                   new CDALRequest(scalarsTable, ResultSetModifiers.DataReader, conditions.ToArray()));
       result.Check(allDataReader);
       if ( result.Success )
         scalars = new DREnumerable<Scalar<T>>(allDataReader.DataReader);

@@ -358,7 +358,7 @@ namespace Lorvomex.Common.StructTree.Struct
 								null,
 								null,
 								null,
-								ResultSetModifiers.AppendLastJoinRead)
+								ResultSetModifiers.None)
 								);
 
 						res.Add(addRes);

@@ -305,7 +305,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         if (operations.Count > 0)
                         {
                             IUser user = null;
-                            if (!result.Check(FUsers.GetUser(new CIdentifier(userId), out user)).Success)
+                            if (!result.Check(FUsers.GetUser(new CIdentifier(userId, Guid.Empty), out user)).Success)
                                 return result;
                             _delegations.Add(new CDictPermissionsDelegation(user, dict, operations));
                         }
@@ -324,7 +324,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 if (operations.Count > 0)
                 {
                     IUser user = null;
-                    if (!result.Check(FUsers.GetUser(new CIdentifier(userId), out user)).Success)
+                    if (!result.Check(FUsers.GetUser(new CIdentifier(userId, Guid.Empty), out user)).Success)
                         return result;
                     _delegations.Add(new CDictPermissionsDelegation(user, dict, operations));
                 }
@@ -465,7 +465,7 @@ namespace Lorvomex.Common.StructTree.Struct
             }
 
             IElement element;
-            EVRIVIKUtility.Verify(FElements.GetElement(new CIdentifier(elemId), out element));
+            EVRIVIKUtility.Verify(FElements.GetElement(new CIdentifier(elemId, Guid.Empty), out element));
 
             if (element == null)
                 return;
@@ -788,7 +788,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 {
                     // A dictionary in the Undefined state is not checked and may always be
                     // changed.
-                    if (dict.DataState == DataState.Undefined)
+                    if (dict.DataState == DataState.Detached)
                         return result;
 
                     // The handlers see this as an update in which only the old dictionary is

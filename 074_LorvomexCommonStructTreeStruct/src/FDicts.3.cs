@@ -199,7 +199,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         new IJoinCriteria[] { new CJoinCriteria(dict.ElementKindIdColumn, elementKinds.ElementKindIdColumn, SSJoinType.LeftInner) },
                         new ICondition[] { new CCondition(elementKinds.ShortcutColumn, shortcut) },
                         null, null, null,
-                        ResultSetModifiers.OneResult);
+                        ResultSetModifiers.DataReader);
                     IDALResult res = null;
                     try
                     {
@@ -243,7 +243,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct.DictionariesDataTable dict = new DataSetStruct.DictionariesDataTable();
-                    res = DALFExec.ExecuteCmd(new CDALRequest(dict, ResultSetModifiers.OneResult,
+                    res = DALFExec.ExecuteCmd(new CDALRequest(dict, ResultSetModifiers.DataReader,
                                                         new ICondition[] { new CCondition(dict.GuidColumn, guid) }));
                     // Exactly one row with this guid sets "exists"; zero or several matching rows
                     // leave it false.

@@ -137,7 +137,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 case DataChangeType.Add:
                   dict = newDict;
                   break;
-                case DataChangeType.Modified:
+                case DataChangeType.Modify:
                 case DataChangeType.Delete:
                   dict = oldDict;
                   break;
@@ -305,7 +305,7 @@ namespace Lorvomex.Common.StructTree.Struct
       else
         r.NonSetElementId = d.EmptyElement.GuidId;
       // Type None leaves the DictsType column at its current value.
-      if (d.Type != FDicts.DictsType.None)
+      if (d.Type != FDicts.DictsType.NotSet)
         r.DictsType = (int) d.Type;
       r.EditableInUI = d.EditableInUI;
     }
@@ -317,7 +317,7 @@ namespace Lorvomex.Common.StructTree.Struct
       // add-dictionary permission scope.
       if (FDatabase.Processing)
         return FDicts._AddDict (dict, out dr);
-      using (new PermissionScope (PermissionScopeOption.Required, new PermissionRequest[1]
+      using (new PermissionScope (PermissionScopeOption.UseInherited, new PermissionRequest[1]
       {
         FDicts.AddDictPermissionRequest
       }))

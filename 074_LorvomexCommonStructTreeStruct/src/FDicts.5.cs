@@ -458,7 +458,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					return myRetVal;
 
 				//Ustawia rodzaj słownika
-				if (type != DictsType.AutomaticLorvomexObject)
+				if (type != DictsType.NotSet)
 					row.DictsType = (int)type;
 
 				//Ustawia czy są logowane zmiany
@@ -625,7 +625,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				{
 					// The Lorvomex2T product line uses the set-based SQL variant; others load and
 					// save each element.
-					if (FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex2T)
+					if (FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex)
 					{
 						myRetVal.Add(_InheritElementAttributesFromDictFAST(dict, oldExAttr));
 					}

@@ -736,20 +736,20 @@ namespace Lorvomex.Common.StructTree.Struct
                             // Both overwrite actions first record the conflicting identifiers on
                             // the scope and then insert the dictionary as a new one rather than
                             // modifying an existing one.
-                            case WriteAction.OverwriteDiffer:
-                            case WriteAction.OverwriteDuplicated:
+                            case WriteAction.Supplement:
+                            case WriteAction.ApprovedDuplicate:
                                 ObjectWriteScope.SetConflicts(iDict, compliedCriterion, compliedCriterion.Ids);
                                 result.Check(_AddDict(iDict));
                                 break;
                             // A conflict and an unchanged result do not stop the loop. They only
                             // add an entry to the result, so later criteria are still applied.
-                            case WriteAction.Conflict:
+                            case WriteAction.PendingDuplicate:
                                 result.Add(new ObjectSaveRejectedException());
                                 break;
-                            case WriteAction.NotChanged:
+                            case WriteAction.NoChange:
                                 result.Add(new ObjectSaveIgnoredWarning());
                                 break;
-                            case WriteAction.Undefined:
+                            case WriteAction.None:
                                 break;
                         }
                     }

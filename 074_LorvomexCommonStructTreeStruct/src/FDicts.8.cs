@@ -104,7 +104,7 @@ namespace Lorvomex.Common.StructTree.Struct {
                 // per matching attribute row. Distinct is added only in that case to collapse
                 // those rows.
                 CDALRequest request = new CDALRequest(dt, ds, resultColumns, joins, conds, orderedCols, null, null,
-                                                      textToSearch ? ResultSetModifiers.Distinct | ResultSetModifiers.Unreplicated : ResultSetModifiers.Unreplicated);
+                                                      textToSearch ? ResultSetModifiers.Distinct | ResultSetModifiers.DataReader : ResultSetModifiers.DataReader);
                 // A value of zero or below means no row limit.
                 if (maxRowsCount > 0) {
                     request.RowsToRetrieve = maxRowsCount;
@@ -237,7 +237,7 @@ namespace Lorvomex.Common.StructTree.Struct {
                     d = new CDict();
                     // A new dictionary is marked FullFilled, so it is treated as fully loaded and
                     // does not trigger a reload from the database.
-                    d.DataState = DataState.FullFilled;
+                    d.DataState = DataState.Unchanged;
                 }
             } catch (Exception ex) {
                 result.Add(ex);
@@ -546,11 +546,11 @@ namespace Lorvomex.Common.StructTree.Struct {
             if (joins.Count == 0) {
                 request = new CDALRequest(tables.Dictionaries,
                     CDALRequest.GetResCols(tables.Dictionaries.GuidColumn),
-                    conds, null, null, null, ResultSetModifiers.Unreplicated);
+                    conds, null, null, null, ResultSetModifiers.DataReader);
             } else {
                 request = new CDALRequest(null, null,
                     CDALRequest.GetResCols(tables.Dictionaries.GuidColumn),
-                    joins, conds, null, null, null, ResultSetModifiers.Unreplicated);
+                    joins, conds, null, null, null, ResultSetModifiers.DataReader);
             }
             // At most 100 identifiers are returned.
             request.RowsToRetrieve = 100;

@@ -8,6 +8,7 @@ using Lorvomex.Common.DAL;
 using Lorvomex.Common.Conflicts;
 using Lorvomex.Common.Users;
 using Lorvomex.Common.Essets;
+using FCriteria = Lorvomex.Common.Criteria.FCriteria;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.StructTree.Struct;
 using Lorvomex.Common.Dictionaries;

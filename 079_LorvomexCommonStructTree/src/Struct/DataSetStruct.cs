@@ -58,6 +58,8 @@ namespace Lorvomex.Common.StructTree.Struct
             this.Tables.Add(this.tableSetsDefs);
             this.tableEKOperations = new EKOperationsDataTable();
             this.Tables.Add(this.tableEKOperations);
+            // A dictionary is an element kind (same ElementKindId); FDicts reads the kind through DictionariesRow.ElementKindsRow.
+            this.Relations.Add(new DataRelation("FK_ElementKinds_Dictionaries", this.tableElementKinds.ElementKindIdColumn, this.tableDictionaries.ElementKindIdColumn, false));
         }
 
         public ElementKindsDataTable ElementKinds
@@ -758,11 +760,11 @@ namespace Lorvomex.Common.StructTree.Struct
                 this.Columns.Add(this.columnHasAccount);
                 this.columnEditableInUI = new DataColumn("EditableInUI", typeof(bool), null, MappingType.Element);
                 this.Columns.Add(this.columnEditableInUI);
-                this.columnDefaultElementId = new DataColumn("DefaultElementId", typeof(int), null, MappingType.Element);
+                this.columnDefaultElementId = new DataColumn("DefaultElementId", typeof(Guid), null, MappingType.Element);
                 this.Columns.Add(this.columnDefaultElementId);
-                this.columnSuggestedElementId = new DataColumn("SuggestedElementId", typeof(int), null, MappingType.Element);
+                this.columnSuggestedElementId = new DataColumn("SuggestedElementId", typeof(Guid), null, MappingType.Element);
                 this.Columns.Add(this.columnSuggestedElementId);
-                this.columnNonSetElementId = new DataColumn("NonSetElementId", typeof(int), null, MappingType.Element);
+                this.columnNonSetElementId = new DataColumn("NonSetElementId", typeof(Guid), null, MappingType.Element);
                 this.Columns.Add(this.columnNonSetElementId);
                 this.columnElementKindId.AllowDBNull = false;
                 this.columnGuid.AllowDBNull = false;
@@ -841,9 +843,15 @@ namespace Lorvomex.Common.StructTree.Struct
                 set { this[this.tableDictionaries.EditableInUIColumn] = value; }
             }
 
-            public int DefaultElementId
+            public ElementKindsRow ElementKindsRow
             {
-                get { return (int)this[this.tableDictionaries.DefaultElementIdColumn]; }
+                get { return (ElementKindsRow)this.GetParentRow(this.Table.ParentRelations["FK_ElementKinds_Dictionaries"]); }
+                set { this.SetParentRow(value, this.Table.ParentRelations["FK_ElementKinds_Dictionaries"]); }
+            }
+
+            public Guid DefaultElementId
+            {
+                get { return (Guid)this[this.tableDictionaries.DefaultElementIdColumn]; }
                 set { this[this.tableDictionaries.DefaultElementIdColumn] = value; }
             }
 
@@ -857,9 +865,9 @@ namespace Lorvomex.Common.StructTree.Struct
                 this[this.tableDictionaries.DefaultElementIdColumn] = Convert.DBNull;
             }
 
-            public int SuggestedElementId
+            public Guid SuggestedElementId
             {
-                get { return (int)this[this.tableDictionaries.SuggestedElementIdColumn]; }
+                get { return (Guid)this[this.tableDictionaries.SuggestedElementIdColumn]; }
                 set { this[this.tableDictionaries.SuggestedElementIdColumn] = value; }
             }
 
@@ -873,9 +881,9 @@ namespace Lorvomex.Common.StructTree.Struct
                 this[this.tableDictionaries.SuggestedElementIdColumn] = Convert.DBNull;
             }
 
-            public int NonSetElementId
+            public Guid NonSetElementId
             {
-                get { return (int)this[this.tableDictionaries.NonSetElementIdColumn]; }
+                get { return (Guid)this[this.tableDictionaries.NonSetElementIdColumn]; }
                 set { this[this.tableDictionaries.NonSetElementIdColumn] = value; }
             }
 
