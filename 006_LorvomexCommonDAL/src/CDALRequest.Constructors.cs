@@ -71,6 +71,18 @@ namespace Lorvomex.Common.DAL
 			: this(dataTable, resultColumns, conditions, orderedCols, aggregates, parameters, ResultSetModifiers.None) { }
 
 		/// <summary>
+		///   Returns a DAL request (SELECT) of the given result columns of a data table with conditions, without modifiers.
+		/// </summary>
+		public CDALRequest(DataTable dataTable, ICollection<IResultColumn> resultColumns, ICollection<ICondition> conditions)
+			: this(dataTable, resultColumns, conditions, null, null, null, ResultSetModifiers.None) { }
+
+		/// <summary>
+		///   Returns a DAL request (SELECT) of the given result columns of a data table with conditions and ordering, without modifiers.
+		/// </summary>
+		public CDALRequest(DataTable dataTable, ICollection<IResultColumn> resultColumns, ICollection<ICondition> conditions, ICollection<IOrderedCol> orderedCols)
+			: this(dataTable, resultColumns, conditions, orderedCols, null, null, ResultSetModifiers.None) { }
+
+		/// <summary>
 		///   Returns a DAL request (SELECT) of result columns and aggregates; callers name the parts they give.
 		/// </summary>
 		public CDALRequest(ICollection<IResultColumn> resultColumns = null, ICollection<IAggregate> aggregates = null, ResultSetModifiers resultSetModifier = ResultSetModifiers.None)

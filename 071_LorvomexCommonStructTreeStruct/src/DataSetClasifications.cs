@@ -1333,7 +1333,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 this.Columns.Add(this.columnName);
                 this.columnSymbol = new DataColumn("Symbol", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnSymbol);
-                this.columnAttributeValue = new DataColumn("AttributeValue", typeof(string), null, MappingType.Element);
+                this.columnAttributeValue = new DataColumn("AttributeValue", typeof(Guid), null, MappingType.Element);
                 this.Columns.Add(this.columnAttributeValue);
                 this.columnId.AutoIncrement = true;
                 this.columnId.AutoIncrementSeed = -1;
@@ -1408,9 +1408,9 @@ namespace Lorvomex.Common.StructTree.Struct
                 set { this[this.tableDimAttributes.SymbolColumn] = value; }
             }
 
-            public string AttributeValue
+            public Guid AttributeValue
             {
-                get { return (string)this[this.tableDimAttributes.AttributeValueColumn]; }
+                get { return (Guid)this[this.tableDimAttributes.AttributeValueColumn]; }
                 set { this[this.tableDimAttributes.AttributeValueColumn] = value; }
             }
 

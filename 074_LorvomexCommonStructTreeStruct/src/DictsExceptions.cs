@@ -29,6 +29,8 @@ namespace Lorvomex.Common.StructTree.Struct
 		public DictNotFoundException(IIdentifier id)
 			: base(FDictsResources.DictionaryByIdNotFound, id) { }
 
+		protected DictNotFoundException(string message) : base(message) { }
+
 		protected DictNotFoundException(SerializationInfo info, StreamingContext context) : base(info, context) { }
 	}
 
@@ -114,6 +116,15 @@ namespace Lorvomex.Common.StructTree.Struct
 			: base("Nie można utworzyć słownika głównego") { }
 
 		protected CannotCreateMainDictException(SerializationInfo info, StreamingContext context) : base(info, context) { }
+	}
+
+	[Serializable]
+	public class ForbiddenFormatsDictNotFoundException : DictNotFoundException
+	{
+		public ForbiddenFormatsDictNotFoundException()
+			: base("Nie odnaleziono słownika zabronionych formatów załączników") { }
+
+		protected ForbiddenFormatsDictNotFoundException(SerializationInfo info, StreamingContext context) : base(info, context) { }
 	}
 
 	[Serializable]

@@ -48,7 +48,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					try
 					{
 						DREnumerable<CElement> elms = null;
-						FElements.GetElements(iDict.Id, true, out elms).Verify();
+						EVRIVIKUtility.Verify(FElements.GetElements(iDict.Id, true, out elms));
 						using (elms)
 						{
 							foreach (var elm in elms)
@@ -434,8 +434,8 @@ namespace Lorvomex.Common.StructTree.Struct
 			IDict oldDict = InstanceFromRow(row);
 
 			IExAttribute[] oldExAttr = oldDict.ExtendedAttributes;
-			Guid dictShortcut = oldDict.Shortcut;
-			Guid editedDictShortcut = dict.Shortcut;
+			string dictShortcut = oldDict.Shortcut;
+			string editedDictShortcut = dict.Shortcut;
 
 			// Rebuilds the id from the row so both the numeric id and Guid are filled even if the
 			// caller supplied only one.

@@ -656,7 +656,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				// the reader yields the count rather than dictionary rows.
 				var dalResult = DALFExec.ExecuteCmd(new CDALRequest(dictionariesTable, dataSet,
 					CDALRequest.GetResCols(dataSet.Dictionaries.GuidColumn),
-					joins, conditions, orderedCols, new IAggregate[] { new CAggregate(dataSet.Dictionaries.GuidColumn, AggregateType.Count) }));
+					joins, conditions, orderedCols, new IAggregate[] { new CAggregate(dataSet.Dictionaries.GuidColumn, AggregateType.count) }));
 
 				result.Check(dalResult);
 

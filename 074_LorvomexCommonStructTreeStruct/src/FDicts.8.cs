@@ -335,8 +335,8 @@ namespace Lorvomex.Common.StructTree.Struct {
                     });
                     // Initialize is registered for both the master and the slave targets in the
                     // Execute phase, so each database is initialized before the step runs.
-                    executeInfo.AddToExecute(ReplicationPhase.Execute, ReplicationTarget.Master, Initialize);
-                    executeInfo.AddToExecute(ReplicationPhase.Execute, ReplicationTarget.Slave, Initialize);
+                    executeInfo.AddToExecute(ReplicationPhase.After, ReplicationTarget.Master, Initialize);
+                    executeInfo.AddToExecute(ReplicationPhase.After, ReplicationTarget.Slave, Initialize);
 
                     execInfo = executeInfo;
                 }

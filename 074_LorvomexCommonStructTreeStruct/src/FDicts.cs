@@ -212,7 +212,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     // added to the result, which also triggers the relation cleanup in the finally
                     // block.
                     if (CIdentifier.IsNullOrEmpty(m_MainDictId))
-                        throw new DictNotFoundException(CIdentifier.GetId(FDicts.GUID_MAIN_DICT));
+                        throw new DictNotFoundException(new CIdentifier(FDicts.GUID_MAIN_DICT));
                     #endregion [ Initializing 6: MainDict ]
 
                     // These checks fill the SessionData operation ids that the public operation id

@@ -68,6 +68,7 @@ namespace Lorvomex.Common.StructTree.Struct
     public class ElementKindNotFoundException : ElementKindException
     {
         public ElementKindNotFoundException(IIdentifier elementKindId) : base("Nie znaleziono rodzaju elementu {0}", elementKindId) { }
+        public ElementKindNotFoundException(string message) : base(message) { }
         public ElementKindNotFoundException(SerializationInfo information, StreamingContext context) : base(information, context) { }
     }
 

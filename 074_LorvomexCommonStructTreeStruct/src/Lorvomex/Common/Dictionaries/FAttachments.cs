@@ -604,7 +604,7 @@ namespace Lorvomex.Common.Dictionaries {
       // save succeeded. On failure ForbiddenFormats may already hold some entries while
       // DictForbiddenFormats stays unset.
       if (result) {
-        ((CDataTargetFasade)forbiddenFormatsDict).DataState = Lorvomex.Common.Defs.DataState.Read;
+        ((CDataTargetFasade)forbiddenFormatsDict).DataState = Lorvomex.Common.Defs.DataState.Unchanged;
       } else {
         result.Add(new CannotCreateForbiddenFormatsDictException());
         return result;
