@@ -23,7 +23,7 @@ namespace Lorvomex.Common.DAL
     /// </code>
     /// </example>
     /// <seealso cref="IDALRequest"/>
-    public class CDALUpdateRequest : CDALRequest, IDALUpdateRequest
+    public partial class CDALUpdateRequest : CDALRequest, IDALUpdateRequest
     {
         /// <summary>
         /// Owned by this request and filled from a copy of the constructor array.

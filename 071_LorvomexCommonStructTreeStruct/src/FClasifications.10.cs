@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
 
@@ -626,7 +627,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 {
                     return res;
                 }
-                int sessionId = FCommonServer.CurrentSession.SessionId;
+                string sessionId = FCommonServer.CurrentSession.SessionId;
 
                 foreach (CIdentifier classifId in classifsDT.Select(row => { return new CIdentifier(row.Id, row.Guid); }))
                 {

@@ -545,7 +545,7 @@ namespace Lorvomex.Common.StructTree.Struct
       private static IResult _SetDimensionsDefaultValues(IIdentifier clasificationDefId, Dictionary<IIdentifier, object> dimensionsNdefaults)
       {
          // The identifier must carry an integer Id part, because the rows are read by IntId.
-         CResult result = EVRIVIKParamsValidator.Validate("SetDimensionsDefaultValues", new IParamValidator[] { new CParamValidator("clasificationDefId", clasificationDefId, !CIdentifier.IsNullOrEmpty(clasificationDefId) && (clasificationDefId.Kind & SSIdentifierKindCategory.Id) == SSIdentifierKindCategory.Id) });
+         CResult result = EVRIVIKParamsValidator.Validate("SetDimensionsDefaultValues", new IParamValidator[] { new CParamValidator("clasificationDefId", clasificationDefId, !CIdentifier.IsNullOrEmpty(clasificationDefId) && (clasificationDefId.Kind & IdentifierKind.Local) == IdentifierKind.Local) });
          if (result.Error)
             return result;
          try

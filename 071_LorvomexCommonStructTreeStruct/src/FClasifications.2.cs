@@ -212,8 +212,8 @@ namespace Lorvomex.Common.StructTree.Struct
                     // Only dimensions whose element kind matches the deleted element are joined,
                     // so only classification columns that can hold this element are searched.
                     ICondition[] condition = { new CCondition(dimTable.ElementKindGuidColumn, element.ElementKind.GuidId) };
-                    IDALResult result = DALFExec.ExecuteCmd(new CDALRequest(joinCriteria: joinCriteria,
-                        conditions: condition, resultColumns: readColumns));
+                    IDALResult result = DALFExec.ExecuteCmd(new CDALRequest(joins: joinCriteria,
+                        conditions: condition, resultColumns: readColumns, orderedCols: null, resultModifiers: ResultSetModifiers.None));
                     EVRIVIKUtility.Verify(result);
 
                     // The joined read returns its rows in the table named LastJoinRead.

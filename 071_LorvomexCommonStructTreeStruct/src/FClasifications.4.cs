@@ -852,7 +852,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					colType = useIntFK ? typeof(int) : typeof(Guid);
 				}
 
-				DbType dbT = colType.GetDbType();
+				DbType dbT = SCConvert.GetDbType(colType);
 
 				canIndex = _CanIndexColumnOfType(colType);
 

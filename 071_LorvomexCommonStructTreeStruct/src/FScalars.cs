@@ -603,7 +603,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         }
         else {
           CDALUpdateRequest updateRequest = new CDALUpdateRequest(scalarsTable,
-                                                                  new CUpdateColumn(scalarsTable.Columns[ScalarColumnNames.Value], scalars[i].Value),
+                                                                  new IUpdateItem[] { new CUpdateColumn(scalarsTable.Columns[ScalarColumnNames.Value], scalars[i].Value) },
                                                                   DALMaker.MakeIdentifierCondition(scalars[i].Id, scalarsTable.Columns[ScalarColumnNames.Id], scalarsTable.Columns[ScalarColumnNames.Guid]));
           if (!result.Check(DALFExec.ExecuteCmd(updateRequest)))
             return result;

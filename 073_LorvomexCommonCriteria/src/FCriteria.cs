@@ -6,7 +6,7 @@ using Lorvomex.Common.Defs;
 
 namespace Lorvomex.Common.Criteria;
 
-public static class FCriteria {
+public static partial class FCriteria {
   private const string _CriteriaData_FConfig_Entity = "S.C.R.FCriteria";
 
   #region Session Data

@@ -112,7 +112,7 @@ namespace Lorvomex.Common.StructTree.Struct
       IIdentifier emptyElement,
       IElement elementInMainDict,
       Guid dictGuid,
-      bool editableInUI) : base(id, guid, shortcut, name, owner, infoHandler, bulkInfoHandler, "", CIdentifier.Empty, StructElementsBaseRelation.Descendant)
+      bool editableInUI) : base(id, guid, shortcut, name, owner, infoHandler, bulkInfoHandler, "", CIdentifier.Empty, StructElementsBaseRelation.ByRef, null)
     {
       ChangesLogged = changesLogged;
       DefaultElement = defaultElement;

@@ -144,7 +144,7 @@ namespace Lorvomex.Common.StructTree.Struct
               }
               // Handlers are started asynchronously, one call per handler. An exception raised
               // while starting one is recorded and the loop goes on to the rest.
-              FCommonServer.BeginInvoke<ResultEventHandler<DictionaryEventArgs>, DictionaryEventArgs> ((object) null, dictionaryChangedHandler, new DictionaryEventArgs (dict, changeType));
+              FCommonServer.BeginInvoke<ResultEventHandler<DictionaryEventArgs>, DictionaryEventArgs> ((object) null, dictionaryChangedHandler, new DictionaryEventArgs (dict, changeType), (AsyncCallback) null, (object) null);
             }
             catch (Exception ex)
             {
@@ -377,10 +377,7 @@ namespace Lorvomex.Common.StructTree.Struct
           {
             // A new element in the main dictionary gets the dictionary's id, code, name, activity
             // and extended attributes, with an empty account number.
-            CElement element = new CElement (dict.Id, dict.Shortcut, dict.Name, dict.Active, string.Empty, string.Empty, (IEnumerable<IExAttribute>) dict.ExtendedAttributes, new IIdentifier[1]
-            {
-              id
-            });
+            CElement element = new CElement (dict.Id, dict.Shortcut, dict.Name, dict.Active, string.Empty, string.Empty, (IEnumerable<IExAttribute>) dict.ExtendedAttributes, id);
             element.AccountNo = string.Empty;
             ((CDataTargetFasade) element).DataState = DataState.Added;
             result.Add (FElements.SaveElement ((IElement) element));
@@ -575,7 +572,7 @@ namespace Lorvomex.Common.StructTree.Struct
       // found.
       if (identifiers.Count > 0)
       {
-        ObjectConflictException ex = new ObjectConflictException ((IIdentifiable) dict, identifiers, ConflictStatus.DBSaveConflict);
+        ObjectConflictException ex = new ObjectConflictException ((IIdentifiable) dict, identifiers, ConflictStatus.UnDecided);
         cresult.Add ((Exception) ex);
       }
       return cresult;

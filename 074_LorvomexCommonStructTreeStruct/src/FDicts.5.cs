@@ -269,7 +269,7 @@ namespace Lorvomex.Common.StructTree.Struct
 										dict.ElementKindIdColumn,
 										dict.GuidColumn)
 								},
-						   null);
+						   null, null, null, ResultSetModifiers.None);
 							myRetVal.Check(DALFExec.ExecuteCmd(request));
 
 						}

@@ -694,13 +694,13 @@ namespace Lorvomex.Common.StructTree.Struct
                 if (dictExists)
                     compliedCriteria.Add(new CompliedCriterion(WriteAction.Update, new IIdentifier[] { iDict.Id }, new IIdentifiable[] { iDict }));
                 else
-                    compliedCriteria.Add(new CompliedCriterion(WriteAction.New));
+                    compliedCriteria.Add(new CompliedCriterion(WriteAction.New, null, null));
 
             }
             else
             {
                 compliedCriteria = new CompliedCriteria();
-                compliedCriteria.Add(new CompliedCriterion(ObjectWriteScope.ParentAction));
+                compliedCriteria.Add(new CompliedCriterion(ObjectWriteScope.ParentAction, null, null));
             }
             return result;
         }

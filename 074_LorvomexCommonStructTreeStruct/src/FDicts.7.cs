@@ -608,7 +608,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					resultColumns.Add(new CResultColumn(elemCol, string.Concat(dataSet.Elements.TableName, elemCol.ColumnName)));
 				}
 
-				IEnumerable<IJoinCriteria> joins = _GetDictsJoins(dataSet);
+				List<IJoinCriteria> joins = _GetDictsJoins(dataSet);
 
 				List<ICondition> conditions = new List<ICondition>();
 				List<IOrderedCol> orderedCols = new List<IOrderedCol>();
