@@ -1,0 +1,7 @@
+namespace PrilaDex.Common.Metadata.API.Services
+{
+    public interface IUserSessionService
+    {
+        string GetSessionId();
+    }
+}
