@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
 
@@ -41,7 +42,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 // The insert is refused before anything is written if the classification may not
                 // be changed. This check runs outside the transaction scope.
-                res.Add(CanChangeClasification(new CIdentifier(clasification.Id.GuidId), DataChangeType.Insert));
+                res.Add(CanChangeClasification(new CIdentifier(clasification.Id.GuidId), DataChangeType.Add));
                 if (!res.Success)
                     return res;
 
@@ -196,7 +197,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     {
                         scope.Complete();
                         //Wyzwalamy event o dodaniu klasyfikacji
-                        OnClasificationChanged(clasification, DataChangeType.Insert);
+                        OnClasificationChanged(clasification, DataChangeType.Add);
                     }
                 }
             }
@@ -486,7 +487,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     }
                 }
                 //Historia tylko dla wybranej linii produktowej
-                if (FConfig.ConfigurationProductLine != EConfigurationProductLine.LorvomexERPPartner) dalAttr.ProvideHistory = HistoryType.None;
+                if (FConfig.ConfigurationProductLine != EConfigurationProductLine.Lorvomex) dalAttr.ProvideHistory = HistoryType.None;
                 clasificationDataTable.ExtendedProperties["ExtendedAttribute"] = dalAttr;
                 ds.Tables.Add(clasificationDataTable);
                 if (classifiedTable != null)
@@ -626,7 +627,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 {
                     return res;
                 }
-                int sessionId = FCommonServer.CurrentSession.SessionId;
+                string sessionId = FCommonServer.CurrentSession.SessionId;
 
                 foreach (CIdentifier classifId in classifsDT.Select(row => { return new CIdentifier(row.Id, row.Guid); }))
                 {
@@ -800,7 +801,7 @@ namespace Lorvomex.Common.StructTree.Struct
             // An inner join means only classified records that have a classification row appear in
             // the view.
             join.Add(new CJoinCriteria(FKColumn(ic, classifiedTable), ClasificationTable.Columns[ClasificationElementIdColumnName],
-                                                                                                    SSJoinType.InnerJoin));
+                                                                                                    SSJoinType.LeftInner));
             List<IResultColumn> fieldsProper = new List<IResultColumn>();
             Dictionary<string, DataSetClasifications.ElementsDataTable> kindsForColumn = new Dictionary<string, DataSetClasifications.ElementsDataTable>();
 
@@ -823,12 +824,12 @@ namespace Lorvomex.Common.StructTree.Struct
                     if (ic.UseIntFK)
                     {
                         join.Add(new CJoinCriteria(ClasificationTable.Columns[colName], eleDT.ElementIdColumn,
-                  SSJoinType.LeftOuterJoin));
+                  SSJoinType.LeftOuter));
                     }
                     else
                     {
                         join.Add(new CJoinCriteria(ClasificationTable.Columns[colName], eleDT.GuidColumn,
-                  SSJoinType.LeftOuterJoin));
+                  SSJoinType.LeftOuter));
                     }
                     kindsForColumn.Add(colName, eleDT);
                 }

@@ -55,7 +55,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 // come from the same row, so the constraint rename gets matching old and new
                 // definitions and applies the current naming to the foreign keys.
                 if (upgradeParams.UpgradingModuleToVersion(new Version(15, 1)) 
-                    && FConfig.ConfigurationProductLine == EConfigurationProductLine.EFK)
+                    && FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex)
                 {
                     // Dodaj constrainty foreign key dla poszczególnych tabel klasyfikacji
                     result.CheckAndVerify(GetAllClasifications(out tblClasifications));
@@ -81,19 +81,19 @@ namespace Lorvomex.Common.StructTree.Struct
                 // The ERP 19.0 and 23.10 steps only set a flag. Triggers are reinstalled once, at
                 // the latest-version step, even when both steps apply in one run.
                 if (upgradeParams.UpgradingModuleToVersion(new Version(19, 0))
-					&& FConfig.ConfigurationProductLine == EConfigurationProductLine.ERP)
+					&& FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex)
                 {
                     reinstallClasificationsTriggers = true;
                 }
                 if (upgradeParams.UpgradingModuleToVersion(new Version(19, 10))
-                    && FConfig.ConfigurationProductLine == EConfigurationProductLine.ERP)
+                    && FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex)
                 {
                     // Zainstaluj tabelę UaktualnienieRejestru (jeżeli nie istnieje)
                     DataSetClasifications.ClasificationsToRefreshDataTable clasificationsToRefreshTable = new DataSetClasifications.ClasificationsToRefreshDataTable();
                     result.CheckAndVerify(FDALInstaller.InstallTable(clasificationsToRefreshTable));
                 }
                 if (upgradeParams.UpgradingModuleToVersion(new Version(23, 10))
-                    && FConfig.ConfigurationProductLine == EConfigurationProductLine.ERP)
+                    && FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex)
                 {
                     reinstallClasificationsTriggers = true;
                 }
@@ -212,8 +212,8 @@ namespace Lorvomex.Common.StructTree.Struct
                     // Only dimensions whose element kind matches the deleted element are joined,
                     // so only classification columns that can hold this element are searched.
                     ICondition[] condition = { new CCondition(dimTable.ElementKindGuidColumn, element.ElementKind.GuidId) };
-                    IDALResult result = DALFExec.ExecuteCmd(new CDALRequest(joinCriteria: joinCriteria,
-                        conditions: condition, resultColumns: readColumns));
+                    IDALResult result = DALFExec.ExecuteCmd(new CDALRequest(joins: joinCriteria,
+                        conditions: condition, resultColumns: readColumns, orderedCols: null, resultModifiers: ResultSetModifiers.None));
                     EVRIVIKUtility.Verify(result);
 
                     // The joined read returns its rows in the table named LastJoinRead.
@@ -227,7 +227,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             string dimSymbol = (string)row["DIM_symbol"];
 
                             // Pobierz tablice klasyfikacji 
-                            DataTable clasTbl = _GetClasificationTable(new CIdentifier(clasId));
+                            DataTable clasTbl = _GetClasificationTable(new CIdentifier(clasId, Guid.Empty));
                             // Each dimension has its own column in the classification table, and
                             // its name is derived from the dimension symbol.
                             string colName = DimColumnName(dimSymbol);
@@ -354,7 +354,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     operation = string.Format(
                         ClasificationsResources.CanChangeClasificationDef, "usunięcia");
                     break;
-                case DataChangeType.Change:
+                case DataChangeType.Modify:
                     operation = string.Format(
                         ClasificationsResources.CanChangeClasificationDef, "zmiany istniejącej");
                     break;
@@ -365,7 +365,7 @@ namespace Lorvomex.Common.StructTree.Struct
             if (clasDefID == null
                 // Czy nastąpiła zmiana (nieistniejącej definicji klasyfikacji
                 // nie można usunąć oraz zmiany)
-                || typeOfChange == DataChangeType.Change)
+                || typeOfChange == DataChangeType.Modify)
                 return result;
 
             // zaden event podczas replikacji
@@ -392,7 +392,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 // gdy typ operacji to Create/Add wtedy można je usuwać, 
                 // (podczas modyfikacji można usunąć tylko takie, które jeszcze
                 // nie zostały zapisane, dlatego bez tej flagi)
-            else if ((clasDefID.Kind & EIDKinds.NotYetSaved) == EIDKinds.NotYetSaved)
+            else if ((clasDefID.Kind & IdentifierKind.NotYetSaved) == IdentifierKind.NotYetSaved)
                 {
                 result.Add(new ClasificationException(clasDefID.ToString()));
                 return result;
@@ -453,7 +453,7 @@ namespace Lorvomex.Common.StructTree.Struct
         private static IResult CanChangeClasificationDef(IClasificationDef clasDef)
         {
             // Only handlers registered for definition edits are asked here, always with
-            // DataChangeType.Change.
+            // DataChangeType.Modify.
             CResult result = new CResult(
                 string.Format(ClasificationsResources.CanChangeClasificationDef, 
                 "zmiany istniejącej"));
@@ -504,13 +504,13 @@ namespace Lorvomex.Common.StructTree.Struct
                         result.AddInfoIfNotExistInCurrent(reason);
                         result.Add(new 
                             StructsActionCancelledException(reason, clasDef.Id,
-                            DataChangeType.Change, evHandler));
+                            DataChangeType.Modify, evHandler));
                     }
                     else
                     {
                         result.Add(new 
                             StructsActionCancelledException(clasDef.Id,
-                            DataChangeType.Change, evHandler));
+                            DataChangeType.Modify, evHandler));
                     }
                     return result;
                 }
@@ -546,7 +546,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     operation = string.Format(
                         ClasificationsResources.CanChangeClasification, "usunięcia");
                     break;
-                case DataChangeType.Change:
+                case DataChangeType.Modify:
                     operation = string.Format(
                         ClasificationsResources.CanChangeClasification, "zmiany istniejącego");
                     break;
@@ -574,7 +574,7 @@ namespace Lorvomex.Common.StructTree.Struct
             // gdy typ operacji to Create/Add wtedy można je usuwać, 
             // (podczas modyfikacji można usunąć tylko takie, które jeszcze
             // nie zostały zapisane, dlatego bez tej flagi)
-            else if ((clasID.Kind & EIDKinds.NotYetSaved) == EIDKinds.NotYetSaved)
+            else if ((clasID.Kind & IdentifierKind.NotYetSaved) == IdentifierKind.NotYetSaved)
             {
                 result.Add(new ClasificationException(clasID.ToString()));
                 return result;
@@ -922,7 +922,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 // The refresh runs with all permissions, so it does not depend on the current
                 // user's rights.
-                using (new PermissionScope(PermissionScopeOption.AllowAll))
+                using (new PermissionScope(PermissionScopeOption.Suppress))
                 {
                     if (remoteInvoked)
                     {
@@ -1045,7 +1045,7 @@ namespace Lorvomex.Common.StructTree.Struct
             }
             try
             {
-                using (new PermissionScope(PermissionScopeOption.AllowAll))
+                using (new PermissionScope(PermissionScopeOption.Suppress))
                 {
                     if (remoteInvoked)
                     {

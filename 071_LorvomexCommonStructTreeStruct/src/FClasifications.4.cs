@@ -267,7 +267,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			{
 				// The lock is taken only while the application is in Reconfiguration state, so
 				// reading does not race with reconfiguration.
-				using (FApplication.AcquireStateLockIf(ApplicationState.Reconfiguration))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					if (DatabaseUpgradingScope.Upgrading && DatabaseUpgradingScope.ModulesUpgradeParams != null && DatabaseUpgradingScope.ModulesUpgradeParams.TargetSystemVersion < new Version(14, 0))
 						clasificationDefTable.Columns.Remove(clasificationDefTable.BIDimsMaxCountColumn);
@@ -546,7 +546,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			// definition's list needs no update.
 			foreach (IIdentifier dimReference in clasifDef.DimensionsIds)
 			{
-				if (dimReference.Kind != IdentifierKind.Integer)
+				if (dimReference.Kind != IdentifierKind.Local)
 				{
 					IIdentifier dimIdentifier = dimReference;
 					ret.Check(FDimensions._SupplyDimensionId(dimReference, out dimIdentifier));
@@ -852,7 +852,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					colType = useIntFK ? typeof(int) : typeof(Guid);
 				}
 
-				DbType dbT = colType.GetDbType();
+				DbType dbT = SCConvert.GetDbType(colType);
 
 				canIndex = _CanIndexColumnOfType(colType);
 
@@ -913,7 +913,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Reconfiguration))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					// Passing true here is fixed and does not use forceRemovingClasifications.
 					ret.Check(_RemoveClasificationDef(clasificationDefId, true)); // Usuwanie definicji klasyfikacji o podanym identyfikatorze

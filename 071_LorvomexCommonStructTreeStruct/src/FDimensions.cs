@@ -117,7 +117,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
 
                     string field = string.Empty;
@@ -205,7 +205,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DimensionsDataTable tables = new DimensionsDataTable();
 
@@ -262,7 +262,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DimensionsDataTable tables = new DimensionsDataTable();
 
@@ -286,14 +286,14 @@ namespace Lorvomex.Common.StructTree.Struct
                         dalRequest = new CDALRequest(
                             tables.Dimensions,
                             CDALRequest.GetResCols(tables.Dimensions.IdColumn, tables.Dimensions.GuidColumn),
-                            dalConditions, null, null, null, ResultSetModifiers.NoCommandTimeout);
+                            dalConditions, null, null, null, ResultSetModifiers.DataReader);
                     }
                     else
                     {
                         dalRequest = new CDALRequest(
                             (DataTable)null, (DataSet)null,
                             CDALRequest.GetResCols(tables.Dimensions.IdColumn, tables.Dimensions.GuidColumn),
-                            joinCriteria, dalConditions, null, null, null, ResultSetModifiers.NoCommandTimeout);
+                            joinCriteria, dalConditions, null, null, null, ResultSetModifiers.DataReader);
                     }
 
                     IDALResult dalResult = DALFExec.ExecuteCmd(dalRequest);
@@ -332,7 +332,7 @@ namespace Lorvomex.Common.StructTree.Struct
             fields = null;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     fields = new CriterionConditionField[]{
                 new CriterionConditionField("Id.GuidId", typeof(Guid), "Identyfikator globalny"),
@@ -378,7 +378,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     columns.Add("Symbol", "Symbol");
                     columns.Add("Name", "Nazwa");

@@ -217,7 +217,7 @@ namespace Lorvomex.Common.StructTree.Struct {
     private static IResult CreateGroupTable(IIdentifier groupId, Type scalarType, bool installTable) {
       CResult result = new CResult(ClasificationsResources.FScalars_CreateGroupTable);
 
-      if ( (groupId.Kind & IdentifierKind.Int) != IdentifierKind.Int )
+      if ( (groupId.Kind & IdentifierKind.Local) != IdentifierKind.Local )
         if( ! result.Check(CompleteGroupId(ref groupId, true)) )
           return result;
       
@@ -303,7 +303,7 @@ namespace Lorvomex.Common.StructTree.Struct {
       if ( !result.Check(Initialize()) )
         return result;
 
-      using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+      using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
         result.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(scalarGroupsTable)));
       }
 
@@ -318,7 +318,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           var scalarGroupTable = new DataSetClasifications.ScalarGroupsDataTable();
 
           if (!result.Check(DALFExec.ExecuteCmd(new CDALRequest(scalarGroupTable, DALMaker.MakeIdentifierCondition(id, scalarGroupTable.IdColumn, scalarGroupTable.GuidColumn))))) 
@@ -365,7 +365,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           var scalarGroupTable = new DataSetClasifications.ScalarGroupsDataTable();
           var newRow = scalarGroupTable.NewScalarGroupsRow();
           newRow.Guid = guid;
@@ -417,7 +417,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           var scalarGroupTable = new DataSetClasifications.ScalarGroupsDataTable();
 
           if (!result.Check(DALFExec.ExecuteCmd(new CDALRequest(scalarGroupTable, 
@@ -446,7 +446,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           var scalarGroupTable = new DataSetClasifications.ScalarGroupsDataTable();
 
           if (!result.Check(DALFExec.ExecuteCmd(new CDALRequest(scalarGroupTable, 
@@ -479,7 +479,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           var scalarGroupTable = new DataSetClasifications.ScalarGroupsDataTable();
 
           if (!result.Check(DALFExec.ExecuteCmd(new CDALRequest(scalarGroupTable, new CCondition(scalarGroupTable.NameColumn, name)))))
@@ -508,7 +508,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using ( FApplication.AcquireStateLockIf(ApplicationState.Firm) ) {
+        using ( FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn) ) {
           if ( !_CompleteGroupId(ref id) ) {
             if ( addException )
               result.Add(new ScalarGroupIdNotFoundException(id));
@@ -526,7 +526,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 
     private static bool _CompleteGroupId(ref IIdentifier id) {
       if (!CIdentifier.IsNullOrEmpty(id)) {
-        if (id.Kind == IdentifierKind.Both)
+        if (id.Kind == (IdentifierKind.Local | IdentifierKind.Global))
           return true;
 
         // Obtener la entidad correspondiente.
@@ -551,8 +551,8 @@ namespace Lorvomex.Common.StructTree.Struct {
       if ( !result || !result.Check(Initialize()) )
         return result;
 
-      using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
-        if ( (groupId.Kind & IdentifierKind.Int) != IdentifierKind.Int )
+      using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
+        if ( (groupId.Kind & IdentifierKind.Local) != IdentifierKind.Local )
           if ( !result.Check(CompleteGroupId(ref groupId, true)) )
             return result;
 
@@ -569,7 +569,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
           result.Check(_SaveScalars(groupId, scalars));
       }
       catch (Exception e) {
@@ -603,7 +603,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         }
         else {
           CDALUpdateRequest updateRequest = new CDALUpdateRequest(scalarsTable,
-                                                                  new CUpdateColumn(scalarsTable.Columns[ScalarColumnNames.Value], scalars[i].Value),
+                                                                  new IUpdateItem[] { new CUpdateColumn(scalarsTable.Columns[ScalarColumnNames.Value], scalars[i].Value) },
                                                                   DALMaker.MakeIdentifierCondition(scalars[i].Id, scalarsTable.Columns[ScalarColumnNames.Id], scalarsTable.Columns[ScalarColumnNames.Guid]));
           if (!result.Check(DALFExec.ExecuteCmd(updateRequest)))
             return result;
@@ -658,7 +658,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using ( FApplication.AcquireStateLockIf(ApplicationState.Firm) ) {
+        using ( FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn) ) {
           result.Append(_AddScalar2Group(groupId, scalar, addedDate, out scalarId));
         }
       }
@@ -682,7 +682,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           IIdentifier groupId = null;
           result.Check(GetGroupId(groupName, out groupId));
           if ( !result.Success )
@@ -733,7 +733,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           DataTable groupTable = null;
           result.Check(GetGroupTable(groupId, out groupTable));
           if ( !result.Success )
@@ -744,11 +744,11 @@ namespace Lorvomex.Common.StructTree.Struct {
           List<int> ints = new List<int>();
           foreach (IIdentifier id in wantedScalars) {
             switch (id.Kind) {
-              case IdentifierKind.Guid:
-              case IdentifierKind.Both:
+              case IdentifierKind.Global:
+              case (IdentifierKind.Local | IdentifierKind.Global):
                 guids.Add(id.GuidId);
                 break;
-              case IdentifierKind.Int:
+              case IdentifierKind.Local:
                 ints.Add(id.IntId);
                 break;
               case IdentifierKind.None:
@@ -761,7 +761,7 @@ namespace Lorvomex.Common.StructTree.Struct {
           if (guids.Count > 0) {
             conditions.Add(new CCondition(groupTable.Columns[ScalarColumnNames.Guid], SSOperationType.In, guids));
             if (ints.Count > 0) 
-              conditions.Add(new CCondition(SSLogic.Disyunction, groupTable.Columns[ScalarColumnNames.Id], SSOperationType.In, ints));
+              conditions.Add(new CCondition(SSLogic.Or, groupTable.Columns[ScalarColumnNames.Id], SSOperationType.In, ints));
           }
           else if (ints.Count > 0) 
             conditions.Add(new CCondition(groupTable.Columns[ScalarColumnNames.Id], SSOperationType.In, ints));
@@ -824,7 +824,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           result.Append(_GetScalar<T>(groupId, scalarId, out scalar))
 ;      }
       }
@@ -848,7 +848,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           IIdentifier groupId = null;
           result.Check(GetGroupId(groupName, out groupId));
           if (result.Success)
@@ -890,14 +890,14 @@ namespace Lorvomex.Common.StructTree.Struct {
         conditions.Add(new CCondition(scalarsTable.Columns[ScalarColumnNames.Owner], FApplication.InstanceId)); 
 
       if (dateFrom != EVRIVIKDateTime.MinValue)
-        conditions.Add(new CCondition(scalarsTable.Columns[ScalarColumnNames.Added], SSOperationType.GreaterThanOrEqualTo, dateFrom));
+        conditions.Add(new CCondition(scalarsTable.Columns[ScalarColumnNames.Added], SSOperationType.GreaterOrEqual, dateFrom));
 
       if (dateTo != EVRIVIKDateTime.MaxValue)
-        conditions.Add(new CCondition(scalarsTable.Columns[ScalarColumnNames.Added], SSOperationType.LessThan, dateTo));
+        conditions.Add(new CCondition(scalarsTable.Columns[ScalarColumnNames.Added], SSOperationType.Less, dateTo));
 
       // Do query
       IDALResult allDataReader = DALFExec.ExecuteCmd(
-                                   new CDALRequest(scalarsTable, ResultSetModifiers.ByTableOrderByAuditDate, conditions.ToArray()));
+                                   new CDALRequest(scalarsTable, ResultSetModifiers.DataReader, conditions.ToArray()));
       result.Check(allDataReader);
       if ( result.Success )
         scalars = new DREnumerable<Scalar<T>>(allDataReader.DataReader);
@@ -923,7 +923,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using ( FApplication.AcquireStateLockIf(ApplicationState.Firm) ) {
+        using ( FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn) ) {
           result.Append( _GetScalars(groupId, wantedScalars, owner, dateFrom, dateTo, out scalars) );
 
         }
@@ -951,7 +951,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           IIdentifier groupId = null;
           result.Check(GetGroupId(groupName, out groupId));
           if (result.Success)
@@ -976,7 +976,7 @@ namespace Lorvomex.Common.StructTree.Struct {
                               new CParamValidator("dateTo", dateTo, null));
 
       try {
-        using ( FApplication.AcquireStateLockIf(ApplicationState.Firm) ) {
+        using ( FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn) ) {
           List<IIdentifier> wantedScalarsList = null;
           if ( wantedScalars != null ) {
             wantedScalarsList = new List<IIdentifier>();
@@ -1015,7 +1015,7 @@ namespace Lorvomex.Common.StructTree.Struct {
                               new CParamValidator("dateTo", dateTo, null));
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           // Convertir el IEnumerable a una lista de Identifiers.
           List<IIdentifier> wantedScalarsList = null;
           if (wantedScalars != null) {
@@ -1156,11 +1156,11 @@ namespace Lorvomex.Common.StructTree.Struct {
 
       try {
         if ( upgradeParams.UpgradingModuleToVersion(new Version(19, 0)) &&
-            FConfig.ConfigurationProductLine == EConfigurationProductLine.Accountant ) {
+            FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex ) {
           result.CheckAndVerify(ReinstallScalarsTriggers());
         }
         if ( upgradeParams.UpgradingModuleToVersion(new Version(23, 10)) &&
-            FConfig.ConfigurationProductLine == EConfigurationProductLine.Accountant ) {
+            FConfig.ConfigurationProductLine == EConfigurationProductLine.Lorvomex ) {
           result.CheckAndVerify(ReinstallScalarsTriggers());
         }
         if ( upgradeParams.UpgradingModuleToLatestVersion ) {

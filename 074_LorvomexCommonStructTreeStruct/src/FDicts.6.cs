@@ -9,7 +9,6 @@ namespace Lorvomex.Common.StructTree.Struct
     using System;
     using System.Collections;
     using System.Collections.Generic;
-    using Lorvomex.Common.DalCfg;
     using System.Data;
 
     /// <summary>
@@ -38,7 +37,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 // The reference operation is inert: after validation and initialisation it only
                 // takes and releases the state lock.
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                 }
             }
@@ -112,7 +111,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return result;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // The reader-backed enumerable is returned while the lock is held, but it is
                     // enumerated after the lock is released. The caller owns it and must dispose
@@ -142,7 +141,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return result;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // pobranie liczby słowników
                     DataSetStruct dataset = new DataSetStruct();
@@ -183,7 +182,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return result;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct dataset = new DataSetStruct();
                     List<ICondition> conds = new List<ICondition>();
@@ -210,7 +209,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return result;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // When an exception is caught, dicts is nulled so the caller never receives a
                     // half-built enumerable alongside an error.
@@ -268,7 +267,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return result;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Append(_GetDicts(out dicts));
                 }
@@ -297,7 +296,7 @@ namespace Lorvomex.Common.StructTree.Struct
             DREnumerable<CDict> lstOut = null;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // pobranie danych
                     DataSetStruct dataset = new DataSetStruct();
@@ -307,7 +306,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     // dictionaries, not all of them. The type filter is added only for a concrete
                     // type; AllTyps skips it.
                     ICondition condAct = new CCondition(dataset.Elements.ActiveColumn, bActiv);
-                    if (enTyp != DictsType.AllTyps)
+                    if (enTyp != DictsType.NotSet)
                         conds = new ICondition[] {
                         condAct, 
                         new CCondition(dataset.Dictionaries.DictsTypeColumn, (int)enTyp) 
@@ -366,7 +365,7 @@ namespace Lorvomex.Common.StructTree.Struct
             DREnumerable<CDict> lstOut = null;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // pobranie danych
                     DataSetStruct dataset = new DataSetStruct();
@@ -374,7 +373,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     ICondition[] conds = null;
                     ICondition condAct =
                         new CCondition(dataset.Elements.ActiveColumn, bActiv);
-                    if (enTyp != DictsType.AllTyps)
+                    if (enTyp != DictsType.NotSet)
                         conds = new ICondition[] {
                         condAct, 
                         new CCondition(dataset.Dictionaries.DictsTypeColumn, (int)enTyp)  };
@@ -426,7 +425,7 @@ namespace Lorvomex.Common.StructTree.Struct
             DREnumerable<CDict> lstOut = null;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // pobranie danych
                     DataSetStruct dataset = new DataSetStruct();
@@ -473,7 +472,7 @@ namespace Lorvomex.Common.StructTree.Struct
             DREnumerable<CDict> lstOut = null;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct dataset = new DataSetStruct();
                     result.Append(_GetDicts(out lstOut));
@@ -520,13 +519,13 @@ namespace Lorvomex.Common.StructTree.Struct
                 return result;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetStruct dataset = new DataSetStruct();
 
                     ICondition[] conds = null;
                     ICondition condAct = new CCondition(dataset.Elements.ActiveColumn, active);
-                    if (type != DictsType.AllTyps)
+                    if (type != DictsType.NotSet)
                         conds = new ICondition[] {
                         condAct, 
                         new CCondition(dataset.Dictionaries.DictsTypeColumn, (int)type) 
@@ -580,7 +579,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Saving runs inside a scope that allows Modify changes for FElements. It is
                     // opened after the state lock and released before it.
@@ -637,7 +636,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Open))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // The lock is taken so the criteria are computed against a stable application
                     // state.
@@ -660,7 +659,7 @@ namespace Lorvomex.Common.StructTree.Struct
             // worked out here. Any other parent action is passed through unchanged as the only
             // criterion.
             if (ObjectWriteScope.ParentAction == default(WriteAction) ||
-                ObjectWriteScope.ParentAction == WriteAction.Add ||
+                ObjectWriteScope.ParentAction == WriteAction.New ||
                 ObjectWriteScope.ParentAction == WriteAction.Update)
             {
                 // Criteria are checked against stored data only at the top level. Under a parent
@@ -695,13 +694,13 @@ namespace Lorvomex.Common.StructTree.Struct
                 if (dictExists)
                     compliedCriteria.Add(new CompliedCriterion(WriteAction.Update, new IIdentifier[] { iDict.Id }, new IIdentifiable[] { iDict }));
                 else
-                    compliedCriteria.Add(new CompliedCriterion(WriteAction.Add));
+                    compliedCriteria.Add(new CompliedCriterion(WriteAction.New, null, null));
 
             }
             else
             {
                 compliedCriteria = new CompliedCriteria();
-                compliedCriteria.Add(new CompliedCriterion(ObjectWriteScope.ParentAction));
+                compliedCriteria.Add(new CompliedCriterion(ObjectWriteScope.ParentAction, null, null));
             }
             return result;
         }
@@ -728,7 +727,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         ObjectWriteScope.Action = compliedCriterion.Action;
                         switch (compliedCriterion.Action)
                         {
-                            case WriteAction.Add:
+                            case WriteAction.New:
                                 result.Check(_AddDict(iDict));
                                 break;
                             case WriteAction.Update:
@@ -737,20 +736,20 @@ namespace Lorvomex.Common.StructTree.Struct
                             // Both overwrite actions first record the conflicting identifiers on
                             // the scope and then insert the dictionary as a new one rather than
                             // modifying an existing one.
-                            case WriteAction.OverwriteDiffer:
-                            case WriteAction.OverwriteDuplicated:
+                            case WriteAction.Supplement:
+                            case WriteAction.ApprovedDuplicate:
                                 ObjectWriteScope.SetConflicts(iDict, compliedCriterion, compliedCriterion.Ids);
                                 result.Check(_AddDict(iDict));
                                 break;
                             // A conflict and an unchanged result do not stop the loop. They only
                             // add an entry to the result, so later criteria are still applied.
-                            case WriteAction.Conflict:
+                            case WriteAction.PendingDuplicate:
                                 result.Add(new ObjectSaveRejectedException());
                                 break;
-                            case WriteAction.NotChanged:
+                            case WriteAction.NoChange:
                                 result.Add(new ObjectSaveIgnoredWarning());
                                 break;
-                            case WriteAction.Undefined:
+                            case WriteAction.None:
                                 break;
                         }
                     }

@@ -104,7 +104,7 @@ namespace Lorvomex.Common.StructTree.Struct {
                 // per matching attribute row. Distinct is added only in that case to collapse
                 // those rows.
                 CDALRequest request = new CDALRequest(dt, ds, resultColumns, joins, conds, orderedCols, null, null,
-                                                      textToSearch ? ResultSetModifiers.Distinct | ResultSetModifiers.Unreplicated : ResultSetModifiers.Unreplicated);
+                                                      textToSearch ? ResultSetModifiers.Distinct | ResultSetModifiers.DataReader : ResultSetModifiers.DataReader);
                 // A value of zero or below means no row limit.
                 if (maxRowsCount > 0) {
                     request.RowsToRetrieve = maxRowsCount;
@@ -128,7 +128,7 @@ namespace Lorvomex.Common.StructTree.Struct {
             List<IJoinCriteria> joins = new List<IJoinCriteria>();
             // The inner join drops any dictionary whose ElementKindId has no ElementKinds row.
             CJoinCriteria joinElementKinds = new CJoinCriteria(ds.Dictionaries.ElementKindIdColumn, ds.ElementKinds.ElementKindIdColumn,
-                                                    SSJoinType.Inner);
+                                                    SSJoinType.LeftInner);
             joins.Add(joinElementKinds);
 
             // Dictionaries and Elements are matched by Guid. The join is outer, so a dictionary
@@ -179,7 +179,7 @@ namespace Lorvomex.Common.StructTree.Struct {
                 return result;
             }
             try {
-                using (FApplication.AcquireStateLockIf(ApplicationState.MaintenanceWrite)) {
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
                     DataSetStruct.ElementKindsDataTable ekt = new DataSetStruct.ElementKindsDataTable();
                     if (String.IsNullOrEmpty(d.Name)) {
                         result.Add(new ObjectValidationException("Nazwa słownika nie może być pusta", "Name"));
@@ -233,11 +233,11 @@ namespace Lorvomex.Common.StructTree.Struct {
                 return result;
             }
             try {
-                using (FApplication.AcquireStateLockIf(ApplicationState.MaintenanceWrite)) {
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
                     d = new CDict();
                     // A new dictionary is marked FullFilled, so it is treated as fully loaded and
                     // does not trigger a reload from the database.
-                    d.DataState = DataState.FullFilled;
+                    d.DataState = DataState.Unchanged;
                 }
             } catch (Exception ex) {
                 result.Add(ex);
@@ -310,7 +310,7 @@ namespace Lorvomex.Common.StructTree.Struct {
             execInfo = null;
             CResult result = new CResult("Replikacja słowników");
             try {
-                using (FApplication.AcquireStateLockIf(ApplicationState.MaintenanceWrite)) {
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
                     DataSetStruct.DictionariesDataTable dt = new DataSetStruct.DictionariesDataTable();
 
                     // The replication step matches master and slave records by the Guid column.
@@ -335,8 +335,8 @@ namespace Lorvomex.Common.StructTree.Struct {
                     });
                     // Initialize is registered for both the master and the slave targets in the
                     // Execute phase, so each database is initialized before the step runs.
-                    executeInfo.AddToExecute(ReplicationPhase.Execute, ReplicationTarget.Master, Initialize);
-                    executeInfo.AddToExecute(ReplicationPhase.Execute, ReplicationTarget.Slave, Initialize);
+                    executeInfo.AddToExecute(ReplicationPhase.After, ReplicationTarget.Master, Initialize);
+                    executeInfo.AddToExecute(ReplicationPhase.After, ReplicationTarget.Slave, Initialize);
 
                     execInfo = executeInfo;
                 }
@@ -430,7 +430,7 @@ namespace Lorvomex.Common.StructTree.Struct {
         /// <param name="id">Identyfikator słownika, dla którego atrybuty są usuwane</param>
         private static IResult DeleteExAttributesFromDict(IIdentifier id) {
             CResult result = EVRIVIKParamsValidator.Validate(FDictsResources.DeletingExAttributes,
-                new CParamValidator("id", id, (id.Kind & IdentifierKind.Int) != 0));
+                new CParamValidator("id", id, (id.Kind & IdentifierKind.Local) != 0));
             if (result.Error) {
                 return result;
             }
@@ -546,11 +546,11 @@ namespace Lorvomex.Common.StructTree.Struct {
             if (joins.Count == 0) {
                 request = new CDALRequest(tables.Dictionaries,
                     CDALRequest.GetResCols(tables.Dictionaries.GuidColumn),
-                    conds, null, null, null, ResultSetModifiers.Unreplicated);
+                    conds, null, null, null, ResultSetModifiers.DataReader);
             } else {
                 request = new CDALRequest(null, null,
                     CDALRequest.GetResCols(tables.Dictionaries.GuidColumn),
-                    joins, conds, null, null, null, ResultSetModifiers.Unreplicated);
+                    joins, conds, null, null, null, ResultSetModifiers.DataReader);
             }
             // At most 100 identifiers are returned.
             request.RowsToRetrieve = 100;

@@ -7,8 +7,8 @@ using Lorvomex.Common.Criteria;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Conflicts;
 using Lorvomex.Common.Users;
-using Lorvomex.Common.Users.Defs;
 using Lorvomex.Common.Essets;
+using FCriteria = Lorvomex.Common.Criteria.FCriteria;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.StructTree.Struct;
 using Lorvomex.Common.Dictionaries;
@@ -212,7 +212,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     // added to the result, which also triggers the relation cleanup in the finally
                     // block.
                     if (CIdentifier.IsNullOrEmpty(m_MainDictId))
-                        throw new DictNotFoundException(CIdentifier.GetId(FDicts.GUID_MAIN_DICT));
+                        throw new DictNotFoundException(new CIdentifier(FDicts.GUID_MAIN_DICT));
                     #endregion [ Initializing 6: MainDict ]
 
                     // These checks fill the SessionData operation ids that the public operation id
@@ -469,7 +469,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             // Nothing is installed when no common database exists or when CD is set. The method
             // returns an empty successful result.
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.HealthyNoCommonDbExist || FCommonServer.CurrentSession.CD)
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.OnlyMirror || FCommonServer.CurrentSession.CD)
                 return result;
 
             IIdentifier ekindId = null;
@@ -498,7 +498,7 @@ namespace Lorvomex.Common.StructTree.Struct
         {
             CResult result = new CResult("_InstallDictsOperations");
 
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.HealthyNoCommonDbExist || FCommonServer.CurrentSession.CD)
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.OnlyMirror || FCommonServer.CurrentSession.CD)
                 return result;
 
             IIdentifier ekindId = null;
@@ -551,7 +551,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             // This skip condition matches the install methods. Under it, no operation ids are
             // loaded, and the id properties keep whatever SessionData already holds.
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.HealthyNoCommonDbExist || FCommonServer.CurrentSession.CD)
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.OnlyMirror || FCommonServer.CurrentSession.CD)
                 return result;
 
             IIdentifier ekindId = null;

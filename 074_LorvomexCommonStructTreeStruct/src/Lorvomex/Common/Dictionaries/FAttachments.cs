@@ -12,13 +12,11 @@ namespace Lorvomex.Common.Dictionaries {
   using K = Lorvomex.Common.StructTree.Struct.FElementKind;
   using D = Lorvomex.Common.StructTree.Struct.FDicts;
   using E = Lorvomex.Common.StructTree.Struct.FElements;
-  using F = Lorvomex.Common.StructTree.Struct.IField;
   using IDT = Lorvomex.Common.Defs.IDataTarget;
   using IE = Lorvomex.Common.StructTree.Struct.IElement;
   using ID = Lorvomex.Common.StructTree.Struct.IDict;
   using IEK = Lorvomex.Common.StructTree.Struct.IElementKind;
   using P = Lorvomex.Common.Defs.EVRIVIKParamsValidator;
-  using V = Lorvomex.Common.Defs.EVRIVIKParamValidators;
   using CancelElementChangingEventArgs = Lorvomex.Common.StructTree.Struct.CancelElementChangingEventArgs;
   using CancelDictionaryChangingEventArgs = Lorvomex.Common.StructTree.Struct.CancelDictionaryChangingEventArgs;
 
@@ -127,7 +125,7 @@ namespace Lorvomex.Common.Dictionaries {
         return result;
 
       try {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Active)) {
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
           // A copy of the cached dictionary is returned, so callers never receive the session's
           // own instance.
           if (SessionData.DictForbiddenFormats != null) {
@@ -400,7 +398,7 @@ namespace Lorvomex.Common.Dictionaries {
 
       // Database processing, common data export and replication must be able to write these
       // elements, so every check below is skipped for them.
-      if (Lorvomex.Common.DAL.FDatabase.Processing || FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonDataExport
+      if (Lorvomex.Common.DAL.FDatabase.Processing || FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData
           || ReplicationScope.ReplicationInProgress) {
         return;
       }
@@ -416,7 +414,7 @@ namespace Lorvomex.Common.Dictionaries {
       // change to them is cancelled. User-added formats in the same dictionary stay editable.
       if (args.Elements.Any(x =>
       x.ElementKind.Equals(m_ForbiddenFormatDict_Id)
-      && args.ChangeType != DataChangeType.Create
+      && args.ChangeType != DataChangeType.Add
       && (x.Id.GuidId == DefaultFormatsGuids.FormatBat
         || x.Id.GuidId == DefaultFormatsGuids.FormatExe
         || x.Id.GuidId == DefaultFormatsGuids.FormatJar
@@ -432,7 +430,7 @@ namespace Lorvomex.Common.Dictionaries {
 
       // On Create only NewDict exists; on Modify and Delete the dictionary being changed is
       // OldDict.
-      ID target = (args.ChangeType == DataChangeType.Create) ? args.NewDict : args.OldDict;
+      ID target = (args.ChangeType == DataChangeType.Add) ? args.NewDict : args.OldDict;
 
       // Only the forbidden formats dictionary is guarded; changes to every other dictionary pass
       // through.
@@ -606,7 +604,7 @@ namespace Lorvomex.Common.Dictionaries {
       // save succeeded. On failure ForbiddenFormats may already hold some entries while
       // DictForbiddenFormats stays unset.
       if (result) {
-        ((CDataTargetFasade)forbiddenFormatsDict).DataState = Lorvomex.Common.Defs.DataState.Read;
+        ((CDataTargetFasade)forbiddenFormatsDict).DataState = Lorvomex.Common.Defs.DataState.Unchanged;
       } else {
         result.Add(new CannotCreateForbiddenFormatsDictException());
         return result;
@@ -622,7 +620,7 @@ namespace Lorvomex.Common.Dictionaries {
 
       // The application state lock is taken only while the application is active, so that loading
       // or creating the dictionary is not interleaved with a state change.
-      using (FApplication.AcquireStateLockIf(ApplicationState.Active)) {
+      using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn)) {
         IIdentifier forbiddenFormatDictId = null;
 
         if (!result.Add(_GetForbiddenFormatDict(out forbiddenFormatDictId))) {
