@@ -2,7 +2,6 @@ using DevExpress.Mvvm;
 using DevExpress.Mvvm.POCO;
 using PrilaDex.Users.ApplicationLayer.DTO;
 using PrilaDex.Users.Interfaces.DTO;
-using PrilaDex.Users.Interfaces.DTOExtensions;
 using PrilaDex.Users.Interfaces.Repositories;
 using PrilaDex.Users.Interfaces.Services;
 using Lorvomex.Common.Users;
