@@ -68,7 +68,7 @@ namespace PrilaDex.Functionality
             public bool? LastVerificationWith_UserLoggedOn;
 
             /// <summary>
-            /// Only Handel and Subiekt keys exist. Any other product line makes
+            /// Only Lorvomex and LorvomexStart keys exist. Any other product line makes
             /// DefinedFunctionalities throw KeyNotFoundException.
             /// </summary>
             public SortedList<SageProductLine, SortedList<Functionality, FunctionalityLicence>> LoadedFunctionalities;
@@ -96,8 +96,8 @@ namespace PrilaDex.Functionality
             public void CleanLoadedFunctionalities()
             {
                 LoadedFunctionalities = new SortedList<SageProductLine, SortedList<Functionality, FunctionalityLicence>>();
-                LoadedFunctionalities.Add(SageProductLine.Handel, new SortedList<Functionality, FunctionalityLicence>());
-                LoadedFunctionalities.Add(SageProductLine.Subiekt, new SortedList<Functionality, FunctionalityLicence>());
+                LoadedFunctionalities.Add(SageProductLine.Lorvomex, new SortedList<Functionality, FunctionalityLicence>());
+                LoadedFunctionalities.Add(SageProductLine.LorvomexStart, new SortedList<Functionality, FunctionalityLicence>());
             }
 
             /// <summary>
@@ -257,8 +257,8 @@ namespace PrilaDex.Functionality
                     LicenceSwitch1 = false,
                     ProductLines = new SageProductLine[]
                     {
-                        SageProductLine.HandelStart,
-                        SageProductLine.SubiektStart
+                        SageProductLine.Lorvomex,
+                        SageProductLine.LorvomexStart
                     }
                 });
             }
@@ -289,16 +289,16 @@ namespace PrilaDex.Functionality
                         {
                             SortedList<Functionality, FunctionalityLicence> map;
 
-                            // Any entry that lists Handel goes to the Handel map and every other
-                            // entry goes to Subiekt, whatever lines it names. An entry listing
+                            // Any entry that lists Lorvomex goes to the Lorvomex map and every other
+                            // entry goes to LorvomexStart, whatever lines it names. An entry listing
                             // both lines is placed under Handel only.
-                            if (functionalityLicence.ProductLines.Contains(SageProductLine.Handel))
+                            if (functionalityLicence.ProductLines.Contains(SageProductLine.Lorvomex))
                             {
-                                map = SessionData.LoadedFunctionalities[SageProductLine.Handel];
+                                map = SessionData.LoadedFunctionalities[SageProductLine.Lorvomex];
                             }
                             else
                             {
-                                map = SessionData.LoadedFunctionalities[SageProductLine.Subiekt];
+                                map = SessionData.LoadedFunctionalities[SageProductLine.LorvomexStart];
                             }
 
                             if (!map.ContainsKey(functionalityLicence.Functionality))
@@ -616,12 +616,12 @@ namespace PrilaDex.Functionality
                         if (shortcuts.Count > 0)
                         {
                             args.AddInvisibleCondition(new CCondition(
-                                q.ShortcutColumn, SSOperationType.IN, shortcuts.ToArray()));
+                                q.ShortcutColumn, SSOperationType.In, shortcuts.ToArray()));
                         }
                         if (ids.Count > 0)
                         {
                             args.AddInvisibleCondition(new CCondition(
-                                q.GuidColumn, SSOperationType.IN, ids.ToArray()));
+                                q.GuidColumn, SSOperationType.In, ids.ToArray()));
                         }
                     }
                 }

@@ -12,7 +12,7 @@ namespace PrilaDex.Functionality
     {
         //**************************************************
         public FunctionalityChangedEventArgs()
-            : base(new CIdentifier(), DataChangeType.Change)
+            : base(new CIdentifier(), DataChangeType.Modify)
         {
         }
 
