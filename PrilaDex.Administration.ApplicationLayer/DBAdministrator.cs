@@ -1,17 +1,25 @@
 using System;
 using System.Data.SqlClient;
+using Lorvomex.Common.Defs;
+using Lorvomex.Common.Defs.Interfaces;
 
 namespace PrilaDex.Administration.ApplicationLayer
 {
     /// <summary>
     /// Administers the databases of one SQL Server through its master database. An empty login
-    /// means Windows authentication.
+    /// means Windows authentication. As ISQLServerDbBackupRestoreTool it is built with empty values and
+    /// gets its server through SetConnectionData.
     /// </summary>
-    public class DBAdministrator : IDisposable
+    public class DBAdministrator : IDisposable, ISQLServerDbBackupRestoreTool
     {
-        readonly SqlConnection _connection;
+        SqlConnection _connection;
 
         public DBAdministrator(string serverName, string login, string password)
+        {
+            _connection = CreateConnection(serverName, login, password, string.IsNullOrEmpty(login));
+        }
+
+        static SqlConnection CreateConnection(string serverName, string login, string password, bool windowsAuthentication)
         {
             var builder = new SqlConnectionStringBuilder
             {
@@ -19,7 +27,7 @@ namespace PrilaDex.Administration.ApplicationLayer
                 InitialCatalog = "master",
             };
 
-            if (string.IsNullOrEmpty(login))
+            if (windowsAuthentication)
             {
                 builder.IntegratedSecurity = true;
             }
@@ -29,7 +37,73 @@ namespace PrilaDex.Administration.ApplicationLayer
                 builder.Password = password;
             }
 
-            _connection = new SqlConnection(builder.ConnectionString);
+            return new SqlConnection(builder.ConnectionString);
+        }
+
+        /// <summary>
+        /// Points the administrator at another server; the connection made so far is closed.
+        /// </summary>
+        public void SetConnectionData(string serverName, string login, string password, bool windowsAuthentication)
+        {
+            _connection.Dispose();
+            _connection = CreateConnection(serverName, login, password, windowsAuthentication);
+        }
+
+        /// <summary>
+        /// Backs up dbName into fileName (a path as the server sees it); false when the server
+        /// refuses the backup.
+        /// </summary>
+        public bool BackupDB(string dbName, string fileName)
+        {
+            try
+            {
+                BackupDbReturnPath(dbName, fileName);
+                return true;
+            }
+            catch (SqlException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Restores databaseName from the backup in fileName. A database of that name that exists
+        /// already is left alone (the result holds the error) unless overWriteDatabase is true.
+        /// </summary>
+        public CResult RestoreDatabase(string fileName, string databaseName, bool overWriteDatabase = false)
+        {
+            CResult result = new CResult("DBAdministrator.RestoreDatabase");
+            try
+            {
+                OpenConnection();
+
+                if (!overWriteDatabase)
+                {
+                    using (var command = new SqlCommand("SELECT COUNT(*) FROM sys.databases WHERE name = @dbName", _connection))
+                    {
+                        command.Parameters.AddWithValue("@dbName", databaseName);
+                        if ((int)command.ExecuteScalar() > 0)
+                        {
+                            result.Add(new InvalidOperationException(string.Format("Baza danych '{0}' już istnieje.", databaseName)));
+                            return result;
+                        }
+                    }
+                }
+
+                string sql = "RESTORE DATABASE @dbName FROM DISK = @filePath" + (overWriteDatabase ? " WITH REPLACE" : string.Empty);
+                using (var command = new SqlCommand(sql, _connection))
+                {
+                    command.CommandTimeout = 0;
+                    command.Parameters.AddWithValue("@dbName", databaseName);
+                    command.Parameters.AddWithValue("@filePath", fileName);
+                    command.ExecuteNonQuery();
+                }
+            }
+            catch (Exception e)
+            {
+                result.Add(e);
+            }
+            return result;
         }
 
         /// <summary>
