@@ -31,5 +31,13 @@ namespace Lorvomex.Common.Defs
             }
             return string.Empty;
         }
+
+        /// <summary>
+        /// Czy rezultat (lub któryś z podrezultatów) zawiera jakikolwiek błąd.
+        /// </summary>
+        public static bool HasErrors(this IResult result)
+        {
+            return result.HasErrors(false);
+        }
     }
 }

@@ -5,6 +5,7 @@ using PrilaDex.App.Interfaces;
 using PrilaDex.App.Interfaces.Enums;
 using PrilaDex.Common.Interfaces;
 using Lorvomex.Common.DAL;
+using Lorvomex.Common.Defs;
 
 namespace PrilaDex.Administration.SQL.Module.Providers
 {
