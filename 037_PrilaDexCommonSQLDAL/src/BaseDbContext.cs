@@ -35,7 +35,7 @@ namespace PrilaDex.Common.SQL.DAL
         {
             // A null initializer stops Entity Framework from creating or checking the schema when
             // the context is first used.
-            Database.SetInitializer<BaseDbContext>(null);
+            System.Data.Entity.Database.SetInitializer<BaseDbContext>(null);
         }
         
         /// <summary>
@@ -45,14 +45,14 @@ namespace PrilaDex.Common.SQL.DAL
         public BaseDbContext(string metadata, string connectionString = null, bool? isDbAdmin = null)
             : base(GetString(connectionString, isDbAdmin, metadata))			
         {
-            Database.SetInitializer<BaseDbContext>(null);
+            System.Data.Entity.Database.SetInitializer<BaseDbContext>(null);
             SetExecuteCommandTimeout();
         }
 
         public BaseDbContext(string connectionString = null, bool? isDbAdmin = null)
             : base(GetString(connectionString, isDbAdmin, null))
         {
-            Database.SetInitializer<BaseDbContext>(null);
+            System.Data.Entity.Database.SetInitializer<BaseDbContext>(null);
             SetExecuteCommandTimeout();
         }
 
@@ -63,7 +63,7 @@ namespace PrilaDex.Common.SQL.DAL
         public BaseDbContext(bool setTimeout, string connectionString = null, bool? isDbAdmin = null)
             : base(GetString(connectionString, isDbAdmin, null))
         {
-            Database.SetInitializer<BaseDbContext>(null);
+            System.Data.Entity.Database.SetInitializer<BaseDbContext>(null);
             if (setTimeout) SetExecuteCommandTimeout();
         }
 

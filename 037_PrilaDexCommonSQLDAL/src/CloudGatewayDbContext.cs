@@ -11,7 +11,7 @@ namespace PrilaDex.Common.SQL.DAL
         /// </summary>
         static CloudGatewayDbContext()
         {
-            Database.SetInitializer<CloudGatewayDbContext>(new NullDatabaseInitializer<CloudGatewayDbContext>());
+            System.Data.Entity.Database.SetInitializer<CloudGatewayDbContext>(new NullDatabaseInitializer<CloudGatewayDbContext>());
         }
 
         public DbSet<CloudInitializationLog> CloudInitializationLogs { get; set; }

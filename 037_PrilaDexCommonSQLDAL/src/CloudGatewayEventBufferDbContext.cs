@@ -11,7 +11,7 @@ namespace PrilaDex.Common.SQL.DAL
         {
             // The null initializer keeps EF from creating, checking or migrating the schema, so
             // the buffer table must already exist.
-            Database.SetInitializer<CloudGatewayEventBufferDbContext>(new NullDatabaseInitializer<CloudGatewayEventBufferDbContext>());
+            System.Data.Entity.Database.SetInitializer<CloudGatewayEventBufferDbContext>(new NullDatabaseInitializer<CloudGatewayEventBufferDbContext>());
         }
 
         public CloudGatewayEventBufferDbContext() : base()

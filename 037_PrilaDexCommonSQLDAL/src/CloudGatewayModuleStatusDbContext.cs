@@ -11,7 +11,7 @@ namespace PrilaDex.Common.SQL.DAL
         {
             // No initializer runs, so EF never creates or checks the schema; the module status
             // table must already be in place.
-            Database.SetInitializer<CloudGatewayModuleStatusDbContext>(new NullDatabaseInitializer<CloudGatewayModuleStatusDbContext>());
+            System.Data.Entity.Database.SetInitializer<CloudGatewayModuleStatusDbContext>(new NullDatabaseInitializer<CloudGatewayModuleStatusDbContext>());
         }
 
         public CloudGatewayModuleStatusDbContext() : base()

@@ -10,7 +10,7 @@ namespace PrilaDex.Common.SQL.DAL
         static CommonSettingsDbContext()
         {
             // With no initializer, EF does not create or check these tables.
-            Database.SetInitializer<CommonSettingsDbContext>(new NullDatabaseInitializer<CommonSettingsDbContext>());
+            System.Data.Entity.Database.SetInitializer<CommonSettingsDbContext>(new NullDatabaseInitializer<CommonSettingsDbContext>());
         }
 
         public CommonSettingsDbContext() : base()

@@ -19,7 +19,7 @@ namespace PrilaDex.Common.SQL.DAL
         static DynamicDbContext()
         {
             // A null initializer means EF neither creates nor checks the mapped table.
-            Database.SetInitializer<DynamicDbContext<T>>(null);
+            System.Data.Entity.Database.SetInitializer<DynamicDbContext<T>>(null);
         }
 
         public DbSet<T> DynamicDbSetProperty { get; set; }

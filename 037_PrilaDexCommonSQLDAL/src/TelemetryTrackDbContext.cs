@@ -11,7 +11,7 @@ namespace PrilaDex.Common.SQL.DAL
         {
             // With the null initializer EF never creates or verifies the telemetry table, so it
             // must already exist.
-            Database.SetInitializer<TelemetryTrackDbContext>(new NullDatabaseInitializer<TelemetryTrackDbContext>());
+            System.Data.Entity.Database.SetInitializer<TelemetryTrackDbContext>(new NullDatabaseInitializer<TelemetryTrackDbContext>());
         }
 
         public TelemetryTrackDbContext() : base()

@@ -13,7 +13,7 @@ namespace PrilaDex.Common.SQL.DAL.DataModels
         {
             // The null initializer stops Entity Framework from creating, checking or migrating the
             // database for this context.
-            Database.SetInitializer(new NullDatabaseInitializer<CommonDbContext>());
+            System.Data.Entity.Database.SetInitializer(new NullDatabaseInitializer<CommonDbContext>());
         }
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace PrilaDex.Common.SQL.DAL.DynamicDataAccess
         /// <param name="propertiesData">The properties data.</param>
         /// <param name="baseType">Base type.</param>
         /// <param name="implementedInterfaces">The implemented interfaces.</param>
-        void RegisterTypes(IDynamicPropertyData[] propertiesData, Type baseType, IEnumerable<Type> implementedInterfaces);
+        void RegisterTypes(IDynamicPropertyData[] propertiesData, Type baseType = null, IEnumerable<Type> implementedInterfaces = null);
 
         /// <summary>
         /// Creates database accessor from MS SQL.

@@ -28,7 +28,7 @@ namespace PrilaDex.Common.SQL.DAL.Repositories
 		public void Save(CardIndexFilter filter)
 		{
 			// Only user filters are stored; any other type is dropped without error.
-			if (filter.FilterType != CardIndexFilterType.User)
+			if (filter.FilterType != CardIndexFilterType.Default)
 			{
 				return;
 			}

@@ -19,18 +19,18 @@ namespace PrilaDex.Common.SQL.DAL.Repositories
         /// The strategy decides what "saved" means: the key exists for the type, or it is the
         /// newest entry for the type and name.
         /// </summary>
-        public bool IsTrackSaved(TelemetryTrackDTO telemetryTrackDTO, TelemetryStrategy telemetryStrategy = TelemetryStrategy.CheckTelemetryKeyExist)
+        public bool IsTrackSaved(TelemetryTrackDTO telemetryTrackDTO, TelemetryStrategy telemetryStrategy = TelemetryStrategy.SendNew)
         {
             using (var database = new TelemetryTrackDbContext())
             {
                 switch (telemetryStrategy)
                 {
-                    case TelemetryStrategy.CheckTelemetryKeyExist:
+                    case TelemetryStrategy.SendNew:
                         {
                             return database.Set<TelemetryTrackDTO>().Where(t => t.TelemetryKey == telemetryTrackDTO.TelemetryKey && 
                                                                                 t.TrackType == telemetryTrackDTO.TrackType).Any();
                         }
-                    case TelemetryStrategy.CheckIfTelemetryKeyIsLatest:
+                    case TelemetryStrategy.SendUpdated:
                         {
                             // Takes the most recent row by TrackDateTime for this type and name;
                             // rows with equal times come back in no set order.
@@ -68,11 +68,11 @@ namespace PrilaDex.Common.SQL.DAL.Repositories
         /// <summary>
         /// Under the default strategy this always inserts, without checking for duplicates.
         /// </summary>
-        public void SaveTrack(TelemetryTrackDTO telemetryTrackDTO, TelemetryStrategy telemetryStrategy = TelemetryStrategy.CheckTelemetryKeyExist)
+        public void SaveTrack(TelemetryTrackDTO telemetryTrackDTO, TelemetryStrategy telemetryStrategy = TelemetryStrategy.SendNew)
         {
             using (var database = new TelemetryTrackDbContext())
             {
-                if (telemetryStrategy == TelemetryStrategy.CheckIfTelemetryKeyIsLatest)
+                if (telemetryStrategy == TelemetryStrategy.SendUpdated)
                 {
                     // SingleOrDefault throws if more than one row shares this key and type, which
                     // the default strategy's inserts can produce.
