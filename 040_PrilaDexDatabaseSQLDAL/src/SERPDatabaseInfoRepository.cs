@@ -61,7 +61,7 @@ namespace PrilaDex.Database.SQL.DAL
                     Version = dbVer,
                     SystemVersion = sysVer,
                     BinariesVersion = binVer,
-                    VersionState = EVersionState.Correct,
+                    VersionState = EVersionState.OK,
                     InstallDate = DateTime.Now
                 };
             CResult.Verify(FModulesVersions.SaveModuleVersion(moduleVer));

@@ -71,6 +71,7 @@ namespace PrilaDex.Database.SQL.ApplicationLayer
 
     // PrilaDex.Database.Interfaces
     using PrilaDex.Database.Interfaces.Exceptions;
+    using DatabaseException = PrilaDex.Database.ApplicationLayer.DatabaseException;
 
     /// <summary>
     /// Bridges firm log-on and log-off events from the shared application layer into this manager's
