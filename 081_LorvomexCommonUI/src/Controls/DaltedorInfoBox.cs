@@ -751,16 +751,16 @@ namespace Lorvomex.Common.UI.Controls
             string title = "";
             switch (result.State)
             {
-                case EResultStatus.Info:
+                case EResultStatus.success:
                     title = "Informacja";
                     break;
-                case EResultStatus.Warning:
+                case EResultStatus.warning:
                     title = "Ostrzeżenie";
                     break;
-                case EResultStatus.Error:
+                case EResultStatus.error:
                     title = "Problem";
                     break;
-                case EResultStatus.Data:
+                case EResultStatus.failure:
                     title = "Problem zewnętrzny";
                     break;
                 default:
@@ -778,14 +778,14 @@ namespace Lorvomex.Common.UI.Controls
             MessageBoxIcon icon = MessageBoxIcon.None;
             switch (result.State)
             {
-                case EResultStatus.Error:
-                case EResultStatus.Data:
+                case EResultStatus.error:
+                case EResultStatus.failure:
                     icon = MessageBoxIcon.Exclamation;
                     break;
-                case EResultStatus.Info:
+                case EResultStatus.success:
                     icon = MessageBoxIcon.Asterisk;
                     break;
-                case EResultStatus.Warning:
+                case EResultStatus.warning:
                     icon = MessageBoxIcon.Exclamation;
                     break;
                 default:
@@ -828,7 +828,7 @@ namespace Lorvomex.Common.UI.Controls
         /// </summary>
         static InteractionResult UserInteraction_ShowResultHandler(object owner, string message, string title, PossibleInteractions possibleInteractions, InteractionType interactionType, DefaultInteraction defaultInteraction, IResult result, bool showSubIResults, int numberOfSubResultsToShow, bool showInnerExceptions, int numberOfInnerExceptionsToShow)
         {
-            return DaltedorInfoBox.Show(owner as System.Windows.Forms.IWin32Window, message, title, possibleInteractions, interactionType, defaultInteraction, result, showSubIResults, numberOfSubResultsToShow, showInnerExceptions, numberOfInnerExceptionsToShow);
+            return (InteractionResult)DaltedorInfoBox.Show(owner as System.Windows.Forms.IWin32Window, message, title, (System.Windows.Forms.MessageBoxButtons)possibleInteractions, (System.Windows.Forms.MessageBoxIcon)interactionType, (System.Windows.Forms.MessageBoxDefaultButton)defaultInteraction, result, showSubIResults, numberOfSubResultsToShow, showInnerExceptions, numberOfInnerExceptionsToShow);
         }
 
         /// <summary>
@@ -898,13 +898,13 @@ namespace Lorvomex.Common.UI.Controls
             {
                 case MessageBoxIcon.Asterisk:
                 case MessageBoxIcon.Question:
-                    return EVRIVIKTraceEventType.Info;
+                    return EVRIVIKTraceEventType.Information;
                 case MessageBoxIcon.Exclamation:
                     return EVRIVIKTraceEventType.Warning;
                 case MessageBoxIcon.Hand:
                     return EVRIVIKTraceEventType.Error;
                 default:
-                    return EVRIVIKTraceEventType.None;
+                    return EVRIVIKTraceEventType.NotSpecified;
             }
         }
         #endregion
