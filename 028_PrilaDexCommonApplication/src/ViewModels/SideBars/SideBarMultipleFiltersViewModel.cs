@@ -16,7 +16,6 @@ using PrilaDex.Common.Interfaces.CardIndex;
 using PrilaDex.Common.Interfaces.CardIndex.FilterRules;
 using PrilaDex.Common.Interfaces.Entities;
 using PrilaDex.Common.Interfaces.Entities.Helpers;
-using PrilaDex.Common.Wpf.Behaviors;
 using PrilaDex.Common.Wpf.Extensions;
 using PrilaDex.Common.Wpf.Helpers;
 using PrilaDex.Common.Wpf.ViewModel;
@@ -365,7 +364,7 @@ namespace PrilaDex.Common.Application.ViewModels.SideBars
             this.SignalManager.Subscribe<FilterUpdatedEvent<TDto>>(this.OnFilterUpdatedEvent);
             this.SignalManager.Subscribe<FilterAppliedEvent<TDto>>(this.OnFilterAppliedEvent);
             // Link filter requests are handled in the local scope only.
-            this.SignalManager.Subscribe<SideBarLinkFilterEvent>(this.OnSetupLinkFilter, EventPubSubScope.Local);
+            this.SignalManager.Subscribe<SideBarLinkFilterEvent>(this.OnSetupLinkFilter, EventPubSubScope.Inner);
         }
 
         private void AddFilter()
