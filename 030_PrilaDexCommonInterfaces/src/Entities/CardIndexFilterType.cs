@@ -7,7 +7,7 @@ public enum CardIndexFilterType
   /// </summary>
   Default,
   Internal,
-  // Kinds its callers name: a temporary filter added to the list (028's link filter) and a user's own filter (037).
+  // Kind its caller names: a temporary filter added to the list (028's link filter). (037's "User" filter is Default:
+  // FilterType is not mapped, so the filters stored by users read back as Default.)
   Additional,
-  User,
 }
