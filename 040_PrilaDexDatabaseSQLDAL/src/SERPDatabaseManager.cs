@@ -78,7 +78,7 @@ namespace PrilaDex.Database.SQL.ApplicationLayer
     /// database opened, opening and closed events, but only for the session whose id matches the
     /// injected run parameters.
     /// </summary>
-    public class SERPDatabaseManager : BaseDatabaseManager, ISERPDatabaseManager
+    public class SERPDatabaseManager : BaseDatabaseManager, ISERPDatabaseManager, IModuleDatabaseRegistrationProvider, IDisposable
     {
         /// <summary>
         /// wymagane do obsługi zdarzeń w CommonLibs
