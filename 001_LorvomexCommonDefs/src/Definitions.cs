@@ -518,6 +518,23 @@ namespace Lorvomex.Common.Defs
     }
 
     /// <summary>
+    /// Rodzaje identyfikatorów obiektów drzew, porównywane z <see cref="IIdentifier.Kind"/>
+    /// (dlatego są wartościami <see cref="IdentifierKind"/>, a nie osobnym wyliczeniem).
+    /// </summary>
+    public static class SSIdentifierKind
+    {
+        /// <summary>
+        /// Identyfikator drzewa (int z bazy)
+        /// </summary>
+        public const IdentifierKind TreeId = IdentifierKind.Local;
+
+        /// <summary>
+        /// Brak rodzaju: identyfikator nieprawidłowy
+        /// </summary>
+        public const IdentifierKind INVALID = IdentifierKind.None;
+    }
+
+    /// <summary>
     /// Delegat powiadamiania o nowych zdarzeniach powiadomień
     /// </summary>
     public delegate void NotificationChangesCallbackDelegate(List<NotificationValue> notificationsChanges);
@@ -565,7 +582,36 @@ namespace Lorvomex.Common.Defs
         IsNotNull,
         StartsWith,
         Contains,
-        EndsWith
+        EndsWith,
+        /// <summary>Warunek jest gotowym wyrażeniem SQL (wartość: tekst filtra)</summary>
+        Filter,
+        /// <summary>Warunek stały (wartość logiczna: zawsze spełniony / nigdy)</summary>
+        Any,
+        /// <summary>Równość z symbolem wieloznacznym na końcu wartości</summary>
+        EqualsWithStartFilter,
+        /// <summary>Równość z symbolem wieloznacznym na początku wartości</summary>
+        EqualsWithEndFilter,
+        /// <summary>Równość z symbolami wieloznacznymi na początku i na końcu wartości</summary>
+        EqualsWithStartAndEndFilter,
+        /// <summary>Lista wartości o zmiennej długości (jak In)</summary>
+        VariableSizeArray,
+        /// <summary>Wartość zarezerwowana</summary>
+        Reserved,
+        /// <summary>
+        /// Wartość w przedziale od najmniejszej do największej z podanych wartości, z końcami
+        /// </summary>
+        BetweenInclusive,
+        /// <summary>
+        /// Wartość należy do wyniku podzapytania (IN (SELECT ...))
+        /// </summary>
+        InSelect
+    }
+
+    /// <summary>
+    /// Tryb usuwania obiektu (parametr przestarzałych metod Remove*, które go pomijają)
+    /// </summary>
+    public enum ObjectRemoveMode
+    {
     }
 
     /// <summary>
@@ -575,7 +621,11 @@ namespace Lorvomex.Common.Defs
     {
         None,
         And,
-        Or
+        Or,
+        /// <summary>
+        /// Węzeł grupujący: warunki zagnieżdżone ujęte w nawias
+        /// </summary>
+        OpenBracket
     }
 
     #endregion
