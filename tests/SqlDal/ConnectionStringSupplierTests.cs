@@ -1,10 +1,8 @@
 using System;
-using System.Collections.Generic;
-using System.Data;
-using System.Data.Common;
 using System.Data.SqlClient;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
+using Lorvomex.Modules.DALPlugin.MSSQL;
 using PrilaDex.Common.SQL.DAL;
 using Xunit;
 
@@ -12,7 +10,7 @@ namespace Backend.Tests.SqlDal
 {
 	/// <summary>
 	/// 037's connection strings are built from the current parameters of the main DAL plugin (the
-	/// session's first default plugin); no server is contacted.
+	/// session's first default plugin, here 089's MSSQL plugin); no server is contacted.
 	/// </summary>
 	[Collection("sessions")]
 	public class ConnectionStringSupplierTests
@@ -21,24 +19,25 @@ namespace Backend.Tests.SqlDal
 		public void UserAndAdministratorStringsComeFromTheMainPluginParameters()
 		{
 			string tag;
-			Assert.True(FCommonServer.OpenSession("sqldal-connection-string", false, out tag).Success);
+			string session = "sqldal-" + Guid.NewGuid();
+			Assert.True(FCommonServer.OpenSession(session, false, out tag).Success);
 			try
 			{
-				var plugin = new ParametersOnlyPlugin();
-				var registration = new CDALPluginRegistration(plugin, "main", "main", Guid.NewGuid(), DALPluginBehavior.ForceReplace, new string[0]) { DefaultPlugin = true };
+				var plugin = new MSSQLServerDALPluginDefault();
+				var registration = new CDALPluginRegistration(plugin, "MSSQL", "MSSQL", Guid.NewGuid(), DALPluginBehavior.ForceReplace, new string[0]) { DefaultPlugin = true };
 				DALFRegistration.RegisterPlugin(registration);
 
-				plugin.Set("Database", "");
+				plugin.Database = "";
 				Assert.Null(ConnectionStringSupplier.ConnectionString);
 
-				plugin.Set("SQLServer", @"SRV\SQL");
-				plugin.Set("Database", "Firma1");
-				plugin.Set("UserName", "operator");
-				plugin.Set("Password", "haslo");
-				plugin.Set("Integrated", false);
-				plugin.Set("SAUser", "sa");
-				plugin.Set("SAPwd", "haslo-sa");
-				plugin.Set("SAIntegrated", true);
+				plugin.SQLServer = @"SRV\SQL";
+				plugin.Database = "Firma1";
+				plugin.UserName = "operator";
+				plugin.Password = "haslo";
+				plugin.Integrated = false;
+				plugin.SAUser = "sa";
+				plugin.SAPwd = "haslo-sa";
+				plugin.SAIntegrated = true;
 
 				var user = new SqlConnectionStringBuilder(ConnectionStringSupplier.ConnectionString);
 				Assert.Equal(@"SRV\SQL", user.DataSource);
@@ -59,47 +58,8 @@ namespace Backend.Tests.SqlDal
 			}
 			finally
 			{
-				FCommonServer.CloseSession("sqldal-connection-string", tag);
+				FCommonServer.CloseSession(session, tag);
 			}
-		}
-
-		/// <summary>
-		/// A DAL plugin that only holds the connection parameters of 089's MSSQL plugin.
-		/// </summary>
-		class ParametersOnlyPlugin : IDALPlugin
-		{
-			readonly DALPluginParameterHolderList parameters = new DALPluginParameterHolderList();
-
-			public void Set(string name, object value)
-			{
-				int i = parameters.FindIndex(name);
-				if (i < 0)
-				{
-					var attribute = new DALPluginParameterAttribute(name, name, value.GetType(), null, false,
-						DALPluginParameterAttribute.DALPluginShareScope.Public, DALPluginParameterAttribute.DALPluginSearchScope.Global);
-					parameters.Add(new DALPluginParameterHolder(attribute, nameof(ParametersOnlyPlugin)));
-					i = parameters.Count - 1;
-				}
-				parameters[i].Value = value;
-			}
-
-			public string Name => nameof(ParametersOnlyPlugin);
-			public DALPluginParameterHolderList RequiredParameters => parameters;
-			public DALPluginParameterHolderList CurrentParameters => parameters;
-			public IList<string> ServedCommands => new List<string>();
-			public IResult IsInitialized() => CResult.New(nameof(IsInitialized));
-			public IResult Initialize() => CResult.New(nameof(Initialize));
-			public IResult Initialize(DALPluginParameterHolderList plugparams) => CResult.New(nameof(Initialize));
-			public IResult SetParameters(DALPluginParameterHolderList plugparams) => CResult.New(nameof(SetParameters));
-			public IResult ValidateParameters(DALPluginParameterHolderList plugparams) => CResult.New(nameof(ValidateParameters));
-			public IResult GetDataAdapter(IDALInternalRequest req, out DbDataAdapter adapter) => throw new NotSupportedException();
-			public IResult GetSelectCommand(IDALInternalRequest req, out DbCommand cmd) => throw new NotSupportedException();
-			public IResult GetInsertCommand(IDALInternalRequest req, out DbCommand cmd) => throw new NotSupportedException();
-			public IResult GetDeleteCommand(IDALInternalRequest req, out DbCommand cmd) => throw new NotSupportedException();
-			public IResult GetUpdateCommand(IDALInternalRequest req, out DbCommand cmd) => throw new NotSupportedException();
-			public IResult ManageException(IDALInternalRequest req, Exception ex) => throw new NotSupportedException();
-			public IResult GetCommand(IDALInternalRequest req, out DbCommand command, out CommandExecution exec, out bool closeConnection) => throw new NotSupportedException();
-			public IResult FormatDbValue(DbType type, object value, out string outValue) => throw new NotSupportedException();
 		}
 	}
 }
