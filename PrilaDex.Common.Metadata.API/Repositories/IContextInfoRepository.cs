@@ -1,0 +1,7 @@
+namespace PrilaDex.Common.Metadata.API.Repositories
+{
+    public interface IContextInfoRepository
+    {
+        object GetContextInfoValue(string value);
+    }
+}
