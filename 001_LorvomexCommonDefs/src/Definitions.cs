@@ -74,7 +74,11 @@ namespace Lorvomex.Common.Defs
         /// <summary>
         /// Moduł zależny jest przygotowywany po module bieżącym
         /// </summary>
-        After
+        After,
+        /// <summary>
+        /// Kolejność przygotowania modułu zależnego względem modułu bieżącego nie jest ustalona
+        /// </summary>
+        NoOrder
     }
 
     /// <summary>
@@ -514,7 +518,11 @@ namespace Lorvomex.Common.Defs
         /// <summary>
         /// Identyfikator modułu rejestrowanego przez SAG
         /// </summary>
-        SAG = 3
+        SAG = 3,
+        /// <summary>
+        /// Identyfikator obiektu jeszcze niezapisanego (FClasifications sprawdza tę flagę)
+        /// </summary>
+        NotYetSaved = 4
     }
 
     /// <summary>

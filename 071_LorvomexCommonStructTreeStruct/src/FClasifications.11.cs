@@ -83,9 +83,9 @@ namespace Lorvomex.Common.StructTree.Struct
             return result;
          try
          {
-            using (FApplication.AcquireStateLockIf(ApplicationState.SET))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
-               result.Add(CanChangeClasification(clasificationId, DataChangeType.Removal));
+               result.Add(CanChangeClasification(clasificationId, DataChangeType.Delete));
                if (!result.Success)
                   return result;
                using (TransScope lTransScope = new TransScope())
@@ -135,7 +135,7 @@ namespace Lorvomex.Common.StructTree.Struct
                      SessionData.ClasificationTablesDataSet.Tables[lTableName].ParentRelations.Clear();
                      SessionData.ClasificationTablesDataSet.Tables[lTableName].Constraints.Clear();
                      SessionData.ClasificationTablesDataSet.Tables.Remove(lTableName);
-                     OnClasificationChanged(new DataChangedEventArgs(clasificationId, DataChangeType.Removal), false);
+                     OnClasificationChanged(new DataChangedEventArgs(clasificationId, DataChangeType.Delete), false);
                   }
                }
             }
@@ -163,7 +163,7 @@ namespace Lorvomex.Common.StructTree.Struct
          result.AddAndVerify(Initialize());
          try
          {
-            using (FApplication.AcquireStateLockIf(ApplicationState.SET))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
                DataSetClasifications.ClasificationsDataTable ClasificationsData = new DataSetClasifications.ClasificationsDataTable();
                List<ICondition> xconditions = new List<ICondition>(); // warunki wyszukania
@@ -172,10 +172,10 @@ namespace Lorvomex.Common.StructTree.Struct
                   // A classification that cannot be removed would make the whole batch roll back,
                   // so each one is checked before any command runs. Whether the loop stops at the
                   // first failure depends on AddAndVerify.
-                  result.AddAndVerify(CanChangeClasification(item, DataChangeType.Removal)); // nie ma sensu usuwać, bo i tak skończy się na rollbacku
+                  result.AddAndVerify(CanChangeClasification(item, DataChangeType.Delete)); // nie ma sensu usuwać, bo i tak skończy się na rollbacku
                   // The OR conditions together match every requested id in one query. Example: ids
                   // 5 and 9 give Id = 5 OR Id = 9.
-                  xconditions.Add(new CCondition(SSLogic.OR, ClasificationsData.IdColumn, SSOperationType.Equal, item.IntId));
+                  xconditions.Add(new CCondition(SSLogic.Or, ClasificationsData.IdColumn, SSOperationType.Equal, item.IntId));
                }
                using (TransScope lTransScope = new TransScope(System.Transactions.TransactionScopeOption.Required))
                {
@@ -236,7 +236,7 @@ namespace Lorvomex.Common.StructTree.Struct
                               SessionData.ClasificationTablesDataSet.Tables[item.Value].ParentRelations.Clear();
                               SessionData.ClasificationTablesDataSet.Tables[item.Value].Constraints.Clear();
                               SessionData.ClasificationTablesDataSet.Tables.Remove(item.Value);
-                              OnClasificationChanged(new DataChangedEventArgs(item.Key, DataChangeType.Removal), false);
+                              OnClasificationChanged(new DataChangedEventArgs(item.Key, DataChangeType.Delete), false);
                            }
                         }
                         catch
@@ -298,7 +298,7 @@ namespace Lorvomex.Common.StructTree.Struct
             return result;
          try
          {
-            using (FApplication.AcquireStateLockIf(ApplicationState.SET))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
                dimColumnName = DimColumnName(dimId);
             }
@@ -324,7 +324,7 @@ namespace Lorvomex.Common.StructTree.Struct
             return result;
          try
          {
-            using (FApplication.AcquireStateLockIf(ApplicationState.SET))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
                dimColumnName = DimColumnName(dimSymbol);
             }
@@ -405,7 +405,7 @@ namespace Lorvomex.Common.StructTree.Struct
             return result;
          try
          {
-            using (FApplication.AcquireStateLockIf(ApplicationState.SET))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
                result.Check(_GetDimSymbol(dimId, out dimSymbol));
             }
@@ -451,7 +451,7 @@ namespace Lorvomex.Common.StructTree.Struct
             return result;
          try
          {
-            using (FApplication.AcquireStateLockIf(ApplicationState.SET))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
                DataSetClasifications.ClasificationDimsDataTable ClasificationDimsData = new DataSetClasifications.ClasificationDimsDataTable();
                DataSetClasifications.ClasificationsDefDataTable ClasificationsDefData = new DataSetClasifications.ClasificationsDefDataTable();
@@ -477,7 +477,7 @@ namespace Lorvomex.Common.StructTree.Struct
                            DALMaker.MakeIdentifierCondition(dimensionId, DimensionsData.IdColumn, DimensionsData.GuidColumn)
                         }
                   ,
-                  null, null, null, ResultSetModifiers.Top1)
+                  null, null, null, ResultSetModifiers.DataReader)
  {RowsToRetrieve = 1});
                if (!result.Check(queryResult))
                   return result;
@@ -514,7 +514,7 @@ namespace Lorvomex.Common.StructTree.Struct
             return result;
          try
          {
-            using (FApplication.AcquireStateLockIf(ApplicationState.SET))
+            using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
             {
                // A negative IntId is resolved to the stored row's Id and Guid first, because the
                // private method below reads rows by a positive integer id.
@@ -545,7 +545,7 @@ namespace Lorvomex.Common.StructTree.Struct
       private static IResult _SetDimensionsDefaultValues(IIdentifier clasificationDefId, Dictionary<IIdentifier, object> dimensionsNdefaults)
       {
          // The identifier must carry an integer Id part, because the rows are read by IntId.
-         CResult result = EVRIVIKParamsValidator.Validate("SetDimensionsDefaultValues", new IParamValidator[] { new CParamValidator("clasificationDefId", clasificationDefId, !CIdentifier.IsNullOrEmpty(clasificationDefId) && (clasificationDefId.Kind & SSIdentifierKindCategory.Id) == SSIdentifierKindCategory.Id) });
+         CResult result = EVRIVIKParamsValidator.Validate("SetDimensionsDefaultValues", new IParamValidator[] { new CParamValidator("clasificationDefId", clasificationDefId, !CIdentifier.IsNullOrEmpty(clasificationDefId) && (clasificationDefId.Kind & IdentifierKind.Local) == IdentifierKind.Local) });
          if (result.Error)
             return result;
          try

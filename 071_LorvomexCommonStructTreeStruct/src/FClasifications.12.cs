@@ -2,24 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 
-using Lorvomex.Common.Users.Defs;
-using Lorvomex.Common.Users.Struct;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Dictionaries.Defs;
-using Lorvomex.Common.Dictionaries.Struct;
-using Lorvomex.Common.Essets.DAL;
-using Lorvomex.Common.Criteria.Defs;
-using Lorvomex.Common.Criteria.Struct;
 
 using Lorvomex.Common.Application;
 
-using Lorvomex.Common.StructTree.Defs;
-using Lorvomex.Common.StructTree.Defs.Sense;
-using Lorvomex.Common.Conflicts.Defs;
-using Lorvomex.Common.Conflicts.Struct;
 
-using Lorvomex.Common.StructTree.DAL;
 
 namespace Lorvomex.Common.StructTree.Struct
 {
@@ -41,7 +29,7 @@ namespace Lorvomex.Common.StructTree.Struct
 		public static IResult IsDimInBusinessUse(IIdentifier dimensionId, IIdentifier clasDefID, out bool inUse)
 		{
 			inUse = false;
-			CResult retVal = new EVRIVIKParamsValidator().Validate("Sprawdzenie użycia wymiaru w sklasyfikowaniu jakiegokolwiek obiektu", 
+			CResult retVal = EVRIVIKParamsValidator.Validate("Sprawdzenie użycia wymiaru w sklasyfikowaniu jakiegokolwiek obiektu", 
 					new CParamValidator("dimensionId", dimensionId, !CIdentifier.IsNullOrEmpty(dimensionId)));
 			if (!retVal) return retVal;
 			retVal.Check(Initialize());
@@ -62,9 +50,9 @@ namespace Lorvomex.Common.StructTree.Struct
 				// declares this dimension are visited.
 				IJoinCriteria[] joinCriteria = new IJoinCriteria[]
                 {
-                    new CJoinCriteria(dimDefs.IdColumn, dims.DimensionsIdColumn, SSJoinType.Inner),
-                    new CJoinCriteria(dims.ClasificationsDefIdColumn, clasDef.IdColumn, SSJoinType.Inner),
-                    new CJoinCriteria(clasDef.IdColumn, clasifications.ClasificationsDefIdColumn, SSJoinType.Inner)
+                    new CJoinCriteria(dimDefs.IdColumn, dims.DimensionsIdColumn, SSJoinType.LeftInner),
+                    new CJoinCriteria(dims.ClasificationsDefIdColumn, clasDef.IdColumn, SSJoinType.LeftInner),
+                    new CJoinCriteria(clasDef.IdColumn, clasifications.ClasificationsDefIdColumn, SSJoinType.LeftInner)
                 };
 
 				List<ICondition> whereConditions = new List<ICondition>();
@@ -108,7 +96,7 @@ namespace Lorvomex.Common.StructTree.Struct
 		private static IResult _IsDimInBusinessUse(IIdentifier dimensionId, IIdentifier classificationId, out bool inUse)
 		{
 			inUse = false;
-			CResult retVal = new EVRIVIKParamsValidator().Validate("Sprawdzenie użycia wymiaru w sklasyfikowaniu jakiegokolwiek obiektu w danej klasyfikacji",
+			CResult retVal = EVRIVIKParamsValidator.Validate("Sprawdzenie użycia wymiaru w sklasyfikowaniu jakiegokolwiek obiektu w danej klasyfikacji",
 					new CParamValidator("dimensionId", dimensionId, !CIdentifier.IsNullOrEmpty(dimensionId)),
 					new CParamValidator("classificationId", classificationId, !CIdentifier.IsNullOrEmpty(classificationId)));
 			if (!retVal) return retVal;
@@ -137,7 +125,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
                 // Matches records whose dimension column holds a value; one row is enough, so
                 // RowsToRetrieve is 1.
-                CCondition includeCondition = new CCondition(table.Columns[dimColName], SSOperationType.NonEmptyNotEqualTo, (DataColumn)null);
+                CCondition includeCondition = new CCondition(table.Columns[dimColName], SSOperationType.NotEqual, (DataColumn)null);
 
                 IDALResult DALRes = DALFExec.ExecuteCmd(new CDALRequest(table, new ICondition[] { includeCondition }) { RowsToRetrieve = 1 });
 				if (!retVal.Check(DALRes)) return retVal;
@@ -164,7 +152,7 @@ namespace Lorvomex.Common.StructTree.Struct
 		{
 			dimensions = new List<IClasificationDimension>();
 
-			CResult retVal = new EVRIVIKParamsValidator().Validate(ClasificationsResources.ClasificationGetAllDimensions);
+			CResult retVal = EVRIVIKParamsValidator.Validate(ClasificationsResources.ClasificationGetAllDimensions);
 			retVal.Check(Initialize());
 			if (!retVal.Success) return retVal;
 
@@ -172,7 +160,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			{
 				// While the application is in teaching mode, the state lock is held for the whole
 				// read; otherwise the call runs without it.
-				using (FApplication.AcquireStateLockIf(ApplicationState.TeachingMode))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					retVal.Check(_GetAllDimensions(clasificationDefId, out dimensions));
 				}
@@ -187,7 +175,7 @@ namespace Lorvomex.Common.StructTree.Struct
 		private static IResult _GetAllDimensions(IIdentifier clasificationDefId, out List<IClasificationDimension> dimensions)
 		{
 			dimensions = new List<IClasificationDimension>();
-			CResult retVal = new EVRIVIKParamsValidator().Validate(ClasificationsResources.ClasificationGetAllDimensions,
+			CResult retVal = EVRIVIKParamsValidator.Validate(ClasificationsResources.ClasificationGetAllDimensions,
 				new CParamValidator("clasificationDefId", clasificationDefId, !CIdentifier.IsNullOrEmpty(clasificationDefId)));
 			if (!retVal) return retVal;
 
@@ -226,8 +214,8 @@ namespace Lorvomex.Common.StructTree.Struct
 
                 IJoinCriteria[] joinCriteria = new IJoinCriteria[]
                 {
-                    new CJoinCriteria(clasDef.IdColumn, dims.ClasificationsDefIdColumn, SSJoinType.Inner),
-                    new CJoinCriteria(dims.DimensionsIdColumn, dimDefs.IdColumn, SSJoinType.Inner),
+                    new CJoinCriteria(clasDef.IdColumn, dims.ClasificationsDefIdColumn, SSJoinType.LeftInner),
+                    new CJoinCriteria(dims.DimensionsIdColumn, dimDefs.IdColumn, SSJoinType.LeftInner),
                 };
 
 				ICondition[] whereConditions = new ICondition[]
@@ -332,7 +320,7 @@ namespace Lorvomex.Common.StructTree.Struct
 		public static IResult HasElement(IIdentifier clasificationId, IIdentifier elementId, out Boolean hasElement)
 		{
 			hasElement = false;
-			CResult retVal = new EVRIVIKParamsValidator().Validate(ClasificationsResources.ClasificationHasElement,
+			CResult retVal = EVRIVIKParamsValidator.Validate(ClasificationsResources.ClasificationHasElement,
 				new CParamValidator("clasificationId", clasificationId, !CIdentifier.IsNullOrEmpty(clasificationId)),
 				new CParamValidator("elementId", elementId, !CIdentifier.IsNullOrEmpty(elementId)));
 			
@@ -340,7 +328,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.TeachingMode))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					IClasification clas;
 					if (!retVal.Check(_GetClasification(clasificationId, out clas))) return retVal;
@@ -362,13 +350,13 @@ namespace Lorvomex.Common.StructTree.Struct
                     if (clas.UseIntFK)
                     {
                         DALReq = new CDALRequest(null, null, new IResultColumn[] { new CResultColumn(dcClaElementIdC) },
-                            new IJoinCriteria[] { new CJoinCriteria(dcClaElementIdC, dtFK, SSJoinType.Inner) },
-                            new ICondition[] { new CCondition(dcClaElementIdC, SSOperationType.EqualTo, elementId.IntId) }, null, null, null, ResultSetModifiers.Distinct);
+                            new IJoinCriteria[] { new CJoinCriteria(dcClaElementIdC, dtFK, SSJoinType.LeftInner) },
+                            new ICondition[] { new CCondition(dcClaElementIdC, SSOperationType.Equal, elementId.IntId) }, null, null, null, ResultSetModifiers.Distinct);
                     }
                     else
                     {
                         DALReq = new CDALRequest(null, null, new IResultColumn[] { new CResultColumn(dcClaElementIdC) },
-                            new IJoinCriteria[] { new CJoinCriteria(dcClaElementIdC, dtFK, SSJoinType.Inner) },
+                            new IJoinCriteria[] { new CJoinCriteria(dcClaElementIdC, dtFK, SSJoinType.LeftInner) },
                             new ICondition[] { DALMaker.MakeIdentifierCondition(elementId, dtSchema.PrimaryKey[0], dcClaElementIdC) }, null, null, null, ResultSetModifiers.Distinct);
                     }
 					// Only existence matters, so a single distinct row is enough; hasElement
@@ -399,7 +387,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			recordsIds = new List<IIdentifier>();
 
 			//ważne warunki brzegowe
-			CResult retVal = new EVRIVIKParamsValidator().Validate(ClasificationsResources.ClasificationGetElements,
+			CResult retVal = EVRIVIKParamsValidator.Validate(ClasificationsResources.ClasificationGetElements,
 				new CParamValidator("clasificationId", clasificationId, !CIdentifier.IsNullOrEmpty(clasificationId)));
 			if (!retVal.Success) return retVal;
 
@@ -424,7 +412,7 @@ namespace Lorvomex.Common.StructTree.Struct
 		{
 			table = null;
 			//ważne warunki brzegowe
-			CResult retVal = new EVRIVIKParamsValidator().Validate(ClasificationsResources.ClasificationGetElements,
+			CResult retVal = EVRIVIKParamsValidator.Validate(ClasificationsResources.ClasificationGetElements,
 				new CParamValidator("clasificationId", clasificationId, !CIdentifier.IsNullOrEmpty(clasificationId)));
 			if (!retVal.Success) return retVal;
 
@@ -454,7 +442,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             // Przekazywany parametr musi być wtedy ustawiony na NULL
                             if (pair.Value == null)
                             {
-                                whereConditions.Add(new CCondition(dtClas.Columns[dimColName], SSOperationType.NonEmptyEqualTo, null));
+                                whereConditions.Add(new CCondition(dtClas.Columns[dimColName], SSOperationType.Equal, null));
                             }
                             else
                             {
@@ -484,7 +472,7 @@ namespace Lorvomex.Common.StructTree.Struct
       {
         foreach (IIdentifier id in requiredRecordsIds)
         {
-          if ((id.Kind & EIdentifierKind.GuidId) == EIdentifierKind.GuidId) lst2.Add(id.GuidId);
+          if ((id.Kind & IdentifierKind.Global) == IdentifierKind.Global) lst2.Add(id.GuidId);
           else lst.Add(id.IntId);
         }
       }
@@ -508,7 +496,7 @@ namespace Lorvomex.Common.StructTree.Struct
           // quietly ignore those ids.
           if (pkG != String.Empty && dtSchema.Columns.Contains(pkG))
           {
-            conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, dtSchema.Columns[pkG], SSOperationType.OneOf, lst2));
+            conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, dtSchema.Columns[pkG], SSOperationType.In, lst2));
           }
           else
           {
@@ -518,13 +506,13 @@ namespace Lorvomex.Common.StructTree.Struct
         }
         // One id uses EqualTo, several use OneOf. For example, ids 5 and 9 give one OneOf
         // condition on the foreign key column.
-        if (lst.Count == 1) conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, recIdDataColumnSchema, SSOperationType.EqualTo, lst[0]));
-        else if (lst.Count > 0) conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, recIdDataColumnSchema, SSOperationType.OneOf, lst));
+        if (lst.Count == 1) conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, recIdDataColumnSchema, SSOperationType.Equal, lst[0]));
+        else if (lst.Count > 0) conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, recIdDataColumnSchema, SSOperationType.In, lst));
       }
       else
       {
-        if (lst2.Count == 1) conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, recIdDataColumnSchema, SSOperationType.EqualTo, lst2[0]));
-        else if (lst2.Count > 0) conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, recIdDataColumnSchema, SSOperationType.OneOf, lst2));
+        if (lst2.Count == 1) conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, recIdDataColumnSchema, SSOperationType.Equal, lst2[0]));
+        else if (lst2.Count > 0) conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, recIdDataColumnSchema, SSOperationType.In, lst2));
 
         if (lst.Count > 0)
         {
@@ -532,7 +520,7 @@ namespace Lorvomex.Common.StructTree.Struct
           // int column; otherwise the call fails.
           if (dtSchema.PrimaryKey != null && dtSchema.PrimaryKey.Length == 1 && dtSchema.PrimaryKey[0].DataType == typeof(int))
           {
-            conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, dtSchema.PrimaryKey[0], SSOperationType.OneOf, lst));
+            conditionBlock.Conditions.Add(new CCondition(SSLogic.Or, dtSchema.PrimaryKey[0], SSOperationType.In, lst));
           }
           else
           {
@@ -548,7 +536,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				}
 				IJoinCriteria[] joinCriteria = new IJoinCriteria[]
                 {
-                    new CJoinCriteria(recIdDataColumn, recIdDataColumnSchema, SSJoinType.Inner)
+                    new CJoinCriteria(recIdDataColumn, recIdDataColumnSchema, SSJoinType.LeftInner)
                 };
                                 
 				CDALRequest DALReq = new CDALRequest(null, null, CDALRequest.GetResCols(dtClas), joinCriteria, whereConditions, null, null, null, ResultSetModifiers.None);

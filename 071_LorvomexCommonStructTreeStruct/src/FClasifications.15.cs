@@ -155,18 +155,17 @@ namespace Lorvomex.Common.StructTree.Struct
                     return res;
 
                 // zapisanie zmian
-                CDALRequest req = DALMaker.MakeRequest(EVRIVIKReservedCommands.EVRIVIKReservedCommandSave, table);
-                // The save is asked to report the number of rows affected.
-                req.ResultModifier = ResultSetModifiers.RowsAffected;
+                CDALRequest req = DALMaker.MakeRequest(DALCommands.Save, table);
+                req.ResultModifier = ResultSetModifiers.None;
                 res.Add(DALFExec.ExecuteCmd(req));
 
-                // Subscribers are notified with DataChangeType.Create and the ids as the caller
+                // Subscribers are notified with DataChangeType.Add and the ids as the caller
                 // passed them, whether the rows were updated or inserted, and even if the save
                 // added an error to res.
                 InvokeRecordsClasified(new RecordsClasifiedEventArgs(
                     clasificationId,
                     recordsIds,
-                    DataChangeType.Create));
+                    DataChangeType.Add));
             }
             catch (Exception ex)
             {
@@ -374,7 +373,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.AcquireStateChecks))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // odczytanie rekordu
                     DataTable table = null;
@@ -404,7 +403,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         table.Rows[0].Delete();
                         // zapisanie zmian
                         IDALRequest req = DALMaker.MakeRequest(
-                            EVRIVIKReservedCommands.EVRIVIKReservedCommandSave, table);
+                            DALCommands.Save, table);
                         IDALResult dalResult = DALFExec.ExecuteCmd(req);
                         res.Add(dalResult);
                     }
@@ -449,7 +448,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return res;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.AcquireStateChecks))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // odczytanie wszystkich rekordów
                     DataTable table = null;
@@ -467,7 +466,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             table.Rows[i].Delete();
                         // usunięcie istniejących wierszy
                         IDALRequest req = DALMaker.MakeRequest(
-                            EVRIVIKReservedCommands.EVRIVIKReservedCommandSave, table);
+                            DALCommands.Save, table);
                         IDALResult dalResult = DALFExec.ExecuteCmd(req);
                         res.Add(dalResult);
                     }

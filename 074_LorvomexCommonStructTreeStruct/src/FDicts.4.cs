@@ -47,7 +47,7 @@ namespace Lorvomex.Common.StructTree.Struct
         return (IResult) result;
       try
       {
-        using (FApplication.AcquireStateLockIf (ApplicationState.Ready))
+        using (FApplication.AcquireStateLockIf (ApplicationState.FirmLoggedOn))
           return FPermissions.DenyRoleAccessToElement (roleId, operationId, dict.ElementInMainDict.Id);
       }
       catch (Exception ex)
@@ -71,7 +71,7 @@ namespace Lorvomex.Common.StructTree.Struct
         return (IResult) result;
       try
       {
-        using (FApplication.AcquireStateLockIf (ApplicationState.Ready))
+        using (FApplication.AcquireStateLockIf (ApplicationState.FirmLoggedOn))
         {
           foreach (IIdentifier identifier in roleIds)
           {
@@ -134,17 +134,17 @@ namespace Lorvomex.Common.StructTree.Struct
               // Any other change type reports null.
               switch (changeType)
               {
-                case DataChangeType.Added:
+                case DataChangeType.Add:
                   dict = newDict;
                   break;
-                case DataChangeType.Modified:
-                case DataChangeType.Deleted:
+                case DataChangeType.Modify:
+                case DataChangeType.Delete:
                   dict = oldDict;
                   break;
               }
               // Handlers are started asynchronously, one call per handler. An exception raised
               // while starting one is recorded and the loop goes on to the rest.
-              FCommonServer.BeginInvoke<ResultEventHandler<DictionaryEventArgs>, DictionaryEventArgs> ((object) null, dictionaryChangedHandler, new DictionaryEventArgs (dict, changeType));
+              FCommonServer.BeginInvoke<ResultEventHandler<DictionaryEventArgs>, DictionaryEventArgs> ((object) null, dictionaryChangedHandler, new DictionaryEventArgs (dict, changeType), (AsyncCallback) null, (object) null);
             }
             catch (Exception ex)
             {
@@ -305,7 +305,7 @@ namespace Lorvomex.Common.StructTree.Struct
       else
         r.NonSetElementId = d.EmptyElement.GuidId;
       // Type None leaves the DictsType column at its current value.
-      if (d.Type != FDicts.DictsType.None)
+      if (d.Type != FDicts.DictsType.NotSet)
         r.DictsType = (int) d.Type;
       r.EditableInUI = d.EditableInUI;
     }
@@ -317,7 +317,7 @@ namespace Lorvomex.Common.StructTree.Struct
       // add-dictionary permission scope.
       if (FDatabase.Processing)
         return FDicts._AddDict (dict, out dr);
-      using (new PermissionScope (PermissionScopeOption.Required, new PermissionRequest[1]
+      using (new PermissionScope (PermissionScopeOption.UseInherited, new PermissionRequest[1]
       {
         FDicts.AddDictPermissionRequest
       }))
@@ -328,7 +328,7 @@ namespace Lorvomex.Common.StructTree.Struct
     {
       dr = (DataSetStruct.DictionariesRow) null;
       CResult result = new CResult (FDictsResources.AddingNewDictionary);
-      result.Add (FDicts.CanChangeDict ((IDict) null, dict, DataChangeType.Added));
+      result.Add (FDicts.CanChangeDict ((IDict) null, dict, DataChangeType.Add));
       if (!result.Success)
         return (IResult) result;
       using (TransScope transScope = new TransScope (TransactionScopeOption.Required))
@@ -377,15 +377,12 @@ namespace Lorvomex.Common.StructTree.Struct
           {
             // A new element in the main dictionary gets the dictionary's id, code, name, activity
             // and extended attributes, with an empty account number.
-            CElement element = new CElement (dict.Id, dict.Shortcut, dict.Name, dict.Active, string.Empty, string.Empty, (IEnumerable<IExAttribute>) dict.ExtendedAttributes, new IIdentifier[1]
-            {
-              id
-            });
+            CElement element = new CElement (dict.Id, dict.Shortcut, dict.Name, dict.Active, string.Empty, string.Empty, (IEnumerable<IExAttribute>) dict.ExtendedAttributes, id);
             element.AccountNo = string.Empty;
             ((CDataTargetFasade) element).DataState = DataState.Added;
             result.Add (FElements.SaveElement ((IElement) element));
             dict.ElementInMainDict = (IElement) element;
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Admin)
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData)
               dict.ElementInMainDict.CompleteRead = true;
           }
           else
@@ -495,15 +492,15 @@ namespace Lorvomex.Common.StructTree.Struct
         // Synchronous handlers run inside the transaction. Their failure keeps Complete from being
         // called, so the whole add is rolled back.
         if ((bool) result)
-          result.Check (FDicts.Invoke_Synchronous_DictionaryChanged (dict, DataChangeType.Added));
+          result.Check (FDicts.Invoke_Synchronous_DictionaryChanged (dict, DataChangeType.Add));
         if (result.Success)
           transScope.Complete ();
-        if (FCommonServer.CurrentSession.CommonDataSessionState != CommonDataState.Admin)
+        if (FCommonServer.CurrentSession.CommonDataSessionState != CommonDataState.CommonData)
           FDicts.SessionData.AddDictToCache (new CDict (dict));
       }
       // Asynchronous handlers are notified only after the transaction scope has been disposed.
       if ((bool) result)
-        result.Check (FDicts.InvokeDictionaryChanged (dict, DataChangeType.Added));
+        result.Check (FDicts.InvokeDictionaryChanged (dict, DataChangeType.Add));
       return (IResult) result;
     }
 
@@ -575,7 +572,7 @@ namespace Lorvomex.Common.StructTree.Struct
       // found.
       if (identifiers.Count > 0)
       {
-        ObjectConflictException ex = new ObjectConflictException ((IIdentifiable) dict, identifiers, ConflictStatus.DBSaveConflict);
+        ObjectConflictException ex = new ObjectConflictException ((IIdentifiable) dict, identifiers, ConflictStatus.UnDecided);
         cresult.Add ((Exception) ex);
       }
       return cresult;
