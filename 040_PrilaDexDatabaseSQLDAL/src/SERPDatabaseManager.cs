@@ -71,13 +71,14 @@ namespace PrilaDex.Database.SQL.ApplicationLayer
 
     // PrilaDex.Database.Interfaces
     using PrilaDex.Database.Interfaces.Exceptions;
+    using DatabaseException = PrilaDex.Database.ApplicationLayer.DatabaseException;
 
     /// <summary>
     /// Bridges firm log-on and log-off events from the shared application layer into this manager's
     /// database opened, opening and closed events, but only for the session whose id matches the
     /// injected run parameters.
     /// </summary>
-    public class SERPDatabaseManager : BaseDatabaseManager, ISERPDatabaseManager
+    public class SERPDatabaseManager : BaseDatabaseManager, ISERPDatabaseManager, IModuleDatabaseRegistrationProvider, IDisposable
     {
         /// <summary>
         /// wymagane do obsługi zdarzeń w CommonLibs
