@@ -1,0 +1,20 @@
+using PrilaDex.Payroll.eZLA.Interfaces;
+
+namespace PrilaDex.Payroll.eZLA.ApplicationLayer
+{
+    /// <summary>
+    /// Starts the e-ZLA (electronic sick notes) service when a company session opens. KDBootstrapper resolves it at start
+    /// so that it exists (outside the OLE version). That service is not in this program: the loader keeps whether the
+    /// service is to be started with the next session, which CreateCompany turns off while it builds a
+    /// company and on again afterwards.
+    /// </summary>
+    public class EzlaLoader : IEzlaLoader
+    {
+        private bool serviceToInitialize = true;
+
+        public void AddServiceToInitialize(bool addService)
+        {
+            serviceToInitialize = addService;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace PrilaDex.Payroll.Common.Interfaces.PPK
+{
+    /// <summary>
+    /// Starts the PPK (employee capital plans) service when a company session opens. KDBootstrapper
+    /// creates it at start (outside the OLE version); CreateCompany turns the start off while it builds
+    /// a company and on again afterwards.
+    /// </summary>
+    public interface IPpkLoader
+    {
+        /// <summary>
+        /// Whether the service is started with the next session (false while a company is created).
+        /// </summary>
+        void AddServiceToInitialize(bool addService);
+    }
+}
