@@ -40,5 +40,13 @@ namespace PrilaDex.App.Interfaces
         public abstract AppDistribution Distribution { get; }
 
         public abstract SageProductLine ProductLine { get; }
+
+        /// <summary>
+        /// The name of ProductLine, from the product lines' resources.
+        /// </summary>
+        public virtual string ProductLineName
+        {
+            get { return Lorvomex.Common.Defs.FConfig.GetProductLineName(ProductLine); }
+        }
     }
 }

@@ -6,9 +6,10 @@ using Lorvomex.Common.Resources;
 namespace PrilaDex.App.Interfaces
 {
     /// <summary>
-    /// Names, version and edition of the running application.
+    /// Names, version and edition of the running application; it is its own product line info (the
+    /// bootstrappers use one object as both, 029 reads the product line name through it).
     /// </summary>
-    public interface IApplicationInfo
+    public interface IApplicationInfo : IProductLineInfo
     {
         /// <summary>
         /// Product name.
@@ -54,10 +55,5 @@ namespace PrilaDex.App.Interfaces
         /// Distribution (standard, demo, ...).
         /// </summary>
         AppDistribution Distribution { get; }
-
-        /// <summary>
-        /// Product line.
-        /// </summary>
-        SageProductLine ProductLine { get; }
     }
 }

@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+
+namespace PrilaDex.Company.Interfaces.Services
+{
+    /// <summary>
+    /// The list of the application's companies (019's KDCompanyListService, registered by
+    /// KDBootstrapper as a singleton).
+    /// </summary>
+    public interface ICompanyListService
+    {
+        /// <summary>
+        /// The companies; whether the list is refreshed first follows the application's setting.
+        /// </summary>
+        ICollection<ICompanyInfo> GetCompanyInfoCollection();
+
+        /// <summary>
+        /// When update is true, the list is refreshed before it is returned.
+        /// </summary>
+        ICollection<ICompanyInfo> GetCompanyInfoCollection(bool update);
+    }
+}
