@@ -89,7 +89,7 @@ namespace PrilaDex.Common.SQL.DAL
 
             // Parameters must be set by a derived class before the first Initialize call, because
             // the repository receives them only here.
-            dynamicDataRepository.Initialize(gridDescription.TableName, gridDescription.ShemaName, Parameters, columnsDescriptions.ToArray(), typeof(TBaseEntity));
+            dynamicDataRepository.Initialize(gridDescription.TableName, gridDescription.ShemaName, Parameters, columnsDescriptions.ToArray(), typeof(TBaseEntity), null);
 
             // Each non-empty classification gets a subscription, and Dispose removes the matching
             // ones.

@@ -13,7 +13,7 @@ using PrilaDex.Common.Interfaces.Attributes;
 using PrilaDex.Common.Interfaces.CardIndex;
 using PrilaDex.Common.Wpf.ViewModel;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.StructTree.Struct.FClasifications;
+using static Lorvomex.Common.StructTree.Struct.FClasifications;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
