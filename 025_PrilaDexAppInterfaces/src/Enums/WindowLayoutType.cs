@@ -21,6 +21,11 @@ namespace PrilaDex.App.Interfaces.Enums
         /// <summary>
         /// Shown as a tab in the main window's panel, not in a window of its own.
         /// </summary>
-        TabPanel = 12
+        TabPanel = 12,
+        ShellHolder = 13,
+        Default = 14,
+        Dialog = 15,
+        NarrowDialog = 16,
+        FitToContent = 17
     }
 }
