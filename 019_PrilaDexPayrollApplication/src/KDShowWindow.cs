@@ -1,5 +1,6 @@
 using System.Windows.Controls;
 using PrilaDex.App.Interfaces;
+using PrilaDex.App.Interfaces.Enums;
 using Lorvomex.Common.UI.Controls.Interfaces;
 
 namespace PrilaDex.Payroll.Application
