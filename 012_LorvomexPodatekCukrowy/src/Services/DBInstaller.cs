@@ -1,4 +1,3 @@
-using Lorvomex.Common.Clasifications;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.StructTree.Struct;
 using Lorvomex.PodatekCukrowy.Helpers;

@@ -1,4 +1,5 @@
 using Lorvomex.PodatekCukrowy.XML._1_1_0E.CUKElements;
+using TNaglowekElements = Lorvomex.PodatekCukrowy.XML._1_1_0E.CUKElements.TNaglowekElements;
 using System;
 
 namespace Lorvomex.PodatekCukrowy.Services._1_1_0E
