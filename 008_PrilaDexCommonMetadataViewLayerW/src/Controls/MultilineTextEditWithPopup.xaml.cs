@@ -170,7 +170,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Controls
 
             // Deferred to Render priority so the popup template has been built and
             // PART_PopupEditor can be found.
-            Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Render, new Action(() =>
+            System.Windows.Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Render, new Action(() =>
             {
                 TextEdit poppupEditor = PopupEditor;
                 if (poppupEditor != null)
@@ -215,7 +215,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Controls
             }
             else
             {
-                Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
+                System.Windows.Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
                     new Action(() => { SetMaxLines(); }));
             }
         }

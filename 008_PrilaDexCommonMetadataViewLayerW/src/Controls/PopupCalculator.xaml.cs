@@ -115,7 +115,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Controls
                 Task.Run(() =>
                 {
                     Task.Delay(400).Wait();
-                    Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Input, new Action(PrepeareOnOpen));
+                    System.Windows.Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Input, new Action(PrepeareOnOpen));
                 });
             }
         }

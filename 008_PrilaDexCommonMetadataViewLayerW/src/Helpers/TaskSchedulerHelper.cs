@@ -11,7 +11,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Helpers
         /// </summary>
         static TaskSchedulerHelper()
         {
-            Application.Current.Dispatcher.Invoke(() => taskScheduler = TaskScheduler.FromCurrentSynchronizationContext());
+            System.Windows.Application.Current.Dispatcher.Invoke(() => taskScheduler = TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private static TaskScheduler taskScheduler;

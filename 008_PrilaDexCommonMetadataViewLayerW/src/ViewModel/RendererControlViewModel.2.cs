@@ -703,8 +703,6 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
             }
         }
 
-        CancellationTokenSource dataChangeNotificationTokenSource = null;
-        object dataChangeNotificationLockObject = new object();
         private void OnDataChangeReload()
         {
             // Notifications never reload while the user is editing, to keep unsaved changes.

@@ -110,7 +110,6 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
             }
         }
 
-        private int stickyFocus_;
         /// <summary>
         /// Flag specifying whether focus is allowed to change through functions like FocusItem
         /// </summary>
