@@ -1,16 +1,23 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
+using System.Linq;
 
 namespace PrilaDex.App.Interfaces
 {
     /// <summary>
-    /// An observable collection that takes many items at once with one Reset notification instead
-    /// of one per item (the button, column and filter lists of 008's metadata form items).
+    /// An observable collection for the item lists of 008's metadata form items (buttons, columns,
+    /// filters, sub-items): it takes many items at once with one Reset notification instead of one
+    /// per item, can hold its notifications back while it is rebuilt (one Reset when they are let
+    /// through again), and disposes the items it holds when it is disposed.
     /// </summary>
-    public class SmartObservableCollection<T> : ObservableCollection<T>
+    public class SmartObservableCollection<T> : ObservableCollection<T>, IDisposable
     {
+        private bool suppressNotifications;
+        private bool changedWhileSuppressed;
+
         public SmartObservableCollection()
         {
         }
@@ -18,6 +25,23 @@ namespace PrilaDex.App.Interfaces
         public SmartObservableCollection(IEnumerable<T> collection)
             : base(collection)
         {
+        }
+
+        public bool SuppressNotifications
+        {
+            get { return suppressNotifications; }
+            set
+            {
+                if (suppressNotifications == value)
+                    return;
+
+                suppressNotifications = value;
+                if (!suppressNotifications && changedWhileSuppressed)
+                {
+                    changedWhileSuppressed = false;
+                    RaiseReset();
+                }
+            }
         }
 
         public void AddRange(IEnumerable<T> items)
@@ -31,9 +55,43 @@ namespace PrilaDex.App.Interfaces
                 Items.Add(item);
             }
 
+            RaiseReset();
+        }
+
+        protected override void OnCollectionChanged(NotifyCollectionChangedEventArgs e)
+        {
+            if (suppressNotifications)
+            {
+                changedWhileSuppressed = true;
+                return;
+            }
+
+            base.OnCollectionChanged(e);
+        }
+
+        protected override void OnPropertyChanged(PropertyChangedEventArgs e)
+        {
+            if (suppressNotifications)
+                return;
+
+            base.OnPropertyChanged(e);
+        }
+
+        private void RaiseReset()
+        {
             OnPropertyChanged(new PropertyChangedEventArgs(nameof(Count)));
             OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
             OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+        }
+
+        public void Dispose()
+        {
+            var disposables = Items.OfType<IDisposable>().ToList();
+            Clear();
+            foreach (var item in disposables)
+            {
+                item.Dispose();
+            }
         }
     }
 }

@@ -27,6 +27,9 @@ namespace PrilaDex.Common.Metadata.API.Repositories
 
         IList GetCachedCollection(bool async);
 
+        /// <summary>Drops the cached rows.</summary>
+        void ClearCache();
+
         /// <summary>Brings the row of the given id into the cache; true when it was not there.</summary>
         bool UpdateCache(int id, bool refresh = false);
 
