@@ -26,6 +26,23 @@ namespace PrilaDex.App.Interfaces.Enums
         Default = 14,
         Dialog = 15,
         NarrowDialog = 16,
-        FitToContent = 17
+        FitToContent = 17,
+        MetroFrame = 18,
+        Chat = 19,
+        ContentPage = 20,
+        ContentSmallPage = 21,
+        Maximized = 22,
+        None = 23,
+        None_Styles = 24,
+        OnlyBottomButtons = 25,
+        Simple_NonResizeble = 26,
+        Simple_Styles = 27,
+        Small = 28,
+        UserControl = 29,
+        Window = 30,
+        Window_NoBorder = 31,
+        Window_NoBorder_TransparentHeader = 32,
+        Window_Styles = 33,
+        Window_Transparent = 34
     }
 }
