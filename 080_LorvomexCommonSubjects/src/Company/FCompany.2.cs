@@ -1,7 +1,6 @@
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Users;
-using Lorvomex.Common.Subjects.Users;
 using Lorvomex.Common.Application;
 using System;
 using System.Collections.Generic;

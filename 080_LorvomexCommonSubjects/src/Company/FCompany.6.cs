@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Defs.Resources;
 using Lorvomex.Common.Defs.Tracing;
 using Lorvomex.Common.DAL;
-using Lorvomex.Common.DAL.Resources;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.Users;
 using Lorvomex.Common.Licencing;

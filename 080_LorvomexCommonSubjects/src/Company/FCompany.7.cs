@@ -6,7 +6,6 @@ using System.Linq;
 using System.Linq;
 using PrilaDex.Tools;
 using Lorvomex.Common.Application;
-using Lorvomex.Common.Clasifications;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Dictionaries;
 using Lorvomex.Common.Essets;

@@ -12,7 +12,6 @@ using Lorvomex.Common.Criteria;
 using Lorvomex.Common.Conflicts;
 using Lorvomex.Common.StructTree.Struct;
 using Lorvomex.Common.Application;
-using Lorvomex.Common.Clasifications.CountryCityCodes;
 using Lorvomex.Common.Users;
 
 namespace Lorvomex.Common.Subjects.Contacts

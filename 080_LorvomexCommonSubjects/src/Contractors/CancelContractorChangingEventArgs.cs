@@ -1,6 +1,5 @@
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.StructTree.Struct;
-using Lorvomex.Common.Dictionaries.Struct;
 
 namespace Lorvomex.Common.Subjects.Contractors
 {

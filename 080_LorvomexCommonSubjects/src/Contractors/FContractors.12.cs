@@ -3,30 +3,13 @@ using System.Collections.Generic;
 using System.Data;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Subjects.DB;
 using System.Data.SqlTypes;
-using Lorvomex.Common.Classifications.DB;
-using Lorvomex.Common.Clasifications.Defs;
-using Lorvomex.Common.StructTree.Defs;
 using System.Transactions;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.Dictionaries;
-using Lorvomex.Common.Subjects.Defs;
-using Lorvomex.Common.Subjects.Payments;
-using Lorvomex.Common.Subjects.Logic;
-using Lorvomex.Common.Subjects.Logic.Subjects;
-using Lorvomex.Common.Subjects.Defs.Syvafen;
 using Lorvomex.Common.Subjects.Contacts;
-using Lorvomex.Common.Subjects.Defs.Contractors;
-using Lorvomex.Common.Classifications.Defs;
-using Lorvomex.Common.StructTree.DB;
-using Lorvomex.Common.StructTree.Defs.Struct;
-using Lorvomex.Common.Dictionaries.DB;
 using System.Linq;
-using Lorvomex.Common.Subjects.Syvafen;
 using Lorvomex.Common.Resources;
-using Lorvomex.Common.Subjects.Providable;
-using Lorvomex.Common.Core.ValidatingRecords;
 
 namespace Lorvomex.Common.Subjects.Contractors
 {

@@ -1,17 +1,9 @@
 using System.Data;
-using Lorvomex.Common.Accounts.Users;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Defs.Contacts.Enums;
-using Lorvomex.Common.Dictionaries.Items;
-using Lorvomex.Common.Dictionaries.Items.Reference;
-using Lorvomex.Common.Dictionaries.Items.Reference.Exceptions;
-using Lorvomex.Common.Essets.EventArgs;
-using Lorvomex.Common.StructTree.Items;
 using Lorvomex.Common.StructTree.Struct;
 using Lorvomex.Common.Subjects.Contacts;
 using Lorvomex.Common.Users;
-using ClassificationBase = Lorvomex.Common.Dictionaries.Items.Reference.ExVal.ClassificationBase;
 
 namespace Lorvomex.Common.Subjects.Contractors
 {

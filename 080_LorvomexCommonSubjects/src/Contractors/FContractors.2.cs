@@ -1,5 +1,4 @@
 using Lorvomex.Common.Application;
-using Lorvomex.Common.Clasifications;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.StructTree;

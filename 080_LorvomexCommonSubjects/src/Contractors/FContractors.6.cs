@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Users;
-using Lorvomex.Common.Clasifications;
 using Lorvomex.Common.Resources;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.StructTree;

@@ -6,33 +6,18 @@ using System.Data;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Licencing;
-using Lorvomex.Common.Subjects.Dictionaries;
-using Lorvomex.Common.Accounting.Accounts;
-using Lorvomex.Common.Accounting.Periods;
 using Lorvomex.Common.Subjects.Persons;
 using Lorvomex.Common.Subjects.Contacts;
-using Lorvomex.Common.Subjects.Banks;
 using Lorvomex.Common.StructTree.Struct;
-using Lorvomex.Common.Essets.Base;
 using Lorvomex.Common.Subjects;
 using Lorvomex.Common.Application;
-using Lorvomex.Common.Users.Operators;
-using Lorvomex.Common.StructTree.Categories;
 using System.Runtime.InteropServices;
-using Lorvomex.Common.StructTree.Classifications;
-using Lorvomex.Common.Subjects.Contractors.Sessions;
-using Lorvomex.Common.Users.Roles;
 using System.Runtime.Serialization.Formatters;
-using Lorvomex.Common.StructTree.Relations;
 using System.Transactions;
-using Lorvomex.Common.Essets.Exabase;
-using Lorvomex.Common.ITEssets.Types;
-using Lorvomex.Common.Essets.DefaultValues;
 using Lorvomex.Common.Essets;
 
 namespace Lorvomex.Common.Subjects.Contractors
 {
-    [Guid("5A520D87-3C71-470E-A2F7-836A78BD40AB")]
     public static partial class FContractors
     {
         #region FAdd/ModifyPerson

@@ -8,19 +8,13 @@ using System.Data.Common;
 
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.DAL;
-using Lorvomex.Common.Elements;
 using Lorvomex.Common.Dictionaries;
 using Lorvomex.Common.Subjects.Contacts;
-using Lorvomex.Common.Subjects.BankAccounts;
 using Lorvomex.Common.Subjects.Persons;
-using Lorvomex.Common.Subjects.Users;
-using Lorvomex.Common.Clasifications.CountryCodes;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.Criteria;
 
 using CDefs= Lorvomex.Common.Defs.CResult;
-using DSContractors= Lorvomex.Common.Subjects.DSBusinessRelations.ContractorsDataTable;
-using StR= Lorvomex.Common.Subjects.FSUBJECTSResource;
 
 
 

@@ -8,7 +8,6 @@ using Lorvomex.Common.StructTree;
 using Lorvomex.Common.StructTree.Struct;
 using Lorvomex.Common.Users;
 using Lorvomex.Common.Dictionaries;
-using Lorvomex.Common.Clasifications;
 using Lorvomex.Common.Subjects;
 using Lorvomex.Common.Subjects.Contacts;
 using Lorvomex.Common.Subjects.BankingInfos;

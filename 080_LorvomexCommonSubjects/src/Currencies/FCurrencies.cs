@@ -7,9 +7,7 @@ using Lorvomex.Common.StructTree.Struct;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Subjects.Persons;
 using Lorvomex.Common.Subjects.BankingInfos;
-using Lorvomex.Common.StructTree.Struct.CriteriaBuilder;
 using Lorvomex.Common.Criteria;
-using Lorvomex.Common.Clasifications;
 using Lorvomex.Common.Users;
 
 namespace Lorvomex.Common.Subjects.Currencies

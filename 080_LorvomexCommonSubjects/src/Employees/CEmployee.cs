@@ -21,7 +21,7 @@ namespace Lorvomex.Common.Subjects.Employees
     [ClassInterface(ClassInterfaceType.AutoDual)]
     [ProgId("LorvomexCOM.CEmployee.20.0")]
     [TypeConverter(typeof(AllTypeConverter))]
-    public class CEmployee: CDataTargetFasade4Subjects, IEmployee
+    public class CEmployee: CDataTargetFasade4Subjects, IEmployee, IDRInterpreter
     {
         /// <summary>
         /// Supplier.

@@ -11,9 +11,6 @@ using Lorvomex.Common.Essets;
 
 using System.Transactions;
 using Lorvomex.Common.Subjects.Persons;
-using Lorvomex.Common.Essets.ExAttribs;
-using Lorvomex.Common.Subjects.Companies;
-using Lorvomex.Common.Dictionaries.Cultures;
 using Lorvomex.Common.Dictionaries;
 
 namespace Lorvomex.Common.Subjects.Employees

@@ -5,21 +5,14 @@ using System.Data;
 using System.Linq;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Subjects.Employees;
-using Lorvomex.Common.Subjects.Employees.Entities;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Subjects.Persons;
 using Lorvomex.Common.StructTree.Struct;
-using Lorvomex.Common.Clasifications.Criteria;
 using Lorvomex.Common.Criteria;
 using Lorvomex.Common.Users;
-using Lorvomex.Common.Subjects.OrgStruct;
-using Lorvomex.Common.Subjects.OrgStruct.Entities;
-using Lorvomex.Common.Subjects.DAL.Subjects.DSSubjectsTableAdapters;
 using Lorvomex.Common.Dictionaries;
 using Lorvomex.Common.Application;
-using Lorvomex.Common.Conflicts.Service;
 using Lorvomex.Common.Essets;
-using Lorvomex.Common.UI.BasePreferencesWin.Converters;
 
 namespace Lorvomex.Common.Subjects.Employees
 {

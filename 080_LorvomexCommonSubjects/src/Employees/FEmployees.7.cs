@@ -10,10 +10,7 @@ using Lorvomex.Common.Criteria;
 using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
-using Lorvomex.Common.StructTree.Elements;
-using Lorvomex.Common.Essets.Mapping.DataEIdSKO;
 using TRes = Lorvomex.Common.Subjects.Employees.FEmployeesResource;
-using TDSResources = Lorvomex.Common.Resources.DataSetResources;
 using System.Data.Common;
 
 namespace Lorvomex.Common.Subjects.Employees

@@ -1,7 +1,6 @@
 namespace Lorvomex.Common.Subjects.Employees
 {
     using Lorvomex.Common.Application;
-    using Lorvomex.Common.Clasifications;
     using Lorvomex.Common.Criteria;
     using Lorvomex.Common.DAL;
     using Lorvomex.Common.Dictionaries;

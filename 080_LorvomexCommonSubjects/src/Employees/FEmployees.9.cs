@@ -4,7 +4,6 @@ using System.Data;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Application;
-using Lorvomex.Common.StructTree.Struct.DataSetStruct;
 using Lorvomex.Common.Subjects.Persons;
 
 namespace Lorvomex.Common.Subjects.Employees
@@ -575,7 +574,7 @@ namespace Lorvomex.Common.Subjects.Employees
             /// <summary>
             /// Elements
             /// </summary>
-            public ElementsDataTable Elements;
+            public Lorvomex.Common.StructTree.Struct.DataSetStruct.ElementsDataTable Elements;
 
             /// <summary>
             /// Gets all joins

@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Transactions;
 using Lorvomex.Common.Application;
-using Lorvomex.Common.Clasifications;
 using Lorvomex.Common.Criteria;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;

@@ -4,14 +4,11 @@ using System.Data;
 using Lorvomex.Common.Licencing;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Security;
 using Lorvomex.Common.Users;
 using Lorvomex.Common.Criteria;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Dictionaries;
-using Lorvomex.Common.DAL.Executors.Values;
 using Lorvomex.Common.StructTree.Struct;
-using Lorvomex.Common.Enums;
 
 namespace Lorvomex.Common.Subjects.Employees
 {
@@ -355,7 +352,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="AccessDeniedException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
-		public static IResult SetZnacznikPr(Subjects.IEmployee employee, string znacznikShortcut)
+		public static IResult SetZnacznikPr(IEmployee employee, string znacznikShortcut)
 		{
 			CResult res = new CResult();
 			res.Title = "Ustawienie znacznika pracownika";
@@ -408,7 +405,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="AccessDeniedException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
-		public static IResult SetZnacznikPr(Subjects.IEmployee employee, IIdentifier znacznikId)
+		public static IResult SetZnacznikPr(IEmployee employee, IIdentifier znacznikId)
 		{
 			CResult res = new CResult();
 			res.Title = "Ustawienie znacznika pracownika";
@@ -468,7 +465,7 @@ namespace Lorvomex.Common.Subjects.Employees
 			{
 				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
 				{
-					Subjects.IEmployee employee;
+					IEmployee employee;
 					// The identifier is turned into an employee first. If that fails, the tag is
 					// not set, and the result carries the failure from GetEmployee.
 					res.Check(GetEmployee(employeeId, out employee));
@@ -520,7 +517,7 @@ namespace Lorvomex.Common.Subjects.Employees
 			{
 				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
 				{
-					Subjects.IEmployee employee;
+					IEmployee employee;
 					res.Check(GetEmployee(employeeId, out employee));
 					if (res.Success)
 						res.Check(_SetZnacznikPr(employee, znacznikId, null));
@@ -553,7 +550,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="AccessDeniedException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
-		private static IResult _SetZnacznikPr(Subjects.IEmployee employee, IIdentifier znacznikId, string znacznikShortcut)
+		private static IResult _SetZnacznikPr(IEmployee employee, IIdentifier znacznikId, string znacznikShortcut)
 		{
 			CResult res = new CResult();
 			res.Title = "Ustawienie znacznika pracownika";
@@ -636,7 +633,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="AccessDeniedException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
-		public static IResult SetRodzajPr(Subjects.IEmployee employee, string rodzajShortcut)
+		public static IResult SetRodzajPr(IEmployee employee, string rodzajShortcut)
 		{
 			CResult res = new CResult();
 			res.Title = "Ustawienie rodzaju pracownika";
@@ -685,7 +682,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="AccessDeniedException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
-		public static IResult SetRodzajPr(Subjects.IEmployee employee, IIdentifier rodzajId)
+		public static IResult SetRodzajPr(IEmployee employee, IIdentifier rodzajId)
 		{
 			CResult res = new CResult();
 			res.Title = "Ustawienie rodzaju pracownika";
@@ -745,7 +742,7 @@ namespace Lorvomex.Common.Subjects.Employees
 			{
 				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
 				{
-					Subjects.IEmployee employee;
+					IEmployee employee;
 					res.Check(GetEmployee(employeeId, out employee));
 					if (res.Success)
 						res.Check(_SetRodzajPr(employee, null, rodzajShortcut));
@@ -795,7 +792,7 @@ namespace Lorvomex.Common.Subjects.Employees
 			{
 				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
 				{
-					Subjects.IEmployee employee;
+					IEmployee employee;
 					res.Check(GetEmployee(employeeId, out employee));
 					if (res.Success)
 						res.Check(_SetRodzajPr(employee, rodzajId, null));
@@ -828,7 +825,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="AccessDeniedException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
-		private static IResult _SetRodzajPr(Subjects.IEmployee employee, IIdentifier rodzajId, string rodzajShortcut)
+		private static IResult _SetRodzajPr(IEmployee employee, IIdentifier rodzajId, string rodzajShortcut)
 		{
 			CResult res = new CResult();
 			res.Title = "Ustawienie rodzaju pracownika";
@@ -902,7 +899,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="AccessDeniedException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
-		public static IResult SetKatalogPr(Subjects.IEmployee employee, string katalogShortcut)
+		public static IResult SetKatalogPr(IEmployee employee, string katalogShortcut)
 		{
 			CResult res = new CResult();
 			res.Title = "Ustawienie katalogu pracownika";
@@ -951,7 +948,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="AccessDeniedException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
-		public static IResult SetKatalogPr(Subjects.IEmployee employee, IIdentifier katalogId)
+		public static IResult SetKatalogPr(IEmployee employee, IIdentifier katalogId)
 		{
 			CResult res = new CResult();
 			res.Title = "Ustawienie katalogu pracownika";
@@ -1011,7 +1008,7 @@ namespace Lorvomex.Common.Subjects.Employees
 			{
 				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
 				{
-					Subjects.IEmployee employee;
+					IEmployee employee;
 					res.Check(GetEmployee(employeeId, out employee));
 					if (res.Success)
 						res.Check(_SetKatalogPr(employee, null, katalogShortcut));
@@ -1061,7 +1058,7 @@ namespace Lorvomex.Common.Subjects.Employees
 			{
 				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
 				{
-					Subjects.IEmployee employee;
+					IEmployee employee;
 					res.Check(GetEmployee(employeeId, out employee));
 					if (res.Success)
 						res.Check(_SetKatalogPr(employee, katalogId, null));
@@ -1094,7 +1091,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="AccessDeniedException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
-		private static IResult _SetKatalogPr(Subjects.IEmployee employee, IIdentifier katalogId, string katalogShortcut)
+		private static IResult _SetKatalogPr(IEmployee employee, IIdentifier katalogId, string katalogShortcut)
 		{
 			CResult res = new CResult();
 			res.Title = "Ustawienie katalogu pracownika";
@@ -1437,7 +1434,7 @@ namespace Lorvomex.Common.Subjects.Employees
 			{
 				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
 				{
-					Subjects.IEmployee employee;
+					IEmployee employee;
 					// The employee is loaded inside the state lock. If loading fails, the
 					// classification is not touched.
 					res.Check(GetEmployee(employeeId, out employee));
@@ -1478,7 +1475,7 @@ namespace Lorvomex.Common.Subjects.Employees
 			{
 				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
 				{
-					Subjects.IEmployee employee;
+					IEmployee employee;
 					res.Check(GetEmployee(employeeId, out employee));
 					if (res.Success)
 						res.Check(_SetEmployeeDimAttrs(employee, znacznikId, rodzajId, katalogId, znacznikShortcut, rodzajShortcut, katalogShortcut));

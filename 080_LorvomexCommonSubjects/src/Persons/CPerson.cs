@@ -11,10 +11,8 @@ using Lorvomex.Common.Defs;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Licencing;
 using Lorvomex.Common.Users;
-using Lorvomex.Common.Users.Roles;
 using Lorvomex.Common.Subjects.BankingInfos;
 using Lorvomex.Common.Subjects.Contacts;
-using Lorvomex.Common.Subjects.ContractorGroups;
 using Lorvomex.Common.Subjects.PersonalDataDisclosures;
 using Lorvomex.Common.Resources;
 

@@ -5,7 +5,6 @@ using System.Data.Common;
 using System.Linq;
 using System.Transactions;
 using Lorvomex.Common.Application;
-using Lorvomex.Common.Clasifications;
 using Lorvomex.Common.Conflicts;
 using Lorvomex.Common.Criteria;
 using Lorvomex.Common.DAL;

@@ -6,7 +6,6 @@ using Lorvomex.Common.DAL;
 using Lorvomex.Common.Subjects.BankingInfos;
 using Lorvomex.Common.Subjects.Contacts;
 using Lorvomex.Common.StructTree.Struct;
-using Lorvomex.Common.Users.Users;
 using Lorvomex.Common.Criteria;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.Conflicts;

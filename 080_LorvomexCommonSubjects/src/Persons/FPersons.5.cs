@@ -8,8 +8,6 @@ using Lorvomex.Common.Defs;
 using Lorvomex.Common.StructTree.Struct;
 using Lorvomex.Common.Subjects.BankingInfos;
 using Lorvomex.Common.Subjects.Contacts;
-using Lorvomex.Common.Subjects.Properties;
-using Lorvomex.Common.UI.Controls.Properties;
 using DSSubjects = Lorvomex.Common.Subjects.DSSubjects;
 
 namespace Lorvomex.Common.Subjects.Persons

@@ -11,7 +11,6 @@ using Lorvomex.Common.StructTree.Struct;
 using Lorvomex.Common.Subjects.Contacts;
 using Lorvomex.Common.Subjects.BankingInfos;
 using Lorvomex.Common.Subjects.Employees;
-using Lorvomex.Common.Clasifications;
 using Lorvomex.Common.Essets;
 using Lorvomex.Common.Criteria;
 using System.Data;
