@@ -215,7 +215,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
           CIdentifier.IsNullOrEmpty (args.Element.Id) ||
           args.Element.ExtendedAttributes == null ||
           args.Element.ElementKind.GuidId != FCompanyBankAccounts.DictGuid ||
-          ((EVRIVIKCancelDataChangingEventArgs)args).ChangeType == DataChangeType.Remove)
+          ((EVRIVIKCancelDataChangingEventArgs)args).ChangeType == DataChangeType.Delete)
       {
         return;
       }
@@ -268,7 +268,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
 
       // Removing any of the core attributes is refused. An attribute counts as core if either its
       // GUID or its localized name matches.
-      if (((EVRIVIKCancelDataChangingEventArgs)e).ChangeType == DataChangeType.Remove)
+      if (((EVRIVIKCancelDataChangingEventArgs)e).ChangeType == DataChangeType.Delete)
       {
         foreach (IExAttribute attrib in e.Attributes)
         {
@@ -382,7 +382,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
         return;
 
       // On update, changing a number that company data refers to gives a warning, not a cancel.
-      if (((EVRIVIKCancelDataChangingEventArgs)e).ChangeType == DataChangeType.Update &&
+      if (((EVRIVIKCancelDataChangingEventArgs)e).ChangeType == DataChangeType.Modify &&
           !((oldVal.Value).Equals (newVal.Value)))
       {
         if (_IsUsedInCompanyData(newVal))
@@ -414,17 +414,17 @@ namespace Lorvomex.Common.Subjects.BankingInfos
     {
       // On insert only NewDict exists; for remove and update the dictionary is identified by
       // OldDict.
-      IDict dict = (e.ChangeType == DataChangeType.Insert) ? e.NewDict : e.OldDict;
+      IDict dict = (e.ChangeType == DataChangeType.Add) ? e.NewDict : e.OldDict;
       if (dict == null || dict.Id.GuidId != FCompanyBankAccounts.DictGuid)
         return;
 
       switch (e.ChangeType)
       {
         // The dictionary can never be deleted.
-        case DataChangeType.Remove:
+        case DataChangeType.Delete:
           e.CancelEvent(SubjectsResource.ErrorCannotDeleteDict);
           break;
-        case DataChangeType.Update:
+        case DataChangeType.Modify:
           int count = 0;
           // An update must keep all three GUID-identified core attributes. The count is exactly 3
           // only when each appears once.
@@ -826,7 +826,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
 
     private static void _AdminRequired (object sender, CancelPermissionsChangingEventArgs args)
     {
-      if (args.ChangeType != DataChangeType.Insert)
+      if (args.ChangeType != DataChangeType.Add)
         return;
 
       if (args.ChangesTable == null || args.ChangesTable.Count == 0)

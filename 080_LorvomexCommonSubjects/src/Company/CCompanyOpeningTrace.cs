@@ -20,7 +20,7 @@ namespace Lorvomex.Common.Subjects.Company
         #region Members
 
         private string m_LoginName = String.Empty;
-        private UserAuthenticationMode m_Authentication = UserAuthenticationMode.SqlAuthentication;
+        private UserAuthenticationMode m_Authentication = UserAuthenticationMode.UsingStandardLogon;
         private DateTime m_OpenDate = EVRIVIKDateTime.MinValue;
         private string m_ModuleCode = String.Empty;
 
@@ -190,7 +190,7 @@ namespace Lorvomex.Common.Subjects.Company
         {
             get
             {
-                return (this.Authentication == UserAuthenticationMode.WindowsAuthentication);
+                return (this.Authentication == UserAuthenticationMode.UsingIntegratedLogon);
             }
         }
 

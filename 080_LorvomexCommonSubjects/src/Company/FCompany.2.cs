@@ -232,29 +232,29 @@ namespace Lorvomex.Common.Subjects.Company
 			lcJoins.Add(new CJoinCriteria(
 				new DataColumn[] { lcDSCompany.Company.GuidColumn },
 				new DataColumn[] { lcDSCompany.CompanyData.CompanyGuidColumn },
-				SSJoinType.INNER));
+				SSJoinType.LeftInner));
 
 			//2. Przygotuj dodatkowe join-y
 			//------------------------------
 			lcJoins.Add(new CJoinCriteria(
 				new DataColumn[] { lcDSCompany.CompanyData.BankingInfoGuidColumn },
 				new DataColumn[] { lcDSCompany.BankingInfos.GuidColumn },
-				SSJoinType.LEFT));
+				SSJoinType.LeftOuter));
 			// These joins are LEFT, so a company without banking info, contact, address or
 			// phone/IT contact still yields a row, with nulls in those columns; only the
 			// CompanyData join is INNER.
 			lcJoins.Add(new CJoinCriteria(
 				new DataColumn[] { lcDSCompany.CompanyData.ContactGuidColumn },
 				new DataColumn[] { lcDSCompany.Contacts.GuidColumn },
-				SSJoinType.LEFT));
+				SSJoinType.LeftOuter));
 			lcJoins.Add(new CJoinCriteria(
 				new DataColumn[] {lcDSCompany.Contacts.MainPostOfficeAddressColumn },
 				new DataColumn[] {lcDSCompany.PostOfficeAddresses.GuidColumn },
-				SSJoinType.LEFT));
+				SSJoinType.LeftOuter));
 			lcJoins.Add(new CJoinCriteria(
 				new DataColumn[] { lcDSCompany.Contacts.MainTeleITContactColumn },
 				new DataColumn[] { lcDSCompany.TeleItContacts.GuidColumn },
-				SSJoinType.LEFT));
+				SSJoinType.LeftOuter));
 
 			// 2b. Przygotuj kolumnę sortującą
 			//------------------------------
@@ -296,7 +296,7 @@ namespace Lorvomex.Common.Subjects.Company
 			}
 
 			// 5. Tyle wystarczy dla przygotowania polecenia SELECT
-			CDALRequest lcDALRequest = new CDALRequest(null, null, lcResultColumns, lcJoins, lcConditions, lcOrderedColumns, null, null, ResultSetModifiers.DISTINCT);
+			CDALRequest lcDALRequest = new CDALRequest(null, null, lcResultColumns, lcJoins, lcConditions, lcOrderedColumns, null, null, ResultSetModifiers.Distinct);
 
 			// Zero or a negative count leaves the row limit unset, so every matching row is
 			// returned.
@@ -348,8 +348,8 @@ namespace Lorvomex.Common.Subjects.Company
 				lcResult.Add(_GetCompanyReader(out lcDataReader, 1, null, null,
 					new ICondition[]
 				{
-					new CCondition(lcCompanyDataDT.BeginDateColumn, SSOperationType.LESS_OR_EQUAL, EVRIVIKDateTime.Now.Date),
-					new CCondition(lcCompanyDataDT.EndDateColumn, SSOperationType.GREATER_OR_EQUAL, EVRIVIKDateTime.Now.Date)
+					new CCondition(lcCompanyDataDT.BeginDateColumn, SSOperationType.LessOrEqual, EVRIVIKDateTime.Now.Date),
+					new CCondition(lcCompanyDataDT.EndDateColumn, SSOperationType.GreaterOrEqual, EVRIVIKDateTime.Now.Date)
 				}, null));
 
 				if (!lcResult.Success)
@@ -387,7 +387,7 @@ namespace Lorvomex.Common.Subjects.Company
 		{
 			// Once the server has started the phone/IT contact table is taken as up to date and no
 			// database check is made.
-			bool lcIsTableActual = Application.FApplication.State.Equals(ApplicationState.ServerStarted);
+			bool lcIsTableActual = Application.FApplication.State.Equals(ApplicationState.Loaded);
 
 			if (!lcIsTableActual)
 			{
@@ -485,12 +485,12 @@ namespace Lorvomex.Common.Subjects.Company
 					{
 						new CCondition(
 							lcCompanyDataDT.BeginDateColumn,
-							SSOperationType.LESS_OR_EQUAL,
+							SSOperationType.LessOrEqual,
 							EVRIVIKDateTime.Now.Date
 						),
 						new CCondition(
 							lcCompanyDataDT.EndDateColumn,
-							SSOperationType.GREATER_OR_EQUAL,
+							SSOperationType.GreaterOrEqual,
 							EVRIVIKDateTime.Now.Date
 						),
 					};
@@ -504,7 +504,7 @@ namespace Lorvomex.Common.Subjects.Company
 								null,
 								null,
 								null,
-								ResultSetModifiers.DISTINCT
+								ResultSetModifiers.Distinct
 							)
 							{ RowsToRetrieve = 1 }
 					);
@@ -583,12 +583,12 @@ namespace Lorvomex.Common.Subjects.Company
 					{
 						new CCondition(
 							lcCompanyDataDT.BeginDateColumn,
-							SSOperationType.LESS_OR_EQUAL,
+							SSOperationType.LessOrEqual,
 							EVRIVIKDateTime.Now.Date
 						),
 						new CCondition(
 							lcCompanyDataDT.EndDateColumn,
-							SSOperationType.GREATER_OR_EQUAL,
+							SSOperationType.GreaterOrEqual,
 							EVRIVIKDateTime.Now.Date
 						),
 					};
@@ -602,7 +602,7 @@ namespace Lorvomex.Common.Subjects.Company
 								null,
 								null,
 								null,
-								ResultSetModifiers.DISTINCT
+								ResultSetModifiers.Distinct
 							)
 							{ RowsToRetrieve = 1 }
 					);
@@ -741,12 +741,12 @@ namespace Lorvomex.Common.Subjects.Company
 					{
 						new CCondition(
 							lcCompanyDataDT.BeginDateColumn,
-							SSOperationType.LESS_OR_EQUAL,
+							SSOperationType.LessOrEqual,
 							EVRIVIKDateTime.Now.Date
 						),
 						new CCondition(
 							lcCompanyDataDT.EndDateColumn,
-							SSOperationType.GREATER_OR_EQUAL,
+							SSOperationType.GreaterOrEqual,
 							EVRIVIKDateTime.Now.Date
 						),
 					};
@@ -760,7 +760,7 @@ namespace Lorvomex.Common.Subjects.Company
 								null,
 								null,
 								null,
-								ResultSetModifiers.DISTINCT
+								ResultSetModifiers.Distinct
 							)
 							{ RowsToRetrieve = 1 }
 					);
@@ -924,8 +924,8 @@ namespace Lorvomex.Common.Subjects.Company
 						null,
 						new ICondition[]
 						{
-							new CCondition(lcCompanyDataDT.BeginDateColumn,SSOperationType.LESS_OR_EQUAL,EVRIVIKDateTime.Now.Date),
-							new CCondition(lcCompanyDataDT.EndDateColumn,SSOperationType.GREATER_OR_EQUAL,EVRIVIKDateTime.Now.Date)
+							new CCondition(lcCompanyDataDT.BeginDateColumn,SSOperationType.LessOrEqual,EVRIVIKDateTime.Now.Date),
+							new CCondition(lcCompanyDataDT.EndDateColumn,SSOperationType.GreaterOrEqual,EVRIVIKDateTime.Now.Date)
 						},
 						new IOrderedCol[]
 						{
@@ -933,7 +933,7 @@ namespace Lorvomex.Common.Subjects.Company
 						},
 						null,
 						null,
-						ResultSetModifiers.DISTINCT
+						ResultSetModifiers.Distinct
 					) { RowsToRetrieve = 1 }
 				);
 
@@ -990,7 +990,7 @@ namespace Lorvomex.Common.Subjects.Company
 				// The state lock is taken only when the application is in the ServerStarted state,
 				// so the company read runs without the state changing underneath it.
 				using (FApplication.AcquireStateLockIf(
-					ApplicationState.ServerStarted
+					ApplicationState.Loaded
 				))
 				{
 					lcResult.Add(_GetCompany(out company));

@@ -23,14 +23,14 @@ namespace Lorvomex.Common.Subjects.Company
 
 			DALDataReader DR = null;
 			try {
-				using (FApplication.AcquireStateLockIf(ApplicationState.STATE_NORMAL))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DSCompany.CompanyDataDataTable dtbl = new DSCompany.CompanyDataDataTable();
 					// The read is limited to one row, and only the first record returned is kept;
 					// company stays null when no period matches.
 					res.Add(_GetCompanyReader(out DR, /*maxRowsCount:*/1, /*xtraResultCols:*/null, /*xtraJoins:*/null,
-						new ICondition[] {new CCondition(dtbl.BeginDateColumn, SSOperationType.SS_OG_GT_EQUAL, date),
-							new CCondition(dtbl.EndDateColumn, SSOperationType.SS_OG_L_EQUAL, date)
+						new ICondition[] {new CCondition(dtbl.BeginDateColumn, SSOperationType.GreaterOrEqual, date),
+							new CCondition(dtbl.EndDateColumn, SSOperationType.LessOrEqual, date)
 						}, /*xtraOrderedCols:*/null));
 					// On a failed read the out list or record stays null instead of empty.
 					if (!res.Success)
@@ -70,7 +70,7 @@ namespace Lorvomex.Common.Subjects.Company
 
 			DALDataReader DR = null;
 			try {
-				using (FApplication.AcquireStateLockIf(ApplicationState.STATE_NORMAL))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DSCompany.CompanyDataDataTable dtbl = new DSCompany.CompanyDataDataTable();
 					res.Add(_GetCompanyReader(out DR, /*maxRowsCount:*/1, /*xtraResultCols:*/null, /*xtraJoins:*/null,
@@ -112,15 +112,15 @@ namespace Lorvomex.Common.Subjects.Company
 
 			DALDataReader DR = null;
 			try {
-				using (FApplication.AcquireStateLockIf(ApplicationState.STATE_NORMAL))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DSCompany.CompanyDataDataTable dtbl = new DSCompany.CompanyDataDataTable();
 					// The date range overload returns periods that begin on or before dateForm and
 					// end on or after dateTo, so only periods covering the whole range match.
 					res.Add(_GetCompanyReader(out DR, /*maxRowsCount:*/-1, /*xtraResultCols:*/null, /*xtraJoins:*/null,
 						new ICondition[] {
-							new CCondition(dtbl.BeginDateColumn, SSOperationType.SS_OG_L_EQUAL, dateForm),
-							new CCondition(dtbl.EndDateColumn, SSOperationType.SS_OG_GT_EQUAL, dateTo)
+							new CCondition(dtbl.BeginDateColumn, SSOperationType.LessOrEqual, dateForm),
+							new CCondition(dtbl.EndDateColumn, SSOperationType.GreaterOrEqual, dateTo)
 						}, /*xtraOrderedCols:*/null));
 					if (!res.Success)
 						return res;
@@ -159,7 +159,7 @@ namespace Lorvomex.Common.Subjects.Company
 
 			DALDataReader DR = null;
 			try {
-				using (FApplication.AcquireStateLockIf(ApplicationState.STATE_NORMAL))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DSCompany.CompanyDataDataTable dtbl = new DSCompany.CompanyDataDataTable();
 					res.Add(_GetCompanyReader(out DR, /*maxRowsCount:*/-1, /*xtraResultCols:*/null, /*xtraJoins:*/null,
@@ -201,7 +201,7 @@ namespace Lorvomex.Common.Subjects.Company
 
 			DALDataReader DR = null;
 			try {
-				using (FApplication.AcquireStateLockIf(ApplicationState.STATE_NORMAL))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DSCompany.CompanyDataDataTable dtbl = new DSCompany.CompanyDataDataTable();
 					res.Add(_GetCompanyReader(out DR, maxRowsCount, xtraResultColumns, xtraJoins, xtraConditions, xtraOrderedCols));
@@ -268,7 +268,7 @@ namespace Lorvomex.Common.Subjects.Company
 					// Periods are read in ascending BeginDate order so that index - 1 and index +
 					// 1 are the chronological neighbours of the removed period.
 					res.Add(GetCompany(out companyData, -1, null, null, null,
-						new IOrderedCol[] { new COrderedCol(dtbl, dtbl.BeginDateColumn, SSOrder.SS_O_ASC) }));
+						new IOrderedCol[] { new COrderedCol(dtbl, dtbl.BeginDateColumn, SSOrder.Ascending) }));
 					if (!res.Success)
 						return res;
 					// Removing a period needs at least one other period left to take over its date
@@ -372,7 +372,7 @@ namespace Lorvomex.Common.Subjects.Company
 				return res;
 			}
 			try {
-				using (FApplication.AcquireStateLockIf(ApplicationState.STATE_NORMAL))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					#region walidacja NIP
 					//NIP:
@@ -466,7 +466,7 @@ namespace Lorvomex.Common.Subjects.Company
 					create = true;
 				if (create)
 				{
-					using (FApplication.AcquireStateLockIf(ApplicationState.STATE_NORMAL))
+					using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 					{
 						res.Add(_SaveCompanyData(company));
 					}

@@ -26,7 +26,7 @@ namespace Lorvomex.Common.Subjects.Company
 
       DSCompany.CompanyDataDataTable lCompanies;
 
-      using (FApplication.AcquireStateLockIf(ApplicationState.Online))
+      using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
       {
         lCompanies = new DSCompany.CompanyDataDataTable();
 
@@ -54,7 +54,7 @@ namespace Lorvomex.Common.Subjects.Company
           ICompany lDataOld = null;
           using (TransScope lScope = new TransScope(TransactionScopeOption.Required))
           {
-            if (!lResult.Check(OnCompanyDataChanging(company, DataChangeType.Update)).Success)
+            if (!lResult.Check(OnCompanyDataChanging(company, DataChangeType.Modify)).Success)
             {
               return lResult;
             }
@@ -379,7 +379,7 @@ namespace Lorvomex.Common.Subjects.Company
 
           // The changed notification is raised only after the transaction has committed, and it is
           // given the state from before the update.
-          OnCompanyDataChanged(lDataOld, company, DataChangeType.Update, false);
+          OnCompanyDataChanged(lDataOld, company, DataChangeType.Modify, false);
 
           #endregion Update
         }
@@ -389,7 +389,7 @@ namespace Lorvomex.Common.Subjects.Company
 
           using (TransScope lScope = new TransScope(TransactionScopeOption.Required))
           {
-            if (!lResult.Check(OnCompanyDataChanging(company, DataChangeType.New)).Success)
+            if (!lResult.Check(OnCompanyDataChanging(company, DataChangeType.Add)).Success)
             {
               return lResult;
             }
@@ -583,7 +583,7 @@ namespace Lorvomex.Common.Subjects.Company
           OnCompanyDataChanged(
             company,
             company,
-            DataChangeType.New,
+            DataChangeType.Add,
             false);
 
           #endregion New
@@ -651,19 +651,19 @@ namespace Lorvomex.Common.Subjects.Company
           new CJoinCriteria(
             lElementDT.ElementIdColumn,
             lAccountDT.ElementIdColumn,
-            SSJoinType.Inner));
+            SSJoinType.LeftInner));
 
         lJoinCriteria.Add(
           new CJoinCriteria(
             lAccountDT.BankingInfosGuidColumn, 
             lDS.BankingInfos.GuidColumn, 
-            SSJoinType.Inner));
+            SSJoinType.LeftInner));
 
         lJoinCriteria.Add(
           new CJoinCriteria(
             lDS.BankingInfos.GuidColumn, 
             lDS.CompanyData.BankingInfoGuidColumn, 
-            SSJoinType.Inner));
+            SSJoinType.LeftInner));
 
         lCondition.Add(
           DALMaker.MakeIdentifierCondition(
@@ -754,7 +754,7 @@ namespace Lorvomex.Common.Subjects.Company
           new CJoinCriteria(
             lElementDT.ElementIdColumn,
             lAccountDT.ElementIdColumn,
-            SSJoinType.Inner));
+            SSJoinType.LeftInner));
 
         // This differs from the general check: the account must be the banking info's main
         // account.
@@ -762,13 +762,13 @@ namespace Lorvomex.Common.Subjects.Company
           new CJoinCriteria(
             lAccountDT.GuidColumn,
             lDS.BankingInfos.MainAccountColumn,
-            SSJoinType.Inner));
+            SSJoinType.LeftInner));
 
         lJoinCriteria.Add(
           new CJoinCriteria(
             lDS.BankingInfos.GuidColumn,
             lDS.CompanyData.BankingInfoGuidColumn,
-            SSJoinType.Inner));
+            SSJoinType.LeftInner));
 
         lCondition.Add(
           DALMaker.MakeIdentifierCondition(

@@ -609,7 +609,7 @@ namespace Lorvomex.Common.Subjects.Company
           }
           // After success the company is logged off normally; after a failure it may never have
           // been activated, so the modules are cleaned up instead.
-          if( FApplication.State == ApplicationState.BusinessActivated )
+          if( FApplication.State == ApplicationState.FirmLoggedOn )
             _Result.Check( FApplication.FirmLogOff() );
           else
             _Result.Check( FModules.CleanModulesAfterError() );

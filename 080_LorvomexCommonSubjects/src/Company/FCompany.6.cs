@@ -136,7 +136,7 @@ namespace Lorvomex.Common.Subjects.Company
                                 // every module still Installing as InstallationFailure. A
                                 // VersionInfo set earlier by the installer is kept; otherwise the
                                 // error text is stored only when the result reached Error level.
-                                mip.TargetVersion.VersionState = res ? EVersionState.Normal : EVersionState.InstallationFailure;
+                                mip.TargetVersion.VersionState = res ? EVersionState.OK : EVersionState.InstallError;
                                 if (mip.TargetVersion.VersionInfo == null)
                                     mip.TargetVersion.VersionInfo = res.State >= EResultState.Error ? res.ToString() : string.Empty;
                             }
@@ -147,7 +147,7 @@ namespace Lorvomex.Common.Subjects.Company
                             res.Check(FModulesVersions.SaveModuleVersion(mip.TargetVersion));
                         }
                         // ustaw status wersji systemu
-                        dbSystemVersion.VersionState = res ? EVersionState.Normal : EVersionState.InstallationFailure;
+                        dbSystemVersion.VersionState = res ? EVersionState.OK : EVersionState.InstallError;
                         dbSystemVersion.VersionInfo = res.State >= EResultState.Error ? res.ToString() : string.Empty;
                         dbSystemVersion.InstallDate = EVRIVIKDateTime.Now;
                         res.Check(FModulesVersions.SaveSystemVersion(dbSystemVersion));
@@ -207,12 +207,12 @@ namespace Lorvomex.Common.Subjects.Company
             // A Converting or ConversionFailure state means an earlier data conversion did not
             // finish; this is checked before the general Normal check so the caller gets the
             // specific exception type, which other code tests by type.
-            if (dbSystemVersion.VersionState == EVersionState.Converting || dbSystemVersion.VersionState == EVersionState.ConversionFailure)
+            if (dbSystemVersion.VersionState == EVersionState.Upgrading || dbSystemVersion.VersionState == EVersionState.UpgradeError)
             {
                 throw new LastDBConversionFailedException("Poprzednia konwersja danych firmy nie zakończyła się poprawnie.\n Proszę odtworzyć bazę danych z kopii zapasowej.");
             }
 
-            if (dbSystemVersion.VersionState != EVersionState.Normal)
+            if (dbSystemVersion.VersionState != EVersionState.OK)
             {
                 throw new CompanyException("Otwierana firma nie została poprawnie zainstalowana.");
             }

@@ -176,7 +176,7 @@ namespace Lorvomex.Common.Subjects.Company
                                 SaveCompanyOpeningTrace(
                                      new CCompanyOpeningTrace(
                                           userName,
-                                          AuthenticationModeIsManualResult ? UserAuthenticationMode.Manual : UserAuthenticationMode.Login,
+                                          AuthenticationModeIsManualResult ? UserAuthenticationMode.UsingStandardLogon : UserAuthenticationMode.UsingStandardLogon,
                                           EVRIVIKDateTime.Now,
                                           FApplication.InstanceId,
                                           iConfiguredDatabaseInfo
@@ -709,17 +709,17 @@ namespace Lorvomex.Common.Subjects.Company
                     // are separate FConfig calls.
                     var entityExists = false;
                     methodResult.AddAndVerify(FConfig.EntityExists(CompanyOpeningTraceKey,
-                        ConfigEntryScope.CurrentUserCurrentMachine, out entityExists));
+                        ConfigEntryScope.User, out entityExists));
 
                     if (entityExists)
                     {
                         methodResult.AddAndVerify(FConfig.SetEntityValue(CompanyOpeningTraceKey,
-                            openedCompany, ConfigEntryScope.CurrentUserCurrentMachine));
+                            openedCompany, ConfigEntryScope.User));
                     }
                     else
                     {
                         methodResult.AddAndVerify(FConfig.DefineEntity(CompanyOpeningTraceKey,
-                            openedCompany, ConfigEntryScope.CurrentUserCurrentMachine));
+                            openedCompany, ConfigEntryScope.User));
                     }
                 }
             }
@@ -747,12 +747,12 @@ namespace Lorvomex.Common.Subjects.Company
             {
                 var entityExists = false;
                 methodResult.AddAndVerify(FConfig.EntityExists(CompanyOpeningTraceKey,
-                    ConfigEntryScope.CurrentUserCurrentMachine, out entityExists));
+                    ConfigEntryScope.User, out entityExists));
 
                 if (entityExists)
                 {
                     methodResult.AddAndVerify(FConfig.GetEntityValue(CompanyOpeningTraceKey,
-                        ConfigEntryScope.CurrentUserCurrentMachine, out lastOpenedCompany));
+                        ConfigEntryScope.User, out lastOpenedCompany));
                 }
             }
             catch (Exception ex)
@@ -806,14 +806,14 @@ namespace Lorvomex.Common.Subjects.Company
                     using (new PerformanceMeterScope("FCompany.SaveLastAddedCompanySettings(ICompanyAddingTrace addedCompany)"))
                     {
                         bool exists = false;
-                        result.AddAndVerify(FConfig.EntityExists(CompanyAddingTraceKey, ConfigEntryScope.CurrentUserCurrentMachine, out exists));
+                        result.AddAndVerify(FConfig.EntityExists(CompanyAddingTraceKey, ConfigEntryScope.User, out exists));
                         if (exists)
                         {
-                            result.AddAndVerify(FConfig.SetEntityValue(CompanyAddingTraceKey, addedCompany, ConfigEntryScope.CurrentUserCurrentMachine));
+                            result.AddAndVerify(FConfig.SetEntityValue(CompanyAddingTraceKey, addedCompany, ConfigEntryScope.User));
                         }
                         else
                         {
-                            result.AddAndVerify(FConfig.DefineEntity(CompanyAddingTraceKey, addedCompany, ConfigEntryScope.CurrentUserCurrentMachine));
+                            result.AddAndVerify(FConfig.DefineEntity(CompanyAddingTraceKey, addedCompany, ConfigEntryScope.User));
                         }
 
                     }
@@ -835,10 +835,10 @@ namespace Lorvomex.Common.Subjects.Company
             try
             {
                 bool exists = false;
-                result.AddAndVerify(FConfig.EntityExists(CompanyAddingTraceKey, ConfigEntryScope.CurrentUserCurrentMachine, out exists));
+                result.AddAndVerify(FConfig.EntityExists(CompanyAddingTraceKey, ConfigEntryScope.User, out exists));
                 if (exists)
                 {
-                    result.AddAndVerify(FConfig.GetEntityValue(CompanyAddingTraceKey, ConfigEntryScope.CurrentUserCurrentMachine, out lastAddedCompany));
+                    result.AddAndVerify(FConfig.GetEntityValue(CompanyAddingTraceKey, ConfigEntryScope.User, out lastAddedCompany));
                 }
 
             }

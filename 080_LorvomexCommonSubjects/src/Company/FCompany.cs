@@ -146,7 +146,7 @@ namespace Lorvomex.Common.Subjects.Company
       //W przypadku ASMX nazwa firmy pojawi się dopiero wtedy.
       CompanyListReload = FConfig.GlobalConfigHasBeenUpdated;
       bool keyExists = false;
-      result.Check(FConfig.EntityExists(ConfigKey_ShowConnectionStatus, ConfigEntryScope.PerCD, out keyExists));
+      result.Check(FConfig.EntityExists(ConfigKey_ShowConnectionStatus, ConfigEntryScope.Global, out keyExists));
       if (result.Error)
       {
         return result;
@@ -154,7 +154,7 @@ namespace Lorvomex.Common.Subjects.Company
       else if (keyExists)
       {
         bool tempShowConnectionStatus = true;
-        if (!result.Check(FConfig.GetEntityValue<bool>(ConfigKey_ShowConnectionStatus, ConfigEntryScope.PerCD, out tempShowConnectionStatus)).Success)
+        if (!result.Check(FConfig.GetEntityValue<bool>(ConfigKey_ShowConnectionStatus, ConfigEntryScope.Global, out tempShowConnectionStatus)).Success)
         {
           return result;
         }
@@ -175,7 +175,7 @@ namespace Lorvomex.Common.Subjects.Company
         {
           if (!WasDatabaseVerifiedBeforeMigration())
           {
-            UserInteraction.ShowMessage("Baza danych nie została zweryfikowana podczas migracji." + Environment.NewLine + "Dalsza praca produkcyjna z tą bazą jest zabroniona.", "Wejście do firmy po migracji", PossibleInteractions.Ok, InteractionType.Warning);
+            UserInteraction.ShowMessage("Baza danych nie została zweryfikowana podczas migracji." + Environment.NewLine + "Dalsza praca produkcyjna z tą bazą jest zabroniona.", "Wejście do firmy po migracji", PossibleInteractions.OK, InteractionType.Warning);
           }
         }
       }
@@ -213,10 +213,10 @@ namespace Lorvomex.Common.Subjects.Company
     {
       string testMigrationCode = string.Empty;
       bool tmpB = false;
-      FConfig.EntityExists(testMigrationCodeKey, ConfigEntryScope.PerDatabase, out tmpB);
+      FConfig.EntityExists(testMigrationCodeKey, ConfigEntryScope.Global, out tmpB);
       if (tmpB)
       {
-        FConfig.GetEntityValue<string>(testMigrationCodeKey, ConfigEntryScope.PerDatabase, out testMigrationCode);
+        FConfig.GetEntityValue<string>(testMigrationCodeKey, ConfigEntryScope.Global, out testMigrationCode);
       }
       // Verification is read as the absence of a migration test code. A missing key, or an empty
       // value, counts as verified. Failures of both config calls are ignored and also end as
@@ -316,7 +316,7 @@ namespace Lorvomex.Common.Subjects.Company
           DateTime lastfirmOpenDate = EVRIVIKDateTime.MinValue;
 
           bool propertyExists = false;
-          result.Check(FConfig.EntityExists(lastFirmOpenKey, ConfigEntryScope.PerDatabase, out propertyExists));
+          result.Check(FConfig.EntityExists(lastFirmOpenKey, ConfigEntryScope.Global, out propertyExists));
           if (result.Error)
           {
             return result;
@@ -327,7 +327,7 @@ namespace Lorvomex.Common.Subjects.Company
           // branch runs.
           if (!propertyExists)
           {
-            if (result.Check(FConfig.DefineEntity(lastFirmOpenKey, EVRIVIKDateTime.Now.Date, ConfigEntryScope.PerDatabase)).Success)
+            if (result.Check(FConfig.DefineEntity(lastFirmOpenKey, EVRIVIKDateTime.Now.Date, ConfigEntryScope.Global)).Success)
             {
               result.Add(DALFInitialization.SaveDatabaseConfig());
             }
@@ -336,7 +336,7 @@ namespace Lorvomex.Common.Subjects.Company
               return result;
             }
           }
-          else if (!result.Check(FConfig.GetEntityValue<DateTime>(lastFirmOpenKey, ConfigEntryScope.PerDatabase, out lastfirmOpenDate)).Success)
+          else if (!result.Check(FConfig.GetEntityValue<DateTime>(lastFirmOpenKey, ConfigEntryScope.Global, out lastfirmOpenDate)).Success)
           {
             return result;
           }
@@ -390,7 +390,7 @@ namespace Lorvomex.Common.Subjects.Company
           // comparison is done again the next time the company is opened.
           if (result.Success)
           {
-            if (result.Check(FConfig.SetEntityValue(lastFirmOpenKey, EVRIVIKDateTime.Now.Date, ConfigEntryScope.PerDatabase)).Success)
+            if (result.Check(FConfig.SetEntityValue(lastFirmOpenKey, EVRIVIKDateTime.Now.Date, ConfigEntryScope.Global)).Success)
             {
               result.Add(DALFInitialization.SaveDatabaseConfig());
             }
@@ -679,7 +679,7 @@ namespace Lorvomex.Common.Subjects.Company
       {
         // The state lock is taken only while the application is changing context, so the check
         // cannot run against a half switched company.
-        using (FApplication.AcquireStateLockIf(ApplicationState.ContextChanging))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           result.Check(_CanModifyData(out permissionOK));
         }

@@ -76,7 +76,7 @@ namespace Lorvomex.Common.Subjects.Company
             {
                 // Subscribers can stop the insert; when they do, nothing is saved and their result
                 // is returned.
-                if (askSubscribers && !result.Check(OnCompanyDataChanging(company, DataChangeType.Insert)).Success)
+                if (askSubscribers && !result.Check(OnCompanyDataChanging(company, DataChangeType.Add)).Success)
                     return result;
 
                 // Everything saved inside this scope is kept only if Complete is reached; each
@@ -187,7 +187,7 @@ namespace Lorvomex.Common.Subjects.Company
 
                     // Subscribers are notified only after a successful save.
                     if (result.Success)
-                        OnCompanyDataChanged(company, company, DataChangeType.Insert, false);
+                        OnCompanyDataChanged(company, company, DataChangeType.Add, false);
                 }
             }
             catch (Exception ex)
@@ -215,7 +215,7 @@ namespace Lorvomex.Common.Subjects.Company
             IUser admin = new CUser();
             admin.LoginName = cyvetroAdminName;
             admin.Password = cyvetroAdminPwd;
-            admin.Authentication = cyvetroAdminIntegrated ? UserAuthenticationMode.Integrated : UserAuthenticationMode.Custom;
+            admin.Authentication = cyvetroAdminIntegrated ? UserAuthenticationMode.UsingIntegratedLogon : UserAuthenticationMode.UsingStandardLogon;
             admin.Disabled = false;
             return CreateDBAndCompany(paramsForCreateDB, paramsForInstallTables, company, admin);
         }
@@ -233,7 +233,7 @@ namespace Lorvomex.Common.Subjects.Company
             IUser admin = new CUser();
             admin.LoginName = cyvetroAdminName;
             admin.Password = cyvetroAdminPwd;
-            admin.Authentication = cyvetroAdminIntegrated ? UserAuthenticationMode.Integrated : UserAuthenticationMode.Custom;
+            admin.Authentication = cyvetroAdminIntegrated ? UserAuthenticationMode.UsingIntegratedLogon : UserAuthenticationMode.UsingStandardLogon;
             admin.Disabled = false;
             return CreateDBAndCompany(paramsForCreateDB, paramsForInstallTables, company, admin);
         }
@@ -260,7 +260,7 @@ namespace Lorvomex.Common.Subjects.Company
             IUser admin = new CUser();
             admin.LoginName = cyvetroAdminName;
             admin.Password = cyvetroAdminPwd;
-            admin.Authentication = cyvetroAdminIntegrated ? UserAuthenticationMode.Integrated : UserAuthenticationMode.Custom;
+            admin.Authentication = cyvetroAdminIntegrated ? UserAuthenticationMode.UsingIntegratedLogon : UserAuthenticationMode.UsingStandardLogon;
             admin.Disabled = false;
             return CreateDBAndCompany(paramsForCreateDB, paramsForInstallTables, company, admin, createFirm);
         }
@@ -317,7 +317,7 @@ namespace Lorvomex.Common.Subjects.Company
                     {
                         // Private settings of the current session are cleared before the new
                         // database is set up.
-                        result.Check(FConfig.ClearScope(ConfigEntryScope.OnlyCurrentSessionPrivate));
+                        result.Check(FConfig.ClearScope(ConfigEntryScope.Session));
 
                         ps.Begin("Weryfikacja parametrów połączeniowych");
 
@@ -427,7 +427,7 @@ namespace Lorvomex.Common.Subjects.Company
                         systemVersion.PreviousVersion = null;
                         systemVersion.SystemVersion = FModulesVersions.SystemVersion;
                         systemVersion.InstallDate = EVRIVIKDateTime.Now;
-                        systemVersion.VersionState = EVersionState.InstallOrUpdateInProgress;
+                        systemVersion.VersionState = EVersionState.Upgrading;
 
                         result1.Check(FModulesVersions.GetRegisteredModules(out Dictionary<string, IRegisteredModule> registeredModules));
                         // Having no registered modules is treated as an error, because nothing
@@ -445,7 +445,7 @@ namespace Lorvomex.Common.Subjects.Company
                                 CModuleDataBaseVersion targetVersion = new CModuleDataBaseVersion(registeredModule);
                                 targetVersion.PreviousVersion = null;
                                 targetVersion.InstallDate = EVRIVIKDateTime.Now;
-                                targetVersion.VersionState = EVersionState.InstallOrUpdateInProgress;
+                                targetVersion.VersionState = EVersionState.Upgrading;
 
                                 var moduleInstallParams = new CModuleInstallParams(targetVersion);
                                 // Only the presence of the CreateDemoData key carries the
@@ -508,14 +508,14 @@ namespace Lorvomex.Common.Subjects.Company
                                     // For an integrated administrator the login name is replaced
                                     // with the current Windows identity, so the stored login
                                     // matches the account that signs in.
-                                    if (cyvetroAdmin.Authentication == UserAuthenticationMode.Integrated && curWI != null)
+                                    if (cyvetroAdmin.Authentication == UserAuthenticationMode.UsingIntegratedLogon && curWI != null)
                                         cyvetroAdmin.LoginName = curWI.Name;
 
                                     result1.Check(FRoles.AddFirstAdminUser(cyvetroAdmin));
                                     // The administrator is signed in right after being added,
                                     // before the modules are installed and the company is entered.
                                     if (result1)
-                                        result1.Add(FLoginService.AuthenticateUser("FirmGroup", cyvetroAdmin.LoginName, (cyvetroAdmin.Authentication == UserAuthenticationMode.Integrated), new CUserPassword(cyvetroAdmin.Password)));
+                                        result1.Add(FLoginService.AuthenticateUser("FirmGroup", cyvetroAdmin.LoginName, (cyvetroAdmin.Authentication == UserAuthenticationMode.UsingIntegratedLogon), new CUserPassword(cyvetroAdmin.Password)));
 
                                     if (!result1.Success)
                                         ps.End(65.0, result1);
@@ -568,7 +568,7 @@ namespace Lorvomex.Common.Subjects.Company
                             {
                                 // The final state depends on the overall result, so a failure in
                                 // any step marks every module as NotInstalled.
-                                installParams.TargetVersion.VersionState = result ? EVersionState.Installed : EVersionState.NotInstalled;
+                                installParams.TargetVersion.VersionState = result ? EVersionState.OK : EVersionState.NotInstalled;
                                 // VersionInfo is filled only when still null, so information
                                 // already set on the version is kept.
                                 if (installParams.TargetVersion.VersionInfo == null)
@@ -577,7 +577,7 @@ namespace Lorvomex.Common.Subjects.Company
                                 result1.Append(FModulesVersions.SaveModuleVersion(installParams.TargetVersion));
                             }
 
-                            systemVersion.VersionState = result ? EVersionState.Installed : EVersionState.NotInstalled;
+                            systemVersion.VersionState = result ? EVersionState.OK : EVersionState.NotInstalled;
                             systemVersion.VersionInfo = result.State >= CheckState.Warning ? result.ToString() : String.Empty;
                             systemVersion.InstallDate = EVRIVIKDateTime.Now;
                             // The product line is saved before the system version, on success and
@@ -632,7 +632,7 @@ namespace Lorvomex.Common.Subjects.Company
                             // On success, or when the application has already reached the
                             // after-logoff state, a normal logoff is used; otherwise the modules
                             // are cleaned and all DAL resources released.
-                            if (result || FApplication.State == ApplicationState.AfterLogOff)
+                            if (result || FApplication.State == ApplicationState.Loaded)
                                 result1.Append(FApplication.FirmLogOff());
                             else
                             {

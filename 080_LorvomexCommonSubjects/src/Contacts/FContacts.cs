@@ -440,7 +440,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     // The cached dictionary is handed out as a copy, so changes by the caller do
                     // not reach the cache.
@@ -534,7 +534,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     if (SessionData.DictCities != null)
                     {
@@ -723,11 +723,11 @@ namespace Lorvomex.Common.Subjects.Contacts
                             new CJoinCriteria(
                                 drCmp.Contacts.MainPostOfficeAddressColumn,
                                 drCmp.PostOfficeAddresses.GuidColumn,
-                                SSJoinType.LeftJoin),
+                                SSJoinType.LeftOuter),
                             new CJoinCriteria(
                                 drCmp.Contacts.MainTeleITContactColumn,
                                 drCmp.TeleItContacts.GuidColumn,
-                                SSJoinType.LeftJoin)
+                                SSJoinType.LeftOuter)
                         },
                     new ICondition[]
                         {
@@ -737,7 +737,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                     null as ICollection<IAggregate>,
                     null as ICollection<IGrouppingColumn>,
                     null as ICollection<DALParameter>,
-                    ResultSetModifiers.Single);
+                    ResultSetModifiers.None);
 
 				// Columns of joined tables are aliased "Table_Column", the prefix that ReadContact
 				// pushes before it reads main details.
@@ -797,7 +797,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     res.Add(_GetContact(contactId, out contact));
                 }
@@ -836,14 +836,14 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     var table = new DSSubjects.ContactsDataTable();
 
 					idalres =
                         DALFExec.ExecuteCmd(new CDALRequest(
                         table,
-                        ResultSetModifiers.Single,
+                        ResultSetModifiers.None,
                         DALMaker.MakeIdentifierCondition(id, table.IdColumn, table.GuidColumn)));
 
                     // The contact exists only when exactly one row is read; none or two rows give
@@ -910,14 +910,14 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     var table = new DSSubjects.ContactsDataTable();
 
 					idalres =
                         DALFExec.ExecuteCmd(new CDALRequest(
                         table,
-                        ResultSetModifiers.Single,
+                        ResultSetModifiers.None,
                         new CCondition(table.GuidColumn, guid)));
 
 					if (idalres.Success)
@@ -974,7 +974,7 @@ namespace Lorvomex.Common.Subjects.Contacts
 			try
 			{
 				using (FApplication.AcquireStateLockIf(
-					ApplicationState.EditMode))
+					ApplicationState.FirmLoggedOn))
 				{
           Regex regex = new Regex("^([\\w-\\.]+)@((\\[[0-9]{1,3}\\.[0-9]{1,3}\\.[0-9]{1,3}\\.)|(([\\w-]+\\.)+))([a-zA-Z]{2,}|[0-9]{1,3})(\\]?)$");
 
@@ -1026,7 +1026,7 @@ namespace Lorvomex.Common.Subjects.Contacts
 			try
 			{
 				using (FApplication.AcquireStateLockIf(
-					ApplicationState.EditMode))
+					ApplicationState.FirmLoggedOn))
 				{
 					DSSubjects.ContactsDataTable dataTable = new DSSubjects.ContactsDataTable();
                     if (!String.IsNullOrEmpty(ic.Name))
@@ -1119,7 +1119,7 @@ namespace Lorvomex.Common.Subjects.Contacts
 			try
 			{
 				using (FApplication.AcquireStateLockIf(
-					ApplicationState.EditMode))
+					ApplicationState.FirmLoggedOn))
 				{
 					DSSubjects.PostOfficeAddressesDataTable dataTable = new DSSubjects.PostOfficeAddressesDataTable();
 
@@ -1261,7 +1261,7 @@ namespace Lorvomex.Common.Subjects.Contacts
 			try
 			{
 				using (FApplication.AcquireStateLockIf(
-					ApplicationState.EditMode))
+					ApplicationState.FirmLoggedOn))
 				{
 					var dataTable = new DSSubjects.TeleItContactsDataTable();
 
@@ -1462,7 +1462,7 @@ namespace Lorvomex.Common.Subjects.Contacts
 			try
 			{
 				using (FApplication.AcquireStateLockIf(
-					ApplicationState.EditMode))
+					ApplicationState.FirmLoggedOn))
 				{
 					res.Add(_NewContact(out ic));
 				}
@@ -1728,7 +1728,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     contact.CompleteRead = true;
       
@@ -2310,7 +2310,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     res.Check(_SupplyContactGuid(contactId, false));
                     // A missing contact is reported as a warning and ends the removal without an
@@ -2562,7 +2562,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     res.Add(_NewTeleITContact(out iTeleIT));
                 }
@@ -2897,7 +2897,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     res.Add(_GetTeleItContacts(contactId, out teleITContacts));
                 }
@@ -2979,7 +2979,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     res.Add(_GetTeleItContact(teleITId, out teleIT));
                 }
@@ -3055,7 +3055,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     res.Add(_GetTeleItContacts(contactId, out teleITContacts));
                 }
@@ -3106,7 +3106,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     res.Add(_NewPostOfficeAddress(out iPoa));
                 }
@@ -3250,7 +3250,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     using (new ObjectWriteScope(typeof(DSSubjects.PostOfficeAddressesRow)))
                     {
@@ -3312,7 +3312,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     var table = new DSSubjects.PostOfficeAddressesDataTable();
 
@@ -3529,7 +3529,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     res.Add(_GetPostOfficeAddress(addressId, out address));
                 }
@@ -3608,7 +3608,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     res.Add(_GetPostOfficeAddresses(contactId, out addresses));
                 }
@@ -3763,7 +3763,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                                 new CJoinCriteria(
                                 tables.Contacts.MainPostOfficeAddressColumn,
                                 tables.POAdresses.GuidColumn,
-                                SSJoinType.LeftJoin));
+                                SSJoinType.LeftOuter));
                         }
                     }
                     else if (otherTableName == "TeleITContact")
@@ -3791,7 +3791,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                                 new CJoinCriteria(
                                 tables.Contacts.MainTeleITContactColumn,
                                 tables.TIContacts.GuidColumn,
-                                SSJoinType.LeftJoin));
+                                SSJoinType.LeftOuter));
                         }
                     }
                 }
@@ -3841,7 +3841,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     res.Add(_TranslateCondition(
                         critCondition, out dalCondition, tables, withNested));

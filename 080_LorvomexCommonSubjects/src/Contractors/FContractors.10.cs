@@ -306,7 +306,7 @@ namespace Lorvomex.Common.Subjects.Contractors
             {
                 // The application state lock is held for the whole lookup and classification, so
                 // the state cannot change to Releasing in the middle of the work.
-                using (FApplication.AcquireStateLockIf(ApplicationState.Releasing))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     IContractor contractor;
                     // Classification runs only when the contractor was loaded; a failed
@@ -339,7 +339,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Releasing))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     IContractor contractor;
                     result.Check(FContractors.GetContractor(contractorId, out contractor));
@@ -370,7 +370,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Releasing))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_SetZnacznikKh(contractor, null, znacznikShortcut));
                 }
@@ -398,7 +398,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Releasing))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_SetZnacznikKh(contractor, znacznikId, null));
                 }
@@ -475,7 +475,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Releasing))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_SetRodzajKh(contractor, null, rodzajShortcut));
                 }
@@ -503,7 +503,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Releasing))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_SetRodzajKh(contractor, rodzajId, null));
                 }
@@ -531,7 +531,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Releasing))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     IContractor contractor;
                     result.Check(FContractors.GetContractor(contractorId, out contractor));
@@ -562,7 +562,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Releasing))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     IContractor contractor;
                     result.Check(FContractors.GetContractor(contractorId, out contractor));
@@ -639,7 +639,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Releasing))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     IContractor contractor;
                     result.Check(FContractors.GetContractor(contractorId, out contractor));
@@ -670,7 +670,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Releasing))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_SetKatalogKh(contractor, null, katalogShortcut));
                 }
@@ -698,7 +698,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Releasing))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     IContractor contractor;
                     result.Check(FContractors.GetContractor(contractorId, out contractor));
@@ -729,7 +729,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Releasing))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_SetKatalogKh(contractor, katalogId, null));
                 }
@@ -905,7 +905,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Releasing))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_SetDefaultDimAttrs(null, null, null, znacznikShortcut, rodzajShortcut, katalogShortcut));
                 }
@@ -933,7 +933,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Releasing))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_SetDefaultDimAttrs(znacznikId, rodzajId, katalogId, znacznikShortcut, rodzajShortcut, katalogShortcut));
                 }

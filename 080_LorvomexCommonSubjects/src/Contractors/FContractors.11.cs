@@ -144,7 +144,7 @@ namespace Lorvomex.Common.Subjects.Contractors
             {
                 // The lock is taken only while the application runs user code. Contractor lookup
                 // and classification run inside it, so they see a consistent state.
-                using (FApplication.AcquireStateLockIf(ApplicationState.ExecutingUserCode))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     IContractor contractor;
                     ret.Check(GetContractor(contractorId, out contractor));
@@ -175,7 +175,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ExecutingUserCode))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_SetContractorDimAttrs(contractor, null, null, null, znacznikShortcut, rodzajShortcut, katalogShortcut));
                 }
@@ -201,7 +201,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ExecutingUserCode))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_SetContractorDimAttrs(contractor, znacznikId, rodzajId, katalogId, znacznikShortcut, rodzajShortcut, katalogShortcut));
                 }
@@ -228,7 +228,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ExecutingUserCode))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     IContractor contractor;
                     ret.Check(GetContractor(contractorId, out contractor));
@@ -257,7 +257,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ExecutingUserCode))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Passing null shortcuts means the given ids are used unchanged, including any
                     // null ones.
@@ -333,7 +333,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ExecutingUserCode))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     IContractor contractor;
                     ret.Check(GetContractor(contractorId, out contractor));
@@ -358,7 +358,7 @@ namespace Lorvomex.Common.Subjects.Contractors
             id = null;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ExecutingUserCode))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // The classification id is resolved lazily on first call and cached in session
                     // data; later calls reuse it without touching the database.
@@ -398,7 +398,7 @@ namespace Lorvomex.Common.Subjects.Contractors
             // below filters on contractorId.GuidId.
             CResult ret = EVRIVIKParamsValidator.Validate("Pobieranie sklasyfikowanych elementów kontrahenta",
                 new CParamValidator("contractorId", contractorId, null, CIdentifier.Empty),
-                new CParamValidator("contractorId2", contractorId, contractorId != null && (contractorId.Kind & IdentifierKind.Guid) != 0));
+                new CParamValidator("contractorId2", contractorId, contractorId != null && (contractorId.Kind & IdentifierKind.Global) != 0));
 
             // The dictionary is created and filled before Initialize, so even on failure the
             // caller gets all three shortcut keys, each mapped to null.
@@ -414,7 +414,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                 return ret;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ExecutingUserCode))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DSSubjects.ElementsDataTable ElementsTable = new DSSubjects.ElementsDataTable();
                     DataTable clasificationTable = FClasifications.GetClasificationTable(ClasifSessionData.ContractorsClasificationId);
@@ -444,7 +444,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                                 CDALRequest.GetResCols(ElementsTable),
                                 new IJoinCriteria[] { 
                                     new CJoinCriteria(clasificationZnacznikColumn,
-                                ElementsTable.GuidColumn, SSJoinType.InnerJoin, 
+                                ElementsTable.GuidColumn, SSJoinType.LeftInner, 
                                 new ICondition[] { 
                                         new CCondition( SSLogic.None, clasificationElementIdColumn, SSOperationType.Equal, contractorId.GuidId),
                                         new CCondition( SSLogic.And, ElementsTable.GuidColumn, SSOperationType.Equal, clasificationRodzajColumn),

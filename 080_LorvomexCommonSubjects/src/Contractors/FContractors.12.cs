@@ -52,7 +52,7 @@ namespace Lorvomex.Common.Subjects.Contractors
             {
                // The state lock is taken only when the application is connected, and is held
                // through the whole query so the connection state cannot change underneath it.
-               using (FApplication.AcquireStateLockIf(ApplicationState.Connected))
+               using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
                {
                   DSSubjects ds = new DSSubjects();
 
@@ -91,7 +91,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                   IResultColumn[] resultColumnsLocal = new IResultColumn[] { new CResultColumn(resultColumn) };
                   // The empty ordering array is passed on purpose, since ordering has no meaning
                   // for a single aggregate row.
-                  IDALResult res = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(ct, resultColumnsLocal, dJoins, new List<ICondition>(conditions).ToArray(), orderedCols, new IAggregate[] { new CAggregate(resultColumn, AggregateType.Count) }));
+                  IDALResult res = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(ct, resultColumnsLocal, dJoins, new List<ICondition>(conditions).ToArray(), orderedCols, new IAggregate[] { new CAggregate(resultColumn, AggregateType.count) }));
                   result.Check(res);
                   if (!result.Success) return result;
                   DataTable dt = res.ResultDataSet.Tables["LastJoinRead"];
@@ -136,7 +136,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-               using (FApplication.AcquireStateLockIf(ApplicationState.Connected))
+               using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
                {
                   DSSubjects.ContractorsDataTable ct = new DSSubjects.ContractorsDataTable();
                   DSSubjects.PostOfficeAddressesDataTable pt = new DSSubjects.PostOfficeAddressesDataTable();
@@ -260,8 +260,8 @@ namespace Lorvomex.Common.Subjects.Contractors
                   // address or an account are still returned, with nulls in those columns.
                   if (joins == null)
                   {
-                     dJoins = new CJoinCriteria[] { new CJoinCriteria(new DataColumn[] { ct.ContactGuidColumn }, new DataColumn[] { pt.ContactGuidColumn }, SSJoinType.Left, new CCondition[] { }),
-                                                    new CJoinCriteria(new DataColumn[] { ct.BankingInfoGuidColumn }, new DataColumn[] { at.BankingInfosGuidColumn }, SSJoinType.Left, new CCondition[] { }) };
+                     dJoins = new CJoinCriteria[] { new CJoinCriteria(new DataColumn[] { ct.ContactGuidColumn }, new DataColumn[] { pt.ContactGuidColumn }, SSJoinType.LeftOuter, new CCondition[] { }),
+                                                    new CJoinCriteria(new DataColumn[] { ct.BankingInfoGuidColumn }, new DataColumn[] { at.BankingInfosGuidColumn }, SSJoinType.LeftOuter, new CCondition[] { }) };
                   }
                   else
                   {
@@ -325,7 +325,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-               using (FApplication.AcquireStateLockIf(ApplicationState.Connected))
+               using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
                {
                   List<IResultColumn> resultColumns = new List<IResultColumn>();
 
@@ -407,7 +407,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Connected))
+                using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
                 {
                     // 1 -  Utworzenie tabeli wynikowej i kolekcji do zachowania indeksów kolumn
                     // w tabeli źródłowej

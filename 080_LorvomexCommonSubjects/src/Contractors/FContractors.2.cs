@@ -163,7 +163,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                 // original values is let through; every other external change is cancelled with
                 // the lock text.
                 if (TransScope.Current != null
-                && args.ChangeType == DataChangeType.Update
+                && args.ChangeType == DataChangeType.Modify
                 && !args.OtherThenOriginal)
                     return;
 
@@ -195,7 +195,7 @@ namespace Lorvomex.Common.Subjects.Contractors
             // On insert only the new dictionary exists and on update or delete the old one is
             // used, so the check always looks at the dictionary that is already stored or is about
             // to be.
-            IDict dict = args.ChangeType == DataChangeType.Ins ? args.NewDict : args.OldDict;
+            IDict dict = args.ChangeType == DataChangeType.Add ? args.NewDict : args.OldDict;
             if (!m_InternalCall && dict != null)
             {
                 // The contractor dictionary itself is locked against every kind of change, not
@@ -220,7 +220,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                         return;
                     }
                 }
-                else if (args.ChangeType == DataChangeType.Update)
+                else if (args.ChangeType == DataChangeType.Modify)
                 {
                     //blokada modyfikacji słowników powiązanych ze słownikiem kontrahenta
                     if (dict.Id.GuidId.Equals(Dict_ZnacznikKh_Guid)
@@ -283,7 +283,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                 // The state lock is taken only while the application is in server work, and it
                 // covers both the lookup and the install so they are not interleaved with a state
                 // change.
-                using (FApplication.AcquireStateLockIf(ApplicationState.ServerWork))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     wsResult.Check(
                         FDicts.GetDictByGuid(ContractorsDictionaryGuid, out dict));
@@ -361,7 +361,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                 EVRIVIKParamsValidator.Validate(FContractorsResource.GetContractorsDict);
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ServerWork))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Read straight from SessionData without lookup or install, so the id comes
                     // from whatever Initialize loaded.
@@ -393,7 +393,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ServerWork))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DSSubjects.ContractorsDataTable ct_tab = new DSSubjects.ContractorsDataTable();
 
@@ -456,7 +456,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                 EVRIVIKParamsValidator.Validate(FContractorsResource.GetContractors);
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ServerWork))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // The last argument false selects the views without GUK; the WithGUK methods
                     // pass true.
@@ -495,7 +495,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                 EVRIVIKParamsValidator.Validate(FContractorsResource.GetContractors);
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ServerWork))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     wsResult.Check(_GetContractors(out contractors, maxCount, extJoins, extConditions, extOrderedCols, filterItems, true));
                 }
@@ -650,7 +650,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ServerWork))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // The returned reader stays open after the lock is released, and it belongs to
                     // the caller.

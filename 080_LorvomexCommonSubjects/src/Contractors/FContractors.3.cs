@@ -124,7 +124,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 			{
 				// The whole query runs inside the state lock scope. The using block releases it
 				// even when the query throws.
-				using (FApplication.AcquireStateLockIf(ApplicationState.Connected))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					res.Check(_GetContractorsReader(extDataSet, out dataReader, maxRowsCount,
 						extResultColumns, extJoins, extConditions, extOrderedCols, extAggregates, extGroupping, filterItems, true));
@@ -200,7 +200,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 				// without a main employee, still yields a row.
 				joins.Add(new CJoinCriteria(ds.Persons.MainElementColumn
 					, dtElements.GuidColumn
-					, SSJoinType.Left));
+					, SSJoinType.LeftOuter));
 
 				List<ICondition> conditions = new List<ICondition>();
 				List<IOrderedCol> orderedCols = new List<IOrderedCol>();
@@ -244,7 +244,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 					aggregates,
 					groupping,
 					null,
-					ResultSetModifiers.DistinctRows
+					ResultSetModifiers.Distinct
 				);
 
 				// Zero or a negative value puts no row limit on the request; _GetContractor passes
@@ -285,27 +285,27 @@ namespace Lorvomex.Common.Subjects.Contractors
 				// połączenie kontrahenta z elementem
 				new CJoinCriteria(ds.Contractors.MainElementColumn
 					, ds.Elements.GuidColumn
-					, SSJoinType.Inner),
+					, SSJoinType.LeftInner),
 				// połączenie kontrahenta z głównym pracownikiem
 				new CJoinCriteria(ds.Contractors.MainPersonColumn
 					, ds.Persons.GuidColumn
-					, SSJoinType.Left),
+					, SSJoinType.LeftOuter),
 				// połączenie kontrahenta z kontem bankowym
 				new CJoinCriteria(ds.Contractors.BankingInfoGuidColumn
 					, ds.BankingInfos.GuidColumn
-					, SSJoinType.Left),
+					, SSJoinType.LeftOuter),
 				// połączenie kontrahenta z informacjami kontaktowymi
 				new CJoinCriteria(ds.Contractors.ContactGuidColumn
 					, ds.Contacts.GuidColumn
-					, SSJoinType.Left),
+					, SSJoinType.LeftOuter),
 				// połączenie kontaktu z pocztowym adresem
 				new CJoinCriteria(ds.Contacts.MainPostOfficeAddressColumn
 					, ds.PostOfficeAddresses.GuidColumn
-					, SSJoinType.Left),
+					, SSJoinType.LeftOuter),
 				// połączenie kontaktu z informacjami kontaktowymi
 				new CJoinCriteria(ds.Contacts.MainTeleITContactColumn
 					, ds.TeleItContacts.GuidColumn
-					, SSJoinType.Left),
+					, SSJoinType.LeftOuter),
 			};
 		}
 
@@ -344,7 +344,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Connected))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					// The plain count passes false, so GUK view joins are removed.
 					// GetContractorsCountWithGUK passes true.
@@ -392,7 +392,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Connected))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					res.Check(_GetContractorsCount(extDataSet, out count, extJoins, extConditions, filterItems, true));
 				}
@@ -469,7 +469,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 				// The Id column is counted with DistinctRows over the same joins and conditions as
 				// the list. The count therefore follows the same filters as the reader.
 				DataColumn counterColumn = ds.Contractors.IdColumn;
-				IAggregate[] aggregations = new IAggregate[]{new CAggregate(counterColumn, AggregateType.Count)};
+				IAggregate[] aggregations = new IAggregate[]{new CAggregate(counterColumn, AggregateType.count)};
 
 				IDALResult dalRes = DALFExec.ExecuteCmd(new CDALRequest(
 					null,
@@ -480,7 +480,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 					null,
 					aggregations,
 					null,
-					ResultSetModifiers.DistinctRows
+					ResultSetModifiers.Distinct
 				));
 
 				if (!res.Check(dalRes))
@@ -699,7 +699,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Connected))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					// The new contractor is created in memory only; nothing is written to the
 					// database here.

@@ -457,7 +457,7 @@ namespace Lorvomex.Common.Subjects.Contractors
             {
                 // The element is built under the application state lock when the Databasic state
                 // applies. AccountNo is left as an empty string.
-                using (FApplication.AcquireStateLockIf(ApplicationState.Databasic))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     elem = new CElement();
                     elem.Shortcut   = contractor.Shortcut;

@@ -44,7 +44,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 			{
 				// The whole validation runs under the application state lock when the application
 				// is live, and any exception is added to the result instead of thrown.
-				using (FApplication.AcquireStateLockIf(ApplicationState.ApplicationLive))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					DSSubjects.ContractorsDataTable ctable = new DSSubjects.ContractorsDataTable();
 					if (ic.NaturalPerson)
@@ -296,7 +296,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 				return genValidRes;
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.ApplicationLive))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					// CompleteRead is set before saving. After the save, the dimension attribute
 					// flag is reset only for CContractor instances, so other IContractor
@@ -347,9 +347,9 @@ namespace Lorvomex.Common.Subjects.Contractors
 			string newAccountNo = String.Empty;
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.ApplicationLive))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
-					using (CanChangeScope cc = new CanChangeScope(typeof(FElements), DataChangeType.ReferenceIntegrity))
+					using (CanChangeScope cc = new CanChangeScope(typeof(FElements), DataChangeType.ModifyReferences))
 					{
 						// m_InternalCall stays true only while FElements generates the number, and
 						// the finally block clears it even when that call throws.
@@ -392,7 +392,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 				return res;
 			try
 			{
-				using (new CanChangeScope(typeof(FElements), DataChangeType.Conflict, DataChangeType.ReferenceIntegrity))
+				using (new CanChangeScope(typeof(FElements), DataChangeType.Conflict, DataChangeType.ModifyReferences))
 				using (new ObjectWriteScope(ic))
 				{
 					CompliedCriteria compliedCriteria;

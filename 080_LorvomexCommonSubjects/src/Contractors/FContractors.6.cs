@@ -112,7 +112,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 				return reVal;
 
 			if (!reVal.Check(CanChangeContractor(new CancelContractorChangingEventArgs(
-				icontractor.Id, DataChangeType.Update))))
+				icontractor.Id, DataChangeType.Modify))))
 				return reVal;
 
 			/* VAT-U: 2011-09-14
@@ -419,7 +419,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 									//Jest podstawa do wyemitowania zdarzenia: 
 									reVal.Check(Invoke_Synchronous_ContractorChanged(
 										new ContractorChangedEventArgs(oldContractor, icontractor,
-										DataChangeType.Update)));
+										DataChangeType.Modify)));
 								}
 								if (reVal.Success)
 								{
@@ -470,7 +470,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.WorkOnline))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     reVal.Add(RemoveContractor(contractor.Id));
                 }
@@ -494,7 +494,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
 			// An identifier that already carries a guid is accepted as is, without checking the
 			// database.
-			if ((id.Kind & IdentifierKind.Guid) == IdentifierKind.Guid)
+			if ((id.Kind & IdentifierKind.Global) == IdentifierKind.Global)
 				return reVal;
 
 			try
@@ -538,7 +538,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
 			try
 			{
-				using (var sLock = FApplication.AcquireStateLockIf(ApplicationState.WorkOnline))
+				using (var sLock = FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					// During replication the common-data session check is bypassed.
 					if (!ReplicationScope.ReplicationInProgress)
@@ -583,8 +583,8 @@ namespace Lorvomex.Common.Subjects.Contractors
 					contractorId, null, CIdentifier.Empty));
 			reVal.Add(EVRIVIKParamsValidator.Validate(FContractorsResource.RemoveContractor,
 				new CParamValidator("contractorId.GuidId", 
-				contractorId.GuidId, ((contractorId.Kind & IdentifierKind.Guid)
-				== IdentifierKind.Guid))));
+				contractorId.GuidId, ((contractorId.Kind & IdentifierKind.Global)
+				== IdentifierKind.Global))));
 
 			if (reVal.Error)
 				return reVal;
@@ -596,7 +596,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 				{
 					if (!reVal.Check(CanChangeContractor(new
 						CancelContractorChangingEventArgs(contractorId, 
-						DataChangeType.Remove))))
+						DataChangeType.Delete))))
 					{
 						return reVal;
 					}
@@ -616,7 +616,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 						contractorsRow.Guid);
 
 					using (new CanChangeScope(typeof(FElements), 
-						DataChangeType.Remove))
+						DataChangeType.Delete))
 					{
 						using (TransScope trans = new TransScope())
 						{
@@ -802,7 +802,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 								return reVal;
 							if (!reVal.Check(Invoke_Synchronous_ContractorChanged(
 								new ContractorChangedEventArgs(contractorId,
-								DataChangeType.Remove))))
+								DataChangeType.Delete))))
 							{
 								return reVal;
 							}
@@ -811,7 +811,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 							trans.Complete();
 							InvokeContractorChanged(
 								new ContractorChangedEventArgs(contractorId,
-								DataChangeType.Remove));
+								DataChangeType.Delete));
 						} //using (TransScope trans = new TransScope())
 					} //using (new CanChangeScope(typeof(FElements),
 				} //using (new PermissionScope(PermissionScopeOption.AddToRolePermissions,

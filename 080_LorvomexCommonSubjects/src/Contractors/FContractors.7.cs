@@ -38,7 +38,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                 if (!ReplicationScope.ReplicationInProgress)
                 {
                     // skasowanie
-                    if (args.ChangeType == DataChangeType.Remove)
+                    if (args.ChangeType == DataChangeType.Delete)
                     {
                         // Removing a partner is refused while the session's common data is
                         // associated with the current form in either of these two states.
@@ -65,7 +65,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                     if (SessionData.RemovingContractorHandlers == null)
                         return result;
 
-                    if (args.ChangeType == DataChangeType.Remove)
+                    if (args.ChangeType == DataChangeType.Delete)
                     {
                         foreach (EventHandler<CancelRemovingContractorEventArgs> handler in SessionData.RemovingContractorHandlers)
                         {
@@ -278,17 +278,17 @@ namespace Lorvomex.Common.Subjects.Contractors
                 // kind; change types outside these three raise only the general event.
                 switch (args.ChangeType)
                 {
-                    case DataChangeType.Create:
+                    case DataChangeType.Add:
                         result.Check(HandlersInvoker.BeginInvoke(SessionData.AddedContractorHandlers,
                                                             null, new AddedContractorEventArgs(args.ContractorId)));
                         break;
 
-                    case DataChangeType.Edit:
+                    case DataChangeType.Modify:
                         result.Check(HandlersInvoker.BeginInvoke(SessionData.ModifiedContractorHandlers,
                                                             null, new ModifiedContractorEventArgs(args.ContractorId)));
                         break;
 
-                    case DataChangeType.Remove:
+                    case DataChangeType.Delete:
                         result.Check(HandlersInvoker.BeginInvoke(SessionData.RemovedContractorHandlers,
                                                             null, new RemovedContractorEventArgs(args.ContractorId)));
                         break;
@@ -387,7 +387,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                 new CParamValidator("contractorId", contractorId,
                                         (contractorId != null &&
                                             !CIdentifier.IsNullOrEmpty(contractorId) &&
-                                            IdentifierKind.Guid == (contractorId.Kind & IdentifierKind.Guid))));
+                                            IdentifierKind.Global == (contractorId.Kind & IdentifierKind.Global))));
         }
 
         [Obsolete("Użycie referencji zostało wyłączone")]
@@ -406,7 +406,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                 new CParamValidator("contractorId", contractorId,
                                         (contractorId != null &&
                                             !CIdentifier.IsNullOrEmpty(contractorId) &&
-                                            IdentifierKind.Guid == (contractorId.Kind & IdentifierKind.Guid))),
+                                            IdentifierKind.Global == (contractorId.Kind & IdentifierKind.Global))),
                 new CParamValidator("apps", apps));
         }
 
@@ -425,7 +425,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                                             CIdentifier.Empty }),
                 new CParamValidator("contractorId2", contractorId,
                                         contractorId != null &&
-                                        IdentifierKind.Guid == (contractorId.Kind & IdentifierKind.Guid)));
+                                        IdentifierKind.Global == (contractorId.Kind & IdentifierKind.Global)));
             person = null;
             if (result.Error)
             {
@@ -443,7 +443,7 @@ namespace Lorvomex.Common.Subjects.Contractors
             try
             {
                 // The state lock is taken only when the application is in the Working state.
-                using (FApplication.AcquireStateLockIf(ApplicationState.Working))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DSSubjects.PersonsContractorsDataTable PersonsContractors = new DSSubjects.PersonsContractorsDataTable();
                     CDALRequest request = DALMaker.MakeReadRequest(PersonsContractors,
@@ -486,7 +486,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                                             CIdentifier.Empty }),
                 new CParamValidator("contractorId2", contractorId,
                                         contractorId != null &&
-                                        IdentifierKind.Guid == (contractorId.Kind & IdentifierKind.Guid)));
+                                        IdentifierKind.Global == (contractorId.Kind & IdentifierKind.Global)));
 
             // The dictionary is created before validation, so callers always get a non-null,
             // possibly empty dictionary even when the result holds an error.
@@ -505,7 +505,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Working))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DSSubjects ds = new DSSubjects();
                     CDALRequest req = DALMaker.MakeJoinReadRequest(
@@ -562,7 +562,7 @@ namespace Lorvomex.Common.Subjects.Contractors
             // call Initialize and takes no application state lock.
             CResult result = EVRIVIKParamsValidator.Validate(@"GetMainPerson ",
                         new CParamValidator("contractorId", contractorId, new object[] { null, CIdentifier.Empty }),
-                        new CParamValidator("contractorId2", contractorId, contractorId != null && IdentifierKind.Guid == (contractorId.Kind & IdentifierKind.Guid)));
+                        new CParamValidator("contractorId2", contractorId, contractorId != null && IdentifierKind.Global == (contractorId.Kind & IdentifierKind.Global)));
             mainPerson = null; 
             try
             {
@@ -614,7 +614,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                                             CIdentifier.Empty }),
                 new CParamValidator("contractorId2", contractorId,
                                         contractorId != null &&
-                                        IdentifierKind.Guid == (contractorId.Kind & IdentifierKind.Guid)));
+                                        IdentifierKind.Global == (contractorId.Kind & IdentifierKind.Global)));
 
             persons = new Dictionary<int, IIdentifier>();
 
@@ -631,7 +631,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Working))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DSSubjects.PersonsContractorsDataTable PersonsContractors = new DSSubjects.PersonsContractorsDataTable();
 
@@ -674,13 +674,13 @@ namespace Lorvomex.Common.Subjects.Contractors
                                             CIdentifier.Empty }),
                 new CParamValidator("personId2", personId,
                                         personId != null &&
-                                        IdentifierKind.Guid == (personId.Kind & IdentifierKind.Guid)),
+                                        IdentifierKind.Global == (personId.Kind & IdentifierKind.Global)),
                 new CParamValidator("contractorId", contractorId,
                                         new object[] { null,
                                             CIdentifier.Empty }),
                 new CParamValidator("contractorId2", contractorId,
                                         contractorId != null &&
-                                        IdentifierKind.Guid == (contractorId.Kind & IdentifierKind.Guid)));
+                                        IdentifierKind.Global == (contractorId.Kind & IdentifierKind.Global)));
 
             if (result.Error)
             {
@@ -695,7 +695,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Working))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_RemovePersonFromContractor(personId, contractorId));
                 }
@@ -804,13 +804,13 @@ namespace Lorvomex.Common.Subjects.Contractors
                                             CIdentifier.Empty }),
                 new CParamValidator("personId2", personId,
                                         personId != null &&
-                                        IdentifierKind.Guid == (personId.Kind & IdentifierKind.Guid)),
+                                        IdentifierKind.Global == (personId.Kind & IdentifierKind.Global)),
                 new CParamValidator("contractorId", contractorId,
                                         new object[] { null,
                                             CIdentifier.Empty }),
                 new CParamValidator("contractorId2", contractorId,
                                         contractorId != null &&
-                                        IdentifierKind.Guid == (contractorId.Kind & IdentifierKind.Guid)),
+                                        IdentifierKind.Global == (contractorId.Kind & IdentifierKind.Global)),
                 new CParamValidator("personOrder", personOrder));
 
             if (result.Error)
@@ -826,7 +826,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Working))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Validation, initialization and the state lock are handled here; the order
                     // change itself is done by _ChangePersonOrderInContractor.

@@ -77,7 +77,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                 // The work runs under the application state lock that AcquireStateLockIf obtains
                 // for the Prohibited state, and the lock is released even if an exception is
                 // thrown.
-                using (FApplication.AcquireStateLockIf(ApplicationState.Prohibited))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_AddPersonToContractor(personId, contractorId, personOrder));
                 }                
@@ -200,7 +200,7 @@ namespace Lorvomex.Common.Subjects.Contractors
             }
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Prohibited))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_SetAccountNoForManyContractors(strNewAccountNo, AppReferencedOnly, ChangePosition, conditions));
                 }
@@ -232,13 +232,13 @@ namespace Lorvomex.Common.Subjects.Contractors
                 // list.
                 if (AppReferencedOnly)
                 {
-                    joins.Add(new CJoinCriteria(dsSubj.Contractors.MainPersonColumn, dsSubj.Persons.GuidColumn, SSJoinType.Left));
+                    joins.Add(new CJoinCriteria(dsSubj.Contractors.MainPersonColumn, dsSubj.Persons.GuidColumn, SSJoinType.LeftOuter));
                 }
 
-                joins.Add(new CJoinCriteria(dsSubj.Contractors.ContactGuidColumn, dsSubj.Contacts.GuidColumn, SSJoinType.Left));
+                joins.Add(new CJoinCriteria(dsSubj.Contractors.ContactGuidColumn, dsSubj.Contacts.GuidColumn, SSJoinType.LeftOuter));
 
-                joins.Add(new CJoinCriteria(dsSubj.Contacts.MainPostOfficeAddressColumn, dsSubj.PostOfficeAddresses.GuidColumn, SSJoinType.Left));
-                joins.Add(new CJoinCriteria(dsSubj.Contacts.MainTeleITContactColumn, dsSubj.TeleItContacts.GuidColumn, SSJoinType.Left));
+                joins.Add(new CJoinCriteria(dsSubj.Contacts.MainPostOfficeAddressColumn, dsSubj.PostOfficeAddresses.GuidColumn, SSJoinType.LeftOuter));
+                joins.Add(new CJoinCriteria(dsSubj.Contacts.MainTeleITContactColumn, dsSubj.TeleItContacts.GuidColumn, SSJoinType.LeftOuter));
 
                 #region Position
                 DrutDoUpdateItem drutDoColumn = null;
@@ -262,8 +262,8 @@ namespace Lorvomex.Common.Subjects.Contractors
                             null/*orders*/,
                             new IAggregate[]
                             {
-                              new CAggregate(structDataSet.Elements.PositionColumn, AggregateType.Max),
-                              new CAggregate(structDataSet.Elements.ElementIdColumn, AggregateType.Max)
+                              new CAggregate(structDataSet.Elements.PositionColumn, AggregateType.max),
+                              new CAggregate(structDataSet.Elements.ElementIdColumn, AggregateType.max)
                             }                            
                         )
                     );
@@ -353,7 +353,7 @@ namespace Lorvomex.Common.Subjects.Contractors
             }
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Prohibited))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Returning from inside the using block still releases the application state
                     // lock.
@@ -420,18 +420,18 @@ namespace Lorvomex.Common.Subjects.Contractors
                     condIn2 = new ICondition[] { };
                 }
                 List<IJoinCriteria> joins = new List<IJoinCriteria>();
-                joins.Add(new CJoinCriteria(dsSubj.Contractors.MainElementColumn, dsSubj.Elements.GuidColumn, SSJoinType.Inner, condIn2));
+                joins.Add(new CJoinCriteria(dsSubj.Contractors.MainElementColumn, dsSubj.Elements.GuidColumn, SSJoinType.LeftInner, condIn2));
                 // This is an inner join on the attribute name, so only elements that already have
                 // an attribute with that name are updated. No new attribute rows are ever created
                 // here.
-                joins.Add(new CJoinCriteria(dsSubj.Elements.ElementIdColumn, dsSubj.ElementExAttributes.ElementIdColumn, SSJoinType.Inner, new CCondition(dsSubj.ElementExAttributes.NameColumn, ExAttrName)));
+                joins.Add(new CJoinCriteria(dsSubj.Elements.ElementIdColumn, dsSubj.ElementExAttributes.ElementIdColumn, SSJoinType.LeftInner, new CCondition(dsSubj.ElementExAttributes.NameColumn, ExAttrName)));
 
-                joins.Add(new CJoinCriteria(dsSubj.Contractors.MainPersonColumn, dsSubj.Persons.GuidColumn, SSJoinType.Left));
+                joins.Add(new CJoinCriteria(dsSubj.Contractors.MainPersonColumn, dsSubj.Persons.GuidColumn, SSJoinType.LeftOuter));
 
-                joins.Add(new CJoinCriteria(dsSubj.Contractors.ContactGuidColumn, dsSubj.Contacts.GuidColumn, SSJoinType.Left));
+                joins.Add(new CJoinCriteria(dsSubj.Contractors.ContactGuidColumn, dsSubj.Contacts.GuidColumn, SSJoinType.LeftOuter));
 
-                joins.Add(new CJoinCriteria(dsSubj.Contacts.MainPostOfficeAddressColumn, dsSubj.PostOfficeAddresses.GuidColumn, SSJoinType.Left));
-                joins.Add(new CJoinCriteria(dsSubj.Contacts.MainTeleITContactColumn, dsSubj.TeleItContacts.GuidColumn, SSJoinType.Left));
+                joins.Add(new CJoinCriteria(dsSubj.Contacts.MainPostOfficeAddressColumn, dsSubj.PostOfficeAddresses.GuidColumn, SSJoinType.LeftOuter));
+                joins.Add(new CJoinCriteria(dsSubj.Contacts.MainTeleITContactColumn, dsSubj.TeleItContacts.GuidColumn, SSJoinType.LeftOuter));
 
 
                 List<IUpdateItem> forUpdate = new List<IUpdateItem>();
@@ -602,7 +602,7 @@ namespace Lorvomex.Common.Subjects.Contractors
         /// </summary>
         private static bool OnRemovingContractor(IIdentifier delId, out string cancelReason)
         {
-            CancelContractorChangingEventArgs args = new CancelContractorChangingEventArgs(delId, DataChangeType.Deleted);
+            CancelContractorChangingEventArgs args = new CancelContractorChangingEventArgs(delId, DataChangeType.Delete);
             CanChangeContractor(args);
             cancelReason = FContractorsResource.RemovingContractorCancelled;
             if (args.Cancel)
@@ -648,7 +648,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                 GetContractor(contractorId, out modifiedContractor);
                 if (modifiedContractor != null)
                 {
-                    InvokeContractorChanged(new ContractorChangedEventArgs(null, modifiedContractor, DataChangeType.Inserted, null));
+                    InvokeContractorChanged(new ContractorChangedEventArgs(null, modifiedContractor, DataChangeType.Add, null));
                 }
             }
         }

@@ -55,7 +55,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
     public static FillHistoryProcedure GetFillHistoryProcedure ()
     {
-      using (FApplication.AcquireStateLockIf (ApplicationState.VER_SERVER))
+      using (FApplication.AcquireStateLockIf (ApplicationState.FirmLoggedOn))
       {
         return new FillHistoryProcedure {ProcedureName= "sp_FillContractorsHistoryForReplication"};
       }
@@ -72,7 +72,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
       try
       {
-        using (FApplication.AcquireStateLockIf (ApplicationState.VER_SERVER))
+        using (FApplication.AcquireStateLockIf (ApplicationState.FirmLoggedOn))
         {
           // The step delegates are positional: new row, row from reader, reference row, save,
           // remove, compare, save decision, history graph, two unused slots, then description.
@@ -102,8 +102,8 @@ namespace Lorvomex.Common.Subjects.Contractors
 
           // Initialize is registered for both the local and the master target in the data
           // preparation phase, so both databases are ready before rows are compared.
-          _execInfo.AddToExecute (ReplicationPhase.PrepareData, ReplicationTarget.Local, Initialize);
-          _execInfo.AddToExecute (ReplicationPhase.PrepareData, ReplicationTarget.Master, Initialize);
+          _execInfo.AddToExecute (ReplicationPhase.Before, ReplicationTarget.Local, Initialize);
+          _execInfo.AddToExecute (ReplicationPhase.Before, ReplicationTarget.Master, Initialize);
 
           execInfo= _execInfo;
         }
@@ -193,7 +193,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
       try
       {
-        using (FApplication.AcquireStateLockIf (ApplicationState.VER_SERVER))
+        using (FApplication.AcquireStateLockIf (ApplicationState.FirmLoggedOn))
         {
           // These names are the field paths accepted by TranslateCondition. "Active" and
           // "Id.GuidId" are remapped there, and dotted names are routed by their first segment.
@@ -271,7 +271,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
       try
       {
-        using (FApplication.AcquireStateLockIf (ApplicationState.VER_SERVER))
+        using (FApplication.AcquireStateLockIf (ApplicationState.FirmLoggedOn))
         {
           var whereClauseConditions= new List <ICondition>();
 
@@ -337,7 +337,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
       try
       {
-        using (FApplication.AcquireStateLockIf (ApplicationState.VER_SERVER))
+        using (FApplication.AcquireStateLockIf (ApplicationState.FirmLoggedOn))
         {
           var whereClauseConditions= new List <ICondition>();
 
@@ -368,7 +368,7 @@ namespace Lorvomex.Common.Subjects.Contractors
               (tables.Contractors,
                CDALRequest.GetResCols (tables.Contractors.IdColumn, tables.Contractors.GuidColumn),
                whereClauseConditions, null, null, null,
-               ResultSetModifiers.DistinctValues);
+               ResultSetModifiers.Distinct);
             // At most 100 identifiers are returned, so a broad condition gives a truncated list,
             // not a full one.
             request.RowsToRetrieve= 100;
@@ -381,7 +381,7 @@ namespace Lorvomex.Common.Subjects.Contractors
               (null, null,
                CDALRequest.GetResCols (tables.Contractors.IdColumn, tables.Contractors.GuidColumn),
                joins, whereClauseConditions, null, null, null,
-               ResultSetModifiers.DistinctValues);
+               ResultSetModifiers.Distinct);
 
             request.RowsToRetrieve= 100;
 
@@ -518,9 +518,9 @@ namespace Lorvomex.Common.Subjects.Contractors
         // and address joins are LEFT, so missing contact data keeps the contractor.
         joinCrit = new IJoinCriteria[]
           {
-            new CJoinCriteria(tables.Contractors.MainElementColumn, tables.Elements.GuidColumn, SSJoinType.Inner),
-            new CJoinCriteria(tables.Contractors.ContactGuidColumn, tables.Contacts.GuidColumn, SSJoinType.Left),
-            new CJoinCriteria(tables.Contacts.MainPostOfficeAddressColumn, tables.PostOfficeAddresses.GuidColumn, SSJoinType.Left),
+            new CJoinCriteria(tables.Contractors.MainElementColumn, tables.Elements.GuidColumn, SSJoinType.LeftInner),
+            new CJoinCriteria(tables.Contractors.ContactGuidColumn, tables.Contacts.GuidColumn, SSJoinType.LeftOuter),
+            new CJoinCriteria(tables.Contacts.MainPostOfficeAddressColumn, tables.PostOfficeAddresses.GuidColumn, SSJoinType.LeftOuter),
           };
       }
       catch (Exception exc)
@@ -540,7 +540,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
       try
       {
-        using (FApplication.AcquireStateLockIf (ApplicationState.VER_SERVER))
+        using (FApplication.AcquireStateLockIf (ApplicationState.FirmLoggedOn))
         {
           // Keys are column names in the joined result set; names prefixed "ElementsCon_" and
           // "PostOfficeAddressesCon_" refer to joined element and address columns. Dictionary.Add
@@ -593,7 +593,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
       try
       {
-        using (FApplication.AcquireStateLockIf (ApplicationState.VER_SERVER))
+        using (FApplication.AcquireStateLockIf (ApplicationState.FirmLoggedOn))
         {
           var string_fieldName = String.Empty;
 
@@ -690,8 +690,8 @@ namespace Lorvomex.Common.Subjects.Contractors
                   // conditions refer to it. No join is added for a NULL-operator condition. The
                   // join is LEFT, so contractors without a matching element are not dropped by the
                   // join itself.
-                  if (!tables.Joins.ContainsKey(fieldNameParts[0]) && nestedRC.DALOperator != SSOperationType.NULL)
-                    tables.Joins.Add(fieldNameParts[0], new CJoinCriteria(tables.Contractors.MainElementColumn, tables.Elements.GuidColumn, SSJoinType.Left));
+                  if (!tables.Joins.ContainsKey(fieldNameParts[0]) && nestedRC.DALOperator != SSOperationType.IsNull)
+                    tables.Joins.Add(fieldNameParts[0], new CJoinCriteria(tables.Contractors.MainElementColumn, tables.Elements.GuidColumn, SSJoinType.LeftOuter));
                 }
                 break;
               case "Contact":
@@ -699,8 +699,8 @@ namespace Lorvomex.Common.Subjects.Contractors
                   if (!result.Check(FContacts.TranslateCondition(nestedRC, out dalCondition, tables.Contact, false)))
                     return result;
 
-                  if (!tables.Joins.ContainsKey(fieldNameParts[0]) && nestedRC.DALOperator != SSOperationType.NULL)
-                    tables.Joins.Add(fieldNameParts[0], new CJoinCriteria(tables.Contractors.ContactGuidColumn, tables.Contact.Contacts.GuidColumn, SSJoinType.Left));
+                  if (!tables.Joins.ContainsKey(fieldNameParts[0]) && nestedRC.DALOperator != SSOperationType.IsNull)
+                    tables.Joins.Add(fieldNameParts[0], new CJoinCriteria(tables.Contractors.ContactGuidColumn, tables.Contact.Contacts.GuidColumn, SSJoinType.LeftOuter));
                 }
                 break;
               // BankingInfo prefixes are accepted but produce no condition. dalCondition stays
@@ -751,7 +751,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
       try
       {
-        using (FApplication.AcquireStateLockIf (ApplicationState.VER_SERVER))
+        using (FApplication.AcquireStateLockIf (ApplicationState.FirmLoggedOn))
         {
           // Comparing the same reference returns true without calling CompareTo. Otherwise
           // equality means CompareTo returns 0.

@@ -37,7 +37,7 @@ namespace Lorvomex.Common.Subjects.Employees
       {
         // The lock is taken only when the application is in the Firm state, and it is held for the
         // whole lookup and classification.
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           IEmployee lEmployee;
           // The identifier is turned into an employee first; if it cannot be found, nothing is
@@ -74,7 +74,7 @@ namespace Lorvomex.Common.Subjects.Employees
         return lResult;
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           lResult.Check(_SetEmployeeDimAttrs(employee, null, null, null, znacznikShortcut, rodzajShortcut, katalogShortcut));
         }
@@ -107,7 +107,7 @@ namespace Lorvomex.Common.Subjects.Employees
         return lResult;
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           lResult.Check(_SetEmployeeDimAttrs(employee, znacznikId, rodzajId, katalogId, znacznikShortcut, rodzajShortcut, katalogShortcut));
         }
@@ -136,7 +136,7 @@ namespace Lorvomex.Common.Subjects.Employees
         return lResult;
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           lResult.Check(_SetEmployeeDimAttrs(employee, znacznikId, rodzajId, katalogId, null, null, null));
         }
@@ -206,7 +206,7 @@ namespace Lorvomex.Common.Subjects.Employees
       id = null;
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           // The classification identifier is looked up only when the session value is still
           // CIdentifier.Empty, and the result is stored for later calls; Deinitialize resets it to
@@ -259,7 +259,7 @@ namespace Lorvomex.Common.Subjects.Employees
         return lResult;
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Firm))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           // Rows read from the join are merged into this typed table so they can be read through
           // the typed ElementsRow accessors.
@@ -281,7 +281,7 @@ namespace Lorvomex.Common.Subjects.Employees
           IDALResult lResult2 = DAL.DALFExec.ExecuteCmd(new CDALRequest(null, null, CDALRequest.GetResCols(lDTElements),
             new IJoinCriteria[]
             {
-                    new CJoinCriteria(lClasifZnaczCol, lDTElements.GuidColumn, SSJoinType.InnerJoin,
+                    new CJoinCriteria(lClasifZnaczCol, lDTElements.GuidColumn, SSJoinType.LeftInner,
                                       new ICondition[]{
                                         new CCondition(SSLogic.And, lClasifElemCol, SSOperationType.Equal, employeeId.GuidId)
                                         , new CCondition(SSLogic.None, lDTElements.GuidColumn,  SSOperationType.Equal, lClasifZnaczCol)

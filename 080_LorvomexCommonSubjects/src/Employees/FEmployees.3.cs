@@ -141,7 +141,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
                         // Notifications are raised after Complete but still inside the using
                         // block, so listeners run before the scope is disposed.
-                        InvokeEmployeeChanged(new EmployeeChangedEventArgs(ip.Id, DataChangeType.Updated));
+                        InvokeEmployeeChanged(new EmployeeChangedEventArgs(ip.Id, DataChangeType.Modify));
 
                         if (changed)
                             FPersons.OnModifiedPerson(laterPersonId);
@@ -263,7 +263,7 @@ namespace Lorvomex.Common.Subjects.Employees
                     // its person.
                     if (result.Success)
                     {
-                        InvokeEmployeeChanged(new EmployeeChangedEventArgs(employee.Id, DataChangeType.Added));
+                        InvokeEmployeeChanged(new EmployeeChangedEventArgs(employee.Id, DataChangeType.Add));
                         FPersons.OnModifiedPerson(employee.Person.Id);
                     }
                 }
@@ -383,8 +383,8 @@ namespace Lorvomex.Common.Subjects.Employees
                         DALMaker.MakeSelectItems(new DataTable[] { ds.EmployeesElements }, new DataColumn[0]),
                         new IJoinCriteria[] 
                         { 
-                            new CJoinCriteria(ds.Elements.GuidColumn, ds.EmployeesElements.ElementGuidColumn, SSJoinType.InnerJoin), 
-                            new CJoinCriteria(ds.EmployeesElements.EmployeeGuidColumn, ds.Employees.GuidColumn, SSJoinType.InnerJoin)
+                            new CJoinCriteria(ds.Elements.GuidColumn, ds.EmployeesElements.ElementGuidColumn, SSJoinType.LeftInner), 
+                            new CJoinCriteria(ds.EmployeesElements.EmployeeGuidColumn, ds.Employees.GuidColumn, SSJoinType.LeftInner)
                         },
                         new ICondition[]
                         {
@@ -398,7 +398,7 @@ namespace Lorvomex.Common.Subjects.Employees
                         null,
                         null,
                         null,
-                        ResultSetModifiers.ComputeMandatoryColumnsOnly));
+                        ResultSetModifiers.None));
 
                 result.Check(readElems);
 
@@ -431,7 +431,7 @@ namespace Lorvomex.Common.Subjects.Employees
                    ds.EmployeesElements,
                    new IJoinCriteria[] 
                         { 
-                            new CJoinCriteria(ds.EmployeesElements.EmployeeGuidColumn, ds.Employees.GuidColumn, SSJoinType.InnerJoin)
+                            new CJoinCriteria(ds.EmployeesElements.EmployeeGuidColumn, ds.Employees.GuidColumn, SSJoinType.LeftInner)
                         },
                    new ICondition[]
                         {
@@ -499,7 +499,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Debug))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DSSubjects.EmployeesDataTable empsTable = new DSSubjects.EmployeesDataTable();
 
@@ -520,7 +520,7 @@ namespace Lorvomex.Common.Subjects.Employees
                         // When editing, the employee's own row is excluded so it does not count as
                         // a duplicate of itself.
                         if (!CIdentifier.IsNullOrEmpty(ip.Id))
-                            conds.Add(DALMaker.MakeIdentifierCondition(ip.Id, empsTable.IdColumn, empsTable.GuidColumn, SSOperationType.Diferent));
+                            conds.Add(DALMaker.MakeIdentifierCondition(ip.Id, empsTable.IdColumn, empsTable.GuidColumn, SSOperationType.NotEqual));
 
                         result.Check(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(empsTable, conds.ToArray())));
 

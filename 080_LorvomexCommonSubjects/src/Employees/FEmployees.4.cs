@@ -33,7 +33,7 @@ namespace Lorvomex.Common.Subjects.Employees
             }
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     employee = new CEmployee();
                 }                
@@ -197,9 +197,9 @@ namespace Lorvomex.Common.Subjects.Employees
             // Persons and Elements are written as part of the employee, so inserts and updates to
             // them are allowed for the duration of this scope. The scopes are nested and are
             // released in reverse order.
-            using (new CanChangeScope(typeof(Lorvomex.Common.Subjects.Persons.FPersons), DataChangeType.Insert, DataChangeType.Update))
+            using (new CanChangeScope(typeof(Lorvomex.Common.Subjects.Persons.FPersons), DataChangeType.Add, DataChangeType.Modify))
             {
-                using (new CanChangeScope(typeof(Lorvomex.Common.StructTree.Struct.FElements), DataChangeType.Insert, DataChangeType.Update))
+                using (new CanChangeScope(typeof(Lorvomex.Common.StructTree.Struct.FElements), DataChangeType.Add, DataChangeType.Modify))
                 {
                     using (new ObjectWriteScope(ip))
                     {
@@ -367,7 +367,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // CompleteRead is set before saving so the whole object graph is written.
                     // Afterwards, dimension attributes are marked unread so the next access
@@ -417,9 +417,9 @@ namespace Lorvomex.Common.Subjects.Employees
             String accNo = String.Empty;
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
-                    using (new CanChangeScope(typeof(Lorvomex.Common.StructTree.Struct.FElements), DataChangeType.Update))
+                    using (new CanChangeScope(typeof(Lorvomex.Common.StructTree.Struct.FElements), DataChangeType.Modify))
                     {
                         // m_InternalCall marks the call into FElements as coming from this class
                         // for the duration of the call. The finally block resets it even when
@@ -518,7 +518,7 @@ namespace Lorvomex.Common.Subjects.Employees
             return EVRIVIKParamsValidator.Validate(FEmployeesResource.FEmployees_RemoveEmployeeReference,
                 new CParamValidator("employeeId", employeeId,
                     !CIdentifier.IsNullOrEmpty(employeeId) &&
-                    (employeeId.Kind & IdentifierKind.Persistent) != 0),
+                    (employeeId.Kind & IdentifierKind.Global) != 0),
                 new CParamValidator("apps", apps)
                 );
         }
@@ -537,7 +537,7 @@ namespace Lorvomex.Common.Subjects.Employees
             return EVRIVIKParamsValidator.Validate(FEmployeesResource.FEmployees_AddEmployeeReference,
                 new CParamValidator("employeeId", employeeId,
                     !CIdentifier.IsNullOrEmpty(employeeId) &&
-                    (employeeId.Kind & IdentifierKind.Persistent) != 0),
+                    (employeeId.Kind & IdentifierKind.Global) != 0),
                 new CParamValidator("apps", apps)
                 );
         }
@@ -659,7 +659,7 @@ namespace Lorvomex.Common.Subjects.Employees
             {
                 // The reader is created under the state lock, but it is returned after the lock is
                 // released. The caller owns dataReader and must dispose it.
-                using (FApplication.AcquireStateLockIf(ApplicationState.ReadOnly))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_GetEmployeesReader(extDataSet, out dataReader, maxRowsCount, extResultColumns,
                         extJoins, extConditions, extOrderedCols, extAggregates, extGroupping, filterItems));

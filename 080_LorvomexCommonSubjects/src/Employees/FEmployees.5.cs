@@ -89,7 +89,7 @@ namespace Lorvomex.Common.Subjects.Employees
                 // they are combined with them in one WHERE.
                 DALMaker.AppendTextSearchParameters(filterItems, GetColumnNameForTextSearchField, resultColumns, extConditionsList);
 
-                var request = new CDALRequest(null, null, resultColumns, joins, extConditionsList, extOrderedColsList, extAggregatesList, extGrouppingList, null, ResultSetModifiers.OptionFast);
+                var request = new CDALRequest(null, null, resultColumns, joins, extConditionsList, extOrderedColsList, extAggregatesList, extGrouppingList, null, ResultSetModifiers.None);
                 // Zero or a negative value, such as the -1 passed by the convenience overloads,
                 // leaves the row count unlimited.
                 if(maxRowsCount>0) request.RowsToRetrieve = maxRowsCount;
@@ -119,8 +119,8 @@ namespace Lorvomex.Common.Subjects.Employees
             List<IJoinCriteria> joins = new List<IJoinCriteria>();
             // The person and main element joins are inner, so an employee without either row is
             // never returned.
-            joins.Add(new CJoinCriteria(new DataColumn[] { ds.Employees.PersonGuidColumn }, new DataColumn[] { ds.Persons.GuidColumn }, SSJoinType.Inner));
-            joins.Add(new CJoinCriteria(new DataColumn[] { ds.Employees.MainElementColumn }, new DataColumn[] { ds.Elements.GuidColumn }, SSJoinType.Inner));
+            joins.Add(new CJoinCriteria(new DataColumn[] { ds.Employees.PersonGuidColumn }, new DataColumn[] { ds.Persons.GuidColumn }, SSJoinType.LeftInner));
+            joins.Add(new CJoinCriteria(new DataColumn[] { ds.Employees.MainElementColumn }, new DataColumn[] { ds.Elements.GuidColumn }, SSJoinType.LeftInner));
             // Bank, contact, address and tele-IT joins are left outer, so missing details give
             // null columns instead of dropping the employee.
             joins.Add(new CJoinCriteria(new DataColumn[] { ds.Persons.BankingInfoGuidColumn }, new DataColumn[] { ds.BankingInfos.GuidColumn }, SSJoinType.LeftOuter));
@@ -149,7 +149,7 @@ namespace Lorvomex.Common.Subjects.Employees
             }
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ConnectionOpened))
+                using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
                 {
                     result.Check(_GetEmployeesCount(extDataSet,out count, extJoins, extConditions, filterItems));
                 }    
@@ -218,13 +218,13 @@ namespace Lorvomex.Common.Subjects.Employees
                 
                 var idColumn = relData.Employees.IdColumn;
                 // Counts employee ids over the joined rows.
-                var countAggregate = new IAggregate[] { new CAggregate(idColumn, AggregateType.Count) };
+                var countAggregate = new IAggregate[] { new CAggregate(idColumn, AggregateType.count) };
 
 
 
                 // The inner joins also apply here, so employees without a person or main element
                 // are not counted.
-                var findResult = DALFExec.ExecuteCmd(new CDALRequest(null, null, new IResultColumn[] { new CResultColumn(idColumn) }, joins, extConditionsList, null, countAggregate, null, ResultSetModifiers.OptionFast));
+                var findResult = DALFExec.ExecuteCmd(new CDALRequest(null, null, new IResultColumn[] { new CResultColumn(idColumn) }, joins, extConditionsList, null, countAggregate, null, ResultSetModifiers.None));
                 if (!result.Check(findResult))
                 {
                     return result;
@@ -317,7 +317,7 @@ namespace Lorvomex.Common.Subjects.Employees
             {
                 // The lock is taken only while the connection is open. The returned enumerable is
                 // still read after the lock is released.
-                using (FApplication.AcquireStateLockIf(ApplicationState.ConnectionOpened))
+                using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
                 {
                     result.Append(_GetEmployees(out employees, maxRowsCount, extResultColumns, extJoins, extConditions, extOrderedCols,extAggregates,extGroupping, filterItems));
                 }
@@ -418,7 +418,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ConnectionOpened))
+                using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
                 {
                     result.Append(_GetEmployee(employeeId, out employee));
                 }
@@ -450,7 +450,7 @@ namespace Lorvomex.Common.Subjects.Employees
             try
             {
                 
-                using (FApplication.AcquireStateLockIf(ApplicationState.ConnectionOpened))
+                using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
                 {
                     IEmployee tempEmployee;
                     result.Append(_GetEmployee(employeeId, out tempEmployee));
@@ -536,7 +536,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ConnectionOpened))
+                using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
                 {
                     result.Append(_GetPersonEmployeesList(personId, out employeesList));
                     
@@ -572,7 +572,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.ConnectionOpened))
+                using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
                 {
 
                     if (employeesIds != null)

@@ -49,16 +49,16 @@ namespace Lorvomex.Common.Subjects.Employees
                     // passed in is a Guid.
                     ids.Add(-1);
                     foreach (var identifier in employeesIds)
-                        if (identifier.Kind.HasFlag(IdentifierKind.Guid))
+                        if (identifier.Kind.HasFlag(IdentifierKind.Global))
                             guids.Add(identifier.GuidId);
                         else
                             ids.Add(identifier.IntId);
                     // Integer identifiers are matched on Id. When any Guid identifiers exist, the
                     // condition becomes "Id IN ids OR Guid IN guids", so a mixed list still
                     // selects every named employee.
-                    condEmployeesToUpdate = new CCondition(ds.Employees.IdColumn, SSOperationType.IN, ids);
+                    condEmployeesToUpdate = new CCondition(ds.Employees.IdColumn, SSOperationType.In, ids);
                     if(guids.Count>0)
-                        condEmployeesToUpdate = new CCondition(new ICondition[]{condEmployeesToUpdate,new CCondition(SSLogic.OR,ds.Employees.GuidColumn,SSOperationType.IN,guids)});
+                        condEmployeesToUpdate = new CCondition(new ICondition[]{condEmployeesToUpdate,new CCondition(SSLogic.Or,ds.Employees.GuidColumn,SSOperationType.In,guids)});
                 }
 
                 // Warunek do wyróżnienia wierszy pracowników, których atrybuty zostaną zaktualizowane
@@ -67,14 +67,14 @@ namespace Lorvomex.Common.Subjects.Employees
                 // złączenia w zapytaniu
                 IJoinCriteria[] joinCriteria = new List<IJoinCriteria>
                 {
-                    new CJoinCriteria(ds.Employees.MainElementColumn, ds.Elements.GuidColumn, SSJoinType.INNER, condExAttToUpdate),
-                    new CJoinCriteria(ds.Elements.ElementIdColumn, ds.ElementExAttributes.ElementIdColumn, SSJoinType.INNER,
+                    new CJoinCriteria(ds.Employees.MainElementColumn, ds.Elements.GuidColumn, SSJoinType.LeftInner, condExAttToUpdate),
+                    new CJoinCriteria(ds.Elements.ElementIdColumn, ds.ElementExAttributes.ElementIdColumn, SSJoinType.LeftInner,
                                         new CCondition(
                                             ds.ElementExAttributes.NameColumn, ExAttrName)),
-                    new CJoinCriteria(ds.Employees.PersonGuidColumn, ds.Persons.GuidColumn, SSJoinType.INNER),
-                    new CJoinCriteria(ds.Persons.ContactGuidColumn, ds.Contacts.GuidColumn, SSJoinType.LEFT),
-                    new CJoinCriteria(ds.Contacts.MainPostOfficeAddressColumn, ds.PostOfficeAddresses.GuidColumn, SSJoinType.LEFT),
-                    new CJoinCriteria(ds.Contacts.MainTeleITContactColumn, ds.TeleItContacts.GuidColumn, SSJoinType.LEFT)
+                    new CJoinCriteria(ds.Employees.PersonGuidColumn, ds.Persons.GuidColumn, SSJoinType.LeftInner),
+                    new CJoinCriteria(ds.Persons.ContactGuidColumn, ds.Contacts.GuidColumn, SSJoinType.LeftOuter),
+                    new CJoinCriteria(ds.Contacts.MainPostOfficeAddressColumn, ds.PostOfficeAddresses.GuidColumn, SSJoinType.LeftOuter),
+                    new CJoinCriteria(ds.Contacts.MainTeleITContactColumn, ds.TeleItContacts.GuidColumn, SSJoinType.LeftOuter)
                 }.ToArray();
 
 
@@ -133,7 +133,7 @@ namespace Lorvomex.Common.Subjects.Employees
             try
             {
                 // The data-change state lock is held for the whole read-check-delete sequence.
-                using (FApplication.AcquireStateLockIf(ApplicationState.DataChange))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DSSubjects.EmployeesDataTable employeesTable = new DSSubjects.EmployeesDataTable();
 
@@ -301,7 +301,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-                using (FApplication.AcquireStateLockIf(ApplicationState.DataChange))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // The common-data guard is skipped during replication. Outside replication, an
                     // employee cannot be deleted while the session works on the primary or replica
@@ -436,7 +436,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.DataChange))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     Result.Append(_GetEmployeesDictionary(out employeesDict));
                 }
@@ -465,7 +465,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.DataChange))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // This reads the session cache directly. If it is still null, the resulting
                     // exception is added to the result and id stays null.

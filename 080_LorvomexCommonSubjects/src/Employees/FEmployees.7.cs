@@ -414,7 +414,7 @@ namespace Lorvomex.Common.Subjects.Employees
 			{
 				// The state lock is taken only while logged on and is held until the replication
 				// description has been built.
-				using ( FApplication.AcquireStateLockIf( ApplicationState.IsLoggedOn ) )
+				using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
 				{
 					// One step covers the employee table keyed by its Guid column; the delegates
 					// passed here supply create, load, save, delete, compare and describe for that
@@ -446,14 +446,14 @@ namespace Lorvomex.Common.Subjects.Employees
 					// the integrity check, so each side refreshes its employee state once
 					// replication data is consistent.
 					lrepInfo.AddToExecute(
-						ReplicationPhase.InitializeAfterCheckIntegrity,
-						ReplicationTarget.SlaveDB,
+						ReplicationPhase.After,
+						ReplicationTarget.Slave,
 						new ResultDelegate( FEmployees.Initialize )
 						);
 
 					lrepInfo.AddToExecute(
-						ReplicationPhase.InitializeAfterCheckIntegrity,
-						ReplicationTarget.MasterDB,
+						ReplicationPhase.After,
+						ReplicationTarget.Master,
 						new ResultDelegate( FEmployees.Initialize )
 						);
 
@@ -572,7 +572,7 @@ namespace Lorvomex.Common.Subjects.Employees
 				joinCrit = new CJoinCriteria[]	{
 													new CJoinCriteria(ds.Employees.MainElementColumn, ds.Elements.GuidColumn),
 													new CJoinCriteria(ds.Employees.PersonGuidColumn, ds.Persons.GuidColumn),
-													new CJoinCriteria(ds.Persons.ContactGuidColumn, ds.Contacts.GuidColumn, SSJoinType.Left)
+													new CJoinCriteria(ds.Persons.ContactGuidColumn, ds.Contacts.GuidColumn, SSJoinType.LeftOuter)
 												};
 			}
 			catch ( Exception e )
@@ -597,7 +597,7 @@ namespace Lorvomex.Common.Subjects.Employees
 			columns = new Dictionary<string, string>();
 			try
 			{
-				using ( FApplication.AcquireStateLockIf( ApplicationState.IsLoggedOn ) )
+				using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
 				{
 					// Keys are the field names used in the conflict search and values are display
 					// captions; Add throws on a duplicate key, so each field may be listed once.
@@ -690,7 +690,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using ( FApplication.AcquireStateLockIf( ApplicationState.IsLoggedOn ) )
+				using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
 				{
 					// Each entry is a property path on the employee object, its value type and a
 					// display caption; the AddressName path appears twice with two captions.
@@ -770,7 +770,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using ( FApplication.AcquireStateLockIf( ApplicationState.IsLoggedOn ) )
+				using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
 				{
 					List<ICondition> condList = new List<ICondition>();
 					EmployeeDataTables ts = new EmployeeDataTables();
@@ -846,7 +846,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using ( FApplication.AcquireStateLockIf( ApplicationState.IsLoggedOn ) )
+				using ( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
 				{
 					List<ICondition> condList = new List<ICondition>();
 					EmployeeDataTables ts = new EmployeeDataTables();
@@ -879,11 +879,11 @@ namespace Lorvomex.Common.Subjects.Employees
 					// listed once.
 					if ( lcrit.Count == 0 )
 					{
-						lRequest = new CDALRequest( ts.Employees, CDALRequest.GetResCols( ts.Employees.IdColumn, ts.Employees.GuidColumn ), condList, null, null, null, ResultSetModifiers.DISTINCT );
+						lRequest = new CDALRequest( ts.Employees, CDALRequest.GetResCols( ts.Employees.IdColumn, ts.Employees.GuidColumn ), condList, null, null, null, ResultSetModifiers.Distinct );
 					}
 					else
 					{
-						lRequest = new CDALRequest( null, null, CDALRequest.GetResCols( ts.Employees.IdColumn, ts.Employees.GuidColumn ), lcrit, condList, null, null, null, ResultSetModifiers.DISTINCT );
+						lRequest = new CDALRequest( null, null, CDALRequest.GetResCols( ts.Employees.IdColumn, ts.Employees.GuidColumn ), lcrit, condList, null, null, null, ResultSetModifiers.Distinct );
 					}
 
 					IDALResult lIDALRes = DALFExec.ExecuteCmd( lRequest );

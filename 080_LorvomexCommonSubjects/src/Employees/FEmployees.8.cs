@@ -45,7 +45,7 @@ namespace Lorvomex.Common.Subjects.Employees
             {
                 // The state lock is taken only when the application is in one of the given states,
                 // so translation can also run outside database or UI access.
-                using (FApplication.AcquireStateLockIf(ApplicationState.DBAccess, ApplicationState.UIAccess))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn, ApplicationState.FirmLoggedOn))
                 {
                     // A null field name becomes empty, and an empty name splits to zero parts,
                     // which is the group branch below.
@@ -121,9 +121,9 @@ namespace Lorvomex.Common.Subjects.Employees
                                 // One join per prefix is kept in the shared tables, so many
                                 // conditions on the same table add it only once; a NONE operator
                                 // adds no join.
-                                if (!tables.Joins.ContainsKey(splitStr[0]) && criterion.DALOperator != SSOperationType.NONE)
+                                if (!tables.Joins.ContainsKey(splitStr[0]) && criterion.DALOperator != SSOperationType.None)
                                     tables.Joins.Add(splitStr[0],
-                                        new CJoinCriteria(tables.Employees.MainElementColumn, tables.Elements.GuidColumn, SSJoinType.LEFT));
+                                        new CJoinCriteria(tables.Employees.MainElementColumn, tables.Elements.GuidColumn, SSJoinType.LeftOuter));
                                 break;
 
                             // Unlike the element case, tables.Person is used as it stands and is
@@ -135,9 +135,9 @@ namespace Lorvomex.Common.Subjects.Employees
 
                                 // This join links the employee's person guid to the person guid as
                                 // a LEFT join, so employees without a person still match.
-                                if (!tables.Joins.ContainsKey(splitStr[0]) && criterion.DALOperator != SSOperationType.NONE)
+                                if (!tables.Joins.ContainsKey(splitStr[0]) && criterion.DALOperator != SSOperationType.None)
                                     tables.Joins.Add(splitStr[0],
-                                        new CJoinCriteria(tables.Employees.PersonGuidColumn, tables.Person.Persons.GuidColumn, SSJoinType.LEFT));
+                                        new CJoinCriteria(tables.Employees.PersonGuidColumn, tables.Person.Persons.GuidColumn, SSJoinType.LeftOuter));
                                 break;
                         }
                     }
@@ -183,7 +183,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.DBAccess, ApplicationState.UIAccess))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn, ApplicationState.FirmLoggedOn))
                 {
                     // The same instance counts as equal without calling CompareTo.
                     if (ReferenceEquals(employee1, employee2))
@@ -248,7 +248,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
                     // An element kind with only an int id gets the employees dictionary guid; a
                     // kind with a guid must already be that guid, or the read fails.
-                    if (employeeTarget.Element.ElementKind.Kind == IdentifierKind.IntIdent)
+                    if (employeeTarget.Element.ElementKind.Kind == IdentifierKind.Local)
                         employeeTarget.Element.ElementKind = new CIdentifier(element.ElementKind.IntId, EmployeesDictGuid);
                     else
                         if (!employeeTarget.Element.ElementKind.GuidId.Equals(EmployeesDictGuid))

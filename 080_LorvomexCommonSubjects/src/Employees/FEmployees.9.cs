@@ -43,7 +43,7 @@ namespace Lorvomex.Common.Subjects.Employees
                 {
                     // The state lock is held across building and executing the request, and it is
                     // released by the using block even on return or exception.
-                    using (FApplication.AcquireStateLockIf(ApplicationState.InitilizedUSL))
+                    using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                     {
                         // The column objects used in the joins and result columns must come from
                         // one dataset instance. Building them all from this ds keeps them
@@ -54,16 +54,16 @@ namespace Lorvomex.Common.Subjects.Employees
                         CJoinCriteria[] joins =
                             new[]
                             {
-                                new CJoinCriteria(new[] {ds.Persons.GuidColumn}, new[] {ds.Employees.PersonGuidColumn}, SSJoinType.InnerOne),
+                                new CJoinCriteria(new[] {ds.Persons.GuidColumn}, new[] {ds.Employees.PersonGuidColumn}, SSJoinType.LeftInner),
                                 new CJoinCriteria(  //contacts
                                     new[] {ds.Persons.ContactGuidColumn },
                                     new[] {ds.PostOfficeAddresses.ContactGuidColumn },
-                                    SSJoinType.LeftOne
+                                    SSJoinType.LeftOuter
                                 ),
                                 new CJoinCriteria(  //banking info
                                     new[] {ds.Persons.BankingInfoGuidColumn  },
                                     new[] {ds.Accounts.BankingInfosGuidColumn  },
-                                    SSJoinType.LeftOne
+                                    SSJoinType.LeftOuter
                                 )
                             };
 
@@ -186,7 +186,7 @@ namespace Lorvomex.Common.Subjects.Employees
                 }
                 try
                 {
-                    using (FApplication.AcquireStateLockIf(ApplicationState.InitilizedUSL))
+                    using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                     {
                         // This overload has no ordering and passes a negative row limit, so
                         // RowsToRetrieve is never set. The nested call takes the state lock again
@@ -229,7 +229,7 @@ namespace Lorvomex.Common.Subjects.Employees
                 }
                 try
                 {
-                    using (FApplication.AcquireStateLockIf(ApplicationState.InitilizedUSL))
+                    using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                     {
                         dEmployees = new DataTable();
                         List<IResultColumn> outColumns = new List<IResultColumn>();
@@ -271,7 +271,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
                 try
                 {
-                    using (FApplication.AcquireStateLockIf(ApplicationState.InitilizedUSL))
+                    using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                     {
                         dEmployees = new DSSubjects.DEmployeesDataTable();
                         List<IResultColumn> outColumns = new List<IResultColumn>();
@@ -324,7 +324,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
                 try
                 {
-                    using (FApplication.AcquireStateLockIf(ApplicationState.InitilizedUSL))
+                    using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                     {
                         DSSubjects.EmployeesDataTable tEmployees = new DSSubjects.EmployeesDataTable();
                         DSSubjects.PersonsDataTable tPersons = new DSSubjects.PersonsDataTable();
@@ -485,16 +485,16 @@ namespace Lorvomex.Common.Subjects.Employees
                             //Full
                             iJoins = new[]
                             {
-                                new CJoinCriteria(new[] {tPersons.GuidColumn}, new[] {tEmployees.PersonGuidColumn}, SSJoinType.InnerOne),
+                                new CJoinCriteria(new[] {tPersons.GuidColumn}, new[] {tEmployees.PersonGuidColumn}, SSJoinType.LeftInner),
                                 new CJoinCriteria(  //contacts
                                     new[] {tPersons.ContactGuidColumn },
                                     new[] {tPostOfficeAddresses.ContactGuidColumn },
-                                    SSJoinType.LeftOne
+                                    SSJoinType.LeftOuter
                                 ),
                                 new CJoinCriteria(  //banking info
                                     new[] {tPersons.BankingInfoGuidColumn  },
                                     new[] {tAccounts.BankingInfosGuidColumn  },
-                                    SSJoinType.LeftOne
+                                    SSJoinType.LeftOuter
                                 )
                             };
                         }

@@ -138,7 +138,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
                 try
                 {
-                    using (FApplication.AcquireStateLockIf(ApplicationState.DBAccess, ApplicationState.UIAccess))
+                    using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn, ApplicationState.FirmLoggedOn))
                     {
                         DSSubjects ds = new DSSubjects();
                         IOrderedCol[] cols = new IOrderedCol[] { };
@@ -151,21 +151,21 @@ namespace Lorvomex.Common.Subjects.Employees
                             new CJoinCriteria(
                             ds.Persons.GuidColumn,
                             ds.Employees.PersonGuidColumn,
-                            SSJoinType.INNER,
+                            SSJoinType.LeftInner,
                             new CCondition[]{}
                             ),
 
                             new CJoinCriteria(
                             ds.Persons.ContactGuidColumn,
                             ds.PostOfficeAddresses.ContactGuidColumn,
-                            SSJoinType.LEFT,
+                            SSJoinType.LeftOuter,
                             new CCondition[]{}
                             ),
 
                              new CJoinCriteria(
                             ds.Persons.BankingInfoGuidColumn,
                             ds.Accounts.BankingInfosGuidColumn,
-                            SSJoinType.LEFT,
+                            SSJoinType.LeftOuter,
                             new CCondition[]{}
                             )
                         };
@@ -182,7 +182,7 @@ namespace Lorvomex.Common.Subjects.Employees
                                     new List<ICondition>(conditions).ToArray(),
                                     cols,
                                     new IAggregate[]
-                                    { new CAggregate(ds.Employees.IdColumn, AggregateType.COUNT) }
+                                    { new CAggregate(ds.Employees.IdColumn, AggregateType.count) }
                                 )));
 
                         result.Check(writeResult);
@@ -229,7 +229,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
                 try
                 {
-                    using (FApplication.AcquireStateLockIf(ApplicationState.DBAccess, ApplicationState.UIAccess))
+                    using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn, ApplicationState.FirmLoggedOn))
                     {
                         DSSubjects ds = new DSSubjects();
                         IOrderedCol[] cols = new IOrderedCol[] { };
@@ -272,7 +272,7 @@ namespace Lorvomex.Common.Subjects.Employees
                                     new List<ICondition>(conditions).ToArray(),
                                     cols,
                                     new IAggregate[]
-                                    { new CAggregate(res, AggregateType.COUNT) }
+                                    { new CAggregate(res, AggregateType.count) }
                                 )));
 
                         result.Check(writeResult);

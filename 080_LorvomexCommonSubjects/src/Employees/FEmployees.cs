@@ -367,7 +367,7 @@ namespace Lorvomex.Common.Subjects.Employees
 			{
 				// The state lock is taken only for the classification work and is released by the
 				// using block, even when an exception is thrown.
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					res.Check(_SetZnacznikPr(employee, null, znacznikShortcut));
 				}
@@ -416,7 +416,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					res.Check(_SetZnacznikPr(employee, znacznikId, null));
 				}
@@ -463,7 +463,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					IEmployee employee;
 					// The identifier is turned into an employee first. If that fails, the tag is
@@ -515,7 +515,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					IEmployee employee;
 					res.Check(GetEmployee(employeeId, out employee));
@@ -646,7 +646,7 @@ namespace Lorvomex.Common.Subjects.Employees
 			{
 				// The kind is set inside the state lock. A shortcut lookup that fails returns a
 				// not-found result and never throws.
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					res.Check(_SetRodzajPr(employee, null, rodzajShortcut));
 				}
@@ -693,7 +693,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					res.Check(_SetRodzajPr(employee, rodzajId, null));
 				}
@@ -740,7 +740,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					IEmployee employee;
 					res.Check(GetEmployee(employeeId, out employee));
@@ -790,7 +790,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					IEmployee employee;
 					res.Check(GetEmployee(employeeId, out employee));
@@ -912,7 +912,7 @@ namespace Lorvomex.Common.Subjects.Employees
 			{
 				// The folder is set inside the state lock. A shortcut lookup that fails returns a
 				// not-found result and never throws.
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					res.Check(_SetKatalogPr(employee, null, katalogShortcut));
 				}
@@ -959,7 +959,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					res.Check(_SetKatalogPr(employee, katalogId, null));
 				}
@@ -1006,7 +1006,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					IEmployee employee;
 					res.Check(GetEmployee(employeeId, out employee));
@@ -1056,7 +1056,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					IEmployee employee;
 					res.Check(GetEmployee(employeeId, out employee));
@@ -1298,7 +1298,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					IIdentifier katalogId = null;
 					IIdentifier rodzajId = null;
@@ -1368,7 +1368,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					// odczyt w przypadku gdy podany jest jakikolwiek skrót
 					if (znacznikShortcut != null || rodzajShortcut != null || katalogShortcut != null)
@@ -1432,7 +1432,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					IEmployee employee;
 					// The employee is loaded inside the state lock. If loading fails, the
@@ -1473,7 +1473,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					IEmployee employee;
 					res.Check(GetEmployee(employeeId, out employee));

@@ -527,7 +527,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					pdDisclosure = new CPersonalDataDisclosure();
 					IIdentifier pId;
@@ -568,7 +568,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 			try
 			{
 
-				using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					// The table is created only to read the column MaxLength limits of the typed
 					// dataset.
@@ -701,7 +701,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					DREnumerable<CPersonalDataDisclosure> PersonalDataDisclosures = null;
 					try
@@ -875,7 +875,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					((IDataTargetFasade)pdDisclosure).CompleteRead = true;
 					cResult.Check(_SavePDDisclosure(pdDisclosure));
@@ -1152,7 +1152,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					if (!ReplicationScope.ReplicationInProgress)
 					{
@@ -1197,7 +1197,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					cResult.Append(RemovePDDisclosure(iPDDisclosure.Id));
 				}
@@ -1245,7 +1245,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 			}
 			if (cResult.Success)
 			{
-				OnPersonalDataDisclosuresChanged(id, DataChangeType.Remove);
+				OnPersonalDataDisclosuresChanged(id, DataChangeType.Delete);
 			}
 			return cResult;
 		}
@@ -1269,7 +1269,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					if (iPDD1 == iPDD2)
 					{
@@ -1485,7 +1485,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 			try
 			{
 
-				using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 
 					ReplicationExecuteInfo repExecInfo =
@@ -1507,8 +1507,8 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 									DescribePersonalDataDisclosure),
 							});
 
-					repExecInfo.AddToExecute(ReplicationPhase.Phase1, ReplicationTarget.Master, Initialize);
-					repExecInfo.AddToExecute(ReplicationPhase.Phase1, ReplicationTarget.ERDatabase, Initialize);
+					repExecInfo.AddToExecute(ReplicationPhase.Before, ReplicationTarget.Master, Initialize);
+					repExecInfo.AddToExecute(ReplicationPhase.Before, ReplicationTarget.ERDatabase, Initialize);
 
 
 					execInfo = repExecInfo;
@@ -1534,7 +1534,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					fields = new CriterionConditionField[]
 						{

@@ -160,13 +160,13 @@ namespace Lorvomex.Common.Subjects.Persons
 				// than added, modified or removed raises only the general events.
 				switch (args.ChangeType)
 				{
-					case DataChangeType.added:
+					case DataChangeType.Add:
 						result.Check(HandlersInvoker.BeginInvoke(SessionData.AddedPersonHandlers, null, new AddedPersonEventArgs(args.PersonId)));
 						break;
-					case DataChangeType.modified:
+					case DataChangeType.Modify:
 						result.Check(HandlersInvoker.BeginInvoke(SessionData.ModifiedPersonHandlers, null, new ModifiedPersonEventArgs(args.PersonId)));
 						break;
-					case DataChangeType.removed:
+					case DataChangeType.Delete:
 						result.Check(HandlersInvoker.BeginInvoke(SessionData.RemovedPersonHandlers, null, new RemovedPersonEventArgs(args.PersonId)));
 						break;
 				}
@@ -300,7 +300,7 @@ namespace Lorvomex.Common.Subjects.Persons
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.ApplData))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DSSubjects.PersonsDataTable personsTable = new DSSubjects.PersonsDataTable();
 					if (string.IsNullOrEmpty(iperson.Surname))
@@ -459,7 +459,7 @@ namespace Lorvomex.Common.Subjects.Persons
 				return result;
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.ApplData))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					ip = new CPerson();
 				}
@@ -558,7 +558,7 @@ namespace Lorvomex.Common.Subjects.Persons
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.ApplData))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					result.Append(_GetPersonsDictionary(out personDict));
 				}
@@ -606,7 +606,7 @@ namespace Lorvomex.Common.Subjects.Persons
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.ApplData))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					result.Append(_GetPersonsDictId(out id));
 				}
@@ -664,7 +664,7 @@ namespace Lorvomex.Common.Subjects.Persons
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.ApplData))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					result.Append(_GetPersons(out persons, -1, null, null, conditions, null));
 				}
@@ -707,7 +707,7 @@ namespace Lorvomex.Common.Subjects.Persons
 					// to _GetPersons.
 					xtraConditions = modifiedXtraConditions;
 				}
-				using (FApplication.AcquireStateLockIf(ApplicationState.ApplData))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					// This builds the reader under the state lock, but the caller enumerates it
 					// after the lock is released.
@@ -734,7 +734,7 @@ namespace Lorvomex.Common.Subjects.Persons
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.ApplData))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					result.Append(_GetPersons(out persons, maxRowsCount, xtraResultColumns, xtraJoins, xtraConditions, xtraOrderedCols));
 				}
@@ -766,7 +766,7 @@ namespace Lorvomex.Common.Subjects.Persons
 				return result;
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.ApplData))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					result.Check(_GetPersonsReader(out dataReader, -1, null, xtraJoins, xtraConditions, null));
 				}
@@ -786,7 +786,7 @@ namespace Lorvomex.Common.Subjects.Persons
 				return result;
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.ApplData))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					result.Check(_GetPersonsReader(out dataReader, -1, null, xtraJoins, xtraConditions, null));
 				}

@@ -95,10 +95,10 @@ namespace Lorvomex.Common.Subjects.Persons
 			list2.Add(new CJoinCriteria(dSSubjects.Persons.MainElementColumn, dSSubjects.Elements.GuidColumn));
 			// Inner joins drop any person that lacks a banking info, a contact, or a contact's
 			// main postal address or phone record.
-			list2.Add(new CJoinCriteria(dSSubjects.Persons.BankingInfoGuidColumn, dSSubjects.BankingInfos.GuidColumn, SSJoinType.InnerJoin, new ICondition[0]));
-			list2.Add(new CJoinCriteria(dSSubjects.Persons.ContactGuidColumn, dSSubjects.Contacts.GuidColumn, SSJoinType.InnerJoin, new ICondition[0]));
-			list2.Add(new CJoinCriteria(dSSubjects.Contacts.MainPostOfficeAddressColumn, dSSubjects.PostOfficeAddresses.GuidColumn, SSJoinType.InnerJoin, new ICondition[0]));
-			list2.Add(new CJoinCriteria(dSSubjects.Contacts.MainTeleITContactColumn, dSSubjects.TeleItContacts.GuidColumn, SSJoinType.InnerJoin, new ICondition[0]));
+			list2.Add(new CJoinCriteria(dSSubjects.Persons.BankingInfoGuidColumn, dSSubjects.BankingInfos.GuidColumn, SSJoinType.LeftInner, new ICondition[0]));
+			list2.Add(new CJoinCriteria(dSSubjects.Persons.ContactGuidColumn, dSSubjects.Contacts.GuidColumn, SSJoinType.LeftInner, new ICondition[0]));
+			list2.Add(new CJoinCriteria(dSSubjects.Contacts.MainPostOfficeAddressColumn, dSSubjects.PostOfficeAddresses.GuidColumn, SSJoinType.LeftInner, new ICondition[0]));
+			list2.Add(new CJoinCriteria(dSSubjects.Contacts.MainTeleITContactColumn, dSSubjects.TeleItContacts.GuidColumn, SSJoinType.LeftInner, new ICondition[0]));
 			// The classification row is matched by the person's Guid against its ElementId column.
 			list2.Add(new CJoinCriteria(dSSubjects.Persons.GuidColumn, clasificationTable.Columns["ElementId"]));
 			if (array2 != null)
@@ -163,7 +163,7 @@ namespace Lorvomex.Common.Subjects.Persons
 				// thrown.
 				using (FApplication.AcquireStateLockIf(new ApplicationState[]
 				{
-					ApplicationState.Running
+					ApplicationState.FirmLoggedOn
 				}))
 				{
 					cResult.Append(FPersons._GetPerson(id, out dataTable));
@@ -245,7 +245,7 @@ namespace Lorvomex.Common.Subjects.Persons
 			{
 				using (FApplication.AcquireStateLockIf(new ApplicationState[]
 				{
-					ApplicationState.Running
+					ApplicationState.FirmLoggedOn
 				}))
 				{
 					cResult.Append(FPersons._GetPerson(id, out person));
@@ -285,7 +285,7 @@ namespace Lorvomex.Common.Subjects.Persons
 			{
 				using (FApplication.AcquireStateLockIf(new ApplicationState[]
 				{
-					ApplicationState.Running
+					ApplicationState.FirmLoggedOn
 				}))
 				{
 					IPerson person2;
@@ -386,7 +386,7 @@ namespace Lorvomex.Common.Subjects.Persons
 			{
 				using (FApplication.AcquireStateLockIf(new ApplicationState[]
 				{
-					ApplicationState.Running
+					ApplicationState.FirmLoggedOn
 				}))
 				{
 					cResult.Append(FPersons._GetPersonIdByElementId(elementId, out personId));
@@ -547,7 +547,7 @@ namespace Lorvomex.Common.Subjects.Persons
 			{
 				using (FApplication.AcquireStateLockIf(new ApplicationState[]
 				{
-					ApplicationState.Running
+					ApplicationState.FirmLoggedOn
 				}))
 				{
 					cResult.Append(FPersons._GetPersonByUserId(userId, out dataTable));
@@ -602,7 +602,7 @@ namespace Lorvomex.Common.Subjects.Persons
 			{
 				using (FApplication.AcquireStateLockIf(new ApplicationState[]
 				{
-					ApplicationState.Running
+					ApplicationState.FirmLoggedOn
 				}))
 				{
 					cResult.Append(FPersons._GetPersonByUserId(userId, out person));

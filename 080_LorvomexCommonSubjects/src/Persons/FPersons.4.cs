@@ -462,7 +462,7 @@ namespace Lorvomex.Common.Subjects.Persons
       {
         // The state lock is taken only when the application is in a client session, and it is
         // released before the result is returned.
-        using (FApplication.AcquireStateLockIf(ApplicationState.ClientSession))
+        using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
         {
           result.Check(_ChangeDataSourceName(personGuids, dataSourceName, dataSourceAddress));
         }
@@ -547,7 +547,7 @@ namespace Lorvomex.Common.Subjects.Persons
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.ClientSession))
+        using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
         {
           ((IDataTargetFasade4Subjects)person).CompleteRead = true;
           result.Check(_SavePerson(person));
@@ -591,7 +591,7 @@ namespace Lorvomex.Common.Subjects.Persons
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.ClientSession))
+        using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
         {
           string accountNo = String.Empty;
 

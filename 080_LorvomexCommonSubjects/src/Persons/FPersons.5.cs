@@ -35,7 +35,7 @@ namespace Lorvomex.Common.Subjects.Persons
             try
             {
                 // sprawdzenie uprawnien do usuwania
-                if (!res.Check(CanChangePerson(new CancelPersonChangingEventArgs(personId, DataChangeType.Remove))))
+                if (!res.Check(CanChangePerson(new CancelPersonChangingEventArgs(personId, DataChangeType.Delete))))
                     return res;
 
                 DSSubjects.PersonsDataTable personTable = new DSSubjects.PersonsDataTable();
@@ -64,7 +64,7 @@ namespace Lorvomex.Common.Subjects.Persons
                 {
                     // ... to musimy zażądać niepowodzenia całej metody 
 
-                    PersonsActionCancelledException ex = new PersonsActionCancelledException(Resource.RemovingPersonCancelled, personId, DataChangeType.Remove);
+                    PersonsActionCancelledException ex = new PersonsActionCancelledException(Resource.RemovingPersonCancelled, personId, DataChangeType.Delete);
                     CResult subRes = new CResult("Usunięcie anulowane przez aplikację", ex);
                     subRes.AddInfo(reason);
                     res.Add(subRes);
@@ -73,7 +73,7 @@ namespace Lorvomex.Common.Subjects.Persons
 
                 // Sets the change scope for FElements for the whole removal, so element removals
                 // made inside it are treated as part of a person removal.
-                using (new CanChangeScope(typeof(FElements), DataChangeType.Remove))
+                using (new CanChangeScope(typeof(FElements), DataChangeType.Delete))
                 {
                     // Every step below shares this transaction; any early return skips
                     // scope.Complete(), so nothing removed so far is committed.
@@ -201,7 +201,7 @@ namespace Lorvomex.Common.Subjects.Persons
                 // was rolled back.
                 if (res.Success)
                     InvokePersonChanged(
-                        new PersonChangedEventArgs(personId, DataChangeType.Remove, null));
+                        new PersonChangedEventArgs(personId, DataChangeType.Delete, null));
             }
             catch (Exception ex)
             {
@@ -289,7 +289,7 @@ namespace Lorvomex.Common.Subjects.Persons
             {
                 // The state lock is taken only when the application is in Production state, and it
                 // is held for the whole removal.
-                using (FApplication.AcquireStateLockIf(ApplicationState.Production))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     res.Check(_RemovePerson(personId));
                 }
@@ -314,7 +314,7 @@ namespace Lorvomex.Common.Subjects.Persons
                                                     , out DataChangeType changeType)
         {
             // removeMode is ignored; the out value is always Remove.
-            changeType = DataChangeType.Remove;
+            changeType = DataChangeType.Delete;
             return RemovePerson(personId);
         }
 
@@ -348,7 +348,7 @@ namespace Lorvomex.Common.Subjects.Persons
 
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Production))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Unlike the identifier overload, this one does not fill in the GUID first;
                     // _RemovePerson still reloads the row and reports a missing person as a

@@ -121,7 +121,7 @@ namespace Lorvomex.Common.Subjects.Persons
         public delegate void PersonChangeEventHandler(object sender, PersonChangedEventArgs args);
 
 
-        private class CSessionData : ISessionData
+        private partial class CSessionData : ISessionData
         {
             public void Dispose() { }
             public ObjectLock<bool> Initialized = new ObjectLock<bool>(false);
@@ -657,8 +657,8 @@ namespace Lorvomex.Common.Subjects.Persons
 
             // For Added the old dictionary does not exist, so the new one is checked. For other
             // change types the old one is checked. Added itself is never cancelled.
-            IDict dict = args.ChangeType == DataChangeType.Added ? args.NewDict : args.OldDict;
-            if (!m_InternalCall && args.ChangeType == DataChangeType.Removing)
+            IDict dict = args.ChangeType == DataChangeType.Add ? args.NewDict : args.OldDict;
+            if (!m_InternalCall && args.ChangeType == DataChangeType.Delete)
             {   // próba usunięcia z poziomu obcego modułu
                 if (
                     dict != null
@@ -668,7 +668,7 @@ namespace Lorvomex.Common.Subjects.Persons
                     return;
                 }
             }
-            else if (!m_InternalCall && args.ChangeType == DataChangeType.Changing)
+            else if (!m_InternalCall && args.ChangeType == DataChangeType.Modify)
             {   // próba modyfikacji z poziomu obcego modułu
                 if (
                     dict != null

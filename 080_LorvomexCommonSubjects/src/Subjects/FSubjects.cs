@@ -262,7 +262,7 @@ namespace Lorvomex.Common.Subjects.Subjects
       CResult result = new CResult(FSubjectsResource.AddSubject );
       try
       {
-        using( FApplication.AcquireStateLockIf( ApplicationState.Work ) )
+        using( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
         {
           subject = new CSubject();
         }
@@ -360,7 +360,7 @@ namespace Lorvomex.Common.Subjects.Subjects
       }
       // Subscribers are notified only after the transaction scope has been disposed.
       if( result.Success )
-        InvokeSubjectChanged( iSubject, DataChangeType.Inserted );
+        InvokeSubjectChanged( iSubject, DataChangeType.Add );
       if (result.Error)
         result.AddInfo(FSubjectsResource.AddSubjectError);
       return result;
@@ -457,7 +457,7 @@ namespace Lorvomex.Common.Subjects.Subjects
       }
 
       if( result.Success )
-        InvokeSubjectChanged( iSubject, DataChangeType.Modified );
+        InvokeSubjectChanged( iSubject, DataChangeType.Modify );
 
       return result;
     }
@@ -487,7 +487,7 @@ namespace Lorvomex.Common.Subjects.Subjects
       }
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Work))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           DSSubjects.SubjectsDataTable subjectDt = new DSSubjects.SubjectsDataTable();
           // Name rules apply only to "other" subjects: the name must be non-empty, fit the column
@@ -558,7 +558,7 @@ namespace Lorvomex.Common.Subjects.Subjects
       if( result.Error ) return result;
       try
       {
-        using( FApplication.AcquireStateLockIf( ApplicationState.Work ) )
+        using( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
         {
           // The subject is flagged as completely read before it is written.
           subject.CompleteRead = true;
@@ -682,7 +682,7 @@ namespace Lorvomex.Common.Subjects.Subjects
       if( result.Error ) return result;
       try
       {
-        using( FApplication.AcquireStateLockIf( ApplicationState.Work ) )
+        using( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
         {
           result.Add( RemoveSubject( subject.Id ) );
         }
@@ -703,7 +703,7 @@ namespace Lorvomex.Common.Subjects.Subjects
         return result;
       try
       {
-        using( FApplication.AcquireStateLockIf( ApplicationState.Work ) )
+        using( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
         {
           // A local-only identifier gets its Guid filled in here. _RemoveSubject accepts only
           // identifiers that have a global part.
@@ -817,7 +817,7 @@ namespace Lorvomex.Common.Subjects.Subjects
             ts.Complete();
           }
           if (result.Success && subject != null)
-            InvokeSubjectChanged( subject, DataChangeType.Deleted );
+            InvokeSubjectChanged( subject, DataChangeType.Delete );
           else
           {
             CResult qr = UserInfosUtility.AnalyzeDALSaveFKConstraintException(result);
@@ -843,7 +843,7 @@ namespace Lorvomex.Common.Subjects.Subjects
       CResult result  = new CResult( "Replikacja podmiotów" );
       try
       {
-        using( FApplication.AcquireStateLockIf( ApplicationState.Work ) )
+        using( FApplication.AcquireStateLockIf( ApplicationState.FirmLoggedOn ) )
         {
           // A single replication step handles subjects matched by Guid. The two null arguments
           // leave those step hooks unset.
@@ -864,8 +864,8 @@ namespace Lorvomex.Common.Subjects.Subjects
               )
             });
           // Initialize is run in the association phase on both master and slave.
-          exInfo.AddToExecute( ReplicationPhase.Associations, ReplicationTarget.Master, FSubjects.Initialize );
-          exInfo.AddToExecute( ReplicationPhase.Associations, ReplicationTarget.Slave, FSubjects.Initialize );
+          exInfo.AddToExecute( ReplicationPhase.After, ReplicationTarget.Master, FSubjects.Initialize );
+          exInfo.AddToExecute( ReplicationPhase.After, ReplicationTarget.Slave, FSubjects.Initialize );
           execInfo = exInfo;
         }
       }
@@ -990,7 +990,7 @@ namespace Lorvomex.Common.Subjects.Subjects
       if (opResult.Error) return opResult;
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Work))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           // Comparison goes field by field, and on each reference and identifier both sides must
           // be empty or both must be equal. The Id is compared too, so copies with different
@@ -1192,7 +1192,7 @@ namespace Lorvomex.Common.Subjects.Subjects
           DALMaker.ReferOrderColumns( ds, xtraOrderedCols, out orderedCols );
         // DistinctRows is set so that the joins cannot return the same subject more than once.
         CDALRequest rq = new CDALRequest( null, null, rc, joins,
-          xtraCond, orderedCols, null, null, ResultSetModifiers.DistinctRows ); 
+          xtraCond, orderedCols, null, null, ResultSetModifiers.Distinct ); 
         // Zero or a negative value such as -1 means no row limit.
         if (maxRowsCount > 0)
           rq.RowsToRetrieve = maxRowsCount;
@@ -1216,9 +1216,9 @@ namespace Lorvomex.Common.Subjects.Subjects
       return new List<IJoinCriteria>(
         new IJoinCriteria[]
           {
-            new CJoinCriteria( ds.Subjects.PersonGuidColumn, ds.Persons.GuidColumn, SSJoinType.Inner ),
-            new CJoinCriteria( ds.Subjects.ContractorGuidColumn , ds.Contractors.GuidColumn, SSJoinType.Inner ),
-            new CJoinCriteria( ds.Subjects.ContactGuidColumn,ds.Contacts.GuidColumn, SSJoinType.Inner )             
+            new CJoinCriteria( ds.Subjects.PersonGuidColumn, ds.Persons.GuidColumn, SSJoinType.LeftInner ),
+            new CJoinCriteria( ds.Subjects.ContractorGuidColumn , ds.Contractors.GuidColumn, SSJoinType.LeftInner ),
+            new CJoinCriteria( ds.Subjects.ContactGuidColumn,ds.Contacts.GuidColumn, SSJoinType.LeftInner )             
           });
     }
 
@@ -1235,7 +1235,7 @@ namespace Lorvomex.Common.Subjects.Subjects
       CResult result = CResult.New("FSubjects.GetCriterionConditionFields");
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Work))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           fields = new CriterionConditionField[]
           {
@@ -1300,7 +1300,7 @@ namespace Lorvomex.Common.Subjects.Subjects
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Work))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           List<ICondition> conds = new List<ICondition>();
           SubjectDataTables ts = new SubjectDataTables();
@@ -1343,7 +1343,7 @@ namespace Lorvomex.Common.Subjects.Subjects
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Work))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           List<ICondition> conds = new List<ICondition>();
           SubjectDataTables ts = new SubjectDataTables();
@@ -1367,14 +1367,14 @@ namespace Lorvomex.Common.Subjects.Subjects
             dr = new CDALRequest(ts.Subjects, CDALRequest.GetResCols(new object[]
               {
                 ts.Subjects.IdColumn, ts.Subjects.GuidColumn
-              }), conds, null, null, null, ResultSetModifiers.DistinctRows); 
+              }), conds, null, null, null, ResultSetModifiers.Distinct); 
           }
           else
           {
             dr = new CDALRequest(null, null, CDALRequest.GetResCols(new object[]
             {
               ts.Subjects.IdColumn, ts.Subjects.GuidColumn
-            }), joins, conds, null, null, null, ResultSetModifiers.DistinctRows); 
+            }), joins, conds, null, null, null, ResultSetModifiers.Distinct); 
           }
           // The identifier lookup is capped at 100 rows. Any further matches beyond that are not
           // returned.
@@ -1409,7 +1409,7 @@ namespace Lorvomex.Common.Subjects.Subjects
       if (!result) return result;
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.Work))
+        using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           string name = string.Empty;
           if (critCondition.FieldName != null)
@@ -1464,22 +1464,22 @@ namespace Lorvomex.Common.Subjects.Subjects
               // A join to the related table is added only once per relation name, and only when
               // the condition carries a real operator, so several conditions on the same relation
               // share one join.
-              if (!tables.Joins.ContainsKey(t) && newCritCondition.DALOperator != SSOperationType.Undefined)
-                tables.Joins.Add(t, new CJoinCriteria(tables.Subjects.ContactGuidColumn, tables.Contact.Contacts.GuidColumn, SSJoinType.Inner));
+              if (!tables.Joins.ContainsKey(t) && newCritCondition.DALOperator != SSOperationType.None)
+                tables.Joins.Add(t, new CJoinCriteria(tables.Subjects.ContactGuidColumn, tables.Contact.Contacts.GuidColumn, SSJoinType.LeftInner));
             }
             else if (t == "Contractor")
             {
               if (!result.Check(FContractors.TranslateCondition(newCritCondition, out dalCondition, tables.Contractor, false)))
                 return result;
-              if (!tables.Joins.ContainsKey(t) && newCritCondition.DALOperator != SSOperationType.Undefined)
-                tables.Joins.Add(t, new CJoinCriteria(tables.Subjects.ContractorGuidColumn, tables.Contractor.Contractors.GuidColumn, SSJoinType.Inner));
+              if (!tables.Joins.ContainsKey(t) && newCritCondition.DALOperator != SSOperationType.None)
+                tables.Joins.Add(t, new CJoinCriteria(tables.Subjects.ContractorGuidColumn, tables.Contractor.Contractors.GuidColumn, SSJoinType.LeftInner));
             }
             else if (t == "Person")
             {
               if (!result.Check(FPersons.TranslateCondition(newCritCondition, out dalCondition, tables.Person, false)))
                 return result;
-              if (!tables.Joins.ContainsKey(t) && newCritCondition.DALOperator != SSOperationType.Undefined)
-                tables.Joins.Add(t, new CJoinCriteria(tables.Subjects.PersonGuidColumn, tables.Person.Persons.GuidColumn, SSJoinType.Inner));
+              if (!tables.Joins.ContainsKey(t) && newCritCondition.DALOperator != SSOperationType.None)
+                tables.Joins.Add(t, new CJoinCriteria(tables.Subjects.PersonGuidColumn, tables.Person.Persons.GuidColumn, SSJoinType.LeftInner));
             }
           }
           // Any field that matches no column and no known relation ends up here with no condition,

@@ -11,6 +11,18 @@ namespace Lorvomex.Common.Subjects.Persons
 {
     public static partial class FPersons
     {
+        /// <summary>Listy procedur obsługi zdarzeń osób w sesji (PersonChanging oraz dodanie, zmiana i usunięcie osoby).</summary>
+        private partial class CSessionData
+        {
+            public List<EventHandler<CancelPersonChangingEventArgs>> PersonChangingHandlers = new List<EventHandler<CancelPersonChangingEventArgs>>();
+            public List<EventHandler<AddedPersonEventArgs>> AddedPersonHandlers = new List<EventHandler<AddedPersonEventArgs>>();
+            public List<EventHandler<ModifiedPersonEventArgs>> ModifiedPersonHandlers = new List<EventHandler<ModifiedPersonEventArgs>>();
+            public List<EventHandler<RemovedPersonEventArgs>> RemovedPersonHandlers = new List<EventHandler<RemovedPersonEventArgs>>();
+        }
+
+        /// <summary>Powiadomienie innych sesji o zmianie osoby.</summary>
+        private delegate void NotifyRemoteServiceOnChangedPersonDelegate(PersonChangedEventArgs args);
+
         /// <summary>
         /// Tabele i złączenia osób, których potrzebuje tłumaczenie warunków jednego zapytania
         /// (FEmployees, FSubjects). Tabela elementów powstaje dopiero, gdy warunek się do niej odwołuje.
