@@ -413,7 +413,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
 		{
 			if (mainAccount == null)
 			{
-				if (((id.Kind & Lorvomex.Common.Defs.CIdentifier.IdKind.IdCorrect) == Lorvomex.Common.Defs.CIdentifier.IdKind.IdCorrect))
+				if (((id.Kind & IdentifierKind.Global) == IdentifierKind.Global))
 				{ 
 					IAccount a;
 					if (FBankingInfos.GetMainAccount(id, out a).Success && a != null)

@@ -218,7 +218,7 @@ namespace Lorvomex.Common.Subjects.Company
 
                         // The stored info is used in these messages. If the exception came before
                         // the first assignment, this may still be the caller's argument.
-                        if (methodResult.GetErrors<DALPluginNotConfiguredException>(true).IsNotNullOrEmpty())
+                        if (methodResult.GetErrors<DALPluginNotConfiguredException>(true).Length > 0)
                         {
                             methodResult.AddInfo("Nie można otworzyć firmy '{0}'. \nKonieczne jest skonfigurowanie firmy przez administratora {1}.",
                                                   iConfiguredDatabaseInfo.FirmName,
@@ -228,7 +228,7 @@ namespace Lorvomex.Common.Subjects.Company
 
                         // The text is also searched for the exception name, so an out-of-memory
                         // error is caught even when it is wrapped in another exception.
-                        if ((methodResult.ToString().Contains("OutOfMemoryException")) || (methodResult.GetErrors<OutOfMemoryException>(true).IsNotNullOrEmpty()))
+                        if ((methodResult.ToString().Contains("OutOfMemoryException")) || (methodResult.GetErrors<OutOfMemoryException>(true).Length > 0))
                         {
                             methodResult.AddInfo("Nie można otworzyć firmy '{0}' z powodu braku pamięci.\nProszę zwolnić pamięć systemu i ponownie uruchomić operację.",
                                                  iConfiguredDatabaseInfo.FirmName
@@ -237,11 +237,11 @@ namespace Lorvomex.Common.Subjects.Company
 
                         // Data-collector errors are removed from the result. Module-start errors
                         // are removed only when a data-collector error was also present.
-                        if (methodResult.GetErrors<LorvomexDataCollectorException>(true).IsNotNullOrEmpty())
+                        if (methodResult.GetErrors<LorvomexDataCollectorException>(true).Length > 0)
                         {
                             methodResult.RemoveError(methodResult.GetErrors<LorvomexDataCollectorException>(true));
 
-                            if (methodResult.GetErrors<FModulesStartException>(true).IsNotNullOrEmpty())
+                            if (methodResult.GetErrors<FModulesStartException>(true).Length > 0)
                             {
                                 methodResult.RemoveError(methodResult.GetErrors<FModulesStartException>(true));
                             }

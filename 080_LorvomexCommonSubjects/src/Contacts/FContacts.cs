@@ -2298,7 +2298,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                 new CParamValidator(
                 "contactId", contactId,
                 !CIdentifier.IsNullOrEmpty(contactId) &&
-                ((contactId.Kind & IdKind.GuidId) == IdKind.GuidId)));
+                ((contactId.Kind & IdentifierKind.Global) == IdentifierKind.Global)));
 
             res.Check(Initialize());
 
@@ -2355,7 +2355,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             }
 
             // Jeżeli ma Guid to wszysko OK
-            if (((id.Kind & IdKind.GuidId) == IdKind.GuidId))
+            if (((id.Kind & IdentifierKind.Global) == IdentifierKind.Global))
             {
                 return res;
             }
@@ -2410,7 +2410,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                 new CParamValidator(
                 "contactId", contactId,
                 !CIdentifier.IsNullOrEmpty(contactId) &&
-                ((contactId.Kind & IdKind.GuidId) == IdKind.GuidId)));
+                ((contactId.Kind & IdentifierKind.Global) == IdentifierKind.Global)));
 
             if (!res)
             {
@@ -2667,7 +2667,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                 new CParamValidator("tic", tic, null),
                 new CParamValidator("contactId", contactId,
                 !CIdentifier.IsNullOrEmpty(contactId) &&
-                ((contactId.Kind & IdKind.GuidId) == IdKind.GuidId)));
+                ((contactId.Kind & IdentifierKind.Global) == IdentifierKind.Global)));
 
             if (res.Error)
             {
@@ -3551,7 +3551,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                 FContactsResource.GetPostOfficeAddress,
                 new CParamValidator(
                 "contactId.GuidId", contactId,
-                (contactId != null) && ((contactId.Kind & IdKind.GuidId) == IdKind.GuidId)));
+                (contactId != null) && ((contactId.Kind & IdentifierKind.Global) == IdentifierKind.Global)));
 
             if (!res)
             {
@@ -3596,7 +3596,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                 FContactsResource.GetPostOfficeAddress,
                 new CParamValidator(
                 "contactId.GuidId", contactId,
-                (contactId != null) && ((contactId.Kind & IdKind.GuidId) == IdKind.GuidId)));
+                (contactId != null) && ((contactId.Kind & IdentifierKind.Global) == IdentifierKind.Global)));
 
             res.Check(Initialize());
 

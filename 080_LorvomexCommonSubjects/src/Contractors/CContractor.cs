@@ -118,7 +118,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 			{
 				// A loaded contact's own non-empty ID wins over the stored contactId, so the two
 				// can differ after Contact is replaced.
-				if (iContact != null && iContact.Id.IsNotEmpty()) return iContact.Id;
+				if (iContact != null && !CIdentifier.IsNullOrEmpty(iContact.Id)) return iContact.Id;
 				return contactId;
 			}
 			set
@@ -135,7 +135,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 		{
 			get
 			{
-				if (iBankingInfo != null && iBankingInfo.Id.IsNotEmpty()) return iBankingInfo.Id;
+				if (iBankingInfo != null && !CIdentifier.IsNullOrEmpty(iBankingInfo.Id)) return iBankingInfo.Id;
 				return bankinginfoId;
 			}
 			set
@@ -539,8 +539,8 @@ namespace Lorvomex.Common.Subjects.Contractors
 				// Every loaded part must also be complete. Reading BankingInfo and Contact here
 				// can trigger lazy database loads.
 				return bCompleteRead &&
-					(BankingInfo.IsNullOrEmpty() || BankingInfo.CompleteRead) &&
-					(Contact.IsNullOrEmpty() || Contact.CompleteRead) &&
+					(CBankingInfo.IsNullOrEmpty(BankingInfo) || BankingInfo.CompleteRead) &&
+					(CContact.IsNullOrEmpty(Contact) || Contact.CompleteRead) &&
 					(mainPerson == null || mainPerson.CompleteRead) &&
 					(Element == null || Element.CompleteRead) &&
 					addSucc;
@@ -680,13 +680,13 @@ namespace Lorvomex.Common.Subjects.Contractors
 			// checked in the loop below. Reading BankingInfo, Contact, MainPerson and the Kh
 			// elements here can trigger database loads on both objects.
 			if (Active == contractor.Active && 
-				(BankingInfo.IsNullOrEmpty() && contractor.BankingInfo.IsNullOrEmpty() || (!BankingInfo.IsNullOrEmpty() && !contractor.BankingInfo.IsNullOrEmpty() && BankingInfo.CompareTo(contractor.BankingInfo) == 0)) &&
-				((BankingInfoId.IsNullOrEmpty() && contractor.BankingInfoId.IsNullOrEmpty()) || (BankingInfoId.IsNotEmpty() && contractor.BankingInfoId.IsNotEmpty() && this.BankingInfoId.Equals(contractor.BankingInfoId)))
-				&& ((Contact.IsNullOrEmpty() && contractor.Contact.IsNullOrEmpty()) || (Contact.IsNotEmpty() && contractor.Contact.IsNotEmpty() && Contact.CompareTo(contractor.Contact) == 0)) &&
-				((ContactId.IsNullOrEmpty() && contractor.ContactId.IsNullOrEmpty()) || (ContactId.IsNotEmpty() && contractor.ContactId.IsNotEmpty() && this.ContactId.Equals(contractor.ContactId)))
+				(CBankingInfo.IsNullOrEmpty(BankingInfo) && CBankingInfo.IsNullOrEmpty(contractor.BankingInfo) || (!CBankingInfo.IsNullOrEmpty(BankingInfo) && !CBankingInfo.IsNullOrEmpty(contractor.BankingInfo) && BankingInfo.CompareTo(contractor.BankingInfo) == 0)) &&
+				((CIdentifier.IsNullOrEmpty(BankingInfoId) && CIdentifier.IsNullOrEmpty(contractor.BankingInfoId)) || (!CIdentifier.IsNullOrEmpty(BankingInfoId) && !CIdentifier.IsNullOrEmpty(contractor.BankingInfoId) && this.BankingInfoId.Equals(contractor.BankingInfoId)))
+				&& ((CContact.IsNullOrEmpty(Contact) && CContact.IsNullOrEmpty(contractor.Contact)) || (!CContact.IsNullOrEmpty(Contact) && !CContact.IsNullOrEmpty(contractor.Contact) && Contact.CompareTo(contractor.Contact) == 0)) &&
+				((CIdentifier.IsNullOrEmpty(ContactId) && CIdentifier.IsNullOrEmpty(contractor.ContactId)) || (!CIdentifier.IsNullOrEmpty(ContactId) && !CIdentifier.IsNullOrEmpty(contractor.ContactId) && this.ContactId.Equals(contractor.ContactId)))
 				&& ((Element == null && ((IDataTargetFasade4Subjects)(contractor)).Element == null) || (Element != null && ((IDataTargetFasade4Subjects)(contractor)).Element != null && Element.CompareTo(((IDataTargetFasade4Subjects)(contractor)).Element) == 0)) &&
 				((Flags == null && contractor.Flags == null) || (Flags != null && contractor.Flags != null && Flags.Length == contractor.Flags.Length)) &&
-				((Id.IsNullOrEmpty() && contractor.Id.IsNullOrEmpty()) || (Id.IsNotEmpty() && contractor.Id.IsNotEmpty() && this.Id.Equals(contractor.Id))) &&
+				((CIdentifier.IsNullOrEmpty(Id) && CIdentifier.IsNullOrEmpty(contractor.Id)) || (!CIdentifier.IsNullOrEmpty(Id) && !CIdentifier.IsNullOrEmpty(contractor.Id) && this.Id.Equals(contractor.Id))) &&
 				NaturalPerson == contractor.NaturalPerson &&
 				this.Limit == contractor.Limit &&
 				this.LimitAmount == contractor.LimitAmount &&

@@ -354,8 +354,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="InvalidOperationException"></exception>
 		public static IResult SetZnacznikPr(IEmployee employee, string znacznikShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie znacznika pracownika";
+			CResult res = new CResult("Ustawienie znacznika pracownika");
 
 			// Initialize runs before the state lock is taken. If it fails, the method returns at
 			// once, so the lock is never acquired and the classification is never read.
@@ -407,8 +406,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="InvalidOperationException"></exception>
 		public static IResult SetZnacznikPr(IEmployee employee, IIdentifier znacznikId)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie znacznika pracownika";
+			CResult res = new CResult("Ustawienie znacznika pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)
@@ -454,8 +452,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="InvalidOperationException"></exception>
 		public static IResult SetZnacznikPr(IIdentifier employeeId, string znacznikShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie znacznika pracownika";
+			CResult res = new CResult("Ustawienie znacznika pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)
@@ -506,8 +503,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="InvalidOperationException"></exception>
 		public static IResult SetZnacznikPr(IIdentifier employeeId, IIdentifier znacznikId)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie znacznika pracownika";
+			CResult res = new CResult("Ustawienie znacznika pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)
@@ -552,8 +548,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="InvalidOperationException"></exception>
 		private static IResult _SetZnacznikPr(IEmployee employee, IIdentifier znacznikId, string znacznikShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie znacznika pracownika";
+			CResult res = new CResult("Ustawienie znacznika pracownika");
 
 			try
 			{
@@ -635,8 +630,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="InvalidOperationException"></exception>
 		public static IResult SetRodzajPr(IEmployee employee, string rodzajShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie rodzaju pracownika";
+			CResult res = new CResult("Ustawienie rodzaju pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)
@@ -684,8 +678,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="InvalidOperationException"></exception>
 		public static IResult SetRodzajPr(IEmployee employee, IIdentifier rodzajId)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie rodzaju pracownika";
+			CResult res = new CResult("Ustawienie rodzaju pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)
@@ -731,8 +724,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="InvalidOperationException"></exception>
 		public static IResult SetRodzajPr(IIdentifier employeeId, string rodzajShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie rodzaju pracownika";
+			CResult res = new CResult("Ustawienie rodzaju pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)
@@ -781,8 +773,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="InvalidOperationException"></exception>
 		public static IResult SetRodzajPr(IIdentifier employeeId, IIdentifier rodzajId)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie rodzaju pracownika";
+			CResult res = new CResult("Ustawienie rodzaju pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)
@@ -827,8 +818,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="InvalidOperationException"></exception>
 		private static IResult _SetRodzajPr(IEmployee employee, IIdentifier rodzajId, string rodzajShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie rodzaju pracownika";
+			CResult res = new CResult("Ustawienie rodzaju pracownika");
 
 			try
 			{
@@ -901,8 +891,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="InvalidOperationException"></exception>
 		public static IResult SetKatalogPr(IEmployee employee, string katalogShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie katalogu pracownika";
+			CResult res = new CResult("Ustawienie katalogu pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)
@@ -950,8 +939,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="InvalidOperationException"></exception>
 		public static IResult SetKatalogPr(IEmployee employee, IIdentifier katalogId)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie katalogu pracownika";
+			CResult res = new CResult("Ustawienie katalogu pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)
@@ -997,8 +985,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="InvalidOperationException"></exception>
 		public static IResult SetKatalogPr(IIdentifier employeeId, string katalogShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie katalogu pracownika";
+			CResult res = new CResult("Ustawienie katalogu pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)
@@ -1047,8 +1034,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="InvalidOperationException"></exception>
 		public static IResult SetKatalogPr(IIdentifier employeeId, IIdentifier katalogId)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie katalogu pracownika";
+			CResult res = new CResult("Ustawienie katalogu pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)
@@ -1093,8 +1079,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="InvalidOperationException"></exception>
 		private static IResult _SetKatalogPr(IEmployee employee, IIdentifier katalogId, string katalogShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie katalogu pracownika";
+			CResult res = new CResult("Ustawienie katalogu pracownika");
 
 			try
 			{
@@ -1155,8 +1140,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		private static IResult GetAttrsIdsByShortcuts(string znacznikShortcut, string rodzajShortcut, string katalogShortcut,
 													  out IIdentifier znacznikId, out IIdentifier rodzajId, out IIdentifier katalogId)
 		{
-			CResult res = new CResult();
-			res.Title = "Pobieranie identyfikatorów atrybutów na podstawie skrótów";
+			CResult res = new CResult("Pobieranie identyfikatorów atrybutów na podstawie skrótów");
 
 			// The out values start as null so that any dimension whose shortcut is null or empty
 			// comes back as null. Callers read null as "not given".
@@ -1287,8 +1271,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="InvalidOperationException"></exception>
 		public static IResult SetDefaultDimAttrs(string znacznikShortcut, string rodzajShortcut, string katalogShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie domyślnego znacznika, rodzaju i katalogu pracownika";
+			CResult res = new CResult("Ustawienie domyślnego znacznika, rodzaju i katalogu pracownika");
 
 			// Initialize runs before any lookup by shortcut. The lookups use element kind ids and
 			// dimension ids held in the session data.
@@ -1358,8 +1341,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		public static IResult SetDefaultDimAttrs(IIdentifier znacznikId, IIdentifier rodzajId, IIdentifier katalogId,
 												 string znacznikShortcut, string rodzajShortcut, string katalogShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie domyślnego znacznika, rodzaju i katalogu pracownika";
+			CResult res = new CResult("Ustawienie domyślnego znacznika, rodzaju i katalogu pracownika");
 
 			// Initialize runs before the state lock is taken, as in the other public entry points.
 			res.Check(Initialize());
@@ -1422,8 +1404,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <returns></returns>
 		public static IResult SetEmployeeDimAttrs(IIdentifier employeeId, string znacznikShortcut, string rodzajShortcut, string katalogShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie znacznika, rodzaju i katalogu pracownika";
+			CResult res = new CResult("Ustawienie znacznika, rodzaju i katalogu pracownika");
 
 			// If Initialize fails, the method returns before any employee is loaded.
 			res.Check(Initialize());
@@ -1464,8 +1445,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		public static IResult SetEmployeeDimAttrs(IIdentifier employeeId, IIdentifier znacznikId, IIdentifier rodzajId, IIdentifier katalogId,
 												  string znacznikShortcut, string rodzajShortcut, string katalogShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie znacznika, rodzaju i katalogu pracownika";
+			CResult res = new CResult("Ustawienie znacznika, rodzaju i katalogu pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)

@@ -85,21 +85,21 @@ namespace Lorvomex.Common.Subjects.Persons
         if (String.IsNullOrEmpty(person.UniqueCode))
           person.UniqueCode = row.Guid.ToString().Replace("-", "");
 
-        row.SetDataRowValue(dsPersons.SurnameColumn, person.Surname);
-        row.SetDataRowValue(dsPersons.SecondNameColumn, person.SecondName);
-        row.SetDataRowValue(dsPersons.FirstnameColumn, person.Firstname);
-        row.SetDataRowValue(dsPersons.BirthDateColumn, person.BirthDate);
-        row.SetDataRowValue(dsPersons.StringIdentColumn, person.UniqueCode);
-        row.SetDataRowValue(dsPersons.DualStringIdent1Column, person.Pesel);
-        row.SetDataRowValue(dsPersons.DualStringIdent2Column, person.Nip);
-        row.SetDataRowValue(dsPersons.NoteColumn, person.Note);
-        row.SetDataRowValue(dsPersons.DataSourceNameColumn, person.DataSourceName);
-        row.SetDataRowValue(dsPersons.DataSourceAddressColumn, person.DataSourceAddress);
-        row.SetDataRowValue(dsPersons.DataProcessingAgreeColumn, person.DataProcessingAgree);
-        row.SetDataRowValue(dsPersons.DataMarketingProcessingAgreeColumn, person.DataMarketingProcessingAgree);
-        row.SetDataRowValue(dsPersons.ExcludedFromAnonymizationColumn, person.ExcludedFromAnonymization);
-        row.SetDataRowValue(dsPersons.AnonymizedColumn, person.Anonymized);
-        row.SetDataRowValue(dsPersons.MainElementColumn, Guid.Empty);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.SurnameColumn, person.Surname);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.SecondNameColumn, person.SecondName);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.FirstnameColumn, person.Firstname);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.BirthDateColumn, person.BirthDate);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.StringIdentColumn, person.UniqueCode);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.DualStringIdent1Column, person.Pesel);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.DualStringIdent2Column, person.Nip);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.NoteColumn, person.Note);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.DataSourceNameColumn, person.DataSourceName);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.DataSourceAddressColumn, person.DataSourceAddress);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.DataProcessingAgreeColumn, person.DataProcessingAgree);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.DataMarketingProcessingAgreeColumn, person.DataMarketingProcessingAgree);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.ExcludedFromAnonymizationColumn, person.ExcludedFromAnonymization);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.AnonymizedColumn, person.Anonymized);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.MainElementColumn, Guid.Empty);
 
         dsPersons.AddPersonsRow(row);
 
@@ -252,20 +252,20 @@ namespace Lorvomex.Common.Subjects.Persons
 
         // Only the first row is used; the read is by a single Guid.
         DSSubjects.PersonsRow row = dtPersons.Rows[0] as DSSubjects.PersonsRow;
-        row.SetDataRowValue(dtPersons.SurnameColumn, person.Surname);
-        row.SetDataRowValue(dtPersons.SecondNameColumn, person.SecondName);
-        row.SetDataRowValue(dtPersons.FirstnameColumn, person.Firstname);
-        row.SetDataRowValue(dtPersons.BirthDateColumn, person.BirthDate);
-        row.SetDataRowValue(dtPersons.StringIdentColumn, person.UniqueCode);
-        row.SetDataRowValue(dtPersons.DualStringIdent1Column, person.Pesel);
-        row.SetDataRowValue(dtPersons.DualStringIdent2Column, person.Nip);
-        row.SetDataRowValue(dtPersons.NoteColumn, person.Note);
-        row.SetDataRowValue(dtPersons.DataSourceNameColumn, person.DataSourceName);
-        row.SetDataRowValue(dtPersons.DataSourceAddressColumn, person.DataSourceAddress);
-        row.SetDataRowValue(dtPersons.DataProcessingAgreeColumn, person.DataProcessingAgree);
-        row.SetDataRowValue(dtPersons.DataMarketingProcessingAgreeColumn, person.DataMarketingProcessingAgree);
-        row.SetDataRowValue(dtPersons.ExcludedFromAnonymizationColumn, person.ExcludedFromAnonymization);
-        row.SetDataRowValue(dtPersons.AnonymizedColumn, person.Anonymized);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.SurnameColumn, person.Surname);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.SecondNameColumn, person.SecondName);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.FirstnameColumn, person.Firstname);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.BirthDateColumn, person.BirthDate);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.StringIdentColumn, person.UniqueCode);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.DualStringIdent1Column, person.Pesel);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.DualStringIdent2Column, person.Nip);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.NoteColumn, person.Note);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.DataSourceNameColumn, person.DataSourceName);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.DataSourceAddressColumn, person.DataSourceAddress);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.DataProcessingAgreeColumn, person.DataProcessingAgree);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.DataMarketingProcessingAgreeColumn, person.DataMarketingProcessingAgree);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.ExcludedFromAnonymizationColumn, person.ExcludedFromAnonymization);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.AnonymizedColumn, person.Anonymized);
 
         if (CContact.IsNullOrEmpty(person.Contact))
           row.SetContactGuidNull();

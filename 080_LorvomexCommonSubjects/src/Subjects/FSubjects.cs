@@ -739,7 +739,7 @@ namespace Lorvomex.Common.Subjects.Subjects
       if( !result ) return result;
 
       // Identifiers that already have a global part need no lookup.
-      if( (id.Kind & IdKind.Global) == IdKind.Global )
+      if( (id.Kind & IdentifierKind.Global) == IdentifierKind.Global )
         return result;
 
       try
@@ -770,7 +770,7 @@ namespace Lorvomex.Common.Subjects.Subjects
     static IResult _RemoveSubject(IIdentifier subjectId)
     {
       CResult result = EVRIVIKParamsValidator.Validate( FSubjectsResource.RemoveSubject, 
-        new CParamValidator("subjectId",subjectId, !CIdentifier.IsNullOrEmpty(subjectId) && (subjectId.Kind & IdKind.Global) == IdKind.Global) );
+        new CParamValidator("subjectId",subjectId, !CIdentifier.IsNullOrEmpty(subjectId) && (subjectId.Kind & IdentifierKind.Global) == IdentifierKind.Global) );
       if (!result) return result;
       try
       {
