@@ -1645,18 +1645,18 @@ namespace Lorvomex.Common.Subjects.Contacts
                     // For Automatic, Add and Modify the parent action is not reused as it is. A
                     // contact without an id is always added; one with an id becomes Automatic and
                     // is resolved later by existence.
-                    if ((ObjectWriteScope.ParentAction == WriteAction.Automatic) ||
-                        (ObjectWriteScope.ParentAction == WriteAction.Add) ||
-                        (ObjectWriteScope.ParentAction == WriteAction.Modify))
+                    if ((ObjectWriteScope.ParentAction == WriteAction.None) ||
+                        (ObjectWriteScope.ParentAction == WriteAction.New) ||
+                        (ObjectWriteScope.ParentAction == WriteAction.Update))
                     {
                         criteria = new CompliedCriteria();
                         if (CIdentifier.IsNullOrEmpty(icontact.Id))
                         {
-                            criteria.Add(new CompliedCriterion(WriteAction.Add, null, null));
+                            criteria.Add(new CompliedCriterion(WriteAction.New, null, null));
                         }
                         else
                         {
-                            criteria.Add(new CompliedCriterion(WriteAction.Automatic, null, null));
+                            criteria.Add(new CompliedCriterion(WriteAction.None, null, null));
                         }
                     }
                     else
@@ -1673,12 +1673,12 @@ namespace Lorvomex.Common.Subjects.Contacts
                         ObjectWriteScope.Action = compliedCri.Action;
                         switch (compliedCri.Action)
                         {
-                            case WriteAction.Automatic:
-                            case WriteAction.Add:
+                            case WriteAction.None:
+                            case WriteAction.New:
                                 res.Check(__SaveContact(icontact));
                                 break;
 
-                            case WriteAction.Modify:
+                            case WriteAction.Update:
                                 res.Check(__SaveContact(icontact));
                                 break;
 
@@ -1696,7 +1696,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                                 res.Add(new ObjectSaveRejectedException());
                                 break;
 
-                            case WriteAction.Ignore:
+                            case WriteAction.NoChange:
                                 res.Add(new ObjectSaveIgnoredWarning());
                                 break;
                         }
@@ -1800,16 +1800,16 @@ namespace Lorvomex.Common.Subjects.Contacts
                 
                 // Automatic is resolved by a lookup of the contact: an existing row means Modify,
                 // otherwise Add.
-                if (ObjectWriteScope.Action == WriteAction.Automatic)
+                if (ObjectWriteScope.Action == WriteAction.None)
                 {
                     bool contactExists;
                     EVRIVIKUtility.Verify(_ContactExist(contact.Id, out contactExists));
                     ObjectWriteScope.Action =
                         contactExists ?
-                        WriteAction.Modify : WriteAction.Add;
+                        WriteAction.Update : WriteAction.New;
                 }
 
-                if (ObjectWriteScope.Action == WriteAction.Modify)
+                if (ObjectWriteScope.Action == WriteAction.Update)
                 {
                     res.Check(_ModifyContact(contact));
                 }

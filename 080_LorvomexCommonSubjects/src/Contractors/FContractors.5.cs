@@ -399,9 +399,9 @@ namespace Lorvomex.Common.Subjects.Contractors
 					// With no parent action, or a parent Add or Modify, the action comes from
 					// criteria. Criteria are evaluated only when there is no parent action. Any
 					// other parent action, such as Reject or Delete, is applied as it stands.
-					if (ObjectWriteScope.ParentAction == WriteAction.Undefined || ObjectWriteScope.ParentAction == WriteAction.Add || ObjectWriteScope.ParentAction == WriteAction.Modify)
+					if (ObjectWriteScope.ParentAction == WriteAction.None || ObjectWriteScope.ParentAction == WriteAction.New || ObjectWriteScope.ParentAction == WriteAction.Update)
 					{
-						if (ObjectWriteScope.ParentAction == WriteAction.Undefined)
+						if (ObjectWriteScope.ParentAction == WriteAction.None)
 						{
 							if (!res.Check(FCriteria.CheckCriteria(ic, false, out compliedCriteria)))
 								return res;
@@ -417,17 +417,17 @@ namespace Lorvomex.Common.Subjects.Contractors
 						if (compliedCriteria.DefinedCriteriaCount == 0 || compliedCriteria.Count == 0)
 						{
 							if (ic.Id.Equals(CIdentifier.Empty))
-								compliedCriteria.Add(new CompliedCriterion(WriteAction.Add));
+								compliedCriteria.Add(new CompliedCriterion(WriteAction.New));
 							else 
 							{
 								DSSubjects.ContractorsDataTable ctable;
 								if (res.Check(_GetContractor(ic.Id, out ctable)))
 								{
 									if (ctable != null && ctable.Rows.Count > 0)
-										compliedCriteria.Add(new CompliedCriterion(WriteAction.Modify, new[] { ic.Id },
+										compliedCriteria.Add(new CompliedCriterion(WriteAction.Update, new[] { ic.Id },
 																					new[] { (IIdentifiable)ic }));
 									else
-										compliedCriteria.Add(new CompliedCriterion(WriteAction.Add));
+										compliedCriteria.Add(new CompliedCriterion(WriteAction.New));
 								}
 								else
 								{
@@ -464,10 +464,10 @@ namespace Lorvomex.Common.Subjects.Contractors
 						ObjectWriteScope.Action = compliedCriterion.Action;
 						switch (compliedCriterion.Action)
 						{
-							case WriteAction.Add:
+							case WriteAction.New:
 								res.Check(_AddContractor(ic));
 								break;
-							case WriteAction.Modify:
+							case WriteAction.Update:
 								res.Check(_ModifyContractor(ic));
 								break;
 							case WriteAction.ModifyConflictedLocal:
@@ -481,7 +481,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 							case WriteAction.Reject:
 								res.Add(new ObjectSaveRejectedException());
 								break;
-							case WriteAction.Ignore:
+							case WriteAction.NoChange:
 								res.Add(new ObjectSaveIgnoredWarning());
 								break;
 							case WriteAction.Delete:

@@ -259,16 +259,16 @@ namespace Lorvomex.Common.Subjects.Contractors
                             UserInfosUtility.AddDALExceptionUserInfo(new DALExceptionUserInfo(
                                 "FK_Contractors_RepositoryContractors", SubjectsResource.FK_Contractors_RepositoryContractors_UserInfo));
 
-                            result.Check(FCriteria.RegisterObject("Kontrahent", typeof(CContractor),
-                                new FCriteria.CriterionConditionFieldsDelegate(GetCriterionConditionFields),
-                                new FCriteria.SimilarObjectsEventHandler(GetSimilarObjects),
-                                new FCriteria.SimilarObjectsIdEventHandler(GetSimilarObjectsId)));
+                            result.Check(Lorvomex.Common.Criteria.FCriteria.RegisterObject("Kontrahent", typeof(CContractor),
+                                new Lorvomex.Common.Criteria.FCriteria.CriterionConditionFieldsDelegate(GetCriterionConditionFields),
+                                new Lorvomex.Common.Criteria.FCriteria.SimilarObjectsEventHandler(GetSimilarObjects),
+                                new Lorvomex.Common.Criteria.FCriteria.SimilarObjectsIdEventHandler(GetSimilarObjectsId)));
 
-                            result.Check(FCriteria.RegisterObjectForGuidAgreement(
+                            result.Check(Lorvomex.Common.Criteria.FCriteria.RegisterObjectForGuidAgreement(
                                 1, "Kontrahent", typeof(CContractor), null, typeof(DSSubjects.ContractorsDataTable),
-                                new FCriteria.ObjectRelatedGuidsPairsDelegate(GetRelatedGuidsPairs),
-                                new FCriteria.ObjectDataReaderDelegate(GetContractorsReader),
-                                new FCriteria.GetObjectDelegate(GetContractor)));
+                                new Lorvomex.Common.Criteria.FCriteria.ObjectRelatedGuidsPairsDelegate(GetRelatedGuidsPairs),
+                                new Lorvomex.Common.Criteria.FCriteria.ObjectDataReaderDelegate(GetContractorsReader),
+                                new Lorvomex.Common.Criteria.FCriteria.GetObjectDelegate(GetContractor)));
 
                             result.Check(FConflicts.RegisterObject("Kontrahent", typeof(CContractor),
                                 new FConflicts.GetObjDelegate(GetContractor),

@@ -206,11 +206,11 @@ namespace Lorvomex.Common.Subjects.Employees
                         // Only a top-level save (Default) or a parent that itself creates or
                         // modifies evaluates criteria. Any other parent action is passed down
                         // unchanged as a single criterion.
-                        if ((ObjectWriteScope.ParentAction == WriteAction.Default) ||
+                        if ((ObjectWriteScope.ParentAction == WriteAction.None) ||
                             (ObjectWriteScope.ParentAction == WriteAction.New) ||
-                            (ObjectWriteScope.ParentAction == WriteAction.Modify))
+                            (ObjectWriteScope.ParentAction == WriteAction.Update))
                         {
-                            if (ObjectWriteScope.ParentAction == WriteAction.Default)
+                            if (ObjectWriteScope.ParentAction == WriteAction.None)
                             {
                                 // Criteria are evaluated only for a top-level save. Under a New or
                                 // Modify parent, an empty set is used, so the existence check
@@ -244,7 +244,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
                                 if (emplTB.Rows.Count > 0)
                                 {
-                                    compliedCriteria.Add(new CompliedCriterion(WriteAction.Modify, new IIdentifier[] { ip.Id }, new IIdentifiable[] { ip }));  //dane już istnieją w bazie
+                                    compliedCriteria.Add(new CompliedCriterion(WriteAction.Update, new IIdentifier[] { ip.Id }, new IIdentifiable[] { ip }));  //dane już istnieją w bazie
                                 }
                                 else
                                 {
@@ -293,7 +293,7 @@ namespace Lorvomex.Common.Subjects.Employees
                                 case WriteAction.New:
                                     Result.Check(_AddEmployee(ip));
                                     break;
-                                case WriteAction.Modify:
+                                case WriteAction.Update:
                                     Result.Check(_ModifyEmployee(ip));
                                     break;
                                 // Both mixed actions record the conflicting ids on the write scope

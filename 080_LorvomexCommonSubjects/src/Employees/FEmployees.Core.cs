@@ -71,14 +71,14 @@ namespace Lorvomex.Common.Subjects.Employees
                         {
                             result.Add(DALFRegistration.RegisterEntitiesDefault(new DSSubjects()));
 
-                            result.Check(FCriteria.RegisterObject(
+                            result.Check(Lorvomex.Common.Criteria.FCriteria.RegisterObject(
                                 FEmployeesResource.EmployeeObjectName, // Object name
                                 typeof(CEmployee), // Object type
                                 GetCriterionConditionFields,
                                 GetSimilarObjects,
                                 GetSimilarObjectsIds));
 
-                            result.Check(FCriteria.RegisterObjectForGuidAgreement(
+                            result.Check(Lorvomex.Common.Criteria.FCriteria.RegisterObjectForGuidAgreement(
                                 1,
                                 FEmployeesResource.EmployeeObjectName, // Object name
                                 typeof(CEmployee), // Object type

@@ -914,10 +914,10 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 						ObjectWriteScope.Action = cmplCriterion.Action;
 						switch (cmplCriterion.Action)
 						{
-							case WriteAction.Add:
+							case WriteAction.New:
 								cResult.Check(_AddPDDisclosure(pdDisclosure));
 								break;
-							case WriteAction.Modify:
+							case WriteAction.Update:
 								cResult.Check(_ModifyPDDisclosure(pdDisclosure));
 								break;
 							case WriteAction.ConflictAdd:
@@ -929,7 +929,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 							case WriteAction.Reject:
 								cResult.Add(new ObjectSaveRejectedException());
 								break;
-							case WriteAction.Ignore:
+							case WriteAction.NoChange:
 								cResult.Add(new ObjectSaveIgnoredWarning());
 								break;
 							case WriteAction.Suspend:
@@ -952,12 +952,12 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 		{
 			CResult result = new CResult(Resource.GetCompliedCriteria);
 
-			bool useCriteria = (ObjectWriteScope.ParentAction == WriteAction.Undefined || ObjectWriteScope.ParentAction == WriteAction.Add ||
-					ObjectWriteScope.ParentAction == WriteAction.Modify);
+			bool useCriteria = (ObjectWriteScope.ParentAction == WriteAction.None || ObjectWriteScope.ParentAction == WriteAction.New ||
+					ObjectWriteScope.ParentAction == WriteAction.Update);
 
 			if (useCriteria)
 			{
-				if (ObjectWriteScope.ParentAction == WriteAction.Undefined)
+				if (ObjectWriteScope.ParentAction == WriteAction.None)
 				{
 					if (!result.Check(FCriteria.CheckCriteria(pdDisclosure, false, out compliedCriteria)))
 					{
@@ -976,7 +976,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 					DSPersonalDataDisclosures.PersonalDataDisclosuresDataTable dt = new DSPersonalDataDisclosures.PersonalDataDisclosuresDataTable();
 					if (pdDisclosure.Id.Equals(CIdentifier.Empty))
 					{
-						compliedCriteria.Add(new CompliedCriterion(WriteAction.Add, null));
+						compliedCriteria.Add(new CompliedCriterion(WriteAction.New, null));
 					}
 					else
 					{
@@ -990,12 +990,12 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 						// jestli obiekt już istnieje to aktualizacja
 						if (dt.Rows.Count > 0)
 						{
-							compliedCriteria.Add(new CompliedCriterion(WriteAction.Modify,
+							compliedCriteria.Add(new CompliedCriterion(WriteAction.Update,
 								new IIdentifier[] { pdDisclosure.Id }, new IIdentifiable[] { pdDisclosure }));
 						}
 						else
 						{
-							compliedCriteria.Add(new CompliedCriterion(WriteAction.Add, null));
+							compliedCriteria.Add(new CompliedCriterion(WriteAction.New, null));
 						}
 					}
 				}

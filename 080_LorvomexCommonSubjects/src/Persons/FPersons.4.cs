@@ -391,13 +391,13 @@ namespace Lorvomex.Common.Subjects.Persons
 
               switch (complied.Action)
               {
-                case WriteAction.Add:
+                case WriteAction.New:
                   // The history is marked as a creation before the add, and it is saved once after
                   // the loop.
                   person.HistoryObject.DataCreated = true; // *** Set created  
                   result.Check(_AddPerson(person));
                   break;
-                case WriteAction.Modify:
+                case WriteAction.Update:
                   result.Check(_ModifyPerson(person));
                   break;
                 case WriteAction.SetConflict:

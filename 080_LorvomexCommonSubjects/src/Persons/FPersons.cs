@@ -300,7 +300,7 @@ namespace Lorvomex.Common.Subjects.Persons
 
                             // Verify turns a failed registration into a diagnostic. The same
                             // result is also kept in res.
-                            EVRIVIKUtility.Verify(res.Check(FCriteria.RegisterObject(
+                            EVRIVIKUtility.Verify(res.Check(Lorvomex.Common.Criteria.FCriteria.RegisterObject(
                                 "Osoba",
                                 typeof(CPerson),
                                 GetCriterionConditionFields,
@@ -311,7 +311,7 @@ namespace Lorvomex.Common.Subjects.Persons
                             #region Obsługa sprawdzania uzgodnienia definicji obiektów
                             // The leading 2 is passed to FCriteria unchanged. Its meaning is
                             // defined there.
-                            EVRIVIKUtility.Verify(res.Check(FCriteria.RegisterObjectForGuidAgreement(
+                            EVRIVIKUtility.Verify(res.Check(Lorvomex.Common.Criteria.FCriteria.RegisterObjectForGuidAgreement(
                                  2,
                                  "Osoba",
                                  typeof(CPerson),

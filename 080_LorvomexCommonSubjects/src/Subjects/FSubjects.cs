@@ -587,11 +587,11 @@ namespace Lorvomex.Common.Subjects.Subjects
           // Save criteria are checked only for a top-level save. Inside a parent Insert or Modify
           // an empty criteria set is used, and for any other parent action that action is applied
           // directly.
-          if( ObjectWriteScope.ParentAction == WriteAction.Undefined ||
-            ObjectWriteScope.ParentAction == WriteAction.Insert ||
-            ObjectWriteScope.ParentAction == WriteAction.Modify )
+          if( ObjectWriteScope.ParentAction == WriteAction.None ||
+            ObjectWriteScope.ParentAction == WriteAction.New ||
+            ObjectWriteScope.ParentAction == WriteAction.Update )
           {
-            if( ObjectWriteScope.ParentAction == WriteAction.Undefined )
+            if( ObjectWriteScope.ParentAction == WriteAction.None )
             {
               if( !result.Check( FCriteria.CheckCriteria( subject, false, out threw ) ) )
                 return result;
@@ -604,7 +604,7 @@ namespace Lorvomex.Common.Subjects.Subjects
             {
               if( subject.Id.Equals( CIdentifier.Empty ) )
               {
-                threw.Add( new CompliedCriterion( WriteAction.Insert, null, null ) );
+                threw.Add( new CompliedCriterion( WriteAction.New, null, null ) );
               }
               else
               {
@@ -613,11 +613,11 @@ namespace Lorvomex.Common.Subjects.Subjects
                 {
                   if( dt != null && dt.Rows.Count > 0 )
                   {
-                    threw.Add( new CompliedCriterion( WriteAction.Modify,
+                    threw.Add( new CompliedCriterion( WriteAction.Update,
                       new IIdentifier [] { subject.Id }, new IIdentifiable [] { subject } ) );
                   }
                   else
-                    threw.Add( new CompliedCriterion( WriteAction.Insert, null, null ) );
+                    threw.Add( new CompliedCriterion( WriteAction.New, null, null ) );
                 }
                 else
                 {
@@ -641,10 +641,10 @@ namespace Lorvomex.Common.Subjects.Subjects
 
             switch( cri.Action )
             {
-              case WriteAction.Insert:
+              case WriteAction.New:
                 result.Check( _AddSubject( subject ) );
                 break;
-              case WriteAction.Modify:
+              case WriteAction.Update:
                 result.Check( _ModifySubject( subject ) );
                 break;
               // Conflict actions record the conflicting identifiers and then go through the insert
@@ -657,7 +657,7 @@ namespace Lorvomex.Common.Subjects.Subjects
               case WriteAction.Error:
                 result.Add( new ObjectSaveRejectedException() );
                 break;
-              case WriteAction.Ignore:
+              case WriteAction.NoChange:
                 result.Add( new ObjectSaveIgnoredWarning() );
                 break;
               case WriteAction.ShowAsRelated:
