@@ -10,10 +10,13 @@ namespace Lorvomex.Common.Subjects.Company
     [Serializable]
     public class CantChangeDatesOfCompanyDataException : CompanyException
     {
-        protected CantChangeDatesOfCompanyDataException() { }
-
         public CantChangeDatesOfCompanyDataException(string message)
             : base(message)
+        {
+        }
+
+        public CantChangeDatesOfCompanyDataException()
+            : base(FCompanyResource.CantChangeDatesOfCompanyDataException)
         {
         }
 

@@ -411,7 +411,7 @@ namespace Lorvomex.Common.Subjects.Contacts
         {
             // The reader is valid only if it is non-null and not Closed, Error or EndOfFile. On a
             // failed check the error result is returned and nothing is read.
-            IResult result	= EVRIVIKParamsValidator.Validate("ImportFromXml", new CParamValidator("reader", reader, (reader==null) ? false : (reader.ReadState==ReadState.Closed || reader.ReadState==ReadState.Error || reader.ReadState==ReadState.EndOfFile) == false));
+            CResult result	= EVRIVIKParamsValidator.Validate("ImportFromXml", new CParamValidator("reader", reader, (reader==null) ? false : (reader.ReadState==ReadState.Closed || reader.ReadState==ReadState.Error || reader.ReadState==ReadState.EndOfFile) == false));
             if (result.Error)
                 return result;
 
@@ -474,7 +474,7 @@ namespace Lorvomex.Common.Subjects.Contacts
         /// <param name="options">Obiekt określajacy opcje transportu</param>
         public IResult ExportToXml(XmlWriter writer, string tagName, XmlExportOptions options)
         {
-            IResult result	= EVRIVIKParamsValidator.Validate("ExportToXml", new CParamValidator("writer", writer, (writer == null) ? false : (writer.WriteState == WriteState.Error || writer.WriteState == WriteState.Closed)==false));
+            CResult result	= EVRIVIKParamsValidator.Validate("ExportToXml", new CParamValidator("writer", writer, (writer == null) ? false : (writer.WriteState == WriteState.Error || writer.WriteState == WriteState.Closed)==false));
             if (result.Error)
                 return result;
 

@@ -354,7 +354,7 @@ namespace Lorvomex.Common.Subjects.Contacts
         {
             // The reader must be non-null and not Closed, Error or EndOfFile. Otherwise the
             // validation result is returned and nothing is read.
-            IResult result	= EVRIVIKParamsValidator.Validate("ImportFromXml", new CParamValidator("reader", reader, (reader==null) ? false : (reader.ReadState==ReadState.Closed || reader.ReadState==ReadState.Error || reader.ReadState==ReadState.EndOfFile) == false));
+            CResult result	= EVRIVIKParamsValidator.Validate("ImportFromXml", new CParamValidator("reader", reader, (reader==null) ? false : (reader.ReadState==ReadState.Closed || reader.ReadState==ReadState.Error || reader.ReadState==ReadState.EndOfFile) == false));
             if (result.Error)
                 return result;
 
@@ -415,7 +415,7 @@ namespace Lorvomex.Common.Subjects.Contacts
         /// <param name="options">Obiekt określajacy opcje transportu</param>
         public IResult ExportToXml(XmlWriter writer, string tagName, XmlExportOptions options)
         {
-            IResult result	= EVRIVIKParamsValidator.Validate("ExportToXml", new CParamValidator("writer", writer, (writer == null) ? false : (writer.WriteState == WriteState.Error || writer.WriteState == WriteState.Closed)==false));
+            CResult result	= EVRIVIKParamsValidator.Validate("ExportToXml", new CParamValidator("writer", writer, (writer == null) ? false : (writer.WriteState == WriteState.Error || writer.WriteState == WriteState.Closed)==false));
             if (result.Error)
                 return result;
 

@@ -22,6 +22,16 @@ namespace Lorvomex.Common.Subjects.Contractors
         {
         }
 
+        public ContractorChangedEventArgs(IIdentifier contractorId, DataChangeType dcht)
+            : this(contractorId, dcht, null)
+        {
+        }
+
+        public ContractorChangedEventArgs(IContractor originalContractor, IContractor contractor, DataChangeType dcht)
+            : this(originalContractor, contractor, dcht, null)
+        {
+        }
+
         public ContractorChangedEventArgs(IContractor originalContractor, IContractor contractor, DataChangeType dcht, RemoteNotificationInformation remoteNotification)
             : base(contractor != null ? ((IIdentifiable)contractor).Id : ((IIdentifiable)originalContractor).Id, dcht, remoteNotification)
         {

@@ -43,6 +43,13 @@ namespace Lorvomex.Common.Subjects.Employees
             this.changeType = changeType;
         }
 
+        public EmployeeChangeCancelledException(IIdentifier employeeId, DataChangeType changeType)
+            : base("Zmiana pracownika została anulowana")
+        {
+            this.employeeId = employeeId;
+            this.changeType = changeType;
+        }
+
         protected EmployeeChangeCancelledException(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {

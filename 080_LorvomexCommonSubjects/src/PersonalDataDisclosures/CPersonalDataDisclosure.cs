@@ -104,7 +104,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures {
 
     protected override Lorvomex.Common.Defs.IResult OnCompare(Lorvomex.Common.Defs.IDataTargetFasade obj, out bool result) {
       result = false;
-      IResult res = EVRIVIKParamsValidator.Validate("OnCompare",
+      CResult res = EVRIVIKParamsValidator.Validate("OnCompare",
         new CParamValidator("obj", obj)
           );
 

@@ -12,6 +12,7 @@ using System.Text;
 using System.Collections;
 using Lorvomex.Common.Subjects.Persons;
 using Lorvomex.Common.Subjects.Contractors;
+using Lorvomex.Common.Conflicts;
 
 namespace Lorvomex.Common.Subjects.Subjects
 {
