@@ -5,7 +5,7 @@ using Lorvomex.Common.Defs;
 namespace Lorvomex.Common.Subjects.Company
 {
     /// <summary>
-    /// Błąd lub ostrzeżenie podsystemu spółek (CantChangeDatesOfCompanyDataException).
+    /// Błąd lub ostrzeżenie podsystemu firm (CantChangeDatesOfCompanyDataException).
     /// </summary>
     [Serializable]
     public class CantChangeDatesOfCompanyDataException : CompanyException
@@ -27,7 +27,7 @@ namespace Lorvomex.Common.Subjects.Company
     }
 
     /// <summary>
-    /// Błąd lub ostrzeżenie podsystemu spółek (CantUnlinkException).
+    /// Błąd lub ostrzeżenie podsystemu firm (CantUnlinkException).
     /// </summary>
     [Serializable]
     public class CantUnlinkException : CompanyException
@@ -44,7 +44,7 @@ namespace Lorvomex.Common.Subjects.Company
     }
 
     /// <summary>
-    /// Błąd lub ostrzeżenie podsystemu spółek (CompanyActionCancelledException).
+    /// Błąd lub ostrzeżenie podsystemu firm (CompanyActionCancelledException).
     /// </summary>
     [Serializable]
     public class CompanyActionCancelledException : CompanyException
@@ -87,7 +87,7 @@ namespace Lorvomex.Common.Subjects.Company
     }
 
     /// <summary>
-    /// Błąd lub ostrzeżenie podsystemu spółek (CompanyActionInstallOrUpgradeException).
+    /// Błąd lub ostrzeżenie podsystemu firm (CompanyActionInstallOrUpgradeException).
     /// </summary>
     [Serializable]
     public class CompanyActionInstallOrUpgradeException : CompanyException
@@ -106,7 +106,26 @@ namespace Lorvomex.Common.Subjects.Company
     }
 
     /// <summary>
-    /// Błąd lub ostrzeżenie podsystemu spółek (CompanyBadDatasExpetionException).
+    /// Błąd lub ostrzeżenie podsystemu firm (CompanyActionInstallOrUpgradeCancelException).
+    /// </summary>
+    [Serializable]
+    public class CompanyActionInstallOrUpgradeCancelException : CompanyActionInstallOrUpgradeException
+    {
+        protected CompanyActionInstallOrUpgradeCancelException() { }
+
+        public CompanyActionInstallOrUpgradeCancelException(string message)
+            : base(message)
+        {
+        }
+
+        protected CompanyActionInstallOrUpgradeCancelException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Błąd lub ostrzeżenie podsystemu firm (CompanyBadDatasExpetionException).
     /// </summary>
     [Serializable]
     public class CompanyBadDatasExpetionException : CompanyException
@@ -123,7 +142,7 @@ namespace Lorvomex.Common.Subjects.Company
     }
 
     /// <summary>
-    /// Błąd lub ostrzeżenie podsystemu spółek (CompanyCannotRemoveException).
+    /// Błąd lub ostrzeżenie podsystemu firm (CompanyCannotRemoveException).
     /// </summary>
     [Serializable]
     public class CompanyCannotRemoveException : CompanyException
@@ -140,7 +159,7 @@ namespace Lorvomex.Common.Subjects.Company
     }
 
     /// <summary>
-    /// Błąd lub ostrzeżenie podsystemu spółek (CompanyDataNoRightsException).
+    /// Błąd lub ostrzeżenie podsystemu firm (CompanyDataNoRightsException).
     /// </summary>
     [Serializable]
     public class CompanyDataNoRightsException : CompanyException
@@ -157,7 +176,7 @@ namespace Lorvomex.Common.Subjects.Company
     }
 
     /// <summary>
-    /// Błąd lub ostrzeżenie podsystemu spółek (CompanyDataNotFoundException).
+    /// Błąd lub ostrzeżenie podsystemu firm (CompanyDataNotFoundException).
     /// </summary>
     [Serializable]
     public class CompanyDataNotFoundException : CompanyException
@@ -191,7 +210,7 @@ namespace Lorvomex.Common.Subjects.Company
     }
 
     /// <summary>
-    /// Błąd lub ostrzeżenie podsystemu spółek (CompanyHandlerAlreadyRegisteredException).
+    /// Błąd lub ostrzeżenie podsystemu firm (CompanyHandlerAlreadyRegisteredException).
     /// </summary>
     [Serializable]
     public class CompanyHandlerAlreadyRegisteredException : CompanyException
@@ -208,7 +227,7 @@ namespace Lorvomex.Common.Subjects.Company
     }
 
     /// <summary>
-    /// Błąd lub ostrzeżenie podsystemu spółek (CompanyHandlerNotRegisteredWarning).
+    /// Błąd lub ostrzeżenie podsystemu firm (CompanyHandlerNotRegisteredWarning).
     /// </summary>
     [Serializable]
     public class CompanyHandlerNotRegisteredWarning : EVRIVIKWarning
@@ -225,7 +244,7 @@ namespace Lorvomex.Common.Subjects.Company
     }
 
     /// <summary>
-    /// Błąd lub ostrzeżenie podsystemu spółek (CompanyNeedsInstallOrUpgradeException).
+    /// Błąd lub ostrzeżenie podsystemu firm (CompanyNeedsInstallOrUpgradeException).
     /// </summary>
     [Serializable]
     public class CompanyNeedsInstallOrUpgradeException : CompanyException
@@ -242,7 +261,7 @@ namespace Lorvomex.Common.Subjects.Company
     }
 
     /// <summary>
-    /// Błąd lub ostrzeżenie podsystemu spółek (CompanyRigthNotExistsException).
+    /// Błąd lub ostrzeżenie podsystemu firm (CompanyRigthNotExistsException).
     /// </summary>
     [Serializable]
     public class CompanyRigthNotExistsException : CompanyException
