@@ -246,7 +246,7 @@ namespace Lorvomex.Common.Subjects.Contractors
             {
 
                 // uloženie elementu
-                if (contractorEl.DataState == DataState.New)
+                if (contractorEl.DataState == DataState.Added)
                 {
                     IResult rs0 = FElements.SaveElement(contractorEl);
 
@@ -287,7 +287,7 @@ namespace Lorvomex.Common.Subjects.Contractors
             foreach (IStructTreeElement contractorEl in ic.AdditionalElements)
             {
                 // save only if element's data state is New
-                if (contractorEl.DataState == DataState.New)
+                if (contractorEl.DataState == DataState.Added)
                 {
                     // save element
                     if (res.Check(FElements.SaveElement(contractorEl)).Error) { return res; }

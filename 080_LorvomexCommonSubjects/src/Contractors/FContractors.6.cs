@@ -233,7 +233,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 								sprawdzać go, gdy użytkownik tylko wyedytował telefon...
 								*/
 								using (PermissionScope pScope = new PermissionScope(
-									PermissionScopeOption.Open, 
+									PermissionScopeOption.UseInherited, 
 									new PermissionRequest[] { EditPermissionRequest }))
 								{
 									// The outer scope opens only the general edit permission. The
@@ -247,7 +247,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 										|| contractorsRow.NIP != icontractor.NIP)
 									{
 										using (PermissionScope pScope2 = new PermissionScope(
-											PermissionScopeOption.Open,
+											PermissionScopeOption.UseInherited,
 											new PermissionRequest[] { EditIdentifyPermissionRequest }))
 										{
 											//Dummy!
@@ -552,7 +552,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 						}
 					}
 
-					using (new PermissionScope(PermissionScopeOption.Open,
+					using (new PermissionScope(PermissionScopeOption.UseInherited,
 						RemoveContractorPermissionRequest))
 					{
 						reVal.Check(_SupplyContractorGuid(contractorId, false));

@@ -246,7 +246,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                 {
                     DataSetStruct structDataSet = new DataSetStruct();
                     IDALResult result2 = DALFExec.ExecuteCmd(
-                        new CDALRequest("EVRIVIKReservedMultiEntityRead",
+                        new CDALRequest(
                             structDataSet.Elements,//table
                             null,//dataSet
                             new IResultColumn[] { 

@@ -385,7 +385,7 @@ namespace Lorvomex.Common.Subjects.Persons
             {
                 // New elements are saved first so they have a stored identity before a link row
                 // refers to their GUID; the first failing save returns without saving any links.
-                if (element.DataState == DataState.New)
+                if (element.DataState == DataState.Added)
                 {
                     IResult res = FElements.SaveElement(element);
                     if (res.Error)
@@ -413,7 +413,7 @@ namespace Lorvomex.Common.Subjects.Persons
             // Nowe elementy należy zapamiętać w bazie.
             foreach (IElement element in ic.AdditionalElements)
             {
-                if (element.DataState == DataState.New)
+                if (element.DataState == DataState.Added)
                 {
                     // New elements are saved before comparing, so their GUIDs can be matched
                     // against the stored links.
