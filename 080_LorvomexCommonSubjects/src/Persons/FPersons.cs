@@ -11,7 +11,6 @@ using Lorvomex.Common.StructTree.Struct;
 using Lorvomex.Common.Subjects.Contacts;
 using Lorvomex.Common.Subjects.BankingInfos;
 using Lorvomex.Common.Subjects.Employees;
-using Lorvomex.Common.Clasifications;
 using Lorvomex.Common.Essets;
 using Lorvomex.Common.Criteria;
 using System.Data;
@@ -122,7 +121,7 @@ namespace Lorvomex.Common.Subjects.Persons
         public delegate void PersonChangeEventHandler(object sender, PersonChangedEventArgs args);
 
 
-        private class CSessionData : ISessionData
+        private partial class CSessionData : ISessionData
         {
             public void Dispose() { }
             public ObjectLock<bool> Initialized = new ObjectLock<bool>(false);
@@ -301,7 +300,7 @@ namespace Lorvomex.Common.Subjects.Persons
 
                             // Verify turns a failed registration into a diagnostic. The same
                             // result is also kept in res.
-                            EVRIVIKUtility.Verify(res.Check(FCriteria.RegisterObject(
+                            EVRIVIKUtility.Verify(res.Check(Lorvomex.Common.Criteria.FCriteria.RegisterObject(
                                 "Osoba",
                                 typeof(CPerson),
                                 GetCriterionConditionFields,
@@ -312,7 +311,7 @@ namespace Lorvomex.Common.Subjects.Persons
                             #region Obsługa sprawdzania uzgodnienia definicji obiektów
                             // The leading 2 is passed to FCriteria unchanged. Its meaning is
                             // defined there.
-                            EVRIVIKUtility.Verify(res.Check(FCriteria.RegisterObjectForGuidAgreement(
+                            EVRIVIKUtility.Verify(res.Check(Lorvomex.Common.Criteria.FCriteria.RegisterObjectForGuidAgreement(
                                  2,
                                  "Osoba",
                                  typeof(CPerson),
@@ -658,8 +657,8 @@ namespace Lorvomex.Common.Subjects.Persons
 
             // For Added the old dictionary does not exist, so the new one is checked. For other
             // change types the old one is checked. Added itself is never cancelled.
-            IDict dict = args.ChangeType == DataChangeType.Added ? args.NewDict : args.OldDict;
-            if (!m_InternalCall && args.ChangeType == DataChangeType.Removing)
+            IDict dict = args.ChangeType == DataChangeType.Add ? args.NewDict : args.OldDict;
+            if (!m_InternalCall && args.ChangeType == DataChangeType.Delete)
             {   // próba usunięcia z poziomu obcego modułu
                 if (
                     dict != null
@@ -669,7 +668,7 @@ namespace Lorvomex.Common.Subjects.Persons
                     return;
                 }
             }
-            else if (!m_InternalCall && args.ChangeType == DataChangeType.Changing)
+            else if (!m_InternalCall && args.ChangeType == DataChangeType.Modify)
             {   // próba modyfikacji z poziomu obcego modułu
                 if (
                     dict != null
