@@ -6,7 +6,7 @@ using Lorvomex.Common.Defs;
 namespace Lorvomex.Common.Versions
 {
     // This is a versions supplier to be directly used by the Modularization module.
-    public class ModuleVersionsSupplier : ICMNModuleKnownVersionsSupplier, IProductLineMigrationSupplier
+    public partial class ModuleVersionsSupplier : ICMNModuleKnownVersionsSupplier, IProductLineMigrationSupplier
     {
         /// <summary>
         /// Runs once, on first use of the type, so callers invoke StaticConstruct early to make
