@@ -5,7 +5,6 @@ using Lorvomex.Common.UI.Controls.Interfaces;
 using Lorvomex.Common.UI.OGS;
 using Lorvomex.Common.Users;
 using Lorvomex.Common.Users.UI;
-using Lorvomex.Common.Global;
 using System;
 using System.Collections.Generic;
 
