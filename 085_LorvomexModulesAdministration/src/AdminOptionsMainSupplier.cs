@@ -41,13 +41,13 @@ namespace Lorvomex.Modules.Administration
 
                 // When the existence check fails or the entry is absent, the entry is defined with
                 // the application's startup folder, so a first read always yields a default path.
-                lResult.Add(FConfig.EntityExists(GLOBAL_CONFIG_PATH_ENTITY, ConfigEntryScope.Machine, out bool exists));
+                lResult.Add(FConfig.EntityExists(GLOBAL_CONFIG_PATH_ENTITY, ConfigEntryScope.WorkstationCommon, out bool exists));
                 if (!lResult.Success || !exists)
                 {
-                    lResult.Add(FConfig.DefineEntity(GLOBAL_CONFIG_PATH_ENTITY, System.Windows.Forms.Application.StartupPath, ConfigEntryScope.Machine));
+                    lResult.Add(FConfig.DefineEntity(GLOBAL_CONFIG_PATH_ENTITY, System.Windows.Forms.Application.StartupPath, ConfigEntryScope.WorkstationCommon));
                 }
 
-                lResult.Add(FConfig.GetEntityValue(GLOBAL_CONFIG_PATH_ENTITY, ConfigEntryScope.Machine, out var val));
+                lResult.Add(FConfig.GetEntityValue(GLOBAL_CONFIG_PATH_ENTITY, ConfigEntryScope.WorkstationCommon, out var val));
                 // If any step failed, the row shows the result text instead of the path, so the
                 // error is visible on the page rather than thrown.
                 lDataSet.KeyValues.AddKeyValuesRow(ResourcesAdminOptionsMain.msgGlobalConfigPath, lResult.Success ? val.ToString() : lResult.ToString(), GLOBAL_CONFIG_PATH_ENTITY, ResourcesAdminOptionsMain.btnTextChoose);
@@ -76,14 +76,14 @@ namespace Lorvomex.Modules.Administration
                     // Throws if the key row is absent; the catch turns that into a failed result.
                     string lGlobalConfigPath = lDataSet.KeyValues.FindById(GLOBAL_CONFIG_PATH_ENTITY).Value;
 
-                    lResult.Add(FConfig.EntityExists(GLOBAL_CONFIG_PATH_ENTITY, ConfigEntryScope.Machine, out bool exists));
+                    lResult.Add(FConfig.EntityExists(GLOBAL_CONFIG_PATH_ENTITY, ConfigEntryScope.WorkstationCommon, out bool exists));
                     // A failed existence check is treated like a missing entry, so the value is
                     // defined rather than set.
                     if (!exists || !lResult.Success)
-                        lResult.Add(FConfig.DefineEntity(GLOBAL_CONFIG_PATH_ENTITY, lGlobalConfigPath, ConfigEntryScope.Machine));
+                        lResult.Add(FConfig.DefineEntity(GLOBAL_CONFIG_PATH_ENTITY, lGlobalConfigPath, ConfigEntryScope.WorkstationCommon));
                     else
                     {
-                        lResult.Add(FConfig.SetEntityValue(GLOBAL_CONFIG_PATH_ENTITY, lGlobalConfigPath, ConfigEntryScope.Machine));
+                        lResult.Add(FConfig.SetEntityValue(GLOBAL_CONFIG_PATH_ENTITY, lGlobalConfigPath, ConfigEntryScope.WorkstationCommon));
                     } 
                     // Accepting changes marks the saved path as the new baseline, so a later
                     // cancel cannot roll it back.
