@@ -31,17 +31,6 @@ namespace Lorvomex.Modules.Administration
             return new DSAdminOptionsMain();
         }
 
-        /// <summary>
-        /// A row of the page for each setting of the data read.
-        /// </summary>
-        protected override void OnControlDataObjectChanged(object oldValue, object newValue)
-        {
-            base.OnControlDataObjectChanged(oldValue, newValue);
-            DSAdminOptionsMain data = newValue as DSAdminOptionsMain;
-            if (data != null)
-                data.KeyValues.RowChanged += (s, e) => { if (e.Action == DataRowAction.Add) _ShowRows(data); };
-        }
-
         protected override void OnVisibleChanged(EventArgs e)
         {
             base.OnVisibleChanged(e);
@@ -49,6 +38,11 @@ namespace Lorvomex.Modules.Administration
             {
                 dataRead = true;
                 _Show(ReadData(null));
+                // What was read is the page's starting point: changes and cancel are measured from it.
+                DSAdminOptionsMain data = ControlDataObject as DSAdminOptionsMain;
+                if (data != null)
+                    data.AcceptChanges();
+                _ShowRows(data);
             }
         }
 
@@ -61,7 +55,10 @@ namespace Lorvomex.Modules.Administration
         public override void CancelChanges()
         {
             if (dataRead)
+            {
                 _Show(CancelChanges(null));
+                _ShowRows(ControlDataObject as DSAdminOptionsMain);
+            }
         }
 
         public override bool Changed()
@@ -69,15 +66,18 @@ namespace Lorvomex.Modules.Administration
             return IsDataChanged(null);
         }
 
+        /// <summary>
+        /// A row of the page for each setting of the data read.
+        /// </summary>
         private void _ShowRows(DSAdminOptionsMain data)
         {
             layout.Controls.Clear();
-            layout.RowCount = 0;
+            if (data == null)
+                return;
             foreach (DSAdminOptionsMain.KeyValuesRow row in data.KeyValues.Rows)
             {
                 DSAdminOptionsMain.KeyValuesRow keyValue = row;
-                TextBox value = new TextBox { Dock = DockStyle.Fill };
-                value.DataBindings.Add("Text", keyValue, "Value");
+                TextBox value = new TextBox { Dock = DockStyle.Fill, Text = keyValue.Value };
                 value.TextChanged += (s, e) => { if (keyValue.Value != value.Text) keyValue.Value = value.Text; };
                 Button choose = new Button { Text = keyValue.ButtonText, AutoSize = true };
                 choose.Click += (s, e) =>
