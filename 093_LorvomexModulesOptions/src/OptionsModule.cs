@@ -17,7 +17,7 @@ namespace Lorvomex.Modules.Options
 	/// </summary>
 	public sealed class OptionsModule : CModule, IModuleMenuProvider
 	{
-		private const string MODULE_GUID = "{B80C122B-C306-494A-81D6-0A587451955E}";
+		private const string MODULE_GUID = BuiltInConstants.Modules.OptionsModule;
 
 		private const string MI_OPTIONS = "Options";
 
