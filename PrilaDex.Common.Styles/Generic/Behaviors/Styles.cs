@@ -10,7 +10,7 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
   public static class Styles
   {
     /// <summary>
-    /// Adds the vendor's (Sage) theme to the resources of the running application. The theme's own
+    /// Adds the application theme (SageTheme.xaml) to the resources of the running application. The theme's own
     /// styles are not in this program: Themes/SageTheme.xaml is an empty placeholder.
     /// </summary>
     public static void SetApplicationSageTheme()
