@@ -73,7 +73,7 @@ namespace PrilaDex.Company.SQL.DAL
                 companyToModify.VIES = companyData.Vies;
                 companyToModify.BDO = companyData.Bdo;
                 companyToModify.KRS = companyData.Krs;
-                companyToModify.CompanyPersonKind = companyData.CompanyPersonKind;
+                companyToModify.CompanyPersonKind = (Lorvomex.Common.Subjects.Company.CompanyPersonKind)companyData.CompanyPersonKind;
                 companyToModify.ArchCompanyId = companyData.ArchCompanyId;
 
                 companyToModify.Contact.MainPostOfficeAddress.AddressName = companyData.Address.Name;
@@ -360,7 +360,7 @@ namespace PrilaDex.Company.SQL.DAL
                 Vies = company.VIES,
                 Bdo = company.BDO,
                 Krs = company.KRS,
-                CompanyPersonKind = company.CompanyPersonKind,
+                CompanyPersonKind = (PrilaDex.Company.Interfaces.DTO.CompanyPersonKind)company.CompanyPersonKind,
                 ArchCompanyId = company.ArchCompanyId
             };
 

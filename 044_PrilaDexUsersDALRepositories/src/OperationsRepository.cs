@@ -9,7 +9,7 @@ using Lorvomex.Common.DAL;
 using Lorvomex.Common.StructTree.Struct;
 using Lorvomex.Common.Users;
 using PrilaDex.Users.Interfaces.Repositories;
-using Lorvomex.Common.StructTree.Struct.DataSetStruct;
+using static Lorvomex.Common.StructTree.Struct.DataSetStruct;
 
 namespace PrilaDex.Users.DAL.Repositories
 {

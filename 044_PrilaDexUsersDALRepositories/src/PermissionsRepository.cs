@@ -9,7 +9,7 @@ namespace PrilaDex.Users.DAL.Repositories
     using Lorvomex.Common.Defs;
     using Lorvomex.Common.Defs.Interfaces;
     using Lorvomex.Common.Users;
-    using Lorvomex.Common.Users.DSEffPermissions;
+    using static Lorvomex.Common.Users.DSEffPermissions;
     using System;
     using System.Collections.Concurrent;
     using System.Collections.Generic;

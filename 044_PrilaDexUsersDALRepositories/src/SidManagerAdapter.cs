@@ -27,9 +27,9 @@ namespace PrilaDex.Users.DAL.Repositories
         {
             this.manager = manager;
         }
-        public Task<(bool success, bool? isDomainMember, string netBiosDomainName, string dnsDomainName, string domainSid)> GetComputerDomainAsync() => manager.GetComputerDomainAsync();
+        public Task<(bool success, bool? ComputerInDomain, string computerName, string domainName, string exException)> GetComputerDomainAsync() => manager.GetComputerDomainAsync();
 
-        public async Task<(bool success, ConvertedUsers convertedUsers, string errorMessage)> GetDomainUsersAsync()
+        public async Task<(bool success, ConvertedUsers usersWithSidList, string exException)> GetDomainUsersAsync()
         {
             var (success, domainUsers, errorMessage) = await manager.GetDomainUsersAsync();
             // Each domain user is converted with ToUser; if the manager returns a null user
@@ -37,18 +37,18 @@ namespace PrilaDex.Users.DAL.Repositories
             return (success, domainUsers.Select(ToUser).ToList(), errorMessage);
         }
 
-        public Task<(bool success, IEnumerable<(bool found, string login)> newLogins, string errorMessage)> PopulateSidForDomainUsersAsync(
+        public Task<(bool success, IEnumerable<(bool success, string msg)> result, string exException)> PopulateSidForDomainUsersAsync(
             IEnumerable<string> loginNames) => manager.PopulateSidForDomainUsersAsync(loginNames);
 
         /// <summary>
         /// FirstName, SecondName and Surname are not set here, so users from the domain carry no
         /// person names.
         /// </summary>
-        private User ToUser(IUser user) => new User
+        private User ToUser(CUser user) => new User
         {
             ActiveFrom = user.ActiveFrom,
             ActiveTo = user.ActiveTo,
-            Authentication = user.Authentication,
+            Authentication = (AuthenticationMode)user.Authentication,
             Description = user.Description,
             Hidden = user.Hidden,
             Disabled = user.Disabled,

@@ -30,7 +30,7 @@ namespace PrilaDex.Users.DAL.Repositories
             {
                 ModuleCode = trace.ModuleCode,
                 JoinedCompanyUniqueName = string.IsNullOrEmpty(trace.FirmName) ? trace.ServerAndDatabaseName : trace.FirmName,
-                AuthenticationMode = trace.Authentication == UserAuthenticationMode.DBMode ? AuthenticationMode.DBMode : AuthenticationMode.W2Mode,
+                AuthenticationMode = trace.Authentication == UserAuthenticationMode.UsingStandardLogon ? AuthenticationMode.UsingStandardLogon : AuthenticationMode.UsingIntegratedLogon,
                 UserName = trace.LoginName,
                 LastLogonDateTime = trace.OpenDate
             };

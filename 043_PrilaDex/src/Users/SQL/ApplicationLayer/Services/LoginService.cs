@@ -273,7 +273,7 @@ namespace PrilaDex.Users.SQL.ApplicationLayer.Services {
                         {
                             ActiveFrom = User.ActiveFrom,
                             ActiveTo = User.ActiveTo,
-                            Authentication = (User.Authentication == UserAuthenticationMode.Integrated ? AuthenticationMode.Integrated : AuthenticationMode.Locally),
+                            Authentication = (User.Authentication == UserAuthenticationMode.UsingIntegratedLogon ? AuthenticationMode.UsingIntegratedLogon : AuthenticationMode.UsingStandardLogon),
                             Description = User.Description,
                             FirstName = (userPersonObj == null ? string.Empty : userPersonObj.Firstname),
                             Hidden = User.Hidden,
@@ -315,7 +315,7 @@ namespace PrilaDex.Users.SQL.ApplicationLayer.Services {
                 {
                     ActiveFrom = authUser.ActiveFrom,
                     ActiveTo = authUser.ActiveTo,
-                    Authentication = (authUser.Authentication == UserAuthenticationMode.Integrated ? AuthenticationMode.Integrated : AuthenticationMode.Locally),
+                    Authentication = (authUser.Authentication == UserAuthenticationMode.UsingIntegratedLogon ? AuthenticationMode.UsingIntegratedLogon : AuthenticationMode.UsingStandardLogon),
                     Description = authUser.Description,
                     FirstName = string.Empty,
                     Hidden = authUser.Hidden,
