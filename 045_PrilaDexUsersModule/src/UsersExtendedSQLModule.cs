@@ -104,11 +104,11 @@ namespace PrilaDex.Users.Module
                 // Rejestracja usługi do logowania 
                 if (!container.IsRegistered<ILoginService>())
                 {
-                    CommonRegistration.RegisterTypeWithOurPolicy<ILoginService, PL.Users.SQL.ApplicationLayer.Services.LoginService>(container, new ContainerControlledLifetimeManager());
+                    CommonRegistration.RegisterTypeWithOurPolicy<ILoginService, PrilaDex.Users.SQL.ApplicationLayer.Services.LoginService>(container, new ContainerControlledLifetimeManager());
                 }
 
-                CommonRegistration.RegisterTypeWithOurPolicy<ILoginService2, PL.Users.SQL.ApplicationLayer.Services.LoginService>(container, new ContainerControlledLifetimeManager());
-                CommonRegistration.RegisterTypeWithOurPolicy<ILoginServicePostEvents, PL.Users.SQL.ApplicationLayer.Services.LoginService>(container, new ContainerControlledLifetimeManager());
+                CommonRegistration.RegisterTypeWithOurPolicy<ILoginService2, PrilaDex.Users.SQL.ApplicationLayer.Services.LoginService>(container, new ContainerControlledLifetimeManager());
+                CommonRegistration.RegisterTypeWithOurPolicy<ILoginServicePostEvents, PrilaDex.Users.SQL.ApplicationLayer.Services.LoginService>(container, new ContainerControlledLifetimeManager());
                 CommonRegistration.RegisterTypeWithOurPolicy<ISymmetricCryptographyService, DefaultSymmetricCryptographyService>(container, new ContainerControlledLifetimeManager());
                 CommonRegistration.RegisterTypeWithOurPolicy<IPermissionsManager, PermissionsManager>(container, new ContainerControlledLifetimeManager());
                 CommonRegistration.RegisterTypeWithOurPolicy<IOperationIdFromStringDecoder, OperationIdFromStringDecoder>(container, new ContainerControlledLifetimeManager());
