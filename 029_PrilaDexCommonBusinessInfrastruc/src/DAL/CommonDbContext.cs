@@ -22,7 +22,7 @@ namespace PrilaDex.Common.Business.Infrastructure.DAL
         /// </summary>
         static CommonDbContext()
         {
-            Database.SetInitializer<CommonDbContext>(new NullDatabaseInitializer<CommonDbContext>());
+            System.Data.Entity.Database.SetInitializer<CommonDbContext>(new NullDatabaseInitializer<CommonDbContext>());
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace PrilaDex.Common.Business.Infrastructure.DAL
         /// </summary>
         static CommonSubjectsDbContext()
         {
-            Database.SetInitializer<CommonSubjectsDbContext>(new NullDatabaseInitializer<CommonSubjectsDbContext>());
+            System.Data.Entity.Database.SetInitializer<CommonSubjectsDbContext>(new NullDatabaseInitializer<CommonSubjectsDbContext>());
         }
 
         /// <summary>

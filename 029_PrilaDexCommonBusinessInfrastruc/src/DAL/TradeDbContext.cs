@@ -21,7 +21,7 @@ namespace PrilaDex.Common.Business.Infrastructure.DAL
         /// </summary>
         static TradeDbContext()
         {
-            Database.SetInitializer<TradeDbContext>(new NullDatabaseInitializer<TradeDbContext>());
+            System.Data.Entity.Database.SetInitializer<TradeDbContext>(new NullDatabaseInitializer<TradeDbContext>());
         }
 
         /// <summary>

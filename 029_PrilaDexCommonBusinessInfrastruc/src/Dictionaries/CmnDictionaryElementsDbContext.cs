@@ -16,7 +16,7 @@ namespace PrilaDex.Common.Business.Infrastructure.Dictionaries
 		/// </summary>
 		static CmnDictionaryElementsDbContext()
 		{
-			Database.SetInitializer<CmnDictionaryElementsDbContext>(new NullDatabaseInitializer<CmnDictionaryElementsDbContext>());
+			System.Data.Entity.Database.SetInitializer<CmnDictionaryElementsDbContext>(new NullDatabaseInitializer<CmnDictionaryElementsDbContext>());
 		}
 
 		/// <summary>

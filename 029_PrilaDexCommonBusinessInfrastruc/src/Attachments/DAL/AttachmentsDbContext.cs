@@ -9,13 +9,13 @@ namespace PrilaDex.Common.Business.Infrastructure.Attachments.DAL
     /// <summary>
     /// Entity Framework context for the attachment and tag tables.
     /// </summary>
-    internal class AttachmentsDbContext: BaseDbContext
+    internal partial class AttachmentsDbContext: BaseDbContext
     {
         static AttachmentsDbContext()
         {
             // The null initializer makes Entity Framework never create or migrate the schema, so
             // these tables must already exist.
-            Database.SetInitializer<AttachmentsDbContext>(new NullDatabaseInitializer<AttachmentsDbContext>());
+            System.Data.Entity.Database.SetInitializer<AttachmentsDbContext>(new NullDatabaseInitializer<AttachmentsDbContext>());
         }
 
         protected override void OnModelCreating(DbModelBuilder modelBuilder)

@@ -73,9 +73,7 @@ namespace PrilaDex.Common.Business.Infrastructure.Dictionaries.Repositories
         /// <returns>Identyfikator słownika.</returns>
         public Identifier GetDictionaryIdByShortcut(string dictionaryShortcut)
         {
-            // Loads the whole dictionary by shortcut and relies on the MetadataConvert overload
-            // that yields an Identifier. It does not call GetDictionaryIdByShortcut.
-            return this.dictionaryRepository.GetDictionaryByShortcut(dictionaryShortcut).MetadataConvert();
+            return this.dictionaryRepository.GetDictionaryIdByShortcut(dictionaryShortcut).MetadataConvert();
         }
 
         #endregion
