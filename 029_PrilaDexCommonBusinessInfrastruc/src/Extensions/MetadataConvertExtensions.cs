@@ -362,7 +362,7 @@ namespace PrilaDex.Common.Business.Infrastructure.Extensions
                     {
                         var value = prop.GetValue(oFrom);
                         var method = typeof(MetadataConvertExtensions).GetMethods().Where(x => x.GetParameters().Length > 0 && (x.ReturnType == oTo.GetType().GetProperty(prop.Name)?.PropertyType && !x.Name.Equals("Equals"))).FirstOrDefault();
-                        if (method != null)
+                        if (method != null && value != null)
                             value = method.Invoke(value, new object[] { value });
 
                         oTo.GetType().GetProperty(prop.Name)?.SetValue(oTo, value);
