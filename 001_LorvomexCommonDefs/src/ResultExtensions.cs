@@ -39,5 +39,14 @@ namespace Lorvomex.Common.Defs
         {
             return result.HasErrors(false);
         }
+
+        /// <summary>
+        /// Verify w formie rozszerzenia (result.Verify()): jak CResult.Verify rzuca wyjątek dla
+        /// rezultatu z błędami, w przeciwnym razie oddaje rezultat.
+        /// </summary>
+        public static IResult Verify(this IResult result)
+        {
+            return CResult.Verify(result);
+        }
     }
 }

@@ -325,7 +325,7 @@ namespace PrilaDex.Users.DAL.Repositories
 
                 List<CElementKind> elementKinds = new List<CElementKind>();
                 DREnumerable<CElementKind> ieks = null;
-                FElementKind.GetElementKinds(conditions, ElementKindType.Price, out ieks).Verify();
+                FElementKind.GetElementKinds(conditions, out ieks).Verify();
                 if (ieks != null)
                 {
                     using (ieks)
@@ -361,7 +361,7 @@ namespace PrilaDex.Users.DAL.Repositories
                             ielementKind.Name = key.Item2;
                             ielementKind.Id.GuidId = Guid.NewGuid();
                             FElementKind.SaveElementKind(ielementKind).Verify();
-                            FPermissions.SecureElementKind(ielementKind, Lorvomex.Common.Essets.FEssets.AllDataSetName, string.Empty).Verify();
+                            FPermissions.SecureElementKind(ielementKind, Lorvomex.Common.Essets.FEssets.AllDataSetName, string.Empty, null).Verify();
                         }
                         else
                         {

@@ -147,7 +147,7 @@ namespace PrilaDex.Users.DAL.Repositories
             {
                 bool hasAccess = false;
                 // The ids are deduplicated before the access check.
-                EVRIVIKUtility.Verify(FOPermissions.VerifyAccess(new Lorvomex.Common.Defs.CIdentifier(user.Id), out hasAccess, opers.Select(op => op.Id).Distinct().ToArray()));
+                EVRIVIKUtility.Verify(FOPermissions.VerifyAccess(new Lorvomex.Common.Defs.CIdentifier(user.Id, Guid.Empty), out hasAccess, opers.Select(op => op.Id).Distinct().ToArray()));
                 return hasAccess;
             }
         }
@@ -169,7 +169,7 @@ namespace PrilaDex.Users.DAL.Repositories
                 IList<IOperation> ops;
                 // Distinct keeps an operation that was requested under several id forms from being
                 // checked twice.
-                EVRIVIKUtility.Verify(FOPermissions.VerifyAccess(new Lorvomex.Common.Defs.CIdentifier(user.Id), opers.Distinct(), out ops));
+                EVRIVIKUtility.Verify(FOPermissions.VerifyAccess(new Lorvomex.Common.Defs.CIdentifier(user.Id, Guid.Empty), opers.Distinct(), out ops));
                 // Maps each granted operation back to the caller's own OperationId object by int,
                 // Guid or shortcut. Single throws if the caller passed two ids that match the same
                 // operation.
@@ -203,7 +203,7 @@ namespace PrilaDex.Users.DAL.Repositories
             {
                 bool hasAccess = false;
                 // Same check as VerifyAccess, but it ignores licence limits.
-                EVRIVIKUtility.Verify(FOPermissions.VerifyAccessSkipLicencing(new Lorvomex.Common.Defs.CIdentifier(user.Id), out hasAccess, opers.Select(op => op.Id).Distinct().ToArray()));
+                EVRIVIKUtility.Verify(FOPermissions.VerifyAccessSkipLicencing(new Lorvomex.Common.Defs.CIdentifier(user.Id, Guid.Empty), out hasAccess, opers.Select(op => op.Id).Distinct().ToArray()));
                 return hasAccess;
             }
         }
@@ -231,7 +231,7 @@ namespace PrilaDex.Users.DAL.Repositories
             using (new SessionScope(cmnLibsRunParams.SessionId))
             {
                 // Passing true to GrantAccess grants the operations.
-                EVRIVIKUtility.Verify(FOPermissions.GrantAccess(new Lorvomex.Common.Defs.CIdentifier(user.Id), opers, true));
+                EVRIVIKUtility.Verify(FOPermissions.GrantAccess(new Lorvomex.Common.Defs.CIdentifier(user.Id, Guid.Empty), opers, true));
             }
         }
         /// <summary>
@@ -258,7 +258,7 @@ namespace PrilaDex.Users.DAL.Repositories
             {
                 // DenyAccess uses the same GrantAccess call with false, which revokes the
                 // operations.
-                EVRIVIKUtility.Verify(FOPermissions.GrantAccess(new Lorvomex.Common.Defs.CIdentifier(user.Id), opers, false));
+                EVRIVIKUtility.Verify(FOPermissions.GrantAccess(new Lorvomex.Common.Defs.CIdentifier(user.Id, Guid.Empty), opers, false));
             }
         }
         /// <summary>
@@ -285,7 +285,7 @@ namespace PrilaDex.Users.DAL.Repositories
             using (new SessionScope(cmnLibsRunParams.SessionId))
             {
                 bool hasAdminRole;
-                var result = FRoles.HasAdminRole(new Lorvomex.Common.Defs.CIdentifier(user.Id), out hasAdminRole);
+                var result = FRoles.HasAdminRole(new Lorvomex.Common.Defs.CIdentifier(user.Id, Guid.Empty), out hasAdminRole);
                 // Both conditions must hold: the call succeeded and the out flag is set.
                 return result != null && result.Success && hasAdminRole;
             }
@@ -305,7 +305,7 @@ namespace PrilaDex.Users.DAL.Repositories
                     return false;
                 }
                 RolesDataTable userRoles;
-                result = FRoles.GetRoles4User(new Lorvomex.Common.Defs.CIdentifier(user.Id), out userRoles);
+                result = FRoles.GetRoles4User(new Lorvomex.Common.Defs.CIdentifier(user.Id, Guid.Empty), out userRoles);
                 if (result == null || !result.Success)
                 {
                     return false;

@@ -36,7 +36,7 @@ namespace PrilaDex.Users.DAL.Repositories
                 DREnumerable<CUser> allUsers = null;
                 // EVRIVIKUtility.Verify is applied to the result before the enumeration is used; the
                 // enumeration is disposed after reading.
-                EVRIVIKUtility.Verify(FUsers.GetUsers(out allUsers));
+                EVRIVIKUtility.Verify(FUsers.GetUsers(out allUsers, -1, null, null, null, null, null));
 
                 if (allUsers != null)
                 {
@@ -48,7 +48,7 @@ namespace PrilaDex.Users.DAL.Repositories
                                 {
                                     ActiveFrom = u.ActiveFrom,
                                     ActiveTo = u.ActiveTo,
-                                    Authentication = u.Authentication == UserAuthenticationMode.W2Mode ? Interfaces.DTO.AuthenticationMode.W2Mode : Interfaces.DTO.AuthenticationMode.DBMode,
+                                    Authentication = u.Authentication == UserAuthenticationMode.UsingIntegratedLogon ? Interfaces.DTO.AuthenticationMode.UsingIntegratedLogon : Interfaces.DTO.AuthenticationMode.UsingStandardLogon,
                                     Description = u.Description,
                                     FirstName = string.Empty,
                                     Hidden = u.Hidden,
@@ -114,7 +114,7 @@ namespace PrilaDex.Users.DAL.Repositories
                 List<CCondition> conditions = new List<CCondition>() { new CCondition(usersTable.HiddenColumn, false) };
                 // -1 and the nulls are passed with the condition list; what they select is decided
                 // by FUsers.
-                EVRIVIKUtility.Verify(FUsers.GetUsers(out allUsers, -1, null, null, conditions));
+                EVRIVIKUtility.Verify(FUsers.GetUsers(out allUsers, -1, null, null, conditions, null, null));
 
                 if (allUsers != null)
                 {
@@ -126,7 +126,7 @@ namespace PrilaDex.Users.DAL.Repositories
                                 {
                                     ActiveFrom = u.ActiveFrom,
                                     ActiveTo = u.ActiveTo,
-                                    Authentication = u.Authentication == UserAuthenticationMode.W2Mode ? Interfaces.DTO.AuthenticationMode.W2Mode : Interfaces.DTO.AuthenticationMode.DBMode,
+                                    Authentication = u.Authentication == UserAuthenticationMode.UsingIntegratedLogon ? Interfaces.DTO.AuthenticationMode.UsingIntegratedLogon : Interfaces.DTO.AuthenticationMode.UsingStandardLogon,
                                     Description = u.Description,
                                     FirstName = string.Empty,
                                     Hidden = u.Hidden,
@@ -187,7 +187,7 @@ namespace PrilaDex.Users.DAL.Repositories
                 {
                     ActiveFrom = user.ActiveFrom,
                     ActiveTo = user.ActiveTo,
-                    Authentication = user.Authentication == UserAuthenticationMode.W2Mode ? Interfaces.DTO.AuthenticationMode.W2Mode : Interfaces.DTO.AuthenticationMode.DBMode,
+                    Authentication = user.Authentication == UserAuthenticationMode.UsingIntegratedLogon ? Interfaces.DTO.AuthenticationMode.UsingIntegratedLogon : Interfaces.DTO.AuthenticationMode.UsingStandardLogon,
                     Description = user.Description,
                     FirstName = u == null ? string.Empty : u.Firstname,
                     Hidden = user.Hidden,
@@ -213,10 +213,10 @@ namespace PrilaDex.Users.DAL.Repositories
             if (user == null) return;
 
             //Clamp the activity dates to the supported range.
-            if (user.ActiveFrom < CommonDateTime.MinValue) user.ActiveFrom = CommonDateTime.MinValue;
-            if (user.ActiveTo < CommonDateTime.MinValue) user.ActiveTo = CommonDateTime.MinValue;
-            if (user.ActiveFrom > CommonDateTime.MaxValue) user.ActiveFrom = CommonDateTime.MaxValue;
-            if (user.ActiveTo > CommonDateTime.MaxValue) user.ActiveTo = CommonDateTime.MaxValue;
+            if (user.ActiveFrom < EVRIVIKDateTime.MinValue) user.ActiveFrom = EVRIVIKDateTime.MinValue;
+            if (user.ActiveTo < EVRIVIKDateTime.MinValue) user.ActiveTo = EVRIVIKDateTime.MinValue;
+            if (user.ActiveFrom > EVRIVIKDateTime.MaxValue) user.ActiveFrom = EVRIVIKDateTime.MaxValue;
+            if (user.ActiveTo > EVRIVIKDateTime.MaxValue) user.ActiveTo = EVRIVIKDateTime.MaxValue;
 
             using (new SessionScope(cmnLibsRunParams.SessionId))
             {
@@ -229,8 +229,8 @@ namespace PrilaDex.Users.DAL.Repositories
                 if (u == null)
                 {
                     u = new CUser(new CIdentifier(Guid.NewGuid()), user.Login, user.Description, user.Disabled,
-                        user.Authentication == Interfaces.DTO.AuthenticationMode.DBMode ? UserAuthenticationMode.DBMode : UserAuthenticationMode.W2Mode,
-                        user.ActiveFrom, user.ActiveTo, user.Password, CommonDateTime.MinValue, null, user.UserType,user.Hidden, user.DomainSid ?? SidManagerAdapter.NullSid);
+                        user.Authentication == Interfaces.DTO.AuthenticationMode.UsingStandardLogon ? UserAuthenticationMode.UsingStandardLogon : UserAuthenticationMode.UsingIntegratedLogon,
+                        user.ActiveFrom, user.ActiveTo, user.Password, EVRIVIKDateTime.MinValue, null, user.UserType,user.Hidden, user.DomainSid ?? SidManagerAdapter.NullSid);
                 }
                 else
                 {

@@ -23,16 +23,16 @@ namespace PrilaDex.Users.SQL.ApplicationLayer.Providers
             switch (loginEx.MessageType)
             {
                 case MessageType.Information:
-                    hints.InteractionType = InteractionType.Informative;
+                    hints.InteractionType = InteractionType.Information;
                     break;
                 case MessageType.Warning:
                     hints.InteractionType = InteractionType.Warning;
                     break;
                 case MessageType.UnhandledError:
-                    hints.InteractionType = InteractionType.UnhandledError;
+                    hints.InteractionType = InteractionType.Error;
                     break;
                 case MessageType.ApplicationError:
-                    hints.InteractionType = InteractionType.ApplicationError;
+                    hints.InteractionType = InteractionType.Error;
                     break;
             }
             return hints;

@@ -86,10 +86,10 @@ namespace PrilaDex.Users.SQL.ApplicationLayer.Services {
 
         private IResult FLoginService_UserLoggingOn(object obj, EventArgs args)
         {
-            IResult result = new CResult("LoginService.FLoginService_UserLoggingOn");
-            // Outside the Ready state no listener is asked, and the sign-in goes ahead with an
+            CResult result = new CResult("LoginService.FLoginService_UserLoggingOn");
+            // Outside the FirmLoggedOn state (no company open) no listener is asked, and the sign-in goes ahead with an
             // empty result.
-            if (Lorvomex.Common.Application.FApplication.State != ApplicationState.Ready) return result;
+            if (Lorvomex.Common.Application.FApplication.State != ApplicationState.FirmLoggedOn) return result;
             using (new PerformanceMeterScope("LoginService.FLoginService_UserLoggingOn"))
             {
                 if (this.UserLoggingOn != null)
@@ -115,8 +115,8 @@ namespace PrilaDex.Users.SQL.ApplicationLayer.Services {
 
         private IResult FLoginService_UserLoggingOff(object obj, EventArgs args)
         {
-            IResult result = new CResult("LoginService.FLoginService_UserLoggingOff");
-            if (Lorvomex.Common.Application.FApplication.State != ApplicationState.Ready) return result;
+            CResult result = new CResult("LoginService.FLoginService_UserLoggingOff");
+            if (Lorvomex.Common.Application.FApplication.State != ApplicationState.FirmLoggedOn) return result;
             if (this.UserLoggingOff != null)
                 foreach (System.EventHandler<CancelEventArgs> EventHandler in this.UserLoggingOff.GetInvocationList())
                 {
@@ -168,9 +168,9 @@ namespace PrilaDex.Users.SQL.ApplicationLayer.Services {
 
         private IResult FLoginService_UserLoggedOn(object sender, EventArgs args)
         {
-            IResult result = new CResult("LoginService.FLoginService_UserLoggedOn");
+            CResult result = new CResult("LoginService.FLoginService_UserLoggedOn");
 
-            if (Lorvomex.Common.Application.FApplication.State != ApplicationState.Ready) return result;
+            if (Lorvomex.Common.Application.FApplication.State != ApplicationState.FirmLoggedOn) return result;
 
             using (new PerformanceMeterScope("LoginService.FLoginService_UserLoggedOn"))
             {
@@ -216,9 +216,9 @@ namespace PrilaDex.Users.SQL.ApplicationLayer.Services {
 
         private IResult FLoginService_UserLoggedOff(object obj, EventArgs args)
         {
-            IResult result = new CResult("LoginService.FLoginService_UserLoggedOff");
+            CResult result = new CResult("LoginService.FLoginService_UserLoggedOff");
 
-            if (Lorvomex.Common.Application.FApplication.State != ApplicationState.Ready) return result;
+            if (Lorvomex.Common.Application.FApplication.State != ApplicationState.FirmLoggedOn) return result;
             this.UpdateSessionUserId(0);
             // Clearing the cache makes the next CurrentUser read rebuild the user from the
             // platform.
@@ -251,7 +251,7 @@ namespace PrilaDex.Users.SQL.ApplicationLayer.Services {
                 {
                     if (!FCommonServer.CurrentSessionOpened) return null;
 
-                    if (Lorvomex.Common.Application.FApplication.State != ApplicationState.Ready) return null;
+                    if (Lorvomex.Common.Application.FApplication.State != ApplicationState.FirmLoggedOn) return null;
 
                     if (this.currentUser == null)
                     {
