@@ -3,7 +3,6 @@ using PrilaDex.Common.Business.Interfaces.Common;
 using PrilaDex.Common.Business.Interfaces.Dictionaries.DTO;
 using PrilaDex.Common.Business.Interfaces.Dictionaries.Repositories;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Dictionaries.Functions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -82,7 +81,7 @@ namespace PrilaDex.Common.Business.Infrastructure.Dictionaries.Repositories
         {
             // Non-positive ids return null rather than an empty sequence, so callers must check
             // for null.
-            return dictionaryId <= 0 ? null : GetElements(new CIdentifier(dictionaryId), readExtendedAttributes);
+            return dictionaryId <= 0 ? null : GetElements(new CIdentifier(dictionaryId, Guid.Empty), readExtendedAttributes);
         }
 
         /// <summary>
@@ -105,7 +104,7 @@ namespace PrilaDex.Common.Business.Infrastructure.Dictionaries.Repositories
             // Verify is expected to throw on a failed lookup. That happens on first enumeration,
             // not when GetElements is called.
             CResult.Verify(
-                Lorvomex.Common.StructTree.Struct.FElements.GetElementsByKindShortcut(out elements, dictionaryShortcut, readExtendedAttributes: readExtendedAttributes)
+                Lorvomex.Common.StructTree.Struct.FElements.GetElementsByKindShortcut(out elements, dictionaryShortcut, null, null, null, -1, readExtendedAttributes, false)
             );
 
             if (elements == null)
