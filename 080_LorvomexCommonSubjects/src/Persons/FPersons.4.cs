@@ -6,7 +6,6 @@ using Lorvomex.Common.DAL;
 using Lorvomex.Common.Subjects.BankingInfos;
 using Lorvomex.Common.Subjects.Contacts;
 using Lorvomex.Common.StructTree.Struct;
-using Lorvomex.Common.Users.Users;
 using Lorvomex.Common.Criteria;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.Conflicts;
@@ -86,21 +85,21 @@ namespace Lorvomex.Common.Subjects.Persons
         if (String.IsNullOrEmpty(person.UniqueCode))
           person.UniqueCode = row.Guid.ToString().Replace("-", "");
 
-        row.SetDataRowValue(dsPersons.SurnameColumn, person.Surname);
-        row.SetDataRowValue(dsPersons.SecondNameColumn, person.SecondName);
-        row.SetDataRowValue(dsPersons.FirstnameColumn, person.Firstname);
-        row.SetDataRowValue(dsPersons.BirthDateColumn, person.BirthDate);
-        row.SetDataRowValue(dsPersons.StringIdentColumn, person.UniqueCode);
-        row.SetDataRowValue(dsPersons.DualStringIdent1Column, person.Pesel);
-        row.SetDataRowValue(dsPersons.DualStringIdent2Column, person.Nip);
-        row.SetDataRowValue(dsPersons.NoteColumn, person.Note);
-        row.SetDataRowValue(dsPersons.DataSourceNameColumn, person.DataSourceName);
-        row.SetDataRowValue(dsPersons.DataSourceAddressColumn, person.DataSourceAddress);
-        row.SetDataRowValue(dsPersons.DataProcessingAgreeColumn, person.DataProcessingAgree);
-        row.SetDataRowValue(dsPersons.DataMarketingProcessingAgreeColumn, person.DataMarketingProcessingAgree);
-        row.SetDataRowValue(dsPersons.ExcludedFromAnonymizationColumn, person.ExcludedFromAnonymization);
-        row.SetDataRowValue(dsPersons.AnonymizedColumn, person.Anonymized);
-        row.SetDataRowValue(dsPersons.MainElementColumn, Guid.Empty);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.SurnameColumn, person.Surname);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.SecondNameColumn, person.SecondName);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.FirstnameColumn, person.Firstname);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.BirthDateColumn, person.BirthDate);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.StringIdentColumn, person.UniqueCode);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.DualStringIdent1Column, person.Pesel);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.DualStringIdent2Column, person.Nip);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.NoteColumn, person.Note);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.DataSourceNameColumn, person.DataSourceName);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.DataSourceAddressColumn, person.DataSourceAddress);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.DataProcessingAgreeColumn, person.DataProcessingAgree);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.DataMarketingProcessingAgreeColumn, person.DataMarketingProcessingAgree);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.ExcludedFromAnonymizationColumn, person.ExcludedFromAnonymization);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.AnonymizedColumn, person.Anonymized);
+        EVRIVIKUtility.SetDataRowValue(row, dsPersons.MainElementColumn, Guid.Empty);
 
         dsPersons.AddPersonsRow(row);
 
@@ -253,20 +252,20 @@ namespace Lorvomex.Common.Subjects.Persons
 
         // Only the first row is used; the read is by a single Guid.
         DSSubjects.PersonsRow row = dtPersons.Rows[0] as DSSubjects.PersonsRow;
-        row.SetDataRowValue(dtPersons.SurnameColumn, person.Surname);
-        row.SetDataRowValue(dtPersons.SecondNameColumn, person.SecondName);
-        row.SetDataRowValue(dtPersons.FirstnameColumn, person.Firstname);
-        row.SetDataRowValue(dtPersons.BirthDateColumn, person.BirthDate);
-        row.SetDataRowValue(dtPersons.StringIdentColumn, person.UniqueCode);
-        row.SetDataRowValue(dtPersons.DualStringIdent1Column, person.Pesel);
-        row.SetDataRowValue(dtPersons.DualStringIdent2Column, person.Nip);
-        row.SetDataRowValue(dtPersons.NoteColumn, person.Note);
-        row.SetDataRowValue(dtPersons.DataSourceNameColumn, person.DataSourceName);
-        row.SetDataRowValue(dtPersons.DataSourceAddressColumn, person.DataSourceAddress);
-        row.SetDataRowValue(dtPersons.DataProcessingAgreeColumn, person.DataProcessingAgree);
-        row.SetDataRowValue(dtPersons.DataMarketingProcessingAgreeColumn, person.DataMarketingProcessingAgree);
-        row.SetDataRowValue(dtPersons.ExcludedFromAnonymizationColumn, person.ExcludedFromAnonymization);
-        row.SetDataRowValue(dtPersons.AnonymizedColumn, person.Anonymized);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.SurnameColumn, person.Surname);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.SecondNameColumn, person.SecondName);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.FirstnameColumn, person.Firstname);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.BirthDateColumn, person.BirthDate);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.StringIdentColumn, person.UniqueCode);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.DualStringIdent1Column, person.Pesel);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.DualStringIdent2Column, person.Nip);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.NoteColumn, person.Note);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.DataSourceNameColumn, person.DataSourceName);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.DataSourceAddressColumn, person.DataSourceAddress);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.DataProcessingAgreeColumn, person.DataProcessingAgree);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.DataMarketingProcessingAgreeColumn, person.DataMarketingProcessingAgree);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.ExcludedFromAnonymizationColumn, person.ExcludedFromAnonymization);
+        EVRIVIKUtility.SetDataRowValue(row, dtPersons.AnonymizedColumn, person.Anonymized);
 
         if (CContact.IsNullOrEmpty(person.Contact))
           row.SetContactGuidNull();
@@ -392,13 +391,13 @@ namespace Lorvomex.Common.Subjects.Persons
 
               switch (complied.Action)
               {
-                case WriteAction.Add:
+                case WriteAction.New:
                   // The history is marked as a creation before the add, and it is saved once after
                   // the loop.
                   person.HistoryObject.DataCreated = true; // *** Set created  
                   result.Check(_AddPerson(person));
                   break;
-                case WriteAction.Modify:
+                case WriteAction.Update:
                   result.Check(_ModifyPerson(person));
                   break;
                 case WriteAction.SetConflict:
@@ -463,7 +462,7 @@ namespace Lorvomex.Common.Subjects.Persons
       {
         // The state lock is taken only when the application is in a client session, and it is
         // released before the result is returned.
-        using (FApplication.AcquireStateLockIf(ApplicationState.ClientSession))
+        using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
         {
           result.Check(_ChangeDataSourceName(personGuids, dataSourceName, dataSourceAddress));
         }
@@ -548,7 +547,7 @@ namespace Lorvomex.Common.Subjects.Persons
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.ClientSession))
+        using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
         {
           ((IDataTargetFasade4Subjects)person).CompleteRead = true;
           result.Check(_SavePerson(person));
@@ -592,7 +591,7 @@ namespace Lorvomex.Common.Subjects.Persons
 
       try
       {
-        using (FApplication.AcquireStateLockIf(ApplicationState.ClientSession))
+        using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
         {
           string accountNo = String.Empty;
 
