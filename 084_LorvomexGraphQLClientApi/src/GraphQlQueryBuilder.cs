@@ -57,6 +57,18 @@ namespace Lorvomex.GraphQL.ClientApi
             IncludeFields(new List<Type>());
         }
 
+        /// <summary>
+        /// The values of the declared operation variables, by name, for the transport to send as
+        /// the request's "variables" object.
+        /// </summary>
+        public IDictionary<string, object> GetVariables()
+        {
+            var variables = new Dictionary<string, object>();
+            foreach (var declaration in _queryParameters)
+                variables[declaration.Parameter.Name] = declaration.Parameter.ObjectValue;
+            return variables;
+        }
+
         public void AddUpload(Stream stream, string fieldName, string fileName)
         {
             _uploads.Add(new GraphQlFileUpload(stream, fieldName, fileName));
