@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Lorvomex.PL.Common.eArchive.API.DTO;
 using System.Threading.Tasks;
 
 namespace Lorvomex.PL.Common.eArchive.API.Interfaces
@@ -9,6 +10,6 @@ namespace Lorvomex.PL.Common.eArchive.API.Interfaces
         /// Returns name and value pairs for the named enum; the result is awaited, so callers must
         /// not assume it completes synchronously.
         /// </summary>
-        Task<List<KeyValuePair<string, string>>> GetBitEnumValues(string enumName);
+        Task<BitEnumValuesResult> GetBitEnumValues(string enumName);
     }
 }

@@ -6,6 +6,8 @@ using Lorvomex.PL.Common.eArchive.DrasaBex.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using EnvironmentType = Lorvomex.PL.Common.eArchive.DTO.EnvironmentType;
+using TypKorekty = Lorvomex.PL.Common.eArchive.DTO.TypKorekty;
 using Faktura = Lorvomex.PL.Common.eArchive.DTO.Faktura;
 using Adnotacje = Lorvomex.PL.Common.eArchive.DTO.Adnotacje;
 using Korekta = Lorvomex.PL.Common.eArchive.DTO.Korekta;

@@ -2,6 +2,12 @@ using Lorvomex.GraphQL.ClientApi;
 using Lorvomex.PL.Common.eArchive.DTO;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Exceptions;
 using System.Collections.Generic;
+using PodsumowanieVat = Lorvomex.PL.Common.eArchive.DTO.PodsumowanieVat;
+using Rozliczenie = Lorvomex.PL.Common.eArchive.DTO.Rozliczenie;
+using Stopka = Lorvomex.PL.Common.eArchive.DTO.Stopka;
+using TrzeciPodmiot = Lorvomex.PL.Common.eArchive.DTO.TrzeciPodmiot;
+using WarunkiTransakcji = Lorvomex.PL.Common.eArchive.DTO.WarunkiTransakcji;
+using Wiersz = Lorvomex.PL.Common.eArchive.DTO.Wiersz;
 
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 {

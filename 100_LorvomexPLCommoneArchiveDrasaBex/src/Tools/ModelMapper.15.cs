@@ -1,5 +1,6 @@
 using Lorvomex.PL.Common.eArchive.DTO;
 using Lorvomex.GraphQL.ClientApi;
+using Zamowienie = Lorvomex.PL.Common.eArchive.DTO.Zamowienie;
 
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 {

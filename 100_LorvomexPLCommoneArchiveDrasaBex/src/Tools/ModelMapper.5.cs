@@ -3,16 +3,16 @@ using Lorvomex.PL.Common.eArchive.DTO;
 using Lorvomex.PL.Common.eArchive.DTO.FA3;
 using static Lorvomex.PL.Common.eArchive.DTO.FA3.AdnotacjeToV3;
 using static Lorvomex.PL.Common.eArchive.DTO.FA3.AdnotacjeV3;
-using Lorvomex.PL.Common.eArchive.DTO.FA3.CustomTypes;
 using static Lorvomex.PL.Common.eArchive.DTO.FA3.KorektaToV3;
 using static Lorvomex.PL.Common.eArchive.DTO.FA3.KorektaV3;
 using static Lorvomex.PL.Common.eArchive.DTO.FA3.PlatnoscToV3;
 using static Lorvomex.PL.Common.eArchive.DTO.FA3.PlatnoscV3;
-using static Lorvomex.PL.Common.eArchive.DTO.FA3.RozliczenieToV3;
 using static Lorvomex.PL.Common.eArchive.DTO.FA3.RozliczenieV3;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using PlatnoscV3 = Lorvomex.PL.Common.eArchive.DTO.FA3.PlatnoscV3;
+using WierszV3 = Lorvomex.PL.Common.eArchive.DTO.FA3.WierszV3;
 
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 {

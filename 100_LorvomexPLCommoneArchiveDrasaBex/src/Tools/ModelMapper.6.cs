@@ -1,8 +1,11 @@
 using System.Collections.Generic;
 using Lorvomex.GraphQL.ClientApi;
 using Lorvomex.PL.Common.eArchive.DTO.FA3;
-using Lorvomex.PL.Common.eArchive.DTO.FA3.PlatnoscToV3;
-using Lorvomex.PL.Common.eArchive.DTO.FA3.PlatnoscV3;
+using WarunkiTransakcjiV3 = Lorvomex.PL.Common.eArchive.DTO.FA3.WarunkiTransakcjiV3;
+using ZamowienieV3 = Lorvomex.PL.Common.eArchive.DTO.FA3.ZamowienieV3;
+using ZamowienieWierszV3 = Lorvomex.PL.Common.eArchive.DTO.FA3.ZamowienieV3.ZamowienieWierszV3;
+using static Lorvomex.PL.Common.eArchive.DTO.FA3.PlatnoscToV3;
+using static Lorvomex.PL.Common.eArchive.DTO.FA3.PlatnoscV3;
 using static Lorvomex.PL.Common.eArchive.DTO.FA3.WarunkiTransakcjiV3;
 using static Lorvomex.PL.Common.eArchive.DTO.FA3.ZamowienieV3;
 

@@ -6,8 +6,6 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 
     using Lorvomex.GraphQL.ClientApi;
     using Lorvomex.PL.Common.eArchive.DTO;
-    using Lorvomex.PL.Common.eArchive.DTO.Common;
-    using Lorvomex.PL.Common.eArchive.DTO.Deklaracje;
     using Lorvomex.PL.Common.eArchive.DrasaBex.Exceptions;
 
     /// <summary>

@@ -3,13 +3,20 @@ using System.Collections.Generic;
 using System.Linq;
 using Lorvomex.GraphQL.ClientApi;
 using Lorvomex.PL.Common.eArchive.DTO;
-using Lorvomex.PL.Common.eArchive.DTO.Adnotacje;
-using Lorvomex.PL.Common.eArchive.DTO.AdnotacjeV2;
-using Lorvomex.PL.Common.eArchive.DTO.Korekta;
-using Lorvomex.PL.Common.eArchive.DTO.KorektaV2;
-using Lorvomex.PL.Common.eArchive.DTO.Platnosc;
-using Lorvomex.PL.Common.eArchive.DTO.PlatnoscV2;
-using Lorvomex.PL.Common.eArchive.DTO.WarunkiTransakcjiV2;
+using KorektaV2 = Lorvomex.PL.Common.eArchive.DTO.KorektaV2;
+using PlatnoscV2 = Lorvomex.PL.Common.eArchive.DTO.PlatnoscV2;
+using TMarzaV2 = Lorvomex.PL.Common.eArchive.DTO.AdnotacjeV2.TMarzaV2;
+using TRachunekBankowyV2 = Lorvomex.PL.Common.eArchive.DTO.PlatnoscV2.TRachunekBankowyV2;
+using TSkontoV2 = Lorvomex.PL.Common.eArchive.DTO.PlatnoscV2.TSkontoV2;
+using WarunkiTransakcjiV2 = Lorvomex.PL.Common.eArchive.DTO.WarunkiTransakcjiV2;
+using WierszV2 = Lorvomex.PL.Common.eArchive.DTO.WierszV2;
+using static Lorvomex.PL.Common.eArchive.DTO.Adnotacje;
+using static Lorvomex.PL.Common.eArchive.DTO.AdnotacjeV2;
+using static Lorvomex.PL.Common.eArchive.DTO.Korekta;
+using static Lorvomex.PL.Common.eArchive.DTO.KorektaV2;
+using static Lorvomex.PL.Common.eArchive.DTO.Platnosc;
+using static Lorvomex.PL.Common.eArchive.DTO.PlatnoscV2;
+using static Lorvomex.PL.Common.eArchive.DTO.WarunkiTransakcjiV2;
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools;
 
 public static partial class ModelMapper

@@ -1,32 +1,10 @@
 using PrilaDex.Common.Metadata.API.DTO;
 using Lorvomex.Authorization.Presentation;
-using Lorvomex.Common.PrismLayer.Extensions;
 using Lorvomex.GraphQL.ClientApi;
-using Lorvomex.PL.Common.eArchive.API.Audit;
-using Lorvomex.PL.Common.eArchive.API.eArchive.Documents;
-using Lorvomex.PL.Common.eArchive.API.ExEdi.Documents;
 using Lorvomex.PL.Common.eArchive.API.FileHub;
 using Lorvomex.PL.Common.eArchive.API.FileHub.Model;
-using Lorvomex.PL.Common.eArchive.API.FilesClient.Model.FileExtensions;
-using Lorvomex.PL.Common.eArchive.API.GlobalSettings;
-using Lorvomex.PL.Common.eArchive.API.KSeFClientApi;
-using Lorvomex.PL.Common.eArchive.API.KSeFDispatcherApi;
-using Lorvomex.PL.Common.eArchive.API.KSeFSendQueue;
-using Lorvomex.PL.Common.eArchive.API.KSeFSendQueueLogger;
-using Lorvomex.PL.Common.eArchive.API.KSeFSendingHistory;
-using Lorvomex.PL.Common.eArchive.API.Settings;
-using Lorvomex.PL.Common.eArchive.API.Sites;
-using Lorvomex.PL.Common.eArchive.API.Sites.Model;
 using Lorvomex.PL.Common.eArchive.DTO;
 using Lorvomex.PL.Common.eArchive.DTO.Enums;
-using Lorvomex.PL.Common.eArchive.GraphQLClientApiClient;
-using Lorvomex.PL.Common.eArchive.GraphQLClientApiClient.V2;
-using Lorvomex.PL.Common.eArchive.KSeFClientApiClient.DTO;
-using Lorvomex.PL.Common.eArchive.KSeFClientApiClient.V1;
-using Lorvomex.PL.Common.eArchive.KSeFDispatcherApiClient.DTO;
-using Lorvomex.PL.Common.eArchive.KSeFDispatcherApiClient.V1;
-using Lorvomex.PL.Common.eArchive.DrasaBex.Extensions;
-using Lorvomex.PL.Common.eArchive.DrasaBex.Helpers;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Models;
 using System;
 using System.Collections.Generic;
@@ -288,32 +266,5 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 			return sendEmailNotificationResult;
 		}
 
-		/// <summary>
-		/// Calls the GraphQL mutation through a newly created client on every call. Exceptions are
-		/// turned into result errors and never thrown.
-		/// </summary>
-		public async Task<ILorvomexCloudResult<SendInvoiceAttachmentsEmailResponse>> SendEmailsNotificationsForAtachmentsAsync(Guid ksefInvoiceId, int documentIdValue, bool includePdf, bool includeXml, List<string> emailAddresses, string shareName, bool isProtected, string emailMessage, DateTime? expirationLinkDate)
-		{
-			LorvomexCloudResult<SendInvoiceAttachmentsEmailResponse> response = new LorvomexCloudResult<SendInvoiceAttachmentsEmailResponse>();
-			try
-			{
-				GraphqlClientApi clientApi = await new GraphqlClientApiClientV2().CreateClientAsync();
-				GraphqlResponse<Mutation> resultResponse = await clientApi.SendInvoiceAttachmentsEmail(invoiceKsefQueryBuilderFactory(ksefInvoiceId, documentIdValue, includePdf, includeXml, emailAddresses, shareName, isProtected, emailMessage, expirationLinkDate));
-				// A null response is treated as an error. A response whose Data is null throws,
-				// and that is caught below.
-				if (resultResponse == null)
-				{
-					response.AddError("Brak odpowiedzi na żądanie wysłania powiadomienia email");
-					return response;
-				}
-				response.SetResult(resultResponse.Data.SendInvoiceAttachmentsEmail);
-				return response;
-			}
-			catch (Exception e)
-			{
-				response.AddError("Błąd wysyłania powiadomienia email: " + e.Message);
-				return response;
-			}
-		}
 	}
 }

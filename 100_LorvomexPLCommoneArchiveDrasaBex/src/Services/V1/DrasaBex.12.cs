@@ -1,6 +1,3 @@
-using Lorvomex.PL.Common.eArchive.API.Domain.Service;
-using Lorvomex.PL.Common.eArchive.API.Interface.FileHub.Repository;
-using Lorvomex.PL.Common.eArchive.API.Service;
 using Lorvomex.PL.Common.eArchive.DTO;
 using Lorvomex.PL.Common.eArchive.DTO.FA3;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Models;
@@ -13,16 +10,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.IO;
-using Lorvomex.PL.Common.eArchive.API.Interface.FileHub.Service;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Models.GraphQLModels;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Enums;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Security.Cryptography;
-using Lorvomex.Authorization.Application.Psd;
 using System.Collections.Concurrent;
 using Lorvomex.PL.Common.eArchive.API;
-using Lorvomex.PL.Common.eArchive.API.Kernel.Exceptions;
+using InvoiceBoundEnumType = Lorvomex.PL.Common.eArchive.DTO.InvoiceBoundEnumType;
 
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 {

@@ -7,12 +7,12 @@ using System.Text;
 using System.Threading.Tasks;
 using Lorvomex.GraphQL.ClientApi;
 using Lorvomex.PL.Common.eArchive.DTO;
-using Lorvomex.PL.Common.eArchive.DTO.Enums.extensions;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Enums;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Models;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Models.GraphQLModels;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Resources;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Tools;
+using InvoiceBoundEnumType = Lorvomex.PL.Common.eArchive.DTO.InvoiceBoundEnumType;
 
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 {

@@ -1,6 +1,5 @@
 using Lorvomex.GraphQL.ClientApi;
 using Lorvomex.PL.Common.eArchive.API.Exceptions;
-using Lorvomex.PL.Common.eArchive.API.Models;
 using Lorvomex.PL.Common.eArchive.DTO;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Enums;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Models;

@@ -95,38 +95,6 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
         }
         #endregion
 
-        public async Task<ILorvomexCloudResult<bool>> IsIntegrationKeyValidAsync(string integrationKey, string companyNip)
-        {
-            // The NIP is trimmed before it is hashed, so "1234567890-2" and "1234567890" give the
-            // same digest. Hashing first would send a digest of the suffixed value.
-            companyNip = SanitizeNipFromInternalId(companyNip);
-            var result = new LorvomexCloudResult<bool>();
-            
-            // A blank key returns an authentication error without calling the service.
-            if (string.IsNullOrWhiteSpace(integrationKey))
-            {
-                result.AddError(ResourceMessages.ERROR_AUTHENTICATION_REQUIRED);
-                return result;
-            }
-            
-            // Only a digest of the NIP is sent. The integration key itself is passed unchanged.
-            var digest = Helpers.SHA(companyNip);
-            
-            var response = await GetConfiguredGraphQlClient().Query(queryQueryBuilder=>queryQueryBuilder.WithIsIntegrationKeyValid(integrationKey, digest));
-            if (response.Errors != null && response.Errors.Any())
-            {
-                foreach (var error in response.Errors)
-                {
-                    result.AddError(error.Message);
-                }
-            }
-            else
-            {
-                result.SetResult(response.Data.IsIntegrationKeyValid.Value);
-            }
-            return result;
-        }
-
         /// <summary>
         /// Keeps only the part before the first hyphen, so "111-22-33" becomes "111". Null, empty
         /// or whitespace input is returned unchanged, and a value with no hyphen is returned as is.
@@ -476,53 +444,6 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
         
         #region GetTagsForCurrentCompanyAsync and related
         
-        public async Task<ILorvomexCloudResult<IEnumerable<TagDto>>> GetTagsForCurrentCompanyAsync(bool? isActive = null)
-        {
-            var result = new LorvomexCloudResult<IEnumerable<TagDto>>();
-            var token = await _sessionManager.GetTokenAsync();
-            var url = this._clientConfig.Uri.ToString();
-            Guid.TryParse(_clientConfig.CompanyEnvironmentId, out var tenantId);
-            
-            if (String.IsNullOrEmpty(token))
-            {
-                result.SetUnauthenticated();
-                return result;
-            }
-            
-            var graphqlClient = new GraphqlClientApi(new Uri(url), token, tenantId);
-            // Passing null for isActive forwards null to the query builder as the filter argument.
-            var query = new QueryQueryBuilder()
-                .WithGetTagsForCurrentCompany(new TagDtoQueryBuilder()
-                    .WithId()
-                    .WithName()
-                    .WithCompanyId()
-                    .WithIsActive(),
-                    isActive: isActive);
-
-            LogQuery("GetTagsForCurrentCompanyAsync", query);
-            var response = await graphqlClient.Query(query);
-
-            if (response.Errors?.Count > 0)
-            {
-                LogErrors("GetTagsForCurrentCompanyAsync", response);
-                foreach (var error in response.Errors)
-                {
-                    result.AddError($"{error.Message}");
-                }
-            }
-            else if (response.Data?.GetTagsForCurrentCompany != null)
-            {
-                result.SetResult(response.Data.GetTagsForCurrentCompany);
-            }
-            else
-            {
-                // Unlike the enum map and package statistics, missing tag data is reported as an
-                // error.
-                result.AddError(ResourceMessages.ERROR_EMPTY_RESPONSE);
-            }
-
-            return result;
-        }
         #endregion
         
         #region SendMutation and related functions
@@ -531,7 +452,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
         /// Returns the result together with the raw response, so callers can read mutation fields
         /// that CheckSendResponse does not map.
         /// </summary>
-        public async Task<(LorvomexCloudResult<T> result,GraphqlResponse<Mutation> response)> SendMutation<T>(MutationQueryBuilder mutationBuilder)
+        public async Task<(LorvomexCloudResult<T> Result,GraphqlResponse<Mutation> Response)> SendMutation<T>(MutationQueryBuilder mutationBuilder)
         {
             LorvomexCloudResult<T> result = new LorvomexCloudResult<T>();
             var token = await _sessionManager.GetTokenAsync(false);

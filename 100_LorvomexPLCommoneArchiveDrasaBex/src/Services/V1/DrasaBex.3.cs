@@ -5,7 +5,6 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
     using Lorvomex.GraphQL.ClientApi;
     using Lorvomex.GraphQL.ClientApi.Exceptions;
     using Lorvomex.PL.Common.eArchive.API.Interfaces;
-    using Lorvomex.PL.Common.eArchive.API.Resources;
     using Lorvomex.PL.Common.eArchive.DTO;
     using Lorvomex.PL.Common.eArchive.DTO.FA3;
     using Lorvomex.PL.Common.eArchive.DrasaBex.Enums;
@@ -18,6 +17,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
     using System.IO;
     using System.Linq;
     using System.Threading.Tasks;
+    using InvoiceBoundEnumType = Lorvomex.PL.Common.eArchive.DTO.InvoiceBoundEnumType;
 
     public partial class DrasaBex : IDrasaBex
     {
@@ -27,7 +27,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
         /// Returns (result, null) when no token is available, and (null, null) when the mutation
         /// throws. Callers must handle a null result as well as one carrying errors.
         /// </summary>
-        public async Task<(LorvomexCloudResult<T> SentDataResult, GraphqlResponse<Mutation> SendResult)> SendMutationAsync<T>(
+        public async Task<(LorvomexCloudResult<T> Result, GraphqlResponse<Mutation> Response)> SendMutationAsync<T>(
             MutationQueryBuilder mutationBuilder, int? envType)
         {
             var result = new LorvomexCloudResult<T>();

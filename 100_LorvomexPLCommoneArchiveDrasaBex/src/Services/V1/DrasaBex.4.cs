@@ -3,7 +3,6 @@ using Lorvomex.GraphQL.ClientApi;
 using Lorvomex.PL.Common.eArchive.API.Interfaces;
 using Lorvomex.PL.Common.eArchive.DTO;
 using Lorvomex.PL.Common.eArchive.DTO.Enums;
-using Lorvomex.PL.Common.eArchive.Shared.LeoSsoWrapper;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Enums;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Models;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Models.GraphQLModels;
@@ -12,6 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using InvoiceBoundEnumType = Lorvomex.PL.Common.eArchive.DTO.InvoiceBoundEnumType;
 
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 {

@@ -1,4 +1,3 @@
-using GraphQL.Client.Abstractions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,9 +6,7 @@ using System.Threading.Tasks;
 using Lorvomex.Authorization.Application.Interfaces;
 using Lorvomex.GraphQL.ClientApi;
 using Lorvomex.PL.Common.eArchive.API.Interfaces;
-using Lorvomex.PL.Common.eArchive.DrasaBex.Services.DrasaBex;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Interfaces;
-using Lorvomex.PL.Common.eArchive.DrasaBex.Services.FileUploader;
 using Lorvomex.PL.Common.eArchive.DTO;
 using EnvironmentViewModel = Lorvomex.GraphQL.ClientApi.EnvironmentViewModel;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Models;
@@ -255,75 +252,6 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
         #endregion
 
         #region ksef
-        public async Task<DTO.ILorvomexCloudResult<DTO.DeleteInvoicesResponseTypeDto>> DeleteInvoiceAsync(
-           Guid invoiceId)
-        {
-            DTO.LorvomexCloudResult<DTO.DeleteInvoicesResponseTypeDto> result =
-               new DTO.LorvomexCloudResult<DTO.DeleteInvoicesResponseTypeDto>();
-
-            var _token =
-               await _sessionManager.GetTokenAsync(
-                  persistOnDisc: false);
-
-            if (string.IsNullOrEmpty(_token))
-                return result;
-
-            var _clientApi = new GraphqlClientApi(new System.Uri(this._clientConfig.Uri.ToString()), _token);
-
-            DeleteInvoiceRequest request = new DeleteInvoiceRequest()
-            {
-                InvoiceId = invoiceId
-            };
-
-            var query = DTO.Helpers.DeleteInvoiceBuilder.BuildQuery(invoiceId);
-
-            if (IsLogEnabled)
-                LogQuery("DeleteInvoiceAsync", query.Build());
-
-            var response = await _clientApi.Mutation(query);
-
-            if (IsLogEnabled)
-            {
-                if (response.Errors?.Count > 0)
-                    LogError("DeleteInvoiceAsync", GetErrorMessage(response.Errors));
-            }
-
-            if (response.IsError())
-            {
-                var errorMsg = GetErrorMessage(response.Errors);
-                result.AddError(errorMsg);
-
-                if (response.IsValid() && response.IsErrorCode(Enums.ErrorCode.UNAUTHORIZED))
-                    result.SetUnauthenticated();
-                else if (string.IsNullOrEmpty(errorMsg))
-                    result.AddError(response.GetExceptionMessage());
-
-                return result;
-            }
-
-
-            if (response?.Data?.DeleteInvoice != null)
-            {
-                result.SetResult(Tools.ModelMapper.MapTo(response?.Data.DeleteInvoice));
-            }
-            else
-            {
-                result.AddError(ResourceMessages.ERROR_EMPTY_RESPONSE);
-                return result;
-            }
-
-            return result;
-        }
-        /// <summary>
-        /// The result is returned as it was created, with no request sent and no value or error
-        /// set.
-        /// </summary>
-        public async Task<DTO.ILorvomexCloudResult<bool>> SetKSeFInvoiceDownloadedAsync(Guid invoiceId, DTO.LorvomexSystemEnumType lorvomexSystem, bool? overwrite = null)
-        {
-            LorvomexCloudResult<bool> result = new LorvomexCloudResult<bool>();
-
-            return result;
-        }
         #endregion
 
         #region ksef shared

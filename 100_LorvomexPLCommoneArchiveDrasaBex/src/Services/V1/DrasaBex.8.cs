@@ -128,56 +128,6 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
             return result;
         }
 
-        public async Task<ILorvomexCloudResult<IEnumerable<TenantTypeBaseDTO>>> GetTenantByIdAsync(Guid tenantId)
-        {
-            var result = new LorvomexCloudResult<IEnumerable<TenantTypeBaseDTO>>();
-
-            var token = await _sessionManager.GetTokenAsync(false);
-            var url = _clientConfig.Uri.ToString();
-
-            // Without a token the method still falls through to the single return, carrying only
-            // the unauthenticated state.
-            if (string.IsNullOrEmpty(token)) result.SetUnauthenticated();
-            else
-            {
-                // Here the tenant id being looked up is also passed as the client's environment
-                // id, not the configured CompanyEnvironmentId.
-                var client = new GraphqlClientApi(new Uri(url), token, tenantId);
-
-                var responseBuilder = new QueryQueryBuilder().WithTenants(new TenantsCollectionSegmentQueryBuilder().WithItems(new TenantResponseQueryBuilder()
-                                                                 .WithId().WithName().WithIdentifier().WithIdentifierType()),
-                                                         where: new TenantFilterInput() { Id = new UuidOperationFilterInput() { Eq = tenantId } });
-
-                if (_clientConfig.LogRequest == "1")
-                    this.LogQuery(nameof(GetTenantByIdAsync), responseBuilder.Build());
-
-                GraphqlResponse<Query> response = await client.Query(responseBuilder);
-
-                // Errors are logged only when LogRequest is exactly "1". They are still copied
-                // into the result below regardless of that setting.
-                if (_clientConfig.LogRequest == "1")
-                    if (response.Errors != null && response.Errors.Count > 0)
-                        this.LogError(nameof(GetTenantByIdAsync), GetErrorMessage(response.Errors));
-
-                if (response.Errors?.Count > 0)
-                {
-                    foreach (var error in response.Errors)
-                    {
-                        result.AddError(error.Message);
-                    }
-                }
-                else if (response.Data?.Tenants?.Items?.Any() != true)
-                {
-                    result.AddError(ResourceMessages.ERROR_EMPTY_RESPONSE);
-                }
-                else
-                {
-                    result.SetResult(Tools.ModelMapper.Map(response.Data?.Tenants?.Items));
-                }
-            }
-            return result;
-        }
-
 
         /// <summary>
         /// Metoda służy do sprawdzenia czy lorvomex Cloud jest accessible.

@@ -4,7 +4,6 @@ using Lorvomex.PL.Common.eArchive.API;
 using Lorvomex.PL.Common.eArchive.API.DTO;
 using Lorvomex.PL.Common.eArchive.DTO;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Enums;
-using Lorvomex.PL.Common.eArchive.DrasaBex.JsonSerializers;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Resources;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Tools;
 using System;
@@ -17,7 +16,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 {
   public partial class DrasaBex : IDrasaBex
   {
-    public async Task<ILorvomexCloudResult<bool>> IsIntegrationKeyValidAsync(string companyNip, string integrationKey)
+    public async Task<ILorvomexCloudResult<bool>> IsIntegrationKeyValidAsync(string integrationKey, string companyNip)
     {
       LorvomexCloudResult<bool> result = new LorvomexCloudResult<bool>();
       string companyId = GetEnvironmentIdByPos(integrationKey, ArchCompanyIdPos.CompanyId);

@@ -15,9 +15,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
   using Lorvomex.GraphQL.ClientApi;
   using Lorvomex.PL.Common.eArchive.API.Interfaces;
   using Lorvomex.PL.Common.eArchive.DTO;
-  using Lorvomex.PL.Common.eArchive.DTO.CheckInvoice;
   using Lorvomex.PL.Common.eArchive.DTO.DTOs.MyEnvironment;
-  using Lorvomex.PL.Common.eArchive.DTO.PostKSEF;
   using Lorvomex.PL.Common.eArchive.DrasaBex.Tools;
 
   /// <summary>
@@ -409,80 +407,6 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
     }
 
     /// <summary>
-    /// Asynchronicznie pobiera status faktury.
-    /// </summary>
-    /// <param name="invoiceId">Identyfikator faktury.</param>
-    /// <returns>Zwraca status faktury.</returns>
-    public async Task<ILorvomexCloudResult<InvoiceStatusTypeBaseDTO>> GetInvoiceStatusAsync(Guid invoiceId)
-    {
-      var result = new LorvomexCloudResult<InvoiceStatusTypeBaseDTO>();
-
-      // Pobranie tokenu
-      var token = await this._sessionManager.GetTokenAsync(true);
-
-      // Only null counts as unauthenticated here. An empty token would still be used to build a
-      // client, unlike the methods that use IsNullOrEmpty.
-      if (token != null)
-      {
-        var cloudUrl = this._clientConfig.Uri.ToString();
-
-        // Tworzenie clienta.
-        var client = new GraphqlClientApi(new Uri(cloudUrl), token);
-
-        // Tworzenie queresow.
-        var query = new QueryQueryBuilder()
-          .WithCheckInvoice(new CheckInvoiceDtoQueryBuilder().WithInvoiceId().WithStatus().WithStatusDescription().WithStatusCode().WithKsefNumber().WithSessionNumber().WithDetails(new CheckInvoiceDetailDtoQueryBuilder().WithDescription().WithOriginalValue()), invoiceId.ToString());
-
-        bool getResult = false;
-        // The loop ends only through break on error or when getResult is set after one successful
-        // read. Each path leaves on the first pass, so the query is sent exactly once.
-        do
-        {
-          // Zapytanie do serwera.
-          var queryResult = await client.Query(query);
-
-          // Sprawdzanie porawności requestu GraphQL.
-          if (queryResult.Errors?.Count > 0)
-          {
-            foreach (var graphQlResponseError in queryResult.Errors)
-            {
-              result.AddError(graphQlResponseError.Message);
-            }
-
-            break;
-          }
-          else
-          {
-            // This assumes Data and CheckInvoice are present whenever Errors is empty; Details is
-            // also enumerated without a null check.
-            CheckInvoiceDtoResponse invoiceStatus = queryResult.Data.CheckInvoice;
-
-            // Zmiana tłumaczenia wszystkich pól bitowych
-            invoiceStatus.Status = this._bitEnumValuesRepository.Value.GetTranslationOrDefault(invoiceStatus.Status);
-            // Status and every detail description are passed through the bit-enum translation
-            // repository before mapping. These translated strings are what reach the DTO.
-            foreach (var invoiceStatusDetail in invoiceStatus.Details)
-            {
-              invoiceStatusDetail.Description = this._bitEnumValuesRepository.Value.GetTranslationOrDefault(invoiceStatusDetail.Description);
-            }
-
-            var convertedModel = ModelMapper.MapToInvoiceStatusTypeBaseDTO(invoiceStatus);
-            result.SetResult(convertedModel);
-            getResult = true;
-          }
-        }
-        while (!getResult);
-      }
-      else
-      {
-        result.SetUnauthenticated();
-      }
-
-
-      return result;
-    }
-
-    /// <summary>
     /// Asynchronicznie pobiera statusy faktur.
     /// </summary>
     /// <param name="invoicesId">Identyfikatory faktur.</param>
@@ -633,7 +557,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
     /// <param name="take">Określa ile pobrać z listy faktur.</param>
     /// <param name="skip">Określa ile pominąć od początku listy faktur.</param>
     /// <returns>Lista żądanych faktur</returns>
-    public async Task<ILorvomexCloudResult<IEnumerable<(Guid? InvoiceId, ICollection<Guid> TagIds)>>> GetInvoicesTagsGuidsAsync(
+    public async Task<ILorvomexCloudResult<IEnumerable<(Guid? KSeFInvoiceId, ICollection<Guid> Tags)>>> GetInvoicesTagsGuidsAsync(
       KSeFInvoicesQueryFilter filter,
       long take,
       long skip
