@@ -2,7 +2,6 @@ using Lorvomex.PL.Common.eArchive.API.Const;
 using Lorvomex.PL.Common.eArchive.API.DTO;
 using Lorvomex.PL.Common.eArchive.API.Exceptions;
 using Lorvomex.PL.Common.eArchive.API.Interfaces;
-using Lorvomex.PL.Common.eArchive.API.Operations;
 using Lorvomex.PL.Common.eArchive.DTO;
 
 namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations

@@ -7,7 +7,6 @@ using Lorvomex.PL.Common.eArchive.API.Interfaces;
 using Lorvomex.PL.Common.eArchive.DTO;
 using Lorvomex.PL.Common.eArchive.DTO.DTOs;
 using Lorvomex.PL.Common.eArchive.DTO.Models;
-using Lorvomex.PL.Common.eArchive.DTO.Models.Kdif;
 using Lorvomex.PL.Common.eArchive.Infrastructure.Exceptions;
 using Lorvomex.PL.Common.eArchive.Infrastructure.RestApi.Models;
 using Lorvomex.PL.Common.eArchive.Infrastructure.RestApi.Models.Sod;

@@ -2,6 +2,8 @@ using Lorvomex.GraphQL.ClientApi;
 using Lorvomex.PL.Common.eArchive.DTO;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Exceptions;
 using System.Collections.Generic;
+using OznaczenieProcedury = Lorvomex.PL.Common.eArchive.DTO.OznaczenieProcedury;
+using Podmiot = Lorvomex.PL.Common.eArchive.DTO.Podmiot;
 using PodsumowanieVat = Lorvomex.PL.Common.eArchive.DTO.PodsumowanieVat;
 using Rozliczenie = Lorvomex.PL.Common.eArchive.DTO.Rozliczenie;
 using Stopka = Lorvomex.PL.Common.eArchive.DTO.Stopka;

@@ -11,6 +11,10 @@ using static Lorvomex.PL.Common.eArchive.DTO.FA3.RozliczenieV3;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using FormaPlatnosci = Lorvomex.PL.Common.eArchive.DTO.FormaPlatnosci;
+using OznaczenieProcedury = Lorvomex.PL.Common.eArchive.DTO.OznaczenieProcedury;
+using ProceduraVat = Lorvomex.PL.Common.eArchive.DTO.ProceduraVat;
+using TypKorekty = Lorvomex.PL.Common.eArchive.DTO.TypKorekty;
 using PlatnoscV3 = Lorvomex.PL.Common.eArchive.DTO.FA3.PlatnoscV3;
 using WierszV3 = Lorvomex.PL.Common.eArchive.DTO.FA3.WierszV3;
 

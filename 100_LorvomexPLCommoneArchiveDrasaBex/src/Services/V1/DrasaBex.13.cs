@@ -12,6 +12,8 @@ using Lorvomex.PL.Common.eArchive.DrasaBex.Models;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Models.GraphQLModels;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Resources;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Tools;
+using Faktura = Lorvomex.PL.Common.eArchive.DTO.Faktura;
+using FakturaV2 = Lorvomex.PL.Common.eArchive.DTO.FakturaV2;
 using InvoiceBoundEnumType = Lorvomex.PL.Common.eArchive.DTO.InvoiceBoundEnumType;
 
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1

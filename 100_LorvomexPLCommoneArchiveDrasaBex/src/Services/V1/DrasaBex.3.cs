@@ -17,6 +17,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
     using System.IO;
     using System.Linq;
     using System.Threading.Tasks;
+    using FakturaV3 = Lorvomex.PL.Common.eArchive.DTO.FA3.FakturaV3;
     using InvoiceBoundEnumType = Lorvomex.PL.Common.eArchive.DTO.InvoiceBoundEnumType;
 
     public partial class DrasaBex : IDrasaBex
