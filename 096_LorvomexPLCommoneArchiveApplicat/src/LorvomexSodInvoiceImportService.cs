@@ -53,7 +53,7 @@ namespace Lorvomex.PL.Common.eArchive.ApplicationLayer
             _sodCloudEventService = sodCloudEventService;
             // The serializer is always the Newtonsoft one from the factory, not injected, so every
             // cloud event here is parsed the same way.
-            _serializer = SerializerFactory.GetSerializer(SerializerType.Newtonsoft);
+            _serializer = SerializerFactory.GetSerializer(SerializerType.NewtonsoftJson);
             _sodCloudDocumentPreviewsService = sodCloudDocumentPreviewsService;
             _applicationInfo = applicationInfo;
             _loggerFacade = loggerFacade;

@@ -4,7 +4,7 @@ namespace Lorvomex.PL.Common.eArchive.API.Extensions
 {
     public static class LorvomexSystemEnumTypeExtension
     {
-        public static LorvomexSystemEnumType ConvertAppModuleCodeToLorvomexSystemEnumType(string moduleCode)
+        public static LorvomexSystemEnumType ConvertAppModuleCodeToLorvomexSystemEnumType(this string moduleCode)
         {
             // Matching is case-sensitive. Any other code, including null, gives Undefined.
             switch (moduleCode)

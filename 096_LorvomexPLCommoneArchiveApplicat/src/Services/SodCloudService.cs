@@ -23,7 +23,7 @@ namespace Lorvomex.PL.Common.eArchive.ApplicationLayer.Services
         public SodCloudService(ISodCloudApiClient sodCloudClient)
         {
             _sodCloudClient = sodCloudClient;
-            _serializer = SerializerFactory.GetSerializer(SerializerType.Newtonsoft);
+            _serializer = SerializerFactory.GetSerializer(SerializerType.NewtonsoftJson);
         }
 
         public async Task<IEnumerable<string>> GetDocumentAsync(IEnumerable<Uri> documentUris)

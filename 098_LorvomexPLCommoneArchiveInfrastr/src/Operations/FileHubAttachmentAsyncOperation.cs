@@ -3,6 +3,7 @@ using Lorvomex.PL.Common.eArchive.API.DTO;
 using Lorvomex.PL.Common.eArchive.API.Exceptions;
 using Lorvomex.PL.Common.eArchive.API.Interfaces;
 using Lorvomex.PL.Common.eArchive.DTO;
+using Lorvomex.PL.Common.eArchive.Infrastructure.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

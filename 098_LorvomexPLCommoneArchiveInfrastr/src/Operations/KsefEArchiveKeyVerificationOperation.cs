@@ -7,7 +7,6 @@ using Lorvomex.PL.Common.eArchive.DTO;
 using Lorvomex.PL.Common.eArchive.Infrastructure.Exceptions;
 using System.Windows.Threading;
 using System.Windows;
-using Lorvomex.Common.PrismLayer.Authorization;
 using Lorvomex.Common.PrismLayer;
 using Lorvomex.Authorization.Application.Interfaces;
 
@@ -41,7 +40,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
             // below.
             if (requestResult.IsUnauthorized() || requestResult.IsUnauthenticated())
             {
-                await _sessionManager.LogoutAsync(enforceLogout: true);
+                await _sessionManager.LogoutAsync(silent: true);
             }
 
             if (requestResult.IsError())
@@ -82,7 +81,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
             if (result.IsUnauthorized() || result.IsUnauthenticated())
             {
                 // The logout is not awaited here, so the error below may be thrown before it ends.
-                _sessionManager.LogoutAsync(enforceLogout: true);
+                _sessionManager.LogoutAsync(silent: true);
             }
 
             if (result.IsError())

@@ -4,6 +4,7 @@ using Lorvomex.PL.Common.eArchive.API.Exceptions;
 using Lorvomex.PL.Common.eArchive.API.Extensions;
 using Lorvomex.PL.Common.eArchive.API.Interfaces;
 using Lorvomex.PL.Common.eArchive.DTO;
+using Lorvomex.PL.Common.eArchive.Infrastructure.Exceptions;
 using Lorvomex.PL.Common.eArchive.Infrastructure.Resources;
 using Microsoft.Practices.Prism.Logging;
 using PrilaDex.App.Interfaces;

@@ -31,7 +31,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.RestApi
         {
             _httpRequestManager = httpRequestManager;
             _clientConfig = clientConfig;
-            _serializer = SerializerFactory.GetSerializer(SerializerType.JsonNet);
+            _serializer = SerializerFactory.GetSerializer(SerializerType.NewtonsoftJson);
             _sessionManager = sessionManager;
         }
 

@@ -214,7 +214,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.RestApi
         public SodCloudRestApiClient(IClientConfig clientConfig, IAuthSessionManager sessionManager, Microsoft.Practices.Prism.Logging.ILoggerFacade logger, IApplicationInfo applicationInfo)
         {
             _clientConfig = clientConfig;
-            _serializer = SerializerFactory.GetSerializer(SerializerType.Json);
+            _serializer = SerializerFactory.GetSerializer(SerializerType.NewtonsoftJson);
             _sessionManager = sessionManager;
             _logger = logger;
             _applicationInfo = applicationInfo;

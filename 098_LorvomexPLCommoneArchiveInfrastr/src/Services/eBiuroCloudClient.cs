@@ -31,7 +31,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Services
             _sessionManager = sessionManager;
             _restApiClient = restApiClient;
             
-            _serializer = SerializerFactory.GetSerializer(SerializerType.JsonNet);
+            _serializer = SerializerFactory.GetSerializer(SerializerType.NewtonsoftJson);
         }
 
         // ### Wyszukiwania ### // 

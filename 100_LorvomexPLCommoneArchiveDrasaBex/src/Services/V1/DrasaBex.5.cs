@@ -27,7 +27,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 			DTO.LorvomexCloudResult<DTO.CreateOrganizationResponseDTO> result = new DTO.LorvomexCloudResult<DTO.CreateOrganizationResponseDTO>();
 			// Without a token no request is sent and an empty result is returned, with no error
 			// and no value set.
-			var _token = await _sessionManager.GetTokenAsync(persistOnDisc: false);
+			var _token = await _sessionManager.GetTokenAsync(withLogin: false);
 
 			if (string.IsNullOrEmpty(_token))
 				return result;
@@ -82,7 +82,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 		public async Task<DTO.ILorvomexCloudResult<DTO.CreateCompanyResponseTypeBaseDTO>> CreateCompanyAsync(Guid tenantId, string Name, string NIP, bool isDemo)
 		{
 			DTO.LorvomexCloudResult<DTO.CreateCompanyResponseTypeBaseDTO> result = new DTO.LorvomexCloudResult<DTO.CreateCompanyResponseTypeBaseDTO>();
-			var _token = await _sessionManager.GetTokenAsync(persistOnDisc: false);
+			var _token = await _sessionManager.GetTokenAsync(withLogin: false);
 
 			// Unlike the other calls, the client is created before the token check and is scoped
 			// to the tenant, so the company is created inside that organization.

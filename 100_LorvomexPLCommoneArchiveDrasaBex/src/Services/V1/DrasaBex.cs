@@ -114,7 +114,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
       var apiResult = new LorvomexCloudResult<IEnumerable<CloudEnvironmentWithCompanyData>>();
 
       // Pobranie tokenu
-      var token = await this._sessionManager.GetTokenAsync(forceRefresh: false);
+      var token = await this._sessionManager.GetTokenAsync(withLogin: false);
       var cloudUrl = this._clientConfig.Uri.ToString();
 
       if (!string.IsNullOrEmpty(token))
@@ -186,7 +186,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
     {
       var result = new LorvomexCloudResult<IEnumerable<TenantTypeBaseDTO>>();
 
-      var token = await this._sessionManager.GetTokenAsync(forceRefresh: false);
+      var token = await this._sessionManager.GetTokenAsync(withLogin: false);
 
       if (!string.IsNullOrWhiteSpace(token))
       {
