@@ -68,8 +68,8 @@ namespace Lorvomex.PL.Common.eArchive.ApplicationLayer
                     fileName = string.Join("_", fileName.Split(Path.GetInvalidFileNameChars()));
                     invoiceFileRepository.SaveXml(path, fileName, invoiceXml);
                     dataMessages.Add(new DataFieldMessage($"{invoice.Naglowek.Numer}: został poprawnie wyeksportowany", "", MessageSeverity.Info));
-                    invoiceStatusService.SetInvoiceStatus(documentId, KSeFInvoiceState.ExportedInvoice);
-                    ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, documentId, KSeFSendingHistoryType.Create, KSeFSendingHistoryKind.Export, MessageSeverity.Info, string.Empty);
+                    invoiceStatusService.SetInvoiceStatus(documentId, KSeFInvoiceState.EXPORTED_TO_FILE);
+                    ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, documentId, KSeFSendingHistoryType.KsefDocument, KSeFSendingHistoryKind.Exported, MessageSeverity.Info, string.Empty);
                 }
                 else
                 {
@@ -77,7 +77,7 @@ namespace Lorvomex.PL.Common.eArchive.ApplicationLayer
                     {
                         // Each validation message becomes its own history row, carrying that
                         // message's severity.
-                        ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, documentId, KSeFSendingHistoryType.Create, KSeFSendingHistoryKind.Export, m.Severity, m.Message);
+                        ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, documentId, KSeFSendingHistoryType.KsefDocument, KSeFSendingHistoryKind.Exported, m.Severity, m.Message);
                     }
                 }
                 messages.AddRange(dataMessages);
@@ -170,14 +170,14 @@ namespace Lorvomex.PL.Common.eArchive.ApplicationLayer
                 fileName = string.Join("_", fileName.Split(Path.GetInvalidFileNameChars()));
                 invoiceFileRepository.SaveXml(path, fileName, invoiceXml);
                 dataMessages.Add(new DataFieldMessage($"{invoiceNumber}: został poprawnie wyeksportowany", "", MessageSeverity.Info));
-                invoiceStatusService.SetInvoiceStatus(documentId, KSeFInvoiceState.ExportedInvoice);
-                ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, documentId, KSeFSendingHistoryType.Create, KSeFSendingHistoryKind.Export, MessageSeverity.Info, string.Empty);
+                invoiceStatusService.SetInvoiceStatus(documentId, KSeFInvoiceState.EXPORTED_TO_FILE);
+                ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, documentId, KSeFSendingHistoryType.KsefDocument, KSeFSendingHistoryKind.Exported, MessageSeverity.Info, string.Empty);
             }
             else
             {
                 foreach (var m in dataMessages)
                 {
-                    ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, documentId, KSeFSendingHistoryType.Create, KSeFSendingHistoryKind.Export, m.Severity, m.Message);
+                    ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, documentId, KSeFSendingHistoryType.KsefDocument, KSeFSendingHistoryKind.Exported, m.Severity, m.Message);
                 }
             }
 

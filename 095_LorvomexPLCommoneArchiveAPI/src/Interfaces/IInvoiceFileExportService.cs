@@ -11,7 +11,7 @@ namespace Lorvomex.PL.Common.eArchive.API.Interfaces
         /// The tuple pairs each invoice with an operation type; problems come back as messages
         /// rather than exceptions.
         /// </summary>
-        IEnumerable<DataFieldMessage> ExportInvoices(IEnumerable<(FakturaV2 invoice, int operationType)> invoices, string path);
-        IEnumerable<DataFieldMessage> ExportInvoices(IEnumerable<(FakturaV3 invoice, int operationType)> invoices, string path);
+        IEnumerable<DataFieldMessage> ExportInvoices(IEnumerable<(FakturaV2 invoice, int documentId)> invoices, string path);
+        IEnumerable<DataFieldMessage> ExportInvoices(IEnumerable<(FakturaV3 invoice, int documentId)> invoices, string path);
     }
 }

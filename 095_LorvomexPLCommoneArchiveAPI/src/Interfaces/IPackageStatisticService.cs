@@ -7,6 +7,6 @@ namespace Lorvomex.PL.Common.eArchive.API.Interfaces
         /// <summary>
         /// Either count may be null when the statistic is unavailable.
         /// </summary>
-        Task<(int? sendCount, int? generatedCount)> GetPackageInvoiceStatisticAsync();
+        Task<(int? currentInvoicesCount, int? currentInvoicesLimit)> GetPackageInvoiceStatisticAsync();
     }
 }

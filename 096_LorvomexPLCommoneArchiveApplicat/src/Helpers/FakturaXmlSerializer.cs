@@ -59,15 +59,15 @@ namespace Lorvomex.PL.Common.eArchive.ApplicationLayer.Helpers
         /// </summary>
         private static KSeFInvoiceSchemaVersion FromInt(int? value)
         {
-            // Any value other than 1, 2 or 3, including a missing one, maps to Unknown, so an
+            // Any value other than 1, 2 or 3, including a missing one, maps to UNDEFINED, so an
             // unknown variant is never passed through as a number.
-            if (!value.HasValue) return KSeFInvoiceSchemaVersion.Unknown;
+            if (!value.HasValue) return KSeFInvoiceSchemaVersion.UNDEFINED;
             switch (value.Value)
             {
-                case 1: return KSeFInvoiceSchemaVersion.FA1;
-                case 2: return KSeFInvoiceSchemaVersion.FA2;
-                case 3: return KSeFInvoiceSchemaVersion.FA3;
-                default: return KSeFInvoiceSchemaVersion.Unknown;
+                case 1: return KSeFInvoiceSchemaVersion.V1;
+                case 2: return KSeFInvoiceSchemaVersion.V2;
+                case 3: return KSeFInvoiceSchemaVersion.V3;
+                default: return KSeFInvoiceSchemaVersion.UNDEFINED;
             }
         }
 

@@ -22,7 +22,7 @@ namespace Lorvomex.PL.Common.eArchive.ApplicationLayer.Services
             if (eArchiveId == Guid.Empty)
                 return null;
 
-            ILorvomexCloudResult<string> result = await drasaBex.GetInvoiceFileContentAsync(eArchiveId, KsefInfoiceFileContentType.InvoicePdf);
+            ILorvomexCloudResult<string> result = await drasaBex.GetInvoiceFileContentAsync(eArchiveId, KsefInfoiceFileContentType.PdfContent);
             // A missing result and an error result both surface as LorvomexCloudResponseException,
             // the latter with the service message.
             if (result == null) throw new LorvomexCloudResponseException();
