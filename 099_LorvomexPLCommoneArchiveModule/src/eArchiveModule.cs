@@ -103,6 +103,9 @@ namespace Lorvomex.PL.Common.eArchive.Module
         {
             // The operation service has to be a singleton, because PostInitialize fills it with
             // operations. A transient registration would hand later callers an empty instance.
+            // The cloud sign-in (IAuthSessionManager over the MSAL token provider) the clients below take.
+            EArchiveAuthorization.Register(container);
+
             container.RegisterType<IeArchiveServiceFactory, ServiceFactory>(
                 new ContainerControlledLifetimeManager());
 
