@@ -61,15 +61,11 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Config
         public string AuthDomain => this.FormatUrl(this._azureB2CConfiguration.AuthenticationDomain);
         public string AuthTenantName => this._azureB2CConfiguration.TenantName;
         public string AuthClientId => this._azureB2CConfiguration.ClientId;
-        public string AuthApiScope => this._azureB2CConfiguration.GetApplicationScope("Kesf");
+        public string AuthApiScope => this._azureB2CConfiguration.GetApplicationScope("Ksef");
 
         public string PolicySignUpSignIn => this._azureB2CConfiguration.PolicySignUpSignIn;
 
         public string LogRequest => ConfigurationManager.AppSettings[AppConfigConst.LogRequest];
-        /// <summary>
-        /// The scope key and the domain key are spelled differently (Kesf and Ksef); each lookup
-        /// uses its own spelling.
-        /// </summary>
         public string eArchiveDomain => this.FormatUrl(this._azureB2CConfiguration.GetApplicationDomain("Ksef"));
         public string eArchiveApiDomain => this._azureB2CConfiguration.ApiDomain;
         public string SendInvoiceDTOVersion => ConfigurationManager.AppSettings[AppConfigConst.SendInvoiceDTOVersion];
