@@ -4,14 +4,11 @@ using System.Data;
 using Lorvomex.Common.Licencing;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Security;
 using Lorvomex.Common.Users;
 using Lorvomex.Common.Criteria;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Dictionaries;
-using Lorvomex.Common.DAL.Executors.Values;
 using Lorvomex.Common.StructTree.Struct;
-using Lorvomex.Common.Enums;
 
 namespace Lorvomex.Common.Subjects.Employees
 {
@@ -355,10 +352,9 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="AccessDeniedException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
-		public static IResult SetZnacznikPr(Subjects.IEmployee employee, string znacznikShortcut)
+		public static IResult SetZnacznikPr(IEmployee employee, string znacznikShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie znacznika pracownika";
+			CResult res = new CResult("Ustawienie znacznika pracownika");
 
 			// Initialize runs before the state lock is taken. If it fails, the method returns at
 			// once, so the lock is never acquired and the classification is never read.
@@ -370,7 +366,7 @@ namespace Lorvomex.Common.Subjects.Employees
 			{
 				// The state lock is taken only for the classification work and is released by the
 				// using block, even when an exception is thrown.
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					res.Check(_SetZnacznikPr(employee, null, znacznikShortcut));
 				}
@@ -408,10 +404,9 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="AccessDeniedException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
-		public static IResult SetZnacznikPr(Subjects.IEmployee employee, IIdentifier znacznikId)
+		public static IResult SetZnacznikPr(IEmployee employee, IIdentifier znacznikId)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie znacznika pracownika";
+			CResult res = new CResult("Ustawienie znacznika pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)
@@ -419,7 +414,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					res.Check(_SetZnacznikPr(employee, znacznikId, null));
 				}
@@ -457,8 +452,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="InvalidOperationException"></exception>
 		public static IResult SetZnacznikPr(IIdentifier employeeId, string znacznikShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie znacznika pracownika";
+			CResult res = new CResult("Ustawienie znacznika pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)
@@ -466,9 +460,9 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
-					Subjects.IEmployee employee;
+					IEmployee employee;
 					// The identifier is turned into an employee first. If that fails, the tag is
 					// not set, and the result carries the failure from GetEmployee.
 					res.Check(GetEmployee(employeeId, out employee));
@@ -509,8 +503,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="InvalidOperationException"></exception>
 		public static IResult SetZnacznikPr(IIdentifier employeeId, IIdentifier znacznikId)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie znacznika pracownika";
+			CResult res = new CResult("Ustawienie znacznika pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)
@@ -518,9 +511,9 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
-					Subjects.IEmployee employee;
+					IEmployee employee;
 					res.Check(GetEmployee(employeeId, out employee));
 					if (res.Success)
 						res.Check(_SetZnacznikPr(employee, znacznikId, null));
@@ -553,10 +546,9 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="AccessDeniedException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
-		private static IResult _SetZnacznikPr(Subjects.IEmployee employee, IIdentifier znacznikId, string znacznikShortcut)
+		private static IResult _SetZnacznikPr(IEmployee employee, IIdentifier znacznikId, string znacznikShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie znacznika pracownika";
+			CResult res = new CResult("Ustawienie znacznika pracownika");
 
 			try
 			{
@@ -636,10 +628,9 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="AccessDeniedException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
-		public static IResult SetRodzajPr(Subjects.IEmployee employee, string rodzajShortcut)
+		public static IResult SetRodzajPr(IEmployee employee, string rodzajShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie rodzaju pracownika";
+			CResult res = new CResult("Ustawienie rodzaju pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)
@@ -649,7 +640,7 @@ namespace Lorvomex.Common.Subjects.Employees
 			{
 				// The kind is set inside the state lock. A shortcut lookup that fails returns a
 				// not-found result and never throws.
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					res.Check(_SetRodzajPr(employee, null, rodzajShortcut));
 				}
@@ -685,10 +676,9 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="AccessDeniedException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
-		public static IResult SetRodzajPr(Subjects.IEmployee employee, IIdentifier rodzajId)
+		public static IResult SetRodzajPr(IEmployee employee, IIdentifier rodzajId)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie rodzaju pracownika";
+			CResult res = new CResult("Ustawienie rodzaju pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)
@@ -696,7 +686,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					res.Check(_SetRodzajPr(employee, rodzajId, null));
 				}
@@ -734,8 +724,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="InvalidOperationException"></exception>
 		public static IResult SetRodzajPr(IIdentifier employeeId, string rodzajShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie rodzaju pracownika";
+			CResult res = new CResult("Ustawienie rodzaju pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)
@@ -743,9 +732,9 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
-					Subjects.IEmployee employee;
+					IEmployee employee;
 					res.Check(GetEmployee(employeeId, out employee));
 					if (res.Success)
 						res.Check(_SetRodzajPr(employee, null, rodzajShortcut));
@@ -784,8 +773,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="InvalidOperationException"></exception>
 		public static IResult SetRodzajPr(IIdentifier employeeId, IIdentifier rodzajId)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie rodzaju pracownika";
+			CResult res = new CResult("Ustawienie rodzaju pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)
@@ -793,9 +781,9 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
-					Subjects.IEmployee employee;
+					IEmployee employee;
 					res.Check(GetEmployee(employeeId, out employee));
 					if (res.Success)
 						res.Check(_SetRodzajPr(employee, rodzajId, null));
@@ -828,10 +816,9 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="AccessDeniedException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
-		private static IResult _SetRodzajPr(Subjects.IEmployee employee, IIdentifier rodzajId, string rodzajShortcut)
+		private static IResult _SetRodzajPr(IEmployee employee, IIdentifier rodzajId, string rodzajShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie rodzaju pracownika";
+			CResult res = new CResult("Ustawienie rodzaju pracownika");
 
 			try
 			{
@@ -902,10 +889,9 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="AccessDeniedException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
-		public static IResult SetKatalogPr(Subjects.IEmployee employee, string katalogShortcut)
+		public static IResult SetKatalogPr(IEmployee employee, string katalogShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie katalogu pracownika";
+			CResult res = new CResult("Ustawienie katalogu pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)
@@ -915,7 +901,7 @@ namespace Lorvomex.Common.Subjects.Employees
 			{
 				// The folder is set inside the state lock. A shortcut lookup that fails returns a
 				// not-found result and never throws.
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					res.Check(_SetKatalogPr(employee, null, katalogShortcut));
 				}
@@ -951,10 +937,9 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="AccessDeniedException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
-		public static IResult SetKatalogPr(Subjects.IEmployee employee, IIdentifier katalogId)
+		public static IResult SetKatalogPr(IEmployee employee, IIdentifier katalogId)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie katalogu pracownika";
+			CResult res = new CResult("Ustawienie katalogu pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)
@@ -962,7 +947,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					res.Check(_SetKatalogPr(employee, katalogId, null));
 				}
@@ -1000,8 +985,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="InvalidOperationException"></exception>
 		public static IResult SetKatalogPr(IIdentifier employeeId, string katalogShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie katalogu pracownika";
+			CResult res = new CResult("Ustawienie katalogu pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)
@@ -1009,9 +993,9 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
-					Subjects.IEmployee employee;
+					IEmployee employee;
 					res.Check(GetEmployee(employeeId, out employee));
 					if (res.Success)
 						res.Check(_SetKatalogPr(employee, null, katalogShortcut));
@@ -1050,8 +1034,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="InvalidOperationException"></exception>
 		public static IResult SetKatalogPr(IIdentifier employeeId, IIdentifier katalogId)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie katalogu pracownika";
+			CResult res = new CResult("Ustawienie katalogu pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)
@@ -1059,9 +1042,9 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
-					Subjects.IEmployee employee;
+					IEmployee employee;
 					res.Check(GetEmployee(employeeId, out employee));
 					if (res.Success)
 						res.Check(_SetKatalogPr(employee, katalogId, null));
@@ -1094,10 +1077,9 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="AccessDeniedException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
 		/// <exception cref="InvalidOperationException"></exception>
-		private static IResult _SetKatalogPr(Subjects.IEmployee employee, IIdentifier katalogId, string katalogShortcut)
+		private static IResult _SetKatalogPr(IEmployee employee, IIdentifier katalogId, string katalogShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie katalogu pracownika";
+			CResult res = new CResult("Ustawienie katalogu pracownika");
 
 			try
 			{
@@ -1158,8 +1140,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		private static IResult GetAttrsIdsByShortcuts(string znacznikShortcut, string rodzajShortcut, string katalogShortcut,
 													  out IIdentifier znacznikId, out IIdentifier rodzajId, out IIdentifier katalogId)
 		{
-			CResult res = new CResult();
-			res.Title = "Pobieranie identyfikatorów atrybutów na podstawie skrótów";
+			CResult res = new CResult("Pobieranie identyfikatorów atrybutów na podstawie skrótów");
 
 			// The out values start as null so that any dimension whose shortcut is null or empty
 			// comes back as null. Callers read null as "not given".
@@ -1290,8 +1271,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <exception cref="InvalidOperationException"></exception>
 		public static IResult SetDefaultDimAttrs(string znacznikShortcut, string rodzajShortcut, string katalogShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie domyślnego znacznika, rodzaju i katalogu pracownika";
+			CResult res = new CResult("Ustawienie domyślnego znacznika, rodzaju i katalogu pracownika");
 
 			// Initialize runs before any lookup by shortcut. The lookups use element kind ids and
 			// dimension ids held in the session data.
@@ -1301,7 +1281,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					IIdentifier katalogId = null;
 					IIdentifier rodzajId = null;
@@ -1361,8 +1341,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		public static IResult SetDefaultDimAttrs(IIdentifier znacznikId, IIdentifier rodzajId, IIdentifier katalogId,
 												 string znacznikShortcut, string rodzajShortcut, string katalogShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie domyślnego znacznika, rodzaju i katalogu pracownika";
+			CResult res = new CResult("Ustawienie domyślnego znacznika, rodzaju i katalogu pracownika");
 
 			// Initialize runs before the state lock is taken, as in the other public entry points.
 			res.Check(Initialize());
@@ -1371,7 +1350,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					// odczyt w przypadku gdy podany jest jakikolwiek skrót
 					if (znacznikShortcut != null || rodzajShortcut != null || katalogShortcut != null)
@@ -1425,8 +1404,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <returns></returns>
 		public static IResult SetEmployeeDimAttrs(IIdentifier employeeId, string znacznikShortcut, string rodzajShortcut, string katalogShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie znacznika, rodzaju i katalogu pracownika";
+			CResult res = new CResult("Ustawienie znacznika, rodzaju i katalogu pracownika");
 
 			// If Initialize fails, the method returns before any employee is loaded.
 			res.Check(Initialize());
@@ -1435,9 +1413,9 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
-					Subjects.IEmployee employee;
+					IEmployee employee;
 					// The employee is loaded inside the state lock. If loading fails, the
 					// classification is not touched.
 					res.Check(GetEmployee(employeeId, out employee));
@@ -1467,8 +1445,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		public static IResult SetEmployeeDimAttrs(IIdentifier employeeId, IIdentifier znacznikId, IIdentifier rodzajId, IIdentifier katalogId,
 												  string znacznikShortcut, string rodzajShortcut, string katalogShortcut)
 		{
-			CResult res = new CResult();
-			res.Title = "Ustawienie znacznika, rodzaju i katalogu pracownika";
+			CResult res = new CResult("Ustawienie znacznika, rodzaju i katalogu pracownika");
 
 			res.Check(Initialize());
 			if (!res.Success)
@@ -1476,9 +1453,9 @@ namespace Lorvomex.Common.Subjects.Employees
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.InUse))
+				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
-					Subjects.IEmployee employee;
+					IEmployee employee;
 					res.Check(GetEmployee(employeeId, out employee));
 					if (res.Success)
 						res.Check(_SetEmployeeDimAttrs(employee, znacznikId, rodzajId, katalogId, znacznikShortcut, rodzajShortcut, katalogShortcut));
