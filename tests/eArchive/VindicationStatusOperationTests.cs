@@ -194,6 +194,7 @@ namespace Backend.Tests.eArchive
 			public List<string> OuterCopyrights => new List<string>();
 			public AppDistribution Distribution => default(AppDistribution);
 			public SageProductLine ProductLine => default(SageProductLine);
+			public string ProductLineName => "";
 		}
 	}
 }
