@@ -64,8 +64,8 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
             {
                 // On failure the status is set against the requested id, since the response may
                 // not carry a usable document id.
-                invoiceStatusService.SetInvoiceStatus(id, null, null, null, KSeFInvoiceState.WysylanyBlad);
-                ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, id, KSeFSendingHistoryType.Wyslanie, KSeFSendingHistoryKind.Dokument, MessageSeverity.Error, singleInvoiceResponce.Message);
+                invoiceStatusService.SetInvoiceStatus(id, null, null, null, KSeFInvoiceState.ERROR_SENDING_TO_KSEF_MODULE);
+                ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, id, KSeFSendingHistoryType.KsefDocument, KSeFSendingHistoryKind.Sent, MessageSeverity.Error, singleInvoiceResponce.Message);
 
                 var messages = new List<DataFieldMessage>
                 {
@@ -78,8 +78,8 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
             {
                 // On success the response's DocumentId and KSeF id are stored; FileHub problems
                 // after this point do not undo the sent state.
-                invoiceStatusService.SetInvoiceStatus(singleInvoiceResponce.DocumentId, singleInvoiceResponce.InvoiceKsefId, null, null, KSeFInvoiceState.Wyslany);
-                ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, singleInvoiceResponce.DocumentId, KSeFSendingHistoryType.Wyslanie, KSeFSendingHistoryKind.Dokument, MessageSeverity.Info, string.Empty);
+                invoiceStatusService.SetInvoiceStatus(singleInvoiceResponce.DocumentId, singleInvoiceResponce.InvoiceKsefId, null, null, KSeFInvoiceState.NOT_SENT_TO_KSEF);
+                ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, singleInvoiceResponce.DocumentId, KSeFSendingHistoryType.KsefDocument, KSeFSendingHistoryKind.Sent, MessageSeverity.Info, string.Empty);
 
                 (var hasAttachmentErrors, var hasEmailSendErrors) = FileHubErrorsExist(singleInvoiceResponce);
                 if (hasAttachmentErrors || hasEmailSendErrors)
@@ -216,7 +216,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
                     _loggerFacade.LogError($"Błąd podczas wysyłki dokumentów do KSeF.\n {ex}");
                     // History is written under the requested id, because no response exists when
                     // an exception is thrown.
-                    ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, sendKsefoperationArgs.id, KSeFSendingHistoryType.Wyslanie, KSeFSendingHistoryKind.Dokument, MessageSeverity.Error, $"{sendKsefoperationArgs.documentCode}: {ex.Message}");
+                    ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, sendKsefoperationArgs.id, KSeFSendingHistoryType.KsefDocument, KSeFSendingHistoryKind.Sent, MessageSeverity.Error, $"{sendKsefoperationArgs.documentCode}: {ex.Message}");
                     _loggerFacade.LogError($"Błąd podczas wysyłki dokumentu {sendKsefoperationArgs.documentCode} ID: {sendKsefoperationArgs.id} do KSeF. {ex.Message}");
                     shellNavigator.ShowError($"Operacja wysyłki dokumentów została przerwana.\n {ex.Message}");
                 }
