@@ -10,6 +10,7 @@ namespace Lorvomex.PL.Common.eArchive.API.DTO
     {
 
         public Guid Id;
+        public Guid CompanyId;
         public string Name;
         public string NIP;
         public TenantStatus Status;

@@ -51,16 +51,16 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
 
 			// A tenant still awaiting approval replaces the whole list with one placeholder entry
 			// with an empty Id and NIP.
-			if (envs.Any(x => x.Type.ToUpper() == "TENANT" && x.Status.ToUpper() == TenantStatus.NotStarted.ToString()))
+			if (envs.Any(x => x.Type.ToUpper() == "TENANT" && x.Status.ToUpper() == TenantStatus.PENDING_APPROVAL.ToString()))
 			{
 				// The name match checks Status only, not Type, so it may pick a non-tenant entry
 				// with the same status; "Brak nazwy" is used when no name is found.
-				return new List<CompanyOperationResult>() { new CompanyOperationResult() { Id = Guid.Empty, Name = (envs.FirstOrDefault(x => x.Status.ToUpper() == TenantStatus.NotStarted.ToString())?.Name ?? "Brak nazwy") + " (Oczekuje na zatwierdzenie)", NIP = "", Status = TenantStatus.NotStarted } };
+				return new List<CompanyOperationResult>() { new CompanyOperationResult() { Id = Guid.Empty, Name = (envs.FirstOrDefault(x => x.Status.ToUpper() == TenantStatus.PENDING_APPROVAL.ToString())?.Name ?? "Brak nazwy") + " (Oczekuje na zatwierdzenie)", NIP = "", Status = TenantStatus.PENDING_APPROVAL } };
 			}
 
 			// Any tenant that is neither waiting nor Ready yields an empty list, so no companies
 			// are offered.
-			if (envs.Any(x => x.Type.ToUpper() == "TENANT" && x.Status.ToUpper() != TenantStatus.Ready.ToString()))
+			if (envs.Any(x => x.Type.ToUpper() == "TENANT" && x.Status.ToUpper() != TenantStatus.ACTIVE.ToString()))
 			{
 				return companyOperationResult;
 			}
@@ -85,7 +85,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
 				CompanyId = env.CompanyId,
 				Name = env.Name ?? string.Empty,
 				NIP = env.Identifier ?? string.Empty,
-				Status = TenantStatus.Ready
+				Status = TenantStatus.ACTIVE
 			};
 		}
 
