@@ -4,8 +4,6 @@ using System.Linq;
 using Lorvomex.Common.Defs;
 using System.Windows.Forms;
 using Lorvomex.Common.UI.Controls;
-using Lorvomex.Common.UI.Subjects;
-using Lorvomex.Common.Users.UI;
 using PrilaDex.Tools;
 using PrilaDex.Resources;
 using System.Drawing;

@@ -1,14 +1,10 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using PrilaDex.Defs;
-using PrilaDex.SplashAndLogin.Forms;
 using PrilaDex.Tools;
 using PrilaDex.SplashAndLogin.Controls;
-using Lorvomex.Common.Application.UI;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Users.UI;
 using Lorvomex.Common.Users;
-using Lorvomex.Common.UI.Forms;
 using Lorvomex.Common.UI.Controls;
 
 namespace PrilaDex.UI.Forms

@@ -1,0 +1,261 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using Lorvomex.Common.Defs;
+
+namespace PrilaDex.UI
+{
+  /// <summary>
+  /// Zakres odświeżenia listy po działaniu
+  /// </summary>
+  public enum RefreshMode
+  {
+    Whole,
+    Element,
+    NewList,
+    Remove,
+    Status,
+    Change,
+    Document
+  }
+
+  /// <summary>
+  /// Rodzaj cechy elementu (kolumny listy)
+  /// </summary>
+  public enum ListedDetailedElementFeatureType
+  {
+    Text,
+    Abstract,
+    Date,
+    DateTime,
+    Decimal,
+    Int,
+    Integer,
+    NullableInteger,
+    Money,
+    NullableMoney,
+    Switch,
+    SingleSelectionElement,
+    DictionaryElementWitTypeIdInt,
+    DictionaryElementWitTypeIdKeyInt,
+    DictionaryElementWitTypeIdStringLike,
+    DictionaryElementWitTypeIdStringSingleSelection,
+    DictionaryElementWitTypeKeySingleSelection
+  }
+
+  /// <summary>
+  /// Rodzaj warunku filtra na cesze
+  /// </summary>
+  public enum ListedDetailedElementFeatureFilterType
+  {
+    Clear,
+    Equal,
+    EqualTo,
+    NotEqual,
+    Grater,
+    Smaler,
+    BetwenTwoValues,
+    Like,
+    NotLike,
+    Contains,
+    StartWith,
+    EndWith
+  }
+
+  /// <summary>
+  /// Stan dostępności elementu dla użytkownika
+  /// </summary>
+  public class EnableState
+  {
+    public EnableState()
+    {
+      Enable = true;
+      Reason = "";
+    }
+
+    /// <summary>Czy dostępny</summary>
+    public bool Enable { get; set; }
+
+    /// <summary>Powód niedostępności</summary>
+    public string Reason { get; set; }
+  }
+
+  /// <summary>
+  /// Element listy
+  /// </summary>
+  public interface IListedDetailedElement
+  {
+    Guid Identifier { get; }
+
+    /// <summary>Typ elementu</summary>
+    IListedDetailedElementType Type { get; }
+
+    /// <summary>Tekst wartości cechy o danym identyfikatorze</summary>
+    string GetFeatureValue(Guid featureIdentifier);
+  }
+
+  /// <summary>
+  /// Element listy podający wartości cech z typem (do sortowania i formatowania)
+  /// </summary>
+  public interface IListedDetailedElementDetails
+  {
+    IDisplayFeatureValue GetDisplayFeatureValue(Guid featureIdentifier);
+  }
+
+  /// <summary>
+  /// Wartość cechy pokazywana na liście
+  /// </summary>
+  public interface IDisplayFeatureValue
+  {
+    string Text { get; }
+    Type Type { get; }
+    object Value { get; }
+  }
+
+  /// <summary>
+  /// Cecha elementu (kolumna listy, pole filtra)
+  /// </summary>
+  public interface IListedDetailedElementFeature
+  {
+    Guid Identifier { get; }
+    string Name { get; }
+    string XmlElementName { get; }
+    ListedDetailedElementFeatureType FeatureType { get; }
+    bool Visible { get; }
+    bool Searchable { get; }
+    int ColumnWidth { get; }
+  }
+
+  /// <summary>
+  /// Wartość filtra na cesze
+  /// </summary>
+  public interface IListedDetailedElementFeatureGroupValue
+  {
+    IListedDetailedElementFeature ParentFeature { get; }
+    ListedDetailedElementFeatureFilterType FilterType { get; }
+    object[] FilerValue { get; }
+  }
+
+  /// <summary>
+  /// Zapamiętany zestaw filtrów (filtr użytkownika)
+  /// </summary>
+  public interface IListedDetailedElementFeatureFilterSet
+  {
+    Guid Identifier { get; }
+    string Name { get; }
+    Guid ParentType { get; }
+    List<IListedDetailedElementFeatureGroupValue> Filters { get; }
+  }
+
+  /// <summary>
+  /// Porządek elementów listy
+  /// </summary>
+  public interface IListedDetailedSorter
+  {
+  }
+
+  /// <summary>
+  /// Działanie na elementach listy
+  /// </summary>
+  public interface IListedDetailedElementAction
+  {
+    string Name { get; }
+    string ButtonName { get; }
+    Image ButtonImage { get; }
+    Image ContextMenuImage { get; }
+    RefreshMode RefreshModeAfterAction { get; }
+    bool GetEnableState(IList<IListedDetailedElement> elements);
+    IResult Perform(List<IListedDetailedElement> elements);
+  }
+
+  /// <summary>
+  /// Działanie listy (także bez zaznaczonych elementów)
+  /// </summary>
+  public interface IListedDetailedElementTypeAction
+  {
+    bool AllowEmptyAction { get; }
+    IListedDetailedElementFeatureFilterSet FilterSet { get; set; }
+    IResult Perform();
+  }
+
+  /// <summary>
+  /// Typ elementów listy
+  /// </summary>
+  public interface IListedDetailedElementType
+  {
+    Guid Identifier { get; }
+    string Name { get; }
+    string HelpKeyWordForFilter { get; }
+    string HelpKeyWordForChooseElement { get; }
+    string HelpKeyWordForChooseElements { get; }
+    string HelpKeyWordForList { get; }
+    Image ListImage { get; }
+    Guid Parent { get; }
+    string XmlElementName { get; }
+    List<IListedDetailedElementTypeAction> ListActions { get; }
+    List<IListedDetailedElementAction> ElementActions { get; }
+    List<IListedDetailedElementFeature> Features { get; }
+    bool InheritFromParent { get; }
+    IResult GetElements(out List<IListedDetailedElement> elements, List<IListedDetailedElementFeatureGroupValue> filters);
+    IResult GetElementsByGuids(out List<IListedDetailedElement> elements, List<Guid> guids);
+    IListedDetailedSorter DefaultSorter { get; }
+    bool PartialReadEnabled { get; }
+    IResult GetPartialElements(out List<IListedDetailedElement> elements, List<IListedDetailedElementFeature> visibleFeatures, List<IListedDetailedElementFeatureGroupValue> filters);
+    IResult GetElementsCount(out int elementsCount, List<IListedDetailedElementFeatureGroupValue> filters);
+    EnableState Enable { get; }
+  }
+
+  /// <summary>
+  /// Kontrolka szczegółów elementu listy
+  /// </summary>
+  public interface IListedDetailedControl
+  {
+    bool CanEdit { get; }
+    System.Windows.Forms.Control Control { get; }
+    event NotifyEventHandler ElementChanged;
+    event NotifyEventHandler<IListedDetailedElement> ElementSet;
+    void ClearElement(out bool forceCancel);
+    IResult PerformSave();
+    void SetElement(IListedDetailedElement elementToEdit, NotifyEventHandler<RefreshMode, IListedDetailedElement> refreshHandler, out bool forceCancel, out bool documentExists);
+    bool SetElementUnchanged();
+  }
+
+  /// <summary>
+  /// Wynik procedury tworzącej kontrolkę szczegółów (<see cref="Controls.GetDetailedControlHandler"/>)
+  /// </summary>
+  public interface DetailedControlResult : IListedDetailedControl
+  {
+  }
+
+  /// <summary>
+  /// Kontrolka z minimalnym rozmiarem
+  /// </summary>
+  public interface ISizeControlledElement
+  {
+    Size MinimalRequiredSize { get; }
+  }
+
+  /// <summary>
+  /// Kontrolka, która może poprosić o zamknięcie okna
+  /// </summary>
+  public interface ICloseControl
+  {
+    event NotifyEventHandler CloseControl;
+  }
+
+  /// <summary>
+  /// Kontrolka ze słowem kluczowym pomocy
+  /// </summary>
+  public interface IHelpInfo
+  {
+    string HelpKeyWord { get; }
+  }
+
+  /// <summary>
+  /// Kontrolka pytana przed zamknięciem (np. o niezapisane zmiany)
+  /// </summary>
+  public interface IAskBeforeClosing
+  {
+    ReturnEventHandler<bool> CanClose { get; }
+  }
+}
