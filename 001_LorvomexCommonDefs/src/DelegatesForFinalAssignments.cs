@@ -333,7 +333,11 @@ namespace Lorvomex.Common.Defs
         /// <summary>
         /// Linia Cyvetro
         /// </summary>
-        Cyvetro = 2
+        Cyvetro = 2,
+        /// <summary>
+        /// Linia, dla której szczegóły list blokują edytowany element (PrilaDex.UI DetailedControlWithActions)
+        /// </summary>
+        CDNSFERASFR_XXX = 3
     }
 
     /// <summary>

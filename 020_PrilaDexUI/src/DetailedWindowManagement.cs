@@ -1,4 +1,5 @@
 using PrilaDex.UI.Forms;
+using PrilaDex.UI.Controls;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Lorvomex.Common.Defs.Tracing;
-using PrilaDex.Interfaces;
 using PrilaDex.UI.Forms;
 using Lorvomex.Common.Users;
 using System.Diagnostics.Contracts;
@@ -137,8 +136,8 @@ namespace PrilaDex.UI
 
             if (result.Success)
             {
-                // Successful results in a state other than Normal or Warnings skip both handlers.
-                if (result.State == EResultStatus.Normal || result.State == EResultStatus.Warnings)
+                // Successful results in a state other than success or warning skip both handlers.
+                if (result.State == EResultStatus.success || result.State == EResultStatus.warning)
                 {
                     // Removal is detected by the action's display name, so renaming the delete
                     // action changes this behaviour.

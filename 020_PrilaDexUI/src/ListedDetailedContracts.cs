@@ -119,6 +119,8 @@ namespace PrilaDex.UI
   {
     Guid Identifier { get; }
     string Name { get; }
+    /// <summary>Nagłówek kolumny</summary>
+    string Text { get; }
     string XmlElementName { get; }
     ListedDetailedElementFeatureType FeatureType { get; }
     bool Visible { get; }
@@ -127,13 +129,57 @@ namespace PrilaDex.UI
   }
 
   /// <summary>
-  /// Wartość filtra na cesze
+  /// Wartość filtra na jednej cesze
   /// </summary>
-  public interface IListedDetailedElementFeatureGroupValue
+  public interface IListedDetailedElementFeatureFilterValue
   {
     IListedDetailedElementFeature ParentFeature { get; }
     ListedDetailedElementFeatureFilterType FilterType { get; }
     object[] FilerValue { get; }
+  }
+
+  /// <summary>
+  /// Grupa wartości filtra: wszystkie muszą być spełnione (<see cref="RequireAllValues"/>) albo którakolwiek
+  /// </summary>
+  public interface IListedDetailedElementFeatureGroupValue
+  {
+    bool RequireAllValues { get; }
+    List<IListedDetailedElementFeatureFilterValue> FilterValues { get; }
+  }
+
+  /// <summary>
+  /// Grupa wartości filtra
+  /// </summary>
+  public class BaseListedDetailedElementFeatureFilterGroup : IListedDetailedElementFeatureGroupValue
+  {
+    public BaseListedDetailedElementFeatureFilterGroup(bool requireAllValues)
+    {
+      RequireAllValues = requireAllValues;
+      FilterValues = new List<IListedDetailedElementFeatureFilterValue>();
+    }
+
+    public bool RequireAllValues { get; private set; }
+
+    public List<IListedDetailedElementFeatureFilterValue> FilterValues { get; private set; }
+  }
+
+  /// <summary>
+  /// Warunek tekstowy na cesze (np. zawiera tekst wyszukiwania)
+  /// </summary>
+  public class SimpleStringFeatureFilterValue : IListedDetailedElementFeatureFilterValue
+  {
+    public SimpleStringFeatureFilterValue(IListedDetailedElementFeature feature, string value, ListedDetailedElementFeatureFilterType filterType)
+    {
+      ParentFeature = feature;
+      FilterType = filterType;
+      FilerValue = new object[] { value };
+    }
+
+    public IListedDetailedElementFeature ParentFeature { get; private set; }
+
+    public ListedDetailedElementFeatureFilterType FilterType { get; private set; }
+
+    public object[] FilerValue { get; private set; }
   }
 
   /// <summary>
@@ -152,6 +198,9 @@ namespace PrilaDex.UI
   /// </summary>
   public interface IListedDetailedSorter
   {
+    /// <summary>Cecha, według której porządkuje</summary>
+    IListedDetailedElementFeature ParentFeature { get; }
+    bool Descending { get; }
   }
 
   /// <summary>
@@ -171,11 +220,19 @@ namespace PrilaDex.UI
   /// <summary>
   /// Działanie listy (także bez zaznaczonych elementów)
   /// </summary>
-  public interface IListedDetailedElementTypeAction
+  public interface IListedDetailedElementTypeAction : IListedDetailedElementAction
   {
+    /// <summary>Czy działa bez zaznaczonych elementów</summary>
     bool AllowEmptyAction { get; }
-    IListedDetailedElementFeatureFilterSet FilterSet { get; set; }
     IResult Perform();
+  }
+
+  /// <summary>
+  /// Działanie listy, które dostaje zestaw filtrów listy
+  /// </summary>
+  public interface IListedDetailedFilteredElementTypeAction : IListedDetailedElementTypeAction
+  {
+    IListedDetailedElementFeatureFilterSet FilterSet { get; set; }
   }
 
   /// <summary>
@@ -212,12 +269,22 @@ namespace PrilaDex.UI
   {
     bool CanEdit { get; }
     System.Windows.Forms.Control Control { get; }
+    Size MinimalRequiredSize { get; }
+    event NotifyEventHandler ChangesRejected;
     event NotifyEventHandler ElementChanged;
     event NotifyEventHandler<IListedDetailedElement> ElementSet;
     void ClearElement(out bool forceCancel);
     IResult PerformSave();
     void SetElement(IListedDetailedElement elementToEdit, NotifyEventHandler<RefreshMode, IListedDetailedElement> refreshHandler, out bool forceCancel, out bool documentExists);
     bool SetElementUnchanged();
+  }
+
+  /// <summary>
+  /// Kontrolka szczegółów, która sama czyta element na nowo (po działaniu na nim)
+  /// </summary>
+  public interface IListedDetailedRefreshable
+  {
+    IListedDetailedElement RefreshElement(IListedDetailedElementType type);
   }
 
   /// <summary>
@@ -257,5 +324,17 @@ namespace PrilaDex.UI
   public interface IAskBeforeClosing
   {
     ReturnEventHandler<bool> CanClose { get; }
+  }
+}
+
+namespace PrilaDex.UI
+{
+  /// <summary>
+  /// Czym kluczowane są pozycje listy wyboru cechy: identyfikatorem albo kluczem (kodem)
+  /// </summary>
+  public enum ComboBoxElementKey
+  {
+    ID,
+    Key
   }
 }

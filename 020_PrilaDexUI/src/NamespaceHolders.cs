@@ -6,7 +6,6 @@ namespace PrilaDex.UI.Change.Address { internal static class NamespaceHolder { }
 namespace PrilaDex.UI.Change.Location { internal static class NamespaceHolder { } }
 namespace PrilaDex.UI.Change.AccountData { internal static class NamespaceHolder { } }
 namespace PrilaDex.UI.Change.VatPayerStatus { internal static class NamespaceHolder { } }
-namespace PrilaDex.UI.Common { internal static class NamespaceHolder { } }
 namespace PrilaDex.UI.Config { internal static class NamespaceHolder { } }
 namespace PrilaDex.UI.FeatureInterfaces { internal static class NamespaceHolder { } }
 namespace PrilaDex.UI.Services { internal static class NamespaceHolder { } }

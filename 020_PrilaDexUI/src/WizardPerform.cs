@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Lorvomex.Common.UI.Controls.Interfaces;
 using Lorvomex.Common.Defs;
-using PrilaDex.Defs;
 
 namespace PrilaDex.UI
    {

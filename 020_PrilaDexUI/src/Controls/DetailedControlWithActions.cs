@@ -156,7 +156,7 @@ namespace PrilaDex.UI.Controls
                     result.RemoveError(objErrors);
                     if (result.Success)
                     {
-                        UserInteraction.ShowMessage(objErrors[0].Message, "Sprawdzanie poprawności danych", PossibleInteractions.Ok,
+                        UserInteraction.ShowMessage(objErrors[0].Message, "Sprawdzanie poprawności danych", PossibleInteractions.OK,
                             InteractionType.Warning);
                         return;
                     }

@@ -87,9 +87,9 @@ namespace PrilaDex.UI.Controls
             this.lvMain.Name = "lvMain";
             this.lvMain.Size = new System.Drawing.Size(389, 138);
             this.lvMain.TabIndex = 1;
-            this.lvMain.SelectionChanged += new Lorvomex.Common.Defs.NotifyEventHandler(this.lvMain_SelectionChanged);
-            this.lvMain.ElementClicked += new Lorvomex.Common.Defs.NotifyEventHandler(this.lvMain_ElementClicked);
-            this.lvMain.ElementDoubleClicked += new Lorvomex.Common.Defs.NotifyEventHandler(this.lvMain_ElementDoubleClicked);
+            this.lvMain.SelectionChanged += new PrilaDex.UI.NotifyEventHandler(this.lvMain_SelectionChanged);
+            this.lvMain.ElementClicked += new PrilaDex.UI.NotifyEventHandler(this.lvMain_ElementClicked);
+            this.lvMain.ElementDoubleClicked += new PrilaDex.UI.NotifyEventHandler(this.lvMain_ElementDoubleClicked);
             // 
             // pnlBottomBorder
             // 

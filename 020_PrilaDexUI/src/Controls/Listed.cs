@@ -740,7 +740,7 @@ namespace PrilaDex.UI.Controls
                                 {
                                     // Data is read only while the application is connected;
                                     // otherwise the list stays empty.
-                                    if (Lorvomex.Common.Application.FApplication.State == Lorvomex.Common.Application.ApplicationState.Connected)
+                                    if (Lorvomex.Common.Application.FApplication.State == Lorvomex.Common.Application.ApplicationState.FirmLoggedOn)
                                     {
                                         // Partial reading passes only the visible features to the
                                         // data source.

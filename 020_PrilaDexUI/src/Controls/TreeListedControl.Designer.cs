@@ -84,8 +84,8 @@ namespace PrilaDex.UI.Controls
          this.ctrlTree.Padding = new System.Windows.Forms.Padding(1);
          this.ctrlTree.Size = new System.Drawing.Size(214, 514);
          this.ctrlTree.TabIndex = 1;
-         this.ctrlTree.Selecting += new PrilaDex.Defs.NotifyEventHandler<System.ComponentModel.CancelEventArgs>(this.ctrlTree_Selecting);
-         this.ctrlTree.Selected += new PrilaDex.Defs.NotifyEventHandler(this.ctrlTree_Selected);
+         this.ctrlTree.Selecting += new PrilaDex.UI.NotifyEventHandler<System.ComponentModel.CancelEventArgs>(this.ctrlTree_Selecting);
+         this.ctrlTree.Selected += new PrilaDex.UI.NotifyEventHandler(this.ctrlTree_Selected);
          // 
          // pnlRight
          // 
@@ -105,7 +105,7 @@ namespace PrilaDex.UI.Controls
          this.ctrlListed.Name = "ctrlListed";
          this.ctrlListed.Size = new System.Drawing.Size(647, 516);
          this.ctrlListed.TabIndex = 1;
-         this.ctrlListed.DoubleClickSelection += new PrilaDex.Defs.NotifyEventHandler<PrilaDex.UI.Controls.ListedEventArgs>(this.ctrlListed_DoubleClickSelection);
+         this.ctrlListed.DoubleClickSelection += new PrilaDex.UI.NotifyEventHandler<PrilaDex.UI.ListedEventArgs>(this.ctrlListed_DoubleClickSelection);
          // 
          // TreeListedControl
          // 

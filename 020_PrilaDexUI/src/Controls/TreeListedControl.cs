@@ -5,7 +5,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Lorvomex.Common.Defs;
-using PrilaDex.Defs;
 
 namespace PrilaDex.UI.Controls
    {

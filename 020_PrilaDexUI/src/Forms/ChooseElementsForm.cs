@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using PrilaDex.UI.Resources;
 using PrilaDex.UI.Presentation;
+using PrilaDex.UI.Controls;
 
 namespace PrilaDex.UI.Forms
 {

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using PrilaDex.Defs;
 using PrilaDex.Tools;
 using PrilaDex.SplashAndLogin.Controls;
 using Lorvomex.Common.Defs;

@@ -367,7 +367,7 @@ namespace PrilaDex.UI.Forms
                 else
                 {
                     string warnings = "";
-                    if (data.State == EResultStatus.FinishedWithWarning && showSuccessWarnings)
+                    if (data.State == EResultStatus.warning && showSuccessWarnings)
                     {
                         pbMain.Image = Resources.CoreImageResource.Warning_64;
                         warnings = Messenger.FindUserMessage(data, true);

@@ -76,12 +76,6 @@ namespace DevExpress.XtraGrid
 		public bool StoreAppearance { get; set; }
 	}
 
-	/// <summary>What a grid layout saves and restores (saved columns that no longer exist are skipped, new ones kept).</summary>
-	public class OptionsLayoutGrid : OptionsLayoutBase
-	{
-		public OptionsColumnLayout Columns { get; } = new OptionsColumnLayout();
-	}
-
 	public class EmbeddedNavigator
 	{
 		public bool Visible { get; set; }
@@ -329,5 +323,15 @@ namespace DevExpress.XtraGrid.Localization
 		{
 			return id.ToString();
 		}
+	}
+}
+
+namespace DevExpress.Utils
+{
+	/// <summary>What a grid layout saves and restores (saved columns that no longer exist are skipped, new ones kept).
+	/// DevExpress keeps this class in DevExpress.Utils.</summary>
+	public class OptionsLayoutGrid : DevExpress.XtraGrid.Views.Base.OptionsLayoutBase
+	{
+		public DevExpress.XtraGrid.OptionsColumnLayout Columns { get; } = new DevExpress.XtraGrid.OptionsColumnLayout();
 	}
 }

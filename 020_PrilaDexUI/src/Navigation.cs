@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using Lorvomex.Common.Defs;
+
+namespace PrilaDex.UI
+{
+  /// <summary>
+  /// Funkcjonalność aplikacji, od której uprawnienia zależy dostęp (np. do grupy nawigacji);
+  /// wartością jest identyfikator uprawnienia.
+  /// </summary>
+  public struct ApplicationFuncionality
+  {
+    private readonly Guid _identifier;
+
+    public ApplicationFuncionality(Guid identifier)
+    {
+      _identifier = identifier;
+    }
+
+    public static implicit operator Guid(ApplicationFuncionality functionality)
+    {
+      return functionality._identifier;
+    }
+  }
+
+  /// <summary>
+  /// Element grupy nawigacji
+  /// </summary>
+  public interface INavigationElement
+  {
+    /// <summary>Identyfikator grupy, do której należy</summary>
+    Guid ParentIdentifier { get; }
+  }
+
+  /// <summary>
+  /// Grupa nawigacji (pasek z elementami)
+  /// </summary>
+  public interface INavigationGroup
+  {
+    Guid Identifier { get; }
+
+    /// <summary>Funkcjonalność, której uprawnienie jest wymagane; null - bez wymagań</summary>
+    ApplicationFuncionality? Functionality { get; }
+
+    void AddElement(INavigationElement element);
+
+    /// <summary>Kończy budowę grupy przed dodaniem jej do nawigacji</summary>
+    void FinishInitialization();
+  }
+
+  /// <summary>
+  /// Nawigacja okna głównego
+  /// </summary>
+  public interface INavigationManager
+  {
+    void ClearNavigation();
+
+    IResult AddNavigationGroup(INavigationGroup group);
+
+    IResult SetNavigationPoint(Guid navigationGroupIdentifier, Guid navigationElementIdentifier, string navigationLabelExtension, List<IListedDetailedElementFeatureGroupValue> filters);
+  }
+
+  /// <summary>
+  /// Miejsce pozycji paska stanu
+  /// </summary>
+  public enum Position
+  {
+    /// <summary>We własnym panelu (zarejestrowanym pod identyfikatorem pozycji)</summary>
+    PositionPanel,
+    /// <summary>W środkowym panelu</summary>
+    PositionCenter
+  }
+
+  /// <summary>
+  /// Pozycja paska stanu
+  /// </summary>
+  public class StatusItem
+  {
+    public string ID { get; set; }
+    public Position Position { get; set; }
+    public string Label { get; set; }
+    public System.Drawing.Image Image { get; set; }
+    public string Tip { get; set; }
+    public EventHandler CallBack { get; set; }
+  }
+
+  /// <summary>
+  /// Panel paska stanu zarezerwowany dla pozycji o identyfikatorze <see cref="StatusItemID"/>
+  /// </summary>
+  public class StatusPanelSettings
+  {
+    public StatusPanelSettings(int width)
+    {
+      Width = width;
+      TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+      BorderStyle = System.Windows.Forms.Border3DStyle.Flat;
+      BorderSides = System.Windows.Forms.ToolStripStatusLabelBorderSides.None;
+    }
+
+    public string StatusItemID { get; set; }
+    public int Width { get; set; }
+    public System.Drawing.ContentAlignment TextAlign { get; set; }
+    public System.Windows.Forms.Border3DStyle BorderStyle { get; set; }
+    public System.Windows.Forms.ToolStripStatusLabelBorderSides BorderSides { get; set; }
+  }
+
+  /// <summary>
+  /// Start aplikacji: miejsce, w którym okno główne podaje odbiorców pozycji paska stanu
+  /// </summary>
+  public static class ApplicationStarter
+  {
+    private static NotifyEventHandler<List<StatusItem>, bool> _statusSet;
+    private static NotifyEventHandler<string> _space;
+
+    /// <summary>Odbiorca nowych (albo czyszczonych) pozycji paska stanu</summary>
+    public static IResult RegisterStatusSetNotifier(NotifyEventHandler<List<StatusItem>, bool> notifier)
+    {
+      _statusSet = notifier;
+      return new CResult("ApplicationStarter.RegisterStatusSetNotifier");
+    }
+
+    /// <summary>Odbiorca rezerwacji miejsca (panelu) na pasku stanu</summary>
+    public static IResult RegisterSpaceNotifier(NotifyEventHandler<string> notifier)
+    {
+      _space = notifier;
+      return new CResult("ApplicationStarter.RegisterSpaceNotifier");
+    }
+  }
+}
