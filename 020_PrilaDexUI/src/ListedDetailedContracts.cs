@@ -30,14 +30,15 @@ namespace PrilaDex.UI
     DateTime,
     Decimal,
     Int,
-    Integer,
-    NullableInteger,
+    Integer32,
+    NullableInteger32,
     Money,
     NullableMoney,
     Switch,
     SingleSelectionElement,
-    DictionaryElementWitTypeIdInt,
-    DictionaryElementWitTypeIdKeyInt,
+    DictionaryElementWitTypeIdInt32Like,
+    DictionaryElementWitTypeIdInt32SingleSelection,
+    DictionaryElementWitTypeIdKeyInt16SingleSelection,
     DictionaryElementWitTypeIdStringLike,
     DictionaryElementWitTypeIdStringSingleSelection,
     DictionaryElementWitTypeKeySingleSelection
@@ -121,6 +122,12 @@ namespace PrilaDex.UI
     string Name { get; }
     /// <summary>Nagłówek kolumny</summary>
     string Text { get; }
+    /// <summary>Nazwa cechy w oknie filtrów</summary>
+    string FeatureName { get; }
+    /// <summary>Cecha stała: jej filtr nie może być zmieniany</summary>
+    bool Fixed { get; }
+    /// <summary>Typ elementów, z których wybiera się wartość cechy (cecha <see cref="ListedDetailedElementFeatureType.SingleSelectionElement"/>)</summary>
+    IListedDetailedElementType GetElementType();
     string XmlElementName { get; }
     ListedDetailedElementFeatureType FeatureType { get; }
     bool Visible { get; }
@@ -135,7 +142,8 @@ namespace PrilaDex.UI
   {
     IListedDetailedElementFeature ParentFeature { get; }
     ListedDetailedElementFeatureFilterType FilterType { get; }
-    object[] FilerValue { get; }
+    /// <summary>Wartości warunku: lista (List&lt;object&gt;) jednej albo dwóch (od-do) wartości</summary>
+    object FilerValue { get; }
   }
 
   /// <summary>
@@ -172,14 +180,14 @@ namespace PrilaDex.UI
     {
       ParentFeature = feature;
       FilterType = filterType;
-      FilerValue = new object[] { value };
+      FilerValue = new List<object> { value };
     }
 
     public IListedDetailedElementFeature ParentFeature { get; private set; }
 
     public ListedDetailedElementFeatureFilterType FilterType { get; private set; }
 
-    public object[] FilerValue { get; private set; }
+    public object FilerValue { get; private set; }
   }
 
   /// <summary>
@@ -189,7 +197,8 @@ namespace PrilaDex.UI
   {
     Guid Identifier { get; }
     string Name { get; }
-    Guid ParentType { get; }
+    /// <summary>Typ elementów listy, dla której zapisano filtr</summary>
+    IListedDetailedElementType ParentType { get; }
     List<IListedDetailedElementFeatureGroupValue> Filters { get; }
   }
 
