@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using PrilaDex.UI.Controls;
-using Lorvomex.Common.Subjects;
 using Lorvomex.Common.Users;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.UI.Controls;
