@@ -1,3 +1,5 @@
+using PrilaDex.UI.Controls;
+
 namespace PrilaDex.UI
 {
   /// <summary>

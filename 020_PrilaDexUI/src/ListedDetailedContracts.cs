@@ -200,6 +200,8 @@ namespace PrilaDex.UI
     /// <summary>Typ elementów listy, dla której zapisano filtr</summary>
     IListedDetailedElementType ParentType { get; }
     List<IListedDetailedElementFeatureGroupValue> Filters { get; }
+    /// <summary>Czy zestaw ma własny węzeł w drzewie nawigacji (zamiast w liście filtrów)</summary>
+    bool ShowOnTree { get; }
   }
 
   /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using PrilaDex.Defs;
 using PrilaDex.Tools;
 using PrilaDex.UI.Controls;
 using Lorvomex.Common.Defs;

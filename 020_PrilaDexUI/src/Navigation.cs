@@ -24,12 +24,38 @@ namespace PrilaDex.UI
   }
 
   /// <summary>
-  /// Element grupy nawigacji
+  /// Element grupy nawigacji: lista (albo inna kontrolka) pokazywana po wybraniu elementu
   /// </summary>
   public interface INavigationElement
   {
     /// <summary>Identyfikator grupy, do której należy</summary>
     Guid ParentIdentifier { get; }
+
+    /// <summary>Identyfikator elementu w grupie</summary>
+    Guid ChildIdentifier { get; }
+
+    /// <summary>Typ elementów listy</summary>
+    IListedDetailedElementType ConnectedType { get; }
+
+    /// <summary>Kontrolka pokazywana dla elementu</summary>
+    System.Windows.Forms.Control ListControl { get; }
+
+    /// <summary>Funkcjonalność, której uprawnienie jest wymagane; null - bez wymagań</summary>
+    ApplicationFuncionality? Functionality { get; }
+
+    void Refresh();
+
+    void SetNavigationPoint(string navigationLabelExtension, List<IListedDetailedElementFeatureGroupValue> filters);
+  }
+
+  /// <summary>
+  /// Szczegóły elementu nawigacji: element połączony i procedura tworząca jego szczegóły
+  /// </summary>
+  public interface INavigationDetails<T>
+  {
+    T ConnectedElement { get; }
+
+    PrilaDex.UI.Controls.GetDetailedControlHandler GetDetailsControl { get; }
   }
 
   /// <summary>
@@ -38,14 +64,34 @@ namespace PrilaDex.UI
   public interface INavigationGroup
   {
     Guid Identifier { get; }
+    string Name { get; }
+    string HelpKeyWord { get; }
+    System.Drawing.Image NavigationImage { get; }
+    System.Drawing.Image SmallNavigationImage { get; }
+
+    /// <summary>Kontrolka grupy w panelu nawigacji</summary>
+    System.Windows.Forms.Control NavigationControl { get; }
 
     /// <summary>Funkcjonalność, której uprawnienie jest wymagane; null - bez wymagań</summary>
     ApplicationFuncionality? Functionality { get; }
+
+    /// <summary>Kontrolka bieżącego elementu (lista)</summary>
+    System.Windows.Forms.Control ProvideListControl();
+
+    /// <summary>Typ elementów bieżącej listy</summary>
+    IListedDetailedElementType ProvideElementType();
 
     void AddElement(INavigationElement element);
 
     /// <summary>Kończy budowę grupy przed dodaniem jej do nawigacji</summary>
     void FinishInitialization();
+
+    /// <summary>Wybór grupy</summary>
+    void Perform();
+
+    void Refresh();
+
+    IResult SetNavigationPoint(Guid navigationElementIdentifier, string navigationLabelExtension, List<IListedDetailedElementFeatureGroupValue> filters);
   }
 
   /// <summary>

@@ -16,6 +16,7 @@ namespace PrilaDex.UI
       public string Name { get; set; }
       public IListedDetailedElementType ParentType { get; set; }
       public List<IListedDetailedElementFeatureGroupValue> Filters { get; set; }
+      public bool ShowOnTree { get { return false; } }
     }
 
     private static readonly Dictionary<Guid, List<IListedDetailedElementFeatureFilterSet>> _filters = new Dictionary<Guid, List<IListedDetailedElementFeatureFilterSet>>();
