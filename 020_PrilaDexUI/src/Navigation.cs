@@ -92,6 +92,12 @@ namespace PrilaDex.UI
     void Refresh();
 
     IResult SetNavigationPoint(Guid navigationElementIdentifier, string navigationLabelExtension, List<IListedDetailedElementFeatureGroupValue> filters);
+
+    /// <summary>Przed zmianą wyboru w grupie (można ją anulować)</summary>
+    event NotifyEventHandler<System.ComponentModel.CancelEventArgs> Selecting;
+
+    /// <summary>Po zmianie wyboru w grupie</summary>
+    event NotifyEventHandler Selected;
   }
 
   /// <summary>

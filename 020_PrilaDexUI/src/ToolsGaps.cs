@@ -95,3 +95,40 @@ namespace PrilaDex.UI.Forms
   /// </summary>
   public delegate System.Windows.Forms.DialogResult WindowDialog(System.Windows.Forms.IWin32Window owner);
 }
+
+namespace PrilaDex.Tools
+{
+  /// <summary>
+  /// Ustawienia wyglądu okna głównego zapamiętane dla użytkownika
+  /// </summary>
+  public static class UISettingsService
+  {
+    private const string LeftBarSizeKey = "PrilaDex.UI.LeftBarSize";
+
+    /// <summary>
+    /// Szerokość lewego panelu (nawigacji); ujemna, gdy nie zapamiętano
+    /// </summary>
+    public static float CurrentLeftBarSize
+    {
+      get
+      {
+        bool exists;
+        float size;
+        if (FConfig.EntityExists(LeftBarSizeKey, ConfigEntryScope.User, out exists).Error || !exists
+            || FConfig.GetEntityValue<float>(LeftBarSizeKey, ConfigEntryScope.User, out size).Error)
+          return -1;
+        return size;
+      }
+      set
+      {
+        bool exists;
+        if (FConfig.EntityExists(LeftBarSizeKey, ConfigEntryScope.User, out exists).Error)
+          return;
+        if (exists)
+          FConfig.SetEntityValue(LeftBarSizeKey, value, ConfigEntryScope.User);
+        else
+          FConfig.DefineEntity(LeftBarSizeKey, value, ConfigEntryScope.User);
+      }
+    }
+  }
+}

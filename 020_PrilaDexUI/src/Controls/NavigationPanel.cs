@@ -4,10 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using Lorvomex.Common.Defs;
 using System.ComponentModel;
-using Lorvomex.Common.Data;
 using PrilaDex.UI.Presentation;
 using System.Runtime.CompilerServices;
-using Lorvomex.Common.Subjects;
 using Lorvomex.Common.Users;
 
 namespace PrilaDex.UI.Controls

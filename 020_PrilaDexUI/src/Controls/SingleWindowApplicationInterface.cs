@@ -1,7 +1,6 @@
 using DevExpress.XtraBars;
 using PrilaDex.UI.Presentation;
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Subjects.UI;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
