@@ -28,5 +28,49 @@ namespace PrilaDex.UI
         return false;
       return FOPermissions.VerifyAccess(userId, new IOperation[] { operation }, out has).Success && has;
     }
+
+    /// <summary>
+    /// Sprawdza, czy bieżący użytkownik ma prawo do operacji o podanym skrócie; bez prawa wynik ma błąd
+    /// <see cref="FPermAccessDeniedException"/>.
+    /// </summary>
+    public static IResult CheckCurrentUserOperationRight(string operationShortcut)
+    {
+      CResult result = new CResult("SecurityManager.CheckCurrentUserOperationRight");
+      IOperation operation;
+      if (result.Add(FEKOperations.GetOperation(operationShortcut, out operation)).Error)
+        return result;
+      return _CheckCurrentUserOperation(result, operation, operationShortcut);
+    }
+
+    /// <summary>
+    /// Sprawdza, czy bieżący użytkownik ma prawo do operacji o podanym identyfikatorze; bez prawa wynik ma błąd
+    /// <see cref="FPermAccessDeniedException"/>.
+    /// </summary>
+    public static IResult CheckCurrentUserOperationRight(IIdentifier operationId)
+    {
+      CResult result = new CResult("SecurityManager.CheckCurrentUserOperationRight");
+      IOperation operation;
+      if (result.Add(FEKOperations.GetOperation(operationId, out operation)).Error)
+        return result;
+      return _CheckCurrentUserOperation(result, operation, operationId == null ? "" : operationId.ToString());
+    }
+
+    private static IResult _CheckCurrentUserOperation(CResult result, IOperation operation, string operationName)
+    {
+      IIdentifier userId;
+      if (result.Add(FLoginService.GetCurrentUserId(out userId)).Error)
+        return result;
+      bool has = false;
+      if (!CIdentifier.IsNullOrEmpty(userId))
+      {
+        if (result.Add(FRoles.HasAdminRole(userId, out has)).Error)
+          return result;
+        if (!has && operation != null && result.Add(FOPermissions.VerifyAccess(userId, new IOperation[] { operation }, out has)).Error)
+          return result;
+      }
+      if (!has)
+        result.Add(new FPermAccessDeniedException(operationName));
+      return result;
+    }
   }
 }
