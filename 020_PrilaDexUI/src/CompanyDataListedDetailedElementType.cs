@@ -5,7 +5,6 @@ using PrilaDex.Tools;
 using PrilaDex.UI.Resources;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Subjects.Company;
-using Lorvomex.Common.Subjects.UI.Company;
 using Lorvomex.Common.UI.Controls;
 
 namespace PrilaDex.UI
