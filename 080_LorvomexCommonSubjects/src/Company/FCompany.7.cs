@@ -6,7 +6,6 @@ using System.Linq;
 using System.Linq;
 using PrilaDex.Tools;
 using Lorvomex.Common.Application;
-using Lorvomex.Common.Clasifications;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Dictionaries;
 using Lorvomex.Common.Essets;
@@ -177,7 +176,7 @@ namespace Lorvomex.Common.Subjects.Company
                                 SaveCompanyOpeningTrace(
                                      new CCompanyOpeningTrace(
                                           userName,
-                                          AuthenticationModeIsManualResult ? UserAuthenticationMode.Manual : UserAuthenticationMode.Login,
+                                          AuthenticationModeIsManualResult ? UserAuthenticationMode.UsingStandardLogon : UserAuthenticationMode.UsingStandardLogon,
                                           EVRIVIKDateTime.Now,
                                           FApplication.InstanceId,
                                           iConfiguredDatabaseInfo
@@ -219,7 +218,7 @@ namespace Lorvomex.Common.Subjects.Company
 
                         // The stored info is used in these messages. If the exception came before
                         // the first assignment, this may still be the caller's argument.
-                        if (methodResult.GetErrors<DALPluginNotConfiguredException>(true).IsNotNullOrEmpty())
+                        if (methodResult.GetErrors<DALPluginNotConfiguredException>(true).Length > 0)
                         {
                             methodResult.AddInfo("Nie można otworzyć firmy '{0}'. \nKonieczne jest skonfigurowanie firmy przez administratora {1}.",
                                                   iConfiguredDatabaseInfo.FirmName,
@@ -229,7 +228,7 @@ namespace Lorvomex.Common.Subjects.Company
 
                         // The text is also searched for the exception name, so an out-of-memory
                         // error is caught even when it is wrapped in another exception.
-                        if ((methodResult.ToString().Contains("OutOfMemoryException")) || (methodResult.GetErrors<OutOfMemoryException>(true).IsNotNullOrEmpty()))
+                        if ((methodResult.ToString().Contains("OutOfMemoryException")) || (methodResult.GetErrors<OutOfMemoryException>(true).Length > 0))
                         {
                             methodResult.AddInfo("Nie można otworzyć firmy '{0}' z powodu braku pamięci.\nProszę zwolnić pamięć systemu i ponownie uruchomić operację.",
                                                  iConfiguredDatabaseInfo.FirmName
@@ -238,11 +237,11 @@ namespace Lorvomex.Common.Subjects.Company
 
                         // Data-collector errors are removed from the result. Module-start errors
                         // are removed only when a data-collector error was also present.
-                        if (methodResult.GetErrors<LorvomexDataCollectorException>(true).IsNotNullOrEmpty())
+                        if (methodResult.GetErrors<LorvomexDataCollectorException>(true).Length > 0)
                         {
                             methodResult.RemoveError(methodResult.GetErrors<LorvomexDataCollectorException>(true));
 
-                            if (methodResult.GetErrors<FModulesStartException>(true).IsNotNullOrEmpty())
+                            if (methodResult.GetErrors<FModulesStartException>(true).Length > 0)
                             {
                                 methodResult.RemoveError(methodResult.GetErrors<FModulesStartException>(true));
                             }
@@ -710,17 +709,17 @@ namespace Lorvomex.Common.Subjects.Company
                     // are separate FConfig calls.
                     var entityExists = false;
                     methodResult.AddAndVerify(FConfig.EntityExists(CompanyOpeningTraceKey,
-                        ConfigEntryScope.CurrentUserCurrentMachine, out entityExists));
+                        ConfigEntryScope.User, out entityExists));
 
                     if (entityExists)
                     {
                         methodResult.AddAndVerify(FConfig.SetEntityValue(CompanyOpeningTraceKey,
-                            openedCompany, ConfigEntryScope.CurrentUserCurrentMachine));
+                            openedCompany, ConfigEntryScope.User));
                     }
                     else
                     {
                         methodResult.AddAndVerify(FConfig.DefineEntity(CompanyOpeningTraceKey,
-                            openedCompany, ConfigEntryScope.CurrentUserCurrentMachine));
+                            openedCompany, ConfigEntryScope.User));
                     }
                 }
             }
@@ -748,12 +747,12 @@ namespace Lorvomex.Common.Subjects.Company
             {
                 var entityExists = false;
                 methodResult.AddAndVerify(FConfig.EntityExists(CompanyOpeningTraceKey,
-                    ConfigEntryScope.CurrentUserCurrentMachine, out entityExists));
+                    ConfigEntryScope.User, out entityExists));
 
                 if (entityExists)
                 {
                     methodResult.AddAndVerify(FConfig.GetEntityValue(CompanyOpeningTraceKey,
-                        ConfigEntryScope.CurrentUserCurrentMachine, out lastOpenedCompany));
+                        ConfigEntryScope.User, out lastOpenedCompany));
                 }
             }
             catch (Exception ex)
@@ -807,14 +806,14 @@ namespace Lorvomex.Common.Subjects.Company
                     using (new PerformanceMeterScope("FCompany.SaveLastAddedCompanySettings(ICompanyAddingTrace addedCompany)"))
                     {
                         bool exists = false;
-                        result.AddAndVerify(FConfig.EntityExists(CompanyAddingTraceKey, ConfigEntryScope.CurrentUserCurrentMachine, out exists));
+                        result.AddAndVerify(FConfig.EntityExists(CompanyAddingTraceKey, ConfigEntryScope.User, out exists));
                         if (exists)
                         {
-                            result.AddAndVerify(FConfig.SetEntityValue(CompanyAddingTraceKey, addedCompany, ConfigEntryScope.CurrentUserCurrentMachine));
+                            result.AddAndVerify(FConfig.SetEntityValue(CompanyAddingTraceKey, addedCompany, ConfigEntryScope.User));
                         }
                         else
                         {
-                            result.AddAndVerify(FConfig.DefineEntity(CompanyAddingTraceKey, addedCompany, ConfigEntryScope.CurrentUserCurrentMachine));
+                            result.AddAndVerify(FConfig.DefineEntity(CompanyAddingTraceKey, addedCompany, ConfigEntryScope.User));
                         }
 
                     }
@@ -836,10 +835,10 @@ namespace Lorvomex.Common.Subjects.Company
             try
             {
                 bool exists = false;
-                result.AddAndVerify(FConfig.EntityExists(CompanyAddingTraceKey, ConfigEntryScope.CurrentUserCurrentMachine, out exists));
+                result.AddAndVerify(FConfig.EntityExists(CompanyAddingTraceKey, ConfigEntryScope.User, out exists));
                 if (exists)
                 {
-                    result.AddAndVerify(FConfig.GetEntityValue(CompanyAddingTraceKey, ConfigEntryScope.CurrentUserCurrentMachine, out lastAddedCompany));
+                    result.AddAndVerify(FConfig.GetEntityValue(CompanyAddingTraceKey, ConfigEntryScope.User, out lastAddedCompany));
                 }
 
             }

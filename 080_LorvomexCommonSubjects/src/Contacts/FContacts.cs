@@ -12,7 +12,6 @@ using Lorvomex.Common.Criteria;
 using Lorvomex.Common.Conflicts;
 using Lorvomex.Common.StructTree.Struct;
 using Lorvomex.Common.Application;
-using Lorvomex.Common.Clasifications.CountryCityCodes;
 using Lorvomex.Common.Users;
 
 namespace Lorvomex.Common.Subjects.Contacts
@@ -441,7 +440,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     // The cached dictionary is handed out as a copy, so changes by the caller do
                     // not reach the cache.
@@ -535,7 +534,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     if (SessionData.DictCities != null)
                     {
@@ -724,11 +723,11 @@ namespace Lorvomex.Common.Subjects.Contacts
                             new CJoinCriteria(
                                 drCmp.Contacts.MainPostOfficeAddressColumn,
                                 drCmp.PostOfficeAddresses.GuidColumn,
-                                SSJoinType.LeftJoin),
+                                SSJoinType.LeftOuter),
                             new CJoinCriteria(
                                 drCmp.Contacts.MainTeleITContactColumn,
                                 drCmp.TeleItContacts.GuidColumn,
-                                SSJoinType.LeftJoin)
+                                SSJoinType.LeftOuter)
                         },
                     new ICondition[]
                         {
@@ -738,7 +737,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                     null as ICollection<IAggregate>,
                     null as ICollection<IGrouppingColumn>,
                     null as ICollection<DALParameter>,
-                    ResultSetModifiers.Single);
+                    ResultSetModifiers.None);
 
 				// Columns of joined tables are aliased "Table_Column", the prefix that ReadContact
 				// pushes before it reads main details.
@@ -798,7 +797,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     res.Add(_GetContact(contactId, out contact));
                 }
@@ -837,14 +836,14 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     var table = new DSSubjects.ContactsDataTable();
 
 					idalres =
                         DALFExec.ExecuteCmd(new CDALRequest(
                         table,
-                        ResultSetModifiers.Single,
+                        ResultSetModifiers.None,
                         DALMaker.MakeIdentifierCondition(id, table.IdColumn, table.GuidColumn)));
 
                     // The contact exists only when exactly one row is read; none or two rows give
@@ -911,14 +910,14 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     var table = new DSSubjects.ContactsDataTable();
 
 					idalres =
                         DALFExec.ExecuteCmd(new CDALRequest(
                         table,
-                        ResultSetModifiers.Single,
+                        ResultSetModifiers.None,
                         new CCondition(table.GuidColumn, guid)));
 
 					if (idalres.Success)
@@ -975,7 +974,7 @@ namespace Lorvomex.Common.Subjects.Contacts
 			try
 			{
 				using (FApplication.AcquireStateLockIf(
-					ApplicationState.EditMode))
+					ApplicationState.FirmLoggedOn))
 				{
           Regex regex = new Regex("^([\\w-\\.]+)@((\\[[0-9]{1,3}\\.[0-9]{1,3}\\.[0-9]{1,3}\\.)|(([\\w-]+\\.)+))([a-zA-Z]{2,}|[0-9]{1,3})(\\]?)$");
 
@@ -1027,7 +1026,7 @@ namespace Lorvomex.Common.Subjects.Contacts
 			try
 			{
 				using (FApplication.AcquireStateLockIf(
-					ApplicationState.EditMode))
+					ApplicationState.FirmLoggedOn))
 				{
 					DSSubjects.ContactsDataTable dataTable = new DSSubjects.ContactsDataTable();
                     if (!String.IsNullOrEmpty(ic.Name))
@@ -1120,7 +1119,7 @@ namespace Lorvomex.Common.Subjects.Contacts
 			try
 			{
 				using (FApplication.AcquireStateLockIf(
-					ApplicationState.EditMode))
+					ApplicationState.FirmLoggedOn))
 				{
 					DSSubjects.PostOfficeAddressesDataTable dataTable = new DSSubjects.PostOfficeAddressesDataTable();
 
@@ -1262,7 +1261,7 @@ namespace Lorvomex.Common.Subjects.Contacts
 			try
 			{
 				using (FApplication.AcquireStateLockIf(
-					ApplicationState.EditMode))
+					ApplicationState.FirmLoggedOn))
 				{
 					var dataTable = new DSSubjects.TeleItContactsDataTable();
 
@@ -1463,7 +1462,7 @@ namespace Lorvomex.Common.Subjects.Contacts
 			try
 			{
 				using (FApplication.AcquireStateLockIf(
-					ApplicationState.EditMode))
+					ApplicationState.FirmLoggedOn))
 				{
 					res.Add(_NewContact(out ic));
 				}
@@ -1646,18 +1645,18 @@ namespace Lorvomex.Common.Subjects.Contacts
                     // For Automatic, Add and Modify the parent action is not reused as it is. A
                     // contact without an id is always added; one with an id becomes Automatic and
                     // is resolved later by existence.
-                    if ((ObjectWriteScope.ParentAction == WriteAction.Automatic) ||
-                        (ObjectWriteScope.ParentAction == WriteAction.Add) ||
-                        (ObjectWriteScope.ParentAction == WriteAction.Modify))
+                    if ((ObjectWriteScope.ParentAction == WriteAction.None) ||
+                        (ObjectWriteScope.ParentAction == WriteAction.New) ||
+                        (ObjectWriteScope.ParentAction == WriteAction.Update))
                     {
                         criteria = new CompliedCriteria();
                         if (CIdentifier.IsNullOrEmpty(icontact.Id))
                         {
-                            criteria.Add(new CompliedCriterion(WriteAction.Add, null, null));
+                            criteria.Add(new CompliedCriterion(WriteAction.New, null, null));
                         }
                         else
                         {
-                            criteria.Add(new CompliedCriterion(WriteAction.Automatic, null, null));
+                            criteria.Add(new CompliedCriterion(WriteAction.None, null, null));
                         }
                     }
                     else
@@ -1674,12 +1673,12 @@ namespace Lorvomex.Common.Subjects.Contacts
                         ObjectWriteScope.Action = compliedCri.Action;
                         switch (compliedCri.Action)
                         {
-                            case WriteAction.Automatic:
-                            case WriteAction.Add:
+                            case WriteAction.None:
+                            case WriteAction.New:
                                 res.Check(__SaveContact(icontact));
                                 break;
 
-                            case WriteAction.Modify:
+                            case WriteAction.Update:
                                 res.Check(__SaveContact(icontact));
                                 break;
 
@@ -1697,7 +1696,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                                 res.Add(new ObjectSaveRejectedException());
                                 break;
 
-                            case WriteAction.Ignore:
+                            case WriteAction.NoChange:
                                 res.Add(new ObjectSaveIgnoredWarning());
                                 break;
                         }
@@ -1729,7 +1728,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     contact.CompleteRead = true;
       
@@ -1801,16 +1800,16 @@ namespace Lorvomex.Common.Subjects.Contacts
                 
                 // Automatic is resolved by a lookup of the contact: an existing row means Modify,
                 // otherwise Add.
-                if (ObjectWriteScope.Action == WriteAction.Automatic)
+                if (ObjectWriteScope.Action == WriteAction.None)
                 {
                     bool contactExists;
                     EVRIVIKUtility.Verify(_ContactExist(contact.Id, out contactExists));
                     ObjectWriteScope.Action =
                         contactExists ?
-                        WriteAction.Modify : WriteAction.Add;
+                        WriteAction.Update : WriteAction.New;
                 }
 
-                if (ObjectWriteScope.Action == WriteAction.Modify)
+                if (ObjectWriteScope.Action == WriteAction.Update)
                 {
                     res.Check(_ModifyContact(contact));
                 }
@@ -2299,7 +2298,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                 new CParamValidator(
                 "contactId", contactId,
                 !CIdentifier.IsNullOrEmpty(contactId) &&
-                ((contactId.Kind & IdKind.GuidId) == IdKind.GuidId)));
+                ((contactId.Kind & IdentifierKind.Global) == IdentifierKind.Global)));
 
             res.Check(Initialize());
 
@@ -2311,7 +2310,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     res.Check(_SupplyContactGuid(contactId, false));
                     // A missing contact is reported as a warning and ends the removal without an
@@ -2356,7 +2355,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             }
 
             // Jeżeli ma Guid to wszysko OK
-            if (((id.Kind & IdKind.GuidId) == IdKind.GuidId))
+            if (((id.Kind & IdentifierKind.Global) == IdentifierKind.Global))
             {
                 return res;
             }
@@ -2411,7 +2410,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                 new CParamValidator(
                 "contactId", contactId,
                 !CIdentifier.IsNullOrEmpty(contactId) &&
-                ((contactId.Kind & IdKind.GuidId) == IdKind.GuidId)));
+                ((contactId.Kind & IdentifierKind.Global) == IdentifierKind.Global)));
 
             if (!res)
             {
@@ -2563,7 +2562,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     res.Add(_NewTeleITContact(out iTeleIT));
                 }
@@ -2668,7 +2667,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                 new CParamValidator("tic", tic, null),
                 new CParamValidator("contactId", contactId,
                 !CIdentifier.IsNullOrEmpty(contactId) &&
-                ((contactId.Kind & IdKind.GuidId) == IdKind.GuidId)));
+                ((contactId.Kind & IdentifierKind.Global) == IdentifierKind.Global)));
 
             if (res.Error)
             {
@@ -2898,7 +2897,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     res.Add(_GetTeleItContacts(contactId, out teleITContacts));
                 }
@@ -2980,7 +2979,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     res.Add(_GetTeleItContact(teleITId, out teleIT));
                 }
@@ -3056,7 +3055,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     res.Add(_GetTeleItContacts(contactId, out teleITContacts));
                 }
@@ -3107,7 +3106,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     res.Add(_NewPostOfficeAddress(out iPoa));
                 }
@@ -3251,7 +3250,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     using (new ObjectWriteScope(typeof(DSSubjects.PostOfficeAddressesRow)))
                     {
@@ -3313,7 +3312,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     var table = new DSSubjects.PostOfficeAddressesDataTable();
 
@@ -3530,7 +3529,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     res.Add(_GetPostOfficeAddress(addressId, out address));
                 }
@@ -3552,7 +3551,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                 FContactsResource.GetPostOfficeAddress,
                 new CParamValidator(
                 "contactId.GuidId", contactId,
-                (contactId != null) && ((contactId.Kind & IdKind.GuidId) == IdKind.GuidId)));
+                (contactId != null) && ((contactId.Kind & IdentifierKind.Global) == IdentifierKind.Global)));
 
             if (!res)
             {
@@ -3597,7 +3596,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                 FContactsResource.GetPostOfficeAddress,
                 new CParamValidator(
                 "contactId.GuidId", contactId,
-                (contactId != null) && ((contactId.Kind & IdKind.GuidId) == IdKind.GuidId)));
+                (contactId != null) && ((contactId.Kind & IdentifierKind.Global) == IdentifierKind.Global)));
 
             res.Check(Initialize());
 
@@ -3609,7 +3608,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     res.Add(_GetPostOfficeAddresses(contactId, out addresses));
                 }
@@ -3764,7 +3763,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                                 new CJoinCriteria(
                                 tables.Contacts.MainPostOfficeAddressColumn,
                                 tables.POAdresses.GuidColumn,
-                                SSJoinType.LeftJoin));
+                                SSJoinType.LeftOuter));
                         }
                     }
                     else if (otherTableName == "TeleITContact")
@@ -3792,7 +3791,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                                 new CJoinCriteria(
                                 tables.Contacts.MainTeleITContactColumn,
                                 tables.TIContacts.GuidColumn,
-                                SSJoinType.LeftJoin));
+                                SSJoinType.LeftOuter));
                         }
                     }
                 }
@@ -3842,7 +3841,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             try
             {
                 using (FApplication.AcquireStateLockIf(
-                    ApplicationState.EditMode))
+                    ApplicationState.FirmLoggedOn))
                 {
                     res.Add(_TranslateCondition(
                         critCondition, out dalCondition, tables, withNested));

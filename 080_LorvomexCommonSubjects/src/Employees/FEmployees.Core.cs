@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Transactions;
 using Lorvomex.Common.Application;
-using Lorvomex.Common.Clasifications;
 using Lorvomex.Common.Criteria;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
@@ -72,14 +71,14 @@ namespace Lorvomex.Common.Subjects.Employees
                         {
                             result.Add(DALFRegistration.RegisterEntitiesDefault(new DSSubjects()));
 
-                            result.Check(FCriteria.RegisterObject(
+                            result.Check(Lorvomex.Common.Criteria.FCriteria.RegisterObject(
                                 FEmployeesResource.EmployeeObjectName, // Object name
                                 typeof(CEmployee), // Object type
                                 GetCriterionConditionFields,
                                 GetSimilarObjects,
                                 GetSimilarObjectsIds));
 
-                            result.Check(FCriteria.RegisterObjectForGuidAgreement(
+                            result.Check(Lorvomex.Common.Criteria.FCriteria.RegisterObjectForGuidAgreement(
                                 1,
                                 FEmployeesResource.EmployeeObjectName, // Object name
                                 typeof(CEmployee), // Object type
