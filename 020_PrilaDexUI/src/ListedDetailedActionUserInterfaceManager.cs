@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Lorvomex.Common.Defs.Tracing;
+using PrilaDex.Interfaces;
 using PrilaDex.UI.Forms;
 using Lorvomex.Common.Users;
 using System.Diagnostics.Contracts;

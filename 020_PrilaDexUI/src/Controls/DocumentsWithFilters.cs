@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using PrilaDex.Common;
+using Lorvomex.Common.Users.UI;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.UI.Controls;
 using PrilaDex.UI.Presentation;

@@ -4,6 +4,7 @@ using System.Linq;
 using Lorvomex.Common.Defs;
 using System.Windows.Forms;
 using Lorvomex.Common.UI.Controls;
+using Lorvomex.Common.Users.UI;
 using PrilaDex.Tools;
 using PrilaDex.Resources;
 using System.Drawing;

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using PrilaDex.Tools;
 using PrilaDex.SplashAndLogin.Controls;
 using Lorvomex.Common.Defs;
+using Lorvomex.Common.Users.UI;
 using Lorvomex.Common.Users;
 using Lorvomex.Common.UI.Controls;
 
