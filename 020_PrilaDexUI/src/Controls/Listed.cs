@@ -4,7 +4,6 @@ using System.Linq;
 using Lorvomex.Common.Defs;
 using System.Windows.Forms;
 using Lorvomex.Common.UI.Controls;
-using Lorvomex.Common.UI.Subjects;
 using Lorvomex.Common.Users.UI;
 using PrilaDex.Tools;
 using PrilaDex.Resources;
@@ -742,7 +741,7 @@ namespace PrilaDex.UI.Controls
                                 {
                                     // Data is read only while the application is connected;
                                     // otherwise the list stays empty.
-                                    if (Lorvomex.Common.Application.FApplication.State == Lorvomex.Common.Application.ApplicationState.Connected)
+                                    if (Lorvomex.Common.Application.FApplication.State == Lorvomex.Common.Application.ApplicationState.FirmLoggedOn)
                                     {
                                         // Partial reading passes only the visible features to the
                                         // data source.
