@@ -116,7 +116,7 @@ namespace PrilaDex.OnlineLicencing.SQL.ApplicationLayer.ViewModels {
 				// words. The match is case-sensitive.
 				licenceListInfoViewModel.Activated = licence.Kind.Contains("Seryjna") || licence.Kind.Contains("Edukacyjna") || licence.Kind.Contains("Proforma");
 				// The row is "used" when it is the licence the manager assigns to its module.
-				licenceListInfoViewModel.IsUsed = licence.LicenceNumber == licencingManager.GetModuleLicence(licence.Module);
+				licenceListInfoViewModel.IsUsed = licence.LicenceNumber == licencingManager.GetModuleLicence(licence.Module)?.LicenceNumber;
 				licenceListInfoViewModel.ValidTo = licencingManager.GetCalculatedLicenceFunctionalityValidToDate(licence, "Main") ?? DateTime.MinValue;
 				licenceListInfoViewModel.Kind = licence.Kind;
 				licenceListInfoViewModel.Type = licence.MultiCompany ? "Wielofirmawa" : "Lokalna";
