@@ -36,7 +36,7 @@ namespace Lorvomex.Common.Dictionaries.UI
             outMsg = null;
             if ( Dictionary != null )
             {
-                if ( Dictionary.DataState == DataState.New )
+                if ( Dictionary.DataState == DataState.Added )
                 {
                     return true;
                 }

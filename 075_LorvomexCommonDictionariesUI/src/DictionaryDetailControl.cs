@@ -57,7 +57,7 @@ namespace Lorvomex.Common.Dictionaries.UI
             Label = "Właściwości słownika";
             IsMainDetailControl = true;
             DeepSearchEnterEditMode = true;
-            SaveCancelButtonsLocation = DaltedorToolStripItemLocation.MainToolSripLeft;
+            SaveCancelButtonsLocation = DaltedorToolStripItemLocation.External;
             SetupGridView();
             Disposed += DictionaryDetailControl_Disposed;
         }
@@ -514,13 +514,13 @@ namespace Lorvomex.Common.Dictionaries.UI
             // 
             // attributesControl
             // 
-            this.attributesControl.AddDeleteButtonsLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.HidePopUp;
-            this.attributesControl.CloseButtonLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.Unavailable;
+            this.attributesControl.AddDeleteButtonsLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.Internal;
+            this.attributesControl.CloseButtonLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.Internal;
             this.attributesControl.ColumnsStates = ( (System.Collections.Generic.Dictionary<string,Lorvomex.Common.UI.Controls.DaltedorStoredColumnState>)( resources.GetObject("dictionaryDetailAttrControl.ColumnsStates") ) );
             this.attributesControl.Cursor = System.Windows.Forms.Cursors.Default;
-            this.attributesControl.DetailsButtonLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.Unavailable;
+            this.attributesControl.DetailsButtonLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.Internal;
             this.attributesControl.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.attributesControl.EditMode = Lorvomex.Common.UI.Controls.EditModeType.None;
+            this.attributesControl.EditMode = Lorvomex.Common.UI.Controls.EditModeType.Default;
             this.attributesControl.ExplicitEditMode = true;
             this.attributesControl.Icon = null;
             this.attributesControl.ImageIndex = 0;
@@ -537,13 +537,13 @@ namespace Lorvomex.Common.Dictionaries.UI
             this.attributesControl.PreferredSize = new System.Drawing.Size(0, 0);
             this.attributesControl.ReadOnLoad = false;
             this.attributesControl.ReadOnly = false;
-            this.attributesControl.SaveCancelButtonsLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.Unavailable;
-            this.attributesControl.SelectButtonsLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.Unavailable;
+            this.attributesControl.SaveCancelButtonsLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.Internal;
+            this.attributesControl.SelectButtonsLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.Internal;
             this.attributesControl.Size = new System.Drawing.Size(457, 322);
             this.attributesControl.TabIndex = 0;
-            this.attributesControl.UseButtonLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.Unavailable;
+            this.attributesControl.UseButtonLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.Internal;
             this.attributesControl.Verbose = true;
-            this.attributesControl.WorkAsSelectionWindow = Lorvomex.Common.UI.Controls.WorkAsSelectionWindowMode.None;
+            this.attributesControl.WorkAsSelectionWindow = Lorvomex.Common.UI.Controls.WorkAsSelectionWindowMode.No;
             // 
             // DictionaryDetailControl
             // 

@@ -12,6 +12,7 @@ using Lorvomex.Common.Users;
 using Lorvomex.Common.UI.Controls;
 using Lorvomex.Common.Criteria;
 using Lorvomex.Common.StructTree;
+using Struct = Lorvomex.Common.StructTree.Struct;
 
 namespace Lorvomex.Common.Dictionaries.UI
 {

@@ -101,13 +101,13 @@ namespace Lorvomex.Common.Dictionaries.UI
 			// 
 			// dictionaryElementDetailAttrControl
 			// 
-			this.attributesControl.AddDeleteButtonsLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.Bottom;
-			this.attributesControl.CloseButtonLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.None;
+			this.attributesControl.AddDeleteButtonsLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.External;
+			this.attributesControl.CloseButtonLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.Internal;
 			this.attributesControl.ColumnsStates = ((System.Collections.Generic.Dictionary<string, Lorvomex.Common.UI.Controls.DaltedorStoredColumnState>)(resources.GetObject("dictionaryElementDetailAttrControl.ColumnsStates")));
 			this.attributesControl.Cursor = System.Windows.Forms.Cursors.Default;
-			this.attributesControl.DetailsButtonLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.None;
+			this.attributesControl.DetailsButtonLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.Internal;
 			this.attributesControl.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.attributesControl.EditMode = Lorvomex.Common.UI.Controls.EditModeType.Enabled;
+			this.attributesControl.EditMode = Lorvomex.Common.UI.Controls.EditModeType.ExplicitEditMode;
 			this.attributesControl.ExplicitEditMode = true;
 			this.attributesControl.Icon = null;
 			this.attributesControl.ImageIndex = 0;
@@ -124,13 +124,13 @@ namespace Lorvomex.Common.Dictionaries.UI
 			this.attributesControl.PreferredSize = new System.Drawing.Size(0, 0);
 			this.attributesControl.ReadOnLoad = false;
 			this.attributesControl.ReadOnly = false;
-			this.attributesControl.SaveCancelButtonsLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.None;
-			this.attributesControl.SelectButtonsLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.None;
+			this.attributesControl.SaveCancelButtonsLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.Internal;
+			this.attributesControl.SelectButtonsLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.Internal;
 			this.attributesControl.Size = new System.Drawing.Size(365, 250);
 			this.attributesControl.TabIndex = 0;
-			this.attributesControl.UseButtonLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.None;
+			this.attributesControl.UseButtonLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.Internal;
 			this.attributesControl.Verbose = true;
-			this.attributesControl.WorkAsSelectionWindow = Lorvomex.Common.UI.Controls.WorkAsSelectionWindowMode.False;
+			this.attributesControl.WorkAsSelectionWindow = Lorvomex.Common.UI.Controls.WorkAsSelectionWindowMode.No;
 			// 
 			// colName
 			// 

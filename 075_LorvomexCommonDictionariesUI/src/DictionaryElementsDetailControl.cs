@@ -61,7 +61,7 @@ namespace Lorvomex.Common.Dictionaries.UI
 
 			// SetupGridView reads TomatoMode, so the mode must be set before it is called.
 			this.TomatoMode = tomatoMode;
-			this.SaveCancelButtonsLocation = DaltedorToolStripItemLocation.Top;
+			this.SaveCancelButtonsLocation = DaltedorToolStripItemLocation.External;
 			SetupGridView();
 			this.IsMainDetailControl = true;
 			this.DeepSearchEnterEditMode = true;
@@ -281,7 +281,7 @@ namespace Lorvomex.Common.Dictionaries.UI
 							UserInteraction.ShowMessage(
 								Resource.FKF_Position_999999_No_Service,
 								Resource.WriteElement,
-								PossibleInteractions.Ok,
+								PossibleInteractions.OK,
 								InteractionType.Warning);
 						}
 					}

@@ -7,11 +7,9 @@ using Lorvomex.Common.StructTree.Struct;
 using Lorvomex.Common.Dictionaries;
 using System.ComponentModel;
 using DevExpress.XtraGrid.Columns;
-using Lorvomex.Common.Dictionaries.Properties;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using Lorvomex.Common.Dictionaries.UI;
-using Lorvomex.Common.ImportExport;
 using Lorvomex.Common.DAL;
 using System.Drawing;
 using Lorvomex.Common.Dictionaries.DataSuppliers;
@@ -29,7 +27,7 @@ namespace Lorvomex.Common.Dictionaries.UI
     [DaltedorDataSupplierParameters(new string[] { "SelectedItemId" })]
     [DaltedorDataSupplierParameters(new string[] { "ElementKindId" })]
     [DaltedorDataSupplierParameters(new string[] { "Dictionary" })]
-    [DaltedorParametrized(ConfigEntryScope.User, ParametrizationLevel.FilterOptions, new string[] { "FilterOptions" })]
+    [DaltedorParametrized(ConfigEntryScope.User, ParametrizationLevel.PerClass, new string[] { "FilterOptions" })]
     public partial class DictionaryElementsMasterControl : DaltedorMasterGridVL
     {
         #region PRIVATE MEMBERS
@@ -207,7 +205,7 @@ namespace Lorvomex.Common.Dictionaries.UI
             ElementKindId = elementKindId;
             m_TomatoMode = tomatoMode;
 
-            AddDeleteButtonsLocation = DaltedorToolStripItemLocation.End;
+            AddDeleteButtonsLocation = DaltedorToolStripItemLocation.External;
 
             DictionaryElementsMasterDataSupplier ds = new DictionaryElementsMasterDataSupplier();
             this.DataSupplier = ds;
@@ -330,11 +328,11 @@ namespace Lorvomex.Common.Dictionaries.UI
             {
                 // The "&" inserted into the resource text makes the character at that index the
                 // button's keyboard shortcut; the tooltips strip it out again.
-                m_ButtonGenerateAccountNo = CreateToolStripButton(Resource.GeneratePosition.Insert(10, "&"), DaltedorStandardIcons.GeneratePosition, ButtonGenerateAccountNo_Click);
+                m_ButtonGenerateAccountNo = CreateToolStripButton(Resource.GeneratePosition.Insert(10, "&"), DaltedorStandardIcons.NadajPoz, ButtonGenerateAccountNo_Click);
                 AddToolStripItems(m_ButtonGenerateAccountNo);
             }
 
-            m_ButtonChangeActive = CreateToolStripButton(Resource.ChangeActive.Insert(6, "&"), DaltedorStandardIcons.WorkflowState3, DaltedorToolStripItemLocation.End, ButtonChangeActive_Click);
+            m_ButtonChangeActive = CreateToolStripButton(Resource.ChangeActive.Insert(6, "&"), DaltedorStandardIcons.ZmienAkt, DaltedorToolStripItemLocation.External, ButtonChangeActive_Click);
             AddToolStripItems(m_ButtonChangeActive);
         }
 
@@ -776,7 +774,7 @@ namespace Lorvomex.Common.Dictionaries.UI
                     // Only the changed Ids are passed on, without a forced refresh, so the grid
                     // updates just those rows.
                     if (chngedRows.Count > 0)
-                        EVRIVIKUtility.Verify(OnDataChanged(new DataChangedParameters(DataChangeType.Edit, chngedRows))); //bez refreshForced - skrócenie czasu oczekiwania na przełączenie kontrolki
+                        EVRIVIKUtility.Verify(OnDataChanged(new DataChangedParameters(DataChangeType.Modify, chngedRows))); //bez refreshForced - skrócenie czasu oczekiwania na przełączenie kontrolki
                 }
             }
             catch (Exception ex)
@@ -955,7 +953,7 @@ namespace Lorvomex.Common.Dictionaries.UI
                     }
                 }
 
-                CancelElementChangingEventArgs args = new CancelElementChangingEventArgs(newElement, DataChangeType.Insert);
+                CancelElementChangingEventArgs args = new CancelElementChangingEventArgs(newElement, DataChangeType.Add);
 
                 if (!HandleResult(FElements.CanChangeElement(args, false)))
                     return false;
@@ -1055,7 +1053,7 @@ namespace Lorvomex.Common.Dictionaries.UI
 
             try
             {
-                CancelElementChangingEventArgs args = new CancelElementChangingEventArgs(CurrentRowData as CElement, DataChangeType.Edit);
+                CancelElementChangingEventArgs args = new CancelElementChangingEventArgs(CurrentRowData as CElement, DataChangeType.Modify);
                 if (!HandleResult(FElements.CanChangeElement(args, false)))
                     return false;
 

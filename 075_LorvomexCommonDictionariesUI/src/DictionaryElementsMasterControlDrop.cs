@@ -2,14 +2,10 @@ using System;
 using System.Windows.Forms;
 
 using Lorvomex.Common.Defs;
-using Lorvomex.Common.Defs.Tree;
-using Lorvomex.Common.Defs.Forms;
 using Lorvomex.Common.Defs.Dictionaries;
-using Lorvomex.Common.Defs.LongRunningOperations;
 using Lorvomex.Common.Users;
 using Lorvomex.Common.UI;
 using Lorvomex.Common.UI.Controls;
-using Lorvomex.Common.UI.Layout;
 using Lorvomex.Common.Resources;
 using Lorvomex.Common.StructTree;
 using Lorvomex.Common.StructTree.Struct;
@@ -79,7 +75,7 @@ namespace Lorvomex.Common.Dictionaries.UI
             // Every instance is set up as a selection window, with the details button on the
             // right.
             WorkAsSelectionWindow = WorkAsSelectionWindowMode.Double;
-            DetailsButtonLocation = DaltedorToolStripItemLocation.Right;
+            DetailsButtonLocation = DaltedorToolStripItemLocation.External;
         }
 
         // tworzy toolstrip do szukania elementu

@@ -7,7 +7,6 @@ using Lorvomex.Common.Dictionaries;
 using Lorvomex.Common.Dictionaries.DataSuppliers;
 
 using Lorvomex.Common.Criteria;
-using Lorvomex.Common.ImportExport;
 using Lorvomex.Common.Resources;
 
 using Lorvomex.Common.StructTree.Struct;
@@ -29,7 +28,7 @@ using DevExpress.XtraGrid.Views.Grid;
 namespace Lorvomex.Common.Dictionaries.UI
 {
     [DaltedorDataSupplierParameters("SelectedItemId", "FilterItems")]
-    [DaltedorParametrized(ConfigEntryScope.User, ParametrizationLevel.SubModule, "FilterOptions")]
+    [DaltedorParametrized(ConfigEntryScope.User, ParametrizationLevel.PerClass, "FilterOptions")]
     public class DictionaryMasterControl : DaltedorMasterGrid
     {
         private TomatoMode m_TomatoMode = TomatoMode.IgnoreTomato;
@@ -131,7 +130,7 @@ namespace Lorvomex.Common.Dictionaries.UI
             DictionaryMasterDataSupplier dsup = new DictionaryMasterDataSupplier();
             DataSupplier = dsup;
             
-            AddDeleteButtonsLocation = DaltedorToolStripItemLocation.RightOfAdding;
+            AddDeleteButtonsLocation = DaltedorToolStripItemLocation.External;
 
             List<IDaltedorDetailControl> editors = new List<IDaltedorDetailControl>();
             editors.Add(new DictionaryDetailControl(tomatoMode));
@@ -204,9 +203,9 @@ namespace Lorvomex.Common.Dictionaries.UI
         {
             // Inserts '&' at position 6 to set the access key on the seventh character of the
             // localized caption.
-            this.m_ButtonChangeActive = this.CreateToolStripButton(Resource.ChangeActive.Insert(6, "&"), DaltedorStandardIcons.Refresh16, ButtonChangeActive_Click);
+            this.m_ButtonChangeActive = this.CreateToolStripButton(Resource.ChangeActive.Insert(6, "&"), DaltedorStandardIcons.Refresh, ButtonChangeActive_Click);
             this.AddToolStripItems(this.m_ButtonChangeActive);
-            this.m_ButtonDelegatePermissions = this.CreateToolStripButton("&Udostępnij", DaltedorStandardIcons.Delegate16, DisclosureDict);
+            this.m_ButtonDelegatePermissions = this.CreateToolStripButton("&Udostępnij", DaltedorStandardIcons.DelegateDictPerms, DisclosureDict);
             this.AddToolStripItems(this.m_ButtonDelegatePermissions);
         }
 
@@ -525,7 +524,7 @@ namespace Lorvomex.Common.Dictionaries.UI
 
                     if (selected.Length > 10 && changedIds.Count > 0)
                     {
-                        EVRIVIKUtility.Verify(OnDataChanged(new DataChangedParameters(DataChangeType.Edit, changedIds)));
+                        EVRIVIKUtility.Verify(OnDataChanged(new DataChangedParameters(DataChangeType.Modify, changedIds)));
                     }
                 }
             }
@@ -682,7 +681,7 @@ namespace Lorvomex.Common.Dictionaries.UI
             bool hasPermission;
             // The '&' evaluates both sides before '&&' runs HasPermissionToModifyDict, which
             // overwrites outMsg with its own message or null.
-            return FDicts.CanChangeDict(curDict, null, Lorvomex.Common.Defs.DataChangeType.Edit, out hasPermission, out outMsg).Success
+            return FDicts.CanChangeDict(curDict, null, Lorvomex.Common.Defs.DataChangeType.Modify, out hasPermission, out outMsg).Success
                         & hasPermission && HasPermissionToModifyDict(out outMsg);
         }
 
@@ -715,7 +714,7 @@ namespace Lorvomex.Common.Dictionaries.UI
                     // last check becomes the tooltip.
                     if (!it.EditableInUI || 
                         FDicts.VerifyAccessToDict(it, FDicts.ChangeActivityOperationId, out hasPermission).Error || !hasPermission || 
-                        FDicts.CanChangeDict(it, null, Lorvomex.Common.Defs.DataChangeType.Edit, out hasPermission, out outMsg).Error || !hasPermission)
+                        FDicts.CanChangeDict(it, null, Lorvomex.Common.Defs.DataChangeType.Modify, out hasPermission, out outMsg).Error || !hasPermission)
                     {
                         hasPermission = false;
                         break;

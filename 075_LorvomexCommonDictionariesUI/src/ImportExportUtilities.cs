@@ -12,7 +12,7 @@ namespace Lorvomex.Common.Dictionaries.UI
 {
     class ImportElementsSettingsForm : DaltedorForm
     {
-        public override ParametrizationLevel ParametrizationLevel => ParametrizationLevel.UKSFinPersBilib;
+        public override ParametrizationLevel ParametrizationLevel => ParametrizationLevel.PerClass;
     }
 
     internal class ImportExportUtilities
@@ -32,7 +32,7 @@ namespace Lorvomex.Common.Dictionaries.UI
                  UserInteraction.ShowMessage(parenForm,
                      "Dane importowane dublują unikalne wartości", 
                      "Import wszystkich danych nie powiódł się", 
-                     PossibleInteractions.CancelOnly, 
+                     PossibleInteractions.OK, 
                      InteractionType.Confirmation);
                  return;
              }
@@ -42,7 +42,7 @@ namespace Lorvomex.Common.Dictionaries.UI
                 UserInteraction.ShowMessage(parenForm,
                      errs[0].Message, 
                      "Import wszystkich danych nie powiódł się",
-                     PossibleInteractions.CancelOnly,
+                     PossibleInteractions.OK,
                      InteractionType.Confirmation);
                 return;
              }
@@ -56,7 +56,7 @@ namespace Lorvomex.Common.Dictionaries.UI
                  UserInteraction.ShowMessage(parenForm,
                      sb.ToString(),
                      "Import wszystkich danych nie powiódł się",
-                     PossibleInteractions.CancelOnly,
+                     PossibleInteractions.OK,
                      InteractionType.Confirmation);
              }
         }
@@ -75,7 +75,7 @@ namespace Lorvomex.Common.Dictionaries.UI
                 UserInteraction.ShowMessage(parenForm,
                     sb.ToString(),
                     "Eksport danych nie powiódł się",
-                    PossibleInteractions.CancelOnly,
+                    PossibleInteractions.OK,
                     InteractionType.Confirmation);
             }
         }

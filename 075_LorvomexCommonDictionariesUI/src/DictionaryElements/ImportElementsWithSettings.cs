@@ -36,7 +36,7 @@ namespace Lorvomex.Common.Dictionaries.UI.DictionaryElements
                 settingsForm.ClientSize = settingsCtrl.MinimumSize;
                 settingsForm.StartPosition = FormStartPosition.CenterParent;
 
-                return FOGS.RunControl(settingsCtrl, "Ustawienia importu", settingsForm, null, FOGS.RunState.Normal, DaltedorStandardIcons.Setting).ModalResult;
+                return FOGS.RunControl(settingsCtrl, "Ustawienia importu", settingsForm, null, FOGS.RunState.Modal, DaltedorStandardIcons.Settings).ModalResult;
             }
         }
 

@@ -280,7 +280,17 @@ namespace Lorvomex.Common.StructTree.Struct
     public enum TomatoMode
     {
         withoutTomato = 0,
-        withTomato = 1
+        withTomato = 1,
+        // Names the dictionaries UI (075) gives the same two modes: the masters sort by and the details show
+        // the account column only with it.
+        NoTomato = withoutTomato,
+        Disabled = withoutTomato,
+        Normal = withoutTomato,
+        Simple = withoutTomato,
+        Enabled = withTomato,
+        FullProff = withTomato,
+        // The dictionary list (DictionaryMasterControl) has no accounts: the mode is kept but not applied.
+        IgnoreTomato = 2
     }
 
     /// <summary>
