@@ -33,7 +33,7 @@ namespace Lorvomex.Common.Dictionaries.UI
                      "Dane importowane dublują unikalne wartości", 
                      "Import wszystkich danych nie powiódł się", 
                      PossibleInteractions.OK, 
-                     InteractionType.Confirmation);
+                     InteractionType.Error);
                  return;
              }
             errs = res.GetErrors(true, typeof(ImportExportException));
@@ -43,7 +43,7 @@ namespace Lorvomex.Common.Dictionaries.UI
                      errs[0].Message, 
                      "Import wszystkich danych nie powiódł się",
                      PossibleInteractions.OK,
-                     InteractionType.Confirmation);
+                     InteractionType.Error);
                 return;
              }
              errs = res.GetErrors(true, typeof(Exception));
@@ -57,7 +57,7 @@ namespace Lorvomex.Common.Dictionaries.UI
                      sb.ToString(),
                      "Import wszystkich danych nie powiódł się",
                      PossibleInteractions.OK,
-                     InteractionType.Confirmation);
+                     InteractionType.Error);
              }
         }
 
@@ -76,7 +76,7 @@ namespace Lorvomex.Common.Dictionaries.UI
                     sb.ToString(),
                     "Eksport danych nie powiódł się",
                     PossibleInteractions.OK,
-                    InteractionType.Confirmation);
+                    InteractionType.Error);
             }
         }
     }

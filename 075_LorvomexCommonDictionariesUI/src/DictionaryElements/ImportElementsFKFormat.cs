@@ -125,7 +125,7 @@ namespace Lorvomex.Common.Dictionaries.UI.DictionaryElements
                     using (StreamReader sr = new StreamReader(fileName, encoding))
                     {
                         scope.Begin("Import elementów w formacie FK");
-                        scope.End(0);
+                        scope.End(0, null);
                         System.Threading.Thread.Sleep(100);
                         long lines = 0;
                         int fieldsCount = 0;
@@ -244,7 +244,7 @@ namespace Lorvomex.Common.Dictionaries.UI.DictionaryElements
                                 {
                                     if (currentProcent > scope.CurrentSteps)
                                     {
-                                        scope.EndWithChangeLast(currentProcent);
+                                        scope.EndWithChangeLast(currentProcent, null);
                                     }
                                 }
                                 else
@@ -269,10 +269,10 @@ namespace Lorvomex.Common.Dictionaries.UI.DictionaryElements
                     // The summary is always written, even after an early return or an exception,
                     // and the final End sets progress to its maximum.
                     scope.BeginWithChangeLast(string.Format("Elementy odczytane razem {0}", elemsReaded));
-                    scope.EndWithChangeLast(scope.CurrentSteps);
+                    scope.EndWithChangeLast(scope.CurrentSteps, null);
                     scope.Begin(string.Format("Zaimportowano razem: {0} elementów", elemsImported));
-                    scope.End(scope.CurrentSteps);
-                    scope.End(scope.AllSteps);
+                    scope.End(scope.CurrentSteps, null);
+                    scope.End(scope.AllSteps, null);
                 }
             }
             return result;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Lorvomex.Common.Defs;
+using Lorvomex.Common.ImportExport;
 using Lorvomex.Common.StructTree.Struct;
 using Lorvomex.Common.DAL;
 

@@ -20,6 +20,15 @@ namespace Lorvomex.Common.UI.Controls
         }
 
         /// <summary>
+        /// allowCancel: okno ma przyciski wstrzymania i zatrzymania; timer: pomiar czasu operacji, którego okno
+        /// postępu nie pokazuje (parametr przyjmowany dla wywołujących).
+        /// </summary>
+        public OperationProgressBarControlScope(string name, bool allowCancel, bool timer)
+        {
+            form = new OperationProgressBarForm(name, allowCancel);
+        }
+
+        /// <summary>
         /// Czy użytkownik może wstrzymać i zatrzymać operację (przyciski okna).
         /// </summary>
         public bool CanStop
