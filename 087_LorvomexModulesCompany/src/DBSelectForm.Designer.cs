@@ -36,7 +36,7 @@ namespace Lorvomex.Modules.Company
 			// 
 			// m_DBSelectCtrl
 			// 
-			this.m_DBSelectCtrl.ChangesCancelStyle = Lorvomex.Common.UI.Controls.ChangesCancelConfirmationStyle.ShowForm;
+			this.m_DBSelectCtrl.ChangesCancelStyle = Lorvomex.Common.UI.Controls.ChangesCancelConfirmationStyle.AskForSaveDataAndProceed;
 			this.m_DBSelectCtrl.DataSupplier = null;
 			this.m_DBSelectCtrl.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.m_DBSelectCtrl.Label = "Label not set";
