@@ -10,6 +10,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using Lorvomex.Common.Dictionaries.UI;
+using Lorvomex.Common.ImportExport;
 using Lorvomex.Common.DAL;
 using System.Drawing;
 using Lorvomex.Common.Dictionaries.DataSuppliers;

@@ -7,6 +7,7 @@ using Lorvomex.Common.Dictionaries;
 using Lorvomex.Common.Dictionaries.DataSuppliers;
 
 using Lorvomex.Common.Criteria;
+using Lorvomex.Common.ImportExport;
 using Lorvomex.Common.Resources;
 
 using Lorvomex.Common.StructTree.Struct;

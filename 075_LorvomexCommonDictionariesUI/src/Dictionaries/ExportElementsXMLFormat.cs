@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Users;
 using Lorvomex.Common.StructTree.Struct;
-using Lorvomex.Common.StructTree.DTS;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.ImportExport;
 

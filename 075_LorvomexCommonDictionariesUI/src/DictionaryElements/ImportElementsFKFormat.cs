@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Lorvomex.Common.Defs;
+using Lorvomex.Common.ImportExport;
 using Lorvomex.Common.StructTree.Struct;
 using Lorvomex.Common.UI.Controls;
 using Lorvomex.Common.DAL;
