@@ -3,16 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.DAL;
-using Lorvomex.Common.DAL.Query;
-using Lorvomex.Common.DAL.SQLGeneration;
 using Lorvomex.Common.Dictionaries;
 using Lorvomex.Common.StructTree;
 using Lorvomex.Common.StructTree.Struct;
 using Lorvomex.Common.Users;
-using Lorvomex.Common.Subjects;
 using Lorvomex.Common.Application;
-using Lorvomex.Common.Defs.Marshaling;
-using Lorvomex.Common.Application.Context;
 using System.Runtime.InteropServices;
 
 namespace Lorvomex.Common.ObjectModel

@@ -1,7 +1,6 @@
 namespace Lorvomex.Common.ObjectModel
 {
     using Lorvomex.Common.Defs;
-    using Lorvomex.Common.Subjects.Persons;
     using Lorvomex.Common.StructTree.Struct;
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;

@@ -1,4 +1,3 @@
-using Lorvomex.Common.Subjects;
 using System.Runtime.InteropServices;
 
 namespace Lorvomex.Common.ObjectModel

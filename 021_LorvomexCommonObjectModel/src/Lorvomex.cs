@@ -20,7 +20,7 @@ namespace Lorvomex.Common.ObjectModel
 	[ClassInterface(ClassInterfaceType.None)]
 	[ComDefaultInterface(typeof(ILorvomex))]
 	[ProgId("LorvomexCOM.RootClass.20.0")]
-	public class Lorvomex : SCOMPublicObject, ILorvomex, IDisposable
+	public class RootClass : SCOMPublicObject, ILorvomex, IDisposable
 	{
 		/// <summary>
 		/// Provides access to Lorvomex COM session specific data
@@ -40,7 +40,7 @@ namespace Lorvomex.Common.ObjectModel
 			get
 			{
 				// Get session data
-				string dataKey = typeof(Lorvomex).Name;
+				string dataKey = typeof(RootClass).Name;
 				// The first access in a session creates the defaults, the current UI culture and
 				// the general "G" pattern, and stores them for later calls.
 				CSessionData data = FCommonServer.CurrentSession.GetData<CSessionData>(dataKey);
@@ -68,7 +68,7 @@ namespace Lorvomex.Common.ObjectModel
 		/// <summary>
 		/// Initializes a new instance of the Lorvomex class 
 		/// </summary>
-		public Lorvomex()
+		public RootClass()
 		{
 			sessionId = string.Empty;
 			sessionTag = string.Empty;
@@ -281,7 +281,7 @@ namespace Lorvomex.Common.ObjectModel
 				using(new SessionScope(this.sessionId))
 				{
 					// check if already initialized
-					if(FApplication.State == ApplicationState.FIRM_LOGGED_ON)
+					if(FApplication.State == ApplicationState.FirmLoggedOn)
 						throw new Exception("Firm logged on already!");
 					// enter instance
 					res = _EnterInstance(false);
@@ -406,7 +406,7 @@ namespace Lorvomex.Common.ObjectModel
 
 			// The instance is entered only from NON_INITIALIZED. In any other state the default
 			// "EnterInstance" result is returned unchanged. withPlugins is not used.
-			if(FApplication.State == ApplicationState.NON_INITIALIZED)
+			if(FApplication.State == ApplicationState.Unloaded)
 			{
 				res = FApplication.EnterInstance("LorvomexCOM");
 			}
@@ -517,7 +517,7 @@ namespace Lorvomex.Common.ObjectModel
 				using(new SessionScope(sessionId))
 				{
 					// must be entered instance
-					if(FApplication.State == ApplicationState.NON_INITIALIZED)
+					if(FApplication.State == ApplicationState.Unloaded)
 					{
 						res = _EnterInstance(true);
 						if(!res.Success)
@@ -609,7 +609,7 @@ namespace Lorvomex.Common.ObjectModel
 							}
 
 							// firm log off
-							if(FApplication.State == ApplicationState.FIRM_LOGGED_ON)
+							if(FApplication.State == ApplicationState.FirmLoggedOn)
 							{
 								res = FApplication.FirmLogOff();
 								if(res.Error)
@@ -617,7 +617,7 @@ namespace Lorvomex.Common.ObjectModel
 							}
 
 							// exit instance
-							if(FApplication.State == ApplicationState.INITIALIZED)
+							if(FApplication.State == ApplicationState.Loaded)
 							{
 								res = FApplication.ExitInstance();
 								if(res.Error)
@@ -1034,7 +1034,7 @@ namespace Lorvomex.Common.ObjectModel
 		/// <summary>
 		/// Provides the non-deterministic way of disposing of resources.
 		/// </summary>
-		~Lorvomex()
+		~RootClass()
 		{
 			Dispose(false);
 		}

@@ -1,6 +1,5 @@
 using System;
 using Lorvomex.Common.StructTree.Struct;
-using Lorvomex.Common.Subjects;
 using System.Runtime.InteropServices;
 using Lorvomex.Common.Defs;
 

@@ -183,7 +183,7 @@ namespace Lorvomex.Common.ObjectModel
                 // The new user starts with an empty property dictionary.
                 resultObj = FUsers.SaveUser(
                     new CUser(loginName, description, disabled,
-                            integratedUser ? UserAuthenticationMode.IntegratedAuthentication : UserAuthenticationMode.PasswordAuthentication,
+                            integratedUser ? UserAuthenticationMode.UsingIntegratedLogon : UserAuthenticationMode.UsingStandardLogon,
                             activeFrom, activeTo, password,
                             new Dictionary<string, object>()));
             }
@@ -325,7 +325,7 @@ namespace Lorvomex.Common.ObjectModel
                     user.Description = description;
                     user.Disabled = disabled;
                     // Maps the flag to the authentication mode the same way AddUser does.
-                    user.Authentication = integratedUser ? UserAuthenticationMode.IntegratedAuthentication : UserAuthenticationMode.PasswordAuthentication;
+                    user.Authentication = integratedUser ? UserAuthenticationMode.UsingIntegratedLogon : UserAuthenticationMode.UsingStandardLogon;
                     user.ActiveFrom = activeFrom;
                     user.ActiveTo = activeTo;
 
