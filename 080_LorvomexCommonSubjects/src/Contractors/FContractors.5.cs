@@ -5,16 +5,12 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Transactions;
 using Lorvomex.Common.Application;
-using Lorvomex.Common.Clasifications.Dictionaries.Structs;
 using Lorvomex.Common.Criteria;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.StructTree;
 using Lorvomex.Common.StructTree.Struct;
-using Lorvomex.Common.Subjects.Addresses;
 using Lorvomex.Common.Subjects.BankingInfos;
-using Lorvomex.Common.Subjects.ComParty;
-using Lorvomex.Common.Subjects.Companies;
 using Lorvomex.Common.Subjects.Contacts;
 using Lorvomex.Common.Subjects.Persons;
 using Lorvomex.Common.Users;
@@ -48,7 +44,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 			{
 				// The whole validation runs under the application state lock when the application
 				// is live, and any exception is added to the result instead of thrown.
-				using (FApplication.AcquireStateLockIf(ApplicationState.ApplicationLive))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					DSSubjects.ContractorsDataTable ctable = new DSSubjects.ContractorsDataTable();
 					if (ic.NaturalPerson)
@@ -300,7 +296,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 				return genValidRes;
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.ApplicationLive))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					// CompleteRead is set before saving. After the save, the dimension attribute
 					// flag is reset only for CContractor instances, so other IContractor
@@ -351,9 +347,9 @@ namespace Lorvomex.Common.Subjects.Contractors
 			string newAccountNo = String.Empty;
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.ApplicationLive))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
-					using (CanChangeScope cc = new CanChangeScope(typeof(FElements), DataChangeType.ReferenceIntegrity))
+					using (CanChangeScope cc = new CanChangeScope(typeof(FElements), DataChangeType.ModifyReferences))
 					{
 						// m_InternalCall stays true only while FElements generates the number, and
 						// the finally block clears it even when that call throws.
@@ -396,16 +392,16 @@ namespace Lorvomex.Common.Subjects.Contractors
 				return res;
 			try
 			{
-				using (new CanChangeScope(typeof(FElements), DataChangeType.Conflict, DataChangeType.ReferenceIntegrity))
+				using (new CanChangeScope(typeof(FElements), DataChangeType.Conflict, DataChangeType.ModifyReferences))
 				using (new ObjectWriteScope(ic))
 				{
 					CompliedCriteria compliedCriteria;
 					// With no parent action, or a parent Add or Modify, the action comes from
 					// criteria. Criteria are evaluated only when there is no parent action. Any
 					// other parent action, such as Reject or Delete, is applied as it stands.
-					if (ObjectWriteScope.ParentAction == WriteAction.Undefined || ObjectWriteScope.ParentAction == WriteAction.Add || ObjectWriteScope.ParentAction == WriteAction.Modify)
+					if (ObjectWriteScope.ParentAction == WriteAction.None || ObjectWriteScope.ParentAction == WriteAction.New || ObjectWriteScope.ParentAction == WriteAction.Update)
 					{
-						if (ObjectWriteScope.ParentAction == WriteAction.Undefined)
+						if (ObjectWriteScope.ParentAction == WriteAction.None)
 						{
 							if (!res.Check(FCriteria.CheckCriteria(ic, false, out compliedCriteria)))
 								return res;
@@ -421,17 +417,17 @@ namespace Lorvomex.Common.Subjects.Contractors
 						if (compliedCriteria.DefinedCriteriaCount == 0 || compliedCriteria.Count == 0)
 						{
 							if (ic.Id.Equals(CIdentifier.Empty))
-								compliedCriteria.Add(new CompliedCriterion(WriteAction.Add));
+								compliedCriteria.Add(new CompliedCriterion(WriteAction.New));
 							else 
 							{
 								DSSubjects.ContractorsDataTable ctable;
 								if (res.Check(_GetContractor(ic.Id, out ctable)))
 								{
 									if (ctable != null && ctable.Rows.Count > 0)
-										compliedCriteria.Add(new CompliedCriterion(WriteAction.Modify, new[] { ic.Id },
+										compliedCriteria.Add(new CompliedCriterion(WriteAction.Update, new[] { ic.Id },
 																					new[] { (IIdentifiable)ic }));
 									else
-										compliedCriteria.Add(new CompliedCriterion(WriteAction.Add));
+										compliedCriteria.Add(new CompliedCriterion(WriteAction.New));
 								}
 								else
 								{
@@ -468,10 +464,10 @@ namespace Lorvomex.Common.Subjects.Contractors
 						ObjectWriteScope.Action = compliedCriterion.Action;
 						switch (compliedCriterion.Action)
 						{
-							case WriteAction.Add:
+							case WriteAction.New:
 								res.Check(_AddContractor(ic));
 								break;
-							case WriteAction.Modify:
+							case WriteAction.Update:
 								res.Check(_ModifyContractor(ic));
 								break;
 							case WriteAction.ModifyConflictedLocal:
@@ -485,7 +481,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 							case WriteAction.Reject:
 								res.Add(new ObjectSaveRejectedException());
 								break;
-							case WriteAction.Ignore:
+							case WriteAction.NoChange:
 								res.Add(new ObjectSaveIgnoredWarning());
 								break;
 							case WriteAction.Delete:

@@ -6,33 +6,18 @@ using System.Data;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Licencing;
-using Lorvomex.Common.Subjects.Dictionaries;
-using Lorvomex.Common.Accounting.Accounts;
-using Lorvomex.Common.Accounting.Periods;
 using Lorvomex.Common.Subjects.Persons;
 using Lorvomex.Common.Subjects.Contacts;
-using Lorvomex.Common.Subjects.Banks;
 using Lorvomex.Common.StructTree.Struct;
-using Lorvomex.Common.Essets.Base;
 using Lorvomex.Common.Subjects;
 using Lorvomex.Common.Application;
-using Lorvomex.Common.Users.Operators;
-using Lorvomex.Common.StructTree.Categories;
 using System.Runtime.InteropServices;
-using Lorvomex.Common.StructTree.Classifications;
-using Lorvomex.Common.Subjects.Contractors.Sessions;
-using Lorvomex.Common.Users.Roles;
 using System.Runtime.Serialization.Formatters;
-using Lorvomex.Common.StructTree.Relations;
 using System.Transactions;
-using Lorvomex.Common.Essets.Exabase;
-using Lorvomex.Common.ITEssets.Types;
-using Lorvomex.Common.Essets.DefaultValues;
 using Lorvomex.Common.Essets;
 
 namespace Lorvomex.Common.Subjects.Contractors
 {
-    [Guid("5A520D87-3C71-470E-A2F7-836A78BD40AB")]
     public static partial class FContractors
     {
         #region FAdd/ModifyPerson
@@ -92,7 +77,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                 // The work runs under the application state lock that AcquireStateLockIf obtains
                 // for the Prohibited state, and the lock is released even if an exception is
                 // thrown.
-                using (FApplication.AcquireStateLockIf(ApplicationState.Prohibited))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_AddPersonToContractor(personId, contractorId, personOrder));
                 }                
@@ -215,7 +200,7 @@ namespace Lorvomex.Common.Subjects.Contractors
             }
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Prohibited))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     result.Check(_SetAccountNoForManyContractors(strNewAccountNo, AppReferencedOnly, ChangePosition, conditions));
                 }
@@ -247,13 +232,13 @@ namespace Lorvomex.Common.Subjects.Contractors
                 // list.
                 if (AppReferencedOnly)
                 {
-                    joins.Add(new CJoinCriteria(dsSubj.Contractors.MainPersonColumn, dsSubj.Persons.GuidColumn, SSJoinType.Left));
+                    joins.Add(new CJoinCriteria(dsSubj.Contractors.MainPersonColumn, dsSubj.Persons.GuidColumn, SSJoinType.LeftOuter));
                 }
 
-                joins.Add(new CJoinCriteria(dsSubj.Contractors.ContactGuidColumn, dsSubj.Contacts.GuidColumn, SSJoinType.Left));
+                joins.Add(new CJoinCriteria(dsSubj.Contractors.ContactGuidColumn, dsSubj.Contacts.GuidColumn, SSJoinType.LeftOuter));
 
-                joins.Add(new CJoinCriteria(dsSubj.Contacts.MainPostOfficeAddressColumn, dsSubj.PostOfficeAddresses.GuidColumn, SSJoinType.Left));
-                joins.Add(new CJoinCriteria(dsSubj.Contacts.MainTeleITContactColumn, dsSubj.TeleItContacts.GuidColumn, SSJoinType.Left));
+                joins.Add(new CJoinCriteria(dsSubj.Contacts.MainPostOfficeAddressColumn, dsSubj.PostOfficeAddresses.GuidColumn, SSJoinType.LeftOuter));
+                joins.Add(new CJoinCriteria(dsSubj.Contacts.MainTeleITContactColumn, dsSubj.TeleItContacts.GuidColumn, SSJoinType.LeftOuter));
 
                 #region Position
                 DrutDoUpdateItem drutDoColumn = null;
@@ -261,7 +246,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                 {
                     DataSetStruct structDataSet = new DataSetStruct();
                     IDALResult result2 = DALFExec.ExecuteCmd(
-                        new CDALRequest("EVRIVIKReservedMultiEntityRead",
+                        new CDALRequest(
                             structDataSet.Elements,//table
                             null,//dataSet
                             new IResultColumn[] { 
@@ -277,8 +262,8 @@ namespace Lorvomex.Common.Subjects.Contractors
                             null/*orders*/,
                             new IAggregate[]
                             {
-                              new CAggregate(structDataSet.Elements.PositionColumn, AggregateType.Max),
-                              new CAggregate(structDataSet.Elements.ElementIdColumn, AggregateType.Max)
+                              new CAggregate(structDataSet.Elements.PositionColumn, AggregateType.max),
+                              new CAggregate(structDataSet.Elements.ElementIdColumn, AggregateType.max)
                             }                            
                         )
                     );
@@ -368,7 +353,7 @@ namespace Lorvomex.Common.Subjects.Contractors
             }
             try
             {
-                using (FApplication.AcquireStateLockIf(ApplicationState.Prohibited))
+                using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     // Returning from inside the using block still releases the application state
                     // lock.
@@ -435,18 +420,18 @@ namespace Lorvomex.Common.Subjects.Contractors
                     condIn2 = new ICondition[] { };
                 }
                 List<IJoinCriteria> joins = new List<IJoinCriteria>();
-                joins.Add(new CJoinCriteria(dsSubj.Contractors.MainElementColumn, dsSubj.Elements.GuidColumn, SSJoinType.Inner, condIn2));
+                joins.Add(new CJoinCriteria(dsSubj.Contractors.MainElementColumn, dsSubj.Elements.GuidColumn, SSJoinType.LeftInner, condIn2));
                 // This is an inner join on the attribute name, so only elements that already have
                 // an attribute with that name are updated. No new attribute rows are ever created
                 // here.
-                joins.Add(new CJoinCriteria(dsSubj.Elements.ElementIdColumn, dsSubj.ElementExAttributes.ElementIdColumn, SSJoinType.Inner, new CCondition(dsSubj.ElementExAttributes.NameColumn, ExAttrName)));
+                joins.Add(new CJoinCriteria(dsSubj.Elements.ElementIdColumn, dsSubj.ElementExAttributes.ElementIdColumn, SSJoinType.LeftInner, new CCondition(dsSubj.ElementExAttributes.NameColumn, ExAttrName)));
 
-                joins.Add(new CJoinCriteria(dsSubj.Contractors.MainPersonColumn, dsSubj.Persons.GuidColumn, SSJoinType.Left));
+                joins.Add(new CJoinCriteria(dsSubj.Contractors.MainPersonColumn, dsSubj.Persons.GuidColumn, SSJoinType.LeftOuter));
 
-                joins.Add(new CJoinCriteria(dsSubj.Contractors.ContactGuidColumn, dsSubj.Contacts.GuidColumn, SSJoinType.Left));
+                joins.Add(new CJoinCriteria(dsSubj.Contractors.ContactGuidColumn, dsSubj.Contacts.GuidColumn, SSJoinType.LeftOuter));
 
-                joins.Add(new CJoinCriteria(dsSubj.Contacts.MainPostOfficeAddressColumn, dsSubj.PostOfficeAddresses.GuidColumn, SSJoinType.Left));
-                joins.Add(new CJoinCriteria(dsSubj.Contacts.MainTeleITContactColumn, dsSubj.TeleItContacts.GuidColumn, SSJoinType.Left));
+                joins.Add(new CJoinCriteria(dsSubj.Contacts.MainPostOfficeAddressColumn, dsSubj.PostOfficeAddresses.GuidColumn, SSJoinType.LeftOuter));
+                joins.Add(new CJoinCriteria(dsSubj.Contacts.MainTeleITContactColumn, dsSubj.TeleItContacts.GuidColumn, SSJoinType.LeftOuter));
 
 
                 List<IUpdateItem> forUpdate = new List<IUpdateItem>();
@@ -617,7 +602,7 @@ namespace Lorvomex.Common.Subjects.Contractors
         /// </summary>
         private static bool OnRemovingContractor(IIdentifier delId, out string cancelReason)
         {
-            CancelContractorChangingEventArgs args = new CancelContractorChangingEventArgs(delId, DataChangeType.Deleted);
+            CancelContractorChangingEventArgs args = new CancelContractorChangingEventArgs(delId, DataChangeType.Delete);
             CanChangeContractor(args);
             cancelReason = FContractorsResource.RemovingContractorCancelled;
             if (args.Cancel)
@@ -663,7 +648,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                 GetContractor(contractorId, out modifiedContractor);
                 if (modifiedContractor != null)
                 {
-                    InvokeContractorChanged(new ContractorChangedEventArgs(null, modifiedContractor, DataChangeType.Inserted, null));
+                    InvokeContractorChanged(new ContractorChangedEventArgs(null, modifiedContractor, DataChangeType.Add, null));
                 }
             }
         }

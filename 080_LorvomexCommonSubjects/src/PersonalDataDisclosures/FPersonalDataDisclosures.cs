@@ -527,7 +527,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					pdDisclosure = new CPersonalDataDisclosure();
 					IIdentifier pId;
@@ -568,7 +568,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 			try
 			{
 
-				using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					// The table is created only to read the column MaxLength limits of the typed
 					// dataset.
@@ -701,7 +701,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					DREnumerable<CPersonalDataDisclosure> PersonalDataDisclosures = null;
 					try
@@ -875,7 +875,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 			}
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					((IDataTargetFasade)pdDisclosure).CompleteRead = true;
 					cResult.Check(_SavePDDisclosure(pdDisclosure));
@@ -914,10 +914,10 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 						ObjectWriteScope.Action = cmplCriterion.Action;
 						switch (cmplCriterion.Action)
 						{
-							case WriteAction.Add:
+							case WriteAction.New:
 								cResult.Check(_AddPDDisclosure(pdDisclosure));
 								break;
-							case WriteAction.Modify:
+							case WriteAction.Update:
 								cResult.Check(_ModifyPDDisclosure(pdDisclosure));
 								break;
 							case WriteAction.ConflictAdd:
@@ -929,7 +929,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 							case WriteAction.Reject:
 								cResult.Add(new ObjectSaveRejectedException());
 								break;
-							case WriteAction.Ignore:
+							case WriteAction.NoChange:
 								cResult.Add(new ObjectSaveIgnoredWarning());
 								break;
 							case WriteAction.Suspend:
@@ -952,12 +952,12 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 		{
 			CResult result = new CResult(Resource.GetCompliedCriteria);
 
-			bool useCriteria = (ObjectWriteScope.ParentAction == WriteAction.Undefined || ObjectWriteScope.ParentAction == WriteAction.Add ||
-					ObjectWriteScope.ParentAction == WriteAction.Modify);
+			bool useCriteria = (ObjectWriteScope.ParentAction == WriteAction.None || ObjectWriteScope.ParentAction == WriteAction.New ||
+					ObjectWriteScope.ParentAction == WriteAction.Update);
 
 			if (useCriteria)
 			{
-				if (ObjectWriteScope.ParentAction == WriteAction.Undefined)
+				if (ObjectWriteScope.ParentAction == WriteAction.None)
 				{
 					if (!result.Check(FCriteria.CheckCriteria(pdDisclosure, false, out compliedCriteria)))
 					{
@@ -976,7 +976,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 					DSPersonalDataDisclosures.PersonalDataDisclosuresDataTable dt = new DSPersonalDataDisclosures.PersonalDataDisclosuresDataTable();
 					if (pdDisclosure.Id.Equals(CIdentifier.Empty))
 					{
-						compliedCriteria.Add(new CompliedCriterion(WriteAction.Add, null));
+						compliedCriteria.Add(new CompliedCriterion(WriteAction.New, null));
 					}
 					else
 					{
@@ -990,12 +990,12 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 						// jestli obiekt już istnieje to aktualizacja
 						if (dt.Rows.Count > 0)
 						{
-							compliedCriteria.Add(new CompliedCriterion(WriteAction.Modify,
+							compliedCriteria.Add(new CompliedCriterion(WriteAction.Update,
 								new IIdentifier[] { pdDisclosure.Id }, new IIdentifiable[] { pdDisclosure }));
 						}
 						else
 						{
-							compliedCriteria.Add(new CompliedCriterion(WriteAction.Add, null));
+							compliedCriteria.Add(new CompliedCriterion(WriteAction.New, null));
 						}
 					}
 				}
@@ -1152,7 +1152,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					if (!ReplicationScope.ReplicationInProgress)
 					{
@@ -1197,7 +1197,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					cResult.Append(RemovePDDisclosure(iPDDisclosure.Id));
 				}
@@ -1245,7 +1245,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 			}
 			if (cResult.Success)
 			{
-				OnPersonalDataDisclosuresChanged(id, DataChangeType.Remove);
+				OnPersonalDataDisclosuresChanged(id, DataChangeType.Delete);
 			}
 			return cResult;
 		}
@@ -1269,7 +1269,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					if (iPDD1 == iPDD2)
 					{
@@ -1485,7 +1485,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 			try
 			{
 
-				using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 
 					ReplicationExecuteInfo repExecInfo =
@@ -1507,8 +1507,8 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 									DescribePersonalDataDisclosure),
 							});
 
-					repExecInfo.AddToExecute(ReplicationPhase.Phase1, ReplicationTarget.Master, Initialize);
-					repExecInfo.AddToExecute(ReplicationPhase.Phase1, ReplicationTarget.ERDatabase, Initialize);
+					repExecInfo.AddToExecute(ReplicationPhase.Before, ReplicationTarget.Master, Initialize);
+					repExecInfo.AddToExecute(ReplicationPhase.Before, ReplicationTarget.ERDatabase, Initialize);
 
 
 					execInfo = repExecInfo;
@@ -1534,7 +1534,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 
 			try
 			{
-				using (FApplication.AcquireStateLockIf(ApplicationState.Login))
+				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
 					fields = new CriterionConditionField[]
 						{
