@@ -14,7 +14,7 @@ namespace Lorvomex.Common.UI.Controls
     /// </summary>
     public class ShowCMNWindow : IShowWindow
     {
-        public bool? ShowDialog(object control, string title = null, WindowLayoutType windowLayoutType = WindowLayoutType.Simple)
+        public bool? ShowDialog(object control, string title = null, WindowLayoutType windowLayoutType = WindowLayoutType.ShellHolder)
         {
             using (WpfHostForm form = CreateForm(control, title, windowLayoutType))
             {
@@ -35,7 +35,7 @@ namespace Lorvomex.Common.UI.Controls
             }
         }
 
-        public bool? ShowWindow(object control, string title = null, WindowLayoutType windowLayoutType = WindowLayoutType.Simple, bool isSingleInstanceWindow = true)
+        public bool? ShowWindow(object control, string title = null, WindowLayoutType windowLayoutType = WindowLayoutType.ShellHolder, bool isSingleInstanceWindow = true)
         {
             if (isSingleInstanceWindow && control != null && ActivateWindowWithControl(control.GetType()))
                 return true;
