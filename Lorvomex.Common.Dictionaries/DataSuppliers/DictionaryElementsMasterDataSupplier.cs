@@ -27,6 +27,12 @@ namespace Lorvomex.Common.Dictionaries.DataSuppliers
             set { elementKindId = value; }
         }
 
+        protected override void OnDispose()
+        {
+            FElements.ElementChanged -= FElements_ElementChanged;
+            base.OnDispose();
+        }
+
         private IResult FElements_ElementChanged(object sender, ElementChangedEventArgs args)
         {
             if (CIdentifier.IsNullOrEmpty(elementKindId))

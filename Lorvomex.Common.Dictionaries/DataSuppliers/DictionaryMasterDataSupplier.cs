@@ -34,6 +34,12 @@ namespace Lorvomex.Common.Dictionaries.DataSuppliers
             subscribed = false;
         }
 
+        protected override void OnDispose()
+        {
+            UsubscribeFromChanges();
+            base.OnDispose();
+        }
+
         private IResult FDicts_DictionaryChanged(object sender, DictionaryEventArgs args)
         {
             return InvokeDataChangedEvent(new DataChangedParameters(args));
