@@ -12,7 +12,7 @@ namespace Lorvomex.Common.Dictionaries.UI
 {
     class ImportElementsSettingsForm : DaltedorForm
     {
-        public override ParametrizationLevel ParametrizationLevel => ParametrizationLevel.UKSFinPersBilib;
+        public override ParametrizationLevel ParametrizationLevel => ParametrizationLevel.PerClass;
     }
 
     internal class ImportExportUtilities
@@ -32,8 +32,8 @@ namespace Lorvomex.Common.Dictionaries.UI
                  UserInteraction.ShowMessage(parenForm,
                      "Dane importowane dublują unikalne wartości", 
                      "Import wszystkich danych nie powiódł się", 
-                     PossibleInteractions.CancelOnly, 
-                     InteractionType.Confirmation);
+                     PossibleInteractions.OK, 
+                     InteractionType.Error);
                  return;
              }
             errs = res.GetErrors(true, typeof(ImportExportException));
@@ -42,8 +42,8 @@ namespace Lorvomex.Common.Dictionaries.UI
                 UserInteraction.ShowMessage(parenForm,
                      errs[0].Message, 
                      "Import wszystkich danych nie powiódł się",
-                     PossibleInteractions.CancelOnly,
-                     InteractionType.Confirmation);
+                     PossibleInteractions.OK,
+                     InteractionType.Error);
                 return;
              }
              errs = res.GetErrors(true, typeof(Exception));
@@ -56,8 +56,8 @@ namespace Lorvomex.Common.Dictionaries.UI
                  UserInteraction.ShowMessage(parenForm,
                      sb.ToString(),
                      "Import wszystkich danych nie powiódł się",
-                     PossibleInteractions.CancelOnly,
-                     InteractionType.Confirmation);
+                     PossibleInteractions.OK,
+                     InteractionType.Error);
              }
         }
 
@@ -75,8 +75,8 @@ namespace Lorvomex.Common.Dictionaries.UI
                 UserInteraction.ShowMessage(parenForm,
                     sb.ToString(),
                     "Eksport danych nie powiódł się",
-                    PossibleInteractions.CancelOnly,
-                    InteractionType.Confirmation);
+                    PossibleInteractions.OK,
+                    InteractionType.Error);
             }
         }
     }
