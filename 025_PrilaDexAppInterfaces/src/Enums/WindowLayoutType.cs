@@ -26,6 +26,10 @@ namespace PrilaDex.App.Interfaces.Enums
         Default = 14,
         Dialog = 15,
         NarrowDialog = 16,
-        FitToContent = 17
+        FitToContent = 17,
+        /// <summary>
+        /// A window that only hosts a small user control (the grid layout save dialog).
+        /// </summary>
+        UserControl = 18
     }
 }

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
 using PrilaDex.Handel.BusinessLayer.Entities.Pricing;
+using PrilaDex.HandelBusinessLayer.Entities.Prices;
 
 namespace PrilaDex.Handel.ViewLayer.Converters
 {
