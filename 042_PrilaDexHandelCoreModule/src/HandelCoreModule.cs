@@ -250,7 +250,7 @@ namespace PrilaDex.Handel.Core.Module
 			{
 				// The rebuild runs under an admin-level context because it recreates database
 				// objects. The context is disposed as soon as the single command finishes.
-				using (var ctx = new UserDbContext(execAsAdmin:true))
+				using (var ctx = new UserDbContext(isDbAdmin:true))
 				{
 					ctx.Database.ExecuteSqlCommand(dbActionSql);
 				}
