@@ -30,6 +30,10 @@ namespace PrilaDex.App.Interfaces.Enums
         /// <summary>
         /// A window that only hosts a small user control (the grid layout save dialog).
         /// </summary>
-        UserControl = 18
+        UserControl = 18,
+        /// <summary>
+        /// A resizable window holding a page of content (the attachment list).
+        /// </summary>
+        ContentPage = 19
     }
 }

@@ -116,6 +116,9 @@ namespace DevExpress.Xpf.Grid
 
     public class GridColumn : ColumnBase
     {
+        /// <summary>Whether the column header shows a check box that checks or clears the whole column.</summary>
+        public bool ShowCheckBoxInHeader { get; set; }
+
         public static readonly DependencyProperty AutoFilterValueProperty = DependencyProperty.Register("AutoFilterValue", typeof(object), typeof(GridColumn),
             new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 

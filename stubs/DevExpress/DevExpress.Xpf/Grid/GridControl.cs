@@ -146,7 +146,7 @@ namespace DevExpress.Xpf.Grid
             };
         }
 
-        public GridColumnCollection Columns { get; private set; }
+        public GridColumnCollection Columns { get; }
 
         protected override IEnumerator LogicalChildren
         {
