@@ -7,7 +7,6 @@ using Lorvomex.PL.Common.eArchive.API.Interfaces;
 using Lorvomex.PL.Common.eArchive.DTO;
 using Lorvomex.PL.Common.eArchive.DTO.DTOs;
 using Lorvomex.PL.Common.eArchive.DTO.Models;
-using Lorvomex.PL.Common.eArchive.DTO.Models.Kdif;
 using Lorvomex.PL.Common.eArchive.Infrastructure.Exceptions;
 using Lorvomex.PL.Common.eArchive.Infrastructure.RestApi.Models;
 using Lorvomex.PL.Common.eArchive.Infrastructure.RestApi.Models.Sod;
@@ -215,7 +214,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.RestApi
         public SodCloudRestApiClient(IClientConfig clientConfig, IAuthSessionManager sessionManager, Microsoft.Practices.Prism.Logging.ILoggerFacade logger, IApplicationInfo applicationInfo)
         {
             _clientConfig = clientConfig;
-            _serializer = SerializerFactory.GetSerializer(SerializerType.Json);
+            _serializer = SerializerFactory.GetSerializer(SerializerType.NewtonsoftJson);
             _sessionManager = sessionManager;
             _logger = logger;
             _applicationInfo = applicationInfo;

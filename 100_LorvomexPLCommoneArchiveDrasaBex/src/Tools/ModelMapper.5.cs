@@ -3,16 +3,20 @@ using Lorvomex.PL.Common.eArchive.DTO;
 using Lorvomex.PL.Common.eArchive.DTO.FA3;
 using static Lorvomex.PL.Common.eArchive.DTO.FA3.AdnotacjeToV3;
 using static Lorvomex.PL.Common.eArchive.DTO.FA3.AdnotacjeV3;
-using Lorvomex.PL.Common.eArchive.DTO.FA3.CustomTypes;
 using static Lorvomex.PL.Common.eArchive.DTO.FA3.KorektaToV3;
 using static Lorvomex.PL.Common.eArchive.DTO.FA3.KorektaV3;
 using static Lorvomex.PL.Common.eArchive.DTO.FA3.PlatnoscToV3;
 using static Lorvomex.PL.Common.eArchive.DTO.FA3.PlatnoscV3;
-using static Lorvomex.PL.Common.eArchive.DTO.FA3.RozliczenieToV3;
 using static Lorvomex.PL.Common.eArchive.DTO.FA3.RozliczenieV3;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using FormaPlatnosci = Lorvomex.PL.Common.eArchive.DTO.FormaPlatnosci;
+using OznaczenieProcedury = Lorvomex.PL.Common.eArchive.DTO.OznaczenieProcedury;
+using ProceduraVat = Lorvomex.PL.Common.eArchive.DTO.ProceduraVat;
+using TypKorekty = Lorvomex.PL.Common.eArchive.DTO.TypKorekty;
+using PlatnoscV3 = Lorvomex.PL.Common.eArchive.DTO.FA3.PlatnoscV3;
+using WierszV3 = Lorvomex.PL.Common.eArchive.DTO.FA3.WierszV3;
 
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 {
