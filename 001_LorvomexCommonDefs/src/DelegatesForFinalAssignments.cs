@@ -333,7 +333,19 @@ namespace Lorvomex.Common.Defs
         /// <summary>
         /// Linia Cyvetro
         /// </summary>
-        Cyvetro = 2
+        Cyvetro = 2,
+        /// <summary>
+        /// Linia LAKE (FCompany: konwersja bazy wymaga uprawnienia do konwersji)
+        /// </summary>
+        LAKE = 3,
+        /// <summary>
+        /// Linia Gastronomia (FCompany: wpis konfigurowanej bazy odświeżany na liście baz)
+        /// </summary>
+        Gastronomy = 4,
+        /// <summary>
+        /// Linia S2000i (FCompanyBankAccounts: bez atrybutu rachunku elektronicznego)
+        /// </summary>
+        S2000i = 5
     }
 
     /// <summary>

@@ -62,7 +62,31 @@ namespace Lorvomex.Common.DAL
         /// <summary>
         /// Wszystkie references
         /// </summary>
-        All = 3
+        All = 3,
+        /// <summary>
+        /// Bez referencji
+        /// </summary>
+        None = 0,
+        /// <summary>
+        /// Bez znaczników referencji (adresy, kontakty)
+        /// </summary>
+        NoRefTags = 4,
+        /// <summary>
+        /// Bez eksportu (informacje bankowe)
+        /// </summary>
+        NoExport = 8,
+        /// <summary>
+        /// Bez rozpoznawania przy imporcie (informacje bankowe)
+        /// </summary>
+        NoRecognize = 16,
+        /// <summary>
+        /// Referencja przez rodzaj dokumentu (kontakty)
+        /// </summary>
+        DocType = 32,
+        /// <summary>
+        /// Referencja przez identyfikator (kontakty)
+        /// </summary>
+        Id = 64
     }
 
 }

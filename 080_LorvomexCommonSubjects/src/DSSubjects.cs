@@ -3481,12 +3481,13 @@ namespace Lorvomex.Common.Subjects
             }
         }
 
-        [DALExtendedProp(DalManaged = true, Persistent = true, Owner = true, ProvideHistory = HistoryType.None, Synchronizable = true, Version = 1)]
+        [DALExtendedProp(DalManaged = true, Persistent = true, Owner = true, ProvideHistory = HistoryType.None, Synchronizable = true, Version = 1, AllowDBNullColumns = new string[] { "MainAccount" })]
         [Serializable]
         public partial class BankingInfosDataTable : DataTable, IEnumerable<BankingInfosRow>
         {
             private DataColumn columnId;
             private DataColumn columnGuid;
+            private DataColumn columnMainAccount;
 
             public BankingInfosDataTable()
             {
@@ -3510,6 +3511,11 @@ namespace Lorvomex.Common.Subjects
             public DataColumn GuidColumn
             {
                 get { return this.columnGuid; }
+            }
+
+            public DataColumn MainAccountColumn
+            {
+                get { return this.columnMainAccount; }
             }
 
             [Browsable(false)]
@@ -3559,6 +3565,7 @@ namespace Lorvomex.Common.Subjects
             {
                 this.columnId = this.Columns["Id"];
                 this.columnGuid = this.Columns["Guid"];
+                this.columnMainAccount = this.Columns["MainAccount"];
             }
 
             private void InitClass()
@@ -3567,6 +3574,8 @@ namespace Lorvomex.Common.Subjects
                 this.Columns.Add(this.columnId);
                 this.columnGuid = new DataColumn("Guid", typeof(Guid), null, MappingType.Element);
                 this.Columns.Add(this.columnGuid);
+                this.columnMainAccount = new DataColumn("MainAccount", typeof(string), null, MappingType.Element);
+                this.Columns.Add(this.columnMainAccount);
                 this.columnId.AutoIncrement = true;
                 this.columnId.AutoIncrementSeed = -1;
                 this.columnId.AutoIncrementStep = -1;
@@ -3640,7 +3649,7 @@ namespace Lorvomex.Common.Subjects
             }
         }
 
-        [DALExtendedProp(DalManaged = true, Persistent = true, Owner = true, ProvideHistory = HistoryType.None, Synchronizable = true, Version = 1, AllowDBNullColumns = new string[] { "ElementId", "BankingInfosGuid", "AccountNo", "BankName" })]
+        [DALExtendedProp(DalManaged = true, Persistent = true, Owner = true, ProvideHistory = HistoryType.None, Synchronizable = true, Version = 1, AllowDBNullColumns = new string[] { "ElementId", "BankingInfosGuid", "AccountNo", "BankName", "AccountName", "Currency", "SWIFT_BIC", "Description", "WhiteList", "WhiteListDate" })]
         [Serializable]
         public partial class AccountsDataTable : DataTable, IEnumerable<AccountsRow>
         {
@@ -3650,6 +3659,15 @@ namespace Lorvomex.Common.Subjects
             private DataColumn columnBankingInfosGuid;
             private DataColumn columnAccountNo;
             private DataColumn columnBankName;
+            private DataColumn columnAccountName;
+            private DataColumn columnCurrency;
+            private DataColumn columnSWIFT_BIC;
+            private DataColumn columnActive;
+            private DataColumn columnDescription;
+            private DataColumn columnElectronic;
+            private DataColumn columnVatAccount;
+            private DataColumn columnWhiteList;
+            private DataColumn columnWhiteListDate;
 
             public AccountsDataTable()
             {
@@ -3673,6 +3691,51 @@ namespace Lorvomex.Common.Subjects
             public DataColumn GuidColumn
             {
                 get { return this.columnGuid; }
+            }
+
+            public DataColumn AccountNameColumn
+            {
+                get { return this.columnAccountName; }
+            }
+
+            public DataColumn CurrencyColumn
+            {
+                get { return this.columnCurrency; }
+            }
+
+            public DataColumn SWIFT_BICColumn
+            {
+                get { return this.columnSWIFT_BIC; }
+            }
+
+            public DataColumn ActiveColumn
+            {
+                get { return this.columnActive; }
+            }
+
+            public DataColumn DescriptionColumn
+            {
+                get { return this.columnDescription; }
+            }
+
+            public DataColumn ElectronicColumn
+            {
+                get { return this.columnElectronic; }
+            }
+
+            public DataColumn VatAccountColumn
+            {
+                get { return this.columnVatAccount; }
+            }
+
+            public DataColumn WhiteListColumn
+            {
+                get { return this.columnWhiteList; }
+            }
+
+            public DataColumn WhiteListDateColumn
+            {
+                get { return this.columnWhiteListDate; }
             }
 
             public DataColumn ElementIdColumn
@@ -3746,6 +3809,15 @@ namespace Lorvomex.Common.Subjects
                 this.columnBankingInfosGuid = this.Columns["BankingInfosGuid"];
                 this.columnAccountNo = this.Columns["AccountNo"];
                 this.columnBankName = this.Columns["BankName"];
+                this.columnAccountName = this.Columns["AccountName"];
+                this.columnCurrency = this.Columns["Currency"];
+                this.columnSWIFT_BIC = this.Columns["SWIFT_BIC"];
+                this.columnActive = this.Columns["Active"];
+                this.columnDescription = this.Columns["Description"];
+                this.columnElectronic = this.Columns["Electronic"];
+                this.columnVatAccount = this.Columns["VatAccount"];
+                this.columnWhiteList = this.Columns["WhiteList"];
+                this.columnWhiteListDate = this.Columns["WhiteListDate"];
             }
 
             private void InitClass()
@@ -3762,6 +3834,24 @@ namespace Lorvomex.Common.Subjects
                 this.Columns.Add(this.columnAccountNo);
                 this.columnBankName = new DataColumn("BankName", typeof(string), null, MappingType.Element);
                 this.Columns.Add(this.columnBankName);
+                this.columnAccountName = new DataColumn("AccountName", typeof(string), null, MappingType.Element);
+                this.Columns.Add(this.columnAccountName);
+                this.columnCurrency = new DataColumn("Currency", typeof(string), null, MappingType.Element);
+                this.Columns.Add(this.columnCurrency);
+                this.columnSWIFT_BIC = new DataColumn("SWIFT_BIC", typeof(string), null, MappingType.Element);
+                this.Columns.Add(this.columnSWIFT_BIC);
+                this.columnActive = new DataColumn("Active", typeof(bool), null, MappingType.Element);
+                this.Columns.Add(this.columnActive);
+                this.columnDescription = new DataColumn("Description", typeof(string), null, MappingType.Element);
+                this.Columns.Add(this.columnDescription);
+                this.columnElectronic = new DataColumn("Electronic", typeof(bool), null, MappingType.Element);
+                this.Columns.Add(this.columnElectronic);
+                this.columnVatAccount = new DataColumn("VatAccount", typeof(bool), null, MappingType.Element);
+                this.Columns.Add(this.columnVatAccount);
+                this.columnWhiteList = new DataColumn("WhiteList", typeof(bool), null, MappingType.Element);
+                this.Columns.Add(this.columnWhiteList);
+                this.columnWhiteListDate = new DataColumn("WhiteListDate", typeof(DateTime), null, MappingType.Element);
+                this.Columns.Add(this.columnWhiteListDate);
                 this.columnId.AutoIncrement = true;
                 this.columnId.AutoIncrementSeed = -1;
                 this.columnId.AutoIncrementStep = -1;

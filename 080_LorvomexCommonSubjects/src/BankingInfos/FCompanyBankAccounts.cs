@@ -637,7 +637,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
           // The new Electronic attribute is also added to every existing element, using the
           // dictionary's default value. Elements are buffered first so the reader is disposed
           // before the saves.
-          dict.AddExtendedAttribute(String.Empty, FCompanyBankAccounts.Electronic, (FConfig.ConfigurationProductLine != EConfigurationProductLine.S2000i), true, FCompanyBankAccounts.ElectronicGuid);
+          dict.AddExtendedAttribute(String.Empty, FCompanyBankAccounts.Electronic, (FConfig.ConfigurationProductLine != EConfigurationProductLine.S2000i), true, FCompanyBankAccounts.ElectronicGuid, false);
           result.Check(FDicts.SaveDict(dict));
           DREnumerable<CElement> elements = null;
           List<CElement> items = new List<CElement>();
@@ -681,7 +681,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
             result.Add(new BankingInfosException("Słownik '{0}' nie został zainstalowany.", FCompanyBankAccounts.DictName));
             return result;
           }
-          dict.AddExtendedAttribute(String.Empty, FCompanyBankAccounts.Currency, String.Empty, true, FCompanyBankAccounts.CurrencyGuid);
+          dict.AddExtendedAttribute(String.Empty, FCompanyBankAccounts.Currency, String.Empty, true, FCompanyBankAccounts.CurrencyGuid, false);
           result.Check(FDicts.SaveDict(dict));
         }
 
@@ -694,7 +694,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
             result.Add(new BankingInfosException("Słownik '{0}' nie został zainstalowany.", FCompanyBankAccounts.DictName));
             return result;
           }
-          dict.AddExtendedAttribute(String.Empty, FCompanyBankAccounts.VatAccount, false, true, FCompanyBankAccounts.VatAccountGuid);
+          dict.AddExtendedAttribute(String.Empty, FCompanyBankAccounts.VatAccount, false, true, FCompanyBankAccounts.VatAccountGuid, false);
           result.Check(FDicts.SaveDict(dict));
         }
       }

@@ -92,7 +92,7 @@ namespace Lorvomex.Common.Subjects.Company
 							// 
 							using (PermissionScope
 								lcPermissionScope = new PermissionScope(
-										PermissionScopeOption.ListDisjunctionAndUacHigh
+										PermissionScopeOption.UseInherited
 									)
 								)
 							{

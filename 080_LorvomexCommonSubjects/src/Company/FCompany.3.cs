@@ -347,7 +347,7 @@ namespace Lorvomex.Common.Subjects.Company
 					return;
 				DataChangedEventArgs dcea = nc.Value as DataChangedEventArgs;
 				if (dcea != null)
-					CResult.Verify(OnCompanyDataChanged(null, null, dcea.ChangeType, isRemote: true));
+					CResult.Verify(OnCompanyDataChanged(null, null, dcea.ChangeType, remoteInvoked: true));
 			}
 			return;
 		}

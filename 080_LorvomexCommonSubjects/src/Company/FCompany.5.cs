@@ -227,7 +227,7 @@ namespace Lorvomex.Common.Subjects.Company
           _Result.CheckAndVerify( Users.FCommonPermissions.CheckCurrentUserHasConversionPermission() );
 
 
-        if( !FDatabase.CheckIfSqlServerIsSupported() )
+        if( !FDatabase.CheckIfSqlServerIsSupported().Success )
         {
           // This flag is static, so the warning appears at most once per process until
           // SetShouldInformAboutUnsupportedSqlVersion resets it.
@@ -242,7 +242,7 @@ namespace Lorvomex.Common.Subjects.Company
                                         "Kontynuacja pracy na niewspieranej wersji Microsoft SQL Server może powodować problemy z wydajnością oraz błędy w pracy aplikacji.",
                                         "Ostrzeżenie",
                                         PossibleInteractions.OK,
-                                        InteractionType.Information | InteractionType.Extended );
+                                        InteractionType.Information );
             _didInformAboutSql2016 = true;
           }
         }
@@ -485,9 +485,9 @@ namespace Lorvomex.Common.Subjects.Company
                     {
                       if ( imup.TargetVersion.VersionState == EVersionState.Upgrading )
                       {
-                        imup.TargetVersion.VersionState = _Result ? EVersionState.None : EVersionState.Partial;
+                        imup.TargetVersion.VersionState = _Result ? EVersionState.OK : EVersionState.UpgradeError;
                         if ( imup.TargetVersion.VersionInfo == null )
-                          imup.TargetVersion.VersionInfo = _Result.State >= EVRIVIKError.Critical ? _Result.ToString() : string.Empty;
+                          imup.TargetVersion.VersionInfo = _Result.State >= EResultStatus.error ? _Result.ToString() : string.Empty;
                       }
                       imup.TargetVersion.InstallDate = EVRIVIKDateTime.Now;
                       _Result.Check( FModulesVersions.SaveModuleVersion( imup.TargetVersion ) ); 
@@ -498,8 +498,8 @@ namespace Lorvomex.Common.Subjects.Company
                       _ModulesToUpgrade.Add( imup.TargetVersion );
                     }
 
-                    _SystemModuleDataBaseVersion.VersionState = _Result ? EVersionState.None : EVersionState.Partial;
-                    _SystemModuleDataBaseVersion.VersionInfo = _Result.State >= EVRIVIKError.Critical ? _Result.ToString() : string.Empty;
+                    _SystemModuleDataBaseVersion.VersionState = _Result ? EVersionState.OK : EVersionState.UpgradeError;
+                    _SystemModuleDataBaseVersion.VersionInfo = _Result.State >= EResultStatus.error ? _Result.ToString() : string.Empty;
                     _SystemModuleDataBaseVersion.InstallDate = EVRIVIKDateTime.Now;
                     _Result.Check( FModulesVersions.SaveSystemVersion( _SystemModuleDataBaseVersion ) );
                   }
@@ -569,7 +569,7 @@ namespace Lorvomex.Common.Subjects.Company
                     _CompanyName,
                     _Nip,
                     _CompanyFullName,
-                    baseType == BaseType.Archival, _ArchCompanyId );
+                    baseType == BaseType.Common, _ArchCompanyId );
                 // The selected modules come over from the previous configuration; only when there
                 // was none are all registered modules selected.
                 if ( ConfiguredDatabaseInfo != null )
@@ -603,7 +603,7 @@ namespace Lorvomex.Common.Subjects.Company
           using( new AllowUndefinedStateScope() )
           {
             bool _AnyUserLoggedIn;
-            _Result.Check( Users.FLoginService.IsAnyUserLoggedIn( out _AnyUserLoggedIn ) );
+            _AnyUserLoggedIn = Users.FLoginService.IsAnyUserLoggedIn();
             if( _AnyUserLoggedIn )
               _Result.Check( Users.FLoginService.ResetAuthenticatedUser() );
           }

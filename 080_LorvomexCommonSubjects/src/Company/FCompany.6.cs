@@ -138,7 +138,7 @@ namespace Lorvomex.Common.Subjects.Company
                                 // error text is stored only when the result reached Error level.
                                 mip.TargetVersion.VersionState = res ? EVersionState.OK : EVersionState.InstallError;
                                 if (mip.TargetVersion.VersionInfo == null)
-                                    mip.TargetVersion.VersionInfo = res.State >= EResultState.Error ? res.ToString() : string.Empty;
+                                    mip.TargetVersion.VersionInfo = res.State >= EResultStatus.error ? res.ToString() : string.Empty;
                             }
                             // The install date is refreshed for every module in the parameters,
                             // including ones no longer Installing, so it records when the attempt
@@ -148,7 +148,7 @@ namespace Lorvomex.Common.Subjects.Company
                         }
                         // ustaw status wersji systemu
                         dbSystemVersion.VersionState = res ? EVersionState.OK : EVersionState.InstallError;
-                        dbSystemVersion.VersionInfo = res.State >= EResultState.Error ? res.ToString() : string.Empty;
+                        dbSystemVersion.VersionInfo = res.State >= EResultStatus.error ? res.ToString() : string.Empty;
                         dbSystemVersion.InstallDate = EVRIVIKDateTime.Now;
                         res.Check(FModulesVersions.SaveSystemVersion(dbSystemVersion));
                     }
@@ -223,7 +223,7 @@ namespace Lorvomex.Common.Subjects.Company
             // opening stops here rather than attempting a migration.
             if (!systemVersions.Contains(dbSystemVersion.SystemVersion))
             {
-                throw new CompanyException("Dane firmy są w wersji '{0}({1})' niemożliwej do skonwertowania.", dbSystemVersion.SystemVersion, dbSystemVersion.ReadableSystemVersion);
+                throw new CompanyException("Dane firmy są w wersji '{0}({1})' niemożliwej do skonwertowania.", dbSystemVersion.SystemVersion, EVRIVIKUtility.GetReadableVersion(dbSystemVersion.SystemVersion));
             }
             res.CheckAndVerify(FDatabase.CheckDatabaseProductLineIsValid());
         }
@@ -249,7 +249,7 @@ namespace Lorvomex.Common.Subjects.Company
                 // version, otherwise their data cannot be converted and the whole operation stops.
                 if (dbm.Installed && !dbm.Version.IsEmptyVersion() && !systemVersions.Contains(dbm.SystemVersion))
                 {
-                    throw new CompanyException("Dane modułu '{0}' w bazie danych są w wersji '{1}({2})' niemożliwej do skonwertowania.", dbm.Name, dbm.SystemVersion, dbm.ReadableSystemVersion);
+                    throw new CompanyException("Dane modułu '{0}' w bazie danych są w wersji '{1}({2})' niemożliwej do skonwertowania.", dbm.Name, dbm.SystemVersion, EVRIVIKUtility.GetReadableVersion(dbm.SystemVersion));
                 }
                 if (dbm.SystemVersion < v && dbm.Installed)
                 {

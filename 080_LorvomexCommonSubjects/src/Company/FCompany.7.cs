@@ -605,7 +605,7 @@ namespace Lorvomex.Common.Subjects.Company
                              firmName,
                              companyNIP,
                              companyFullName,
-                             companyBaseType == BaseType.Cloud,
+                             companyBaseType == BaseType.Common,
                              archCompanyId
                         );
 

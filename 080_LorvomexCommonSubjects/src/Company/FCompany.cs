@@ -555,7 +555,7 @@ namespace Lorvomex.Common.Subjects.Company
       //UI jest definiowane w modułach.
       //Jesli sesja nie ma ustawionej flagi UI (Server), niekorzystne jest otwieranie sesji (ExecuteSessionProtected) z flaga UI
       //ponieważ w obrębie tej sesji mogą zostać otwarte instancje formularzy itp.
-      if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Loaded ||
+      if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData ||
           FCommonServer.CurrentSession.CD)
       {
         return result;
@@ -612,7 +612,7 @@ namespace Lorvomex.Common.Subjects.Company
       //UI jest definiowane w modułach.
       //Jesli sesja nie ma ustawionej flagi UI (Server), niekorzystne jest otwieranie sesji (ExecuteSessionProtected) z flaga UI
       //ponieważ w obrębie tej sesji mogą zostać otwarte instancje formularzy itp.
-      if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Loaded ||
+      if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData ||
           FCommonServer.CurrentSession.CD)
       {
         return result;
@@ -927,7 +927,7 @@ namespace Lorvomex.Common.Subjects.Company
             {
               // Each handler runs asynchronously within a permission scope that is never
               // discarded, and gets its own copies of both company values.
-              using (new PermissionScope(PermissionScopeOption.NeverDiscard))
+              using (new PermissionScope(PermissionScopeOption.UseInherited))
               {
                 FCommonServer.BeginInvoke<ResultEventHandler<CompanyChangedEventArgs>, CompanyChangedEventArgs>(null, handler, new CompanyChangedEventArgs(new CCompany(originalValue), new CCompany(newValue), changeType), null, null);
               }

@@ -568,17 +568,17 @@ namespace Lorvomex.Common.Subjects.Company
                             {
                                 // The final state depends on the overall result, so a failure in
                                 // any step marks every module as NotInstalled.
-                                installParams.TargetVersion.VersionState = result ? EVersionState.OK : EVersionState.NotInstalled;
+                                installParams.TargetVersion.VersionState = result ? EVersionState.OK : EVersionState.InstallError;
                                 // VersionInfo is filled only when still null, so information
                                 // already set on the version is kept.
                                 if (installParams.TargetVersion.VersionInfo == null)
-                                    installParams.TargetVersion.VersionInfo = result.State >= CheckState.Warning ? result.ToString() : String.Empty;
+                                    installParams.TargetVersion.VersionInfo = result.State >= EResultStatus.warning ? result.ToString() : String.Empty;
                                 installParams.TargetVersion.InstallDate = EVRIVIKDateTime.Now;
                                 result1.Append(FModulesVersions.SaveModuleVersion(installParams.TargetVersion));
                             }
 
-                            systemVersion.VersionState = result ? EVersionState.OK : EVersionState.NotInstalled;
-                            systemVersion.VersionInfo = result.State >= CheckState.Warning ? result.ToString() : String.Empty;
+                            systemVersion.VersionState = result ? EVersionState.OK : EVersionState.InstallError;
+                            systemVersion.VersionInfo = result.State >= EResultStatus.warning ? result.ToString() : String.Empty;
                             systemVersion.InstallDate = EVRIVIKDateTime.Now;
                             // The product line is saved before the system version, on success and
                             // on failure alike.

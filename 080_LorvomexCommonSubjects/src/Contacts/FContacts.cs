@@ -289,7 +289,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             // dictionaries, so the guard steps aside then.
             if (FDatabase.Processing || 
                 FCommonServer.CurrentSession.CommonDataSessionState ==
-                CommonDataState.SavingChanges)
+                CommonDataState.CommonData)
             {
                 return;
             }
@@ -1682,8 +1682,8 @@ namespace Lorvomex.Common.Subjects.Contacts
                                 res.Check(__SaveContact(icontact));
                                 break;
 
-                            case WriteAction.OnConflictSetNew:
-                            case WriteAction.OnConflictSetDatabase:
+                            case WriteAction.PendingDuplicate:
+                            case WriteAction.ApprovedDuplicate:
                                 // Conflict details are attached to the scope before saving, so the
                                 // detail adds register conflicts instead of writing rows.
                                 ObjectWriteScope.SetConflicts(
