@@ -54,14 +54,14 @@ namespace PrilaDex.Database.SQL.DAL
                             // its default.
                             switch (mCompany2.DataBaseStatus)
                             {
-                                case DatabaseStatus.NotSet:
-                                    jCompany.DatabaseState = Interfaces.DatabaseState.None;
+                                case DatabaseStatus.Actual:
+                                    jCompany.DatabaseState = Interfaces.DatabaseState.Actual;
                                     break;
-                                case DatabaseStatus.Set:
-                                    jCompany.DatabaseState = Interfaces.DatabaseState.Connected;
+                                case DatabaseStatus.NeedsUpgrade:
+                                    jCompany.DatabaseState = Interfaces.DatabaseState.NeedsUpgrade;
                                     break;
-                                case DatabaseStatus.SetToLower:
-                                    jCompany.DatabaseState = Interfaces.DatabaseState.ConnectedToLowLevel;
+                                case DatabaseStatus.Error:
+                                    jCompany.DatabaseState = Interfaces.DatabaseState.Error;
                                     break;
                             }
                         }
