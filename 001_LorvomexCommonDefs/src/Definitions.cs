@@ -540,6 +540,11 @@ namespace Lorvomex.Common.Defs
         /// Brak rodzaju: identyfikator nieprawidłowy
         /// </summary>
         public const IdentifierKind INVALID = IdentifierKind.None;
+
+        /// <summary>
+        /// Identyfikator rzeczywisty: zapisany w bazie (int z bazy), jak TreeId
+        /// </summary>
+        public const IdentifierKind Real = IdentifierKind.Local;
     }
 
     /// <summary>

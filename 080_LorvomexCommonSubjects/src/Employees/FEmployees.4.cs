@@ -177,7 +177,7 @@ namespace Lorvomex.Common.Subjects.Employees
             if ((conflictedIds.Count > 0) ||
                 (dalExceptions != null && dalExceptions.Length > 0))
             {
-                ObjectConflictException conflictException = new ObjectConflictException(employee, conflictedIds, ConflictStatus.Error);
+                ObjectConflictException conflictException = new ObjectConflictException(employee, conflictedIds, ConflictStatus.UnDecided);
                 interExceptions.Add(conflictException);
             }
 
@@ -298,27 +298,27 @@ namespace Lorvomex.Common.Subjects.Employees
                                     break;
                                 // Both mixed actions record the conflicting ids on the write scope
                                 // first and then insert the employee as a new object.
-                                case WriteAction.ModifyNew:
-                                case WriteAction.NewModify:
+                                case WriteAction.PendingDuplicate:
+                                case WriteAction.ApprovedDuplicate:
                                     ObjectWriteScope.SetConflicts(ip, criterion, criterion.Ids);
                                     Result.Check(_AddEmployee(ip));
                                     break;
                                 case WriteAction.Reject:
                                     Result.Add(new ObjectSaveRejectedException());
                                     break;
-                                case WriteAction.ReadOnly:
+                                case WriteAction.NoChange:
                                     Result.Add(new ObjectSaveIgnoredWarning());
                                     break;
-                                // A ParentModify saves only the element records, the employee's
+                                // A Supplement saves only the element records, the employee's
                                 // own and the person's, not the employee row.
-                                case WriteAction.ParentModify:
+                                case WriteAction.Supplement:
                                     Result.Check(FElements.SaveElement(ip.Element));
                                     if (ip.Person != null)
                                     {
                                         Result.Check(FElements.SaveElement(ip.Person.Element));
                                     }
                                     break;
-                                case WriteAction.ParentReadOnly:
+                                case WriteAction.AddReference:
                                     break;
                             }
                         }

@@ -310,8 +310,8 @@ namespace Lorvomex.Common.Subjects.Employees
                     {
                         // sprawdzenie, czy istnieją referencje do danych wspólnych
                         if (FCommonServer.CurrentSession.CommonDataSessionState ==
-                            CommonDataState.WorkingPrimaryDB ||
-                            FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.WorkingReplicaDB)
+                            CommonDataState.WithCommonData ||
+                            FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData)
                         {
                             Result.Add(new CannotDeleteWithCommonDataException("pracownika"));
                             return Result;
@@ -650,9 +650,9 @@ namespace Lorvomex.Common.Subjects.Employees
 				                                        }, args));
                 #endregion
 
-                // The typed Added/Modified/Removed handlers run with the administrator flag. The
+                // The typed Added/Modified/Removed handlers run in a scope inheriting the caller's rights. The
                 // general EmployeeChanged handlers and the remote notification above do not.
-                using (new PermissionScope(PermissionScopeOption.AdministratorFlag))
+                using (new PermissionScope(PermissionScopeOption.UseInherited))
                 {
                     switch (args.ChangeType)
                     {

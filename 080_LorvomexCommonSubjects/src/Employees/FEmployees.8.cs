@@ -252,7 +252,7 @@ namespace Lorvomex.Common.Subjects.Employees
                         employeeTarget.Element.ElementKind = new CIdentifier(element.ElementKind.IntId, EmployeesDictGuid);
                     else
                         if (!employeeTarget.Element.ElementKind.GuidId.Equals(EmployeesDictGuid))
-                            throw new ElementException(employeeTarget.Element.Id, "Nieprawidłowy Guid rodzaju elementu pracowników: {0}", employeeTarget.Element.Id.GuidId);
+                            throw new ElementException(employeeTarget.Element.Id, EVRIVIKUtility.FormatString("Nieprawidłowy Guid rodzaju elementu pracowników: {0}", employeeTarget.Element.Id.GuidId));
                 }
                 finally
                 {

@@ -246,7 +246,7 @@ namespace Lorvomex.Common.Subjects.Employees
             CResult result = new CResult("_InstallOperations");
             // Personal and CD sessions skip operation installation and checking, and return
             // success without touching permissions.
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Personal ||
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData ||
                 FCommonServer.CurrentSession.CD)
                 return result;
             IIdentifier id = null;
@@ -451,7 +451,7 @@ namespace Lorvomex.Common.Subjects.Employees
         {
             CResult result = EVRIVIKParamsValidator.Validate(FEmployeesResource.FEmployees_CheckEmployeesOperations);
 
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Personal ||
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData ||
                 FCommonServer.CurrentSession.CD)
                 return result;
 

@@ -39,7 +39,7 @@ namespace Lorvomex.Common.Subjects.Employees
 		/// <summary>
 		/// Nazwa klasyfikacji pracowników.
 		/// </summary>
-        public static readonly string EmployeesClasificationName = Resources.Messages.DicKlasOrangePracownicy;
+        public static readonly string EmployeesClasificationName = FEmployeesResource.EmployeeClassificationName;
 
 		/// <summary>
 		/// Nazwa definicji encji klasyfikacji pracowników.

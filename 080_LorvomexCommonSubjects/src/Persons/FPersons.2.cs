@@ -213,7 +213,7 @@ namespace Lorvomex.Common.Subjects.Persons
 			// Lookup is skipped during Init state or when CD is set. In that case the operation
 			// ids may stay empty, and the permission requests below are built from those empty
 			// ids.
-			if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Init || FCommonServer.CurrentSession.CD)
+			if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData || FCommonServer.CurrentSession.CD)
 				return result; // poza centrala nie sprawdzam
 
 			IIdentifier personsEkIDocument = null;
@@ -352,7 +352,7 @@ namespace Lorvomex.Common.Subjects.Persons
 					// itself.
 					if (!CIdentifier.IsNullOrEmpty(iperson.Id))
 					{
-						cc.Add(DALMaker.MakeIdentifierCondition(iperson.Id, personsTable.IdColumn, personsTable.GuidColumn, SSOperationType.NotReferencedPeer));
+						cc.Add(DALMaker.MakeIdentifierCondition(iperson.Id, personsTable.IdColumn, personsTable.GuidColumn, SSOperationType.NotEqual));
 					}
 
 					// pobierz listę osób

@@ -754,7 +754,7 @@ namespace Lorvomex.Common.Subjects.Persons
 					// ObjectConflictException was present, even one not about CElement.
 					if (conflictedIds.Count > 0 || (errors2 != null && errors2.Length != 0))
 					{
-						ObjectConflictException data = new ObjectConflictException(person, conflictedIds, list, ConflictStatus.Faulted);
+						ObjectConflictException data = new ObjectConflictException(person, conflictedIds, list, ConflictStatus.UnDecided);
 						res.Add(data);
 					}
 				}
