@@ -400,28 +400,28 @@ namespace Lorvomex.Common.Subjects.Persons
                 case WriteAction.Update:
                   result.Check(_ModifyPerson(person));
                   break;
-                case WriteAction.SetConflict:
-                case WriteAction.SetPendingConflict:
+                case WriteAction.ApprovedDuplicate:
+                case WriteAction.PendingDuplicate:
                   // A conflicting person is still added as a new record, after the conflicting ids
                   // are attached to the write scope.
                   ObjectWriteScope.SetConflicts(person, complied, complied.Ids);
                   person.HistoryObject.DataCreated = true; // *** Set created  
                   result.Check(_AddPerson(person));
                   break;
-                case WriteAction.AddRejected:
+                case WriteAction.Reject:
                   // A rejected add only records an exception, and that failure keeps the scope
                   // from completing.
                   result.Add(new ObjectSaveRejectedException());
                   break;
-                case WriteAction.AddIgnoredWarning:
+                case WriteAction.NoChange:
                   result.Add(new ObjectSaveIgnoredWarning());
                   break;
                 // *** Dodatkowe informacje o istniejacej już w bazie osobie
-                case WriteAction.Misc:
+                case WriteAction.Supplement:
                   // An existing person only gets its element saved; the person row is not touched.
                   result.Check(FElements.SaveElement(((IDataTargetFasade4Subjects)person).Element));
                   break;
-                case WriteAction.Void:
+                case WriteAction.AddReference:
                   break;
               }
             }
@@ -549,7 +549,7 @@ namespace Lorvomex.Common.Subjects.Persons
       {
         using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
         {
-          ((IDataTargetFasade4Subjects)person).CompleteRead = true;
+          ((IDataTargetFasade)person).CompleteRead = true;
           result.Check(_SavePerson(person));
         }
       }

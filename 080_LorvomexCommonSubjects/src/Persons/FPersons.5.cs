@@ -513,7 +513,7 @@ namespace Lorvomex.Common.Subjects.Persons
             var ss = new DSSubjects();
             // Deletes the link rows by joining to Persons, so the person may be identified by
             // either its integer id or its GUID.
-            var request = new CDALDeleteRequest(ss.PersonElements, new[] { new CJoinCriteria(ss.PersonElements.PersonGuidColumn, (ss.Persons.GuidColumn)) }.ToList(), new ICondition[] { new CCondition(DALMaker.MakeIdentifierCondition(personId, ss.Persons.IdColumn, ss.Persons.GuidColumn)) });
+            var request = new CDALDeleteRequest(ss.PersonElements, new[] { new CJoinCriteria(ss.PersonElements.PersonGuidColumn, (ss.Persons.GuidColumn)) }.ToList<IJoinCriteria>(), new ICondition[] { new CCondition(DALMaker.MakeIdentifierCondition(personId, ss.Persons.IdColumn, ss.Persons.GuidColumn)) });
             res.Check(DALFExec.ExecuteCmd(request));
             return res;
         }
@@ -563,7 +563,7 @@ namespace Lorvomex.Common.Subjects.Persons
         public static IResult RemovePersonReferences(IIdentifier personId, ICollection<string> apps)
         {
             CResult res = EVRIVIKParamsValidator.Validate(Resource.RemovePersonReference
-                                         , new CParamValidator("personId", personId, !CIdentifier.IsNullOrEmpty(personId) && (((personId.Kind) & (DimensionPart.Integer)).Equals((DimensionPart.Integer))))
+                                         , new CParamValidator("personId", personId, !CIdentifier.IsNullOrEmpty(personId) && (((personId.Kind) & (IdentifierKind.Local)).Equals((IdentifierKind.Local))))
                                          , new CParamValidator("apps", apps, null)
                                          );
             return res;
@@ -596,7 +596,7 @@ namespace Lorvomex.Common.Subjects.Persons
             // Same validation as RemovePersonReferences; nothing is added.
             CResult res = EVRIVIKParamsValidator.Validate(Resource.AddPersonReference
                                          , new CParamValidator("personId", personId
-                                                                    , !CIdentifier.IsNullOrEmpty(personId) && (((personId.Kind) & (DimensionPart.Integer)).Equals((DimensionPart.Integer))))
+                                                                    , !CIdentifier.IsNullOrEmpty(personId) && (((personId.Kind) & (IdentifierKind.Local)).Equals((IdentifierKind.Local))))
                                          , new CParamValidator("apps", apps, null)
                                          );
             return res;

@@ -67,6 +67,12 @@ namespace Lorvomex.Common.Subjects.Persons
                     fieldName = "Element.Active";
                 else if (fieldName == "Id.GuidId")
                     fieldName = "Guid";
+                else if (fieldName == "UniqueCode")
+                    fieldName = "StringIdent";
+                else if (fieldName == "Pesel")
+                    fieldName = "DualStringIdent1";
+                else if (fieldName == "Nip")
+                    fieldName = "DualStringIdent2";
 
                 string[] parts = fieldName.Split(new[] { '.' }, 2, StringSplitOptions.RemoveEmptyEntries);
 

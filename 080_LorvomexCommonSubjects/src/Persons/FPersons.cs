@@ -428,7 +428,7 @@ namespace Lorvomex.Common.Subjects.Persons
             CResult res = new CResult("_InstallOperations");
             #region Klasyfikacje operacji
             //Instalacja nie powinna nastąpić, gdy ściagamy Czyste Dane.
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.AvailableSession || FCommonServer.CurrentSession.CD)
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData || FCommonServer.CurrentSession.CD)
                 return res;
             IIdentifier eprs = null;
             // Both permissions are attached to the employees element kind, not to the Persons
@@ -472,7 +472,7 @@ namespace Lorvomex.Common.Subjects.Persons
         {
             CResult res = new CResult("_InstallAnonymizationPermission");
 
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.AvailableSession || FCommonServer.CurrentSession.CD)
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData || FCommonServer.CurrentSession.CD)
                 return res;
 
             try
@@ -652,7 +652,7 @@ namespace Lorvomex.Common.Subjects.Persons
         private static void dictChangeEventHandler(object sender, CancelDictionaryChangingEventArgs args)
         {
             // Changes are allowed while common data is being fetched.
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.AvailableSession)
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData)
                 return;
 
             // For Added the old dictionary does not exist, so the new one is checked. For other
