@@ -239,7 +239,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 			}
 			set
 			{
-				PersonKind = value ? ContractorPersonKind.NaturalPerson : ContractorPersonKind.CompanyPerson;
+				PersonKind = value ? ContractorPersonKind.NaturalPerson : ContractorPersonKind.ContactOnly;
 			}
 		}
 		/// <summary>
@@ -471,8 +471,9 @@ namespace Lorvomex.Common.Subjects.Contractors
 				                                        null,
 				                                        new ICondition[]
 				                                        	{
-				                                        		new CCondition(DALMaker.MakeIdentifierCondition(Id, ds.Contractors.IdColumn, ds.Contractors.GuidColumn, SSOperationType.OR))
-				                                        	}));
+				                                        		new CCondition(DALMaker.MakeIdentifierCondition(Id, ds.Contractors.IdColumn, ds.Contractors.GuidColumn, SSOperationType.Equal))
+				                                        	},
+				                                        -1));
 
 				return recordset;
 			}

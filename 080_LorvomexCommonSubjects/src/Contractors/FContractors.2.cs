@@ -31,7 +31,7 @@ namespace Lorvomex.Common.Subjects.Contractors
             CResult result = EVRIVIKParamsValidator.Validate("FContractors.CheckContractorsOperations");
 
             // jeśli FK nie potrzeba
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Full ||
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData ||
                 FCommonServer.CurrentSession.CD == true)
                 return result;
 

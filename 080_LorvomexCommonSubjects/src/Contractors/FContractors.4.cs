@@ -370,7 +370,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
                 IDALResult result1 = DALFExec.ExecuteCmd(
                     new CDALRequest(tabs.ContractorsElements, null,
-                                    DALMaker.MakeSelectItems(tabs.ContractorsElements),
+                                    DALMaker.MakeSelectItems(new System.Data.DataTable[] { tabs.ContractorsElements }),
                                     new IJoinCriteria[]
                                     {
                                         new CJoinCriteria(tabs.Elements.GuidColumn,

@@ -214,7 +214,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 						CResult bres1 = new CResult(FBankingInfos.ValidateBankingInfo(ic.BankingInfo, false));
 						// Banking info results are added only when their state is worse than
 						// Success, so a clean result leaves res unchanged.
-						if (bres1.State > CResult.SResultState.Success)
+						if (bres1.State > EResultStatus.success)
 							res.Add(bres1);
 					}
 				}
@@ -392,7 +392,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 				return res;
 			try
 			{
-				using (new CanChangeScope(typeof(FElements), DataChangeType.Conflict, DataChangeType.ModifyReferences))
+				using (new CanChangeScope(typeof(FElements), DataChangeType.Add, DataChangeType.ModifyReferences))
 				using (new ObjectWriteScope(ic))
 				{
 					CompliedCriteria compliedCriteria;
@@ -417,7 +417,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 						if (compliedCriteria.DefinedCriteriaCount == 0 || compliedCriteria.Count == 0)
 						{
 							if (ic.Id.Equals(CIdentifier.Empty))
-								compliedCriteria.Add(new CompliedCriterion(WriteAction.New));
+								compliedCriteria.Add(new CompliedCriterion(WriteAction.New, null, null));
 							else 
 							{
 								DSSubjects.ContractorsDataTable ctable;
@@ -427,7 +427,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 										compliedCriteria.Add(new CompliedCriterion(WriteAction.Update, new[] { ic.Id },
 																					new[] { (IIdentifiable)ic }));
 									else
-										compliedCriteria.Add(new CompliedCriterion(WriteAction.New));
+										compliedCriteria.Add(new CompliedCriterion(WriteAction.New, null, null));
 								}
 								else
 								{
@@ -440,7 +440,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 					else
 					{
 						compliedCriteria = new CompliedCriteria();
-						compliedCriteria.Add(new CompliedCriterion(ObjectWriteScope.ParentAction));
+						compliedCriteria.Add(new CompliedCriterion(ObjectWriteScope.ParentAction, null, null));
 					}
 					// During replication, the element kind is resolved by the dictionary Guid,
 					// because local Ids can differ between databases. When no kind is found, the
@@ -470,8 +470,8 @@ namespace Lorvomex.Common.Subjects.Contractors
 							case WriteAction.Update:
 								res.Check(_ModifyContractor(ic));
 								break;
-							case WriteAction.ModifyConflictedLocal:
-							case WriteAction.ModifyConflictedForeign:
+							case WriteAction.PendingDuplicate:
+							case WriteAction.ApprovedDuplicate:
 								ObjectWriteScope.SetConflicts(ic, compliedCriterion, compliedCriterion.Ids);
  								// Conflicts are recorded in the scope first, and then the
  								// contractor is stored as a new record instead of overwriting the
@@ -484,7 +484,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 							case WriteAction.NoChange:
 								res.Add(new ObjectSaveIgnoredWarning());
 								break;
-							case WriteAction.Delete:
+							case WriteAction.Supplement:
 								res.Check(FElements.SaveElement(ic.Element));
 								break;
 						}
@@ -641,7 +641,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 					// ObjectConflictException exists. A failed lookup returns early and skips it.
 					if (conflictedIds.Count > 0 || errors != null && errors.Length > 0)
 					{
-						ObjectConflictException oe = new ObjectConflictException(contractor, conflictedIds, columnsNames, ConflictStatus.Undefined);
+						ObjectConflictException oe = new ObjectConflictException(contractor, conflictedIds, columnsNames, ConflictStatus.UnDecided);
 						res.Add(oe);
 					}
 				}

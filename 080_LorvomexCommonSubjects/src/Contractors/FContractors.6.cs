@@ -105,7 +105,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
 		private static IResult _ModifyContractor(IContractor icontractor)
 		{
-			const string modifyName = FContractorsResource.ModifyContractor;
+			string modifyName = FContractorsResource.ModifyContractor;
 			CResult reVal = EVRIVIKParamsValidator.Validate(modifyName,
 				new CParamValidator("icontractor", icontractor, null));
 			if (reVal.Error)
@@ -206,7 +206,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 						// legal-entity contractor with a main person and a set person kind. They
 						// are removed after the save unless the new data reuses them.
 						if ((contractorsRow.NaturalPerson < 1) &&
-                            (icontractor.PersonKind > PersonKind.None) && //Tylko wtedy analizujemy kontraktor.PersonKind 
+                            (icontractor.PersonKind > ContractorPersonKind.ContactOnly) && //Tylko wtedy analizujemy kontraktor.PersonKind 
                             (!contractorsRow.IsMainPersonNull()))
 						{
 							DSSubjects.PersonsDataTable relatedPersonDataTable = null;
@@ -225,7 +225,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 						{
 							// In a copy common-data session the permission checks are skipped
 							// entirely.
-							if (Lorvomex.Common.Defs.FCommonServer.CurrentSession.CommonDataSessionState != CommonDataState.Copy)
+							if (Lorvomex.Common.Defs.FCommonServer.CurrentSession.CommonDataSessionState != CommonDataState.CommonData)
 							{
 								/* VAT-U: 2012-02-03
 								Zastosowaliśmy trik pozwalający sprawdzić, czy użytkownik ma uprawnienie
@@ -543,8 +543,8 @@ namespace Lorvomex.Common.Subjects.Contractors
 					// During replication the common-data session check is bypassed.
 					if (!ReplicationScope.ReplicationInProgress)
 					{
-						if ((FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Copy) ||
-							(FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Reference))
+						if ((FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData) ||
+							(FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.WithCommonData))
 						{
 							reVal.Add(new CannotDeleteWithCommonDataException(
 							    "kontrahenta"));
@@ -591,7 +591,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
 			try
 			{
-				using (new PermissionScope(PermissionScopeOption.AddToRolePermissions,
+				using (new PermissionScope(PermissionScopeOption.UseInherited,
 					RemoveContractorPermissionRequest))
 				{
 					if (!reVal.Check(CanChangeContractor(new

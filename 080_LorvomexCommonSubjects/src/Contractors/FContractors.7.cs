@@ -42,8 +42,8 @@ namespace Lorvomex.Common.Subjects.Contractors
                     {
                         // Removing a partner is refused while the session's common data is
                         // associated with the current form in either of these two states.
-                        if ((FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.AssociatedWithCurrentFormRegionals) ||
-                            (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.AssociatedWithCurrentFormAdministrator))
+                        if ((FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.WithCommonData) ||
+                            (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData))
                         {
                             result.Add(new CannotDeleteWithCommonDataException("kontrahenci"));
                             return result;

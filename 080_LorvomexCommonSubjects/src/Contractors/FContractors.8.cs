@@ -389,7 +389,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                     {
                         // An identifier with the Guid flag set is matched by Guid only, even if it
                         // also carries an integer id.
-                        if ((contractorsId.Kind & SSIdType.Guid) != 0)
+                        if ((contractorsId.Kind & IdentifierKind.Global) != 0)
                         {
                             guids.Add(contractorsId.GuidId);
                         }

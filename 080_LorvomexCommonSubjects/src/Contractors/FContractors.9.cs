@@ -102,7 +102,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
           // Initialize is registered for both the local and the master target in the data
           // preparation phase, so both databases are ready before rows are compared.
-          _execInfo.AddToExecute (ReplicationPhase.Before, ReplicationTarget.Local, Initialize);
+          _execInfo.AddToExecute (ReplicationPhase.Before, ReplicationTarget.Slave, Initialize);
           _execInfo.AddToExecute (ReplicationPhase.Before, ReplicationTarget.Master, Initialize);
 
           execInfo= _execInfo;

@@ -424,7 +424,7 @@ namespace Lorvomex.Common.Subjects.Contractors
             // Nothing is installed when the common data was downloaded or the CD flag is set. In
             // those cases the operations are expected to exist already, and creating them again is
             // skipped.
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Downloaded
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData
                 || FCommonServer.CurrentSession.CD)
                 return result;
 

@@ -337,7 +337,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 					{
 						try
 						{
-							using (new PermissionScope(PermissionScopeOption.ClearRequested))
+							using (new PermissionScope(PermissionScopeOption.UseInherited))
 							{
 								FCommonServer.BeginInvoke(null, handler, new PersonalDataDisclosureChangedEventArgs(obj, changeType), null, null);
 							}
@@ -809,10 +809,9 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 
 				List<IJoinCriteria> joins = new List<IJoinCriteria>();
 
-				// SSJoinType.None is passed for the join kind. Whether a disclosure whose
-				// PersonGuid has no matching person is still returned depends on how the DAL
-				// treats that value.
-				joins.Add(new CJoinCriteria(ds.PersonalDataDisclosures.PersonGuidColumn, ds.Persons.GuidColumn, SSJoinType.None));
+				// An inner join (SSJoinType.LeftInner): a disclosure whose PersonGuid has no
+				// matching person is not returned.
+				joins.Add(new CJoinCriteria(ds.PersonalDataDisclosures.PersonGuidColumn, ds.Persons.GuidColumn, SSJoinType.LeftInner));
 
 				ICondition[] extConds = null;
 				if (xtraConditions != null)
@@ -920,8 +919,8 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 							case WriteAction.Update:
 								cResult.Check(_ModifyPDDisclosure(pdDisclosure));
 								break;
-							case WriteAction.ConflictAdd:
-							case WriteAction.ConflictModify:
+							case WriteAction.PendingDuplicate:
+							case WriteAction.ApprovedDuplicate:
 
 								ObjectWriteScope.SetConflicts(pdDisclosure, cmplCriterion, cmplCriterion.Ids);
 								cResult.Check(_AddPDDisclosure(pdDisclosure));
@@ -932,7 +931,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 							case WriteAction.NoChange:
 								cResult.Add(new ObjectSaveIgnoredWarning());
 								break;
-							case WriteAction.Suspend:
+							case WriteAction.AddReference:
 							default:
 								break;
 						}
@@ -976,7 +975,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 					DSPersonalDataDisclosures.PersonalDataDisclosuresDataTable dt = new DSPersonalDataDisclosures.PersonalDataDisclosuresDataTable();
 					if (pdDisclosure.Id.Equals(CIdentifier.Empty))
 					{
-						compliedCriteria.Add(new CompliedCriterion(WriteAction.New, null));
+						compliedCriteria.Add(new CompliedCriterion(WriteAction.New, null, null));
 					}
 					else
 					{
@@ -995,7 +994,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 						}
 						else
 						{
-							compliedCriteria.Add(new CompliedCriterion(WriteAction.New, null));
+							compliedCriteria.Add(new CompliedCriterion(WriteAction.New, null, null));
 						}
 					}
 				}
@@ -1003,7 +1002,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 			else
 			{
 				compliedCriteria = new CompliedCriteria();
-				compliedCriteria.Add(new CompliedCriterion(ObjectWriteScope.ParentAction, null));
+				compliedCriteria.Add(new CompliedCriterion(ObjectWriteScope.ParentAction, null, null));
 			}
 
 			return result;
@@ -1156,8 +1155,8 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 				{
 					if (!ReplicationScope.ReplicationInProgress)
 					{
-						if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.ERDatabase
-							|| FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.ERMaster)
+						if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.WithCommonData
+							|| FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData)
 						{
 							cResult.Add(new CannotDeleteWithCommonDataException("udostępnienia danych osobowych"));// RM: 13719
 							return cResult;
@@ -1508,7 +1507,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 							});
 
 					repExecInfo.AddToExecute(ReplicationPhase.Before, ReplicationTarget.Master, Initialize);
-					repExecInfo.AddToExecute(ReplicationPhase.Before, ReplicationTarget.ERDatabase, Initialize);
+					repExecInfo.AddToExecute(ReplicationPhase.Before, ReplicationTarget.Slave, Initialize);
 
 
 					execInfo = repExecInfo;

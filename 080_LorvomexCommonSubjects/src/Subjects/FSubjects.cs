@@ -650,18 +650,18 @@ namespace Lorvomex.Common.Subjects.Subjects
                 break;
               // Conflict actions record the conflicting identifiers and then go through the insert
               // path, which under IsConflictAction only registers the row.
-              case WriteAction.Conflict:
-              case WriteAction.CloseConflict:
+              case WriteAction.PendingDuplicate:
+              case WriteAction.ApprovedDuplicate:
                 ObjectWriteScope.SetConflicts( subject, cri, cri.Ids );
                 result.Check( _AddSubject( subject ) );
                 break;
-              case WriteAction.Error:
+              case WriteAction.Reject:
                 result.Add( new ObjectSaveRejectedException() );
                 break;
               case WriteAction.NoChange:
                 result.Add( new ObjectSaveIgnoredWarning() );
                 break;
-              case WriteAction.ShowAsRelated:
+              case WriteAction.AddReference:
                 break;
             }
           }
@@ -715,8 +715,8 @@ namespace Lorvomex.Common.Subjects.Subjects
           // Outside replication, deletion is refused in master and slave common-data sessions.
           if (!ReplicationScope.ReplicationInProgress)
           {
-            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.SlaveSession ||
-              FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.MainSession)
+            if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.WithCommonData ||
+              FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData)
             {
               result.Add(new CannotDeleteWithCommonDataException("podmiotu"));
               return result;

@@ -40,7 +40,7 @@ namespace Lorvomex.Common.Wires
             {
                 // OS accounts carry no password here; the empty password is passed only to fill
                 // the parameter, and the password check is skipped for OS mode.
-                _UserExistsAndHasRightsToOperation(loginName, CUserPassword.EmptyPassword, UAM.OS, operationShortcut, out userCorrect, out conversionAllowed);
+                _UserExistsAndHasRightsToOperation(loginName, CUserPassword.EmptyPassword, UAM.UsingIntegratedLogon, operationShortcut, out userCorrect, out conversionAllowed);
             }
             catch (Exception ex)
             {
@@ -71,7 +71,7 @@ namespace Lorvomex.Common.Wires
             {
                 // Application accounts are checked against the stored password before the
                 // operation right is looked up.
-                _UserExistsAndHasRightsToOperation(loginName, password, UAM.ERP, operationShortcut, out userCorrect, out conversionAllowed);
+                _UserExistsAndHasRightsToOperation(loginName, password, UAM.UsingStandardLogon, operationShortcut, out userCorrect, out conversionAllowed);
             }
             catch (Exception ex)
             {
@@ -94,7 +94,7 @@ namespace Lorvomex.Common.Wires
             conversionAllowed = false;
             userCorrect = false;
 
-            if (mode == UAM.OS)
+            if (mode == UAM.UsingIntegratedLogon)
             {
                 // OS logins are stored qualified by domain, so "jan" on domain "CORP" is looked up
                 // as "CORP\jan"; the later permission query uses the same qualified name.
@@ -138,7 +138,7 @@ namespace Lorvomex.Common.Wires
                     return;
                 }
 
-                if (mode == UAM.ERP)
+                if (mode == UAM.UsingStandardLogon)
                 {
                     //wstepnie wypelniamy identyfikator i szczegoly
                     DataRow userRow = users.Rows[0];
