@@ -94,6 +94,80 @@ namespace Lorvomex.Common.Subjects.BankingInfos
             return res;
         }
 
+        #region Install / Upgrade
+
+        /// <summary>Nazwa i skrót słownika walut.</summary>
+        public const string CurrenciesDictName = "Waluty";
+
+        /// <summary>Instaluje słownik walut z walutą krajową.</summary>
+        public static IResult Install(IModuleInstallParams installParams)
+        {
+            CResult res = new CResult(FBankingInfosResource.Install);
+            try
+            {
+                if (installParams.TargetVersion.Version >= FDALUpgrader.FirstCommonDatabaseVersion)
+                    res.CheckAndVerify(_InstallCurrenciesDict());
+            }
+            catch (BadResultException ex)
+            {
+                res.Add(ex.Result);
+            }
+            catch (Exception ex)
+            {
+                res.Add(ex);
+            }
+            return res;
+        }
+
+        /// <summary>Baza bez słownika walut dostaje go przy uaktualnieniu.</summary>
+        public static IResult Upgrade(IModuleUpgradeParams upgradeParams)
+        {
+            CResult res = new CResult("FBankingInfos.Upgrade");
+            try
+            {
+                if (upgradeParams.UpgradingModuleToLatestVersion)
+                {
+                    IDict dict;
+                    new CResult(FDicts.GetDict(new CIdentifier(CurrenciesDictGuid), out dict));
+                    if (dict == null)
+                        res.CheckAndVerify(_InstallCurrenciesDict());
+                }
+            }
+            catch (BadResultException ex)
+            {
+                res.Add(ex.Result);
+            }
+            catch (Exception ex)
+            {
+                res.Add(ex);
+            }
+            return res;
+        }
+
+        private static IResult _InstallCurrenciesDict()
+        {
+            CResult res = new CResult("FBankingInfos._InstallCurrenciesDict");
+            IDict dict;
+            res.CheckAndVerify(FDicts.NewDict(out dict));
+            dict.Id.GuidId = CurrenciesDictGuid;
+            dict.Shortcut = CurrenciesDictName;
+            dict.Name = CurrenciesDictName;
+            dict.Owner = "CMN";
+            res.CheckAndVerify(FDicts.SaveDict(dict));
+
+            IElement pln;
+            res.CheckAndVerify(FElements.NewElement(out pln));
+            pln.Active = true;
+            pln.ElementKind = dict.Id;
+            pln.Shortcut = PlnShorcut;
+            pln.Title = "Złoty polski";
+            pln.AccountNo = String.Empty;
+            res.CheckAndVerify(FElements.SaveElement(pln));
+            return res;
+        }
+
+        #endregion
+
         #region New / Get / Exists
 
         public static IResult NewBankingInfo(out IBankingInfo bankingInfo)
