@@ -87,8 +87,8 @@ namespace Lorvomex.Common.Subjects.Company
 						try
 						{
 							// Fired object handler can operate 
-							// on whole database metadata, so need to set PermissionScope
-							// option UAC to high.
+							// on whole database metadata; it runs in a PermissionScope
+							// inheriting the caller's rights.
 							// 
 							using (PermissionScope
 								lcPermissionScope = new PermissionScope(

@@ -925,8 +925,8 @@ namespace Lorvomex.Common.Subjects.Company
           {
             try
             {
-              // Each handler runs asynchronously within a permission scope that is never
-              // discarded, and gets its own copies of both company values.
+              // Each handler runs asynchronously within a permission scope inheriting the
+              // caller's rights, and gets its own copies of both company values.
               using (new PermissionScope(PermissionScopeOption.UseInherited))
               {
                 FCommonServer.BeginInvoke<ResultEventHandler<CompanyChangedEventArgs>, CompanyChangedEventArgs>(null, handler, new CompanyChangedEventArgs(new CCompany(originalValue), new CCompany(newValue), changeType), null, null);

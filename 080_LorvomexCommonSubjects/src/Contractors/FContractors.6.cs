@@ -814,7 +814,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 								DataChangeType.Delete));
 						} //using (TransScope trans = new TransScope())
 					} //using (new CanChangeScope(typeof(FElements),
-				} //using (new PermissionScope(PermissionScopeOption.AddToRolePermissions,
+				} //using (new PermissionScope(PermissionScopeOption.UseInherited,
 			}
 			catch (Exception exception)
 			{

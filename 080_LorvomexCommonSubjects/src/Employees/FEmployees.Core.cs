@@ -244,7 +244,7 @@ namespace Lorvomex.Common.Subjects.Employees
         internal static IResult _InstallOperations()
         {
             CResult result = new CResult("_InstallOperations");
-            // Personal and CD sessions skip operation installation and checking, and return
+            // Common-data and CD sessions skip operation installation and checking, and return
             // success without touching permissions.
             if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData ||
                 FCommonServer.CurrentSession.CD)

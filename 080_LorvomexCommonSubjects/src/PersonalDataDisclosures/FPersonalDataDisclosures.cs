@@ -891,7 +891,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 		/// Applies every complied criterion in turn. ObjectWriteScope.Action is set before each
 		/// action, so nested writes and conflict registration see the current action. The conflict
 		/// actions store the object as a new conflict row; they never overwrite the existing row.
-		/// Suspend and unknown actions do nothing, so no row is written.
+		/// AddReference and unknown actions do nothing, so no row is written.
 		/// </summary>
 		private static IResult _SavePDDisclosure(IPersonalDataDisclosure pdDisclosure)
 		{

@@ -210,7 +210,7 @@ namespace Lorvomex.Common.Subjects.Persons
 		private static IResult CheckPersonsOperations()
 		{
 			CResult result = new CResult("CheckPersonsOperations");
-			// Lookup is skipped during Init state or when CD is set. In that case the operation
+			// Lookup is skipped in the common-data session or when CD is set. In that case the operation
 			// ids may stay empty, and the permission requests below are built from those empty
 			// ids.
 			if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData || FCommonServer.CurrentSession.CD)
@@ -348,7 +348,7 @@ namespace Lorvomex.Common.Subjects.Persons
 					cc.Add(new CCondition(personsTable.StringIdentColumn, iperson.UniqueCode));
 
 					// When the person already has an Id, that row is excluded through
-					// NotReferencedPeer, so re-validating an existing person does not collide with
+					// NotEqual, so re-validating an existing person does not collide with
 					// itself.
 					if (!CIdentifier.IsNullOrEmpty(iperson.Id))
 					{
