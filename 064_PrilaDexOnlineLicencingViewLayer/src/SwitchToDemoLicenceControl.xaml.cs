@@ -4,7 +4,6 @@ using PrilaDex.OnlineLicencing.Interfaces.UI;
 using PrilaDex.OnlineLicencing.Interfaces.Entities;
 using PrilaDex.OnlineLicencing.Interfaces.Enums;
 using PrilaDex.OnlineLicencing.Interfaces.Events;
-using PrilaDex.OnlineLicencing.Interfaces.Data;
 using PrilaDex.OnlineLicencing.SQL.ApplicationLayer.ViewModels;
 
 namespace PrilaDex.OnlineLicencing.ViewLayer.Views
