@@ -4,6 +4,7 @@ using PrilaDex.OnlineLicencing.ApplicationLayer;
 using PrilaDex.OnlineLicencing.ApplicationLayer.Interfaces;
 using PrilaDex.OnlineLicencing.Interfaces;
 using PrilaDex.OnlineLicencing.Interfaces.Entities;
+using PrilaDex.OnlineLicencing.Interfaces.Enums;
 using PrilaDex.OnlineLicencing.Interfaces.Events;
 using PrilaDex.OnlineLicencing.Interfaces.Providers;
 
@@ -83,5 +84,41 @@ namespace Backend.Tests.Licencing
 		public void ClearConfigurationValue(string key) => Values.Remove(key);
 		public T GetInitialConfigurationValue<T>(string key) => default(T);
 		public void SetConfigurationValue<T>(string key, T value) => Values[key] = value;
+	}
+
+	/// <summary>
+	/// The licences a licencing manager holds, from the licence file and from the database; a
+	/// functionality is valid to its own ValidTo date. The screens read no more than this.
+	/// </summary>
+	internal class HeldLicences : ILicencingManager
+	{
+		public LicenceData File = new LicenceData();
+		public LicenceData Database;
+		public Licence ModuleLicence;
+		public int Refreshes;
+
+		public event EventHandler<LicenceChangedEventArgs> LicenceChanged;
+		public event EventHandler<MissingModuleLicenceEventArgs> ModuleLicenceMissing;
+		public event EventHandler RegistrationDataMissing;
+
+		public LicenceData GetLicenceData(LicenceSource licenceSource) => licenceSource == LicenceSource.File ? File : licenceSource == LicenceSource.Database ? Database : null;
+		public Licence GetModuleLicence(string moduleCode) => ModuleLicence != null && ModuleLicence.Module == moduleCode ? ModuleLicence : null;
+		public DateTime? GetCalculatedLicenceFunctionalityValidToDate(Licence lic, string funcName) => lic.Functionalities.Find(f => f.Code == funcName)?.ValidTo;
+		public void RefreshLicence() => Refreshes++;
+
+		public RegistrationData CurrentRegistrationData => throw new NotSupportedException();
+		public IEnumerable<ValidationError> LicenceValidationResult => throw new NotSupportedException();
+		public RegistrationData TempRegistrationData { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+		public Licence[] GetAvailableLicences() => throw new NotSupportedException();
+		public Licence[] GetAvailableLicences(LicenceSource licenceSource) => throw new NotSupportedException();
+		public Licence[] GetAvailableLicences(LicenceSource licenceSource, bool validate) => throw new NotSupportedException();
+		public DateTime? GetCalculatedLicenceFunctionalityValidToDate(string moduleCode, string funcName) => throw new NotSupportedException();
+		public Licence GetModuleLicence(string moduleCode, bool validate) => throw new NotSupportedException();
+		public Dictionary<string, List<ValidationError>> GetValidationErrorsForRequiredModuleLicences() => throw new NotSupportedException();
+		public bool IsSendingRegistrationAllowed() => throw new NotSupportedException();
+		public bool IsSendingRegistrationAllowed(out string reason) => throw new NotSupportedException();
+		public void SendRegistration(RegistrationData registrationData) => throw new NotSupportedException();
+		public void SendRegistration() => throw new NotSupportedException();
+		public void SetRequiredModuleLicencesAndFunctionalitiesCodes(IDictionary<string, IList<string>> modulesAndFunctionalitiesCodes) => throw new NotSupportedException();
 	}
 }
