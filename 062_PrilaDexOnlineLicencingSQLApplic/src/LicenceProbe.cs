@@ -58,7 +58,7 @@ namespace PrilaDex.OnlineLicencing.SQL.ApplicationLayer
         {
             // UniqueName is built in the same "[server].[database]" form that
             // ExternalLicenceDatabase is parsed from.
-            DatabaseConnectionParameters databaseConnectionParameters =
+            IDatabaseConnectionParameters databaseConnectionParameters =
                 databaseConnectionParametersRepository.GetDatabaseConnectionParameters(
                     new JoinedCompanyRecord
                     {
