@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Windows.Forms;
 
 using DevExpress.XtraGrid.Columns;
 
@@ -99,6 +100,28 @@ namespace Lorvomex.Common.Users.UI
 		}
 
 		/// <summary>
+		/// Dodaje użytkownika: login, opis i hasło z okna NewUserForm, logowanie standardowe, aktywny
+		/// bez ograniczeń czasu; zapis przez FUsers.SaveUser (jak AddUser modelu obiektowego).
+		/// </summary>
+		public override bool OnAddNewRow()
+		{
+			string outMsg;
+			if (!MayAdd(out outMsg))
+				return false;
+			EndEditor();
+			using (NewUserForm form = new NewUserForm())
+			{
+				if (form.ShowDialog(this) != DialogResult.OK)
+					return false;
+				IUser user = new CUser(form.LoginName, form.Description, false, UserAuthenticationMode.UsingStandardLogon,
+					EVRIVIKDateTime.MinValue, EVRIVIKDateTime.MaxValue, form.Password, new Dictionary<string, object>());
+				if (!HandleResult(FUsers.SaveUser(user)))
+					return false;
+			}
+			return ReadDataHR();
+		}
+
+		/// <summary>
 		/// Usuwa bieżącego użytkownika (FUsers.RemoveUser) i jego wiersz.
 		/// </summary>
 		public override bool OnDeleteRow()
@@ -114,6 +137,70 @@ namespace Lorvomex.Common.Users.UI
 			users.Remove(user);
 			ManageToolStripState();
 			return true;
+		}
+	}
+
+	/// <summary>
+	/// Okno nowego użytkownika: login, opis, hasło i jego powtórzenie. OK tylko przy niepustym loginie
+	/// i zgodnym powtórzeniu hasła.
+	/// </summary>
+	internal sealed class NewUserForm : DaltedorForm
+	{
+		private readonly TextBox loginBox = new TextBox();
+		private readonly TextBox descriptionBox = new TextBox();
+		private readonly TextBox passwordBox = new TextBox { UseSystemPasswordChar = true };
+		private readonly TextBox confirmBox = new TextBox { UseSystemPasswordChar = true };
+
+		public NewUserForm()
+		{
+			Text = "Nowy użytkownik";
+			FormBorderStyle = FormBorderStyle.FixedDialog;
+			StartPosition = FormStartPosition.CenterParent;
+			MinimizeBox = false;
+			MaximizeBox = false;
+			ClientSize = new System.Drawing.Size(320, 170);
+
+			AddField("Login:", loginBox, 0);
+			AddField("Opis:", descriptionBox, 1);
+			AddField("Hasło:", passwordBox, 2);
+			AddField("Powtórz hasło:", confirmBox, 3);
+
+			Button ok = new Button { Text = "OK" };
+			ok.SetBounds(149, 135, 75, 25);
+			ok.Click += new EventHandler(OnOk);
+			Button cancel = new Button { Text = "Anuluj", DialogResult = DialogResult.Cancel };
+			cancel.SetBounds(230, 135, 75, 25);
+			Controls.Add(ok);
+			Controls.Add(cancel);
+			AcceptButton = ok;
+			CancelButton = cancel;
+		}
+
+		private void AddField(string caption, TextBox box, int row)
+		{
+			Controls.Add(new Label { Text = caption, Left = 12, Top = 15 + row * 28, Width = 110 });
+			box.SetBounds(130, 12 + row * 28, 175, 20);
+			Controls.Add(box);
+		}
+
+		public string LoginName { get { return loginBox.Text.Trim(); } }
+		public string Description { get { return descriptionBox.Text; } }
+		public string Password { get { return passwordBox.Text; } }
+
+		private void OnOk(object sender, EventArgs e)
+		{
+			if (LoginName.Length == 0)
+			{
+				UserInteraction.ShowErrorMessage("Podaj login użytkownika.");
+				return;
+			}
+			if (passwordBox.Text != confirmBox.Text)
+			{
+				UserInteraction.ShowErrorMessage("Hasło i jego powtórzenie nie są zgodne.");
+				return;
+			}
+			DialogResult = DialogResult.OK;
+			Close();
 		}
 	}
 }

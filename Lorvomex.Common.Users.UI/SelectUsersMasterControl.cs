@@ -7,7 +7,7 @@ namespace Lorvomex.Common.Users.UI
 	/// <summary>
 	/// Okno wyboru użytkowników: lista użytkowników z wyborem wielu wierszy, przyciski Wybierz i Zamknij
 	/// (Wybierz zamyka okno z wynikiem OK); SelectedUsers to zaznaczeni użytkownicy. Użytkowników się tu
-	/// nie usuwa.
+	/// nie dodaje ani nie usuwa.
 	/// </summary>
 	public class SelectUsersMasterControl : DaltedorUsersControl
 	{
@@ -37,6 +37,12 @@ namespace Lorvomex.Common.Users.UI
 				}
 				return selected.ToArray();
 			}
+		}
+
+		public override bool MayAdd(out string outMsg)
+		{
+			outMsg = null;
+			return false;
 		}
 
 		public override bool MayDelete(out string outMsg)
