@@ -35,7 +35,7 @@ namespace Lorvomex.Modules.Hierarchy
 				  new CCustomModuleMenuItemLocation("PMI_FOLDERS"),
 				  new DaltedorToolStripMenuItem(
 				    "Klasyfikacja &wymiarowania",
-				    DaltedorStandardIcons.Small_ViewDetailed,
+				    DaltedorStandardIcons.Details,
 				    OnInvokeClasificationDefsForm,
 						true)
 				  ));
@@ -49,7 +49,7 @@ namespace Lorvomex.Modules.Hierarchy
 			// jeżeli już jest uruchomiony control to go aktywuj
 			if( !FOGS.ActivateMdiChildWithControlOfType( typeof( ClasificationDefsControl ) ) )
 			{
-				EVRIVIKUtility.Verify( FOGS.RunControl( new ClasificationDefsControl( ), "Definicje klasyfikacji", FOGS.RunState.MdiChild, DaltedorStandardIcons.Small_ViewDetailed ) );
+				EVRIVIKUtility.Verify( FOGS.RunControl( new ClasificationDefsControl( ), "Definicje klasyfikacji", FOGS.RunState.NonModal, DaltedorStandardIcons.Details ) );
 			}
 		}
 
@@ -62,7 +62,7 @@ namespace Lorvomex.Modules.Hierarchy
 			// jeżeli już jest uruchomiony control to go aktywuj
 			if( !FOGS.ActivateMdiChildWithControlOfType( typeof( DimensionsControl ) ) )
 			{
-				EVRIVIKUtility.Verify( FOGS.RunControl( new DimensionsControl( ), "Wymiary", FOGS.RunState.MdiChild, DaltedorStandardIcons.Small_ViewDetailed ) );
+				EVRIVIKUtility.Verify( FOGS.RunControl( new DimensionsControl( ), "Wymiary", FOGS.RunState.NonModal, DaltedorStandardIcons.Details ) );
 			}
 		}
 
@@ -71,7 +71,7 @@ namespace Lorvomex.Modules.Hierarchy
 			// jeżeli już jest uruchomiony control to go aktywuj
 			if( !FOGS.ActivateMdiChildWithControlOfType( typeof( ClasificationsControl ) ) )
 			{
-				EVRIVIKUtility.Verify( FOGS.RunControl( new ClasificationsControl( ), "Klasyfikacje", FOGS.RunState.MdiChild, DaltedorStandardIcons.Small_ViewDetailed ) );
+				EVRIVIKUtility.Verify( FOGS.RunControl( new ClasificationsControl( ), "Klasyfikacje", FOGS.RunState.NonModal, DaltedorStandardIcons.Details ) );
 			}
 		}
 
@@ -173,10 +173,8 @@ namespace Lorvomex.Modules.Hierarchy
 
 			Lorvomex.Common.Clasifications.UI.Clasification.DimensioningTreeMasterControl _tree = new Lorvomex.Common.Clasifications.UI.Clasification.DimensioningTreeMasterControl();
 			_tree.InitData(_visualClasification.Id.GuidId, Guid.Empty, _elements);
-			// This line uses _skrotColumn with no null check. When no name column was found it
-			// throws before the window opens.
-			_tree.AddElementsColumn(_skrotColumn.ColumnName, "Nazwa", true, true);
-			EVRIVIKUtility.Verify(FOGS.RunControl(_tree, "Wymiarowanie", FOGS.RunState.MdiChild, DaltedorStandardIcons.Small_ViewDetailed));
+			_tree.AddElementsColumn(_skrotColumn != null ? _skrotColumn.ColumnName : _fkColumnName, "Nazwa", true, true);
+			EVRIVIKUtility.Verify(FOGS.RunControl(_tree, "Wymiarowanie", FOGS.RunState.NonModal, DaltedorStandardIcons.Details));
 
 		}
 		#endregion

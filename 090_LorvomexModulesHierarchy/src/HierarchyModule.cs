@@ -412,7 +412,7 @@ namespace Lorvomex.Modules.Hierarchy
 				MenuItemPredefinedLocation.CommonMenu,
 				new DaltedorToolStripMenuItem(
 				"&Słowniki",
-				DaltedorStandardIcons.Small_Dictionary,
+				DaltedorStandardIcons.Slowniki,
 				OnInvokeDictionariesForm,
 				true)
 				)
@@ -430,7 +430,7 @@ namespace Lorvomex.Modules.Hierarchy
 			// jeżeli już jest uruchomiony control to go aktywuj
 			if (!FOGS.ActivateMdiChildWithControlOfType(typeof(DictionariesControl)))
 			{
-				EVRIVIKUtility.Verify(FOGS.RunControl(new DictionariesControl(), "Słowniki", FOGS.RunState.MdiChild, DaltedorStandardIcons.Small_Dictionary));
+				EVRIVIKUtility.Verify(FOGS.RunControl(new DictionariesControl(), "Słowniki", FOGS.RunState.NonModal, DaltedorStandardIcons.Slowniki));
 			}
 		}
 
