@@ -337,7 +337,19 @@ namespace Lorvomex.Common.Defs
         /// <summary>
         /// Linia, dla której szczegóły list blokują edytowany element (PrilaDex.UI DetailedControlWithActions)
         /// </summary>
-        CDNSFERASFR_XXX = 3
+        CDNSFERASFR_XXX = 3,
+        /// <summary>
+        /// Linia LAKE (FCompany: konwersja bazy wymaga uprawnienia do konwersji)
+        /// </summary>
+        LAKE = 6,
+        /// <summary>
+        /// Linia Gastronomia (FCompany: wpis konfigurowanej bazy odświeżany na liście baz)
+        /// </summary>
+        Gastronomy = 4,
+        /// <summary>
+        /// Linia S2000i (FCompanyBankAccounts: bez atrybutu rachunku elektronicznego)
+        /// </summary>
+        S2000i = 5
     }
 
     /// <summary>
