@@ -37,8 +37,7 @@ namespace Lorvomex.Common.Clasifications.UI.Dimensions
                         row.Guid = dimension.Id.GuidId;
                         row.Name = dimension.Name;
                         row.Symbol = dimension.Symbol;
-                        if (dimension.DimCLRType != null)
-                            row.DimCLRType = dimension.DimCLRType.FullName;
+                        row.DimCLRType = dimension.DimCLRType != null ? dimension.DimCLRType.FullName : string.Empty;
                         if (!CIdentifier.IsNullOrEmpty(dimension.ElementKind))
                             row.ElementKindGuid = dimension.ElementKind.GuidId;
                         table.AddDimensionsRow(row);
