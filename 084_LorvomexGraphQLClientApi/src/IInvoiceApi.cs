@@ -119,6 +119,12 @@ namespace Lorvomex.GraphQL.ClientApi
         INTERRUPTED_PENDING,
         [Description("Przerwane wysyłanie faktur (brak autoryzacji)")]
         INTERRUPTED_SENDING,
+        // Gap: members EnumMapperHelper/ModelMapper (100) map, which the schema does not list
+        BUSINESS_ERROR,
+        TIMEOUT,
+        IN_PROGRESS,
+        RETRIEVING,
+        COMMUNICATION_ERROR
     }
 
     [Description("Status zadekretowania faktury")]
@@ -150,6 +156,11 @@ namespace Lorvomex.GraphQL.ClientApi
         /// </summary>
         [Description("Brak")]
         NOT_ALLOWED,
+        // Gap: members EnumMapperHelper/ModelMapper (100) map, which the schema does not list
+        UNPOSTED,
+        NONE_IN_ENVIROMENT,
+        EDITABLE,
+        CHANGED_IN_SYSTEM
     }
 
     [Description("Rodzaj faktury powiązanej")]

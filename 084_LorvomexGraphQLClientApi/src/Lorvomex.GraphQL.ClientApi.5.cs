@@ -543,6 +543,14 @@ namespace Lorvomex.GraphQL.ClientApi {
         /// </summary>
         [System.ComponentModel.DescriptionAttribute("Operacja anulowana przez użytkownika")]
         CANCELLED,
+        // Gap: members EnumMapperHelper/ModelMapper (100) map, which the schema does not list
+        Activated,
+        Activating,
+        DeactivationPending,
+        Deactivated,
+        ActivationPending,
+        Error,
+        SubscriptionPending
     }
     
     /// <summary>
@@ -727,6 +735,13 @@ namespace Lorvomex.GraphQL.ClientApi {
         /// </summary>
         [System.ComponentModel.DescriptionAttribute("Wartość serwisowa, nieprzeznaczona do użytku bezpośrednio w kodzie")]
         HANFKSODeBiuro,
+        // Gap: members EnumMapperHelper/ModelMapper (100) map, which the schema does not list
+        BOS,
+        KH,
+        KADRY_I_PLACE,
+        EArchiveCX,
+        Ymd,
+        Common
     }
     
     /// <summary>
@@ -764,6 +779,8 @@ namespace Lorvomex.GraphQL.ClientApi {
         /// </summary>
         [System.ComponentModel.DescriptionAttribute("Do usunięcia")]
         TO_DELETE,
+        // Gap: members EnumMapperHelper/ModelMapper (100) map, which the schema does not list
+        NotExist
     }
     
     /// <summary>

@@ -32,5 +32,8 @@ namespace Lorvomex.GraphQL.ClientApi
 
         [Description("Faktura korygująca fakturę wystawioną w związku z art. 106f ust. 3 ustawy")]
         KOR_ROZ,
+        // Gap: members EnumMapperHelper/ModelMapper (100) map, which the schema does not list
+        VatFree,
+        ReverseCorrection
     }
 }

@@ -12,6 +12,11 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     DECREE_SENT,
     POSTING_INCOMPLETE,
     POSTING_FAILED,
-    NOT_ALLOWED
+    NOT_ALLOWED,
+    // Gap: members EnumMapperHelper/ModelMapper (100) map to, which this enum did not list
+    Unposted,
+    NoneInEnviroment,
+    Editable,
+    ChangedInSystem
   }
 }

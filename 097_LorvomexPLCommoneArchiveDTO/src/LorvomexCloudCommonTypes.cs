@@ -56,7 +56,11 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     [Description("Przerwana wysyłka")]
     INTERRUPTED_SENDING,
     [EnumMember(Value = "IMPORTEDFROMFILE")]
-    ImportedFromFile
+    ImportedFromFile,
+    // Gap: members EnumMapperHelper/ModelMapper (100) map to, which this enum did not list
+    InvalidData,
+    Timeout,
+    InProgress
   }
   /// <summary>
   /// Numbers are spaced in tens with gaps (25, 31) so states can be inserted in order. Stored
@@ -101,7 +105,15 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     FINISHED,
     BLOCKED,
     CANCELLATION_IN_PROGRESS,
-    CANCELLED
+    CANCELLED,
+    // Gap: members EnumMapperHelper/ModelMapper (100) map to, which this enum did not list
+    Activated,
+    Activating,
+    DeactivationPending,
+    Deactivated,
+    ActivationPending,
+    Error,
+    SubscriptionPending
   }
   /// <summary>
   /// UNDEFINED has no EnumMember and is the default, while V1 to V3 serialize as the schema codes
@@ -152,6 +164,13 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     DocumentsTransfer = 4,
     [EnumMember(Value = "eBiuro")]
     EOffice = 8,
+    // Gap: members EnumMapperHelper/ModelMapper (100) map to, which this enum did not list
+    BOS = 16,
+    KH = 32,
+    KADRY_I_PLACE = 64,
+    eArchiveCX = 128,
+    YMD = 256,
+    Common = 512
   }
   /// <summary>
   /// Lower-case member names are kept, so their text form matches the service strings as they
@@ -242,7 +261,10 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     [Description("Faktura korygująca fakturę dokumentującą otrzymanie zapłaty lub jej części przed dokonaniem czynności oraz fakturę wystawioną w związku z art. 106f ust. 4 ustawy")]
     KOR_ZAL,
     [Description("Faktura korygująca fakturę wystawioną w związku z art. 106f ust. 3 ustawy")]
-    KOR_ROZ
+    KOR_ROZ,
+    // Gap: members EnumMapperHelper/ModelMapper (100) map to, which this enum did not list
+    VatFree,
+    ReverseCorrection
   }
 
   /// <summary>
@@ -379,6 +401,8 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     [Description("Usunięty")]  //usunięty
     REMOVED = 5,
     [Description("Do usunięcia")]  // do usunięcia
-    TO_DELETE = 6
+    TO_DELETE = 6,
+    // Gap: members EnumMapperHelper/ModelMapper (100) map to, which this enum did not list
+    NotExist = 7
   }
 }

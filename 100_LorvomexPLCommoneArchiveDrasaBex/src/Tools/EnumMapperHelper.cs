@@ -19,12 +19,12 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
         {
             switch (ksefStatus)
             {
-                case KSeFStatus.ACCEPTED:
-                    return KSeFStatusEnumType.Accepted;
+                case KSeFStatus.APPROVED:
+                    return KSeFStatusEnumType.Approved;
                 case KSeFStatus.BUSINESS_ERROR:
                     return KSeFStatusEnumType.InvalidData;
-                case KSeFStatus.UNEXPECTED_ERROR:
-                    return KSeFStatusEnumType.UnexpectedError;
+                case KSeFStatus.ERROR:
+                    return KSeFStatusEnumType.Error;
                 case KSeFStatus.TIMEOUT:
                     return KSeFStatusEnumType.Timeout;
                 case KSeFStatus.IN_PROGRESS:
@@ -61,10 +61,10 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
         {
             switch (bound)
             {
-                case InvoiceBound.Input:
-                    return InvoiceBoundEnumType.Input;
-                case InvoiceBound.Output:
-                    return InvoiceBoundEnumType.Output;
+                case InvoiceBound.EXTERNAL:
+                    return InvoiceBoundEnumType.EXTERNAL;
+                case InvoiceBound.INTERNAL:
+                    return InvoiceBoundEnumType.INTERNAL;
                 default:
                     throw new MapperException($"Cannot map value {bound} to InvoiceBoundEnumType");
             }
@@ -91,18 +91,18 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
         {
             switch (type)
             {
-                case Lorvomex.GraphQL.ClientApi.RodzajFaktury.Corrective:
-                    return DTO.RodzajFaktury.Corrective;
+                case Lorvomex.GraphQL.ClientApi.RodzajFaktury.KOR:
+                    return DTO.RodzajFaktury.KOR;
                 case Lorvomex.GraphQL.ClientApi.RodzajFaktury.VatFree:
                     return DTO.RodzajFaktury.VatFree;
-                case Lorvomex.GraphQL.ClientApi.RodzajFaktury.Invoice:
-                    return DTO.RodzajFaktury.Invoice;
-                case Lorvomex.GraphQL.ClientApi.RodzajFaktury.PrepaymentInvoice:
-                    return DTO.RodzajFaktury.PrepaymentInvoice;
-                case Lorvomex.GraphQL.ClientApi.RodzajFaktury.FinalInvoice:
-                    return DTO.RodzajFaktury.FinalInvoice;
-                case Lorvomex.GraphQL.ClientApi.RodzajFaktury.SimplifiedInvoice:
-                    return DTO.RodzajFaktury.SimplifiedInvoice;
+                case Lorvomex.GraphQL.ClientApi.RodzajFaktury.VAT:
+                    return DTO.RodzajFaktury.VAT;
+                case Lorvomex.GraphQL.ClientApi.RodzajFaktury.ZAL:
+                    return DTO.RodzajFaktury.ZAL;
+                case Lorvomex.GraphQL.ClientApi.RodzajFaktury.ROZ:
+                    return DTO.RodzajFaktury.ROZ;
+                case Lorvomex.GraphQL.ClientApi.RodzajFaktury.UPR:
+                    return DTO.RodzajFaktury.UPR;
                 case Lorvomex.GraphQL.ClientApi.RodzajFaktury.ReverseCorrection:
                     return DTO.RodzajFaktury.ReverseCorrection;
                 default:
@@ -134,12 +134,12 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
                     return LorvomexSystemEnumType.BOS;
                 case LorvomexSystem.KH:
                     return LorvomexSystemEnumType.KH;
-                case LorvomexSystem.FINANSE_I_KSIEGOWOSC:
-                    return LorvomexSystemEnumType.FINANSE_I_KSIEGOWOSC;
+                case LorvomexSystem.FK:
+                    return LorvomexSystemEnumType.Accounting;
                 case LorvomexSystem.KADRY_I_PLACE:
                     return LorvomexSystemEnumType.KADRY_I_PLACE;
                 default:
-                    return LorvomexSystemEnumType.None;
+                    return LorvomexSystemEnumType.Undefined;
             }
         }
 
@@ -162,14 +162,14 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
         {
             switch (schemaVersion)
             {
-                case KsefXsdVersion.FA1:
-                    return KSeFInvoiceSchemaVersion.FA1;
-                case KsefXsdVersion.FA2:
-                    return KSeFInvoiceSchemaVersion.FA2;
-                case KsefXsdVersion.FA3:
-                    return KSeFInvoiceSchemaVersion.FA3;
+                case KsefXsdVersion.V11089:
+                    return KSeFInvoiceSchemaVersion.V1;
+                case KsefXsdVersion.V12648:
+                    return KSeFInvoiceSchemaVersion.V2;
+                case KsefXsdVersion.V13775:
+                    return KSeFInvoiceSchemaVersion.V3;
                 default:
-                    return KSeFInvoiceSchemaVersion.None;
+                    return KSeFInvoiceSchemaVersion.UNDEFINED;
             }
         }
 
@@ -192,14 +192,14 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
         {
             switch (postingStatus)
             {
-                case InvoicePostingStatus.NONE:
-                    return InvoicePostingStatusEnumType.None;
+                case InvoicePostingStatus.UNDEFINED:
+                    return InvoicePostingStatusEnumType.UNDEFINED;
                 case InvoicePostingStatus.POSTING:
-                    return InvoicePostingStatusEnumType.Posting;
+                    return InvoicePostingStatusEnumType.POSTING;
                 case InvoicePostingStatus.POSTED:
-                    return InvoicePostingStatusEnumType.Posted;
-                case InvoicePostingStatus.FAILED:
-                    return InvoicePostingStatusEnumType.Failed;
+                    return InvoicePostingStatusEnumType.POSTED;
+                case InvoicePostingStatus.POSTING_FAILED:
+                    return InvoicePostingStatusEnumType.POSTING_FAILED;
                 case InvoicePostingStatus.UNPOSTED:
                     return InvoicePostingStatusEnumType.Unposted;
                 case InvoicePostingStatus.NONE_IN_ENVIROMENT:

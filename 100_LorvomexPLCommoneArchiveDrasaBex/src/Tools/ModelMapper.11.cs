@@ -6,8 +6,8 @@ using Lorvomex.PL.Common.eArchive.DrasaBex.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EnvironmentType = Lorvomex.PL.Common.eArchive.DTO.EnvironmentType;
-using TypKorekty = Lorvomex.PL.Common.eArchive.DTO.TypKorekty;
+using EnvironmentType = Lorvomex.GraphQL.ClientApi.EnvironmentType;
+using TypKorekty = Lorvomex.GraphQL.ClientApi.TypKorekty;
 using Faktura = Lorvomex.PL.Common.eArchive.DTO.Faktura;
 using Adnotacje = Lorvomex.PL.Common.eArchive.DTO.Adnotacje;
 using Korekta = Lorvomex.PL.Common.eArchive.DTO.Korekta;
@@ -202,12 +202,12 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
       switch (source)
       {
         
-        case TenantStatus.Deleted:
-          return DTO.TenantStatus.Deleted;
-        case TenantStatus.Inactive:
-          return DTO.TenantStatus.Inactive;
-        case TenantStatus.Active:
-          return DTO.TenantStatus.Active;
+        case TenantStatus.TO_DELETE:
+          return DTO.TenantStatus.TO_DELETE;
+        case TenantStatus.DEACTIVATED:
+          return DTO.TenantStatus.DEACTIVATED;
+        case TenantStatus.ACTIVE:
+          return DTO.TenantStatus.ACTIVE;
         case TenantStatus.NotExist:
           return DTO.TenantStatus.NotExist;
         default:

@@ -244,7 +244,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 
             if (source.Rola.HasValue)
             {
-                result.Rola = source.Rola.Value;
+                result.Rola = (DTO.RolaPodmiotu3)source.Rola.Value;
             }
 
             return result;
@@ -344,7 +344,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 
             if (source.OpisLadunku.HasValue)
             {
-                result.OpisLadunku = source.OpisLadunku.Value;
+                result.OpisLadunku = (DTO.Ladunek)source.OpisLadunku.Value;
             }
 
             // The carrier and the three shipping addresses are assigned unconditionally, so null
@@ -353,7 +353,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 
             if (source.RodzajTransportu.HasValue)
             {
-                result.RodzajTransportu = source.RodzajTransportu.Value;
+                result.RodzajTransportu = (DTO.RodzajTransportu)source.RodzajTransportu.Value;
             }
 
             if (source.TransportInny.HasValue)

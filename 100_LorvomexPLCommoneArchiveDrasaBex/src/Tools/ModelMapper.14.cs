@@ -2,7 +2,7 @@ using Lorvomex.GraphQL.ClientApi;
 using Lorvomex.PL.Common.eArchive.DTO;
 using Lorvomex.PL.Common.eArchive.DrasaBex.Exceptions;
 using System.Collections.Generic;
-using OznaczenieProcedury = Lorvomex.PL.Common.eArchive.DTO.OznaczenieProcedury;
+using OznaczenieProcedury = Lorvomex.GraphQL.ClientApi.OznaczenieProcedury;
 using Podmiot = Lorvomex.PL.Common.eArchive.DTO.Podmiot;
 using PodsumowanieVat = Lorvomex.PL.Common.eArchive.DTO.PodsumowanieVat;
 using Rozliczenie = Lorvomex.PL.Common.eArchive.DTO.Rozliczenie;
@@ -269,7 +269,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
             // ProcentowyUdzial and Rola belong to TrzeciPodmiot itself and are copied as they are,
             // including null.
             destination.ProcentowyUdzial = source.ProcentowyUdzial;
-            destination.Rola = source.Rola;
+            destination.Rola = (Lorvomex.GraphQL.ClientApi.RolaPodmiotu3?)source.Rola;
 
             return destination;
         }
@@ -357,11 +357,11 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
             if (!string.IsNullOrEmpty(source.OpisInnegoTransportu))
                 destination.OpisInnegoTransportu = source.OpisInnegoTransportu;
 
-            destination.OpisLadunku = source.OpisLadunku;
+            destination.OpisLadunku = (Lorvomex.GraphQL.ClientApi.Ladunek?)source.OpisLadunku;
             // Carrier and shipping points go to overloads defined in another part of this partial
             // class; a null there gives a null field.
             destination.Przewoznik = Map(source.Przewoznik);
-            destination.RodzajTransportu = source.RodzajTransportu;
+            destination.RodzajTransportu = (Lorvomex.GraphQL.ClientApi.RodzajTransportu?)source.RodzajTransportu;
             destination.TransportInny = source.TransportInny;
             destination.WysylkaDo = Map(source.WysylkaDo);
             destination.WysylkaPrzez = Map(source.WysylkaPrzez);

@@ -11,10 +11,10 @@ using static Lorvomex.PL.Common.eArchive.DTO.FA3.RozliczenieV3;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using FormaPlatnosci = Lorvomex.PL.Common.eArchive.DTO.FormaPlatnosci;
-using OznaczenieProcedury = Lorvomex.PL.Common.eArchive.DTO.OznaczenieProcedury;
-using ProceduraVat = Lorvomex.PL.Common.eArchive.DTO.ProceduraVat;
-using TypKorekty = Lorvomex.PL.Common.eArchive.DTO.TypKorekty;
+using FormaPlatnosci = Lorvomex.GraphQL.ClientApi.FormaPlatnosci;
+using OznaczenieProcedury = Lorvomex.GraphQL.ClientApi.OznaczenieProcedury;
+using ProceduraVat = Lorvomex.GraphQL.ClientApi.ProceduraVat;
+using TypKorekty = Lorvomex.GraphQL.ClientApi.TypKorekty;
 using PlatnoscV3 = Lorvomex.PL.Common.eArchive.DTO.FA3.PlatnoscV3;
 using WierszV3 = Lorvomex.PL.Common.eArchive.DTO.FA3.WierszV3;
 
@@ -267,7 +267,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
             // CzescioweZaplatyDokonanePrzedWystawieniemFaktury and false for any other value. An
             // unset marker leaves the field untouched.
             if (source.ZnacznikZaplatyCzesciowej != null)
-                result.ZnacznikZaplatyCzesciowej = (source.ZnacznikZaplatyCzesciowej == ZnacznikZaplatyCzesciowej.CzescioweZaplatyDokonanePrzedWystawieniemFaktury);
+                result.ZnacznikZaplatyCzesciowej = (source.ZnacznikZaplatyCzesciowej == ZnacznikZaplatyCzesciowej.ZaplataCzesciowa);
             result.Zaplacono = source.Zaplacono;
             result.DataZaplaty = (source.DataZaplaty == null ? null : source.DataZaplaty);
             result.FormaPlatnosci = MapStringToEnum<FormaPlatnosci>(source.FormaPlatnosci);

@@ -488,7 +488,7 @@ public static partial class ModelMapper
 
         if (trzeciaOsoba.Rola is not null)
         {
-            result.Rola = trzeciaOsoba.Rola.Value;
+            result.Rola = (DTO.RolaPodmiotu3)trzeciaOsoba.Rola.Value;
         }
 
         if (trzeciaOsoba.ProcentowyUdzial is not null)

@@ -600,7 +600,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
                 // The nullable flag becomes one of two enum members: true means partial payment
                 // and false means full payment. When the flag is null the target field is left at
                 // whatever the new PlatnoscV3 defaults to.
-                result.ZnacznikZaplatyCzesciowej = source.ZnacznikZaplatyCzesciowej.Value ? DTO.ZnacznikZaplatyCzesciowej.SavingPlatnoscCzesciowa : DTO.ZnacznikZaplatyCzesciowej.SavingPlatnoscCalkowita;
+                result.ZnacznikZaplatyCzesciowej = source.ZnacznikZaplatyCzesciowej.Value ? DTO.ZnacznikZaplatyCzesciowej.ZaplataCzesciowa : DTO.ZnacznikZaplatyCzesciowej.ZaplaconoCaloscWRatach;
             }
 
             if (source.Zaplacono != null)
