@@ -18,5 +18,8 @@ namespace Lorvomex.PL.Common.eArchive.API.DTO
         public string NIP { get; set; }
 
         public bool IsDemo { get; set; }
+
+        // Gap: the cloud company ConnectToCloudOperation looks up under TenantId before creating one.
+        public Guid CompanyId { get; set; }
     }
 }

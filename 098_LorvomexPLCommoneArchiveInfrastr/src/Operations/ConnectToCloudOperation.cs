@@ -83,9 +83,9 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
                 var queryBuilder = CreateCompanyMutationBuilder.Build(thisOperationArgs.TenantId, companyDataForIntegrityKey.Name, NIP, thisOperationArgs.IsDemo);
                 // The company is created under the name from local company data, not the
                 // user-entered name.
-                var createCompanyResult = await _drasaBex.SendMutationAsync<CreateCompanyResponseTypeBaseDTO>(queryBuilder, timeout: 0);
+                var createCompanyResult = await _drasaBex.SendMutationAsync<CreateCompanyResponseTypeBaseDTO>(queryBuilder, 0);
 
-                if (createCompanyResult.Response == null || createCompanyResult.Data == null)
+                if (createCompanyResult.Response == null || createCompanyResult.Result == null)
                 {
                     throw new ChmuraPridavanResponseException(ResourceMessages.ERROR_EMPTY_RESPONSE);
                 }
@@ -93,23 +93,23 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
 
                     if (createCompanyResult.Response?.Data?.CreateCompany != null)
                     {
-                        createCompanyResult.Data.SetResult((ModelMapper.MapToCreate(createCompanyResult.Response.Data.CreateCompany)));
+                        createCompanyResult.Result.SetResult((ModelMapper.MapToCreate(createCompanyResult.Response.Data.CreateCompany)));
 
                     }
                     else
                     {
-                        createCompanyResult.Data.AddError(ResourceMessages.ERROR_EMPTY_RESPONSE);
+                        createCompanyResult.Result.AddError(ResourceMessages.ERROR_EMPTY_RESPONSE);
                     }
 
-                    if (createCompanyResult.Data.IsError())
+                    if (createCompanyResult.Result.IsError())
                     {
-                        throw new ChmuraPridavanResponseException(createCompanyResult.Data.GetMessage());
+                        throw new ChmuraPridavanResponseException(createCompanyResult.Result.GetMessage());
                     }
 
                 }
                 // Key format is "tenant;cloudCompanyId;strippedNIP". For example, tenant T1,
                 // company 42 and NIP 123-456-78-90 give "T1;42;" followed by the stripped NIP.
-                integrationKey = $"{thisOperationArgs.TenantId};{createCompanyResult.Data.Result().Id};{NIP}";
+                integrationKey = $"{thisOperationArgs.TenantId};{createCompanyResult.Result.Result().Id};{NIP}";
             }
             else
             {

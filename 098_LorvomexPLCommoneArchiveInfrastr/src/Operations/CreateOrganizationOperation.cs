@@ -57,7 +57,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
             var cloudResponse = await _drasaBex.SendMutation<CreateOrganizationResponseDTO>(CreateMutationBuilder(operationArgs));
             // A missing transport response or result holder gives (null, null). Callers cannot
             // tell this case apart from other failures by the error list.
-            if (cloudResponse.Response == null || cloudResponse.Data == null)
+            if (cloudResponse.Response == null || cloudResponse.Result == null)
             {
                 return (null, null);
             }
@@ -66,11 +66,11 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
             // organization, it records the empty-response error instead.
             CheckMutationSendError(cloudResponse);
 
-            (CreateOrganizationResponseDTO result, List<string> errors) resultTuple = (cloudResponse.Data.Result(), null);
+            (CreateOrganizationResponseDTO result, List<string> errors) resultTuple = (cloudResponse.Result.Result(), null);
 
             // A null mapped result means an error was recorded, so the errors are returned in
             // place of the DTO.
-            return resultTuple.result == null ? (null, cloudResponse.Data.GetErrors()) : resultTuple;
+            return resultTuple.result == null ? (null, cloudResponse.Result.GetErrors()) : resultTuple;
 
         }
 

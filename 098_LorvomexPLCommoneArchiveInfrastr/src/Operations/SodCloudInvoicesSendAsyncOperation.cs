@@ -43,9 +43,9 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
             {
                 // Item1 is the local document id used for loading; Item2 is the id the event
                 // carries.
-                var invoice = _invoiceService.GetByIdV2(sodInvoice.Item1, InvoiceBoundEnumType.Outbound);
+                var invoice = _invoiceService.GetByIdV2(sodInvoice.Item1, InvoiceBoundEnumType.INTERNAL);
                 // Each invoice is loaded and mapped one at a time before its event is sent.
-                var fakturaV2Input = invoice.Map();
+                var fakturaV2Input = ModelMapper.Map(invoice);
 
                 var sodInvoiceMap = new LorvomexCloudEventInvoice()
                 {
