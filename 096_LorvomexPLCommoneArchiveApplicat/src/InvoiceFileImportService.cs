@@ -57,7 +57,7 @@ namespace Lorvomex.PL.Common.eArchive.ApplicationLayer
                     var version = FakturaXmlSerializer.GetInvoiceVersion(invoiceXml);
 
                     // Every version other than Fa_3 takes the V2 path.
-                    if (version == KSeFInvoiceSchemaVersion.Fa_3)
+                    if (version == KSeFInvoiceSchemaVersion.V3)
                     {
                         var invoiceV3 = ksefInvoiceConvertService.ConvertFromXMLV3(invoiceXml);
                         ksefInvoices.ksefInvoices.Add(ConstructKsefInvoiceDTOV3(invoiceV3));
@@ -96,8 +96,8 @@ namespace Lorvomex.PL.Common.eArchive.ApplicationLayer
             // Imported invoices always start with status ImportStart and direction Incoming.
             return new KsefInvoice
             {
-                KSeFStatus = KSeFStatusEnumType.ImportStart.ToString(),
-                invoiceBound = InvoiceBoundEnumType.Incoming,
+                KSeFStatus = KSeFStatusEnumType.ImportedFromFile.ToString(),
+                invoiceBound = InvoiceBoundEnumType.EXTERNAL,
                 InvoiceType = invoice.Naglowek?.RodzajFaktury,
                 invoiceV2 = invoice
             };
@@ -107,8 +107,8 @@ namespace Lorvomex.PL.Common.eArchive.ApplicationLayer
         {
             return new KsefInvoice
             {
-                KSeFStatus = KSeFStatusEnumType.ImportStart.ToString(),
-                invoiceBound = InvoiceBoundEnumType.Incoming,
+                KSeFStatus = KSeFStatusEnumType.ImportedFromFile.ToString(),
+                invoiceBound = InvoiceBoundEnumType.EXTERNAL,
                 InvoiceType = invoice.Naglowek?.RodzajFaktury,
                 invoiceV3 = invoice
             };

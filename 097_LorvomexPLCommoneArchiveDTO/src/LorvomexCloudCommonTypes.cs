@@ -179,7 +179,9 @@ namespace Lorvomex.PL.Common.eArchive.DTO
   public enum TargetVisibilityValue
   {
     visible,
-    hidden
+    hidden,
+    // Gap: the e-documents target LorvomexSodInvoiceImportService (096) sets documents back to
+    SodEdokumenty
   }
 
   /// <summary>

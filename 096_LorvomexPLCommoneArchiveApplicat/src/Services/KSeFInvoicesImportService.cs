@@ -174,7 +174,7 @@ namespace Lorvomex.PL.Common.eArchive.ApplicationLayer.Services
 
             // Only Income invoices take KSeF date, number and status from a fresh cloud status
             // call; other directions keep the values carried by invoiceToGet.
-            if (invoiceToGet.InvoiceBoundEnum == InvoiceBoundEnumType.Income)
+            if (invoiceToGet.InvoiceBoundEnum == InvoiceBoundEnumType.EXTERNAL)
             {
                 var invoiceStatus = await GetInvoiceStatusFromLorvomexCloudAsync(invoiceIdGuid);
                 return ConstructKsefInvoiceDTO(invoiceIdGuid, invoiceStatus.KsefDate, invoiceStatus.KsefNumber,

@@ -40,7 +40,7 @@ namespace Lorvomex.PL.Common.eArchive.ApplicationLayer.Services
             if (invoiceAttachment.IsKSeFAttachmentsOnly)
                 return dtos;
 
-            if (invoiceAttachment.AttachmentSendType == FileHubAttachmentsSendTypeEnum.NoAttachments)
+            if (invoiceAttachment.AttachmentSendType == FileHubAttachmentsSendTypeEnum.DontSend)
                 return dtos;
 
             var attachments = _attachmentRepositiory
@@ -53,11 +53,11 @@ namespace Lorvomex.PL.Common.eArchive.ApplicationLayer.Services
 
             // FormDefinition and FormSettings send by default unless the user has made a choice,
             // in which case only the chosen attachments go.
-            bool shouldSendByDefault = (invoiceAttachment.AttachmentSendType == FileHubAttachmentsSendTypeEnum.FormDefinition ||
-                                        invoiceAttachment.AttachmentSendType == FileHubAttachmentsSendTypeEnum.FormSettings) && !hasAttachmentsByUserChoice;
+            bool shouldSendByDefault = (invoiceAttachment.AttachmentSendType == FileHubAttachmentsSendTypeEnum.SendAll ||
+                                        invoiceAttachment.AttachmentSendType == FileHubAttachmentsSendTypeEnum.SendOnlyMarkedAsToSend) && !hasAttachmentsByUserChoice;
 
             // AskUserBeforeSend never sends by default, so with no user choice nothing is sent.
-            if (invoiceAttachment.AttachmentSendType == FileHubAttachmentsSendTypeEnum.AskUserBeforeSend && !hasAttachmentsByUserChoice)
+            if (invoiceAttachment.AttachmentSendType == FileHubAttachmentsSendTypeEnum.SelectAtDocumentSend && !hasAttachmentsByUserChoice)
                 shouldSendByDefault = false;
 
             foreach (var attachment in attachments)
@@ -97,7 +97,7 @@ namespace Lorvomex.PL.Common.eArchive.ApplicationLayer.Services
         /// </summary>
         private bool IsPublicFlagAtttachmentResolve(FileHubAttachmentsSendTypeEnum sendType, bool? selectedIsPublic, bool? fromDbIsPublic, bool defaultSettingIsPublic)
         {
-            if (sendType == FileHubAttachmentsSendTypeEnum.AskUserBeforeSend)
+            if (sendType == FileHubAttachmentsSendTypeEnum.SelectAtDocumentSend)
                 return selectedIsPublic ?? fromDbIsPublic ?? defaultSettingIsPublic;
             return fromDbIsPublic ?? selectedIsPublic ?? defaultSettingIsPublic;
         }
@@ -158,15 +158,15 @@ namespace Lorvomex.PL.Common.eArchive.ApplicationLayer.Services
             int attachmentShouldNotSend = 1;
             switch (sendType)
             {
-                case FileHubAttachmentsSendTypeEnum.FormDefinition:
+                case FileHubAttachmentsSendTypeEnum.SendAll:
                     // Null or any value other than 1 is sent in FormDefinition mode.
                     return shouldSend != attachmentShouldNotSend;
 
-                case FileHubAttachmentsSendTypeEnum.FormSettings:
+                case FileHubAttachmentsSendTypeEnum.SendOnlyMarkedAsToSend:
                     // FormSettings sends only attachments explicitly marked 2; null is not sent.
                     return shouldSend == attachmentShouldSend;
 
-                case FileHubAttachmentsSendTypeEnum.AskUserBeforeSend:
+                case FileHubAttachmentsSendTypeEnum.SelectAtDocumentSend:
                     // The user's selection already filtered the list, so the stored setting is
                     // ignored here.
                     return true;

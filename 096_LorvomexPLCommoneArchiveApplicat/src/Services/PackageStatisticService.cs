@@ -35,7 +35,7 @@ namespace Lorvomex.PL.Common.eArchive.ApplicationLayer.Services
                 // The limit comes from the first Transactional package item only, and it arrives
                 // as a string.
                 var invoiceLimitStr = result.Result().Items?.FirstOrDefault(
-                        item => item.PackageType == GraphQL.ClientApi.PackageType.Transactional)?
+                        item => item.PackageType == GraphQL.ClientApi.PackageType.INVOICE)?
                     .PackageValue;
 
                 int? currentInvoicesLimit = null;
