@@ -6,15 +6,12 @@ using System.Net;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Defs.Tracing;
 using Lorvomex.Common.Application;
-using Lorvomex.Common.Defs.GUI;
 using Lorvomex.Common.Subjects.Company;
 using Lorvomex.Common.Subjects;
 using Lorvomex.Common.Users;
 
 using Lorvomex.Common.DAL;
-using Lorvomex.Common.DAL.OrderBy;
 using Cyvetro.CyvetroVersions;
-using Lorvomex.Common.DAL.Converters;
 
 namespace Lorvomex.Modules.CommonData
 {
@@ -44,11 +41,11 @@ namespace Lorvomex.Modules.CommonData
             {
                 new ModuleDependency(this, 
                     "{C845E853-89C8-4a61-A03C-EAC55310E2E9}",
-                    ModuleDependencyPresence.PresenceRequired),
+                    ModuleDependencyPresence.Required),
 
                 new ModuleDependency(this, 
                     "{FAC69B63-B58D-41DD-B19E-C9C5F0782C8E}",
-                    ModuleDependencyPresence.PresenceRequired)
+                    ModuleDependencyPresence.Required)
             };
         } 
 
@@ -109,7 +106,7 @@ namespace Lorvomex.Modules.CommonData
                 // With CommonData disabled for this session, logging on is refused when the opened
                 // database itself is of the Common type.
                 if (result.Success && FCommonServer.CurrentSession != null &&
-                    FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Disabled)
+                    FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.OnlyMirror)
                 {
                     IBaseRegInfo baseRegInfo;
                     // Verify throws on a failed result, so a configuration mismatch ends up in the
@@ -189,13 +186,13 @@ namespace Lorvomex.Modules.CommonData
                         CResult.Verify(FCommonServer.CommonData.GetCommonDataSessionStateRequirement(out req));
                         // When this module is not registered under its own guid, a Required
                         // setting is downgraded to Disabled and no CommonData session is opened.
-                        if (req == CommonDataState.Required && _ForcedOnlyMirrorMode())
+                        if (req == CommonDataState.WithCommonData && _ForcedOnlyMirrorMode())
                         {
                             //this application can run without CommonData initialized in this session
-                            req = CommonDataState.Disabled;
+                            req = CommonDataState.OnlyMirror;
                         }
 
-                        if (req == CommonDataState.Required)
+                        if (req == CommonDataState.WithCommonData)
                         {
                             CResult.Verify(_InitializeCommonData());
                         }
@@ -205,7 +202,7 @@ namespace Lorvomex.Modules.CommonData
                     //przy przechodzeniu ze stanu Starting do Started i złajdowania się w stanie errorowym modułu zostanie wywolane Stopping
                     //więc nalezy te zdarzenia rozróżniać
                     if (args.PreviousState == ModuleState.Started &&
-                        Lorvomex.Common.Defs.FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Required)
+                        Lorvomex.Common.Defs.FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.WithCommonData)
                     {
                         CResult.Verify(_DeinitializeCommonData());
                     }
@@ -694,7 +691,7 @@ namespace Lorvomex.Modules.CommonData
                 {
                     foreach (DALPluginParameterHolder paramHolder in pair.Value)
                     {
-                        switch (((DALBaseParameterAttribute)(paramHolder.ParameterAttribute)).Name)
+                        switch (((DALPluginParameterAttribute)(paramHolder.ParameterAttribute)).Name)
                         {
                             case "SQLServer":
                                 paramHolder.Value = baseRegInfo.Server;
@@ -752,7 +749,7 @@ namespace Lorvomex.Modules.CommonData
 
             try
             {
-                if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Required)
+                if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.WithCommonData)
                 {
                     FTrace.TraceEvent(EVRIVIKTraceEventType.Verbose, "CommonDat.Deinitialize", 
                         EVRIVIKUtility.FormatString("Destroying CommonData in session '{0}'", FCommonServer.CurrentSession.SessionId)); 
@@ -775,7 +772,7 @@ namespace Lorvomex.Modules.CommonData
         /// </summary>
         private void _CommonDataDestroy()
         {
-            if (FCommonServer.CurrentSession.CommonDataSessionState != CommonDataState.Required)
+            if (FCommonServer.CurrentSession.CommonDataSessionState != CommonDataState.WithCommonData)
             {
                 throw new InvalidOperationException("Bieżąca sesja nie ma otwartej sesji CommonData");
             }
@@ -793,7 +790,7 @@ namespace Lorvomex.Modules.CommonData
                     using (new SessionScope(FCommonServer.CurrentSession.CommonDataSessionId))
                     {
                         // Poniżej to samo co w Logoffie
-                        if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Initialized)
+                        if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData)
                         {
                             try
                             {
@@ -807,7 +804,7 @@ namespace Lorvomex.Modules.CommonData
                                         innerSessionId));
                                 }
 
-                                if (FApplication.State == ApplicationState.LoggedIn)
+                                if (FApplication.State == ApplicationState.FirmLoggedOn)
                                 {
                                     CResult.Verify(FApplication.FirmLogOff());
                                 }
@@ -815,7 +812,7 @@ namespace Lorvomex.Modules.CommonData
                                 FTrace.TraceEvent(EVRIVIKTraceEventType.Verbose, "CommonData.Destroy", EVRIVIKUtility.FormatString("CommonData firm logged out in session '{0}'",
                                     innerSessionId));
 
-                                if (FApplication.State == ApplicationState.EstablishedConnection)
+                                if (FApplication.State == ApplicationState.Loaded)
                                 {
                                     CResult.Verify(FApplication.ExitInstance());
                                 }
@@ -891,7 +888,7 @@ namespace Lorvomex.Modules.CommonData
                 {
                     foreach (DALPluginParameterHolder paramHolder in pair.Value)
                     {
-                        switch (((DALBaseParameterAttribute)(paramHolder.ParameterAttribute)).Name)
+                        switch (((DALPluginParameterAttribute)(paramHolder.ParameterAttribute)).Name)
                         {
                             case "SQLServer":
                                 baseRegInfo.Server = ((string)(paramHolder.Value) != string.Empty) ? (string)(paramHolder.Value) : baseRegInfo.Server;
