@@ -210,10 +210,10 @@ namespace Lorvomex.Common.Subjects.Persons
 		private static IResult CheckPersonsOperations()
 		{
 			CResult result = new CResult("CheckPersonsOperations");
-			// Lookup is skipped during Init state or when CD is set. In that case the operation
+			// Lookup is skipped in the common-data session or when CD is set. In that case the operation
 			// ids may stay empty, and the permission requests below are built from those empty
 			// ids.
-			if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.Init || FCommonServer.CurrentSession.CD)
+			if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData || FCommonServer.CurrentSession.CD)
 				return result; // poza centrala nie sprawdzam
 
 			IIdentifier personsEkIDocument = null;
@@ -348,11 +348,11 @@ namespace Lorvomex.Common.Subjects.Persons
 					cc.Add(new CCondition(personsTable.StringIdentColumn, iperson.UniqueCode));
 
 					// When the person already has an Id, that row is excluded through
-					// NotReferencedPeer, so re-validating an existing person does not collide with
+					// NotEqual, so re-validating an existing person does not collide with
 					// itself.
 					if (!CIdentifier.IsNullOrEmpty(iperson.Id))
 					{
-						cc.Add(DALMaker.MakeIdentifierCondition(iperson.Id, personsTable.IdColumn, personsTable.GuidColumn, SSOperationType.NotReferencedPeer));
+						cc.Add(DALMaker.MakeIdentifierCondition(iperson.Id, personsTable.IdColumn, personsTable.GuidColumn, SSOperationType.NotEqual));
 					}
 
 					// pobierz listę osób
