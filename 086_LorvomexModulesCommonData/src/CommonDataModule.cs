@@ -184,8 +184,8 @@ namespace Lorvomex.Modules.CommonData
                     {
                         CommonDataState req;
                         CResult.Verify(FCommonServer.CommonData.GetCommonDataSessionStateRequirement(out req));
-                        // When this module is not registered under its own guid, a Required
-                        // setting is downgraded to Disabled and no CommonData session is opened.
+                        // When this module is not registered under its own guid, a WithCommonData
+                        // requirement is downgraded to OnlyMirror and no CommonData session is opened.
                         if (req == CommonDataState.WithCommonData && _ForcedOnlyMirrorMode())
                         {
                             //this application can run without CommonData initialized in this session
