@@ -57,7 +57,7 @@ namespace Backend.Tests.Modules
 			List<IModuleToLoad> toLoad = new List<IModuleToLoad>();
 			if (moduleAssembly != null)
 				toLoad.Add(new CModuleToLoad(new AssemblyName(moduleAssembly + CoreTail), true));
-			// CommonData (086) is not in this build: the marker keeps EnterInstance from adding it.
+			// The marker keeps EnterInstance from adding CommonData (086), which needs a database to start.
 			toLoad.Add(CModuleToLoad.SuppressLoadingCommonDataModule);
 			ModulesListToLoadCompletingEventHandler list = (out IEnumerable<IModuleToLoad> modules) => modules = toLoad;
 			bool entered = false;
