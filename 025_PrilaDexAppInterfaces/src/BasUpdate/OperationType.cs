@@ -12,6 +12,8 @@ namespace PrilaDex.App.Interfaces.BasUpdate
         // Operations its callers name: a table-wide notice that any row may have changed, and a notice that
         // only asks listeners to refresh.
         AnyOperation_BedePoleModyfikowane,
-        NotificationOnly
+        NotificationOnly,
+        // A notice that a row changed its place in its list (named by the trade dictionaries' BAS update switch).
+        PositionChange
     }
 }

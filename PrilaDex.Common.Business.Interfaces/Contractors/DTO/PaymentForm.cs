@@ -1,7 +1,7 @@
 namespace PrilaDex.Common.Business.Interfaces.Contractors.DTO
 {
     /// <summary>
-    /// A payment form: its name, the register kind it pays into and its term in days.
+    /// A payment form: its name, the register kind it pays into and its term in days; Active is the column's number (above 0: active).
     /// </summary>
     public class PaymentForm
     {
@@ -11,7 +11,7 @@ namespace PrilaDex.Common.Business.Interfaces.Contractors.DTO
 
         public bool Client { get; set; }
 
-        public bool Active { get; set; }
+        public int Active { get; set; }
 
         public int RegistryType { get; set; }
 

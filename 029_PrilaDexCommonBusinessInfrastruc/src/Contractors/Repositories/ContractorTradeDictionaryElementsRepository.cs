@@ -146,15 +146,15 @@ namespace PrilaDex.Common.Business.Infrastructure.Contractors.Repositories
         {
             switch (operationType)
             {
-                case OperationType.otAdd:
+                case OperationType.Insert:
                     return DataChangeType.Add;
-                case OperationType.otChange:
+                case OperationType.Update:
                     return DataChangeType.Modify;
-                case OperationType.otDelete:
+                case OperationType.Delete:
                     return DataChangeType.Delete;
-                case OperationType.otPositionChange:
+                case OperationType.PositionChange:
                     break;
-                case OperationType.otRefershMode:
+                case OperationType.Reload:
                     break;
             }
             return DataChangeType.Unknown;
