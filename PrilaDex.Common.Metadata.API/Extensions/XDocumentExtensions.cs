@@ -27,6 +27,41 @@ namespace PrilaDex.Common.Metadata.API.Extensions
         }
 
         /// <summary>
+        /// The element at the path ("/Root/A[2]/B"), made with the elements leading to it where they are missing (an
+        /// index makes siblings up to it). Null when the document's root has another name than the path's first element.
+        /// </summary>
+        public static XElement CreateNodeFromXPath(this XDocument document, string xPath)
+        {
+            XElement current = null;
+            foreach (var part in xPath.GetPathElements())
+            {
+                var name = part.RemoveElementIndex();
+                var indexMatch = System.Text.RegularExpressions.Regex.Match(part, @"\[(\d+)\]$");
+                var index = indexMatch.Success ? int.Parse(indexMatch.Groups[1].Value) : 1;
+
+                if (current == null)
+                {
+                    if (document.Root == null)
+                        document.Add(new XElement(name));
+                    else if (document.Root.Name.LocalName != name)
+                        return null;
+                    current = document.Root;
+                    continue;
+                }
+
+                var siblings = current.Elements(name).ToList();
+                while (siblings.Count < index)
+                {
+                    var added = new XElement(name);
+                    current.Add(added);
+                    siblings.Add(added);
+                }
+                current = siblings[index - 1];
+            }
+            return current;
+        }
+
+        /// <summary>
         /// The element at the path read into a new T: each attribute sets the property of its name
         /// (converted from XML text), each child element the property of its name (a list property
         /// from the child's own children). Gives the element's name and its 1-based position among

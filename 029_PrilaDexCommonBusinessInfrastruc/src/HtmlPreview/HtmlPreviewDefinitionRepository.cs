@@ -1,6 +1,7 @@
 using PrilaDex.Common.Business.Interfaces.HtmlPreview;
 using PrilaDex.Common.Business.Interfaces.HtmlPreview.Repositories;
 using PrilaDex.Common.Metadata.API.Extensions;
+using PrilaDex.Common.Tools;
 using PrilaDex.Common.Metadata.Infrastructure.Tools;
 using PrilaDex.Users.Interfaces.Services;
 using System;

@@ -13,6 +13,8 @@ using PrilaDex.App.Interfaces;
 using PrilaDex.Users.Interfaces;
 using PrilaDex.Users.Interfaces.DTO;
 using PrilaDex.Users.Interfaces.Services;
+using ICompanyDataService = PrilaDex.Company.Interfaces.Services.ICompanyDataService;
+using ILoginService = PrilaDex.Users.Interfaces.Services.ILoginService;
 
 namespace PrilaDex.Common.Business.Infrastructure.HtmlPreview
 {
@@ -133,7 +135,7 @@ namespace PrilaDex.Common.Business.Infrastructure.HtmlPreview
         /// <summary>
         /// Do wywołania trzeba ustawic opcjonalne definition i ewentualne przekazane parametry
         /// </summary>
-        public bool Evaluate(string expression, HtmlPreviewDefinition definition, Dictionary<string, object> additionalParameters, string xmlData)
+        public bool Evaluate(string expression, HtmlPreviewDefinition definition, Dictionary<string, object> additionalParameters, string xmlData = null)
         {
             if (string.IsNullOrEmpty(expression))
             {

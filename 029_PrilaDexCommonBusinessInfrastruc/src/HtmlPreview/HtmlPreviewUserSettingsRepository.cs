@@ -4,6 +4,7 @@ using PrilaDex.Common.Business.Interfaces.HtmlPreview.Repositories;
 using PrilaDex.Common.Interfaces;
 using PrilaDex.Common.Interfaces.Entities;
 using PrilaDex.Common.Metadata.API.Extensions;
+using PrilaDex.Common.Tools;
 using PrilaDex.Users.Interfaces.Services;
 
 namespace PrilaDex.Common.Business.Infrastructure.HtmlPreview
