@@ -14,6 +14,8 @@ namespace PrilaDex.App.Interfaces.BasUpdate
         AnyOperation_BedePoleModyfikowane,
         NotificationOnly,
         // Gap: the business-data notice LorvomexSodInvoiceImportService (096) publishes for Sod.DK
-        BusinessData
+        BusinessData,
+        // A notice that a row changed its place in its list (named by the trade dictionaries' BAS update switch).
+        PositionChange
     }
 }
