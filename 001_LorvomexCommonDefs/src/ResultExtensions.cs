@@ -48,5 +48,21 @@ namespace Lorvomex.Common.Defs
         {
             return CResult.Verify(result);
         }
+
+        /// <summary>
+        /// Sprawdzenie parametrów w łańcuchu (CResult.New(...).Validate((wartość, "nazwa", dopuszczalnyNull), ...)):
+        /// parametr o wartości null, który nie dopuszcza nulla, dodaje do rezultatu błąd walidacji
+        /// (jak EVRIVIKParamsValidator z CParamValidator). Oddaje ten sam rezultat.
+        /// </summary>
+        public static CResult Validate(this CResult result, params (object Value, string Name, bool AllowNull)[] parameters)
+        {
+            foreach (var parameter in parameters)
+            {
+                if (parameter.AllowNull)
+                    continue;
+                result.Add(EVRIVIKParamsValidator.Validate(result.FinishedOperationDescription, new CParamValidator(parameter.Name, parameter.Value, null)));
+            }
+            return result;
+        }
     }
 }

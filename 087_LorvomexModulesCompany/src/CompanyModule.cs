@@ -61,9 +61,9 @@ namespace Lorvomex.Modules.Company
         {
             return new ModuleDependency[] {
                 new ModuleDependency( this, "{FAC69B63-B58D-41DD-B19E-C9C5F0782C8E}", 
-                                                    ModuleDependencyOrder.That, ModuleDependencyPresence.ThatOnly),
+                                                    ModuleDependencyOrder.Before, ModuleDependencyPresence.Required),
                 new ModuleDependency( this, "{5A04623F-EC5E-4154-ADAB-56080556C717}", 
-                                                    ModuleDependencyOrder.That, ModuleDependencyPresence.ThatOnly)
+                                                    ModuleDependencyOrder.Before, ModuleDependencyPresence.Required)
             };
         }
 
@@ -236,7 +236,7 @@ namespace Lorvomex.Modules.Company
             {
                 // Visibility follows one rule: open is shown only while no company is logged in,
                 // and close, data and all backup entries only while one is.
-                Boolean  lFirmLogged = ( FApplication.State == ApplicationState.FirmLogged );
+                Boolean  lFirmLogged = ( FApplication.State == ApplicationState.FirmLoggedOn );
 
                 final.Check( FOGS.Menu.ShowMenu( MI_FIRM_CLOSE, lFirmLogged ) );
                 final.Check( FOGS.Menu.ShowMenu( MI_FIRM_OPEN, !lFirmLogged ) );
@@ -281,10 +281,10 @@ namespace Lorvomex.Modules.Company
             List< IModuleMenuItem > mis = new List<IModuleMenuItem>() {
                 new CModuleMenuItem( 
                             MI_FIRM_DATA, 
-                            MenuItemPredefinedLocation.Firm, 
+                            MenuItemPredefinedLocation.Company, 
                             new DaltedorToolStripMenuItem(
                                     "Dane &firmy",
-                                    DaltedorStandardIcons.EventWorkstation,
+                                    DaltedorStandardIcons.Firm,
                                     Menu_FirmData, 
                                     true, 
                                     false 
@@ -293,10 +293,10 @@ namespace Lorvomex.Modules.Company
 
                 new CModuleMenuItem( 
                             MI_FIRM_OPEN, 
-                            MenuItemPredefinedLocation.Firm, 
+                            MenuItemPredefinedLocation.Company, 
                             new DaltedorToolStripMenuItem(
                                     "&Otwórz firmę",
-                                    DaltedorStandardIcons.EditPost,
+                                    DaltedorStandardIcons.FirmOpen,
                                     Menu_FirmOpen, 
                                     false, 
                                     true 
@@ -305,10 +305,10 @@ namespace Lorvomex.Modules.Company
 
                 new CModuleMenuItem( 
                             MI_FIRM_CLOSE, 
-                            MenuItemPredefinedLocation.Firm, 
+                            MenuItemPredefinedLocation.Company, 
                             new DaltedorToolStripMenuItem(
                                     "&Zamknij firmę", 
-                                    DaltedorStandardIcons.EventNetworkBridgedBlocked,
+                                    DaltedorStandardIcons.FirmClose,
                                     Menu_FirmClose, 
                                     true, 
                                     false 
@@ -318,10 +318,10 @@ namespace Lorvomex.Modules.Company
 
                 new CModuleMenuItem( 
                             MI_APP_CLOSE, 
-                            MenuItemPredefinedLocation.Firm, 
+                            MenuItemPredefinedLocation.Company, 
                             new DaltedorToolStripMenuItem(
                                     "&Zamknij aplikację",
-                                    DaltedorStandardIcons.EventNetworkBridged,
+                                    DaltedorStandardIcons.Close,
                                     Menu_AppClose,
                                     false,
                                     true
@@ -330,7 +330,7 @@ namespace Lorvomex.Modules.Company
 
                 new CModuleMenuItem(
                             MI_GRUPA_D,
-                            MenuItemPredefinedLocation.Firm,
+                            MenuItemPredefinedLocation.Company,
                             true
                             )
             };
@@ -344,7 +344,7 @@ namespace Lorvomex.Modules.Company
                             lBZmenuItem,
                             new DaltedorToolStripMenuItem(
                                     "Wykonaj kopię &bezpieczeństwa...",
-                                    DaltedorStandardIcons.FileWizard,
+                                    DaltedorStandardIcons.FirmBackup,
                                     Menu_BackupRun,
                                     true,
                                     false
@@ -524,7 +524,7 @@ namespace Lorvomex.Modules.Company
             {
                 // Sanity Check
                 if ( FLoginService.IsAnyUserLoggedIn() )
-                    final.Add( FOGS.RunControl( new NewCompanyData(), "Dane firmy", FOGS.RunState.Modal, DaltedorStandardIcons.EventWorkstation ) );
+                    final.Add( FOGS.RunControl( new NewCompanyData(), "Dane firmy", FOGS.RunState.Modal, DaltedorStandardIcons.Firm ) );
             }
             catch ( Exception e )
             {
