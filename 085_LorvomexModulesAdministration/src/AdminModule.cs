@@ -96,7 +96,7 @@ namespace Lorvomex.Modules.Administration
 		{
 			return new List<ModuleDependency>
 			{
-				new ModuleDependency(this, "{FAC69B63-B58D-41DD-B19E-C9C5F0782C8E}", ModuleDependencyPresence.HasToBeInstalled)
+				new ModuleDependency(this, "{FAC69B63-B58D-41DD-B19E-C9C5F0782C8E}", ModuleDependencyPresence.Required)
 			};
 		}
 
@@ -329,7 +329,7 @@ namespace Lorvomex.Modules.Administration
 			result.Add(new CModuleMenuItem(
 				AdminModule.MI_FIRM_LIST,
 				MenuItemPredefinedLocation.UserDefinedWindow,
-				new DaltedorToolStripMenuItem("&Lista firm", DaltedorStandardIcons.Network, Menu_FirmList)
+				new DaltedorToolStripMenuItem("&Lista firm", DaltedorStandardIcons.FirmList, Menu_FirmList)
 				));
 			result.Add(new CModuleMenuItem(
 				AdminModule.MI_MODULES_VERS,
@@ -355,7 +355,7 @@ namespace Lorvomex.Modules.Administration
 			result.Add(new CModuleMenuItem(
 				AdminModule.MI_MANUAL,
 				MenuItemPredefinedLocation.ApplicationSettings,
-				new DaltedorToolStripMenuItem("Podręczni&k użytkownika", DaltedorStandardIcons.Manual, Menu_Manual)
+				new DaltedorToolStripMenuItem("Podręczni&k użytkownika", DaltedorStandardIcons.Podrecznik, Menu_Manual)
 				));
 			result.Add(new CModuleMenuItem(
 				AdminModule.MI_LICENCE_AGREEMENT,
@@ -365,7 +365,7 @@ namespace Lorvomex.Modules.Administration
 			result.Add(new CModuleMenuItem(
 				AdminModule.MI_SEND_PROBLEM,
 				MenuItemPredefinedLocation.ApplicationSettings,
-				new DaltedorToolStripMenuItem("Zgłoszenie problemu", DaltedorStandardIcons.GetSupport, Menu_SendProblem, false)
+				new DaltedorToolStripMenuItem("Zgłoszenie problemu", DaltedorStandardIcons.ZgloszenieProblemu, Menu_SendProblem, false)
 				));
 			result.Add(new CModuleMenuItem(
 				AdminModule.MI_HISTORY,
@@ -375,7 +375,7 @@ namespace Lorvomex.Modules.Administration
 			result.Add(new CModuleMenuItem(
 				AdminModule.MI_LOGON_FAILED,
 				MenuItemPredefinedLocation.UserDefinedWindow,
-				new DaltedorToolStripMenuItem("Nieudane logowania", DaltedorStandardIcons.LogonFailed, Menu_LogonFailed, true)
+				new DaltedorToolStripMenuItem("Nieudane logowania", DaltedorStandardIcons.LogIn, Menu_LogonFailed, true)
 				));
 			result.Add(new CModuleMenuItem(
 				AdminModule.MI_EBOK,
@@ -422,7 +422,7 @@ namespace Lorvomex.Modules.Administration
 			result.Add(new CModuleMenuItem(
 				AdminModule.MI_GENERATE_INDEXES,
 				miDbAdvancedManageLocation,
-				new DaltedorToolStripMenuItem("Generuj domyślne wartości indeksów bazy danych", DaltedorStandardIcons.GenerateForDB,
+				new DaltedorToolStripMenuItem("Generuj domyślne wartości indeksów bazy danych", DaltedorStandardIcons.GenerateDbIndexes,
 					Menu_GenerateDefaultDBIndexes, true)
 				));
 
@@ -431,7 +431,7 @@ namespace Lorvomex.Modules.Administration
 				AdminModule.MI_UPDATE_STATISTICS,
 				miDbAdvancedManageLocation,
 				new DaltedorToolStripMenuItem("Wykonaj operację aktualizacji statystyk (update statistics)",
-					DaltedorStandardIcons.UpdateStatisticsForDB, Menu_UpdateStatistics, true)
+					DaltedorStandardIcons.UpdateStatisticsDb, Menu_UpdateStatistics, true)
 				));
 
 			//  przebudowanie indeksów domyślnymi wartościami
@@ -439,7 +439,7 @@ namespace Lorvomex.Modules.Administration
 				AdminModule.MI_REBUILD_INDEXES,
 				miDbManageLocation,
 				new DaltedorToolStripMenuItem("Przebuduj indeksy bazy danych wartościami domyślnymi",
-					DaltedorStandardIcons.ReGenerateForDB, Menu_RebuildDBIndexes, true)
+					DaltedorStandardIcons.RebuildDbIndexes, Menu_RebuildDBIndexes, true)
 				));
 
 			//  przebudowanie indeksów domyślnymi wartościami (nadpisanie)
@@ -447,7 +447,7 @@ namespace Lorvomex.Modules.Administration
 				AdminModule.MI_FORCE_REBUILD_INDEXES,
 				miDbManageLocation,
 				new DaltedorToolStripMenuItem("Przebuduj i nadpisz wszystkie indeksy bazy danych wartościami domyślnymi",
-					DaltedorStandardIcons.ForceQueryForDB, Menu_ForceRebuildDBIndexes, true)
+					DaltedorStandardIcons.ForceRebuildDbIndexes, Menu_ForceRebuildDBIndexes, true)
 				));
 
 			//  naprawa domyślnych języków w definicjach użytkowników bazy danych
@@ -476,7 +476,7 @@ namespace Lorvomex.Modules.Administration
 				bool bolActiveUserLogged = false;
 				// Admin rights are only checked when some user is logged in, so bolIsAdmin stays
 				// false with nobody logged in.
-				result.Check(FLoginService.IsAnyUserLoggedIn(out bolActiveUserLogged));
+				bolActiveUserLogged = FLoginService.IsAnyUserLoggedIn();
 
 				// czy zalogowany jest administrator
 				bool bolIsAdmin = false;
@@ -544,7 +544,7 @@ namespace Lorvomex.Modules.Administration
 				// control type, so a second click never opens a duplicate.
 				if (!FOGS.ActivateMdiChildWithControlOfType(typeof(DaltedorLoggedOnUsers)))
 				{
-					result.Add(FOGS.RunControl(new DaltedorLoggedOnUsers(), "Zalogowani użytkownicy", FOGS.RunState.Normal, DaltedorStandardIcons.User));
+					result.Add(FOGS.RunControl(new DaltedorLoggedOnUsers(), "Zalogowani użytkownicy", FOGS.RunState.NonModal, DaltedorStandardIcons.User));
 				}
 			}
 			catch (Exception e)
@@ -589,7 +589,7 @@ namespace Lorvomex.Modules.Administration
 			CResult result = CResult.New("Open_FirmList");
 
 			if (!FOGS.ActivateMdiChildWithControlOfType(typeof(ConfiguredFirmsMasterControl)))
-				result.Add(FOGS.RunControl(new ConfiguredFirmsMasterControl(true), "Lista firm", FOGS.RunState.Normal, DaltedorStandardIcons.Network));
+				result.Add(FOGS.RunControl(new ConfiguredFirmsMasterControl(true), "Lista firm", FOGS.RunState.NonModal, DaltedorStandardIcons.FirmList));
 
 			return result;
 		}
@@ -601,7 +601,7 @@ namespace Lorvomex.Modules.Administration
 			{
 				if (!FOGS.ActivateMdiChildWithControlOfType(typeof(ModulesVersionsCtrl)))
 				{
-					result.Add(FOGS.RunControl(new ModulesVersionsCtrl(), "Wersje modułów", FOGS.RunState.Normal));
+					result.Add(FOGS.RunControl(new ModulesVersionsCtrl(), "Wersje modułów", FOGS.RunState.NonModal));
 				}
 			}
 			catch (Exception e)
@@ -629,14 +629,14 @@ namespace Lorvomex.Modules.Administration
 				{
 					if (!FOGS.ActivateMdiChildWithControlOfType(typeof(Lorvomex.Common.Licencing.UI.LicencesControlWPF)))
 					{
-						result.Add(FOGS.RunControl(new Lorvomex.Common.Licencing.UI.LicencesControlWPF(), MI_LICENCES, FOGS.RunState.Normal, DaltedorStandardIcons.Licences));
+						result.Add(FOGS.RunControl(new Lorvomex.Common.Licencing.UI.LicencesControlWPF(), MI_LICENCES, FOGS.RunState.NonModal, DaltedorStandardIcons.Licences));
 					}
 				}
 				else
 				{
 					if (!FOGS.ActivateMdiChildWithControlOfType(typeof(Lorvomex.Common.Licencing.UI.LicencesControl)))
 					{
-						result.Add(FOGS.RunControl(new Lorvomex.Common.Licencing.UI.LicencesControl(), MI_LICENCES, FOGS.RunState.Normal, DaltedorStandardIcons.Licences));
+						result.Add(FOGS.RunControl(new Lorvomex.Common.Licencing.UI.LicencesControl(), MI_LICENCES, FOGS.RunState.NonModal, DaltedorStandardIcons.Licences));
 					}
 				}
 			}
@@ -665,7 +665,7 @@ namespace Lorvomex.Modules.Administration
 					// The help keyword is set before RunControl, so the control already has it
 					// when its window opens.
 					ctrl.HelpProvider.SetHelpKeyword(ctrl, "176144");
-					result.Add(FOGS.RunControl(ctrl, "Widoczne moduły", FOGS.RunState.Normal));
+					result.Add(FOGS.RunControl(ctrl, "Widoczne moduły", FOGS.RunState.NonModal));
 				}
 			}
 			catch (Exception e)
@@ -691,7 +691,7 @@ namespace Lorvomex.Modules.Administration
 				{
 					ctrl = new EnabledModulesControl(FCompany.ConfiguredDatabaseInfo);
 					ctrl.HelpProvider.SetHelpKeyword(ctrl, "176144");
-					result.Add(FOGS.RunControl(ctrl, "Włączone moduły (Debug)", FOGS.RunState.Normal));
+					result.Add(FOGS.RunControl(ctrl, "Włączone moduły (Debug)", FOGS.RunState.NonModal));
 				}
 			}
 			catch (Exception e)
@@ -861,7 +861,7 @@ namespace Lorvomex.Modules.Administration
 				{
 					ctrl = new HistorySettingsControl();
 					ctrl.HelpProvider.SetHelpKeyword(ctrl, "176141");
-					result.Add(FOGS.RunControl(ctrl, "Historia danych", FOGS.RunState.Normal));
+					result.Add(FOGS.RunControl(ctrl, "Historia danych", FOGS.RunState.NonModal));
 				}
 			}
 			catch (Exception e)
@@ -962,7 +962,7 @@ namespace Lorvomex.Modules.Administration
 					// domyślna wersja modułu dla CMN potrzebna do wstawienia domyślnych funkcjonalności
 					IRegisteredModule registeredModule;
 					FModulesVersions.GetRegisteredModule("CMN", out registeredModule);
-					// The version is built from the registered CMN module and marked ReInstalled
+					// The version is built from the registered CMN module and marked Installing
 					// with no previous version, stamped now, and aimed at the current system
 					// version.
 					CModuleDataBaseVersion defaultModuleVersion = new CModuleDataBaseVersion(registeredModule);
@@ -970,7 +970,7 @@ namespace Lorvomex.Modules.Administration
 					// Ustaw atrybuty
 					defaultModuleVersion.PreviousVersion = null;
 					defaultModuleVersion.InstallDate = EVRIVIKDateTime.Now;
-					defaultModuleVersion.VersionState = EVersionState.ReInstalled;
+					defaultModuleVersion.VersionState = EVersionState.Installing;
 					CModulesInstallParams data = new CModulesInstallParams();
 					data.TargetSystemVersion = FModulesVersions.SystemVersion;
 					data.Add(defaultModuleVersion.Code, new CModuleInstallParams(defaultModuleVersion));
@@ -986,7 +986,7 @@ namespace Lorvomex.Modules.Administration
 				// Dodaj control
 				if (!FOGS.ActivateMdiChildWithControlOfType(typeof(FunctionalitiesMasterControl)))
 				{
-					result.Add(FOGS.RunControl(new FunctionalitiesMasterControl(), "Zdefiniowane funkcjonalności", FOGS.RunState.Normal));
+					result.Add(FOGS.RunControl(new FunctionalitiesMasterControl(), "Zdefiniowane funkcjonalności", FOGS.RunState.NonModal));
 				}
 			}
 			catch (Exception e)
@@ -1009,7 +1009,7 @@ namespace Lorvomex.Modules.Administration
 			{
 				if (!FOGS.ActivateMdiChildWithControlOfType(typeof(TraceLogControl)))
 				{
-					result.Add(FOGS.RunControl(new TraceLogControl(), "Log operacji", FOGS.RunState.Normal));
+					result.Add(FOGS.RunControl(new TraceLogControl(), "Log operacji", FOGS.RunState.NonModal));
 				}
 			}
 			catch (Exception e)
@@ -1032,7 +1032,7 @@ namespace Lorvomex.Modules.Administration
 			{
 				if (!FOGS.ActivateMdiChildWithControlOfType(typeof(LogonFailedListControl)))
 				{
-					result.Add(FOGS.RunControl(new LogonFailedListControl(), "Nieudane logowania", FOGS.RunState.Normal));
+					result.Add(FOGS.RunControl(new LogonFailedListControl(), "Nieudane logowania", FOGS.RunState.NonModal));
 				}
 			}
 			catch (Exception e)
