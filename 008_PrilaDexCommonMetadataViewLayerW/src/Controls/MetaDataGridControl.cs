@@ -1813,7 +1813,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Controls
                 if (grid.DefaultRowUIMetadata?.Decorations != null)
                 {
                     var decorations = GetRowsDecorations(grid);
-                    alternateColor = decorations?.FirstOrDefault(x => x.DecorationKind == GridCellDecorationKind.AlternateColor);
+                    alternateColor = decorations?.FirstOrDefault(x => x.DecorationKind == GridCellDecorationKind.AlternateRowBackground);
                 }
 
                 if (alternateColor is not null)

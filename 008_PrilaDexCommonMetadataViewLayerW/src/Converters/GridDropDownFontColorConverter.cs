@@ -33,7 +33,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Converters
             if ((cell.GridRow() is PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel.GridDataRow row) is false || (row.RowState != System.Data.DataRowState.Detached) is false) return DependencyProperty.UnsetValue;
 
             return gridColumn.GetGridDecorations(gridUiItem)
-                .Where(x => x.DecorationKind == GridCellDecorationKind.BackGroundColor)
+                .Where(x => x.DecorationKind == GridCellDecorationKind.Background)
                 .ToList()
                 .FirstOrDefault(x => x.Delegate == null || (bool)x.Delegate.DynamicInvoke(row))?
                 .Color ?? DependencyProperty.UnsetValue;

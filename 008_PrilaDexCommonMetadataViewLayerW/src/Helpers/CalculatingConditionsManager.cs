@@ -523,9 +523,9 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Helpers
 			string navigationPosition = string.Empty;
 			switch (cardIndexPosition)
 			{
-				case App.Interfaces.Enums.CardIndexPosition.FIRST:
+				case App.Interfaces.Enums.CardIndexPosition.First:
 				case App.Interfaces.Enums.CardIndexPosition.NONE:
-					navigationPosition = App.Interfaces.Enums.CardIndexPosition.FIRST.ToString();
+					navigationPosition = App.Interfaces.Enums.CardIndexPosition.First.ToString();
 					break;
 				case App.Interfaces.Enums.CardIndexPosition.ONLY:
 				case App.Interfaces.Enums.CardIndexPosition.ONLYIN:

@@ -1,4 +1,4 @@
-using PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel.GridUIItem;
+using static PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel.GridUIItem;
 using System.Windows;
 
 namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Helpers

@@ -1,7 +1,7 @@
 using DevExpress.Xpf.Grid;
 using PrilaDex.Common.Metadata.API.Extensions;
 using PrilaDex.Common.Metadata.ApplicationLayer.DTO;
-using PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel.GridUIItem;
+using static PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel.GridUIItem;
 using System;
 using System.Windows;
 using System.Windows.Controls;

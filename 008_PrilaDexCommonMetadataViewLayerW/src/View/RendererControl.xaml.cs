@@ -303,7 +303,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.View
                 // is loaded again.
                 UnSubscribeEvents();
                 SubscribeEvents(args.GetArg<IListNavigationServer>());
-                ViewModel.LoadContentAsync(DataName, args.ItemId, args.NamedParams, args.FormState != FormState.Edit);
+                ViewModel.LoadContentAsync(DataName, args.ItemId, args.NamedParams, args.FormState != FormState.editable);
             }
             catch (Exception ex)
             {
@@ -364,7 +364,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.View
 
                 UnSubscribeEvents();
                 SubscribeEvents(args.GetArg<IListNavigationServer>());
-                return await this.ViewModel.ReloadContentAsync(args.ItemId, args.NamedParams, args.FormState != FormState.Edit);
+                return await this.ViewModel.ReloadContentAsync(args.ItemId, args.NamedParams, args.FormState != FormState.editable);
             }
             catch (Exception ex)
             {

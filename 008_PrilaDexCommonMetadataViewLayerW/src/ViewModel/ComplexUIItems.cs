@@ -373,14 +373,14 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
         }
 
         #region IUserSettingsSubscriber
-        private void OnReloadingData(Common.Metadata.API.Events.ReloadingData e)
+        private void OnReloadingData(PrilaDex.Common.Metadata.API.Events.ReloadingData e)
         {
             IsReloadingData = e.Start;
         }
 
         protected override void SubscribeSignals()
         {
-            SignalManager.Subscribe<Common.Metadata.API.Events.ReloadingData>(OnReloadingData);
+            SignalManager.Subscribe<PrilaDex.Common.Metadata.API.Events.ReloadingData>(OnReloadingData);
         }
 
         static string[] ModifiableProperties = new string[]
@@ -510,14 +510,14 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
         #endregion
 
         #region IUserSettingsSubscriber
-        private void OnReloadingData(Common.Metadata.API.Events.ReloadingData e)
+        private void OnReloadingData(PrilaDex.Common.Metadata.API.Events.ReloadingData e)
         {
             IsReloadingData = e.Start;
         }
 
         protected override void SubscribeSignals()
         {
-            SignalManager.Subscribe<Common.Metadata.API.Events.ReloadingData>(OnReloadingData);
+            SignalManager.Subscribe<PrilaDex.Common.Metadata.API.Events.ReloadingData>(OnReloadingData);
         }
 
         public override Dictionary<string, object> GetUserSettings()

@@ -589,7 +589,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
 
             return validationMessages;
         }
-        private bool ShowValidation(UIItem uiItem, DataOperation operation, OperationResult operationResult, byte? nextOpIndex, Common.Metadata.API.DTO.DataFieldMessagesList validationMessages)
+        private bool ShowValidation(UIItem uiItem, DataOperation operation, OperationResult operationResult, byte? nextOpIndex, PrilaDex.Common.Metadata.API.DTO.DataFieldMessagesList validationMessages)
         {
             var status = validationMessages.HighestSeverity;
             // The dialog can be closed without fixing the data unless the operation is in
@@ -604,7 +604,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
 
         public bool IsRequiredValidation(string operationName)
         {
-            return Common.Metadata.API.Enums.CommonOperations.RequiredValidationOperations.Contains(operationName);
+            return PrilaDex.Common.Metadata.API.Enums.CommonOperations.RequiredValidationOperations.Contains(operationName);
         }
 
         /// <summary>

@@ -10,6 +10,12 @@ namespace PrilaDex.App.Interfaces.Enums
         First,
         Last,
         Inner,
-        Outer
+        Outer,
+        // Positions as the form's navigation reads them ($NavigationPosition): no row, a row in the middle,
+        // the only row, the only row inside the current filter.
+        NONE,
+        MID,
+        ONLY,
+        ONLYIN
     }
 }

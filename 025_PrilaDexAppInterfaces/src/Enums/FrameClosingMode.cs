@@ -8,6 +8,13 @@ namespace PrilaDex.App.Interfaces.Enums
         Bury,
         Minimize,
         Close,
-        Ignore
+        Ignore,
+        // Modes the views set on their link server: closed only when the view allows it (Sensitive), free to
+        // close, hidden, kept as the one tab page of a pooled view, or only its window closed.
+        Sensitive,
+        Free,
+        Hide,
+        SingleTabPage,
+        CloseWindowOnly
     }
 }

@@ -28,6 +28,16 @@ namespace PrilaDex.App.Interfaces.Events
         /// <summary>
         /// The closed state.
         /// </summary>
-        Closed
+        Closed,
+
+        /// <summary>
+        /// No company is identified yet: pooled views are read only.
+        /// </summary>
+        IdenificationNoCompanyREADONLY,
+
+        /// <summary>
+        /// The identified company has changed: pooled views are made anew.
+        /// </summary>
+        IdenificationCompanyCHANGED
     }
 }

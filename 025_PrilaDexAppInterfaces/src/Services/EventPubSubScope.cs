@@ -29,6 +29,19 @@ namespace PrilaDex.App.Interfaces.Services
         /// <summary>
         /// Defited not yet
         /// </summary>
-        Undef
+        Undef,
+        /// <summary>
+        /// Signal for every view of the application (the renderer's reloading, apply and focus signals): this
+        /// manager carries it on the outer bus, shared by all its views.
+        /// </summary>
+        Global = Outer,
+        /// <summary>
+        /// Signal between the linked views of one client tab (a form's link data ping and push): the outer bus.
+        /// </summary>
+        ClientTab = Outer,
+        /// <summary>
+        /// Answer to every view of the scope the question came in (the link data ping's answer): the outer bus.
+        /// </summary>
+        AllInGivenScope = Outer
     }
 }

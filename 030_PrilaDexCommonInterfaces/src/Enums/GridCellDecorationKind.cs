@@ -12,4 +12,6 @@ public enum GridCellDecorationKind
   Strikethrough,
   AlternateRowBackground,
   Unselectable,
+  // Background colour of a cell (the grid style converters set it as the cell's background).
+  Background,
 }
