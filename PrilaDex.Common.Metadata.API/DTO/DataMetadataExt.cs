@@ -60,7 +60,22 @@ namespace PrilaDex.Common.Metadata.API.DTO
 
         public bool IsNullable => (DataMetadata as SimpleDataMetadata)?.IsNullable ?? false;
 
-        public DataRelation DataRelation => (DataMetadata as SimpleDataMetadata)?.DataRelation;
+        private DataRelation dataRelation;
+
+        /// <summary>
+        /// Where the field takes its values from; a view may set its own relation (a filter of its own) without
+        /// changing the shared metadata.
+        /// </summary>
+        public DataRelation DataRelation
+        {
+            get { return dataRelation ?? (DataMetadata as SimpleDataMetadata)?.DataRelation; }
+            set { dataRelation = value; }
+        }
+
+        /// <summary>
+        /// The field shows a related object (it has a relation), so other controls may be bound to its path.
+        /// </summary>
+        public bool HasRelatedObject => DataRelation != null;
 
         public CalculatedExpression CalculatedExpression => (DataMetadata as SimpleDataMetadata)?.CalculatedExpression;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
+using PrilaDex.App.Interfaces.Enums;
 using PrilaDex.Common.Metadata.API.Enums;
 
 namespace PrilaDex.Common.Metadata.API.DTO
@@ -66,6 +67,16 @@ namespace PrilaDex.Common.Metadata.API.DTO
         [XmlArray("OperationParams")]
         [XmlArrayItem("Param")]
         public OperationParam[] OperationParams { get; set; }
+
+        /// <summary>
+        /// The link kind as the metadata writes it (attribute LinkType); LinkType holds it
+        /// parsed, or null when it names no link kind.
+        /// </summary>
+        [XmlAttribute("LinkType")]
+        public string LinkTypeString { get; set; }
+
+        [XmlIgnore]
+        public LinkType? LinkType { get; set; }
 
         /// <summary>
         /// True when the operation has any of the tags.

@@ -16,6 +16,7 @@ namespace PrilaDex.Common.Metadata.API.DTO
     {
         private Dictionary<string, object> resultValues;
         private readonly List<Tuple<string, string>> forwardedResults = new List<Tuple<string, string>>();
+        private readonly HashSet<string> mergedOperations = new HashSet<string>();
 
         public OperationResult(ExecuteOperationArgs operationArgs)
         {
@@ -115,6 +116,27 @@ namespace PrilaDex.Common.Metadata.API.DTO
                     return data.Result;
                 return false;
             }
+        }
+
+        /// <summary>
+        /// The named result value read as a flag (true/false or its text); the default when the result does
+        /// not hold it.
+        /// </summary>
+        public bool Test(string name, bool defaultValue)
+        {
+            var value = this[name];
+            if (value is bool flag)
+                return flag;
+            bool parsed;
+            return value != null && bool.TryParse(value.ToString(), out parsed) ? parsed : defaultValue;
+        }
+
+        /// <summary>
+        /// True when the result of an operation of that name was merged into this one (Merge).
+        /// </summary>
+        public bool MergedOperationResults(string operationName)
+        {
+            return operationName != null && mergedOperations.Contains(operationName);
         }
 
         public void SetResultValue(string name, object value)
@@ -236,6 +258,9 @@ namespace PrilaDex.Common.Metadata.API.DTO
             }
 
             forwardedResults.AddRange(other.forwardedResults);
+            if (other.OperationArgs?.OperationName != null)
+                mergedOperations.Add(other.OperationArgs.OperationName);
+            mergedOperations.UnionWith(other.mergedOperations);
             BreakOperationsSequence |= other.BreakOperationsSequence;
             return this;
         }

@@ -69,15 +69,9 @@ namespace PrilaDex.Common.Metadata.API.DTO
         [XmlAttribute]
         public string Style { get; set; }
 
-        /// <summary>
-        /// The link kind as the UI metadata writes it (attribute LinkType); LinkType holds it
-        /// parsed, or null when it names no link kind.
-        /// </summary>
-        [XmlAttribute("LinkType")]
-        public string LinkTypeString { get; set; }
-
-        [XmlIgnore]
-        public LinkType? LinkType { get; set; }
+        [XmlArray("UIOperationConditions")]
+        [XmlArrayItem("Condition")]
+        public UIOperationCondition[] UIOperationConditions { get; set; }
 
         /// <summary>
         /// The index of the node among its same-named siblings in the UI metadata.
@@ -90,5 +84,15 @@ namespace PrilaDex.Common.Metadata.API.DTO
 
         [XmlAttribute]
         public string RelativeSource { get; set; }
+    }
+
+    /// <summary>
+    /// A condition the UI checks before it enables (or shows) the operation's command: the expression, the message
+    /// shown when it does not hold, and whether the command is then hidden rather than disabled.
+    /// </summary>
+    public class UIOperationCondition : OperationCondition
+    {
+        [XmlAttribute]
+        public bool HideWhenDisabled { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using PrilaDex.Common.Metadata.API.DTO;
+using PrilaDex.Common.Metadata.API.Enums;
 
 namespace PrilaDex.Common.Metadata.API.Extensions
 {
@@ -156,6 +157,50 @@ namespace PrilaDex.Common.Metadata.API.Extensions
                     return true;
                 default:
                     return false;
+            }
+        }
+
+        /// <summary>
+        /// Items bound to one simple value of the data (the renderer reads the value at the item's path before it
+        /// makes the item): the text, number, date, flag and code fields and the drop-down lists of a simple value.
+        /// </summary>
+        public static bool IsSimple(this UIMetadataNodes node)
+        {
+            switch (node)
+            {
+                case UIMetadataNodes.LabelWithObject:
+                case UIMetadataNodes.LabelWithTextValue:
+                case UIMetadataNodes.CheckListBoxTextValueItem:
+                case UIMetadataNodes.TextBoxWithMultiLine:
+                case UIMetadataNodes.LabelWithMultiLineText:
+                case UIMetadataNodes.LabelWithMultiLineTextValueInPopup:
+                case UIMetadataNodes.TextBoxWithMultiLineAndPopup:
+                case UIMetadataNodes.RichEditBox:
+                case UIMetadataNodes.LabelWithHyperlink:
+                case UIMetadataNodes.TextBoxWithHyperlink:
+                case UIMetadataNodes.LabelWithShort:
+                case UIMetadataNodes.TextBoxWithShort:
+                case UIMetadataNodes.LabelWithInt:
+                case UIMetadataNodes.TextBoxWithInt:
+                case UIMetadataNodes.LabelWithLong:
+                case UIMetadataNodes.TextBoxWithLong:
+                case UIMetadataNodes.LabelWithDouble:
+                case UIMetadataNodes.TextBoxWithDouble:
+                case UIMetadataNodes.LabelWithDecimal:
+                case UIMetadataNodes.TextBoxWithDecimal:
+                case UIMetadataNodes.LabelWithDateTime:
+                case UIMetadataNodes.TextBoxWithDateTime:
+                case UIMetadataNodes.RadioButtonItem:
+                case UIMetadataNodes.LabelWithBool:
+                case UIMetadataNodes.CheckListBoxBoolItem:
+                case UIMetadataNodes.CheckBoxItem:
+                case UIMetadataNodes.CodeEditor:
+                case UIMetadataNodes.CodeTextBoxWithIntellisense:
+                    return true;
+                case UIMetadataNodes.ComplexTypeDropDownList:
+                    return false;
+                default:
+                    return node.IsStandardDropDownList() || node.IsServerModeDropDownList();
             }
         }
     }

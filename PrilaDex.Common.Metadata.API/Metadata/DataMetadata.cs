@@ -216,6 +216,44 @@ namespace PrilaDex.Common.Metadata.API.Metadata
         /// </summary>
         [XmlAttribute]
         public string PermissionId { get; set; }
+
+        /// <summary>
+        /// Whether the rules apply to new (not yet saved) data too; by default they apply to saved data only.
+        /// </summary>
+        [XmlAttribute]
+        public bool AlsoNewData { get; set; }
+
+        /// <summary>
+        /// Hides the element when a rule or a missing permission makes it read only.
+        /// </summary>
+        [XmlAttribute]
+        public bool HideIfNotGranted { get; set; }
+
+        /// <summary>
+        /// The one rule (a boolean expression over the data) the element may be changed under; it wins over Rules.
+        /// </summary>
+        [XmlElement("Rule")]
+        public RuleMetadata Rule { get; set; }
+
+        /// <summary>
+        /// Rules checked in order when there is no single Rule; the first one that fails gives the message.
+        /// </summary>
+        [XmlArray("Rules")]
+        [XmlArrayItem("Rule")]
+        public List<RuleMetadata> Rules { get; set; }
+    }
+
+    /// <summary>
+    /// A rule of ModifiableMetadata: the expression that must hold and the message shown when it does not.
+    /// </summary>
+    [Serializable]
+    public class RuleMetadata
+    {
+        [XmlAttribute]
+        public string Expression { get; set; }
+
+        [XmlAttribute]
+        public string Message { get; set; }
     }
 
     /// <summary>
@@ -226,6 +264,35 @@ namespace PrilaDex.Common.Metadata.API.Metadata
     {
         [XmlText]
         public string Expression { get; set; }
+
+        /// <summary>
+        /// The fields the expression reads, in the order of the parameters of the compiled expression.
+        /// </summary>
+        [XmlArray("ReferencedFields")]
+        [XmlArrayItem("Field")]
+        public List<ExpressionField> ReferencedFields { get; set; }
+    }
+
+    /// <summary>
+    /// A field a calculated expression reads: its parameter name, its data path and its .NET type.
+    /// </summary>
+    [Serializable]
+    public class ExpressionField
+    {
+        [XmlAttribute]
+        public string Name { get; set; }
+
+        [XmlAttribute]
+        public string XPath { get; set; }
+
+        [XmlAttribute("Type")]
+        public string TypeName { get; set; }
+
+        [XmlIgnore]
+        public Type DataType
+        {
+            get { return string.IsNullOrEmpty(TypeName) ? typeof(object) : Type.GetType(TypeName, false) ?? typeof(object); }
+        }
     }
 
     /// <summary>

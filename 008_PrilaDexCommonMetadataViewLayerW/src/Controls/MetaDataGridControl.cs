@@ -985,8 +985,8 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Controls
         {
             // Collection changes can arrive from worker threads and must touch the grid on the UI
             // thread. Invoke blocks the sender until they are handled.
-            if (Application.Current.Dispatcher.CheckAccess()) Grid_CollectionChanged_Implementation(sender, e);
-            else Application.Current.Dispatcher.Invoke(new Action(() => Grid_CollectionChanged_Implementation(sender, e)));
+            if (System.Windows.Application.Current.Dispatcher.CheckAccess()) Grid_CollectionChanged_Implementation(sender, e);
+            else System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => Grid_CollectionChanged_Implementation(sender, e)));
         }
 
         private void Grid_CollectionChanged_Implementation(object sender, GridCollectionChangedEventArgs e)
@@ -1264,7 +1264,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Controls
         /// </summary>
         private void Grid_RevertingFrame(object sender, EventArgs e)
         {
-            Application.Current.Dispatcher.Invoke(new Action(() =>
+            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
             {
                 if (FilterCriteria != null) FilterCriteria = null;
             }));
@@ -1294,8 +1294,8 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Controls
 
         public void RestoreLayout(string layout)
         {
-            if (Application.Current.Dispatcher.CheckAccess()) DoRestoreLayout(layout);
-            else Application.Current.Dispatcher.Invoke(new Action(() => DoRestoreLayout(layout)));
+            if (System.Windows.Application.Current.Dispatcher.CheckAccess()) DoRestoreLayout(layout);
+            else System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => DoRestoreLayout(layout)));
         }
 
         /// <summary>
@@ -2023,8 +2023,8 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Controls
         /// </summary>
         private void DropDown_DisplayItemsSourceChanged(object sender, EventArgs e)
         {
-            if (Application.Current.Dispatcher.CheckAccess()) Dispatcher.InvokeAsync(new Action(() => DropDown_DisplayItemsSourceChanged_Implementation(sender, e)));
-            else Application.Current.Dispatcher.Invoke(new Action(() => DropDown_DisplayItemsSourceChanged_Implementation(sender, e)));
+            if (System.Windows.Application.Current.Dispatcher.CheckAccess()) Dispatcher.InvokeAsync(new Action(() => DropDown_DisplayItemsSourceChanged_Implementation(sender, e)));
+            else System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => DropDown_DisplayItemsSourceChanged_Implementation(sender, e)));
         }
     }
 }

@@ -1049,7 +1049,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.View
 
                 // The popup is made visible at Render priority, after the search string and layout
                 // queued before it have been processed.
-                _ = Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Render, new Action(() =>
+                _ = System.Windows.Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Render, new Action(() =>
                 {
                     le.SetIsPopupVisible(true);
                     AsyncWaitCursor.Hide();
@@ -1215,7 +1215,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.View
                             // Sticky mode is cleared at ContextIdle priority. That keeps it active
                             // while all work queued by SetValue runs, including focus events that
                             // would otherwise move the focus.
-                            _ = Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.ContextIdle, (Action)(() =>
+                            _ = System.Windows.Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.ContextIdle, (Action)(() =>
                             {
                                 StickyFocusMode = false;
                             }));

@@ -331,13 +331,13 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
         {
             // Settings touch UI elements, so they run on the UI thread. They run inline when
             // already on it, and otherwise through a synchronous Invoke.
-            if (Application.Current.Dispatcher.CheckAccess())
+            if (System.Windows.Application.Current.Dispatcher.CheckAccess())
             {
                 ApplyUserSettings_Implementation();
             }
             else
             {
-                Application.Current.Dispatcher.Invoke(() => ApplyUserSettings_Implementation());
+                System.Windows.Application.Current.Dispatcher.Invoke(() => ApplyUserSettings_Implementation());
             }
         }
 
@@ -352,13 +352,13 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
 
         protected void RestoreUserSettings()
         {
-            if (Application.Current.Dispatcher.CheckAccess())
+            if (System.Windows.Application.Current.Dispatcher.CheckAccess())
             {
                 RestoreUserSettings_Implementation();
             }
             else
             {
-                Application.Current.Dispatcher.Invoke(() => RestoreUserSettings_Implementation());
+                System.Windows.Application.Current.Dispatcher.Invoke(() => RestoreUserSettings_Implementation());
             }
         }
 

@@ -258,7 +258,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
       {
         // Showing the error is deferred until the UI is idle, so the form finishes loading first.
         // The method still returns false right away.
-        Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle, (Action)(() =>
+        System.Windows.Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle, (Action)(() =>
         {
           HandleOperationResult(result);
         }));
@@ -500,7 +500,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
       // Focusing is posted at Background priority, so it runs after pending layout and binding
       // work. The state is checked again inside, because the form may have been disposed or
       // emptied in the meantime.
-      Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Background, (Action)(() =>
+      System.Windows.Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Background, (Action)(() =>
       {
         if (!IsDisposed && UIItems?.Count > 0)
         {

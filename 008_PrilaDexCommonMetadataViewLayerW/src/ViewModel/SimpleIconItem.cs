@@ -12,7 +12,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
         /// <summary>
         /// Resolved on every read; an unknown resource key makes FindResource throw.
         /// </summary>
-        public object ImageSource { get => Application.Current.FindResource(UIMetadata.ImageSource); }
+        public object ImageSource { get => System.Windows.Application.Current.FindResource(UIMetadata.ImageSource); }
         public SimpleIconItem(DataMetadataExt metadata, UIMetadata uiMetadata, UIItem parent) : base(uiMetadata.VisibleName, metadata, uiMetadata, parent)
         {
             // The image resource key is checked at construction so the lookup above has a key.

@@ -48,6 +48,12 @@ namespace PrilaDex.App.Interfaces.DTO
         public IList<int> Ids { get; }
 
         /// <summary>
+        /// Ids of the chosen records, as a client caches them: the selected ids when sent, otherwise the one
+        /// chosen id (empty when none).
+        /// </summary>
+        public IList<int> Items => Ids ?? (Id != 0 ? new List<int> { Id } : new List<int>());
+
+        /// <summary>
         /// Loaded data as text; null when not sent.
         /// </summary>
         public string Data { get; }

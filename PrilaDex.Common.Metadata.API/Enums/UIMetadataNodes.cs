@@ -1,4 +1,4 @@
-namespace PrilaDex.Common.Metadata.API.DTO
+namespace PrilaDex.Common.Metadata.API.Enums
 {
     /// <summary>
     /// The element names of UI metadata XML: each names the kind of UI item a node describes.
