@@ -18,6 +18,20 @@ namespace PrilaDex.Common.Metadata.API.Events
     }
 
     /// <summary>
+    /// Published when a form starts or ends applying new data to its items (drop-down lists hold their own
+    /// reloads until it ends, as while ReloadingData).
+    /// </summary>
+    public class ApplyData
+    {
+        public ApplyData(bool start)
+        {
+            Start = start;
+        }
+
+        public bool Start { get; }
+    }
+
+    /// <summary>
     /// Published when a form turns its sticky focus mode on or off.
     /// </summary>
     public class StickyFocusChanged
