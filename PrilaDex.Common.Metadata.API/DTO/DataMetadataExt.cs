@@ -46,6 +46,8 @@ namespace PrilaDex.Common.Metadata.API.DTO
 
         public string Name => DataMetadata?.Name;
 
+        public string VisibleName => DataMetadata?.VisibleName;
+
         public string Description => DataMetadata?.Description;
 
         public string ErrorMessage => DataMetadata?.ErrorMessage;
@@ -80,6 +82,13 @@ namespace PrilaDex.Common.Metadata.API.DTO
         public CalculatedExpression CalculatedExpression => (DataMetadata as SimpleDataMetadata)?.CalculatedExpression;
 
         public string TargetType => (DataMetadata as ComplexDataMetadata)?.TargetType;
+
+        public string CustomFieldsDefinitionId => (DataMetadata as ComplexDataMetadata)?.CustomFieldsDefinitionId;
+
+        /// <summary>
+        /// The values a field of a fixed list may take; null for other fields.
+        /// </summary>
+        public List<string> PossibleValues => (DataMetadata as EnumDataMetadata)?.PossibleValues;
 
         public void SetPaths(string xPath, string xPathUI, string xPathNameUI)
         {

@@ -52,6 +52,12 @@ namespace PrilaDex.Common.Metadata.API.DTO
         [XmlAttribute]
         public bool NeedsBusyIndicator { get; set; }
 
+        /// <summary>
+        /// The view saves the record before it runs the operation.
+        /// </summary>
+        [XmlAttribute]
+        public bool UpdateRecordBeforeExecution { get; set; }
+
         [XmlArray("Tags")]
         [XmlArrayItem("Tag")]
         public string[] Tags { get; set; } = new string[0];

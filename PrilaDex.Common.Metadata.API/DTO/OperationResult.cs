@@ -132,6 +132,14 @@ namespace PrilaDex.Common.Metadata.API.DTO
         }
 
         /// <summary>
+        /// The named result value when it is of the type asked; the default otherwise.
+        /// </summary>
+        public T GetResultValue<T>(string name, T defaultValue)
+        {
+            return this[name] is T value ? value : defaultValue;
+        }
+
+        /// <summary>
         /// True when the result of an operation of that name was merged into this one (Merge).
         /// </summary>
         public bool MergedOperationResults(string operationName)

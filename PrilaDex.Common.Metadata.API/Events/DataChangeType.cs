@@ -13,5 +13,8 @@ namespace PrilaDex.Common.Metadata.API.Events
         Add = Added,
         Modify = Changed,
         Delete = Removed,
+        // The names the form's notification handling uses: no change, the record's attributes modified.
+        None = Unknown,
+        Attr_Modify = Changed,
     }
 }

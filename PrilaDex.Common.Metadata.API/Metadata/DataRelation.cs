@@ -45,6 +45,15 @@ namespace PrilaDex.Common.Metadata.API.Metadata
             get { return (Filters ?? new Filter[0]).OfType<FilterByRelatedFieldOnServer>(); }
         }
 
+        /// <summary>
+        /// The name the relation is known by on a form (its source's name): drop-down lists of one relation share
+        /// their source under it.
+        /// </summary>
+        public string GetName()
+        {
+            return DataSource?.Name;
+        }
+
         public DataRelation Clone()
         {
             var clone = (DataRelation)MemberwiseClone();

@@ -42,6 +42,16 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.DTO
         public bool? Trim { get; set; }
 
         /// <summary>
+        /// The form runs the node's update on new data as soon as it is made (a new record, before it is saved).
+        /// </summary>
+        public bool UpdateOnNewOperation { get; set; }
+
+        /// <summary>
+        /// The item is shown in the header of the expander that holds it, not in its body.
+        /// </summary>
+        public bool ShowInExpanderHeader { get; set; }
+
+        /// <summary>
         /// The defaults the node gives its items.
         /// </summary>
         public UIMetadata UIDefaultMetadata { get; set; }

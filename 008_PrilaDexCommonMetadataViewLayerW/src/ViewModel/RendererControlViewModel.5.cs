@@ -567,7 +567,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
             }
             // The row template is the first field whose layout name, without an index, is "Row"; a
             // grid without one is rejected.
-            var rowMetadata = metadata.Fields.Where(x => x.XPathUI.NameWithoutIndex() == UIMetadataNodes.Row.ToString()).FirstOrDefault();
+            var rowMetadata = metadata.Fields.Where(x => x.XPathUI.Name() == UIMetadataNodes.Row.ToString()).FirstOrDefault();
             if (rowMetadata == null)
             {
                 throw new Exception(string.Format("Błędna struktura UIMetadata: element '{0}' nie zawiera '{1}'.", UIMetadataNodes.Grid, UIMetadataNodes.Row));
@@ -586,7 +586,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
             {
                 throw new Exception(string.Format("Błędna struktura UIMetadata: element '{0}'.", UIMetadataNodes.TreeGrid));
             }
-            var rowMetadata = metadata.Fields.Where(x => x.XPathUI.NameWithoutIndex() == UIMetadataNodes.Row.ToString()).FirstOrDefault();
+            var rowMetadata = metadata.Fields.Where(x => x.XPathUI.Name() == UIMetadataNodes.Row.ToString()).FirstOrDefault();
             if (rowMetadata == null)
             {
                 throw new Exception(string.Format("Błędna struktura UIMetadata: element '{0}' nie zawiera '{1}'.", UIMetadataNodes.TreeGrid, UIMetadataNodes.Row));

@@ -627,7 +627,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
 		
 		protected string LoadedDataName
 		{
-			get => loadedDataXPath.NameWithoutIndex();
+			get => loadedDataXPath.Name();
 		}
 
 		protected object loadedData
