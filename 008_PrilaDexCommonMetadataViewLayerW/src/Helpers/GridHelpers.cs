@@ -154,7 +154,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Helpers
 			// Binds the grid so that "[Field]" references in decoration conditions resolve against
 			// the grid's columns.
 			Func<ParameterExpression, string, Expression> localGetValue = (argParam, value) => GridHelpers.GetValue(argParam, value, grid);
-			List<PrilaDex.Common.Controls.Helpers.ConditionalDecoration> decorations = new List<Common.Controls.Helpers.ConditionalDecoration>();
+			List<PrilaDex.Common.Controls.Helpers.ConditionalDecoration> decorations = new List<PrilaDex.Common.Controls.Helpers.ConditionalDecoration>();
 
 			if (grid.DefaultRowUIMetadata?.Decorations != null)
 			{
@@ -172,7 +172,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Helpers
 		private static List<PrilaDex.Common.Controls.Helpers.ConditionalDecoration> CreateDropDownGridDecorations(GridUIItem.Column column, object row)
 		{
 			Func<ParameterExpression, string, Expression> localGetValue = (argParam, value) => GridHelpers.GetValue(argParam, value, row);
-			List<PrilaDex.Common.Controls.Helpers.ConditionalDecoration> decorations = new List<Common.Controls.Helpers.ConditionalDecoration>();
+			List<PrilaDex.Common.Controls.Helpers.ConditionalDecoration> decorations = new List<PrilaDex.Common.Controls.Helpers.ConditionalDecoration>();
 
 			if (column.DefaultUIMetadata?.DropDownListOptions?.Decorations != null)
 			{

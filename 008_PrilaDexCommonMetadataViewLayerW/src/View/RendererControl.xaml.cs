@@ -1666,8 +1666,8 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.View
                         // code has no guard against a cycle in the parent data.
                         do
                         {
-                            ret.Insert(0, FiltersHelper.GetPropertyValue(item, metadata.DisplayMember).ToString());
-                            item = metadata.FindItem(FiltersHelper.GetPropertyValue(item, metadata.ParentFieldName), metadata.ValueMember);
+                            ret.Insert(0, PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools.FiltersHelper.GetPropertyValue(item, metadata.DisplayMember).ToString());
+                            item = metadata.FindItem(PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools.FiltersHelper.GetPropertyValue(item, metadata.ParentFieldName), metadata.ValueMember);
                         } while (item != null);
 
                         // Entries were inserted at index 0 while walking up the parent chain, so

@@ -228,7 +228,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
     /// <param name="bEditMode">Parametr ustalenia widoku w tryby edycji (true)/tylko do odczytu (false)</param>
     protected void SetUIEditMode(bool bEditMode)
     {
-      using var decorator = new Common.Metadata.ApplicationLayer.Server.Tools.PerformanceMeterMAScope(nameof(SetUIEditMode), new[] { bEditMode.ToString(), loadedDataXPath });
+      using var decorator = new PrilaDex.Common.Metadata.API.DTO.PerformanceMeterMAScope(nameof(SetUIEditMode), new[] { bEditMode.ToString(), loadedDataXPath });
 
       // Leaving edit mode ends the client link unless a closing-frame lock is held. This must
       // happen before the edit status and link status below are refreshed, so SetLinkStatus sees
@@ -343,7 +343,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
     [MAPerf]
     public async Task ReloadDataAsync(int id, bool focus = true, bool reloadOnDataChange = false)
     {
-      using var decorator = new Common.Metadata.ApplicationLayer.Server.Tools.PerformanceMeterMAScope(nameof(ReloadDataAsync), loadedDataXPath);
+      using var decorator = new PrilaDex.Common.Metadata.API.DTO.PerformanceMeterMAScope(nameof(ReloadDataAsync), loadedDataXPath);
 
       if (IsDisposed)
       {
@@ -724,7 +724,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
             item = new LabelWithCodeTextValueItem((string)data, metadata, uiMetadata, parent);
             break;
           case UIMetadataNodes.CodeTextBoxWithIntellisense:
-            item = new LabelWithCodeIntellisenseTextValueItem((string)data, metadata, uiMetadata, parent, customizeIntellisenseService, (uiMetadata?.CodeEditor == Common.Metadata.ApplicationLayer.DTO.CodeEditorType.GenericSQL));
+            item = new LabelWithCodeIntellisenseTextValueItem((string)data, metadata, uiMetadata, parent, customizeIntellisenseService, (uiMetadata?.CodeEditor == PrilaDex.Common.Metadata.ApplicationLayer.DTO.CodeEditorType.GenericSQL));
             break;
           case UIMetadataNodes.ComplexTypeDropDownList:
           case UIMetadataNodes.SimpleTypeDropDownList:

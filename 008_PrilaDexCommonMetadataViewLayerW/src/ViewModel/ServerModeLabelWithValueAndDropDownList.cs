@@ -566,7 +566,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                 // are skipped.
                 if (ODataParseHelper.TryParseSimpleComparisonExpression(fbr.ServerFilter, out od) && od.Oper == "eq")
                 {
-                    obdn[od.Field.Value] = FiltersHelper.GetConditionValue(od, v);
+                    obdn[od.Field.Value] = PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools.FiltersHelper.GetConditionValue(od, v);
                 }
             }
 
