@@ -34,6 +34,10 @@ namespace PrilaDex.Navigation.Interfaces
         public bool CanMinimize { get; set; } = true;
         public bool AutoCloseLock { get; set; } = true;
         public bool OpenNewIfExists { get; set; }
+        /// <summary>
+        /// The view's window stays above the other windows (popups of metadata forms ask it).
+        /// </summary>
+        public bool Topmost { get; set; }
         public bool OpenUsingLastFrameParams { get; set; }
         public bool ShowProgressControl { get; set; }
         /// <summary>

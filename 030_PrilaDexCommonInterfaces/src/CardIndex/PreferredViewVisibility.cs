@@ -14,4 +14,8 @@ public enum PreferredViewVisibility
   New = CardIndexViewVisibility.New, // 0x00000001
   [Description("Old")]
   Old = CardIndexViewVisibility.Old, // 0x00000002
+  // Asked of a metadata form's edit view: show the preferred (new) view always, or only when the form's
+  // view setting chooses it.
+  UsePreferred,
+  UseSettingsAndPreferred,
 }
