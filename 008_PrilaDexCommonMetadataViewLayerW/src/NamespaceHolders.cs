@@ -108,3 +108,5 @@ namespace PrilaDex.Navigation.Interfaces.Navigation.NavigationService { internal
 // (RendererControlViewModel.7.cs imports the next one; names of this part that start with "Common." are written in full,
 // PrilaDex.Common..., so that it does not hide PrilaDex.Common.)
 namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Common { internal static class NamespaceHolder { } }
+// LabelWithValueAndDropDownList imports the members of CaseConverter statically and uses none of them.
+namespace PrilaDex.Common.Metadata.API.Tools { internal static class CaseConverter { } }
