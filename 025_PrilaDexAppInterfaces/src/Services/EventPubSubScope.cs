@@ -31,10 +31,15 @@ namespace PrilaDex.App.Interfaces.Services
         /// </summary>
         Undef,
         /// <summary>
-        /// Signal for every view of the application (the renderer's reloading, apply and focus signals): this
-        /// manager carries it on the outer bus, shared by all its views.
+        /// Signal for the view's own items and every other view (the renderer's reloading, apply, focus and
+        /// reverting signals, which its items take on the inner bus): carried as Undef, on the inner and the
+        /// outer bus.
         /// </summary>
-        Global = Outer,
+        Global = Undef,
+        /// <summary>
+        /// Signal up to the top layer of the view and its items (the renderer's cleanup): as Global.
+        /// </summary>
+        ToTopLayer = Undef,
         /// <summary>
         /// Signal between the linked views of one client tab (a form's link data ping and push): the outer bus.
         /// </summary>
@@ -42,6 +47,10 @@ namespace PrilaDex.App.Interfaces.Services
         /// <summary>
         /// Answer to every view of the scope the question came in (the link data ping's answer): the outer bus.
         /// </summary>
-        AllInGivenScope = Outer
+        AllInGivenScope = Outer,
+        /// <summary>
+        /// Signal for every view of the process (the sticky focus lock): the outer bus.
+        /// </summary>
+        Process = Outer
     }
 }
