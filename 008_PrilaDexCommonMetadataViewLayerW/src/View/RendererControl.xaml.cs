@@ -303,7 +303,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.View
                 // is loaded again.
                 UnSubscribeEvents();
                 SubscribeEvents(args.GetArg<IListNavigationServer>());
-                ViewModel.LoadContentAsync(DataName, args.ItemId, args.NamedParams, args.FormState != FormState.Edit);
+                ViewModel.LoadContentAsync(DataName, args.ItemId, args.NamedParams, args.FormState != FormState.editable);
             }
             catch (Exception ex)
             {
@@ -364,7 +364,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.View
 
                 UnSubscribeEvents();
                 SubscribeEvents(args.GetArg<IListNavigationServer>());
-                return await this.ViewModel.ReloadContentAsync(args.ItemId, args.NamedParams, args.FormState != FormState.Edit);
+                return await this.ViewModel.ReloadContentAsync(args.ItemId, args.NamedParams, args.FormState != FormState.editable);
             }
             catch (Exception ex)
             {
@@ -1049,7 +1049,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.View
 
                 // The popup is made visible at Render priority, after the search string and layout
                 // queued before it have been processed.
-                _ = Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Render, new Action(() =>
+                _ = System.Windows.Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Render, new Action(() =>
                 {
                     le.SetIsPopupVisible(true);
                     AsyncWaitCursor.Hide();
@@ -1215,7 +1215,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.View
                             // Sticky mode is cleared at ContextIdle priority. That keeps it active
                             // while all work queued by SetValue runs, including focus events that
                             // would otherwise move the focus.
-                            _ = Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.ContextIdle, (Action)(() =>
+                            _ = System.Windows.Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.ContextIdle, (Action)(() =>
                             {
                                 StickyFocusMode = false;
                             }));
@@ -1666,8 +1666,8 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.View
                         // code has no guard against a cycle in the parent data.
                         do
                         {
-                            ret.Insert(0, FiltersHelper.GetPropertyValue(item, metadata.DisplayMember).ToString());
-                            item = metadata.FindItem(FiltersHelper.GetPropertyValue(item, metadata.ParentFieldName), metadata.ValueMember);
+                            ret.Insert(0, PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools.FiltersHelper.GetPropertyValue(item, metadata.DisplayMember).ToString());
+                            item = metadata.FindItem(PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools.FiltersHelper.GetPropertyValue(item, metadata.ParentFieldName), metadata.ValueMember);
                         } while (item != null);
 
                         // Entries were inserted at index 0 while walking up the parent chain, so

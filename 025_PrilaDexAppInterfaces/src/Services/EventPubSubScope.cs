@@ -29,6 +29,28 @@ namespace PrilaDex.App.Interfaces.Services
         /// <summary>
         /// Defited not yet
         /// </summary>
-        Undef
+        Undef,
+        /// <summary>
+        /// Signal for the view's own items and every other view (the renderer's reloading, apply, focus and
+        /// reverting signals, which its items take on the inner bus): carried as Undef, on the inner and the
+        /// outer bus.
+        /// </summary>
+        Global = Undef,
+        /// <summary>
+        /// Signal up to the top layer of the view and its items (the renderer's cleanup): as Global.
+        /// </summary>
+        ToTopLayer = Undef,
+        /// <summary>
+        /// Signal between the linked views of one client tab (a form's link data ping and push): the outer bus.
+        /// </summary>
+        ClientTab = Outer,
+        /// <summary>
+        /// Answer to every view of the scope the question came in (the link data ping's answer): the outer bus.
+        /// </summary>
+        AllInGivenScope = Outer,
+        /// <summary>
+        /// Signal for every view of the process (the sticky focus lock): the outer bus.
+        /// </summary>
+        Process = Outer
     }
 }
