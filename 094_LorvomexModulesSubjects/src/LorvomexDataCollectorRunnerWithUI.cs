@@ -104,29 +104,29 @@ namespace Lorvomex.Modules.Subjects
           foreach (ILicence lic in licences)
           {
             ESerialNumberKind esn;
-            // OEM is treated as a normal licence, and any unknown kind is sent as Beta.
+            // A pro forma licence is sent as pro forma (as in the online branch), and any unknown kind is sent as Beta.
             switch (lic.Kind)
             {
-              case KindOfLicence.klBeta:
+              case KindOfLicence.Beta:
                 esn = ESerialNumberKind.sit_Beta;
                 break;
-              case KindOfLicence.klDemo:
+              case KindOfLicence.Demo:
                 esn = ESerialNumberKind.sit_Demo;
                 break;
-              case KindOfLicence.klDeveloper:
+              case KindOfLicence.Developerska:
                 esn = ESerialNumberKind.sit_Developer;
                 break;
-              case KindOfLicence.klEducational:
+              case KindOfLicence.Edukacyjna:
                 esn = ESerialNumberKind.sit_Edu1Year;
                 break;
-              case KindOfLicence.klEvaluation:
+              case KindOfLicence.Trial:
                 esn = ESerialNumberKind.sit_Trial;
                 break;
-              case KindOfLicence.klNormal:
+              case KindOfLicence.Seryjna:
                 esn = ESerialNumberKind.sit_Normal;
                 break;
-              case KindOfLicence.klOEM:
-                esn = ESerialNumberKind.sit_Normal;
+              case KindOfLicence.Proforma:
+                esn = ESerialNumberKind.sit_ProForma;
                 break;
               default:
                 esn = ESerialNumberKind.sit_Beta;

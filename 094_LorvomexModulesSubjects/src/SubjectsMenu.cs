@@ -6,6 +6,7 @@ using Lorvomex.Common.Resources;
 
 using Lorvomex.Common.Subjects.UI;
 using Lorvomex.Common.Defs;
+using Interfaces = Lorvomex.Common.UI.Controls.Interfaces;
 
 namespace Lorvomex.Modules.Subjects
 {
@@ -20,7 +21,7 @@ namespace Lorvomex.Modules.Subjects
 		{
 		    Add(new CModuleMenuItem(MI_PERSONS,
 					MenuItemPredefinedLocation.Tools,
-					new DaltedorToolStripMenuItem("&Osoby", DaltedorStandardIcons.FaceRectangle, OnInvokePersonsForm, true)));
+					new DaltedorToolStripMenuItem("&Osoby", DaltedorStandardIcons.User, OnInvokePersonsForm, true)));
 		}
 		#endregion
 
@@ -35,13 +36,13 @@ namespace Lorvomex.Modules.Subjects
 			// An already open Persons window is brought to the front instead of opening a second
 			// one.
 			if (!FOGS.ActivateMdiChildWithControlOfType(typeof(PersonsControl)))
-				EVRIVIKUtility.Verify(FOGS.RunControl(new PersonsControl(), "Osoby", FOGS.RunState.Normal, DaltedorStandardIcons.FaceRectangle));
+				EVRIVIKUtility.Verify(FOGS.RunControl(new PersonsControl(), "Osoby", FOGS.RunState.NonModal, DaltedorStandardIcons.User));
 		}
 
 		private void OnInvokeSubjectsForm(object sender, EventArgs args)
 		{
 			if (!FOGS.ActivateMdiChildWithControlOfType(typeof(SubjectsControl)))
-				EVRIVIKUtility.Verify(FOGS.RunControl(new SubjectsControl(), "Podmioty", FOGS.RunState.Normal, DaltedorStandardIcons.DocumentTwitch));
+				EVRIVIKUtility.Verify(FOGS.RunControl(new SubjectsControl(), "Podmioty", FOGS.RunState.NonModal, DaltedorStandardIcons.Contractors));
 		}
 	}
 }

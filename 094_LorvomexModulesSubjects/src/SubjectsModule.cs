@@ -7,6 +7,7 @@ using Lorvomex.Common.UI.Controls;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.Users;
+using Interfaces = Lorvomex.Common.UI.Controls.Interfaces;
 
 namespace Lorvomex.Modules.Subjects
 {
