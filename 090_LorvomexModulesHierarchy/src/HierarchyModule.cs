@@ -69,7 +69,7 @@ namespace Lorvomex.Modules.Hierarchy
 			return new ModuleDependency[] 
 			{ 
 				new ModuleDependency(this, "{FAC69B63-B58D-41DD-B19E-C9C5F0782C8E}", ModuleDependencyPresence.Required),
-				new ModuleDependency(this, "{12C2F0C5-1712-4e16-8B8A-8D3266C6AAA0}", ModuleDependencyOrder.Before,ModuleDependencyPresence.Optional),
+				new ModuleDependency(this, "{12C2F0C5-1712-4e16-8B8A-8D3266C6AAA0}", ModuleDependencyOrder.NoOrder,ModuleDependencyPresence.Optional),
 			};
 		}
 
