@@ -60,7 +60,12 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     // Gap: members EnumMapperHelper/ModelMapper (100) map to, which this enum did not list
     InvalidData,
     Timeout,
-    InProgress
+    InProgress,
+    // Gap: states the KSeF state mapping (098 KSeFModuleProfile) maps, which this enum did not list
+    [EnumMember(Value = "APPROVED_OFFLINE")]
+    ApprovedOffline,
+    [EnumMember(Value = "DUPLICATE")]
+    Duplicate
   }
   /// <summary>
   /// Numbers are spaced in tens with gaps (25, 31) so states can be inserted in order. Stored
@@ -95,7 +100,14 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     [Description("Wyeksportowano do pliku KSeF")]
     EXPORTED_TO_FILE = 80,
     [Description("Zaimportowano z pliku KSeF")]
-    IMPORTED_FROM_FILE = 90
+    IMPORTED_FROM_FILE = 90,
+    // Gap: states 098 (KSeFModuleProfile, DeleteInvoicesOperation) sets, which this enum did not list
+    [Description("Usunięto z Lorvomex KSeF")]
+    Deleted = 32,
+    [Description("Krajowy system e-Faktur - faktura przyjęta w trybie offline")]
+    OfflineAccepted = 65,
+    [Description("Krajowy system e-Faktur - duplikat faktury")]
+    Duplicate = 75
   }
   public enum KSeFSubscriptionStateEnumType
   {
@@ -113,7 +125,9 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     Deactivated,
     ActivationPending,
     Error,
-    SubscriptionPending
+    SubscriptionPending,
+    // Gap: the notification state DeleteInvoicesOperation (098) waits for, which this enum did not list
+    Takendown
   }
   /// <summary>
   /// UNDEFINED has no EnumMember and is the default, while V1 to V3 serialize as the schema codes

@@ -18,14 +18,14 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Mappings
             {
                 switch (value)
                 {
-                    case KSeFStatusEnumType.Approved: return Lorvomex.PL.Common.eArchive.DTO.KSeFInvoiceState.Approved;
+                    case KSeFStatusEnumType.Approved: return Lorvomex.PL.Common.eArchive.DTO.KSeFInvoiceState.APPROVED_BY_KSEF;
                     // The only pair whose names differ: ApprovedOffline maps to OfflineAccepted.
                     case KSeFStatusEnumType.ApprovedOffline
                         : return Lorvomex.PL.Common.eArchive.DTO.KSeFInvoiceState.OfflineAccepted;
-                    case KSeFStatusEnumType.Invalid: return Lorvomex.PL.Common.eArchive.DTO.KSeFInvoiceState.Invalid;
-                    case KSeFStatusEnumType.Process: return Lorvomex.PL.Common.eArchive.DTO.KSeFInvoiceState.Processing;
+                    case KSeFStatusEnumType.InvalidData: return Lorvomex.PL.Common.eArchive.DTO.KSeFInvoiceState.REJECTED_BY_KSEF;
+                    case KSeFStatusEnumType.InProgress: return Lorvomex.PL.Common.eArchive.DTO.KSeFInvoiceState.PENDING_FOR_VALIDATION_BY_KSEF;
                     case KSeFStatusEnumType.Duplicate: return Lorvomex.PL.Common.eArchive.DTO.KSeFInvoiceState.Duplicate;
-                    case KSeFStatusEnumType.Error: return Lorvomex.PL.Common.eArchive.DTO.KSeFInvoiceState.Error;
+                    case KSeFStatusEnumType.Error: return Lorvomex.PL.Common.eArchive.DTO.KSeFInvoiceState.ERROR;
                     default: throw new InvalidEnumArgumentException(nameof(value), (int)value, typeof(KSeFStatusEnumType));
                 }
             });
@@ -36,13 +36,13 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Mappings
             {
                 switch (value)
                 {
-                    case KSeFInvoiceState.Approved: return KSeFStatusEnumType.Approved;
+                    case KSeFInvoiceState.APPROVED_BY_KSEF: return KSeFStatusEnumType.Approved;
                     case KSeFInvoiceState.OfflineAccepted
                         : return KSeFStatusEnumType.ApprovedOffline;
-                    case KSeFInvoiceState.Invalid: return KSeFStatusEnumType.Invalid;
-                    case KSeFInvoiceState.Processing: return KSeFStatusEnumType.Process;
+                    case KSeFInvoiceState.REJECTED_BY_KSEF: return KSeFStatusEnumType.InvalidData;
+                    case KSeFInvoiceState.PENDING_FOR_VALIDATION_BY_KSEF: return KSeFStatusEnumType.InProgress;
                     case KSeFInvoiceState.Duplicate: return KSeFStatusEnumType.Duplicate;
-                    case KSeFInvoiceState.Error: return KSeFStatusEnumType.Error;
+                    case KSeFInvoiceState.ERROR: return KSeFStatusEnumType.Error;
                     default: throw new InvalidEnumArgumentException(nameof(value), (int)value, typeof(KSeFInvoiceState));
                 }
             });

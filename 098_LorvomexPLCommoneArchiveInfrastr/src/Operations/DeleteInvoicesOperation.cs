@@ -60,7 +60,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
 
 					// The status becomes Deleting only after authentication passes, so an
 					// unauthenticated user leaves the invoice untouched.
-					invoiceStatusService.SetInvoiceStatus(operationArgs.id, KSeFInvoiceState.Deleting);
+					invoiceStatusService.SetInvoiceStatus(operationArgs.id, KSeFInvoiceState.DELETING_INVOICE_FROM_LORVOMEX);
 
 					DeleteInvoicesResponseTypeDto deleteResponse = await DeleteInvoiceAsync(deleteInvoicesOperationArgs.eArchiveInvoiceId);
 
@@ -74,10 +74,10 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
 						// zapisanie statusu po wykonaniu operacji
 						invoiceStatusService.SetInvoiceStatus(
 							operationArgs.id,
-							ksefNumber: null,
-							sendDate: null,
-							upoDownloadDate: null,
-							ksefState: KSeFInvoiceState.Deleted
+							eArchiveId: null,
+							dataWystawieniaKsef: null,
+							ksefId: null,
+							status: KSeFInvoiceState.Deleted
 						);
 					}
 				}

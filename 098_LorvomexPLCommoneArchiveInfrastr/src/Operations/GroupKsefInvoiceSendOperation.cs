@@ -10,6 +10,7 @@ using Lorvomex.PL.Common.eArchive.API.DTO;
 using Lorvomex.PL.Common.eArchive.API.Exceptions;
 using Lorvomex.PL.Common.eArchive.API.Interfaces;
 using Lorvomex.PL.Common.eArchive.DTO;
+using Lorvomex.PL.Common.eArchive.Infrastructure.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -74,11 +75,11 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
                     // The returned KSeF id is stored only when it parses as a Guid; otherwise the
                     // error status is saved without an id.
                     bool isGuid = Guid.TryParse(sendingInvoice.InvoiceKsefId, out Guid invoiceKsefIdGuid);
-                    invoiceStatusService.SetInvoiceStatus(sendingInvoice.InvoiceNumber, isGuid ? sendingInvoice.InvoiceKsefId : null, null, null, KSeFInvoiceState.SendingError);
-                    ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, sendingInvoice.DocumentId, KSeFSendingHistoryType.Invoice, KSeFSendingHistoryKind.Error, MessageSeverity.Error, sendingInvoice.Message);
+                    invoiceStatusService.SetInvoiceStatus(sendingInvoice.InvoiceNumber, isGuid ? sendingInvoice.InvoiceKsefId : null, null, null, KSeFInvoiceState.ERROR_SENDING_TO_KSEF_MODULE);
+                    ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, sendingInvoice.DocumentId, KSeFSendingHistoryType.KsefDocument, KSeFSendingHistoryKind.Sent, MessageSeverity.Error, sendingInvoice.Message);
                     // Invoice errors are prefixed with the invoice number here; attachment and
                     // mail messages below are added without it.
-                    dataFieldMessages.Add((new DataFieldMessage(sendingInvoice.InvoiceNumber + ": " + sendingInvoice.Message, "", MessageSeverity.Error), KSeFSendingHistoryType.Invoice));
+                    dataFieldMessages.Add((new DataFieldMessage(sendingInvoice.InvoiceNumber + ": " + sendingInvoice.Message, "", MessageSeverity.Error), KSeFSendingHistoryType.KsefDocument));
                 }
                 else
                 {
@@ -87,10 +88,10 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
                         // A successful send that still carries a non-blank message gets that
                         // message logged in the history as an error entry before the state becomes
                         // SendedToKSeF.
-                        ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, sendingInvoice.DocumentId, KSeFSendingHistoryType.Invoice, KSeFSendingHistoryKind.Error, MessageSeverity.Error, sendingInvoice.Message);
+                        ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, sendingInvoice.DocumentId, KSeFSendingHistoryType.KsefDocument, KSeFSendingHistoryKind.Sent, MessageSeverity.Error, sendingInvoice.Message);
                     }
-                    invoiceStatusService.SetInvoiceStatus(sendingInvoice.InvoiceNumber, sendingInvoice.InvoiceKsefId, null, null, KSeFInvoiceState.SendedToKSeF);
-                    ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, sendingInvoice.DocumentId, KSeFSendingHistoryType.Invoice, KSeFSendingHistoryKind.Error, MessageSeverity.Information, string.Empty);
+                    invoiceStatusService.SetInvoiceStatus(sendingInvoice.InvoiceNumber, sendingInvoice.InvoiceKsefId, null, null, KSeFInvoiceState.NOT_SENT_TO_KSEF);
+                    ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, sendingInvoice.DocumentId, KSeFSendingHistoryType.KsefDocument, KSeFSendingHistoryKind.Sent, MessageSeverity.Information, string.Empty);
                 }
                 //Email dla dokumentu
                 if (sendingInvoice.AddAttachmentsWithEmailNotificationResponse != null)
@@ -100,7 +101,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
                     {
                         foreach (var error in addAttachmentEmailErrors)
                         {
-                            dataFieldMessages.Add((error, KSeFSendingHistoryType.Attachment));
+                            dataFieldMessages.Add((error, KSeFSendingHistoryType.FileAtachment));
                         }
                     }
                     // Errors reported by failed attachment responses are added on top of their
@@ -110,7 +111,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
                     {
                         foreach (var error in addAttachmentResults)
                         {
-                            dataFieldMessages.Add((error, KSeFSendingHistoryType.Attachment));
+                            dataFieldMessages.Add((error, KSeFSendingHistoryType.FileAtachment));
                         }
                     }
                     var sendEmailNotificationErrors = sendingInvoice.AddAttachmentsWithEmailNotificationResponse.SendEmailNotification?.GetDataFieldMessages();
@@ -118,7 +119,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
                     {
                         foreach (var error in sendEmailNotificationErrors)
                         {
-                            dataFieldMessages.Add((error, KSeFSendingHistoryType.Mail));
+                            dataFieldMessages.Add((error, KSeFSendingHistoryType.EmailNotification));
                         }
                     }
                     var sendEmailResults = sendingInvoice.AddAttachmentsWithEmailNotificationResponse.SendEmailNotification?.GetErrors().ToList().Select(x => new DataFieldMessage(x, "", MessageSeverity.Error));
@@ -126,7 +127,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
                     {
                         foreach (var error in sendEmailResults)
                         {
-                            dataFieldMessages.Add((error, KSeFSendingHistoryType.Mail));
+                            dataFieldMessages.Add((error, KSeFSendingHistoryType.EmailNotification));
                         }
                     }
                 }
@@ -205,7 +206,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
                         // Only invoice messages with Error severity are shown here. Attachment
                         // messages are filtered below, and mail messages are all shown regardless
                         // of severity.
-                        var invoiceErrors = result.Where(x => x.Item1.Severity == MessageSeverity.Error && x.Item2 == KSeFSendingHistoryType.Invoice).Select(x => x.Item1).ToList();
+                        var invoiceErrors = result.Where(x => x.Item1.Severity == MessageSeverity.Error && x.Item2 == KSeFSendingHistoryType.KsefDocument).Select(x => x.Item1).ToList();
                         if (invoiceErrors.Count > 0)
                         {
                             validationInfoUIService.Show(invoiceErrors, null, null, true, "Nie udało się wysłać dokumentów.");
@@ -213,12 +214,12 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
                         var omitError = "Rozszerzenie załącznika nie jest obsługiwane";
                         // Attachment messages are kept unless they are errors containing the
                         // unsupported-extension text. Messages of any other severity always pass.
-                        var attachmentsErrors = result.Where(x => x.Item2 == KSeFSendingHistoryType.Attachment).Where(x => x.Item1.Severity != MessageSeverity.Error || !x.Item1.Message.Contains(omitError)).Select(x => x.Item1).ToList();
+                        var attachmentsErrors = result.Where(x => x.Item2 == KSeFSendingHistoryType.FileAtachment).Where(x => x.Item1.Severity != MessageSeverity.Error || !x.Item1.Message.Contains(omitError)).Select(x => x.Item1).ToList();
                         if (attachmentsErrors.Any())
                         {
                             validationInfoUIService.Show(attachmentsErrors, null, null, true, "Niektóre załączniki nie zostały wysłane.");
                         }
-                        var emailErrors = result.Where(x => x.Item2 == KSeFSendingHistoryType.Mail).Select(x => x.Item1).ToList();
+                        var emailErrors = result.Where(x => x.Item2 == KSeFSendingHistoryType.EmailNotification).Select(x => x.Item1).ToList();
                         if (emailErrors.Any())
                         {
                             validationInfoUIService.Show(emailErrors, null, null, true, "Niektóre powiadomienia email nie zostały wysłane wysłane.");
@@ -232,7 +233,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
                         // already sent before the failure.
                         foreach (KsefInvoiceSendOperationArgs documentArgs in sendKsefoperationArgs.DocumentList)
                         {
-                            ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, documentArgs.id, KSeFSendingHistoryType.Invoice, KSeFSendingHistoryKind.Error, MessageSeverity.Error, documentArgs.documentCode + ": " + operationEx.Message);
+                            ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, documentArgs.id, KSeFSendingHistoryType.KsefDocument, KSeFSendingHistoryKind.Sent, MessageSeverity.Error, documentArgs.documentCode + ": " + operationEx.Message);
                             _loggerFacade.LogError($"Błąd podczas wysyłki dokumentu {documentArgs.documentCode} ID: {documentArgs.id} do KSeF. {operationEx.Message}");
                             _loggerFacade.LogError(operationEx, $"Error details:{operationEx}");
                         }
@@ -249,7 +250,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
                     _loggerFacade.LogError($"Błąd podczas wysyłki dokumentów do KSeF.\n {ex}");
                     foreach (KsefInvoiceSendOperationArgs documentArgs in sendKsefoperationArgs.DocumentList)
                     {
-                        ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, documentArgs.id, KSeFSendingHistoryType.Invoice, KSeFSendingHistoryKind.Error, MessageSeverity.Error, documentArgs.documentCode + ": " + ex.Message);
+                        ksefSendingHistoryService.InsertIntoSendingHistory(DateTime.Now, documentArgs.id, KSeFSendingHistoryType.KsefDocument, KSeFSendingHistoryKind.Sent, MessageSeverity.Error, documentArgs.documentCode + ": " + ex.Message);
                         _loggerFacade.LogError($"Błąd podczas wysyłki dokumentu {documentArgs.documentCode} ID: {documentArgs.id} do KSeF. {ex.Message}");
                         _loggerFacade.LogError(ex, $"Error details:{ex}");
                     }
