@@ -23,6 +23,11 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     //Zakup
     [EnumMember(Value = "Zakup")]
     EXTERNAL,
+    // Gap: names the DrasaBex pieces (100) use: FZ (purchase invoice) is the purchase side; advance
+    // invoices and combined sends (MO+FZ) are other kinds of send
+    FZ = EXTERNAL,
+    Advance = EXTERNAL + 1,
+    Combined,
   }
   /// <summary>
   /// EnumMember values are the wire strings for the service. ImportedFromFile is the only member
@@ -153,14 +158,38 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     KsefDocument,
     FileAtachment,
     EmailNotification,
-    FileSettings
+    FileSettings,
+    // Gap: the names the DrasaBex pieces (100) write history under. Other names of the kinds above:
+    Ksef = KsefDocument,
+    File = FileAtachment,
+    SendingAttachment = FileAtachment,
+    Notification = EmailNotification,
+    SendNotification = EmailNotification,
+    GettingAttachmentFileHubSettings = FileSettings,
+    // and other kinds:
+    FileHub = FileSettings + 1,
+    FileHubSendingForInvoice,
+    FileHubSendingForInvoiceEmailError,
+    EXTERNAL
   }
   public enum KSeFSendingHistoryKind : byte
   {
     Sent,
     Exported,
     GetSettings,
-    UpdateAttachment
+    UpdateAttachment,
+    // Gap: the names the DrasaBex pieces (100) write history under. Other names of the kinds above:
+    SendingInvoices = Sent,
+    UpdateAttachmentsLink = UpdateAttachment,
+    // and other kinds:
+    ShareAttachmentsLink = UpdateAttachment + 1,
+    EmailNotification,
+    Overall,
+    INV,
+    Info,
+    Warning,
+    Error,
+    Unknown
   }
   /// <summary>
   /// Flags values are powers of two so systems can be combined, for example Trade | Accounting = 3.

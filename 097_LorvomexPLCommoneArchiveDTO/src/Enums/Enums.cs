@@ -36,7 +36,13 @@ namespace Lorvomex.PL.Common.eArchive.DTO.Enums
     SendAll,
     SendOnlyMarkedAsToSend,
     SelectAtDocumentSend,
-    DontSend
+    DontSend,
+    // Gap: the send modes of an invoice's attachments the DrasaBex pieces (100) switch on
+    None,
+    ReappendAll,
+    AddAttachments,
+    NonAttachments,
+    DontSendNotification
   }
 
   /// <summary>

@@ -10,6 +10,16 @@ namespace Lorvomex.PL.Common.eArchive.DTO.Enums
         HasOnlyPrivateAttachments,
         HasNoAttachments,
         HasOnlyAttachmentsWithErrors,
-        HasDontSendAttachmentsSetting
+        HasDontSendAttachmentsSetting,
+        // Gap: the names the DrasaBex pieces (100) use for the states above
+        Success = Ok,
+        NotArrachments = HasNoAttachments,
+        OnlyPublicAttachments = HasOnlyPrivateAttachments,
+        ExstAnyOtherExtension = HasOnlyNotSupportedAttachments,
+        OtherErrors = HasOnlyAttachmentsWithErrors,
+        SettingsToNotSendNotifications = HasDontSendAttachmentsSetting,
+        // and other states they report
+        ExentIssueTypePublic = HasDontSendAttachmentsSetting + 1,
+        DispatchProvider
     }
 }

@@ -8,6 +8,10 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Enums
     {
         UNAUTHORIZED,
         EMPTY_RESPONSE,
-        authorization
+        authorization,
+        // Gap: the cloud's error codes the attachment sends (DrasaBex.4) tell apart
+        WRONG_LICENSE,
+        WRONG_REQUEST_DATA,
+        WRONG_AUTHENTCATION_LEVEL
     }
 }

@@ -751,8 +751,8 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
       // Trader and NetInvoiceIssuer are combined into one list. If neither flag is true,
       // SupplierTypes is left unset instead of being sent as an empty list.
       var supplierTypes = new List<SupplierType>();
-      if (filter.IsTrading == true) { supplierTypes.Add(SupplierType.Trader); }
-      if (filter.IsCost == true) { supplierTypes.Add(SupplierType.NetInvoiceIssuer); }
+      if (filter.IsTrading == true) { supplierTypes.Add(SupplierType.TRADING); }
+      if (filter.IsCost == true) { supplierTypes.Add(SupplierType.COST); }
       if (supplierTypes.Any())
       {
         filtersFields.SupplierTypes = supplierTypes;
@@ -762,7 +762,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
       // skip items between calls.
       var orderFields = new ItemsOrderInput()
       {
-        Direction = OrderDirection.Ascending,
+        Direction = OrderDirection.ASC,
         FieldName = "Id",
       };
 
