@@ -184,7 +184,7 @@ namespace Lorvomex.GraphQL.ClientApi
     /// Company and tenant point to each other through Tenant and Companys. Serializing them back
     /// without handling references can loop.
     /// </summary>
-    public class CompanyReadEntity
+    public partial class CompanyReadEntity
     {
         public string Name { get; set; }
 

@@ -3,7 +3,7 @@ namespace Lorvomex.GraphQL.ClientApi
     /// <summary>
     /// Company read entity builder, with three nested objects: Tenant, RoleAssignments and Address.
     /// </summary>
-    public class
+    public partial class
         CompanyReadEntityQueryBuilder : GraphQlQueryBuilder<CompanyReadEntityQueryBuilder>
     {
         /// <summary>

@@ -18,7 +18,7 @@ namespace Lorvomex.GraphQL.ClientApi
     /// The Obsolete attributes turn each use of a replaced query into a compiler warning that names
     /// its replacement; removing them hides that guidance from callers.
     /// </summary>
-    public class Query
+    public partial class Query
     {
         /// <summary>
         /// Retrieves the user's MFA properties from Azure AD B2C (MfaSmsNumber, MfaMethod).

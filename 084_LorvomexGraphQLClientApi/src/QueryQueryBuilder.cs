@@ -8,7 +8,7 @@ namespace Lorvomex.GraphQL.ClientApi
 	/// adds it and an Except method that removes it. Every method returns this same builder, so
 	/// calls can be chained.
 	/// </summary>
-	public class QueryQueryBuilder : GraphQlQueryBuilder<QueryQueryBuilder>
+	public partial class QueryQueryBuilder : GraphQlQueryBuilder<QueryQueryBuilder>
 	{
 		/// <summary>
 		/// This must stay "Query" to match the schema's root type name. The base builder uses it

@@ -131,6 +131,28 @@ public class AddAttachmentsWithEmailNotificationDTO
         public string NIP { get; set; }
         public string Identifier { get; set; }
         public IdentifierTypeEnum IdentifierType { get; set; }
+        // Gap: the company data DrasaBex.GetCompanyByIdAsync (100) fills
+        public Guid? TenantId { get; set; }
+        public string ModifiedBy { get; set; }
+        public string ModifiedById { get; set; }
+        public DateTime? ModifiedOn { get; set; }
+        public AddressTypeBaseDTO RegisteredOffice { get; set; }
+        public AddressTypeBaseDTO CorrespondenceAddress { get; set; }
+    }
+    /// <summary>
+    /// Gap: address of a tenant or company (registered office, correspondence address), as the cloud
+    /// gives it (DrasaBex, 100).
+    /// </summary>
+    public class AddressTypeBaseDTO
+    {
+        public string BuildingNumber { get; set; }
+        public string City { get; set; }
+        public string Country { get; set; }
+        public string FlatNumber { get; set; }
+        public string PostalCode { get; set; }
+        public string Street { get; set; }
+        public string State { get; set; }
+        public string AdditionalInformation { get; set; }
     }
     public class CreateCompanyResponseTenantTypeBaseDTO
     {
@@ -478,6 +500,10 @@ public class AddAttachmentsWithEmailNotificationDTO
         public string Name { get; set; }
         public string Identifier { get; set; }
         public IdentifierTypeEnum IdentifierType { get; set; }
+        // Gap: the tenant data DrasaBex.GetTenantByIdAsync (100) fills
+        public string Description { get; set; }
+        public AddressTypeBaseDTO RegisteredOffice { get; set; }
+        public AddressTypeBaseDTO CorrespondenceAddress { get; set; }
     }
 
     public class Adnotacje

@@ -223,7 +223,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
             Name = model.Name,
             Description = model.Description,
             Identifier = model.Identifier,
-            IdentifierType = model.IdentifierType != null ? (int)model.IdentifierType : (int?)null,
+            IdentifierType = model.IdentifierType != null ? (IdentifierTypeEnum)Enum.Parse(typeof(IdentifierTypeEnum), model.IdentifierType.ToString()) : default(IdentifierTypeEnum),
             RegisteredOffice = model.RegisteredOffice != null ? new AddressTypeBaseDTO()
             {
               BuildingNumber = model.RegisteredOffice.BuildingNumber,
@@ -307,9 +307,9 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
           {
             Name = model.Name,
             Identifier = model.Identifier,
-            IdentifierType = model.IdentifierType != null ? (int)model.IdentifierType : (int?)null,
+            IdentifierType = model.IdentifierType != null ? (IdentifierTypeEnum)Enum.Parse(typeof(IdentifierTypeEnum), model.IdentifierType.ToString()) : default(IdentifierTypeEnum),
             TenantId = model.TenantId,
-            Id = model.Id,
+            Id = model.Id ?? Guid.Empty,
             ModifiedBy = model.ModifiedBy,
             ModifiedById = model.ModifiedById,
             ModifiedOn = model.ModifiedOn,
