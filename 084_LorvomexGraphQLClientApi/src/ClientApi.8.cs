@@ -304,4 +304,26 @@ namespace Lorvomex.GraphQL.ClientApi
 			return ExceptField(@"CompanyById");
 		}
 	}
+
+	public partial class Query
+	{
+		/// <summary>
+		/// Firma o wskazanym numerze NIP
+		/// </summary>
+		public Company Company { get; set; }
+	}
+
+	public partial class QueryQueryBuilder
+	{
+		public QueryQueryBuilder WithCompany(CompanyQueryBuilder companyQueryBuilder, QueryBuilderParameter<string> nip, string alias = null, SkipDirective skip = null, IncludeDirective include = null)
+		{
+			var args = new List<QueryBuilderArgumentInfo>();
+			args.Add(new QueryBuilderArgumentInfo { ArgumentName = @"nip", ArgumentValue = nip });
+			return WithObjectField(@"Company", alias, companyQueryBuilder, new GraphQlDirective[] { skip, include }, args);
+		}
+		public QueryQueryBuilder ExceptCompany()
+		{
+			return ExceptField(@"Company");
+		}
+	}
 }

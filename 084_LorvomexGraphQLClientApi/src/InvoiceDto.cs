@@ -8,7 +8,7 @@ namespace Lorvomex.GraphQL.ClientApi
     /// Invoice as returned to the client. Every value property is nullable, so a field absent from
     /// the response stays null rather than taking a default such as 0 or false.
     /// </summary>
-    public  class InvoiceDto
+    public  partial class InvoiceDto
     {
 		/// <summary>
 		/// Id firmy

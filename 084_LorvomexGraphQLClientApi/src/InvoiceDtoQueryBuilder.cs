@@ -8,7 +8,7 @@ namespace Lorvomex.GraphQL.ClientApi
     /// Typed selection builder for the InvoiceDto type; each With/Except pair adds or drops one
     /// field by its schema name, and every method returns this builder so calls can be chained.
     /// </summary>
-    public class InvoiceDtoQueryBuilder : GraphQlQueryBuilder<InvoiceDtoQueryBuilder>
+    public partial class InvoiceDtoQueryBuilder : GraphQlQueryBuilder<InvoiceDtoQueryBuilder>
     {
         /// <summary>
         /// This name must match the type name the service uses for the selection to apply.

@@ -20,6 +20,8 @@ namespace Lorvomex.PL.Common.eArchive.DTO
         public bool? IsSelfInvoicing { get; set; }
         public bool? IsTrading { get; set; }
         public bool? IsCost { get; set; }
+        // Gap: the invoices DrasaBex (100, DrasaBex.7) asks the KSeF invoices of
+        public IEnumerable<Guid> InvoiceIds { get; set; }
     }
 
     public class FileHubSendingSettingsDTO

@@ -11,5 +11,11 @@ namespace Lorvomex.PL.Common.eArchive.API.Interfaces
         /// not assume it completes synchronously.
         /// </summary>
         Task<BitEnumValuesResult> GetBitEnumValues(string enumName);
+
+        /// <summary>
+        /// The display text of a bit enum value among the lists read so far; the value itself when
+        /// no list holds it.
+        /// </summary>
+        string GetTranslationOrDefault(string value);
     }
 }

@@ -86,6 +86,25 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Repositories
             }
         }
 
+        public string GetTranslationOrDefault(string value)
+        {
+            if (string.IsNullOrEmpty(value))
+            {
+                return value;
+            }
+
+            foreach (var list in _cache.Values)
+            {
+                var translation = list.Values.FirstOrDefault(kvp => kvp.Key == value);
+                if (translation.Key != null)
+                {
+                    return translation.Value;
+                }
+            }
+
+            return value;
+        }
+
         protected virtual void Dispose(bool disposing)
         {
             if (!_disposed)

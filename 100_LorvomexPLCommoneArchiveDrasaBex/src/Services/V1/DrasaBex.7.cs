@@ -206,7 +206,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                 var graphqlClient = new GraphqlClientApi(new Uri(baseUrl), token, companyEnvironmentId);
 
                 var invoicesSegmentQueryBuilder = new GetInvoicesExtendedSegmentQueryBuilder()
-                     .WithTotalCountOfElements()
+                     .WithTotalCount()
                      .WithItems(new InvoiceDtoQueryBuilder()
                      .WithId()
                      .WithKSeFInvoices(new KSeFInvoiceDtoQueryBuilder()

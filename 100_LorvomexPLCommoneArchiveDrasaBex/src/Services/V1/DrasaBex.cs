@@ -440,7 +440,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
               .WithDetails(new CheckInvoiceDetailDtoQueryBuilder().WithDescription().WithOriginalValue()),
             invoicesId.Select(id => id?.ToString()).ToList()
           )
-          .WithGetKSeFSettings(new KSeFSettingsDtoQueryBuilder());
+          .WithGetKSeFSettings(new GetKSeFSettingsResponseQueryBuilder());
 
         bool getResult = false;
         do
