@@ -110,7 +110,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
     /// <summary>
     /// Map graph QL lib type to CX DTO
     /// </summary>
-    public static CreateCompanyResponseTypeBaseDTO MapToCreate(Company source)
+    public static CreateCompanyResponseTypeBaseDTO MapToCreate(this Company source)
     {
       // A null source yields null; otherwise a response is always returned with a Tenant object
       // attached.

@@ -582,7 +582,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
         /// must handle null for a non-null response too.
         /// </summary>
         [CanBeNull, ContractAnnotation("source:null => null")]
-        public static DTO.CreateOrganizationResponseDTO MapTo([CanBeNull] CreateOrganizationResponse source)
+        public static DTO.CreateOrganizationResponseDTO MapTo([CanBeNull] this CreateOrganizationResponse source)
         {
             if ((source != null) && source.Status.HasValue)
             {
@@ -601,7 +601,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
         /// company id when one is returned.
         /// </summary>
         [CanBeNull, ContractAnnotation("source:null => null")]
-        public static DTO.CreateOrganizationResponseDTO MapTo([CanBeNull] CreateNewOrganizationResponse source)
+        public static DTO.CreateOrganizationResponseDTO MapTo([CanBeNull] this CreateNewOrganizationResponse source)
         {
             if ((source != null) && source.Status.HasValue)
             {

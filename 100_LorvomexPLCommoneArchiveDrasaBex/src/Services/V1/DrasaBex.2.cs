@@ -486,7 +486,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
             {
                 // Only the exception message is put into the log text. The exception object is
                 // passed separately.
-                _logger.LogError($"Exception during SendMutation execution: {ex.Message}", ex);
+                _logger.LogError(ex, $"Exception during SendMutation execution: {ex.Message}");
                 // On an exception, both tuple items are null. This differs from the no-token case,
                 // where the result is not null.
                 return (null, null);
