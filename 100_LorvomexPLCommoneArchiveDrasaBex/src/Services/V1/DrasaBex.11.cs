@@ -1,4 +1,5 @@
 using PrilaDex.Common.Metadata.API.DTO;
+using PrilaDex.Common.Business.Interfaces.Attachments.DTO;
 using Lorvomex.Authorization.Presentation;
 using Lorvomex.GraphQL.ClientApi;
 using Lorvomex.PL.Common.eArchive.API.FileHub;
