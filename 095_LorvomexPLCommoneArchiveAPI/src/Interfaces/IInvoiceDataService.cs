@@ -13,5 +13,11 @@ namespace Lorvomex.PL.Common.eArchive.API.Interfaces
         FakturaV2 GetByIdV2(int id, InvoiceBoundEnumType invoiceBoundType);
         FakturaV3 GetByIdV3(int id, InvoiceBoundEnumType invoiceBoundType);
         FakturaXmlDtoV3 GetWithXmlByIdV3(int id, InvoiceBoundEnumType invoiceBoundType);
+
+        /// <summary>
+        /// As above, for one document of several sent together: fakturaZestawienieRaw carries what the
+        /// documents of the batch share from one call to the next (null before the first).
+        /// </summary>
+        FakturaXmlDtoV3 GetWithXmlByIdV3(int id, InvoiceBoundEnumType invoiceBoundType, ref object fakturaZestawienieRaw);
     }
 }

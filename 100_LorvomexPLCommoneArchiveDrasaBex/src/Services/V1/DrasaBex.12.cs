@@ -222,7 +222,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 
             // The batch is sent even when no document loaded, so an empty uploadItems list still
             // reaches the service.
-            LorvomexCloudResult<List<InvoiceSendResponseTypeBaseDTO>> result = await SendXmlWithUploadInvoicesBatchV3Async(client, null, uploadItems, autoSend); 
+            LorvomexCloudResult<List<InvoiceSendResponseTypeBaseDTO>> result = await SendXmlWithUploadInvoicesBatchV3Async(uploadItems, autoSend); 
 
             if (isFileHubSending)
             {

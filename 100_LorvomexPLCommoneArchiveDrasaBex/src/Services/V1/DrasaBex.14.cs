@@ -57,9 +57,9 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                     if (_clientConfig.LogRequest == "1" && response.Errors != null && response.Errors.Count > 0)
                         LogError(nameof(SendXmlWithUploadInvoicesBatchV3Async), GetErrorMessage(response.Errors));
 
-                    // The invoice id, recipient company and email of each item are passed to the
+                    // The document id, invoice number and file name of each item are passed to the
                     // mapper so each result or error can be tied back to its invoice.
-                    var chunksIdErrors = chunk.Select(c => (c.InvoiceId, c.RecipientCompanyId, c.RecipientEmail)).ToList();
+                    var chunksIdErrors = chunk.Select(c => (c.DocumentId, c.Number, c.IndexFileName)).ToList();
                     IEnumerable<InvoiceSendResponseTypeBaseDTO> res;
                     // With data present the server results are mapped; without data, every invoice
                     // in the chunk gets an error built from the response errors, so a failed chunk
@@ -148,7 +148,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                     // A response without errors but also without a SetInvoiceDownloaded payload is
                     // reported as an empty-response error.
                     if (response?.Data?.SetInvoiceDownloaded != null)
-                        result.SetResult(response?.Data?.SetInvoiceDownloaded.Success.Value);
+                        result.SetResult(response.Data.SetInvoiceDownloaded.Success.Value);
                     else
                     {
                         result.AddError(ResourceMessages.ERROR_EMPTY_RESPONSE);
