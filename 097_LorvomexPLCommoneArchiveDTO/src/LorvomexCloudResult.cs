@@ -49,6 +49,14 @@ namespace Lorvomex.PL.Common.eArchive.DTO
 
 		public void SetResult(T result) => this.result = result;
 
+		/// <summary>
+		/// Gap: the number of all items of a paged list, of which the result holds one page
+		/// (DrasaBex, 100).
+		/// </summary>
+		public long TotalCount { get; private set; }
+
+		public void SetTotalCount(long totalCount) => TotalCount = totalCount;
+
 		public string GetMessage()
 		{
 			// When no message was set, the errors are joined instead, e.g. errors "a" and "b" give

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Lorvomex.GraphQL.ClientApi;
+using Lorvomex.PL.Common.eArchive.DTO;
 
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 {
@@ -28,6 +31,21 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 				result.KSeFStatus = EnumMapperHelper.MapKSeFStatus(status);
 			}
 			return result;
+		}
+
+		/// <summary>
+		/// The invoice list rows of a page of invoices (DrasaBex.ProcessResponseForGetInvoicesAsync).
+		/// No system enum values are at hand there, so the modules that downloaded an invoice are not
+		/// named (MapCX with the values does that, as DrasaBex.9 does).
+		/// </summary>
+		public static IEnumerable<CardIndexInvoiceDTO> Map(ICollection<InvoiceDto> source)
+		{
+			if (source == null)
+			{
+				return null;
+			}
+
+			return source.Select(x => MapCX(x, null)).ToList();
 		}
 	}
 }

@@ -76,18 +76,17 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
             {
                 // A null item list counts as an empty response and returns at once. An empty but
                 // non-null list still goes through mapping as a successful result.
-                if (response.Data?.GetInvoices?.Items == null)
+                if (response.Data?.GetInvoicesExtended?.Items == null)
                 {
                     result.AddError(ResourceMessages.ERROR_EMPTY_RESPONSE);
                     return result;
                 }
 
-                result.SetResult(ModelMapper.Map(response.Data.GetInvoices.Items));
-                if (response.Data.GetInvoices.PageInfo != null)
+                result.SetResult(ModelMapper.Map(response.Data.GetInvoicesExtended.Items));
+                if (response.Data.GetInvoicesExtended.TotalCount != null)
                 {
-                    // A missing total count is reported as 0 rather than left unset. The total is
-                    // only set when page info is present.
-                    result.SetTotalCount(response.Data.GetInvoices.PageInfo.TotalCount ?? 0);
+                    // The total is only set when the segment gives it.
+                    result.SetTotalCount(response.Data.GetInvoicesExtended.TotalCount.Value);
                 }
             }
 
