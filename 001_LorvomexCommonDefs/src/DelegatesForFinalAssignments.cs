@@ -349,7 +349,35 @@ namespace Lorvomex.Common.Defs
         /// <summary>
         /// Linia S2000i (FCompanyBankAccounts: bez atrybutu rachunku elektronicznego)
         /// </summary>
-        S2000i = 5
+        S2000i = 5,
+        /// <summary>
+        /// Linia Księgowość (wymiana bankowa: kolumna rachunku elektronicznego na liście rachunków)
+        /// </summary>
+        Ksiegowosc = 7,
+        /// <summary>
+        /// Linia GracePL (wymiana bankowa: prawo edycji rachunków z rachunków bankowych firmy, rachunek elektroniczny)
+        /// </summary>
+        GracePL = 8,
+        /// <summary>
+        /// Linia Standard (wymiana bankowa: waluta rachunku wymagana)
+        /// </summary>
+        Standard = 9,
+        /// <summary>
+        /// Linia Merlin (wymiana bankowa: zakładka podmiotów przelewu)
+        /// </summary>
+        Merlin = 10,
+        /// <summary>
+        /// Linia Office (przelew walutowy)
+        /// </summary>
+        ProductLineOffice = 11,
+        /// <summary>
+        /// Linia 2008 (przelew walutowy)
+        /// </summary>
+        ProductLine2008 = 12,
+        /// <summary>
+        /// Linia walutowa (wymiana bankowa: pomoc przelewu walutowego)
+        /// </summary>
+        Currency = 13
     }
 
     /// <summary>

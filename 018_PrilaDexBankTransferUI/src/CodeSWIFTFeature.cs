@@ -1,6 +1,7 @@
 using Lorvomex.Common.Defs;
 using PrilaDex.DocumentsSystem.UI;
 using System;
+using PrilaDex.UI;
 
 namespace PrilaDex.BankTransfer.UI
 {

@@ -1,6 +1,7 @@
 using System;
 
 using PrilaDex.Subjects.Interfaces;
+using PrilaDex.UI;
 
 namespace PrilaDex.BankTransfer.UI {
     /// <summary>

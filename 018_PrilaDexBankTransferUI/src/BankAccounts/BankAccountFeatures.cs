@@ -2,6 +2,7 @@ using System;
 using Lorvomex.Common.Defs;
 using PrilaDex.Defs;
 using Lorvomex.Common.Subjects;
+using PrilaDex.UI;
 
 namespace PrilaDex.BankTransfer.UI.BankAccounts
 {
