@@ -7,6 +7,7 @@ using PrilaDex.DocumentsSystem.Services;
 using PrilaDex.DocumentsSystem.UI;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.UI.Controls;
+using PrilaDex.UI;
 
 namespace PrilaDex.BankTransfer.UI
 {

@@ -3,6 +3,7 @@ using Lorvomex.Common.Users;
 using Lorvomex.Common.Defs;
 using System.Drawing;
 using System.Windows.Forms;
+using PrilaDex.UI;
 
 namespace PrilaDex.BankTransfer.UI
 {

@@ -418,7 +418,7 @@ namespace PrilaDex.BankTransfer.UI
             get { return true; }
         }
 
-        public event Lorvomex.Common.Defs.NotifyEventHandler ChangesRejected;
+        public event PrilaDex.UI.NotifyEventHandler ChangesRejected;
 
         /// <summary>
         /// Clears and hides the control and tells listeners no element is set. It never asks to
@@ -438,9 +438,9 @@ namespace PrilaDex.BankTransfer.UI
             get { return this; }
         }
 
-        public event Lorvomex.Common.Defs.NotifyEventHandler ElementChanged;
+        public event PrilaDex.UI.NotifyEventHandler ElementChanged;
         
-        public event Lorvomex.Common.Defs.NotifyEventHandler<IListedDetailedElement> ElementSet;
+        public event PrilaDex.UI.NotifyEventHandler<IListedDetailedElement> ElementSet;
 
         public Lorvomex.Common.Defs.IResult PerformSave()
         {
@@ -492,7 +492,7 @@ namespace PrilaDex.BankTransfer.UI
         /// cancels, forceCancel is set and nothing is loaded. Anything that is not a
         /// BankSystemElement clears the control.
         /// </summary>
-        public void SetElement(IListedDetailedElement elementToEdit, Lorvomex.Common.Defs.NotifyEventHandler<RefreshMode, IListedDetailedElement> refreshHandler, out bool forceCancel, out bool documentExists)
+        public void SetElement(IListedDetailedElement elementToEdit, PrilaDex.UI.NotifyEventHandler<RefreshMode, IListedDetailedElement> refreshHandler, out bool forceCancel, out bool documentExists)
         {
             documentExists = true;
             forceCancel = !PerformUnsavedChanges();

@@ -5,6 +5,7 @@ using Lorvomex.Common.Users;
 using Lorvomex.Common.Defs;
 
 using PrilaDex.BankTransfer.Service;
+using PrilaDex.UI;
 
 
 namespace PrilaDex.BankTransfer.UI

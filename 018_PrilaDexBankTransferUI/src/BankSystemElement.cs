@@ -1,6 +1,7 @@
 using PrilaDex.BankTransfer.Service;
 using System;
 using Lorvomex.Common.Defs;
+using PrilaDex.UI;
 
 namespace PrilaDex.BankTransfer.UI
 {

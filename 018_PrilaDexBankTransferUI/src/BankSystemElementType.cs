@@ -4,6 +4,7 @@ using System.Drawing;
 
 using PrilaDex.BankTransfer.Service;
 using Lorvomex.Common.Defs;
+using PrilaDex.UI;
 
 namespace PrilaDex.BankTransfer.UI
 {

@@ -8,6 +8,7 @@ using PrilaDex.DocumentsSystem.Services;
 using PrilaDex.Defs;
 using PrilaDex.BankTransfer.Service;
 using Lorvomex.Common.Defs;
+using PrilaDex.UI;
 
 namespace PrilaDex.BankTransfer.UI
 {

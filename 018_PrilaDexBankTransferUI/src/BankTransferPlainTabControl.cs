@@ -11,6 +11,7 @@ using PrilaDex.DocumentsRepository.BO;
 using PrilaDex.DocumentsSystem.Services;
 using Lorvomex.Common.Users;
 using PrilaDex.DocumentsSystem.UI;
+using PrilaDex.UI;
 
 
 namespace PrilaDex.BankTransfer.UI

@@ -5,6 +5,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Lorvomex.Common.Defs;
+using PrilaDex.UI;
 
 namespace PrilaDex.BankTransfer.UI
 {

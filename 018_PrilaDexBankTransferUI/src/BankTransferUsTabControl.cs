@@ -12,6 +12,7 @@ using Lorvomex.Common.StructTree.RightsManager;
 using PrilaDex.DocumentsSystem.Definitions;
 using PrilaDex.Defs;
 using DevExpress.XtraEditors;
+using PrilaDex.UI;
 
 namespace PrilaDex.BankTransfer.UI
 {

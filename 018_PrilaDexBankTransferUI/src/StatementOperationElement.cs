@@ -2,6 +2,7 @@ using System;
 
 using Lorvomex.Common.Defs;
 using PrilaDex.BankTransfer.Service;
+using PrilaDex.UI;
 
 namespace PrilaDex.BankTransfer.UI
 {

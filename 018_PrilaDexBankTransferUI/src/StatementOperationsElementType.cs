@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using PrilaDex.BankTransfer.Service;
 using Lorvomex.Common.Defs;
+using PrilaDex.UI;
 
 namespace PrilaDex.BankTransfer.UI
 {

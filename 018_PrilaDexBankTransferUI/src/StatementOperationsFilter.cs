@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using PrilaDex.DocumentsSystem.UI.Controls;
 using PrilaDex.Subjects.Interfaces;
+using PrilaDex.UI;
 
 namespace PrilaDex.BankTransfer.UI
 {

@@ -230,4 +230,41 @@ namespace PrilaDex.UI
       return elements != null && elements.Count > 0 && Enabled;
     }
   }
+
+  /// <summary>
+  /// Porządek listy według jednej cechy, rosnąco
+  /// </summary>
+  public class ListedDetailedSorter : IListedDetailedSorter
+  {
+    public ListedDetailedSorter(IListedDetailedElementFeature parentFeature)
+    {
+      ParentFeature = parentFeature;
+    }
+
+    public IListedDetailedElementFeature ParentFeature { get; private set; }
+
+    public bool Descending
+    {
+      get { return false; }
+    }
+  }
+
+  /// <summary>
+  /// Podstawa warunku filtra na jednej cesze (wartości warunku jako lista)
+  /// </summary>
+  public class BaseListedDetailedElementFeatureFilterValue : IListedDetailedElementFeatureFilterValue
+  {
+    public BaseListedDetailedElementFeatureFilterValue(IListedDetailedElementFeature parentFeature, ListedDetailedElementFeatureFilterType filterType, List<object> values)
+    {
+      ParentFeature = parentFeature;
+      FilterType = filterType;
+      FilerValue = values;
+    }
+
+    public IListedDetailedElementFeature ParentFeature { get; private set; }
+
+    public ListedDetailedElementFeatureFilterType FilterType { get; private set; }
+
+    public object FilerValue { get; private set; }
+  }
 }

@@ -4,6 +4,7 @@ using PrilaDex.BankTransfer.Service;
 
 using Lorvomex.Common.Subjects.BankingInfos;
 using Lorvomex.Common.Users;
+using PrilaDex.UI;
 
 namespace PrilaDex.BankTransfer.UI.BankAccounts
 {

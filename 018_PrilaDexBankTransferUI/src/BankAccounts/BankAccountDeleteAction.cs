@@ -7,6 +7,7 @@ using Lorvomex.Common.Subjects.BankingInfos;
 using Lorvomex.Common.Users;
 
 using PrilaDex.BankTransfer.Service;
+using PrilaDex.UI;
 
 namespace PrilaDex.BankTransfer.UI.BankAccounts
 {

@@ -3,6 +3,7 @@ using Lorvomex.Common.Defs;
 using Lorvomex.Common.Subjects.BankingInfos;
 using System;
 using System.Drawing;
+using PrilaDex.UI;
 
 namespace PrilaDex.BankTransfer.UI.BankAccounts
 {

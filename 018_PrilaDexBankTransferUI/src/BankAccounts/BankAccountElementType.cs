@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using PrilaDex.BankTransfer.Service;
 using Lorvomex.Common.Defs;
+using PrilaDex.UI;
 
 namespace PrilaDex.BankTransfer.UI.BankAccounts
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using PrilaDex.BankTransfer.Service;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Subjects.BankingInfos;
+using PrilaDex.UI;
 
 namespace PrilaDex.BankTransfer.UI.BankAccounts
 {
