@@ -377,7 +377,11 @@ namespace Lorvomex.Common.Defs
         /// <summary>
         /// Linia walutowa (wymiana bankowa: pomoc przelewu walutowego)
         /// </summary>
-        Currency = 13
+        Currency = 13,
+        /// <summary>
+        /// Linia Nexo (wymiana bankowa: prawo edycji rachunków z rachunków bankowych firmy)
+        /// </summary>
+        Nexo = 14
     }
 
     /// <summary>
