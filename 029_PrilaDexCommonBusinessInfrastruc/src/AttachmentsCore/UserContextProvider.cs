@@ -11,10 +11,10 @@ namespace PrilaDex.Common.Business.Infrastructure.AttachmentsCore
     /// </summary>
     public class UserContextProvider : IUserContextProvider
     {
-        private readonly Users.Interfaces.Services.ILoginService _loginService;
+        private readonly PrilaDex.Users.Interfaces.Services.ILoginService _loginService;
         private readonly ICompanyDataService _companyDataService;
 
-        public UserContextProvider(Users.Interfaces.Services.ILoginService loginService, ICompanyDataService companyDataService)
+        public UserContextProvider(PrilaDex.Users.Interfaces.Services.ILoginService loginService, ICompanyDataService companyDataService)
         {
             _loginService = loginService;
             _companyDataService = companyDataService;
