@@ -21,9 +21,9 @@ namespace PrilaDex.OnlineLicencing.SQL.Module
     /// <remarks>
     /// The data-access services are registered in the root container with a hierarchical
     /// lifetime, so the local and the external licence container each build their own instances
-    /// on their own connection string provider. The external container's provider
-    /// (ExternalConnectionStringProvider) needs PrilaDex.Database.SQL.DAL and is not built yet;
-    /// until then both containers read the company database.
+    /// on their own connection string provider: the local one on the company database, the
+    /// external one (ExternalConnectionStringProvider) on the database that holds the
+    /// multi-company licence.
     /// </remarks>
     [Module(ModuleName = "OnlineLicencingSQLModule")]
     public class OnlineLicencingSQLModule : LicencingBaseModule
@@ -37,6 +37,7 @@ namespace PrilaDex.OnlineLicencing.SQL.Module
             UnityContainer.RegisterType<ILockService, LockServiceAdapter>(new HierarchicalLifetimeManager());
             UnityContainer.RegisterType<IDatabaseStateProvider, DatabaseStateProvider>(new ContainerControlledLifetimeManager());
             UnityContainer.RegisterType<IConnectionStringProvider, ConnectionStringProvider>(new ContainerControlledLifetimeManager());
+            ExternalLicenceContainer.RegisterType<IConnectionStringProvider, ExternalConnectionStringProvider>(new ContainerControlledLifetimeManager());
 
             UnityContainer.RegisterType<ITargetInfoProvider, TargetInfoProvider>(new HierarchicalLifetimeManager());
             UnityContainer.RegisterType<DatabaseLicenceRepository>(new HierarchicalLifetimeManager());
