@@ -11,7 +11,15 @@ namespace Lorvomex.Common.UI.Controls
     {
         Internal = 0,
         External = 1,
-        ExternalPreferred = 2
+        ExternalPreferred = 2,
+        /// <summary>
+        /// Na pasku u góry kontrolki.
+        /// </summary>
+        Top = 3,
+        /// <summary>
+        /// Na pasku u dołu kontrolki.
+        /// </summary>
+        Bottom = 4
     }
 
     /// <summary>
@@ -50,7 +58,11 @@ namespace Lorvomex.Common.UI.Controls
     {
         No = 0,
         Single = 1,
-        Double = 2
+        Double = 2,
+        /// <summary>
+        /// Kontrolka nie pracuje jako okno wyboru (to samo co No).
+        /// </summary>
+        NotUsing = No
     }
 
     /// <summary>

@@ -96,7 +96,11 @@ namespace Lorvomex.Common.UI.Controls
         /// <summary>
         /// Tryb tylko odczytu.
         /// </summary>
-        ReadOnlyMode = 4
+        ReadOnlyMode = 4,
+        /// <summary>
+        /// Edycja na wyłączność: dane kontrolki edytuje ona sama (jej przyciski zapisu i anulowania), nie okno nadrzędne.
+        /// </summary>
+        ExclusiveEdition = 5
     }
 
     /// <summary>

@@ -961,6 +961,20 @@ namespace Lorvomex.Common.UI.OGS {
             return RunControl(control, title, form, owner, runState, DaltedorStandardIcons.NoIcon);
         }
 
+        /// <summary>
+        /// Metoda do uruchamiania kontrolek w oknie dialogowym (modalnie) o wskazanym właścicielu: wraca po zamknięciu okna,
+        /// tak że wołający czyta wybór z kontrolki.
+        /// </summary>
+        /// <param name="control">Kontrolka do uruchomienia</param>
+        /// <param name="title">Tytuł, który zostanie wyświetlony w belce okienka, w którym zagnieżdżona jest kontrolka</param>
+        /// <param name="form">Wskazane okienko, które zostanie użyte do uruchomienia kontrolki</param>
+        /// <param name="owner">Okno właściel</param>
+        /// <returns>Całk. wynik operacji</returns>
+        public static IRunControlResult RunControl(DaltedorUIControl control, string title, DaltedorForm form, IWin32Window owner)
+        {
+            return RunControl(control, title, form, owner, RunState.Modal, DaltedorStandardIcons.NoIcon);
+        }
+
 
         /// <summary>
 		/// Metoda do uruchamiania kontrolek we wskazanym trybie okna
