@@ -5,3 +5,9 @@
 namespace PrilaDex.Defs { internal static class NamespaceHolder { } }
 namespace PrilaDex.DocumentsSystem.UI { internal static class NamespaceHolder { } }
 namespace PrilaDex.DocumentsSystem.UI.Controls { internal static class NamespaceHolder { } }
+// BankSystemControl imports PrilaDex.Subjects.UI, BankAccountsDetailsControl Lorvomex.Common.Users.PermissionsSystem,
+// Lorvomex.Common.Subjects.BILLING and PrilaDex.BankTransfer.Service.DocumentSystem, without using anything from them.
+namespace PrilaDex.Subjects.UI { internal static class NamespaceHolder { } }
+namespace Lorvomex.Common.Users.PermissionsSystem { internal static class NamespaceHolder { } }
+namespace Lorvomex.Common.Subjects.BILLING { internal static class NamespaceHolder { } }
+namespace PrilaDex.BankTransfer.Service.DocumentSystem { internal static class NamespaceHolder { } }
