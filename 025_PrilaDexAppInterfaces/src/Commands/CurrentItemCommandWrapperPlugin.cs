@@ -1,0 +1,23 @@
+namespace PrilaDex.App.Interfaces.Commands
+{
+    using System.Windows.Input;
+
+    /// <summary>
+    /// A command plugin whose wrapped command acts on the current item (e.g. "edit bank account"):
+    /// it runs with the item it is called with, and cannot run while no item of type T is current.
+    /// </summary>
+    /// <typeparam name="T">The type of the items the command acts on.</typeparam>
+    public class CurrentItemCommandWrapperPlugin<T> : CommandWrapperPluginBase<T>
+    {
+        public CurrentItemCommandWrapperPlugin(ICommand command)
+            : base(command)
+        {
+        }
+
+        protected override bool TryGetCommandParameter(object parameter, out object commandParameter)
+        {
+            commandParameter = parameter;
+            return parameter is T;
+        }
+    }
+}
