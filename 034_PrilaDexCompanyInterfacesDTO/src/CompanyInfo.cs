@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Security;
 using PrilaDex.Company.Interfaces.Services;
+using PrilaDex.Administration.Interfaces;
 using System.ComponentModel;
 using Newtonsoft.Json;
 
@@ -10,7 +11,7 @@ namespace PrilaDex.Company.Interfaces.DTO
     /// Describes one company database; only the string properties with backing fields announce
     /// changes.
     /// </summary>
-    public class CompanyInfo : ICompanyInfoArchCompanyIdExt, ICompanyInfo, ICompanyInfoVisibleModulesExt, INotifyPropertyChanged
+    public partial class CompanyInfo : ICompanyInfoArchCompanyIdExt, ICompanyInfo, ICompanyInfoVisibleModulesExt, INotifyPropertyChanged
     {
         /// <summary>
         /// Starts as an empty list, not null; adding to or replacing it raises no change event.

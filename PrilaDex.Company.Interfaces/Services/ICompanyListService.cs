@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using PrilaDex.Administration.Interfaces;
 
 namespace PrilaDex.Company.Interfaces.Services
 {

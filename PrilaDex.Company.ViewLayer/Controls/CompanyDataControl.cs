@@ -1,12 +1,13 @@
 using System.Windows.Controls;
+using Lorvomex.Common.Subjects.Interfaces;
 
 namespace PrilaDex.Company.ViewLayer.Controls
 {
     /// <summary>
     /// The "company data" dialog the company module opens (and registers for the CMN new company data,
-    /// INewCompanyDataCMN, which 080 does not hold); its layout is not in the repository.
+    /// INewCompanyDataCMN); its layout is not in the repository.
     /// </summary>
-    public class CompanyDataControl : UserControl
+    public class CompanyDataControl : UserControl, INewCompanyDataCMN
     {
     }
 }
