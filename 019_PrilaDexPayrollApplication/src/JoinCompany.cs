@@ -1,17 +1,12 @@
-using Common.Interfaces.Application.Login;
 using PrilaDex.Administration.Interfaces;
 using PrilaDex.App.Interfaces;
-using PrilaDex.Common.Interfaces.Ex;
 using PrilaDex.Database.Interfaces;
 using PrilaDex.OnlineLicencing.Interfaces;
-using Lorvomex.Common.ApplicationInteraction;
 using Lorvomex.Common.DAL;
-using Lorvomex.Common.DALLorvomexProviders;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Subjects.Company;
 using Lorvomex.Common.Users;
 using System;
-using Lorvomex.Common.Extensions;
 
 namespace PrilaDex.Payroll.Application
 {
