@@ -4,7 +4,8 @@ namespace PrilaDex.App.Interfaces.Commands
 
     /// <summary>
     /// A command plugin whose wrapped command acts on the current item (e.g. "edit bank account"):
-    /// it runs with the item it is called with, and cannot run while no item of type T is current.
+    /// it runs with what it is called with (the current item, or what the view hands over for it),
+    /// and cannot run while nothing is current.
     /// </summary>
     /// <typeparam name="T">The type of the items the command acts on.</typeparam>
     public class CurrentItemCommandWrapperPlugin<T> : CommandWrapperPluginBase<T>
@@ -17,7 +18,7 @@ namespace PrilaDex.App.Interfaces.Commands
         protected override bool TryGetCommandParameter(object parameter, out object commandParameter)
         {
             commandParameter = parameter;
-            return parameter is T;
+            return parameter != null;
         }
     }
 }
