@@ -138,5 +138,14 @@ namespace PrilaDex.App.Interfaces.Commands
             field = value;
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
+
+        /// <summary>
+        /// Tells the bindings that a property changed (also when its value is the same, to make
+        /// them read it again).
+        /// </summary>
+        protected void OnPropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
     }
 }
