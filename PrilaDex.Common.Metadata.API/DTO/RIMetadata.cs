@@ -13,5 +13,10 @@ namespace PrilaDex.Common.Metadata.API.DTO
         public string Name { get; set; }
 
         public string Metadata { get; set; }
+
+        /// <summary>
+        /// A full definition (of a data the program does not ship) rather than an overlay.
+        /// </summary>
+        public bool IsFull { get; set; }
     }
 }
