@@ -8,4 +8,7 @@ public enum FormState
   noneditable,
   editable,
   newer,
+  // The names the metadata forms open with (MetadataModule.ShowForm): a form to view, one to edit.
+  View = noneditable,
+  Edited = editable,
 }

@@ -67,6 +67,13 @@ namespace PrilaDex.Common.Interfaces.CardIndex
 			}
 		}
 
+		/// <summary>
+		/// The arguments given one by one (e.g. a link client), or none.
+		/// </summary>
+		public OpenEditFormArgs(string formName, FormState formState, params object[] args) : this(formName, formState, (IEnumerable<object>)args)
+		{
+		}
+
 		public OpenEditFormArgs(string formName, FormState formState, int itemId) : this(formName, formState, itemId, null)
 		{
 		}
@@ -92,6 +99,14 @@ namespace PrilaDex.Common.Interfaces.CardIndex
 		public T GetArg<T>()
 		{
 			return (T)args.FirstOrDefault(a => a is T);
+		}
+
+		/// <summary>
+		/// Adds an argument; GetArg finds it by its type.
+		/// </summary>
+		public void AddArg<T>(T arg)
+		{
+			args.Add(arg);
 		}
 
 		/// <summary>
