@@ -52,6 +52,8 @@ namespace PrilaDex.Common.Metadata.API.DTO
 
         public string ErrorMessage => DataMetadata?.ErrorMessage;
 
+        public int? Order => DataMetadata?.Order;
+
         public ValidationMetadata Validation => DataMetadata?.Validation;
 
         public ModifiableMetadata Modifiable => DataMetadata?.Modifiable;

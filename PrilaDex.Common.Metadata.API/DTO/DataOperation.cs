@@ -25,6 +25,24 @@ namespace PrilaDex.Common.Metadata.API.DTO
             Tags = tags ?? new string[0];
         }
 
+        /// <summary>
+        /// An operation with the tags given as one object: an array or list of tags, or one text of
+        /// tags separated by spaces or commas; none for null.
+        /// </summary>
+        public DataOperation(string dataXPath, string operationName, object tags)
+            : this(dataXPath, operationName, ToTags(tags))
+        {
+        }
+
+        private static string[] ToTags(object tags)
+        {
+            if (tags is string text)
+                return text.Split(new[] { ' ', ',' }, System.StringSplitOptions.RemoveEmptyEntries);
+            if (tags is System.Collections.Generic.IEnumerable<string> list)
+                return list.ToArray();
+            return new string[0];
+        }
+
         [XmlAttribute]
         public string DataXPath { get; set; }
 
@@ -62,9 +80,12 @@ namespace PrilaDex.Common.Metadata.API.DTO
         [XmlArrayItem("Tag")]
         public string[] Tags { get; set; } = new string[0];
 
-        [XmlArray("NextOperations")]
-        [XmlArrayItem("Operation")]
-        public string[] NextOperations { get; set; }
+        /// <summary>
+        /// The operations the view runs after this one, their names separated by spaces or commas
+        /// (e.g. "Save, Close").
+        /// </summary>
+        [XmlAttribute]
+        public string NextOperations { get; set; }
 
         [XmlArray("OperationConditions")]
         [XmlArrayItem("Condition")]

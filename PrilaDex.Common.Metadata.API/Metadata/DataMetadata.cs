@@ -22,6 +22,11 @@ namespace PrilaDex.Common.Metadata.API.Metadata
         public string ErrorMessage { get; set; }
 
         /// <summary>
+        /// The place of the field among its siblings on a form (the UI metadata's Order wins).
+        /// </summary>
+        public int? Order { get; set; }
+
+        /// <summary>
         /// The element's path in the data, set when the metadata tree is built.
         /// </summary>
         public string XPath { get; set; }

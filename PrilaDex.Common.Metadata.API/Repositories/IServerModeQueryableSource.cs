@@ -33,8 +33,17 @@ namespace PrilaDex.Common.Metadata.API.Repositories
         /// <summary>Brings the row of the given id into the cache; true when it was not there.</summary>
         bool UpdateCache(int id, bool refresh = false);
 
+        /// <summary>Brings the rows of the given ids into the cache; true when any was not there.</summary>
+        bool UpdateCache(System.Collections.Generic.IEnumerable<int> ids, bool refresh = false);
+
+        /// <summary>Whether the cache holds the row of the given id.</summary>
+        bool Contains(int id);
+
         T GetFilterParameter<T>(string xPath, object defaultValue);
 
         void SetFilterParameter(string xPath, object value, bool refresh);
+
+        /// <summary>Sets the values of several filter fields (by xPath) at once.</summary>
+        void SetFilterParameter(System.Collections.Generic.IDictionary<string, object> parameters, bool refresh);
     }
 }

@@ -115,6 +115,26 @@ namespace PrilaDex.Common.Metadata.Infrastructure.Tools
             }
         }
 
+        /// <summary>Notes the ids of rows the form shows (as UpdateCache of each); true when any was not held yet.</summary>
+        public bool UpdateCache(IEnumerable<int> ids, bool refresh = false)
+        {
+            bool added = false;
+            foreach (var id in ids ?? Enumerable.Empty<int>())
+            {
+                added |= UpdateCache(id, refresh);
+            }
+            return added;
+        }
+
+        /// <summary>Whether the id of the row is held (noted by UpdateCache since the cache was last dropped).</summary>
+        public bool Contains(int id)
+        {
+            lock (lockObject)
+            {
+                return cachedIds.Contains(id);
+            }
+        }
+
         /// <summary>The value set for the filter field at xPath, else defaultValue.</summary>
         public T GetFilterParameter<T>(string xPath, object defaultValue)
         {
@@ -135,6 +155,24 @@ namespace PrilaDex.Common.Metadata.Infrastructure.Tools
             lock (lockObject)
             {
                 filterParameters[xPath] = value;
+            }
+
+            if (refresh)
+            {
+                ClearCache();
+                CacheUpdated?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>Sets the values of several filter fields (by xPath); with refresh the cache is dropped and its users told once.</summary>
+        public void SetFilterParameter(IDictionary<string, object> parameters, bool refresh)
+        {
+            lock (lockObject)
+            {
+                foreach (var parameter in parameters)
+                {
+                    filterParameters[parameter.Key] = parameter.Value;
+                }
             }
 
             if (refresh)

@@ -19,7 +19,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.DTO
 
         public CodeEditorType? CodeEditor { get; set; }
 
-        public DateEditStyleSettings? DateEditStyleSettings { get; set; }
+        public DateEditStyleSettings DateEditStyleSettings { get; set; }
 
         public DropDownListOptions DropDownListOptions { get; set; }
 
@@ -37,7 +37,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.DTO
 
         public AttributeModifier[] AttributeModifiers { get; set; }
 
-        public string ModifierParameters { get; set; }
+        public Parameter[] ModifierParameters { get; set; }
 
         public bool? Trim { get; set; }
 
@@ -74,9 +74,9 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.DTO
 
         public bool? CancelOnCloseByDefault { get; set; }
 
-        public double? CheckBoxSelectorColumnWidth { get; set; }
+        public int? CheckBoxSelectorColumnWidth { get; set; }
 
-        public string CheckedValue { get; set; }
+        public int? CheckedValue { get; set; }
 
         public int? Column { get; set; }
 
@@ -144,13 +144,13 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.DTO
 
         public bool? IsHeavy { get; set; }
 
-        public bool? IsLabel { get; set; }
+        public bool IsLabel { get; set; }
 
         public bool? IsLabelVisible { get; set; }
 
-        public bool? IsReadOnly { get; set; }
+        public bool IsReadOnly { get; set; }
 
-        public bool? IsVisible { get; set; }
+        public bool IsVisible { get; set; } = true;
 
         public string ItemsPosition { get; set; }
 
@@ -176,11 +176,11 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.DTO
 
         public bool? MaskUseAsDisplayFormat { get; set; }
 
-        public string MaxHeight { get; set; }
+        public double MaxHeight { get; set; }
 
         public string MaxWidth { get; set; }
 
-        public string MinHeight { get; set; }
+        public double MinHeight { get; set; }
 
         public string MinWidth { get; set; }
 
@@ -242,7 +242,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.DTO
 
         public bool? ShowTabControlHeaderMenu { get; set; }
 
-        public bool? SizeToContent { get; set; }
+        public bool SizeToContent { get; set; }
 
         public bool? SmallToolbar { get; set; }
 
@@ -268,7 +268,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.DTO
 
         public int? UpdateDuringEditLatency { get; set; }
 
-        public bool? UseColumnSharedSizeGroup { get; set; }
+        public bool UseColumnSharedSizeGroup { get; set; }
 
         public bool? UseCustomSelectionChanged { get; set; }
 

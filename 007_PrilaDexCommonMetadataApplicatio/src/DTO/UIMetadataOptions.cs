@@ -14,7 +14,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.DTO
         /// <summary>
         /// Filter expressions over the list items (the texts of the Filter elements).
         /// </summary>
-        public string[] Filters { get; set; }
+        public PrilaDex.Common.Metadata.API.Metadata.Filter[] Filters { get; set; }
 
         public string SortByField { get; set; }
 
@@ -32,7 +32,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.DTO
 
         public string ImageFieldName { get; set; }
 
-        public string PopupMinWidth { get; set; }
+        public double PopupMinWidth { get; set; }
 
         public bool? IsTextEditable { get; set; }
 
@@ -67,6 +67,15 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.DTO
 
     public class GroupColumn
     {
+        /// <summary>
+        /// The position of the column in the group (0 first).
+        /// </summary>
+        public int Index { get; set; }
+
+        public string SharedSizeName { get; set; }
+
+        public string MaxWidth { get; set; }
+
         public string Width { get; set; }
 
         public string MinWidth { get; set; }
@@ -103,6 +112,11 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.DTO
         public string ValueIfTrue { get; set; }
 
         public string ValueIfFalse { get; set; }
+
+        /// <summary>
+        /// The layout (of a layout manager) the modifier belongs to; none for all layouts.
+        /// </summary>
+        public string LayoutName { get; set; }
     }
 
     public enum HyperlinkType

@@ -20,6 +20,7 @@ using PrilaDex.Common.Metadata.API.Interfaces;
 using PrilaDex.Common.Metadata.API.Enums;
 using PrilaDex.Common.Metadata.API.Events;
 using PrilaDex.Common.Wpf.Helpers;
+using PrilaDex.Common.Metadata.API.Extensions;
 using DevExpress.Mvvm.UI;
 using DevExpress.Utils;
 using DevExpress.Xpf.Editors;

@@ -32,7 +32,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Converters
             // Detached rows get no colour.
             if ((cell.GridRow() is PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel.GridDataRow row) is false || (row.RowState != System.Data.DataRowState.Detached) is false) return DependencyProperty.UnsetValue;
 
-            return gridColumn.GetGridDecorations(gridUiItem)
+            return GridHelpers.GetGridDecorations(gridColumn, gridUiItem)
                 .Where(x => x.DecorationKind == GridCellDecorationKind.Background)
                 .ToList()
                 .FirstOrDefault(x => x.Delegate == null || (bool)x.Delegate.DynamicInvoke(row))?

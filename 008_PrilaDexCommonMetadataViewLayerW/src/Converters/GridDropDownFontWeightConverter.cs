@@ -33,7 +33,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Converters
             // A missing row or a detached row gets no decoration.
             if ((cell.GridRow() is GridDataRow row) is false || (row.RowState != System.Data.DataRowState.Detached) is false) return null;
 
-            var fontStyle = gridColumn.GetGridDecorations(gridUiItem)
+            var fontStyle = GridHelpers.GetGridDecorations(gridColumn, gridUiItem)
                 .Where(x => x.DecorationKind == GridCellDecorationKind.Bold)
                 .ToList()
                 .Exists(x => x.Delegate == null || (bool)x.Delegate.DynamicInvoke(row));

@@ -35,7 +35,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Converters
 
             // The decorations are looked up per dropdown row, and each delegate is then invoked
             // with that same row.
-            var fontStyle = gridColumn.GetDropDownGridDecorations(gridUiItem, row)
+            var fontStyle = GridHelpers.GetDropDownGridDecorations(gridColumn, gridUiItem, row)
                 .Where(x => x.DecorationKind == GridCellDecorationKind.Italic)
                 .ToList()
                 .Exists(x => x.Delegate == null || (bool)x.Delegate.DynamicInvoke(row));

@@ -32,7 +32,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Converters
             if ((values[1] is object row) is false) return null;
 
             // The decorations are looked up per dropdown row and evaluated against that row.
-            var fontStyle = gridColumn.GetDropDownGridDecorations(gridUiItem, row)
+            var fontStyle = GridHelpers.GetDropDownGridDecorations(gridColumn, gridUiItem, row)
                     .Where(x => x.DecorationKind == GridCellDecorationKind.Bold)
                     .ToList()
                     .Exists(x => x.Delegate == null || (bool)x.Delegate.DynamicInvoke(row));

@@ -76,7 +76,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Helpers
 			// nested scope leaves the refresh to the outer one.
 			if (ForceRefresh || (previousScope.HasValue && !previousScope.Value))
 			{
-				manager.EndUpdateData(onLoadingData: true, refreshAll: RefreshAll, dontUpdate: DontUpdate);
+				manager.EndUpdateData(raise: true, refreshAll: RefreshAll, dontUpdate: DontUpdate);
 			}
 		}
 	}

@@ -1137,7 +1137,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.View
                 if (luEdit != null && !luEdit.IsPopupOpen)
                 {
                     // Non-character keys translate to '\0' and leave no prefix.
-                    char keyChar = e.TranslateKey();
+                    char keyChar = KeyHelper.TranslateKey(e);
                     if (keyChar != '\0')
                     {
                         this.searchBoxPrefix_ = keyChar.ToString();

@@ -321,7 +321,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
             var newSelectedTabItem = e.NewSelectedItem as ComplexUIItem;
             if (newSelectedTabItem != null)
             {
-                IBusyIndicatorSubscriber subscriber = newSelectedTabItem.FindItemByPredicate(it => it is IBusyIndicatorSubscriber, skipInvisible:false) as IBusyIndicatorSubscriber;
+                IBusyIndicatorSubscriber subscriber = newSelectedTabItem.FindItemByPredicate(it => it is IBusyIndicatorSubscriber) as IBusyIndicatorSubscriber;
                 if (subscriber != null && subscriber.NeedsBusyIndicator)
                 {
                     subscriber.Register(this);

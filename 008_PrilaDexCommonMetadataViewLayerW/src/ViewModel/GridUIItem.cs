@@ -2900,7 +2900,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                 .AddParam("CustomSortValues", _ColumnValues[columnName])
                 .AddParam("CustomSortData", _CustomSortData);
 
-            var result = this.ViewModel?.ExecuteOperation(eoa);
+            var result = this.ViewModel?.ExecuteOperation(eoa, false);
             // A missing result counts as 0 (equal), so this method never returns null.
             return result?.ResultData as int? ?? default(int);
         }

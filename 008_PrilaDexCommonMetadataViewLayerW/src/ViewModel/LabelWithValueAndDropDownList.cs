@@ -74,7 +74,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                 }
                 // A stale selection is dropped when the new value no longer matches its
                 // ValueMember. This stops SelectedItem pointing at a row for a different value.
-                if (selectedItem != null && !object.Equals(selectedItem.GetPropertyValue(ValueMember), value))
+                if (selectedItem != null && !object.Equals(PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools.FiltersHelper.GetPropertyValue(selectedItem, ValueMember), value))
                     selectedItem = null;
                 base.Value = value;
             }
@@ -571,7 +571,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                                 && !string.IsNullOrEmpty(f.Value)
                                 && string.Equals(relatedFilter.DataType, args.RelatedDataName, StringComparison.Ordinal)
                                 && ODataParseHelper.TryParseSimpleComparisonExpression(f.Value, out var eq, "eq")
-                                && !string.Equals(XmlConverter.ToString(args.RelatedData.GetPropertyValue(eq.Field.Value), true), eq.Value)
+                                && !string.Equals(XmlConverter.ToString(PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools.FiltersHelper.GetPropertyValue(args.RelatedData, eq.Field.Value), true), eq.Value)
                                 )
                             {
                                 return;

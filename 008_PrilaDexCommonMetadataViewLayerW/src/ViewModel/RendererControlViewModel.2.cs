@@ -208,7 +208,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
 
                     bool isNewData = IsNewData();
                     string operationName = isNewData ? OperationName.New : OperationName.Read;
-                    var parameters = GetOperationParams(operationName, editMode: editMode);
+                    var parameters = GetOperationParams(operationName, isEdited: editMode);
                     string startFocusedUiItemXPath = UpdateUIMetadata(operationName, parameters)?.FocusedUiItemXPath;
                     DataMetadataExt dataMetadata = mergeMetadataService.UpdateDataByUIMetadata(xUIMetadata, loadedDataMetadata);
 
@@ -299,7 +299,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                     if (GetUIMetadata(metadata.XPathUI).UpdateOnNewOperation && GetRecordId() == 0)
                     {
                         string operationName = OperationName.UpdateWithoutValidation;
-                        var parmams = GetOperationParams(operationName, editMode: editMode);
+                        var parmams = GetOperationParams(operationName, isEdited: editMode);
                         ExecuteOperationArgs operationArgs = new ExecuteOperationArgs(loadedDataXPath, operationName, GetData4Operation(operationName), parmams);
                         var result = ExecuteOperation(operationArgs);
                         // When the operation returns no data the original loaded data is kept

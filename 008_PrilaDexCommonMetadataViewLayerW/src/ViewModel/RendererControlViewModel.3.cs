@@ -352,7 +352,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                     {
                       // Details links send the chosen data back through the "Client.Use"
                       // operation, which works out what changes on the form.
-                      var clientUseParams = GetOperationParams("Client.Use", uiItem, ((DataOperation)operationDetails).Tags,
+                      var clientUseParams = GetOperationParams("Client.Use", uiItem, string.Join(",", ((DataOperation)operationDetails).Tags),
                       new Dictionary<string, object>()
                         {
                           {"UIMetadataXML", element},
@@ -396,7 +396,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
             }
           };
 
-          var operationParams = GetOperationParams(operationDetails.OperationName, uiItem, ((DataOperation)operationDetails).Tags,
+          var operationParams = GetOperationParams(operationDetails.OperationName, uiItem, string.Join(",", ((DataOperation)operationDetails).Tags),
             new Dictionary<string, object>()
             {
                 {"UIMetadataXML", element},
@@ -459,7 +459,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                     }
                   case LinkType.Details:
                     {
-                      var clientUseParams = GetOperationParams("Client.Use", uiItem, ((DataOperation)operationDetails).Tags,
+                      var clientUseParams = GetOperationParams("Client.Use", uiItem, string.Join(",", ((DataOperation)operationDetails).Tags),
                       new Dictionary<string, object>()
                         {
                           {"UIMetadataXML", element},
@@ -498,7 +498,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
             }
           };
 
-          var operationParams = GetOperationParams(operationDetails.OperationName, uiItem, ((DataOperation)operationDetails).Tags,
+          var operationParams = GetOperationParams(operationDetails.OperationName, uiItem, string.Join(",", ((DataOperation)operationDetails).Tags),
             new Dictionary<string, object>()
             {
                 {"UIMetadataXML", element},

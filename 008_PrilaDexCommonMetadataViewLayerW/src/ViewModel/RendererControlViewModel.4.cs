@@ -351,7 +351,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                     var dataOperationsService = GetDataOperationsService(operationDetails.DataXPath);
                     if (dataOperationsService != null)
                     {
-                        var operationParams = GetOperationParams(operationDetails.OperationName, uiItem, operationDetails.Tags);
+                        var operationParams = GetOperationParams(operationDetails.OperationName, uiItem, string.Join(",", operationDetails.Tags));
                         var args = new ExecuteOperationArgs(operationDetails.DataXPath, operationDetails.OperationName, loadedData, operationParams);
                         return dataOperationsService.CanExecuteOperation(args);
                     }

@@ -908,7 +908,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
             try
             {
                 // Failures while checking are logged silently and treated as not executable.
-                var uiItemParams = GetOperationParams(operation.OperationName, uiItem, operation.Tags);
+                var uiItemParams = GetOperationParams(operation.OperationName, uiItem, string.Join(",", operation.Tags));
                 var execArgs = new ExecuteOperationArgs(operation.DataXPath, operation.OperationName, loadedData, uiItemParams);
                 return CanExecuteOperation(execArgs);
             }

@@ -70,7 +70,7 @@ public partial class RendererControlViewModel
                     grid = GetUIItemsByName(relativeSource).FirstOrDefault(x => x is GridUIItem) as GridUIItem;
                 }
 
-                var operationParams = GetOperationParams(operation.OperationName, grid ?? uiItem, operation.Tags, null, needsBusyIndicator: needsBusyIndicator);
+                var operationParams = GetOperationParams(operation.OperationName, grid ?? uiItem, string.Join(",", operation.Tags), null, needsBusyIndicator: needsBusyIndicator);
                 if (doValidation)
                 {
                     // With validation on, the server gets the loaded data to check and is asked to

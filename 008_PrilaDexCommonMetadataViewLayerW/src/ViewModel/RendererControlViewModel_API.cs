@@ -482,7 +482,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
       }
       else if (xPath?.Type == XPathType.UI)
       {
-        FocusItem(() => RootItem?.FindItemByPredicate(it => xPath.Path.Equals(it.XPathUI), optimized: true));
+        FocusItem(() => RootItem?.FindItemByPredicate(it => xPath.Path.Equals(it.XPathUI)));
       }
       else if (xPath?.Type == XPathType.Data)
       {

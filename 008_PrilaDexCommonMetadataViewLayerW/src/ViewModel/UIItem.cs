@@ -28,7 +28,7 @@ using Colors = System.Windows.Media.Colors;
 
 namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
 {
-    public class UIItem : IValidationResult, INotifyPropertyChanged, IDisposable, IPrepareUIItemAfterDataLoad, IUIItemWithSubItems, IUserSettingsSubscriber, IAttributeModificationSubscriber
+    public partial class UIItem : IValidationResult, INotifyPropertyChanged, IDisposable, IPrepareUIItemAfterDataLoad, IUIItemWithSubItems, IUserSettingsSubscriber, IAttributeModificationSubscriber
     {
 
 
@@ -1449,8 +1449,8 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
         /// </summary>
         private static string[] ModifiableProperties = { nameof(IsReadOnly), nameof(IsVisible), nameof(IsLabelVisible), nameof(IsFocused), nameof(VisibleName), nameof(BackgroundColor),
             nameof(Description), nameof(Width), nameof(Mask), nameof(DefaultContentAlignment), nameof(ContentAlignment), nameof(Height), nameof(MinHeight), nameof(MaxHeight),
-            nameof(GridUIItem.FilterString), nameof(GridUIItem.ShowGroupPanel), nameof(GridUIItem.AllowGrouping), nameof(GridUIItem.AllowColumnFiltering), nameof(GridUIItem.AllowSorting), nameof(GridUIItem.ShowCheckBoxSelectorColumn), nameof(GridUIItem.ShowColumnHeaders), nameof(GridUIItem.ShowIndicator), nameof(GridUIItem.HasSummaries), nameof(GridUIItem.ShowFilterPanelMode), nameof(GridUIItem.ShowAutoFilterRow), nameof(GridUIItem.VerticalScrollbarVisibility), nameof(GridUIItem.HorizontalScrollbarVisibility), nameof(GridUIItem.UpdateDuringEdit), nameof(GridUIItem.ShowInColumnChooser), nameof(GridUIItem.SettingsKeyName), nameof(GridUIItem.UseCustomSelectionChanged),
-            nameof(HelpTopic), nameof(TabUIItem.SelectedTabName), nameof(ImageUIItem.ImageSource), nameof(ErrorMessage), nameof(ThemeColor), "IsEnabled", nameof(TabHeader)};
+            nameof(GridUIItem.FilterString), nameof(GridUIItem.ShowGroupPanel), nameof(GridUIItem.AllowGrouping), nameof(GridUIItem.AllowColumnFiltering), nameof(GridUIItem.AllowSorting), nameof(GridUIItem.ShowCheckBoxSelectorColumn), nameof(GridUIItem.ShowColumnHeaders), nameof(GridUIItem.ShowIndicator), nameof(GridUIItem.HasSummaries), nameof(GridUIItem.ShowFilterPanelMode), nameof(GridUIItem.ShowAutoFilterRow), nameof(GridUIItem.VerticalScrollbarVisibility), nameof(GridUIItem.HorizontalScrollbarVisibility), "UpdateDuringEdit", "ShowInColumnChooser", nameof(GridUIItem.SettingsKeyName), nameof(GridUIItem.UseCustomSelectionChanged),
+            nameof(HelpTopic), nameof(TabUIItem.SelectedTabName), "ImageSource", nameof(ErrorMessage), nameof(ThemeColor), "IsEnabled", nameof(TabHeader)};
 
         private static string[] HierarchicalProperties = { nameof(IsReadOnly), nameof(IsVisible), nameof(ThemeColor) };
 

@@ -81,7 +81,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
 
             if (reload && selectedItem != null)
             {
-                var value = selectedItem.GetPropertyValue(ValueMember);
+                var value = PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools.FiltersHelper.GetPropertyValue(selectedItem, ValueMember);
                 if (FindItem(value, ValueMember) == null)
                     ItemsSource = new[] { selectedItem };
             }
@@ -103,7 +103,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
             // Prefers the display source, which can hold values the selection list filters out.
             var itemSource = DisplayItemsSource ?? ItemsSource;
             if (itemSource == null || value == null || value is DBNull) return null;
-            return value.FindItem(ValueMember, itemSource);
+            return PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools.FiltersHelper.FindItem(value, ValueMember, itemSource);
         }
 
         #endregion Override
@@ -194,7 +194,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
             if (value != null && !(value is DBNull))
             {
                 var defaultItemsSource = DisplayItemsSource ?? ItemsSource;
-                selectedItem = value.FindItem(ValueMember, defaultItemsSource);
+                selectedItem = PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools.FiltersHelper.FindItem(value, ValueMember, defaultItemsSource);
                 // The row value is synchronized without a change notice, so configuring a row does
                 // not mark the field as edited.
                 SynchronizeValue(value);

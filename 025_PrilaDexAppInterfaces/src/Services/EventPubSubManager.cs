@@ -207,6 +207,11 @@ namespace PrilaDex.App.Interfaces.Services
 
         private bool disposed = false;
 
+        /// <summary>
+        /// Whether the manager is disposed (it then publishes and subscribes nothing).
+        /// </summary>
+        public bool IsDisposed => disposed;
+
         public void Dispose()
         {
             Dispose(true);

@@ -11,4 +11,6 @@ public enum FormState
   // The names the metadata forms open with (MetadataModule.ShowForm): a form to view, one to edit.
   View = noneditable,
   Edited = editable,
+  // The name the metadata view pool opens its cached forms with (in edit mode).
+  EditMode = editable,
 }

@@ -11,6 +11,12 @@ namespace DevExpress.Xpf.Grid.LookUp
     {
         private GridControl grid;
 
+        /// <summary>Shows or hides the open popup (it stays open, e.g. hidden while its list is still being filled).</summary>
+        public void SetIsPopupVisible(bool visible)
+        {
+            PopupElement.Visibility = visible ? Visibility.Visible : Visibility.Hidden;
+        }
+
         /// <summary>The grid of the popup (made on first use), showing ItemsSource.</summary>
         public GridControl GetGridControl()
         {
