@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using PrilaDex.Common.Metadata.ApplicationLayer.Server.Filtering;
+using Xunit;
+
+namespace Backend.Tests.Metadata
+{
+	/// <summary>
+	/// A filter as the metadata layer keeps it (property names in square brackets, comparison and set operators,
+	/// and/or with brackets) parsed and compiled by FilterCompiler, then evaluated against the values of records.
+	/// </summary>
+	public class FilterCompilerTests
+	{
+		private static bool Matches(ICompiledExpression filter, Dictionary<string, object> record)
+		{
+			return filter.Evaluate(new ValueProvider(name => record[name]));
+		}
+
+		[Fact]
+		public void ACompiledFilterKeepsTheRecordsItDescribes()
+		{
+			var filter = new FilterCompiler().Compile("([Amount] gt 100 and [Name] eq 'Anna') or [Status] In ('A', 'B')");
+
+			Assert.True(Matches(filter, new Dictionary<string, object> { ["Amount"] = 150, ["Name"] = "Anna", ["Status"] = "X" }));
+			Assert.False(Matches(filter, new Dictionary<string, object> { ["Amount"] = 100, ["Name"] = "Anna", ["Status"] = "X" }));
+			Assert.False(Matches(filter, new Dictionary<string, object> { ["Amount"] = 150, ["Name"] = "Jan", ["Status"] = "C" }));
+			Assert.True(Matches(filter, new Dictionary<string, object> { ["Amount"] = 5, ["Name"] = "Jan", ["Status"] = "B" }));
+		}
+
+		[Fact]
+		public void AFilterWithoutItsClosingBracketIsRefused()
+		{
+			Assert.Throws<FilteringException>(() => new FilterCompiler().Compile("[Amount gt 100"));
+		}
+	}
+}
