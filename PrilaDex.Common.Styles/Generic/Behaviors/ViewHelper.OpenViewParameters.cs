@@ -6,7 +6,7 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
   /// Helpers for the views the shell shows. The parameters a view is (to be) opened with travel with the view
   /// as an attached property, where the shell navigator reads them back.
   /// </summary>
-  public static class ViewHelper
+  public static partial class ViewHelper
   {
     public static readonly DependencyProperty OpenViewParametersProperty = DependencyProperty.RegisterAttached(
       "OpenViewParameters", typeof(object), typeof(ViewHelper), new PropertyMetadata(null));
