@@ -110,3 +110,9 @@ namespace PrilaDex.Navigation.Interfaces.Navigation.NavigationService { internal
 namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Common { internal static class NamespaceHolder { } }
 // LabelWithValueAndDropDownList imports the members of CaseConverter statically and uses none of them.
 namespace PrilaDex.Common.Metadata.API.Tools { internal static class CaseConverter { } }
+// Namespaces of the code editor and of NRefactory that the renderer's pieces import and nothing here holds yet.
+namespace ICSharpCode.NRefactory.Ast { internal static class NamespaceHolder { } }
+namespace PrilaDex.Common.Platform.Scripting.CodeEditor.Attributes { internal static class NamespaceHolder { } }
+namespace PrilaDex.Common.Platform.Scripting.CodeEditor.Interfaces { internal static class NamespaceHolder { } }
+namespace PrilaDex.Common.Platform.Scripting.CodeIntellisense.DTO { internal static class NamespaceHolder { } }
+namespace PrilaDex.Common.Metadata.API.ObjectModel { internal static class NamespaceHolder { } }

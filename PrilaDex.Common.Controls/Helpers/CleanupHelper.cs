@@ -1,4 +1,7 @@
+using System.Linq;
+using System.Windows;
 using System.Windows.Input;
+using PrilaDex.App.Interfaces;
 
 namespace PrilaDex.Common.Controls.Helpers
 {
@@ -17,6 +20,16 @@ namespace PrilaDex.Common.Controls.Helpers
             foreach (InputBinding binding in inputBindings)
                 binding.Command = null;
             inputBindings.Clear();
+        }
+
+        /// <summary>
+        /// Tells the content inside a view whose frame is closing (its descendants that want to know,
+        /// not the view itself) that the frame closes, so each releases what it holds.
+        /// </summary>
+        public static void InvokeClosingFrameForChildren(DependencyObject view)
+        {
+            foreach (var child in VisualTreeHelpers.GetDescendants<DependencyObject>(view, false).OfType<IClosingFrame>())
+                child.ClosingFrame();
         }
     }
 }

@@ -16,7 +16,7 @@ namespace PrilaDex.Common.Controls.Helpers
         /// when there is none. Steps up the visual tree, and the logical tree where an element has
         /// no visual parent (content elements, popups).
         /// </summary>
-        public static T FindAncestor<T>(DependencyObject current) where T : DependencyObject
+        public static T FindAncestor<T>(this DependencyObject current) where T : DependencyObject
         {
             while (current != null)
             {
@@ -35,7 +35,7 @@ namespace PrilaDex.Common.Controls.Helpers
         /// <summary>
         /// The visual children of type T of an element, at any depth.
         /// </summary>
-        public static IEnumerable<T> FindVisualChildren<T>(DependencyObject root) where T : DependencyObject
+        public static IEnumerable<T> FindVisualChildren<T>(this DependencyObject root) where T : DependencyObject
         {
             return GetDescendants<T>(root, true);
         }

@@ -326,6 +326,14 @@ namespace PrilaDex.Common.Metadata.API.DTO
             return new OperationResult(operationArgs, true);
         }
 
+        /// <summary>
+        /// The result of an operation that cannot run (or did nothing): false.
+        /// </summary>
+        public static OperationResult False(ExecuteOperationArgs operationArgs)
+        {
+            return new OperationResult(operationArgs, false);
+        }
+
         public static bool HasDataResult(this OperationResult result)
         {
             return result != null && result.HasDataResult();

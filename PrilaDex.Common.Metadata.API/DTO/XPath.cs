@@ -48,6 +48,19 @@ namespace PrilaDex.Common.Metadata.API.DTO
             return xPath?.Path;
         }
 
+        /// <summary>
+        /// A path given as text is a data path.
+        /// </summary>
+        public static implicit operator XPath(string path)
+        {
+            return path == null ? null : new XPath(path, XPathType.Data);
+        }
+
+        /// <summary>
+        /// The path without its last element.
+        /// </summary>
+        public string ParentPath => PrilaDex.Common.Metadata.API.Extensions.XPathExtensions.Parent(Path);
+
         public override string ToString()
         {
             return Path;

@@ -19,5 +19,22 @@ namespace PrilaDex.Common.Metadata.API.Extensions
         {
             return operation != null && operation.OperationName.IsUpdateOperation();
         }
+
+        /// <summary>
+        /// True for the operations that read the record from the database (Read, Edit, Undo).
+        /// </summary>
+        public static bool IsOperationWithRead(this string operationName)
+        {
+            return operationName.NameEquals(OperationName.Read) || operationName.NameEquals(OperationName.Edit)
+                || operationName.NameEquals(OperationName.Undo);
+        }
+
+        /// <summary>
+        /// Whether two operation names are the same name (letter case aside).
+        /// </summary>
+        public static bool NameEquals(this string operationName, string other)
+        {
+            return string.Equals(operationName, other, System.StringComparison.OrdinalIgnoreCase);
+        }
     }
 }

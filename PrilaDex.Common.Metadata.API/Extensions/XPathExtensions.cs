@@ -86,6 +86,14 @@ namespace PrilaDex.Common.Metadata.API.Extensions
             return separator == 0 ? Root : trimmed.Substring(0, separator);
         }
 
+        /// <summary>
+        /// The path with its last element replaced ("/A/B" with "C" gives "/A/C"; with "" gives "/A").
+        /// </summary>
+        public static string ReplaceLeaf(this string xPath, string leaf)
+        {
+            return Join(xPath.Parent(), leaf);
+        }
+
         public static string MakeElementIndex(this string elementName, int index)
         {
             return $"{elementName}[{index}]";

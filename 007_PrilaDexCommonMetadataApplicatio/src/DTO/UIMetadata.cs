@@ -39,7 +39,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.DTO
 
         public Parameter[] ModifierParameters { get; set; }
 
-        public bool? Trim { get; set; }
+        public bool Trim { get; set; } = true;
 
         /// <summary>
         /// The form runs the node's update on new data as soon as it is made (a new record, before it is saved).
@@ -264,9 +264,9 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.DTO
 
         public string TreeColumnFieldName { get; set; }
 
-        public bool? UpdateDuringEdit { get; set; }
+        public bool UpdateDuringEdit { get; set; }
 
-        public int? UpdateDuringEditLatency { get; set; }
+        public int UpdateDuringEditLatency { get; set; }
 
         public bool UseColumnSharedSizeGroup { get; set; }
 

@@ -9,7 +9,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.DTO
     /// </summary>
     public class DropDownListOptions
     {
-        public DropDownColumn[] Columns { get; set; }
+        public System.Collections.Generic.List<DropDownColumn> Columns { get; set; }
 
         /// <summary>
         /// Filter expressions over the list items (the texts of the Filter elements).

@@ -30,6 +30,20 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
 
         public DataMetadataExt Metadata { get; }
 
+        /// <summary>
+        /// The XPath of the related data whose elements make the items source (set by SetPaths).
+        /// </summary>
+        public string DataXPath { get; private set; }
+
+        /// <summary>
+        /// Sets the XPath of the related data from the relation of the item's metadata.
+        /// </summary>
+        public void SetPaths()
+        {
+            var dataType = Metadata?.DataRelation?.DataType;
+            DataXPath = string.IsNullOrEmpty(dataType) ? null : PrilaDex.Common.Metadata.API.Extensions.XPathExtensions.JoinWithRoot(dataType);
+        }
+
         public void AddTag(ETags tag)
         {
             if (!tags.Contains(tag))

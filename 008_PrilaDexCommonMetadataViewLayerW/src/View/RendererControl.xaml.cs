@@ -801,7 +801,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.View
             if (sender is Control sc &&
                 sc.DataContext is UIItem item)
             {
-                item.Validate(e.NewValue, invalidateFromBinding: false);
+                item.Validate(e.NewValue);
             }
         }
 
@@ -995,7 +995,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.View
                 return;
             }
 
-            GridUIItem grid = fe?.FindGrid();
+            GridUIItem grid = fe == null ? null : GridControlHelpers.FindGrid(fe);
             if (grid == null)
             {
                 return;
@@ -1556,7 +1556,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.View
                         valueToSet = valueToSet.GetType().GetProperty(metadata.DisplayMember).GetValue(valueToSet, null);
                     }
 
-                    (metadata as UIItem)?.Validate(valueToSet, invalidateFromBinding: false);
+                    (metadata as UIItem)?.Validate(valueToSet);
                 }
 
                 ILabelWithConcatenateListValueAndDropDownList currentCkeckedMetadata = lookUpEditBase.DataContext
@@ -2019,14 +2019,14 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.View
                     return this.metadataViewPool.Revert(
                         this.DataName,
                         this,
-                        beforeRevertAction: () =>
+                        endLinkAction: () =>
                         {
                             // The link is ended before the pool takes the instance. The revert
                             // action then resets filters, events, focus and the calculator, and
                             // the view model decides the result.
                             this.ViewModel?.EndLink();
                         },
-                        revertAction: () =>
+                        prepeareAction: () =>
                         {
                             this.ResetSettings();
                             this.UnSubscribeEvents();

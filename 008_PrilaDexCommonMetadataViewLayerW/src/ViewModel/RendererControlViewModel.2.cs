@@ -264,7 +264,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                         if (operationName == OperationName.New)
                         {
                             PublishDataLoading(true);
-                            ExecuteOperation(dataXPath, OperationName.WorkOutFCL, loadedData, parameters);
+                            ExecuteOperation(new ExecuteOperationArgs(dataXPath, OperationName.WorkOutFCL, loadedData, parameters));
                         }
                         PublishDataLoading(false);
                     }
@@ -662,9 +662,9 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                     {
                         // An id of 0 in the notification list stands for a change affecting all
                         // records.
-                        if (((DataChangedEventArgs)args).IdsList.Any(id => id.Id == recordId || id.Id == 0))
+                        if (((DataNotificationEventArgs)args).IdsList.Any(id => id.Id == recordId || id.Id == 0))
                         {
-                            switch (((DataChangedEventArgs)args).ChangeType)
+                            switch (((DataNotificationEventArgs)args).ChangeType)
                             {
                                 case DataChangeType.None:
                                     break;
@@ -763,7 +763,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
             {
                 foreach (var element in elements)
                 {
-                    XAttribute attribute = element.Attribute(nameof(UIMetadata.UIDefaultMetadata.IsFocused));
+                    XAttribute attribute = element.Attribute(nameof(PrilaDex.Common.Metadata.ApplicationLayer.DTO.UIMetadata.IsFocused));
                     if (String.IsNullOrEmpty(xPath))
                     {
                         if (String.Equals(attribute.Value, true.ToString(), StringComparison.InvariantCultureIgnoreCase))

@@ -87,7 +87,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                         return null;
 
                       return (bool?)_formStateDictionaryManager.InitValue(uiDataOperation.StateParameterName,
-                        uiDataOperation.StartupState);
+                        uiDataOperation.StartupState, false);
                     };
                     var cmd = CommandsManager.CreateCommandPlugin(toolbarUIItem.Parent, uiDataOperation, null, complexItem.Commands, getInitState);
                     // Buttons with state always show their label, even when the toolbar hides
@@ -187,7 +187,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
             // drop-down list gets drop buttons instead.
             if (toolbarUIItem.Parent is ComplexUIItem complexItem)
             {
-              ButtonItem item = CreateButton(toolbarUIItem.Parent, operationUIInformation);
+              ButtonItem item = CreateButton(toolbarUIItem.Parent, operationUIInformation, true);
               if (item != null)
               {
                 (toolbarUIItem.Parent as ComplexUIItem)?.ButtonItems.Add(item);

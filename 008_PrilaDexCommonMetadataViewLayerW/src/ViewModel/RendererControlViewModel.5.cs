@@ -179,7 +179,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                     StandardEventHandle(args, this, popup.Content);
                     // The "as XElement" cast yields null if the value at that path is not an
                     // element.
-                    var value = dataToValuesService.GetValueByXPath(data, popup.Content.XPath, metadata.Type) as XElement;
+                    var value = dataToValuesService.GetValueByXPath(loadedData, popup.Content.XPath, metadata.Type) as XElement;
 
                     return value;
                 }
@@ -477,14 +477,14 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
         {
             // With onlyIfNotExists the first stored page name is kept and later writes do not
             // replace it. A null tab is stored as an empty string.
-            _formStateDictionaryManager.SetValue("CurrentTabPage", tabUIItem?.SelectedTabName ?? string.Empty, onlyIfNotExists: true);
+            _formStateDictionaryManager.InitValue("CurrentTabPage", tabUIItem?.SelectedTabName ?? string.Empty, false);
         }
 
         // funkcja wspolna dla wszystkich gridow (wyciagnięto do zmniejszenia powtórzeń kodu)
         private void SetupGridUIItem(GridUIItem gridUIItem, DataMetadataExt metadata, DataMetadataExt rowMetadata, UIItem parent, UIMetadata uiMetadata, ItemCreatingContext context)
         {
             // assigning xpath and shortcut xpath to fields
-            rowMetadata.SetPaths(gridUIItem.GetPositionXPath(), gridUIItem.GetPositionUIXPath(), gridUIItem.GetPositionUINameXPath());
+            rowMetadata.SetPaths(gridUIItem.GetPositionXPath(1), gridUIItem.GetPositionUIXPath(1), gridUIItem.GetPositionUINameXPath(1));
 
             // The first pass maps each column's layout name to its layout XPath and must finish
             // before column names are resolved below, as those may rely on this map.
@@ -505,7 +505,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                 var columnName = GridHelpers.GetColumnNameFromMetadataExt(gridUIItem, field);
                 // Each column's paths are rebuilt from the row paths and the resolved column name.
                 field.SetPaths(XPathExtensions.JoinWithRoot(rowMetadata.XPath, columnName),
-                            gridUIItem.GetPositionUIXPath(field: columnName),
+                            gridUIItem.GetPositionUIXPath(1, columnName),
                             XPathExtensions.JoinWithRoot(rowMetadata.XPathNameUI, columnName));
             }
 

@@ -564,8 +564,8 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                         ApplyNewData(
                             operationResult.ResultData,
                             args.OperationName, eventParams,
-                            withoutMetadata: true,
-                            saveIfChanged: !forceUpdateAllFields);
+                            true,
+                            !forceUpdateAllFields);
                     }
                     else if (operationResult?.ChangedData != null)
                     {

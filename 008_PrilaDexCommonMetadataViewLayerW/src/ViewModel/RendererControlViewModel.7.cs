@@ -918,7 +918,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
 
         public void ExecuteOperation(UIItem uiItem, DataOperation operation)
         {
-            OperationCommandExecuted(uiItem, operation);
+            OperationCommandExecuted(uiItem, operation, null);
         }
 
         /// <summary>

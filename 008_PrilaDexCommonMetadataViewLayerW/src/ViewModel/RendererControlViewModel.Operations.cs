@@ -189,7 +189,7 @@ public partial class RendererControlViewModel
             }
             else if (operationName == "Previous")
             {
-                MoveCardIndexPosition(ListViewMove.Prev);
+                MoveCardIndexPosition(ListViewMove.Previous);
             }
             else if (operationName == "Next")
             {
@@ -402,7 +402,7 @@ public partial class RendererControlViewModel
             }
             catch (Exception exc)
             {
-                this.HandleException(exc, requireEditFormDone: false);
+                this.HandleException(exc);
             }
         }
     }
@@ -536,7 +536,7 @@ public partial class RendererControlViewModel
                     var removedItems = result.GetResultValue("#RemovedItems", (List<int>)null);
                     // Prefers ids the server reports as removed and falls back to the ones
                     // selected.
-                    grid.DeleteRows(removedItems ?? selectedItems, forceRefreshRowsCount: true);
+                    grid.DeleteRows(removedItems ?? selectedItems, true);
                 }
                 else
                 {

@@ -251,10 +251,10 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
 			// The three managers must be initialized with this form before they are registered.
 			// The CommandsManager, AttributeModificationManager and ExpressionsManager properties
 			// resolve through this registry.
-			calculatingConditionsManagers.Initialize(commandsManager,
+			calculatingConditionsManagers.Initialize(new ICalculatingConditionsManager[] { commandsManager,
 				attributeModificationManager,
 				expressionsManager
-			);
+			});
 
 			SpecialKeyGestures = new List<KeyGesture>
 			{

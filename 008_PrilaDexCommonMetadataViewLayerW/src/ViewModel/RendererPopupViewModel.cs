@@ -160,7 +160,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                 {
                     using (new UpdateManagerScope(calculatingConditionsManagers))
                     {
-                        AddUIItem(dataMetadata, loadedData);
+                        AddUIItem(dataMetadata, loadedData, IsEditMode);
                         UpdateUIItemsWithUIMetadata();
                         PrepareUIItemsAfterCreate();
                         SetSettingsKey();

@@ -14,4 +14,6 @@ public enum GridCellDecorationKind
   Unselectable,
   // Background colour of a cell (the grid style converters set it as the cell's background).
   Background,
+  // A drop-down row whose dictionary item the list shows, with a condition the row must meet.
+  ShowDictionaryItemInDropDownListAndCheckCondition,
 }
