@@ -7,8 +7,9 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
     public static class UIItemsOfTypeExtensions
     {
         /// <summary>
-        /// The items of type T among the items and their children at any depth (the items of complex
-        /// items, the sub-items of the others: buttons, filter fields), parents before children,
+        /// The items of type T among the items and their children at any depth (their command
+        /// containers: toolbars, button bars, menus; the items of complex items, the sub-items of the
+        /// others: buttons, filter fields), parents before children,
         /// each once. With includeModels also the row templates of grids (the models their rows'
         /// items are made from); with includeDisposed also items already disposed.
         /// </summary>
@@ -34,6 +35,9 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
 
                 if (item is T typed)
                     result.Add(typed);
+
+                if (item.CommandContainers != null)
+                    Collect(item.CommandContainers, result, visited, includeModels, includeDisposed);
 
                 if (item is GridUIItem grid && includeModels)
                     Collect(grid.RowTemplateItems, result, visited, includeModels, includeDisposed);
