@@ -196,9 +196,10 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
             if (args.DataXPath == null)
                 return null;
 
+            // The list is read by the relation's filters alone (not with the form's own record
+            // parameters, whose Id would name one record of the list).
             var operationArgs = new ExecuteOperationArgs(args.DataXPath, OperationName.Read, null,
-                GetOperationParams(OperationName.Read, (Dictionary<string, object>)null));
-            operationArgs.AddParam("Filters", args.Metadata?.DataRelation?.Filters);
+                new Dictionary<string, object> { { "Filters", args.Metadata?.DataRelation?.Filters } });
             return ExecuteOperation(operationArgs, false);
         }
     }
