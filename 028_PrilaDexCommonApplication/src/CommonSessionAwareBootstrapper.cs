@@ -164,6 +164,7 @@ namespace PrilaDex.Common.Application
             containerRegistry.RegisterInstance<System.Diagnostics.TraceSource>(TraceSource);
             containerRegistry.Register<ILoggerFacade, CommonLoger>();
             containerRegistry.RegisterSingleton<ISessionWithGUI, SessionWithGUI>();
+            containerRegistry.RegisterSingleton<PrilaDex.Common.Interfaces.CardIndex.ICardIndexFormsNavigator, CardIndexFormsNavigator>();
             // The repository is a named registration keyed by the application settings level name,
             // so it must be resolved by that name.
             containerRegistry.GetContainer().RegisterType<ISettingsRepository, SettingsRepository>(SettingsLevel.Application.ToString());
