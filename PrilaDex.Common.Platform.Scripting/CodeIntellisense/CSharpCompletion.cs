@@ -192,7 +192,7 @@ namespace PrilaDex.Common.Platform.Scripting.CodeIntellisense
             // The last declaration before the caret wins.
             var declared = Declaration.Matches(context).Cast<Match>().LastOrDefault(m => m.Groups["name"].Value == name);
             var declaredVar = VarDeclaration.Matches(context).Cast<Match>().LastOrDefault(m => m.Groups["name"].Value == name);
-            if (declaredVar != null && (declared == null || declaredVar.Index > declared.Index))
+            if (declaredVar != null && (declared == null || declaredVar.Index >= declared.Index))
             {
                 if (declaredVar.Groups["type"].Success)
                     return ResolveTypeName(declaredVar.Groups["type"].Value);
@@ -261,7 +261,7 @@ namespace PrilaDex.Common.Platform.Scripting.CodeIntellisense
         {
             var flags = BindingFlags.Public | BindingFlags.FlattenHierarchy | (isStatic ? BindingFlags.Static : BindingFlags.Instance);
             return GetAllMembers(type, flags)
-                .Where(m => !(m is ConstructorInfo) && !(m is MethodInfo method && method.IsSpecialName) && !(m is Type))
+                .Where(m => !(m is ConstructorInfo) && !(m is MethodInfo method && method.IsSpecialName) && !(m is Type) && !(m is PropertyInfo property && property.GetIndexParameters().Length > 0))
                 .Select(m => m.Name)
                 .Concat(isStatic ? type.GetNestedTypes(BindingFlags.Public).Select(t => TypeName(t)) : Enumerable.Empty<string>());
         }
