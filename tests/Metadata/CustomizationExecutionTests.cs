@@ -25,18 +25,24 @@ using Xunit;
 namespace Backend.Tests.Metadata
 {
 	/// <summary>
-	/// A customization of a small data model the test writes (an order with its number and amount): its wrapper
-	/// classes are generated from the data metadata, compiled with the customization function by CompilerHelper,
-	/// and the new operation runs through CustomizationExecutionService against the order's data.
+	/// A customization of a small data model the test writes (an order with its number, amount and lines): its
+	/// wrapper and light classes are generated from the data metadata, compiled with the customization function by
+	/// CompilerHelper, and the new operation runs through CustomizationExecutionService against the order's data.
 	/// </summary>
 	public class CustomizationExecutionTests
 	{
 		private const string OrderMetadata =
 			"<ComplexDataMetadata>" +
 			"<Name>Order</Name>" +
+			"<InnerTypes>" +
+			"<ComplexDataMetadata DataType=\"OrderLine\"><Name>Line</Name><InnerElements>" +
+			"<SimpleDataMetadata DataType=\"System.Int32\"><Name>Quantity</Name></SimpleDataMetadata>" +
+			"</InnerElements></ComplexDataMetadata>" +
+			"</InnerTypes>" +
 			"<InnerElements>" +
 			"<SimpleDataMetadata DataType=\"System.String\"><Name>Number</Name></SimpleDataMetadata>" +
 			"<SimpleDataMetadata DataType=\"System.Int32\"><Name>Amount</Name></SimpleDataMetadata>" +
+			"<ComplexDataMetadata MaxOccurs=\"unbounded\"><Name>Lines</Name><TargetType>OrderLine</TargetType></ComplexDataMetadata>" +
 			"</InnerElements>" +
 			"</ComplexDataMetadata>";
 
@@ -55,6 +61,8 @@ namespace Backend.Tests.Metadata
 					"        {\n" +
 					"            Amount.Value = Amount.Value * 2;\n" +
 					"            res.ResultValues[\"Number\"] = Number.Value;\n" +
+					"            var rows = ((DataAndUIMetadataWrapper)MetadataService).GetItems<OrderLineLight>(Lines, new[] { \"Quantity\" });\n" +
+					"            res.ResultValues[\"Quantity\"] = rows.Sum(x => x.Quantity);\n" +
 					"        }\n"
 			});
 			return definition;
@@ -88,7 +96,8 @@ namespace Backend.Tests.Metadata
 			var operation = service.GetOperations(OrderXPath).Single();
 			Assert.Equal("D1_DoubleAmount", operation.OperationName);
 
-			var data = XDocument.Parse("<Order><Number>ZAM/7</Number><Amount>21</Amount></Order>");
+			var data = XDocument.Parse("<Order><Number>ZAM/7</Number><Amount>21</Amount>" +
+				"<Lines><Line><Quantity>2</Quantity></Line><Line><Quantity>3</Quantity></Line></Lines></Order>");
 			var watch = Stopwatch.StartNew();
 			while (!true.Equals(service.CanExecuteOperation(new ExecuteOperationArgs(OrderXPath, "D1_DoubleAmount", data)).ResultData))
 			{
@@ -100,6 +109,8 @@ namespace Backend.Tests.Metadata
 			var result = service.ExecuteOperation(new ExecuteOperationArgs(OrderXPath, "D1_DoubleAmount", data));
 
 			Assert.Equal("ZAM/7", result.ResultValues["Number"]);
+			// The lines read as the light rows generated for the collection's items.
+			Assert.Equal(5, result.ResultValues["Quantity"]);
 			Assert.Equal(42, result.ChangedData[XPathExtensions.JoinWithRoot("Order", "Amount")]);
 			// The operation worked on a copy: the caller's data stays as it was.
 			Assert.Equal("21", data.Root.Element("Amount").Value);
