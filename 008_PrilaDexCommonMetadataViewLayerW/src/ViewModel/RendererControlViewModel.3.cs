@@ -87,7 +87,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                         return null;
 
                       return (bool?)_formStateDictionaryManager.InitValue(uiDataOperation.StateParameterName,
-                        uiDataOperation.StartupState);
+                        uiDataOperation.StartupState, false);
                     };
                     var cmd = CommandsManager.CreateCommandPlugin(toolbarUIItem.Parent, uiDataOperation, null, complexItem.Commands, getInitState);
                     // Buttons with state always show their label, even when the toolbar hides
@@ -187,7 +187,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
             // drop-down list gets drop buttons instead.
             if (toolbarUIItem.Parent is ComplexUIItem complexItem)
             {
-              ButtonItem item = CreateButton(toolbarUIItem.Parent, operationUIInformation);
+              ButtonItem item = CreateButton(toolbarUIItem.Parent, operationUIInformation, true);
               if (item != null)
               {
                 (toolbarUIItem.Parent as ComplexUIItem)?.ButtonItems.Add(item);
@@ -352,7 +352,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                     {
                       // Details links send the chosen data back through the "Client.Use"
                       // operation, which works out what changes on the form.
-                      var clientUseParams = GetOperationParams("Client.Use", uiItem, ((DataOperation)operationDetails).Tags,
+                      var clientUseParams = GetOperationParams("Client.Use", uiItem, string.Join(",", ((DataOperation)operationDetails).Tags),
                       new Dictionary<string, object>()
                         {
                           {"UIMetadataXML", element},
@@ -396,7 +396,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
             }
           };
 
-          var operationParams = GetOperationParams(operationDetails.OperationName, uiItem, ((DataOperation)operationDetails).Tags,
+          var operationParams = GetOperationParams(operationDetails.OperationName, uiItem, string.Join(",", ((DataOperation)operationDetails).Tags),
             new Dictionary<string, object>()
             {
                 {"UIMetadataXML", element},
@@ -459,7 +459,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                     }
                   case LinkType.Details:
                     {
-                      var clientUseParams = GetOperationParams("Client.Use", uiItem, ((DataOperation)operationDetails).Tags,
+                      var clientUseParams = GetOperationParams("Client.Use", uiItem, string.Join(",", ((DataOperation)operationDetails).Tags),
                       new Dictionary<string, object>()
                         {
                           {"UIMetadataXML", element},
@@ -498,7 +498,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
             }
           };
 
-          var operationParams = GetOperationParams(operationDetails.OperationName, uiItem, ((DataOperation)operationDetails).Tags,
+          var operationParams = GetOperationParams(operationDetails.OperationName, uiItem, string.Join(",", ((DataOperation)operationDetails).Tags),
             new Dictionary<string, object>()
             {
                 {"UIMetadataXML", element},
