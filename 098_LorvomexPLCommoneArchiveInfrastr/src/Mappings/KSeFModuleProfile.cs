@@ -19,7 +19,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Mappings
                 switch (value)
                 {
                     case KSeFStatusEnumType.Approved: return Lorvomex.PL.Common.eArchive.DTO.KSeFInvoiceState.APPROVED_BY_KSEF;
-                    // The only pair whose names differ: ApprovedOffline maps to OfflineAccepted.
+                    // ApprovedOffline maps to OfflineAccepted.
                     case KSeFStatusEnumType.ApprovedOffline
                         : return Lorvomex.PL.Common.eArchive.DTO.KSeFInvoiceState.OfflineAccepted;
                     case KSeFStatusEnumType.InvalidData: return Lorvomex.PL.Common.eArchive.DTO.KSeFInvoiceState.REJECTED_BY_KSEF;
