@@ -222,7 +222,9 @@ namespace Lorvomex.Common.Defs
         AbortRetryIgnore = 2,
         YesNoCancel = 3,
         YesNo = 4,
-        RetryCancel = 5
+        RetryCancel = 5,
+        /// <summary>Komunikat bez wyboru: okno pokazuje tylko przycisk OK.</summary>
+        None = OK
     }
 
     /// <summary>
@@ -234,7 +236,13 @@ namespace Lorvomex.Common.Defs
         Error = 0x10,
         Question = 0x20,
         Warning = 0x30,
-        Information = 0x40
+        Information = 0x40,
+        /// <summary>Błąd krytyczny (MessageBoxIcon.Stop).</summary>
+        Critical = 0x10,
+        /// <summary>Pytanie z ostrzeżeniem (MessageBoxIcon.Exclamation).</summary>
+        ExclamativeQuestion = 0x30,
+        /// <summary>Informacja w dymku (MessageBoxIcon.Asterisk).</summary>
+        InfoBalloon = 0x40
     }
 
     /// <summary>

@@ -115,7 +115,15 @@ namespace Lorvomex.Common.UI.Controls
         /// <summary>
         /// Just ask for leaving editable data if canceling parents operation
         /// </summary>
-        AskForLeaveEditableDataAndCancelOperation
+        AskForLeaveEditableDataAndCancelOperation,
+        /// <summary>
+        /// The control asks nothing; confirming is left to the form that holds it
+        /// </summary>
+        FormsOnly,
+        /// <summary>
+        /// No confirmation (as DontAskForAnythingAndProceed)
+        /// </summary>
+        Disabled = DontAskForAnythingAndProceed
     }
     /// <summary>
     /// Horizontal/vertical layout

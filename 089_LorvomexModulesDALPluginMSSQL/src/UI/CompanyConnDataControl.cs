@@ -66,7 +66,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
     public override List<IDaltedorToolStripItem> GetToolbarItems(DaltedorToolStripItemLocation location)
     {
       List<IDaltedorToolStripItem> temp = base.GetToolbarItems(location);
-      temp.Add(CreateToolStripButton("Test połączenia", DaltedorStandardIcons.Test, SaveCancelButtonsLocation, OnButtonTest));
+      temp.Add(CreateToolStripButton("Test połączenia", DaltedorStandardIcons.ConnectorIcon, SaveCancelButtonsLocation, OnButtonTest));
       return temp;
     }
 
@@ -807,7 +807,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
       this.Location = new System.Drawing.Point(4, 4);
       this.MinimumSize = new System.Drawing.Size(366, 550);
       this.Name = "CompanyConnDataControl";
-      this.SaveCancelButtonsLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.ToolBar;
+      this.SaveCancelButtonsLocation = Lorvomex.Common.UI.Controls.DaltedorToolStripItemLocation.External;
       this.Size = new System.Drawing.Size(366, 550);
       this.Controls.SetChildIndex(this.flowLayoutPanel, 0);
       ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).EndInit();

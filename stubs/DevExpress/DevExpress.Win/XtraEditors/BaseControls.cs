@@ -197,6 +197,8 @@ namespace DevExpress.XtraEditors
 
 		public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
 
+		public bool UseDisabledStatePainter { get; set; } = true;
+
 		public void BeginInit() { }
 
 		public void EndInit() { }
