@@ -9,7 +9,9 @@ using Lorvomex.Common.Defs;
 using Lorvomex.Common.UI.Controls;
 using Lorvomex.Common.UI.Controls.Interfaces;
 using Lorvomex.Common.UI.OGS;
+using Lorvomex.Common.DAL;
 using Lorvomex.Modules.Conflicts;
+using Lorvomex.Modules.DALPlugin.MSSQL;
 using Lorvomex.Modules.ModulesManager;
 using Lorvomex.Modules.Options;
 using Backend.Tests.UI;
@@ -39,6 +41,11 @@ namespace Backend.Tests.Modules
 
 		static void RunInstance(string sessionId, string moduleAssembly, Action<Started> check)
 		{
+			RunInstance(sessionId, moduleAssembly == null ? new string[0] : new[] { moduleAssembly }, check);
+		}
+
+		static void RunInstance(string sessionId, string[] moduleAssemblies, Action<Started> check)
+		{
 			string tag;
 			Ui.Ok(FCommonServer.OpenSession(sessionId, false, out tag));
 			DaltedorForm mainForm = new DaltedorForm { IsMdiContainer = true, Text = "Lorvomex", Width = 900, Height = 600 };
@@ -55,7 +62,7 @@ namespace Backend.Tests.Modules
 				started.MenuItems = items;
 			};
 			List<IModuleToLoad> toLoad = new List<IModuleToLoad>();
-			if (moduleAssembly != null)
+			foreach (string moduleAssembly in moduleAssemblies)
 				toLoad.Add(new CModuleToLoad(new AssemblyName(moduleAssembly + CoreTail), true));
 			// The marker keeps EnterInstance from adding CommonData (086), which needs a database to start.
 			toLoad.Add(CModuleToLoad.SuppressLoadingCommonDataModule);
@@ -114,7 +121,7 @@ namespace Backend.Tests.Modules
 		{
 			// EnterInstance puts the modules manager (092) on every list itself: the list given names
 			// no module, and the loader still finds it by its assembly name.
-			RunInstance("mods-manager", null, started =>
+			RunInstance("mods-manager", (string)null, started =>
 			{
 				bool onList;
 				Ui.Ok(FModules.IsModuleToLoadOnList(new AssemblyName("Lorvomex.Modules.ModulesManager" + CoreTail), out onList));
@@ -130,7 +137,7 @@ namespace Backend.Tests.Modules
 		[Fact]
 		public void ModulesManagerKeepsOutTheExternalModulesTheUserRefused()
 		{
-			RunInstance("mods-manager-ext", null, started =>
+			RunInstance("mods-manager-ext", (string)null, started =>
 			{
 				Single<ModuleManager>(started.Modules);
 
@@ -201,6 +208,25 @@ namespace Backend.Tests.Modules
 				Assert.Equal("Ustawienia", title);
 				Assert.Equal(0, groups);
 				Assert.Empty(Application.OpenForms.OfType<FormModulesOptions>());
+			});
+		}
+
+		[Fact]
+		public void MSSQLPluginModuleIsLoadedAndRegistersItsPlugin()
+		{
+			// The SQL Server data plugin, which the CMN program's list adds by name (CMNLibs_MSSQL, the shell), with
+			// the DAL module it requires (and the login module the DAL module requires).
+			RunInstance("mods-mssql", new[] { "Lorvomex.Modules.Login", "Lorvomex.Modules.DAL", "Lorvomex.Modules.DALPlugin.MSSQL" }, started =>
+			{
+				MSSQLModule mssql = Single<MSSQLModule>(started.Modules);
+				Assert.Equal("{401B662A-35C8-4b5f-BC37-DBE062770E40}", mssql.Guid);
+				Assert.Equal("Obsługa Microsoft SQL Server", mssql.Name);
+				// Initializing registered its two plugins with the DAL: the default one (SQL Server) is the main one.
+				Assert.Equal(2, mssql.DALPluginRegistrations.Count);
+				IDALPluginRegistrationInfo main;
+				Ui.Ok(FDALPlugin.GetMainPluginRegistrationInfo(out main));
+				Assert.Equal(mssql.DALPluginRegistrations[0].RuntimeRegUId, main.RuntimeRegUId);
+				Assert.Null(mssql.Menu);
 			});
 		}
 
