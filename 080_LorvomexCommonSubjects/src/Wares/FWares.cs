@@ -1,5 +1,6 @@
 using System;
 using Lorvomex.Common.Defs;
+using Lorvomex.Common.StructTree.Struct;
 
 namespace Lorvomex.Common.Subjects.Wares
 {
@@ -36,6 +37,15 @@ namespace Lorvomex.Common.Subjects.Wares
         public static IResult Upgrade(IModuleUpgradeParams upgradeParams)
         {
             return new CResult("FWares.Upgrade");
+        }
+
+        /// <summary>
+        /// Zapisuje element drzewa zasobów (obiekt API Wares woła ją dla klientów COM); zapis i jego sprawdzenia
+        /// robi FElements.SaveElement.
+        /// </summary>
+        public static IResult SaveWaresElement(IElement elem)
+        {
+            return FElements.SaveElement(elem);
         }
     }
 }
