@@ -7,6 +7,7 @@ using DevExpress.XtraBars;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.UI.Controls;
+using Lorvomex.Common.Users;
 using Lorvomex.Common.UI.Controls.Interfaces;
 using Lorvomex.Common.UI.OGS;
 using Lorvomex.Common.DAL;
@@ -107,6 +108,13 @@ namespace Backend.Tests.Modules
 				}
 				FOGS.Deinitialize();
 				mainForm.Dispose();
+				// The login module (which the DAL module needs) leaves its LoginRequired handler on FLoginService's
+				// process-wide event when it is unloaded: take it off, as LoginModuleTests does.
+				FieldInfo field = typeof(FLoginService).GetField("loginRequiredHandlers", BindingFlags.NonPublic | BindingFlags.Static);
+				EventHandler<EventArgs> handlers = (EventHandler<EventArgs>)field.GetValue(null);
+				if (handlers != null)
+					foreach (EventHandler<EventArgs> handler in handlers.GetInvocationList().Cast<EventHandler<EventArgs>>().Where(h => h.Target is Lorvomex.Modules.Login.LoginModule))
+						FLoginService.LoginRequired -= handler;
 				Ui.Ok(FCommonServer.CloseSession(sessionId, tag));
 			}
 		}
