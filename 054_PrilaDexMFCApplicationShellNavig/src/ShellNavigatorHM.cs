@@ -95,7 +95,7 @@ namespace PrilaDex.MFCApplication.ShellNavigator
             // injected field. The uniqueKey parameter is not passed to the item.
             INavigationRegistry navigationRegistry = container.Resolve<INavigationRegistry>();
             INavigationItem item = new NavigationItem(title, null, itemExecuteAction, itemExecuteFuncBool, itemIsVisibleFunc, order);
-            navigationRegistry.AddNavigationItem(item, group: group);
+            navigationRegistry.AddNavigationItem(item, navigationGroupTitle: group);
         }
         public void AddNavigationItem(string uniqueKey, string title, ICommand command, Func<bool> isVisible = null, double order = 1000)
         {
@@ -109,7 +109,7 @@ namespace PrilaDex.MFCApplication.ShellNavigator
             }) : null;
             INavigationRegistry navigationRegistry = container.Resolve<INavigationRegistry>();
             INavigationItem item = new NavigationItem(title, null, command, itemIsVisibleFunc, order);
-            navigationRegistry.AddNavigationItem(item, group: group);
+            navigationRegistry.AddNavigationItem(item, navigationGroupTitle: group);
         }
         /// <summary>
         /// A null name means the menu itself is the parent, so top-level items go straight into the
