@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
+using System.Windows.Input;
 using PrilaDex.Common.Wpf.Interfaces;
 
 namespace PrilaDex.Common.Controls
@@ -17,11 +18,26 @@ namespace PrilaDex.Common.Controls
         public static readonly DependencyProperty LoadingWindowMessageProperty = DependencyProperty.Register(
             "LoadingWindowMessage", typeof(string), typeof(CommonHostControl), new PropertyMetadata(string.Empty));
 
+        /// <summary>
+        /// Shows the loading message (the command parameter) on the host that holds the command's target
+        /// (by default the focused element).
+        /// </summary>
+        public static readonly RoutedCommand ShowLoadingWindowCommand = new RoutedCommand("ShowLoadingWindow", typeof(CommonHostControl));
+
+        /// <summary>
+        /// Hides the loading message of the host that holds the command's target.
+        /// </summary>
+        public static readonly RoutedCommand HideLoadingWindowCommand = new RoutedCommand("HideLoadingWindow", typeof(CommonHostControl));
+
         private static readonly ControlTemplate HostTemplate = CreateHostTemplate();
 
         static CommonHostControl()
         {
             TemplateProperty.OverrideMetadata(typeof(CommonHostControl), new FrameworkPropertyMetadata(HostTemplate));
+            CommandManager.RegisterClassCommandBinding(typeof(CommonHostControl), new CommandBinding(ShowLoadingWindowCommand,
+                (sender, e) => ((CommonHostControl)sender).ShowLoadingMessage(e.Parameter as string)));
+            CommandManager.RegisterClassCommandBinding(typeof(CommonHostControl), new CommandBinding(HideLoadingWindowCommand,
+                (sender, e) => ((CommonHostControl)sender).HideLoadingMessage()));
         }
 
         /// <summary>
