@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.BusinessLayer.DTO.Report
+{
+    public class OrderDocumentDtoForReport
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Lorvomex.PL.Common.eArchive.API.Interfaces;
+
+namespace PrilaDex.Handel.KSeFSettings.Services
+{
+    public class LorvomexCloudKSefSettingsService : ILorvomexCloudKSefSettingsService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Lorvomex.Business.Cloud.Interfaces.Providers
+{
+    public interface ICloudDocumentRootNameProvider
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Lorvomex.Business.Cloud.Interfaces.Services
+{
+    public interface ICloudDocumentXmlMappingService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Lorvomex.PL.Vindication.ApplicationLayer.Interfaces
+{
+    public interface IVindicationService
+    {
+    }
+}

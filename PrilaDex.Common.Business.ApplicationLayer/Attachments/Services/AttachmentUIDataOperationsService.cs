@@ -1,0 +1,6 @@
+namespace PrilaDex.Common.Business.ApplicationLayer.Attachments.Services
+{
+    public class AttachmentUIDataOperationsService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Common.Business.Interfaces.ContactPersons
+{
+    public interface IContactPersonsOptions
+    {
+    }
+}

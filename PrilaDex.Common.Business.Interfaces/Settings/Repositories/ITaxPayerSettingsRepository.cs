@@ -1,0 +1,6 @@
+namespace PrilaDex.Common.Business.Interfaces.Settings.Repositories
+{
+    public interface ITaxPayerSettingsRepository
+    {
+    }
+}

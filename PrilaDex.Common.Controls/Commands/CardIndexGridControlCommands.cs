@@ -1,0 +1,6 @@
+namespace PrilaDex.Common.Controls.Commands
+{
+    public static class CardIndexGridControlCommands
+    {
+    }
+}

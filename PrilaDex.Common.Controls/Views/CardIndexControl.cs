@@ -1,0 +1,6 @@
+namespace PrilaDex.Common.Controls.Views
+{
+    public class CardIndexControl
+    {
+    }
+}

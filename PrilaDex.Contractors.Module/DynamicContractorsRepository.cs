@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Core.Interfaces.Repositories.Contractors;
+
+namespace PrilaDex.Contractors.Module
+{
+    public class DynamicContractorsRepository : IDynamicContractorsRepository
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Cyvetro.Handel.Products.Interfaces.DTO
+{
+    public class ProductCardIndexDTO
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Cyvetro.Handel.Purchase.Interfaces.DTO
+{
+    public class PurchaseCardIndexDTO
+    {
+    }
+}

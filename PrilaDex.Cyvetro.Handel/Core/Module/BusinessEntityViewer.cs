@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Views;
+
+namespace PrilaDex.Cyvetro.Handel.Core.Module
+{
+    public class BusinessEntityViewer : IBusinessEntityViewer
+    {
+    }
+}

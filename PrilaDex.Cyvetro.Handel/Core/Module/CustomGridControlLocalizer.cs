@@ -1,0 +1,6 @@
+namespace PrilaDex.Cyvetro.Handel.Core.Module
+{
+    public class CustomGridControlLocalizer
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrilaDex.Handel.ApplicationLayer.Interfaces;
+
+namespace PrilaDex.Cyvetro.Handel.Core.Module
+{
+    public class DataOperationsMerger : IDataOperationsMerger
+    {
+    }
+}

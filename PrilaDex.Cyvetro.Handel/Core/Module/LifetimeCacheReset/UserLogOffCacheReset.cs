@@ -1,0 +1,6 @@
+namespace PrilaDex.Cyvetro.Handel.Core.Module.LifetimeCacheReset
+{
+    public class UserLogOffCacheReset
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.HmfInterop;
+
+namespace PrilaDex.Cyvetro.Handel.Core.Module.Mocks
+{
+    public class HmfNavigator : IHmfNavigator
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Cyvetro.Handel.Core.Module.Pools
+{
+    public class StandardViewPool<T>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Metadata.Services;
+
+namespace PrilaDex.Cyvetro.Handel.Core.Module.Services
+{
+    public class DimensioningService : IDimensioningService
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Core.Interfaces.Services.Inventories;
+
+namespace PrilaDex.Cyvetro.Handel.Core.Module.Services
+{
+    public class InventorySettlementsService : IInventorySettlementsService
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Services.Documents;
+
+namespace PrilaDex.Cyvetro.Handel.Core.Module.Services
+{
+    public class NewOfferDefaultDataService : INewDocumentDefaultDataService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Cyvetro.Handel.Core.Module.Services
+{
+    public class SalePositionsDataOperationService
+    {
+    }
+}

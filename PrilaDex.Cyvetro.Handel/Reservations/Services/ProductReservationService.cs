@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Services.Reservations;
+
+namespace PrilaDex.Cyvetro.Handel.Reservations.Services
+{
+    public class ProductReservationService : IProductReservationService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Cyvetro.Handel.Sale.ViewModels.ForeignOrders
+{
+    public class ForeignOrderPositionViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Cyvetro.Handel.Sale.ViewModels.SaleDocuments.Details
+{
+    public class SaleDocumentPositionViewModel
+    {
+    }
+}

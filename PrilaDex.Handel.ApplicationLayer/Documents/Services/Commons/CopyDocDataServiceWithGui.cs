@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Services;
+
+namespace PrilaDex.Handel.ApplicationLayer.Documents.Services.Commons
+{
+    public class CopyDocDataServiceWithGui : ICopyDocDataServiceWithGui
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Core.Interfaces.Repositories.Contractors;
+
+namespace PrilaDex.Handel.ApplicationLayer.Documents.Services
+{
+    public class DocumentContractorClearer : IDocumentContractorClearer
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Views;
+
+namespace PrilaDex.Handel.ApplicationLayer.Documents.Services
+{
+    public class DocumentPositionsDimensionsViewer : IPositionsDimensionsViewer
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Metadata.Services;
+
+namespace PrilaDex.Handel.ApplicationLayer.Documents.Services
+{
+    public class SaleBasePositionUpdateService : ISaleBasePositionUpdateService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.ApplicationLayer.Documents.Services
+{
+    public class SaleDocumentDataOperationsServiceWithGUI
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Services.InventoryDocuments;
+
+namespace PrilaDex.Handel.ApplicationLayer.Documents.Services.Validators
+{
+    public class InventoryValidatorService : IInventoryValidatorService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.ApplicationLayer.Interfaces.EArchive
+{
+    public interface IKSeFDefaultLoadParameters
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.ApplicationLayer.Interfaces
+{
+    public interface IDataOperationsMerger
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.ApplicationLayer.Metadata.Interfaces
+{
+    public interface IMetadataPlugin
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.ApplicationLayer.Ports
+{
+    public class CustomReportDesignerLocalizer
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Services.Products;
+
+namespace PrilaDex.Handel.ApplicationLayer.Products.Services
+{
+    public class ProductPricesCalculationService : IProductPricesCalculationService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.ApplicationLayer.Products.Services
+{
+    public class ProductsUIDataOperationsService
+    {
+    }
+}

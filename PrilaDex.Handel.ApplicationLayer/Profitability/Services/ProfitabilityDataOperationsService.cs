@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.ApplicationLayer.Profitability.Services
+{
+    public class ProfitabilityDataOperationsService
+    {
+    }
+}

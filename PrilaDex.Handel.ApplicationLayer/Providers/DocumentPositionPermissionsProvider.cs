@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Providers;
+
+namespace PrilaDex.Handel.ApplicationLayer.Providers
+{
+    public class DocumentPositionPermissionsProvider : IDocumentPositionPermissionsProvider
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrilaDex.App.Interfaces.Navigation;
+
+namespace PrilaDex.Handel.ApplicationLayer.Providers
+{
+    public class MainWindowHandleProvider : IMainWindowHandleProvider
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Core.Interfaces.Services.Documents;
+
+namespace PrilaDex.Handel.ApplicationLayer.Services
+{
+    public class DocumentAttachmentsService : IDocumentAttachmentsService
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Services;
+
+namespace PrilaDex.Handel.ApplicationLayer.Services.EArchive
+{
+    public class KsefOperationValidationService : IKsefOperationValidationService
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrilaDex.Handel.ApplicationLayer.Interfaces;
+
+namespace PrilaDex.Handel.ApplicationLayer.Services
+{
+    public class LicenceFunctionalitiesHelper : ILicenceFunctionalitiesHelper
+    {
+    }
+}

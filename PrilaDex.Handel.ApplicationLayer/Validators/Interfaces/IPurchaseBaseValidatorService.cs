@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.ApplicationLayer.Validators.Interfaces
+{
+    public interface IPurchaseBaseValidatorService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Core.Interfaces.DTO.Contractors
+{
+    public class ContractorsCardIndexDTO
+    {
+    }
+}

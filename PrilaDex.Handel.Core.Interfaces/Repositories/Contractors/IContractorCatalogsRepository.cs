@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Core.Interfaces.Repositories.Contractors
+{
+    public interface IContractorCatalogsRepository
+    {
+    }
+}

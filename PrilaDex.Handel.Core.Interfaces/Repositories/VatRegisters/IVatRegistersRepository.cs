@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Core.Interfaces.Repositories.VatRegisters
+{
+    public interface IVatRegistersRepository
+    {
+    }
+}

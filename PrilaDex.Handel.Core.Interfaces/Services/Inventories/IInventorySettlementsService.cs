@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Core.Interfaces.Services.Inventories
+{
+    public interface IInventorySettlementsService
+    {
+    }
+}

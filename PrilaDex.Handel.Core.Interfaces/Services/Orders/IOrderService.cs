@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Core.Interfaces.Services.Orders
+{
+    public interface IOrderService
+    {
+    }
+}

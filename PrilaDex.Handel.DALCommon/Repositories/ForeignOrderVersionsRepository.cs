@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Metadata.Repositories;
+
+namespace PrilaDex.Handel.DALCommon.Repositories
+{
+    public class ForeignOrderVersionsRepository : IForeignOrderVersionsRepository
+    {
+    }
+}

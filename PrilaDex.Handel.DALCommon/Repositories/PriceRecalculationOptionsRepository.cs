@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Repositories.Pricing;
+
+namespace PrilaDex.Handel.DALCommon.Repositories
+{
+    public class PriceRecalculationOptionsRepository : IPriceRecalculationOptionsRepository
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Dal
+{
+    public class DocumentTypeRepository : IDocumentTypeRepository
+    {
+    }
+}

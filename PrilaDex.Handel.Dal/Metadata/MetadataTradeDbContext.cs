@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Dal.Metadata
+{
+    public class MetadataTradeDbContext : IMetadataTradeDbContext
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Metadata.Repositories;
+
+namespace PrilaDex.Handel.Dal.Metadata.Repositories.BaseDocuments
+{
+    public class DocumentPackagesRepository : IDocumentPackagesRepository
+    {
+    }
+}

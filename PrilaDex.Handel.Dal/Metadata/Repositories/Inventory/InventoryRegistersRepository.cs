@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Repositories.Inventories;
+
+namespace PrilaDex.Handel.Dal.Metadata.Repositories.Inventory
+{
+    public class InventoryRegistersRepository : IInventoryRegistersRepository
+    {
+    }
+}

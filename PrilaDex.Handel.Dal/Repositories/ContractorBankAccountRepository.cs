@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Repositories.Contractors;
+
+namespace PrilaDex.Handel.Dal.Repositories
+{
+    public class ContractorBankAccountRepository : IContractorBankAccountRepository
+    {
+    }
+}

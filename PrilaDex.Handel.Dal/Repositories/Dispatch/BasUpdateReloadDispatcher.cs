@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces;
+
+namespace PrilaDex.Handel.Dal.Repositories.Dispatch
+{
+    public class BasUpdateReloadDispatcher : IBasUpdateDispatcher
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Repositories;
+
+namespace PrilaDex.Handel.Dal.Repositories
+{
+    public class DocumentTypePermissionRepository : IDocumentTypePermissionRepository
+    {
+    }
+}

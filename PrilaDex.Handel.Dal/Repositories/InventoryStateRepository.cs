@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Dal.Repositories
+{
+    public class InventoryStateRepository : PrilaDex.Handel.Core.Interfaces.Repositories.Inventories.IInventoryStateRepository
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Repositories.Departments;
+
+namespace PrilaDex.Handel.Dal.Repositories
+{
+    public class KSefDepartmentsRepository : IKSefDepartmentsRepository
+    {
+    }
+}

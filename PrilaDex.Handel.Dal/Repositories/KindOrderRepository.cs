@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Core.Interfaces.Repositories.Orders;
+
+namespace PrilaDex.Handel.Dal.Repositories
+{
+    public class KindOrderRepository : IKindOrderRepository
+    {
+    }
+}

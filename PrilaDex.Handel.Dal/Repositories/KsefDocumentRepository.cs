@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Repositories.Sales;
+
+namespace PrilaDex.Handel.Dal.Repositories
+{
+    public class KsefDocumentRepository : IKsefDocumentRepository
+    {
+    }
+}

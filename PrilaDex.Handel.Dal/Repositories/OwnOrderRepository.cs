@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Repositories.Orders;
+
+namespace PrilaDex.Handel.Dal.Repositories
+{
+    public class OwnOrderRepository : IOwnOrderRepository
+    {
+    }
+}

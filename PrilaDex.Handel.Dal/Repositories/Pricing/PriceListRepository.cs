@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Repositories.Pricing;
+
+namespace PrilaDex.Handel.Dal.Repositories.Pricing
+{
+    public class PriceListRepository : IPriceListRepository
+    {
+    }
+}

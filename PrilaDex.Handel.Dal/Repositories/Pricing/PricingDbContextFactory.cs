@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Dal.Repositories.Pricing
+{
+    public class PricingDbContextFactory : IPricingDbContextFactory
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Repositories.Reports;
+
+namespace PrilaDex.Handel.Dal.Repositories
+{
+    public class ReportTemplateRepository : IReportTemplateRepository
+    {
+    }
+}

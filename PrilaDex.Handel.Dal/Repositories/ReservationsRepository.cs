@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Core.Interfaces.Repositories.Inventories;
+
+namespace PrilaDex.Handel.Dal.Repositories
+{
+    public class ReservationsRepository : IReservationsRepository
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Repositories.Telemetry;
+
+namespace PrilaDex.Handel.Dal.Repositories.Telemetry
+{
+    public class TelemetryDataRepository : ITelemetryDataRepository
+    {
+    }
+}

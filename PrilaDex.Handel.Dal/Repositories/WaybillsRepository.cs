@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Dal.Repositories
+{
+    public class WaybillsRepository : IWaybillsRepository
+    {
+    }
+}

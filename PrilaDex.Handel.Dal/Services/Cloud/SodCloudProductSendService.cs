@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Services.SodCloud;
+
+namespace PrilaDex.Handel.Dal.Services.Cloud
+{
+    public class SodCloudProductSendService : ISodCloudProductSendService
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Interfaces.Services.Contractors;
+
+namespace PrilaDex.Handel.Dal.Services
+{
+    public class ContractorCacheService : IContractorCacheService
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using PrilaDex.App.Interfaces.Transactions;
+
+namespace PrilaDex.Handel.Dal.Transactions
+{
+    public class AdoDbContextWrapper : IDbTransactionFactory
+    {
+    }
+}

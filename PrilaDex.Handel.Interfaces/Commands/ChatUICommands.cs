@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Interfaces.Commands
+{
+    public static class ChatUICommands
+    {
+    }
+}

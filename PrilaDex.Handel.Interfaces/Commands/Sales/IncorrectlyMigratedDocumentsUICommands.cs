@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Interfaces.Commands.Sales
+{
+    public static class IncorrectlyMigratedDocumentsUICommands
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Interfaces.DBO.Documents
+{
+    public class DocumentContractorInfoDBO
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Interfaces.DTO.Orders
+{
+    public class OwnOrderCardIndexDTO
+    {
+    }
+}

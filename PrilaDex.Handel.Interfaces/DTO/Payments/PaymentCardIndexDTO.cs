@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Interfaces.DTO.Payments
+{
+    public class PaymentCardIndexDTO
+    {
+    }
+}

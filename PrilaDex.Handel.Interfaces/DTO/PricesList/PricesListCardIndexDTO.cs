@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Interfaces.DTO.PricesList
+{
+    public class PricesListCardIndexDTO
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Interfaces.Enums
+{
+    public enum ManualSettlementStatus
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Interfaces.HmfInterop
+{
+    public interface IHmfPositionManager
+    {
+    }
+}

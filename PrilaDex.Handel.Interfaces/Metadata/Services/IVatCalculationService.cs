@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Interfaces.Metadata.Services
+{
+    public interface IVatCalculationService
+    {
+    }
+}

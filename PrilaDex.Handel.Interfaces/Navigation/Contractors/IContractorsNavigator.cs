@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Interfaces.Navigation.Contractors
+{
+    public interface IContractorsNavigator
+    {
+    }
+}

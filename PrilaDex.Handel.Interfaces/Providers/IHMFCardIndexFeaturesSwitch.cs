@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Interfaces.Providers
+{
+    public interface IHMFCardIndexFeaturesSwitch
+    {
+    }
+}

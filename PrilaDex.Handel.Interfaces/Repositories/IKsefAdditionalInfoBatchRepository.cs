@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Interfaces.Repositories
+{
+    public interface IKsefAdditionalInfoBatchRepository
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Interfaces.Repositories.Orders
+{
+    public interface IForeignOrderRepository
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Interfaces.Repositories.Reports
+{
+    public interface IReportTemplateRepository
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Interfaces.Repositories.Telemetry
+{
+    public interface ITelemetryTasksRepository
+    {
+    }
+}

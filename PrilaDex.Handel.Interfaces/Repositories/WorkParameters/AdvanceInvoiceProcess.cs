@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Interfaces.Repositories.WorkParameters
+{
+    public enum AdvanceInvoiceProcess
+    {
+    }
+}

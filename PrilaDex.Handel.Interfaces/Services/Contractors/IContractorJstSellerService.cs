@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Interfaces.Services.Contractors
+{
+    public interface IContractorJstSellerService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Interfaces.Services.ExternalPlatform
+{
+    public interface IExternalPlatformOperationValidationService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Interfaces.Services.InventoryDocuments
+{
+    public interface IInventoryValidatorService
+    {
+    }
+}

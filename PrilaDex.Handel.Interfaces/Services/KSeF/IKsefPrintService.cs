@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Interfaces.Services.KSeF
+{
+    public interface IKsefPrintService
+    {
+    }
+}

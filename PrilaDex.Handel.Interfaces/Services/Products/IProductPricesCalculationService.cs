@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Interfaces.Services.Products
+{
+    public interface IProductPricesCalculationService
+    {
+    }
+}

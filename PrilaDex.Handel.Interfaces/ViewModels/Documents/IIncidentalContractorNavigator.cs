@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Interfaces.ViewModels.Documents
+{
+    public interface IIncidentalContractorNavigator
+    {
+    }
+}

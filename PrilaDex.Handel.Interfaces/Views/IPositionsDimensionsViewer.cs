@@ -1,0 +1,6 @@
+namespace PrilaDex.Handel.Interfaces.Views
+{
+    public interface IPositionsDimensionsViewer
+    {
+    }
+}

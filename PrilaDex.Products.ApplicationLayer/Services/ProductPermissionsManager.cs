@@ -1,0 +1,8 @@
+using PrilaDex.Handel.Core.Interfaces.Repositories.Products;
+
+namespace PrilaDex.Products.ApplicationLayer.Services
+{
+    public class ProductPermissionsManager : IProductPermissionsManager
+    {
+    }
+}

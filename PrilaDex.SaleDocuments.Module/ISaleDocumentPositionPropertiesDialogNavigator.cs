@@ -1,0 +1,6 @@
+namespace PrilaDex.SaleDocuments.Module
+{
+    public interface ISaleDocumentPositionPropertiesDialogNavigator
+    {
+    }
+}
