@@ -9,12 +9,18 @@ namespace PrilaDex.Handel.Dal
     /// per department and per document type. Raw SQL goes through Database. The database exists
     /// already, so no initializer touches it.
     /// </summary>
-    public class TradeDbContext : DbContext
+    public class TradeDbContext : DbContext, ITradeDbContext
     {
         static TradeDbContext()
         {
             Database.SetInitializer<TradeDbContext>(new NullDatabaseInitializer<TradeDbContext>());
         }
+
+        /// <summary>
+        /// Where the entity views cache file is kept; set when an instance is entered and the
+        /// shared program-data folder may be written.
+        /// </summary>
+        public static string ViewsCacheFilePath { get; set; }
 
         public DbSet<DocumentType> DocumentTypes { get; set; }
 

@@ -1,8 +1,20 @@
+using PrilaDex.HandelBusinessLayer.Entities.Prices;
+using System;
+using System.Collections.Generic;
 using PrilaDex.HandelBusinessLayer.Interfaces.Navigators;
 
 namespace PrilaDex.Handel.Dal.Repositories
 {
     public class SellingPriceTypesRepository : PrilaDex.Handel.Core.Interfaces.Repositories.Products.ISellingPriceTypesRepository, ISellingPriceTypesNavigator
     {
+        List<SellingPriceType> ISellingPriceTypesNavigator.GetAll()
+        {
+            throw new NotSupportedException();
+        }
+
+        SellingPriceType ISellingPriceTypesNavigator.GetById(int id)
+        {
+            throw new NotSupportedException();
+        }
     }
 }
