@@ -2,5 +2,6 @@ namespace PrilaDex.Handel.Interfaces
 {
     public interface IModuleLicenceCodeProvider
     {
+        string ModuleLicenceCode { get; }
     }
 }

@@ -307,7 +307,7 @@ namespace PrilaDex.Handel.Core.Module
 				}
 				catch (Exception e)
 				{
-					loggerFacade.Value.Log($"Błąd wykonania telemetrii.{Environment.NewLine}{e}", Category.Exception, Priority.Medium);
+					loggerFacade.Value.Log($"Błąd wykonania telemetrii.{Environment.NewLine}{e}", Microsoft.Practices.Prism.Logging.Category.Exception, Priority.Medium);
 				}
 			});
 		}

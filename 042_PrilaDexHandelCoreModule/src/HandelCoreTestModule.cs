@@ -140,7 +140,7 @@ namespace PrilaDex.Handel.Core.Module
             // down, with a separate lifetime manager. Resolving the two interfaces therefore
             // yields two distinct cached objects, not one shared repository.
             containerRegistry.RegisterTypeWithExplicitLifetimeManager<IProductKindsNavigator, ProductKindsRepository>(new ExplicitLifetimeManager(userLogOffCacheReset));
-            containerRegistry.RegisterTypeWithExplicitLifetimeManager<ISellingPriceTypesNavigator, SellingPriceTypesRepository>(new ExplicitLifetimeManager(userLogOffCacheReset));
+            containerRegistry.RegisterTypeWithExplicitLifetimeManager<ISellingPriceTypesNavigator, PrilaDex.Handel.Dal.Repositories.SellingPriceTypesRepository>(new ExplicitLifetimeManager(userLogOffCacheReset));
             // VatRatesRepository is a plain singleton. It is not tied to userLogOffCacheReset, so
             // it keeps the same instance across user log-offs.
             containerRegistry.RegisterSingleton<IVatRatesRepository, VatRatesRepository>();

@@ -1,6 +1,10 @@
+using System.Windows.Input;
+
 namespace PrilaDex.Common.Controls.Commands
 {
     public static class CardIndexGridControlCommands
     {
+        public static RoutedUICommand Refresh { get; } = new RoutedUICommand("Odśwież", "Refresh", typeof(CardIndexGridControlCommands));
+
     }
 }

@@ -1,6 +1,18 @@
+using System;
+using System.Windows.Controls;
+
 namespace PrilaDex.Common.Controls.Views
 {
-    public class CardIndexControl
+    public class CardIndexControl : Control
     {
+        public void SelectAll()
+        {
+            throw new NotSupportedException();
+        }
+
+        public void ReverseSelection()
+        {
+            throw new NotSupportedException();
+        }
     }
 }

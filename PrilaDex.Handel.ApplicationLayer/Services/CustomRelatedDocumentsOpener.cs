@@ -1,3 +1,4 @@
+using System;
 using PrilaDex.Handel.Interfaces.Services.Documents;
 
 namespace PrilaDex.Handel.ApplicationLayer.Services

@@ -1,3 +1,4 @@
+using System;
 using PrilaDex.Handel.Interfaces.Services;
 
 namespace PrilaDex.Handel.ApplicationLayer.Services

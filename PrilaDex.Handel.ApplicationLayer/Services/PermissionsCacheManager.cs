@@ -1,3 +1,4 @@
+using System;
 using PrilaDex.Handel.ApplicationLayer.Interfaces;
 
 namespace PrilaDex.Handel.ApplicationLayer.Services

@@ -1,6 +1,10 @@
+using System.Windows.Input;
+
 namespace PrilaDex.Handel.Interfaces.Commands
 {
     public static class ChatUICommands
     {
+        public static RoutedUICommand ShowOnlineHelpDialog { get; } = new RoutedUICommand("Wsparcie online - chat", "ShowOnlineHelpDialog", typeof(ChatUICommands));
+
     }
 }

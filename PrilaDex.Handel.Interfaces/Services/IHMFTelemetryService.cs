@@ -2,5 +2,6 @@ namespace PrilaDex.Handel.Interfaces.Services
 {
     public interface IHMFTelemetryService
     {
+        void CollectAndSendTelemetry();
     }
 }

@@ -13,4 +13,6 @@ public enum CardIndexViewVisibility
   Old = 2,
   [Description("Both")]
   Both = 3, // 0x00000003
+  [Description("Hidden")]
+  Hidden = 4,
 }

@@ -1,6 +1,6 @@
 namespace PrilaDex.Cyvetro.Handel.Core.Module
 {
-    public class KSeFPaymentMethod
+    public enum KSeFPaymentMethod
     {
     }
 }

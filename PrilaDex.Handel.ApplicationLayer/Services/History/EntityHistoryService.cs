@@ -1,3 +1,4 @@
+using System;
 using PrilaDex.Handel.Interfaces.Services.History;
 
 namespace PrilaDex.Handel.ApplicationLayer.Services.History

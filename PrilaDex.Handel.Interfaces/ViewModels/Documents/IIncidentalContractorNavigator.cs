@@ -1,6 +1,15 @@
+using PrilaDex.Handel.Interfaces.DTO.Contractors;
+
 namespace PrilaDex.Handel.Interfaces.ViewModels.Documents
 {
+    /// <summary>
+    /// Opens the incidental contractor dialog for a document's customer or receiver; the data
+    /// reaches the view model only when the user confirms.
+    /// </summary>
     public interface IIncidentalContractorNavigator
     {
+        void ShowDialog(bool isReadOnly, IContractorAddressDataDTO contractorAddressDataDTO, IContractorDataViewModel viewModel);
+
+        void ShowDialogForIncidentalReceiver(bool isReadOnly, IContractorAddressDataDTO contractorAddressData, IDeliveryDataViewModel viewModel);
     }
 }

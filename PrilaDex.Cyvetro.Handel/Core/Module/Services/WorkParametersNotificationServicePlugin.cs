@@ -1,6 +1,12 @@
+using System.Collections.Generic;
+
 namespace PrilaDex.Cyvetro.Handel.Core.Module.Services
 {
     public class WorkParametersNotificationServicePlugin
     {
+        /// <summary>
+        /// The data paths this service is registered for; they are not in the checkout, so none.
+        /// </summary>
+        public static IEnumerable<string> DataNames { get; } = new string[0];
     }
 }

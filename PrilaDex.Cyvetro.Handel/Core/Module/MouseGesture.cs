@@ -1,6 +1,0 @@
-namespace PrilaDex.Cyvetro.Handel.Core.Module
-{
-    public class MouseGesture
-    {
-    }
-}

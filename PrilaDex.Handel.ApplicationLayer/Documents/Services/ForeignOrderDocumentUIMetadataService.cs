@@ -1,6 +1,0 @@
-namespace PrilaDex.Handel.ApplicationLayer.Documents.Services
-{
-    public class ForeignOrderDocumentUIMetadataService
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace PrilaDex.Handel.ApplicationLayer.Interfaces
-{
-    public interface IAppSettingsProvider
-    {
-    }
-}
