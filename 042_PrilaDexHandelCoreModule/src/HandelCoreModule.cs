@@ -840,7 +840,7 @@ namespace PrilaDex.Handel.Core.Module
 											});
 										}),
 										CheckCanShowWhiteListChecksCardIndexView,
-										detailPriority: 19);
+										order: 19);
 		}
 
 		private bool CheckCanShowWhiteListChecksCardIndexView()
@@ -1266,7 +1266,7 @@ namespace PrilaDex.Handel.Core.Module
 			shellNavigator.Value.AddNavigationItem("ProductsNavigationElement", "Kartoteki", "Historia zmian",
 										new DelegateCommand(() => this.ShowHistoryCardIndex()),
 										this.CanExecuteHistoryCommand,
-										detailPriority: 100);
+										order: 100);
 		}
 
 		private void ShowHistoryCardIndex()

@@ -104,13 +104,13 @@ namespace PrilaDex.Handel.Core.Module
 
             // The two ISellingPriceTypesRepository interfaces live in different namespaces and map
             // to two different implementations. Both use the shared reset object.
-            CommonRegistration.RegisterTypeWithExplicitLifetimeManager<ISellingPriceTypesRepository, Handel.Dal.Repositories.Pricing.SellingPriceTypesRepository>(
+            ExplicitLifetimeRegistration.RegisterTypeWithExplicitLifetimeManager<ISellingPriceTypesRepository, Handel.Dal.Repositories.Pricing.SellingPriceTypesRepository>(
                 containerRegistry,
                 new ExplicitLifetimeManager(lifetimeCacheReset));
             
             // This is the second, separate mapping with the same short name. The fully qualified
             // types keep the two apart.
-            CommonRegistration.RegisterTypeWithExplicitLifetimeManager<Handel.Core.Interfaces.Repositories.Products.ISellingPriceTypesRepository, Handel.Dal.Repositories.SellingPriceTypesRepository>(
+            ExplicitLifetimeRegistration.RegisterTypeWithExplicitLifetimeManager<Handel.Core.Interfaces.Repositories.Products.ISellingPriceTypesRepository, Handel.Dal.Repositories.SellingPriceTypesRepository>(
                 containerRegistry,
                 new ExplicitLifetimeManager(lifetimeCacheReset));
 
@@ -118,16 +118,16 @@ namespace PrilaDex.Handel.Core.Module
             // ITradeDictionaryElementsRepository does not pick this mapping; callers must ask for
             // "HMFTradeDictionaryElementsRepository".
             containerRegistry.RegisterSingleton<ITradeDictionaryElementsRepository, HMFTradeDictionaryElementsRepository>("HMFTradeDictionaryElementsRepository");
-            CommonRegistration.RegisterTypeWithExplicitLifetimeManager<IWorkParameterDefinitionsRepository, WorkParameterDefinitionsRepository>(
+            ExplicitLifetimeRegistration.RegisterTypeWithExplicitLifetimeManager<IWorkParameterDefinitionsRepository, WorkParameterDefinitionsRepository>(
                 containerRegistry,
                 new ExplicitLifetimeManager(lifetimeCacheReset));
             containerRegistry.RegisterSingleton<IWorkParametersRepository, WorkParametersRepository>();
             containerRegistry.RegisterSingleton<IWorkParametersService, WorkParametersService>();
             containerRegistry.Register<IDocumentsKindsRepository, DocumentsKindsRepository>();
-            CommonRegistration.RegisterTypeWithExplicitLifetimeManager<ICashRegistryRepository, RegistryRepository>(
+            ExplicitLifetimeRegistration.RegisterTypeWithExplicitLifetimeManager<ICashRegistryRepository, RegistryRepository>(
                 containerRegistry,
                 new ExplicitLifetimeManager(lifetimeCacheReset));
-            CommonRegistration.RegisterTypeWithExplicitLifetimeManager<IPaymentFormRepository, PaymentFormRepository>(
+            ExplicitLifetimeRegistration.RegisterTypeWithExplicitLifetimeManager<IPaymentFormRepository, PaymentFormRepository>(
                 containerRegistry,
                 new ExplicitLifetimeManager(lifetimeCacheReset));
             containerRegistry.RegisterSingleton<ISaleBaseDocumentBusinessService, SaleBaseDocumentBusinessService>();
@@ -155,17 +155,17 @@ namespace PrilaDex.Handel.Core.Module
             containerRegistry.RegisterSingleton<IPriceHistoryService, PriceHistoryService>();
             containerRegistry.RegisterSingleton<ISalePriceTranslationService, SalePriceTranslationService>();
             containerRegistry.RegisterSingleton<IChangeExchangeService, ChangeExchangeService>();
-            CommonRegistration.RegisterTypeWithExplicitLifetimeManager<IDefaultContractorParameters, DefaultContractorParameters>(
+            ExplicitLifetimeRegistration.RegisterTypeWithExplicitLifetimeManager<IDefaultContractorParameters, DefaultContractorParameters>(
                 containerRegistry,
                 new ExplicitLifetimeManager(lifetimeCacheReset));
             containerRegistry.RegisterSingleton<IFkIntegrationSettingsRepository, FkIntegrationSettingsRepository>();
             // WorkParametersRepository also backs IWorkParametersRepository above. Here it is
             // registered a second time for IParametersRepository.
             containerRegistry.RegisterSingleton<IParametersRepository, WorkParametersRepository>();
-            CommonRegistration.RegisterTypeWithExplicitLifetimeManager<IContractorKindRepository, ContractorTypeRepository>(
+            ExplicitLifetimeRegistration.RegisterTypeWithExplicitLifetimeManager<IContractorKindRepository, ContractorTypeRepository>(
                 containerRegistry,
                 new ExplicitLifetimeManager(lifetimeCacheReset));
-            CommonRegistration.RegisterTypeWithExplicitLifetimeManager<IContractorCatalogsRepository, ContractorCatalogsRepository>(
+            ExplicitLifetimeRegistration.RegisterTypeWithExplicitLifetimeManager<IContractorCatalogsRepository, ContractorCatalogsRepository>(
                 containerRegistry, new ExplicitLifetimeManager(lifetimeCacheReset));
             containerRegistry.Register<IGridItemsService, GridItemsService>();
             containerRegistry.Register<ISaleValidatorService, SaleValidatorService>();
@@ -231,7 +231,7 @@ namespace PrilaDex.Handel.Core.Module
             containerRegistry.Register<IPurchaseDocumentCorrectionService, PurchaseDocumentCorrectionService>();
             containerRegistry.Register<IBaseDocumentCorrectionService, BaseDocumentCorrectionService>();
             containerRegistry.Register<IInventoryDocumentCorrectionService, InventoryDocumentCorrectionService>();
-            CommonRegistration.RegisterTypeWithExplicitLifetimeManager<ICountryRepository, CountryRepository>(
+            ExplicitLifetimeRegistration.RegisterTypeWithExplicitLifetimeManager<ICountryRepository, CountryRepository>(
                 containerRegistry,
                 new ExplicitLifetimeManager(lifetimeCacheReset));
             containerRegistry.Register<IDocumentTypeService, DocumentTypeService>();

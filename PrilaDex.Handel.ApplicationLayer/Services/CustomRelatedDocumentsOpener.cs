@@ -1,3 +1,4 @@
+using PrilaDex.Handel.Interfaces.DTO;
 using System;
 using PrilaDex.Handel.Interfaces.Services.Documents;
 
@@ -5,5 +6,9 @@ namespace PrilaDex.Handel.ApplicationLayer.Services
 {
     public class CustomRelatedDocumentsOpener : ICustomRelatedDocumentsOpener
     {
+        void ICustomRelatedDocumentsOpener.OpenRelatedDocument(RelatedDocuments relatedDocument)
+        {
+            throw new NotSupportedException();
+        }
     }
 }

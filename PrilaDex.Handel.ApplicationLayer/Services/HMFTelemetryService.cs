@@ -5,5 +5,9 @@ namespace PrilaDex.Handel.ApplicationLayer.Services
 {
     public class HMFTelemetryService : IHMFTelemetryService
     {
+        void IHMFTelemetryService.CollectAndSendTelemetry()
+        {
+            throw new NotSupportedException();
+        }
     }
 }

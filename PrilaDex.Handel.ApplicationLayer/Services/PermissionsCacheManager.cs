@@ -5,5 +5,9 @@ namespace PrilaDex.Handel.ApplicationLayer.Services
 {
     public class PermissionsCacheManager : IPermissionsCacheManager
     {
+        bool IPermissionsCacheManager.VerifyAccess(string permission)
+        {
+            throw new NotSupportedException();
+        }
     }
 }
