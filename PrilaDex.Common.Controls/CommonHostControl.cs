@@ -1,4 +1,5 @@
 using System.Windows.Controls;
+using System.Windows.Input;
 
 namespace PrilaDex.Common.Controls
 {
@@ -15,5 +16,15 @@ namespace PrilaDex.Common.Controls
             get { return Content as Control; }
             set { Content = value; }
         }
+
+        /// <summary>
+        /// Shows the shell's loading window with the message given as the parameter.
+        /// </summary>
+        public static RoutedCommand ShowLoadingWindowCommand { get; } = new RoutedCommand("ShowLoadingWindow", typeof(CommonHostControl));
+
+        /// <summary>
+        /// Hides the shell's loading window.
+        /// </summary>
+        public static RoutedCommand HideLoadingWindowCommand { get; } = new RoutedCommand("HideLoadingWindow", typeof(CommonHostControl));
     }
 }

@@ -1,12 +1,38 @@
+using PrilaDex.Common.Metadata.API.DTO;
+using System;
+using PrilaDex.Common.Metadata.API.Services;
 using System.Collections.Generic;
 
 namespace PrilaDex.Common.Business.ApplicationLayer.Attachments.Services
 {
-    public class AttachmentUIDataOperationsService
+    public class AttachmentUIDataOperationsService : IDataOperationsService
     {
         /// <summary>
-        /// The data paths this service is registered for; they are not in the checkout, so none.
+        /// The data paths of the attachments of a data name; they are not in the checkout, so none.
         /// </summary>
-        public static IEnumerable<string> DataXPaths { get; } = new string[0];
+        public static IEnumerable<string> DataXPaths(string dataName)
+        {
+            return new string[0];
+        }
+
+        OperationResult IDataOperationsService.CanExecuteOperation(ExecuteOperationArgs operationArgs)
+        {
+            throw new NotSupportedException();
+        }
+
+        OperationResult IDataOperationsService.ExecuteOperation(ExecuteOperationArgs operationArgs)
+        {
+            throw new NotSupportedException();
+        }
+
+        DataOperation IDataOperationsService.GetOperation(string dataXPath, string operationName)
+        {
+            throw new NotSupportedException();
+        }
+
+        IList<DataOperation> IDataOperationsService.GetOperations(string dataXPath)
+        {
+            throw new NotSupportedException();
+        }
     }
 }
