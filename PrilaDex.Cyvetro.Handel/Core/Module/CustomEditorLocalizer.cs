@@ -1,6 +1,11 @@
+using DevExpress.Xpf.Editors;
+
 namespace PrilaDex.Cyvetro.Handel.Core.Module
 {
-    public class CustomEditorLocalizer
+    /// <summary>
+    /// The editors' texts; the program's own texts are not in the checkout, so the editors' defaults stand.
+    /// </summary>
+    public class CustomEditorLocalizer : EditorLocalizer
     {
     }
 }

@@ -1,6 +1,12 @@
+using DevExpress.Utils.Localization;
+using DevExpress.Xpf.Grid;
+
 namespace PrilaDex.Cyvetro.Handel.Core.Module
 {
-    public class CustomGridControlLocalizer
+    /// <summary>
+    /// The grid's texts; the program's own texts are not in the checkout, so the grid's defaults stand.
+    /// </summary>
+    public class CustomGridControlLocalizer : XtraLocalizer<GridControlStringId>
     {
     }
 }

@@ -1,6 +1,7 @@
 using PrilaDex.Handel.Interfaces.DTO.Contractors;
+using PrilaDex.Handel.Interfaces.ViewModels.Documents;
 
-namespace PrilaDex.Handel.Interfaces.ViewModels.Documents
+namespace PrilaDex.Handel.ApplicationLayer.Ports
 {
     /// <summary>
     /// Opens the incidental contractor dialog for a document's customer or receiver; the data

@@ -1,6 +1,0 @@
-namespace PrilaDex.Handel.ApplicationLayer.Ports
-{
-    public class CustomReportDesignerLocalizer
-    {
-    }
-}
