@@ -1,4 +1,5 @@
 using System.Data.Entity;
+using PrilaDex.Common.SQL.DAL;
 using PrilaDex.Handel.BusinessLayer.Entities;
 using PrilaDex.HandelBusinessLayer.Entities;
 
@@ -7,13 +8,14 @@ namespace PrilaDex.Handel.Dal
     /// <summary>
     /// Context on the trade (Handel) database: the document types and the KSeF sending overrides
     /// per department and per document type. Raw SQL goes through Database. The database exists
-    /// already, so no initializer touches it.
+    /// already, so no initializer touches it. Like the common business layer's TradeDbContext it is a
+    /// UserDbContext: it opens the company database with the logged-on user's connection.
     /// </summary>
-    public class TradeDbContext : DbContext, ITradeDbContext
+    public class TradeDbContext : UserDbContext, ITradeDbContext
     {
         static TradeDbContext()
         {
-            Database.SetInitializer<TradeDbContext>(new NullDatabaseInitializer<TradeDbContext>());
+            System.Data.Entity.Database.SetInitializer<TradeDbContext>(new NullDatabaseInitializer<TradeDbContext>());
         }
 
         /// <summary>
