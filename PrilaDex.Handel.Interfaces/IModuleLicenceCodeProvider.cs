@@ -1,0 +1,7 @@
+namespace PrilaDex.Handel.Interfaces
+{
+    public interface IModuleLicenceCodeProvider
+    {
+        string ModuleLicenceCode { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace PrilaDex.Handel.Interfaces.Services
+{
+    public interface IHMFTelemetryService
+    {
+        void CollectAndSendTelemetry();
+    }
+}

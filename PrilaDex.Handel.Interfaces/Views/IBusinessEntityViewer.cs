@@ -1,0 +1,7 @@
+namespace PrilaDex.Handel.Interfaces.Views
+{
+    public interface IBusinessEntityViewer
+    {
+        void ShowPreviewForm(int entityId, string dataName);
+    }
+}
