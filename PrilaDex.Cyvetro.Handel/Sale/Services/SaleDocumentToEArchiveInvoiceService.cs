@@ -26,5 +26,10 @@ namespace PrilaDex.Cyvetro.Handel.Sale.Services
         {
             throw new NotSupportedException();
         }
+
+        FakturaXmlDtoV3 IInvoiceDataService.GetWithXmlByIdV3(int id, InvoiceBoundEnumType invoiceBoundType, ref object fakturaZestawienieRaw)
+        {
+            throw new NotSupportedException();
+        }
     }
 }
