@@ -2,6 +2,7 @@ using System;
 using System.Data.SqlClient;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Defs.Interfaces;
+using Lorvomex.Common.DAL;
 
 namespace PrilaDex.Administration.ApplicationLayer
 {
@@ -153,6 +154,34 @@ namespace PrilaDex.Administration.ApplicationLayer
         public void Dispose()
         {
             _connection.Dispose();
+        }
+
+        /// <summary>
+        /// The main DAL plugin's (MS SQL Server) parameters for the database on the server: the administrator's
+        /// login (integrated or SQL login and password), the user's login, and whether a missing database is
+        /// created. Null when the main plugin's parameters cannot be read.
+        /// </summary>
+        public static DALPluginParameterHolderList SetMSSQLServerDALPluginParameters(string serverName, string databaseName, bool createMissingDatabase,
+                                                                                     bool adminIntegrated, string adminName, string adminPassword,
+                                                                                     bool userIntegrated, string userName, string userPassword)
+        {
+            IDALPluginRegistrationInfo registrationInfo;
+            DALPluginParameterHolderList parameters;
+            if (!FDALPlugin.GetMainPluginRegistrationInfo(out registrationInfo).Success || registrationInfo == null)
+                return null;
+            if (!FDALPlugin.GetCurrentParameters(registrationInfo.RuntimeRegUId, out parameters).Success || parameters == null)
+                return null;
+
+            parameters["SQLServer"].Value = serverName;
+            parameters["Database"].Value = databaseName;
+            parameters["CreateMisingDB"].Value = createMissingDatabase;
+            parameters["SAIntegrated"].Value = adminIntegrated;
+            parameters["SAUser"].Value = adminName;
+            parameters["SAPwd"].Value = adminPassword;
+            parameters["Integrated"].Value = userIntegrated;
+            parameters["UserName"].Value = userName;
+            parameters["Password"].Value = userPassword;
+            return parameters;
         }
     }
 }

@@ -32,5 +32,7 @@ namespace Lorvomex.Common.Resources
         LorvomexERPStandard = 1 << 14,
         [Description("Lorvomex ERP Extra")]
         LorvomexERPExtra = 1 << 16,
+        [Description("Kadry i Płace")]
+        PayrollAndHR = 1 << 18,
     }
 }

@@ -28,7 +28,7 @@ namespace PrilaDex.Payroll.Application
             Array appDistributions = Enum.GetValues(typeof(AppDistribution));
             foreach (AppDistribution type in appDistributions)
             {
-                if (type.ToString() == Resources.Distribution)
+                if (type.ToString() == Properties.Resources.Distribution)
                 {
                     appDist = type;
                     break;
@@ -73,7 +73,7 @@ namespace PrilaDex.Payroll.Application
             get
             {
                 Object[] a = typeof(ApplicationInfo).Assembly.GetCustomAttributes(typeof(AssemblyCopyrightAttribute), true);
-                return String.Format("{0}", a.Length == 0 ? Resources.SageCopyrights : ((AssemblyCopyrightAttribute) a[0]).Copyright);
+                return String.Format("{0}", a.Length == 0 ? Properties.Resources.SageCopyrights : ((AssemblyCopyrightAttribute) a[0]).Copyright);
             }
         }
 
@@ -83,7 +83,7 @@ namespace PrilaDex.Payroll.Application
             {
                 return new List<string>()
                 {
-                    Resources.MicrosoftCopyrights
+                    Properties.Resources.MicrosoftCopyrights
                 };
             }
         }

@@ -120,10 +120,10 @@ namespace PrilaDex.Payroll.Application
                                                 var getItem = list.FirstOrDefault(c => c.DatabaseName.Equals(kdCompanyInfo.DatabaseName));
                                                 if (getItem is IConfiguredDatabaseInfo2 itemBr && getItem is IConfiguredDatabaseInfo2)
                                                 {
-                                                    // A version equal to the application's is OK, any
+                                                    // A version equal to the application's is Ok, any
                                                     // other non-zero version is Old, and 0 is
                                                     // NotCompatible.
-                                                    itemBr.DataBaseStatus = kdCompanyInfo.Version.Equals(this.kDApplicationInfo.AppVersion) ? DatabaseStatus.OK : kdCompanyInfo.Version != 0 ? DatabaseStatus.Old : DatabaseStatus.NotCompatible;
+                                                    itemBr.DataBaseStatus = kdCompanyInfo.Version.Equals(this.kDApplicationInfo.AppVersion) ? DatabaseStatus.Ok : kdCompanyInfo.Version != 0 ? DatabaseStatus.Old : DatabaseStatus.NotCompatible;
                                                     // While a conversion is running the state text is
                                                     // cleared instead of carrying over the configured
                                                     // state.
@@ -208,11 +208,11 @@ namespace PrilaDex.Payroll.Application
             {
                 companyInfo.CompanyNIP = internalCompanyInfo.CompanyNIP;
                 companyInfo.CompanyFullName = internalCompanyInfo.CompanyFullName;
-                companyInfo.Status = internalCompanyInfo.DataBaseStatus.Equals(DatabaseStatus.NotCompatible) ? CompanyStatus.NotCompatible : internalCompanyInfo.DataBaseStatus.Equals(DatabaseStatus.OK) ? CompanyStatus.OK : CompanyStatus.Old;
+                companyInfo.Status = internalCompanyInfo.DataBaseStatus.Equals(DatabaseStatus.NotCompatible) ? CompanyStatus.IncompatibleVersion : internalCompanyInfo.DataBaseStatus.Equals(DatabaseStatus.Ok) ? CompanyStatus.Correct : CompanyStatus.Warning;
             }
             else if (configuredDatabaseInfo is IConfiguredDatabaseInfo2 configuredDatabaseInfo2)
             {
-                companyInfo.Status = configuredDatabaseInfo2.DataBaseStatus.Equals(DatabaseStatus.NotCompatible) ? CompanyStatus.NotCompatible : configuredDatabaseInfo2.DataBaseStatus.Equals(DatabaseStatus.OK) ? CompanyStatus.OK : CompanyStatus.Old;
+                companyInfo.Status = configuredDatabaseInfo2.DataBaseStatus.Equals(DatabaseStatus.NotCompatible) ? CompanyStatus.IncompatibleVersion : configuredDatabaseInfo2.DataBaseStatus.Equals(DatabaseStatus.Ok) ? CompanyStatus.Correct : CompanyStatus.Warning;
             }
             return companyInfo;
         }

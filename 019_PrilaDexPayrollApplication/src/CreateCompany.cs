@@ -171,7 +171,7 @@ namespace PrilaDex.Payroll.Application
                         IUser user = new CUser();
                         user.LoginName = admin_name;
                         user.Password = admin_password;
-                        user.Authentication = weakAdminPassword ? UserAuthenticationMode.Database : UserAuthenticationMode.Windows;
+                        user.Authentication = weakAdminPassword ? UserAuthenticationMode.UsingStandardLogon : UserAuthenticationMode.UsingIntegratedLogon;
                         user.Disabled = false;
 
                         // AddAndVerify sits inside the try block, so a failed creation lands in

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using PrilaDex.Company.Interfaces;
+using PrilaDex.Administration.Interfaces;
 using PrilaDex.Company.Interfaces.DTO;
 using PrilaDex.Payroll.Interfaces;
 using Lorvomex.Common.Defs;
@@ -218,14 +219,14 @@ namespace PrilaDex.Payroll.Application
                 configuredDatabase = configuredDatabaseInfo as IConfiguredDatabaseCompanyInfo;
                 result.CompanyNIP = (configuredDatabase as IConfiguredDatabaseCompanyInfo).CompanyNIP;
                 result.CompanyFullName = (configuredDatabase as IConfiguredDatabaseCompanyInfo).CompanyFullName;
-                // BadSage maps to IncompatibleVersion, Ok to Active, and every other status,
-                // including legacy, to BadVersion.
-                result.Status = configuredDatabase.DataBaseStatus.Equals(DatabaseStatus.BadSage) ? CompanyStatus.IncompatibleVersion : configuredDatabase.DataBaseStatus.Equals(DatabaseStatus.Ok) ? CompanyStatus.Active : CompanyStatus.BadVersion;
+                // BadSage maps to IncompatibleVersion, Ok to Correct, and every other status,
+                // including legacy, to Warning.
+                result.Status = configuredDatabase.DataBaseStatus.Equals(DatabaseStatus.BadSage) ? CompanyStatus.IncompatibleVersion : configuredDatabase.DataBaseStatus.Equals(DatabaseStatus.Ok) ? CompanyStatus.Correct : CompanyStatus.Warning;
             }
             else if (configuredDatabaseInfo is IConfiguredDatabaseInfo2)
             {
                 configuredDatabase = configuredDatabaseInfo as IConfiguredDatabaseInfo2;
-                result.Status = configuredDatabase.DataBaseStatus.Equals(DatabaseStatus.BadSage) ? CompanyStatus.IncompatibleVersion : configuredDatabase.DataBaseStatus.Equals(DatabaseStatus.Ok) ? CompanyStatus.Active : CompanyStatus.BadVersion;
+                result.Status = configuredDatabase.DataBaseStatus.Equals(DatabaseStatus.BadSage) ? CompanyStatus.IncompatibleVersion : configuredDatabase.DataBaseStatus.Equals(DatabaseStatus.Ok) ? CompanyStatus.Correct : CompanyStatus.Warning;
             }
             return result;
         }

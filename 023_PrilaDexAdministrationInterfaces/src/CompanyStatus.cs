@@ -14,6 +14,8 @@ namespace PrilaDex.Administration.Interfaces
         [Description("Baza wymaga konwersji")]
         Warning = 1,
         [Description("Baza jest w wyższej wersji")]
-        HigherVersion = 3
+        HigherVersion = 3,
+        [Description("Baza niezgodna z programem")]
+        IncompatibleVersion = 4
     }
 }

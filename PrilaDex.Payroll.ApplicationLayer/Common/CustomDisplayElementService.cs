@@ -1,3 +1,5 @@
+using Lorvomex.Common.Defs;
+using Lorvomex.Common.Users;
 using PrilaDex.Payroll.Common.Interfaces.CustomDisplayElement;
 
 namespace PrilaDex.Payroll.Common.ViewLayer.CustomDisplayElement.Services
@@ -8,5 +10,14 @@ namespace PrilaDex.Payroll.Common.ViewLayer.CustomDisplayElement.Services
     /// </summary>
     public class CustomDisplayElementService : ICustomDisplayElementService
     {
+        /// <summary>
+        /// Handler of FUsers.UserChanged (019's ManagePermissionsHelper hangs it on while a firm is logged on). The
+        /// display elements are the payroll application's, which is not in this program: this program keeps none of
+        /// them to refresh for the changed user.
+        /// </summary>
+        public static IResult Fuser_Changed(object sender, UserChangedEventArgs args)
+        {
+            return new CResult("Fuser_Changed");
+        }
     }
 }

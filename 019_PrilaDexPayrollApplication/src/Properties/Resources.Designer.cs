@@ -54,5 +54,14 @@ namespace PrilaDex.Payroll.Application.Properties {
                 return ResourceManager.GetString("MicrosoftCopyrights", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   The version shown for a company database whose version is not known.
+        /// </summary>
+        internal static string UnknownDatabase {
+            get {
+                return ResourceManager.GetString("UnknownDatabase", resourceCulture);
+            }
+        }
     }
 }
