@@ -23,6 +23,11 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     //Zakup
     [EnumMember(Value = "Zakup")]
     EXTERNAL,
+    // Gap: names the DrasaBex pieces (100) use: FZ (purchase invoice) is the purchase side; advance
+    // invoices and combined sends (MO+FZ) are other kinds of send
+    FZ = EXTERNAL,
+    Advance = EXTERNAL + 1,
+    Combined,
   }
   /// <summary>
   /// EnumMember values are the wire strings for the service. ImportedFromFile is the only member
@@ -60,7 +65,12 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     // Gap: members EnumMapperHelper/ModelMapper (100) map to, which this enum did not list
     InvalidData,
     Timeout,
-    InProgress
+    InProgress,
+    // Gap: states the KSeF state mapping (098 KSeFModuleProfile) maps, which this enum did not list
+    [EnumMember(Value = "APPROVED_OFFLINE")]
+    ApprovedOffline,
+    [EnumMember(Value = "DUPLICATE")]
+    Duplicate
   }
   /// <summary>
   /// Numbers are spaced in tens with gaps (25, 31) so states can be inserted in order. Stored
@@ -95,7 +105,14 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     [Description("Wyeksportowano do pliku KSeF")]
     EXPORTED_TO_FILE = 80,
     [Description("Zaimportowano z pliku KSeF")]
-    IMPORTED_FROM_FILE = 90
+    IMPORTED_FROM_FILE = 90,
+    // Gap: states 098 (KSeFModuleProfile, DeleteInvoicesOperation) sets, which this enum did not list
+    [Description("Usunięto z Lorvomex KSeF")]
+    Deleted = 32,
+    [Description("Krajowy system e-Faktur - faktura przyjęta w trybie offline")]
+    OfflineAccepted = 65,
+    [Description("Krajowy system e-Faktur - duplikat faktury")]
+    Duplicate = 75
   }
   public enum KSeFSubscriptionStateEnumType
   {
@@ -113,7 +130,9 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     Deactivated,
     ActivationPending,
     Error,
-    SubscriptionPending
+    SubscriptionPending,
+    // Gap: the notification state DeleteInvoicesOperation (098) waits for, which this enum did not list
+    Takendown
   }
   /// <summary>
   /// UNDEFINED has no EnumMember and is the default, while V1 to V3 serialize as the schema codes
@@ -139,14 +158,38 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     KsefDocument,
     FileAtachment,
     EmailNotification,
-    FileSettings
+    FileSettings,
+    // Gap: the names the DrasaBex pieces (100) write history under. Other names of the kinds above:
+    Ksef = KsefDocument,
+    File = FileAtachment,
+    SendingAttachment = FileAtachment,
+    Notification = EmailNotification,
+    SendNotification = EmailNotification,
+    GettingAttachmentFileHubSettings = FileSettings,
+    // and other kinds:
+    FileHub = FileSettings + 1,
+    FileHubSendingForInvoice,
+    FileHubSendingForInvoiceEmailError,
+    EXTERNAL
   }
   public enum KSeFSendingHistoryKind : byte
   {
     Sent,
     Exported,
     GetSettings,
-    UpdateAttachment
+    UpdateAttachment,
+    // Gap: the names the DrasaBex pieces (100) write history under. Other names of the kinds above:
+    SendingInvoices = Sent,
+    UpdateAttachmentsLink = UpdateAttachment,
+    // and other kinds:
+    ShareAttachmentsLink = UpdateAttachment + 1,
+    EmailNotification,
+    Overall,
+    INV,
+    Info,
+    Warning,
+    Error,
+    Unknown
   }
   /// <summary>
   /// Flags values are powers of two so systems can be combined, for example Trade | Accounting = 3.

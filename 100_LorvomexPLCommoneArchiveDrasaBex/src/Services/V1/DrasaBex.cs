@@ -223,7 +223,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
             Name = model.Name,
             Description = model.Description,
             Identifier = model.Identifier,
-            IdentifierType = model.IdentifierType != null ? (int)model.IdentifierType : (int?)null,
+            IdentifierType = model.IdentifierType != null ? (IdentifierTypeEnum)Enum.Parse(typeof(IdentifierTypeEnum), model.IdentifierType.ToString()) : default(IdentifierTypeEnum),
             RegisteredOffice = model.RegisteredOffice != null ? new AddressTypeBaseDTO()
             {
               BuildingNumber = model.RegisteredOffice.BuildingNumber,
@@ -307,9 +307,9 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
           {
             Name = model.Name,
             Identifier = model.Identifier,
-            IdentifierType = model.IdentifierType != null ? (int)model.IdentifierType : (int?)null,
+            IdentifierType = model.IdentifierType != null ? (IdentifierTypeEnum)Enum.Parse(typeof(IdentifierTypeEnum), model.IdentifierType.ToString()) : default(IdentifierTypeEnum),
             TenantId = model.TenantId,
-            Id = model.Id,
+            Id = model.Id ?? Guid.Empty,
             ModifiedBy = model.ModifiedBy,
             ModifiedById = model.ModifiedById,
             ModifiedOn = model.ModifiedOn,
@@ -440,7 +440,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
               .WithDetails(new CheckInvoiceDetailDtoQueryBuilder().WithDescription().WithOriginalValue()),
             invoicesId.Select(id => id?.ToString()).ToList()
           )
-          .WithGetKSeFSettings(new KSeFSettingsDtoQueryBuilder());
+          .WithGetKSeFSettings(new GetKSeFSettingsResponseQueryBuilder());
 
         bool getResult = false;
         do
@@ -751,8 +751,8 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
       // Trader and NetInvoiceIssuer are combined into one list. If neither flag is true,
       // SupplierTypes is left unset instead of being sent as an empty list.
       var supplierTypes = new List<SupplierType>();
-      if (filter.IsTrading == true) { supplierTypes.Add(SupplierType.Trader); }
-      if (filter.IsCost == true) { supplierTypes.Add(SupplierType.NetInvoiceIssuer); }
+      if (filter.IsTrading == true) { supplierTypes.Add(SupplierType.TRADING); }
+      if (filter.IsCost == true) { supplierTypes.Add(SupplierType.COST); }
       if (supplierTypes.Any())
       {
         filtersFields.SupplierTypes = supplierTypes;
@@ -762,7 +762,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
       // skip items between calls.
       var orderFields = new ItemsOrderInput()
       {
-        Direction = OrderDirection.Ascending,
+        Direction = OrderDirection.ASC,
         FieldName = "Id",
       };
 
