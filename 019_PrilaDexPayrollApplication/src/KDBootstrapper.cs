@@ -196,6 +196,7 @@ namespace PrilaDex.Payroll.Application
 
             moduleCatalog.AddModule(typeof(NavigationModule));
             moduleCatalog.AddModule(typeof(CMNLibsModule));
+            moduleCatalog.AddModule(typeof(PrilaDex.Common.Metadata.Module.MetadataModule));
             moduleCatalog.AddModule(typeof(AdministrationSQLModule));
             moduleCatalog.AddModule(typeof(DatabaseSQLModule));
             moduleCatalog.AddModule(typeof(UsersExtendedSQLModule));

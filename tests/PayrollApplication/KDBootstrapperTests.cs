@@ -27,7 +27,7 @@ namespace Backend.Tests.PayrollApplication
 			var full = new Bootstrapper().Catalog().Modules.Select(m => m.ModuleName).ToList();
 			var ole = new Bootstrapper { isOleVersion = true }.Catalog().Modules.Select(m => m.ModuleName).ToList();
 
-			Assert.Subset(full.ToHashSet(), new[] { "OnlineLicencingSQLModule", "CompanySQLModule", "DatabaseSQLModule", "UsersExtendedSQLModule", "AdministrationSQLModule" }.ToHashSet());
+			Assert.Subset(full.ToHashSet(), new[] { "OnlineLicencingSQLModule", "CompanySQLModule", "DatabaseSQLModule", "UsersExtendedSQLModule", "AdministrationSQLModule", "MetadataModule" }.ToHashSet());
 			Assert.Contains("NotificationsModule", full);
 			Assert.Contains("PayrollRemindersModule", full);
 			Assert.Equal(full.Except(new[] { "NotificationsModule", "PayrollRemindersModule" }), ole);
