@@ -30,6 +30,14 @@ namespace Prism.Ioc
 			return containerRegistry.RegisterSingleton(typeof(T), c => factoryMethod(c));
 		}
 
+		/// <summary>
+		/// Prism's own form: the factory returns object (e.g. a helper method building the instance).
+		/// </summary>
+		public static IContainerRegistry RegisterSingleton<T>(this IContainerRegistry containerRegistry, Func<IContainerProvider, object> factoryMethod)
+		{
+			return containerRegistry.RegisterSingleton(typeof(T), factoryMethod);
+		}
+
 		public static IContainerRegistry Register<T>(this IContainerRegistry containerRegistry)
 		{
 			return containerRegistry.Register(typeof(T), typeof(T));
@@ -48,6 +56,14 @@ namespace Prism.Ioc
 		public static IContainerRegistry Register<T>(this IContainerRegistry containerRegistry, Func<IContainerProvider, T> factoryMethod)
 		{
 			return containerRegistry.Register(typeof(T), c => factoryMethod(c));
+		}
+
+		/// <summary>
+		/// Prism's own form: the factory returns object (e.g. a helper method building the instance).
+		/// </summary>
+		public static IContainerRegistry Register<T>(this IContainerRegistry containerRegistry, Func<IContainerProvider, object> factoryMethod)
+		{
+			return containerRegistry.Register(typeof(T), factoryMethod);
 		}
 
 		public static bool IsRegistered<T>(this IContainerRegistry containerRegistry)
