@@ -129,7 +129,7 @@ namespace Lorvomex.PL.Common.eArchive.ConnectionCreator
                 return false;
             }
 
-            var sameNip = organizations.FirstOrDefault(x => Helpers.IsCorrectNip(x.NIP, nip));
+            var sameNip = organizations.FirstOrDefault(x => Helpers.IsCorrectNip(x.NIP ?? string.Empty, nip ?? string.Empty));
             if (sameNip != null)
             {
                 args.TenantId = sameNip.Id;
