@@ -18,7 +18,7 @@ namespace Lorvomex.Common.DAL
     public enum DALFLockTypeEnum { Shared, Update, Exclusive, IntentExclusive, IntentShared };
     public enum DALFLockOwnerEnum { Transaction, Session };
 
-    public enum DatabaseStatus { Actual, NeedsUpgrade, Error, HigherVersion, BadSage, Ok, NotCompatible, Old, LegacyVersion };
+    public enum DatabaseStatus { Actual, NeedsUpgrade, Error, HigherVersion, BadSage, Ok, NotCompatible, Old, LegacyVersion, Active, Archive, Backup };
     public enum AppDBOwner { Unknown, EDS, ACC, ERP }
     public enum CommandExecution { Unknown, NonQuery, Reader, Scalar, Fill, Insert, Update, Delete, AlreadyExecuted }
 

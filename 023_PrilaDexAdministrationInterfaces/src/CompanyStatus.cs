@@ -16,6 +16,14 @@ namespace PrilaDex.Administration.Interfaces
         [Description("Baza jest w wyższej wersji")]
         HigherVersion = 3,
         [Description("Baza niezgodna z programem")]
-        IncompatibleVersion = 4
+        IncompatibleVersion = 4,
+        [Description("Baza aktywna")]
+        Active = 5,
+        [Description("Baza archiwalna")]
+        Archive = 6,
+        [Description("Kopia bazy")]
+        Backup = 7,
+        [Description("Stan bazy nieznany")]
+        NotKnown = 8
     }
 }
