@@ -9,7 +9,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
     /// MapperException on an unlisted value, but MapSystemType and MapSchemaVersion fall back to
     /// None, so a new cloud value passes through silently there.
     /// </summary>
-    internal static class EnumMapperHelper
+    internal static partial class EnumMapperHelper
     {
         /// <summary>
         /// Several cloud statuses collapse into one local status, so the mapping cannot be

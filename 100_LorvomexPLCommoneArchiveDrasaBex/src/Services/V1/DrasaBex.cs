@@ -370,7 +370,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
         var client = new GraphqlClientApi(new Uri(cloudUrl), token);
 
         // Tworzenie queresow
-        var query = new QueryQueryBuilder().WithKSeFInvoiceFA2(invoiceId.ToString(), schemaVersion);
+        var query = new QueryQueryBuilder().WithKSeFInvoiceFA2(invoiceId.ToString(), EnumMapperHelper.MapSchemaVersion(schemaVersion));
 
         GraphqlResponse<Query> localResults = await client.Query(query);
 
@@ -389,8 +389,8 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
           // returned. Any version not handled here throws instead of returning an error result.
           switch (schemaVersion)
           {
-            case KSeFInvoiceSchemaVersion.FA_2_0: fakturaDTO = localResults.Data?.KSeFInvoiceFA2?.DataV2; break;
-            case KSeFInvoiceSchemaVersion.FA_3_0: fakturaDTO = localResults.Data?.KSeFInvoiceFA2?.DataV3; break;
+            case KSeFInvoiceSchemaVersion.V2: fakturaDTO = ModelMapper.Map(localResults.Data?.KSeFInvoiceFA2?.DataV2); break;
+            case KSeFInvoiceSchemaVersion.V3: fakturaDTO = ModelMapper.Map(localResults.Data?.KSeFInvoiceFA2?.DataV3); break;
             default: throw new NotSupportedException($"Nieobsługiwana wersja schematu faktur w KSeF: {schemaVersion}.");
           }
 
@@ -580,22 +580,10 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
       var client = new GraphqlClientApi(new Uri(cloudUrl), token, environmentId);
 
       // Tworzenie zapytania
+      // 084's InvoiceDto holds the invoice's Id and its Tags as tag ids (no tag records).
       var itemsFields = new InvoiceDtoQueryBuilder()
-        .WithInvoiceId()
-        .WithTags(
-          new InvoiceTagTypeQueryBuilder()
-            .WithName()
-            .WithStandardIdentifier()
-            .WithInvoiceId()
-            .WithInvoiceTagData(
-              new InvoiceTagDataTypeQueryBuilder()
-                .WithAmount()
-                .WithFormattedValue()
-                .WithPercent()
-                .WithTagType()
-                .WithVatRate()
-            )
-        );
+        .WithId()
+        .WithTags();
 
       var query = PrepareQueryForGetInvoices(itemsFields, filter, take, skip);
 
@@ -605,10 +593,10 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
       // NOTE: Ze zwrócone wyniki należy wyciągnąć tylko te pola, jakie mają pojawiać się na liście.
       // InvoiceId oraz TagIds.
       var result = new LorvomexCloudResult<IEnumerable<(Guid? InvoiceId, ICollection<Guid> TagIds)>>();
-      // The result keeps only each invoice's ID and the TagType GUID of each tag. Unlike the other
+      // The result keeps only each invoice's ID and the tag id of each tag. Unlike the other
       // methods, this does not check Errors before reading Data.GetInvoicesExtended, so a GraphQL
       // error surfaces as a null dereference instead of AddError.
-      result.SetResult(localResults.Data.GetInvoicesExtended.Items.Select(v => (v.InvoiceId, v.Tags.Select(x => x.InvoiceTagData.TagType).ToArray() as ICollection<Guid>)));
+      result.SetResult(localResults.Data.GetInvoicesExtended.Items.Select(v => (v.Id, v.Tags.Where(x => x.HasValue).Select(x => x.Value).ToArray() as ICollection<Guid>)));
       return result;
     }
 
