@@ -257,7 +257,7 @@ public class AddAttachmentsWithEmailNotificationDTO
         public bool IsProtected { get; set; }
         public DateTime? ExpirationLinkDate { get; set; }
     }
-    public class FileHubInvoiceSendAttachmentsDTO
+    public partial class FileHubInvoiceSendAttachmentsDTO
     {
         public int DocumentId { get; set; }
 

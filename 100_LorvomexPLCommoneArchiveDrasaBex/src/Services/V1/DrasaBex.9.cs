@@ -103,11 +103,10 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
           // Drops every environment whose Type contains "Integration", ignoring case. Only the
           // remaining environments may match the key.
           List<EnvironmentViewModel>? environments = response.Data?.MyEnvironments?.Environments?
-            .Where(x => x.Type.IndexOf("Integration", StringComparison.OrdinalIgnoreCase) < 0)
+            .Where(x => x.Type.ToString().IndexOf("Integration", StringComparison.OrdinalIgnoreCase) < 0)
             .ToList();
 
-          // Guid.Parse throws on a company id that is not a GUID; it is not TryParse.
-          if (environments == null || !environments.Any(x => Guid.Parse(x.Company.Id) == companyGuid))
+          if (environments == null || !environments.Any(x => x.Company.Id == companyGuid))
           {
             result.AddError(ResourceMessages.ERROR_INTEGRATION_KEY_BAD_COMPANY_ID);
             return result;
