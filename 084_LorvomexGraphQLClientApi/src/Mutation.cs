@@ -8,7 +8,7 @@ namespace Lorvomex.GraphQL.ClientApi
     /// nothing on the properties below.
     /// </summary>
     [global::System.ComponentModel.Description(@"Required fields:  tenantId, firstname, lastname")]
-    public class Mutation
+    public partial class Mutation
     {
         /// <summary>
         /// Reference-typed results like this one stay null unless the response carries the field.

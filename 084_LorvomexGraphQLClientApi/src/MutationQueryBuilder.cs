@@ -8,7 +8,7 @@ namespace Lorvomex.GraphQL.ClientApi
     /// each ExceptX method removes it by its schema name. Every method returns this builder, so
     /// calls can be chained.
     /// </summary>
-    public class MutationQueryBuilder : GraphQlQueryBuilder<MutationQueryBuilder> 
+    public partial class MutationQueryBuilder : GraphQlQueryBuilder<MutationQueryBuilder> 
     {
         protected override string TypeName => "Mutation";
 

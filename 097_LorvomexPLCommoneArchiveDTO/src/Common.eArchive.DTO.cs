@@ -421,7 +421,7 @@ public class AddAttachmentsWithEmailNotificationDTO
         public string ResponseJson { get; set; }
         public KSeFSubscriptionStateEnumType? State { get; set; }
     }
-    public class InvoiceSendResponseTypeBaseDTO
+    public partial class InvoiceSendResponseTypeBaseDTO
     {
         public string InvoiceKsefId { get; set; }
         public string InvoiceNumber { get; set; }
@@ -795,7 +795,7 @@ public class AddAttachmentsWithEmailNotificationDTO
         public Stopka Stopka { get; set; }
     }
 
-        public class FakturaV2 : IFakturaDTO
+        public partial class FakturaV2 : IFakturaDTO
         {
             /// <summary>
             /// Same defaults as Faktura: the VAT summary and row lists start empty, while

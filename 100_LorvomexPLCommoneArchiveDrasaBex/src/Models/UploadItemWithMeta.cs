@@ -8,7 +8,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Models
     /// Wraps an upload item with the source document's id, number and index file name; only the
     /// item is required, the other values are stored as given.
     /// </summary>
-    public sealed class UploadItemWithMeta
+    public sealed partial class UploadItemWithMeta
     {
         public UploadItemExtInput Item { get; }
         public int DocumentId { get; }

@@ -275,7 +275,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                         string errorMessage = "Podczas udostępniania załączników wraz z powiadomieniami email napotkano błąd: " + fileHubMappingException.Message + " " + fileHubMappingException.InnerException?.Message;
                         // When the exception comes from the lookup itself,
                         // currentFileHubTargetData can still be null at this point.
-                        _ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, currentFileHubTargetData.DocumentId, KSeFSendingHistoryType.Ksef, KSeFSendingHistoryKind.SendingInvoices, PrilaDex.Common.Metadata.API.DTO.MessageSeverity.Error, message: errorMessage);
+                        _ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, currentFileHubTargetData.DocumentId, KSeFSendingHistoryType.Ksef, KSeFSendingHistoryKind.SendingInvoices, PrilaDex.Common.Metadata.API.DTO.MessageSeverity.Error, description: errorMessage);
                     }
                 }
             }
@@ -301,7 +301,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                         catch(Exception ex)
                         {
                             string errorMessage = "Błąd łączenia odpowiedzi wysyłania załączników z powiadomieniami FileHub: " + ex.Message + " " + ex.InnerException?.Message;
-                            _ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, currentFileHubTargetData.DocumentId, KSeFSendingHistoryType.FileHub, KSeFSendingHistoryKind.SendingInvoices, PrilaDex.Common.Metadata.API.DTO.MessageSeverity.Error, message: errorMessage);
+                            _ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, currentFileHubTargetData.DocumentId, KSeFSendingHistoryType.FileHub, KSeFSendingHistoryKind.SendingInvoices, PrilaDex.Common.Metadata.API.DTO.MessageSeverity.Error, description: errorMessage);
                         }
                     }
                 }
@@ -309,7 +309,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
             catch (Exception ex)
             {
                 string errorMessage = "Błąd wysyłania załączników z powiadomieniami FileHub: " + ex.Message + " " + ex.InnerException?.Message;
-                _ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, currentFileHubTargetData.DocumentId, KSeFSendingHistoryType.FileHub, KSeFSendingHistoryKind.SendingInvoices, PrilaDex.Common.Metadata.API.DTO.MessageSeverity.Error, message: errorMessage);
+                _ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, currentFileHubTargetData.DocumentId, KSeFSendingHistoryType.FileHub, KSeFSendingHistoryKind.SendingInvoices, PrilaDex.Common.Metadata.API.DTO.MessageSeverity.Error, description: errorMessage);
             }
             finally
             {
@@ -363,7 +363,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                                                         .WithSendToEArchiveSingleV2(new SendToEArchiveV2ResponseTypeQueryBuilder()
                                                                                         .WithAllFields(),
                                                                                         uploadGroupItem.UploadFieldName,
-                                                                                        invoice as FakturaV2,
+                                                                                        ModelMapper.Map(invoice as FakturaV2),
                                                                                         (documentIdsIterator == 0) ? true : false,
                                                                                         uploadGroupItem.AutoSend);
 
