@@ -20,7 +20,7 @@ namespace Lorvomex.GraphQL.ClientApi
     /// files (<see cref="GraphQlQueryBuilder.AddUpload"/>, <see cref="SendFile{T}"/>) goes as a
     /// GraphQL multipart request: the "operations" and "map" parts, then one part per file.
     /// </summary>
-    public class GraphqlClientApi
+    public partial class GraphqlClientApi
     {
         /// <summary>
         /// Header that names the environment (organization or company) the request works in.

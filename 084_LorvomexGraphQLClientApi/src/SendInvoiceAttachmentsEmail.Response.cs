@@ -4,7 +4,7 @@ using System.ComponentModel;
 namespace Lorvomex.GraphQL.ClientApi
 {
 	[Description("Wynik operacji wysłania załączników faktury na adresy email")]
-	public class SendInvoiceAttachmentsEmailResponse
+	public partial class SendInvoiceAttachmentsEmailResponse
 	{
 		[Description("Znacznik zakończenia operacji, true - oznacza jej zakończenie")]
 		public bool? IsDone { get; set; }

@@ -52,7 +52,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO
             }
 
     }
-    public class SendEmailNotificationDTO
+    public partial class SendEmailNotificationDTO
     {
         public List<string> EmailAddresses { get; set; }
         public Guid KsefInvoiceId { get; set; }
@@ -210,7 +210,7 @@ public class AddAttachmentsWithEmailNotificationDTO
         [Newtonsoft.Json.JsonProperty("target")]
         public string Target { get; set; }
     }
-    public class AddAttachmentResponseTypeBaseDTO
+    public partial class AddAttachmentResponseTypeBaseDTO
     {
         public Guid? Id { get; set; }
         public Guid? CompanyId { get; set; }

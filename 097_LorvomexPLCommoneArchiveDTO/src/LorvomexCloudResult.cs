@@ -10,7 +10,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO
 	/// Carries a result value together with errors, a message, auth flags and per-field messages;
 	/// IsError is true when any error or auth flag is set.
 	/// </summary>
-	public class LorvomexCloudResult<T> : ILorvomexCloudResult<T>
+	public partial class LorvomexCloudResult<T> : ILorvomexCloudResult<T>
 	{
 		public LorvomexCloudResult()
 		{

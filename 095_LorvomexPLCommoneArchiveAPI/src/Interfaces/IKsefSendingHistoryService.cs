@@ -3,7 +3,7 @@ using PrilaDex.Common.Metadata.API.DTO;
  
 namespace Lorvomex.PL.Common.eArchive.API.Interfaces
 {
-    public interface IKsefSendingHistoryService
+    public partial interface IKsefSendingHistoryService
     {
         void InsertIntoSendingHistory(System.DateTime timestamp, int documentId, KSeFSendingHistoryType type,
             KSeFSendingHistoryKind kind, MessageSeverity severity, string description);

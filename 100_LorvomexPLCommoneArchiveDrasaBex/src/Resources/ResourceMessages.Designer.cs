@@ -9,7 +9,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Resources {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class ResourceMessages {
+    internal partial class ResourceMessages {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

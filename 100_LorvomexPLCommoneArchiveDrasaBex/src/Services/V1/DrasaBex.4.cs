@@ -217,7 +217,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                 TaskFileHubSendResult addAttachemntResult = null;
                 // An undefined or missing send type falls back to None, so no attachment is sent
                 // and the result list stays empty for this branch.
-                FileHubAttachmentsSendTypeEnum attachmentSendType = invF.AttachmentSendType != null && Models.GraphQLModels.ValidateExtensions.IsDefined<FileHubAttachmentsSendTypeEnum>(invF.AttachmentSendType.Value) ? invF.AttachmentSendType.Value : FileHubAttachmentsSendTypeEnum.None;
+                FileHubAttachmentsSendTypeEnum attachmentSendType = invF.AttachmentSendType != null && Models.GraphQLModels.ValidateExtensions.IsDefined<FileHubAttachmentsSendTypeEnum>(invF.AttachmentSendType) ? invF.AttachmentSendType : FileHubAttachmentsSendTypeEnum.None;
                 switch (attachmentSendType)
                 {
                     case FileHubAttachmentsSendTypeEnum.None:
@@ -537,7 +537,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                     invF.EmailsNotification,
                     invF.Notification.ShareName,
                     invF.Notification.IsProtected,
-                    invF.Notification.Message,
+                    invF.Notification.EmailMessage,
                     invF.Notification.ExpirationLinkDate
                     );
             }
@@ -608,7 +608,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
             // empty here because it is only filled from a non-null response.
             if (sendInvoiceAttachmentsEmailResponse == null)
             {
-                _ksefSendingHistoryService.Value.InsertIntoSendingHistory(
+                _ksefSendingHistoryService.Value.InsertEmailNotificationSendingHistory(
                     DateTime.Now,
                     invF.DocumentId,
                     KSeFSendingHistoryType.SendNotification,

@@ -1,0 +1,18 @@
+using System;
+
+namespace Lorvomex.PL.Common.eArchive.DrasaBex.Models.GraphQLModels
+{
+    /// <summary>
+    /// Gap: the check DrasaBex.4 makes of an enum value before it uses it.
+    /// </summary>
+    public static class ValidateExtensions
+    {
+        /// <summary>
+        /// True when the value is a named member of its enum.
+        /// </summary>
+        public static bool IsDefined<TEnum>(TEnum value) where TEnum : struct
+        {
+            return Enum.IsDefined(typeof(TEnum), value);
+        }
+    }
+}
