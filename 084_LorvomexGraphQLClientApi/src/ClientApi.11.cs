@@ -75,8 +75,8 @@ namespace Lorvomex.GraphQL.ClientApi
 		public QueryQueryBuilder WithKSeFInvoiceFA2(QueryBuilderParameter<string> invoiceId, QueryBuilderParameter<KsefXsdVersion?> schemaVersion, string alias = null, SkipDirective skip = null, IncludeDirective include = null)
 		{
 			var args = new List<QueryBuilderArgumentInfo>();
-			args.Add(new QueryBuilderArgumentInfo { ArgumentName = @"invoiceId", ArgumentValue = invoiceId });
-			args.Add(new QueryBuilderArgumentInfo { ArgumentName = @"schemaVersion", ArgumentValue = schemaVersion });
+			args.Add(new QueryBuilderArgumentInfo { ArgumentName = @"InvoiceId", ArgumentValue = invoiceId });
+			args.Add(new QueryBuilderArgumentInfo { ArgumentName = @"SchemaVersion", ArgumentValue = schemaVersion });
 			var invoiceBuilder = new KSeFInvoiceFA2TypeQueryBuilder();
 			var version = schemaVersion?.Value;
 			if (version == KsefXsdVersion.V12648)

@@ -6,7 +6,8 @@ using System.Threading.Tasks;
 // Gap: the partner-portal attachment calls of the cloud API which DrasaBex (100, DrasaBex.4) makes
 // and the generated code did not hold: the check of the attachments of one document against the
 // file-hub settings, the adding and the re-appending of attachments as the supplier, and the e-mail
-// sending of the attachments by a clerk. Each goes as a mutation with its "$input" variable.
+// sending of the attachments by a clerk. The three partner-portal calls go as a mutation with its
+// "$input" variable; the clerk's sending is the schema's SendInvoiceAttachmentsEmail.
 namespace Lorvomex.GraphQL.ClientApi
 {
 	[Description("Załącznik do sprawdzenia przed udostępnieniem: znany po identyfikatorze lub nowy po nazwie pliku")]
@@ -142,6 +143,44 @@ namespace Lorvomex.GraphQL.ClientApi
 		public List<string> EmailNotificationMessageList { get; set; }
 	}
 
+	/// <summary>
+	/// Query builder for the LoggedEmailNotification type.
+	/// </summary>
+	public class LoggedEmailNotificationQueryBuilder : GraphQlQueryBuilder<LoggedEmailNotificationQueryBuilder>
+	{
+		private static readonly GraphQlFieldMetadata[] AllFieldMetadata = new GraphQlFieldMetadata[]
+		{
+			new GraphQlFieldMetadata { Name = @"IdAttachment" },
+			new GraphQlFieldMetadata { Name = @"FileHubAttachmentId" },
+			new GraphQlFieldMetadata { Name = @"Error" },
+			new GraphQlFieldMetadata { Name = @"NotificationEmails", IsComplex = true },
+		};
+
+		protected override string TypeName => "LoggedEmailNotification";
+
+		public override IReadOnlyList<GraphQlFieldMetadata> AllFields => AllFieldMetadata;
+
+		public LoggedEmailNotificationQueryBuilder() : base(null, null)
+		{
+		}
+	}
+
+	public partial class SendInvoiceAttachmentsEmailResponseQueryBuilder
+	{
+		public SendInvoiceAttachmentsEmailResponseQueryBuilder WithLoggedEmailNotifications(LoggedEmailNotificationQueryBuilder loggedEmailNotificationQueryBuilder, string alias = null, SkipDirective skip = null, IncludeDirective include = null)
+		{
+			return WithObjectField(@"LoggedEmailNotifications", alias, loggedEmailNotificationQueryBuilder, new GraphQlDirective[] { skip, include });
+		}
+		public SendInvoiceAttachmentsEmailResponseQueryBuilder WithEmailNotificationErrorMessage(string alias = null, SkipDirective skip = null, IncludeDirective include = null)
+		{
+			return WithScalarField(@"EmailNotificationErrorMessage", alias, new GraphQlDirective[] { skip, include });
+		}
+		public SendInvoiceAttachmentsEmailResponseQueryBuilder WithEmailNotificationMessageList(string alias = null, SkipDirective skip = null, IncludeDirective include = null)
+		{
+			return WithScalarField(@"EmailNotificationMessageList", alias, new GraphQlDirective[] { skip, include });
+		}
+	}
+
 	public partial class Mutation
 	{
 		public AttachmentsPartnerPortalResponse ValidateAttachmentWithFileHubListOneDocument { get; set; }
@@ -157,29 +196,45 @@ namespace Lorvomex.GraphQL.ClientApi
 		public Task<GraphqlResponse<Mutation>> ValidateAttachmentWithFileHubListOneDocumentAsync(ValidateAttachmentWithFileHubOneDocumentModel model)
 		{
 			return SendInputMutationAsync<Mutation>(
-				"mutation ($input: ValidateAttachmentWithFileHubOneDocumentModel!) { ValidateAttachmentWithFileHubListOneDocument(input: $input) { " + AttachmentsPartnerPortalFields + " } }",
+				"mutation ($input: ValidateAttachmentWithFileHubOneDocumentModel!) { ValidateAttachmentWithFileHubListOneDocument(Input: $input) { " + AttachmentsPartnerPortalFields + " } }",
 				model);
 		}
 
 		public Task<GraphqlResponse<Mutation>> AddAttachmentsPartnerPortalAsync(AddAttachmentAsSupplierCommandModel model)
 		{
 			return SendInputMutationAsync<Mutation>(
-				"mutation ($input: AddAttachmentAsSupplierCommandModel!) { AddAttachmentsPartnerPortal(input: $input) { " + AttachmentsPartnerPortalFields + " } }",
+				"mutation ($input: AddAttachmentAsSupplierCommandModel!) { AddAttachmentsPartnerPortal(Input: $input) { " + AttachmentsPartnerPortalFields + " } }",
 				model);
 		}
 
 		public Task<GraphqlResponse<Mutation>> ReAppendAttachmentsPartnerPortalAsync(AddAttachmentAsSupplierCommandModel model)
 		{
 			return SendInputMutationAsync<Mutation>(
-				"mutation ($input: AddAttachmentAsSupplierCommandModel!) { ReAppendAttachmentsPartnerPortal(input: $input) { " + AttachmentsPartnerPortalFields + " } }",
+				"mutation ($input: AddAttachmentAsSupplierCommandModel!) { ReAppendAttachmentsPartnerPortal(Input: $input) { " + AttachmentsPartnerPortalFields + " } }",
 				model);
 		}
 
+		/// <summary>
+		/// The e-mail sending of the attachments of an invoice (SendInvoiceAttachmentsEmail) with the
+		/// values of the command, selecting the result of each notification too.
+		/// </summary>
 		public Task<GraphqlResponse<Mutation>> SendInvoiceAttachmentsByClerkAsync(SendInvoiceAttachmentsByClerkCommandModel command)
 		{
-			return SendInputMutationAsync<Mutation>(
-				"mutation ($input: SendInvoiceAttachmentsByClerkCommandModel!) { SendInvoiceAttachmentsEmail: SendInvoiceAttachmentsByClerk(input: $input) { IsDone ShareId LoggedEmailNotifications { IdAttachment FileHubAttachmentId Error NotificationEmails } EmailNotificationErrorMessage EmailNotificationMessageList } }",
-				command);
+			var mutation = new MutationQueryBuilder()
+				.WithSendInvoiceAttachmentsEmail(new SendInvoiceAttachmentsEmailResponseQueryBuilder()
+					.WithAllFields()
+					.WithLoggedEmailNotifications(new LoggedEmailNotificationQueryBuilder().WithAllFields())
+					.WithEmailNotificationErrorMessage()
+					.WithEmailNotificationMessageList(),
+					command.InvoiceId,
+					command.NotificationEmails,
+					command.Message,
+					command.ShareName,
+					command.IncludeXml,
+					command.IncludePdf,
+					command.IsProtected,
+					command.ExpirationLinkDate);
+			return Mutation(mutation);
 		}
 	}
 }

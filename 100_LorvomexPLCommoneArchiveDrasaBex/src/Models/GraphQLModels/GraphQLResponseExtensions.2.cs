@@ -6,6 +6,8 @@ using Lorvomex.GraphQL.ClientApi;
 using Lorvomex.PL.Common.eArchive.DTO;
 
 using Lorvomex.PL.Common.eArchive.DrasaBex.Enums;
+using Newtonsoft.Json.Linq;
+using PrilaDex.Common.Metadata.API.DTO;
 
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Models.GraphQLModels
 {
@@ -17,8 +19,9 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Models.GraphQLModels
     {
         /// <summary>
         /// The selected field of the answer as the result; each error of the answer is an error of
-        /// the result (its message, as a field message too), an unauthorized one makes it
-        /// unauthenticated, and an answer with neither data nor errors is an empty response.
+        /// the result (its message; the fields its extension data names are field messages), an
+        /// unauthorized one makes it unauthenticated, and an answer with neither data nor errors is
+        /// an empty response.
         /// </summary>
         public static LorvomexCloudResult<TResult> ToLorvomexCloudResult<TData, TResult>(this GraphqlResponse<TData> response, Func<TData, TResult> selector)
         {
@@ -74,7 +77,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Models.GraphQLModels
         /// </summary>
         public static List<KeyValuePair<string, List<string>>> ResultDataFieldMessages<T>(this LorvomexCloudResult<T> result)
         {
-            return (result.GetDataFieldMessages() ?? new List<PrilaDex.Common.Metadata.API.DTO.DataFieldMessage>())
+            return (result.GetDataFieldMessages() ?? new List<DataFieldMessage>())
                 .GroupBy(message => message.XPath ?? string.Empty)
                 .Select(group => new KeyValuePair<string, List<string>>(group.Key, group.Select(message => message.Message).ToList()))
                 .ToList();
@@ -84,9 +87,27 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Models.GraphQLModels
         {
             if (response.Errors != null && response.Errors.Any())
             {
-                List<string> messages = response.Errors.Select(error => error?.Message).Where(message => !string.IsNullOrEmpty(message)).ToList();
-                messages.ForEach(result.AddError);
-                result.AddDataFieldMessages(messages);
+                response.Errors.Select(error => error?.Message).Where(message => !string.IsNullOrEmpty(message)).ToList().ForEach(result.AddError);
+
+                // The field messages come from the extension data of the errors: the field as the
+                // place, its message(s) as the text. The code entries (the code itself, or a code
+                // name held under its own name) are no field messages.
+                foreach (GraphqlErrorObject error in response.Errors.Where(error => error?.Extensions?.Data != null))
+                {
+                    foreach (KeyValuePair<string, object> field in error.Extensions.Data)
+                    {
+                        List<string> texts = field.Value is JArray array
+                            ? array.Select(item => item.ToString()).ToList()
+                            : new List<string> { field.Value?.ToString() };
+                        if (field.Key == "code" || (texts.Count == 1 && texts[0] == field.Key))
+                        {
+                            continue;
+                        }
+
+                        result.AddDataFieldMessages(texts, MessageSeverity.Error, field.Key);
+                    }
+                }
+
                 if (response.IsErrorCode(ErrorCode.UNAUTHORIZED))
                 {
                     result.SetUnauthenticated();
