@@ -14,6 +14,16 @@ namespace PrilaDex.Administration.Interfaces
         [Description("Baza wymaga konwersji")]
         Warning = 1,
         [Description("Baza jest w wyższej wersji")]
-        HigherVersion = 3
+        HigherVersion = 3,
+        [Description("Baza niezgodna z programem")]
+        IncompatibleVersion = 4,
+        [Description("Baza aktywna")]
+        Active = 5,
+        [Description("Baza archiwalna")]
+        Archive = 6,
+        [Description("Kopia bazy")]
+        Backup = 7,
+        [Description("Stan bazy nieznany")]
+        NotKnown = 8
     }
 }

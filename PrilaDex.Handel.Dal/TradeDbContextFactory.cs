@@ -1,0 +1,10 @@
+namespace PrilaDex.Handel.Dal
+{
+    public class TradeDbContextFactory : ITradeDbContextFactory
+    {
+        public TradeDbContext Create()
+        {
+            return new TradeDbContext();
+        }
+    }
+}
