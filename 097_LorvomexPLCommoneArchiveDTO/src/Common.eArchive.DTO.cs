@@ -52,7 +52,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO
             }
 
     }
-    public class SendEmailNotificationDTO
+    public partial class SendEmailNotificationDTO
     {
         public List<string> EmailAddresses { get; set; }
         public Guid KsefInvoiceId { get; set; }
@@ -210,7 +210,7 @@ public class AddAttachmentsWithEmailNotificationDTO
         [Newtonsoft.Json.JsonProperty("target")]
         public string Target { get; set; }
     }
-    public class AddAttachmentResponseTypeBaseDTO
+    public partial class AddAttachmentResponseTypeBaseDTO
     {
         public Guid? Id { get; set; }
         public Guid? CompanyId { get; set; }
@@ -257,7 +257,7 @@ public class AddAttachmentsWithEmailNotificationDTO
         public bool IsProtected { get; set; }
         public DateTime? ExpirationLinkDate { get; set; }
     }
-    public class FileHubInvoiceSendAttachmentsDTO
+    public partial class FileHubInvoiceSendAttachmentsDTO
     {
         public int DocumentId { get; set; }
 
@@ -421,7 +421,7 @@ public class AddAttachmentsWithEmailNotificationDTO
         public string ResponseJson { get; set; }
         public KSeFSubscriptionStateEnumType? State { get; set; }
     }
-    public class InvoiceSendResponseTypeBaseDTO
+    public partial class InvoiceSendResponseTypeBaseDTO
     {
         public string InvoiceKsefId { get; set; }
         public string InvoiceNumber { get; set; }
@@ -795,7 +795,7 @@ public class AddAttachmentsWithEmailNotificationDTO
         public Stopka Stopka { get; set; }
     }
 
-        public class FakturaV2 : IFakturaDTO
+        public partial class FakturaV2 : IFakturaDTO
         {
             /// <summary>
             /// Same defaults as Faktura: the VAT summary and row lists start empty, while
