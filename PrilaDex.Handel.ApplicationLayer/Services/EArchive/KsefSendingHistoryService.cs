@@ -21,5 +21,14 @@ namespace PrilaDex.Handel.ApplicationLayer.Services.EArchive
         {
             throw new NotSupportedException();
         }
+
+        void IKsefSendingHistoryService.InsertEmailNotificationSendingHistory(System.DateTime timestamp, int documentId, KSeFSendingHistoryType type,
+            KSeFSendingHistoryKind kind, MessageSeverity severity, string description, string fileHubAttachmentId,
+            string shareId, string sellerNip, string buyerNip, string sellerReceptionEmail, string buyerReceptionEmail,
+            string shareUrl, string ksefNumber, string documentNumber, System.Collections.Generic.List<string> notificationEmails,
+            System.Collections.Generic.List<(int AttachmentId, string Text)> attachmentsWithText)
+        {
+            throw new NotSupportedException();
+        }
     }
 }
