@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using System.Linq;
-
 using PrilaDex.Common.Interfaces;
 using Prism.Modularity;
 
@@ -10,23 +7,14 @@ namespace PrilaDex.Common.Application
     /// Keeps the application's module instances in the order they registered themselves (each
     /// module registers in its constructor). A module already present is not added again.
     /// ModulesExtender takes from it the modules to post-initialize and, in reverse order, to
-    /// deinitialize.
+    /// deinitialize. It is an ObjectsContainer too: modules register themselves through either
+    /// interface (eArchiveModule as IObjectsContainer).
     /// </summary>
-    public class ModulesContainer : IModulesContainer
+    public class ModulesContainer : ObjectsContainer, IModulesContainer
     {
-        private readonly List<IModule> modules = new List<IModule>();
-
         public void Register(IModule module)
         {
-            if (!modules.Contains(module))
-            {
-                modules.Add(module);
-            }
-        }
-
-        public IEnumerable<T> ResolveAll<T>()
-        {
-            return modules.OfType<T>().ToList();
+            base.Register(module);
         }
     }
 }
