@@ -75,7 +75,7 @@ namespace PrilaDex.Handel.ViewLayer.Services.Reports
             // An unsuitable template only shows a message. Nothing is loaded or printed.
             if (!validTemplateChosen)
             {
-                showMessageService.ShowMessage("Wybrano zły szablon wydruku", null);
+                showMessageService.ShowMessage("Wybrano zły szablon wydruku", (object)null);
                 return;
             }
             WrapActionInDataSourceAssmebly(() =>
@@ -94,7 +94,7 @@ namespace PrilaDex.Handel.ViewLayer.Services.Reports
         {
             if (!validTemplateChosen)
             {
-                showMessageService.ShowMessage("Wybrano zły szablon wydruku", null);
+                showMessageService.ShowMessage("Wybrano zły szablon wydruku", (object)null);
                 return;
             }
             WrapActionInDataSourceAssmebly(() =>

@@ -1,6 +1,7 @@
 using DevExpress.Xpf.Reports.UserDesigner;
 using PrilaDex.App.Interfaces;
 using PrilaDex.Common.Controls;
+using PrilaDex.Common.Controls.Helpers;
 using System;
 using System.Windows;
 using System.Windows.Controls;
