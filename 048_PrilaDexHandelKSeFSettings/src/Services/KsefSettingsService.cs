@@ -46,7 +46,7 @@ namespace PrilaDex.Handel.KSeFSettings.Services
                     return new Tuple<KsefAutoSendEnum, int>((KsefAutoSendEnum)results.First().GlobalAutoSend, results.First().SendInvoicesTo);
                 }
             }
-            return new Tuple<KsefAutoSendEnum, int>(KsefAutoSendEnum.Active, SendInvoicesToAll());
+            return new Tuple<KsefAutoSendEnum, int>(KsefAutoSendEnum.AutoSendToKSeF, SendInvoicesToAll());
         }
 
         public List<Department> GetDepartments()
@@ -71,7 +71,7 @@ namespace PrilaDex.Handel.KSeFSettings.Services
                 Id = x.dep.Id,
                 Name = x.dep.Name,
                 Shortcut = x.dep.Shortcut,
-                AutoSend = y?.AutoSend ?? KsefAutoSendEnum.Inactive
+                AutoSend = y?.AutoSend ?? KsefAutoSendEnum.Default
             })).ToList();
         }
 
@@ -99,7 +99,7 @@ namespace PrilaDex.Handel.KSeFSettings.Services
                 Id = x.dep.Id,
                 Name = x.dep.Name,
                 Code = x.dep.Code,
-                AutoSend = y?.AutoSend ?? KsefAutoSendEnum.Inactive
+                AutoSend = y?.AutoSend ?? KsefAutoSendEnum.Default
             })).ToList();
         }
         /// <summary>
@@ -196,7 +196,7 @@ namespace PrilaDex.Handel.KSeFSettings.Services
                     var dksFromDB = tradeContext.DepartmentKsefSettings.FirstOrDefault(x => x.DepartmentId == dks.DepartmentId);
                     if (dksFromDB != null)
                     {
-                        if (dks.AutoSend == KsefAutoSendEnum.Inactive)
+                        if (dks.AutoSend == KsefAutoSendEnum.Default)
                         {
                             tradeContext.Entry(dksFromDB).State = System.Data.Entity.EntityState.Deleted;
                         }
@@ -206,7 +206,7 @@ namespace PrilaDex.Handel.KSeFSettings.Services
                             tradeContext.Entry(dksFromDB).State = System.Data.Entity.EntityState.Modified;
                         }
                     }
-                    else if (dks.AutoSend != KsefAutoSendEnum.Inactive)
+                    else if (dks.AutoSend != KsefAutoSendEnum.Default)
                     {
                         // The caller's instance is attached, so the context tracks it from here
                         // on.
@@ -231,7 +231,7 @@ namespace PrilaDex.Handel.KSeFSettings.Services
                     var dtksFromDB = tradeContext.DocumentTypeKsefSettings.FirstOrDefault(x => x.DocumentTypeId == dtks.DocumentTypeId);
                     if (dtksFromDB != null)
                     {
-                        if (dtks.AutoSend == KsefAutoSendEnum.Inactive)
+                        if (dtks.AutoSend == KsefAutoSendEnum.Default)
                         {
                             tradeContext.Entry(dtksFromDB).State = System.Data.Entity.EntityState.Deleted;
                         }
@@ -241,7 +241,7 @@ namespace PrilaDex.Handel.KSeFSettings.Services
                             tradeContext.Entry(dtksFromDB).State = System.Data.Entity.EntityState.Modified;
                         }
                     }
-                    else if (dtks.AutoSend != KsefAutoSendEnum.Inactive)
+                    else if (dtks.AutoSend != KsefAutoSendEnum.Default)
                     {
                         tradeContext.DocumentTypeKsefSettings.Attach(dtks);
                         tradeContext.Entry(dtks).State = System.Data.Entity.EntityState.Added;
