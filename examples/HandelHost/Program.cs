@@ -13,8 +13,7 @@ namespace HandelHost
     /// Does what the Handel shell does with the sales modules: builds the container and the module
     /// catalog, initializes the modules (RegisterTypes, then OnInitialized, each after the modules it
     /// depends on) and then post-initializes those that asked for it through the modules container.
-    /// HandelCoreModule is not in the build yet (it waits for views of 049), so its test configuration,
-    /// HandelCoreTestModule, stands in its place; 048 and 049 have no modules of their own. The KSeF e-invoicing module
+    /// 048 and 049 have no modules of their own. The KSeF e-invoicing module
     /// (eArchiveModule) resolves the invoice services the core module registers.
     /// The shell's own services (log-on, navigation, messages) are not in the checkout.
     /// </summary>
@@ -29,11 +28,8 @@ namespace HandelHost
             container.RegisterInstance<IModulesContainer>(new ModulesContainer());
 
             var catalog = new ModuleCatalog();
-            catalog.AddModule(typeof(HandelCoreTestModule));
-            var metadataModule = new ModuleInfo(typeof(HandelMetadataModule));
-            metadataModule.DependsOn.Remove("HandelCoreModule");
-            metadataModule.DependsOn.Add(nameof(HandelCoreTestModule));
-            catalog.AddModule(metadataModule);
+            catalog.AddModule(typeof(HandelCoreModule));
+            catalog.AddModule(typeof(HandelMetadataModule));
             catalog.AddModule(typeof(Lorvomex.PL.Common.eArchive.Module.eArchiveModule));
 
             new ModuleManager(new ModuleInitializer(container), catalog).Run();
