@@ -1,30 +1,16 @@
-using PrilaDex.Common.Metadata.API.DTO;
-using System;
-using System.Collections.Generic;
-using PrilaDex.Common.Metadata.API.Services;
+using PrilaDex.Common.Metadata.API.Repositories;
 
 namespace PrilaDex.Cyvetro.Handel.Core.Module.Services
 {
-    public class CustomFieldsService : ICustomFieldsService
+    /// <summary>
+    /// The custom fields service the sales metadata module registers: the metadata layer's one (007), over the
+    /// classifications the container gives.
+    /// </summary>
+    public class CustomFieldsService : PrilaDex.Common.Metadata.ApplicationLayer.Server.Services.CustomFieldsService
     {
-        bool ICustomFieldsService.CheckIfDataHaveCustomFields(string customFieldsDefinitionId)
+        public CustomFieldsService(IClassificationDataRepository classificationDataRepository, IClassificationRepository classificationRepository)
+            : base(classificationDataRepository, classificationRepository)
         {
-            throw new NotSupportedException();
-        }
-
-        IEnumerable<CustomFieldValue> ICustomFieldsService.GetCustomFields(string customFieldsDefinitionId, int dataId)
-        {
-            throw new NotSupportedException();
-        }
-
-        IEnumerable<CustomFieldDefinition> ICustomFieldsService.GetCustomFieldsDefinitions(string customFieldsDefinitionId)
-        {
-            throw new NotSupportedException();
-        }
-
-        void ICustomFieldsService.SetCustomField(string customFieldsDefinitionId, int dataId, IDictionary<string, object> customFieldValues)
-        {
-            throw new NotSupportedException();
         }
     }
 }
