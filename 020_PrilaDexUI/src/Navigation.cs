@@ -10,6 +10,9 @@ namespace PrilaDex.UI
   /// </summary>
   public struct ApplicationFuncionality
   {
+    /// <summary>Banki (rachunki bankowe, e-Przelewy)</summary>
+    public static readonly ApplicationFuncionality Banks = new ApplicationFuncionality(new Guid("bb3a47dd-85bf-4647-8c34-5adf0fa74d59"));
+
     private readonly Guid _identifier;
 
     public ApplicationFuncionality(Guid identifier)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using PrilaDex.Tools;
 
 namespace PrilaDex.UI
 {
@@ -25,10 +26,14 @@ namespace PrilaDex.UI
   /// </summary>
   public class ParameterValue
   {
-    public ParameterValue(bool value)
+    public ParameterValue(ParametersFuncionality parameter, bool value)
     {
+      Parameter = parameter;
       Value = value;
     }
+
+    /// <summary>Parametr, którego to wartość (pod nim jest zapisywana)</summary>
+    public ParametersFuncionality Parameter { get; private set; }
 
     public bool Value { get; set; }
   }
