@@ -166,6 +166,15 @@ namespace PrilaDex.UI
       FilterValues = new List<IListedDetailedElementFeatureFilterValue>();
     }
 
+    /// <summary>
+    /// Grupa z podanymi warunkami
+    /// </summary>
+    public BaseListedDetailedElementFeatureFilterGroup(bool requireAllValues, params IListedDetailedElementFeatureFilterValue[] filterValues)
+      : this(requireAllValues)
+    {
+      FilterValues.AddRange(filterValues);
+    }
+
     public bool RequireAllValues { get; private set; }
 
     public List<IListedDetailedElementFeatureFilterValue> FilterValues { get; private set; }

@@ -144,6 +144,23 @@ namespace PrilaDex.UI
       ShowError(exception);
     }
 
+    /// <summary>
+    /// Pokazuje okno "proszę czekać" z komunikatem (po upływie <paramref name="latencyMiliseconds"/>);
+    /// zwraca identyfikator do <see cref="HideWaiterForm"/>
+    /// </summary>
+    public static Guid StartWaiterForm(string message, int latencyMiliseconds)
+    {
+      return Plugin.StartWaiterForm(message, latencyMiliseconds);
+    }
+
+    /// <summary>
+    /// Zamyka okno "proszę czekać" o podanym identyfikatorze
+    /// </summary>
+    public static void HideWaiterForm(Guid identifier)
+    {
+      Plugin.HideWaiterForm(identifier);
+    }
+
     public static void ShowMessageNotImplemented()
     {
       _Show(MessengerButtons.OK, MessengerIcon.Information, "Funkcja niedostępna.");
