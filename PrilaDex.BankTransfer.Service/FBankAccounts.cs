@@ -243,6 +243,19 @@ namespace PrilaDex.BankTransfer.Service
             return result;
         }
 
+        /// <summary>
+        /// The elements of the documents system's account dimensions (a transfer's client account, a statement's
+        /// account number): the elements of the company's bank accounts dictionary, one per account.
+        /// </summary>
+        public static IResult Registration_GetElementsForAccountDimension(out IList<Lorvomex.Common.StructTree.Struct.IElement> elements)
+        {
+            CResult result = new CResult("FBankAccounts.Registration_GetElementsForAccountDimension");
+            IList<IBankAccount> all;
+            result.Check(GetAllBankAccountsFromDict(out all));
+            elements = all.Where(a => a.Element != null).Select(a => a.Element).ToList();
+            return result;
+        }
+
         private static IResult FindInDict(string name, Func<IBankAccount, bool> match, out IBankAccount bankAccount)
         {
             CResult result = new CResult(name);
