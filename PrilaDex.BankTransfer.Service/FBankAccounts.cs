@@ -4,6 +4,7 @@ using System.Linq;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Subjects.BankingInfos;
+using Lorvomex.Common.Subjects.Company;
 using Lorvomex.Common.Users;
 
 namespace PrilaDex.BankTransfer.Service
@@ -85,6 +86,40 @@ namespace PrilaDex.BankTransfer.Service
             return FindInDict("FBankAccounts.GetBankAccountByAccountNoFromDict",
                 a => String.Equals(FBankingInfos.UndecorateAccountNo(a.AccountNo) ?? string.Empty, number, StringComparison.OrdinalIgnoreCase),
                 out bankAccount);
+        }
+
+        /// <summary>
+        /// The company's default bank account: the dictionary account used as the default account of the company's
+        /// data (FCompany); null when none is.
+        /// </summary>
+        public static IResult GetDefaultBankAccount(out IBankAccount bankAccount)
+        {
+            CResult result = new CResult("FBankAccounts.GetDefaultBankAccount");
+            bankAccount = null;
+            try
+            {
+                IList<IBankAccount> all;
+                if (result.Check(GetAllBankAccountsFromDict(out all)).Error)
+                    return result;
+                foreach (IBankAccount account in all)
+                {
+                    if (account.Element == null || CIdentifier.IsNullOrEmpty(account.Element.Id))
+                        continue;
+                    bool used;
+                    if (result.Check(FCompany.IsElementUsedAsDefaultCompanyDataAccount(account.Element.Id, out used)).Error)
+                        return result;
+                    if (used)
+                    {
+                        bankAccount = account;
+                        break;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                result.Add(ex);
+            }
+            return result;
         }
 
         /// <summary>

@@ -7,6 +7,7 @@ using System.Globalization;
 using PrilaDex.DocumentsSystem;
 using PrilaDex.DocumentsSystem.Services;
 using PrilaDex.DocumentsRepository.BO;
+using PrilaDex.BankTransfer.Service.BankDocumentsHierarchy;
 
 namespace PrilaDex.BankTransfer.UI
 {
@@ -93,7 +94,7 @@ namespace PrilaDex.BankTransfer.UI
                 return doc2 != null
                     && doc2.InternalStateId != null
                     && doc2.InternalStateId.GuidId != BankDocumentsHierarchy.Dictionaries.Statuses.Elements.Executed.Guid
-                    && doc2.InternalStateId.GuidId != DocumentsHierarchy.Dictionaries.Statuses.Elements.Sent.Guid;
+                    && doc2.InternalStateId.GuidId != DocumentsSystem.DocumentsHierarchy.Dictionaries.Statuses.Elements.Sent.Guid;
             }
         }
         public bool VatTransfer

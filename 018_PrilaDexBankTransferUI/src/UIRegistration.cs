@@ -3,6 +3,7 @@ using System;
 using Lorvomex.Common.Defs;
 using PrilaDex.Tools;
 using PrilaDex.BankTransfer.Service;
+using PrilaDex.BankTransfer.Service.BankDocumentsHierarchy;
 
 namespace PrilaDex.BankTransfer.UI
 {

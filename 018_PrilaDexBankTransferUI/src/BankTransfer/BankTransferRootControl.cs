@@ -19,6 +19,7 @@ using Lorvomex.Common.Subjects.Lookups.Controls;
 using PrilaDex.UI.ErrorHandling;
 using System.Windows.Forms.ComponentModel;
 using PrilaDex.BankDocuments.Service;
+using PrilaDex.BankTransfer.Service.BankDocumentsHierarchy;
 
 namespace PrilaDex.BankTransfer.UI.BankTransfer
 {
