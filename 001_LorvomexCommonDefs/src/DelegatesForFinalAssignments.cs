@@ -381,7 +381,19 @@ namespace Lorvomex.Common.Defs
         /// <summary>
         /// Linia Nexo (wymiana bankowa: prawo edycji rachunków z rachunków bankowych firmy)
         /// </summary>
-        Nexo = 14
+        Nexo = 14,
+        /// <summary>
+        /// Linia XL (wymiana bankowa: zakładka podmiotów przelewu i operacji bankowej)
+        /// </summary>
+        CDNXL = 15,
+        /// <summary>
+        /// Linia Organizer (wymiana bankowa: zakładka podmiotów przelewu SEPA)
+        /// </summary>
+        OrganizerPL = 16,
+        /// <summary>
+        /// Linia Handel (wymiana bankowa: zakładka podmiotów przelewu walutowego)
+        /// </summary>
+        Trade = 17
     }
 
     /// <summary>
