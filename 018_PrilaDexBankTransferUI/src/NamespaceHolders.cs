@@ -14,7 +14,7 @@ namespace PrilaDex.BankTransfer.Service.DocumentSystem { internal static class N
 // product's bank and banking info services (PrilaDex.Bank.Service, PrilaDex.BankingInfo, PrilaDex.BankDocuments.Service),
 // its error handling (PrilaDex.UI.ErrorHandling) and namespaces of the host's documents system that hold nothing they
 // use (PrilaDex.Documents.Service, .Controls, .UI.Dialogs, PrilaDex.DocumentsSystem.Controls,
-// PrilaDex.DocumentsRepository.Services, .Definitions, .UI).
+// PrilaDex.DocumentsRepository.Services, .Definitions).
 namespace Lorvomex.Common.Subjects.Lookups { internal static class NamespaceHolder { } }
 namespace Lorvomex.Common.Subjects.Lookups.Support { internal static class NamespaceHolder { } }
 namespace Lorvomex.Common.Subjects.Lookups.Controls { internal static class NamespaceHolder { } }
@@ -31,4 +31,3 @@ namespace PrilaDex.Documents.UI.Dialogs { internal static class NamespaceHolder 
 namespace PrilaDex.DocumentsSystem.Controls { internal static class NamespaceHolder { } }
 namespace PrilaDex.DocumentsRepository.Services { internal static class NamespaceHolder { } }
 namespace PrilaDex.DocumentsRepository.Definitions { internal static class NamespaceHolder { } }
-namespace PrilaDex.DocumentsRepository.UI { internal static class NamespaceHolder { } }

@@ -19,7 +19,11 @@ namespace Lorvomex.Common.UI.Controls
         /// <summary>
         /// Na pasku u dołu kontrolki.
         /// </summary>
-        Bottom = 4
+        Bottom = 4,
+        /// <summary>
+        /// Na pasku z prawej strony kontrolki.
+        /// </summary>
+        Right = 5
     }
 
     /// <summary>
