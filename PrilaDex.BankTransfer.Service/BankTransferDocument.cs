@@ -14,6 +14,7 @@ namespace PrilaDex.BankTransfer.Service
     {
         public BankTransferParty()
         {
+            Account = Name = Street = Place = PostCode = SwiftBicCode = string.Empty;
         }
 
         public BankTransferParty(BankTransferParty source)
@@ -64,6 +65,7 @@ namespace PrilaDex.BankTransfer.Service
             Principal = new BankTransferParty();
             Recipient = new BankTransferParty();
             Currency = FBankingInfos.PlnShorcut;
+            RecipientCode = Title = string.Empty;
             IssueDate = DateTime.Today;
             RealizationDate = DateTime.Today;
         }

@@ -31,13 +31,13 @@ namespace PrilaDex.BankTransfer.Service
 
         public string VatTransferInvoiceNumber
         {
-            get { return GetDetail<string>("VatTransferInvoiceNumber", null); }
+            get { return GetDetail("VatTransferInvoiceNumber", string.Empty); }
             set { SetDetail("VatTransferInvoiceNumber", value); }
         }
 
         public string VatTransferNIP
         {
-            get { return GetDetail<string>("VatTransferNIP", null); }
+            get { return GetDetail("VatTransferNIP", string.Empty); }
             set { SetDetail("VatTransferNIP", value); }
         }
 
@@ -105,7 +105,7 @@ namespace PrilaDex.BankTransfer.Service
             /// <summary>The period's value as the form writes it (e.g. the year and the month's number).</summary>
             public string PeriodValue
             {
-                get { return document.GetDetail<string>("PeriodValue", null); }
+                get { return document.GetDetail("PeriodValue", string.Empty); }
                 set { document.SetDetail("PeriodValue", value); }
             }
         }
@@ -122,13 +122,13 @@ namespace PrilaDex.BankTransfer.Service
 
         public string PrincipalIdentifierType
         {
-            get { return GetDetail<string>("PrincipalIdentifierType", null); }
+            get { return GetDetail("PrincipalIdentifierType", string.Empty); }
             set { SetDetail("PrincipalIdentifierType", value); }
         }
 
         public string PrincipalIdentifier
         {
-            get { return GetDetail<string>("PrincipalIdentifier", null); }
+            get { return GetDetail("PrincipalIdentifier", string.Empty); }
             set { SetDetail("PrincipalIdentifier", value); }
         }
 
@@ -139,13 +139,13 @@ namespace PrilaDex.BankTransfer.Service
 
         public string FormSymbol
         {
-            get { return GetDetail<string>("FormSymbol", null); }
+            get { return GetDetail("FormSymbol", string.Empty); }
             set { SetDetail("FormSymbol", value); }
         }
 
         public string ObligationIdentification
         {
-            get { return GetDetail<string>("ObligationIdentification", null); }
+            get { return GetDetail("ObligationIdentification", string.Empty); }
             set { SetDetail("ObligationIdentification", value); }
         }
     }
@@ -186,19 +186,19 @@ namespace PrilaDex.BankTransfer.Service
 
         public string PayerNIPIdentifier
         {
-            get { return GetDetail<string>("PayerNIPIdentifier", null); }
+            get { return GetDetail("PayerNIPIdentifier", string.Empty); }
             set { SetDetail("PayerNIPIdentifier", value); }
         }
 
         public string PayerIdentifierType
         {
-            get { return GetDetail<string>("PayerIdentifierType", null); }
+            get { return GetDetail("PayerIdentifierType", string.Empty); }
             set { SetDetail("PayerIdentifierType", value); }
         }
 
         public string PayerIdentifier
         {
-            get { return GetDetail<string>("PayerIdentifier", null); }
+            get { return GetDetail("PayerIdentifier", string.Empty); }
             set { SetDetail("PayerIdentifier", value); }
         }
 
@@ -211,19 +211,19 @@ namespace PrilaDex.BankTransfer.Service
         /// <summary>The declaration's period (year and month, RRRRMM).</summary>
         public string Period
         {
-            get { return GetDetail<string>("Period", null); }
+            get { return GetDetail("Period", string.Empty); }
             set { SetDetail("Period", value); }
         }
 
         public string DeclarationNumber
         {
-            get { return GetDetail<string>("DeclarationNumber", null); }
+            get { return GetDetail("DeclarationNumber", string.Empty); }
             set { SetDetail("DeclarationNumber", value); }
         }
 
         public string DecisionNumber
         {
-            get { return GetDetail<string>("DecisionNumber", null); }
+            get { return GetDetail("DecisionNumber", string.Empty); }
             set { SetDetail("DecisionNumber", value); }
         }
     }
