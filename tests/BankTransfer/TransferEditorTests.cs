@@ -1,0 +1,88 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using PrilaDex.BankTransfer.Service;
+using PrilaDex.BankTransfer.UI;
+using PrilaDex.BankTransfer.UI.BankTransfer;
+using Xunit;
+using BankHierarchy = PrilaDex.BankTransfer.Service.BankDocumentsHierarchy.BankDocumentsHierarchy;
+
+namespace Backend.Tests.BankTransfer
+{
+	public class TransferEditorTests
+	{
+		/// <summary>
+		/// A plain transfer given to the transfer window's root control gets the plain transfer editor; what the user
+		/// types in its fields is written back into that transfer when the window validates (the focus leaves it).
+		/// </summary>
+		[Fact]
+		public void ATransferEditorFillsItsDocumentFromTheFields()
+		{
+			BankTransferDocument transfer = new BankTransferDocument(BankHierarchy.Types.Bank.BankTransfer.BankTransferPlain.Definition);
+			transfer.Principal.Name = "Firma Alfa";
+
+			using (Form form = new Form())
+			{
+				BankTransferRootControl root = new BankTransferRootControl { Dock = DockStyle.Fill };
+				TextBox elsewhere = new TextBox { Dock = DockStyle.Bottom };
+				form.Size = new System.Drawing.Size(1000, 500);
+				form.Controls.Add(root);
+				form.Controls.Add(elsewhere);
+				root.Document = transfer;
+				form.Show();
+				Application.DoEvents();
+
+				BankTransferPlainControl editor = root.Controls.OfType<BankTransferPlainControl>().Single();
+				Assert.Equal("Firma Alfa", Field(editor, "PrincipalName").Text);
+
+				Type(Field(editor, "RecipientName"), "Jan Kowalski");
+				Type(Field(editor, "RecipientAccount"), "61109010140000071219812874");
+				Type(Field(editor, "TitleEdit"), "Faktura FV 1/2026");
+				Type(Field(editor, "Amount"), 1230.50m.ToString(CultureInfo.CurrentCulture));
+				Click(Field(editor, "VatTransfer"));
+				Type(Field(editor, "VatTransferNIP"), "5260250274");
+				Type(Field(editor, "VatTransferAmount"), 230.10m.ToString(CultureInfo.CurrentCulture));
+				elsewhere.Focus();
+				Application.DoEvents();
+				form.ValidateChildren();
+
+				Assert.True(editor.IsDocumentChanged);
+				Assert.Equal("Firma Alfa", transfer.Principal.Name);
+				Assert.Equal("Jan Kowalski", transfer.Recipient.Name);
+				Assert.Equal("61109010140000071219812874", transfer.Recipient.Account);
+				Assert.Equal("Faktura FV 1/2026", transfer.Title);
+				Assert.Equal(1230.50m, transfer.Amount);
+				BankTransferPlainDocument plain = new BankTransferPlainDocument(transfer);
+				Assert.True(plain.VatTransfer);
+				Assert.Equal("5260250274", plain.VatTransferNIP);
+				Assert.Equal(230.10m, plain.VatTransferAmount);
+			}
+		}
+
+		private static BaseEdit Field(Control editor, string name)
+		{
+			return (BaseEdit)editor.Controls.Find(name, true).Single();
+		}
+
+		/// <summary>The user enters the field and types the text.</summary>
+		private static void Type(BaseEdit field, string text)
+		{
+			field.InnerControl.Focus();
+			Application.DoEvents();
+			field.InnerControl.Text = text;
+			Application.DoEvents();
+		}
+
+		/// <summary>The user clicks the field (a check box).</summary>
+		private static void Click(BaseEdit field)
+		{
+			field.InnerControl.Focus();
+			Application.DoEvents();
+			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(field.InnerControl, new object[] { EventArgs.Empty });
+			Application.DoEvents();
+		}
+	}
+}
