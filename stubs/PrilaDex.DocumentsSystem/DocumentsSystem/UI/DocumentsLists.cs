@@ -265,7 +265,7 @@ namespace PrilaDex.DocumentsSystem.UI.Tools
 
         public IResult GetElementsByGuids(out List<IListedDetailedElement> elements, List<Guid> guids)
         {
-            CResult result = result = new CResult("ListedDetailedDocumentElementType.GetElementsByGuids");
+            CResult result = new CResult("ListedDetailedDocumentElementType.GetElementsByGuids");
             List<IListedDetailedElement> all;
             result.Check(GetElements(out all, null));
             elements = all.Where(e => guids != null && guids.Contains(e.Identifier)).ToList();
