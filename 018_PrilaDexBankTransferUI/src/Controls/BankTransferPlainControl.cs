@@ -137,9 +137,9 @@ namespace PrilaDex.BankTransfer.UI
 			this.PrincipalAccount = TransferEditorFields.AddPrincipal( groupControl1, this.bindingSourceExt );
 			TransferEditorFields.AddRecipient( groupControl2, this.bindingSourceExt );
 
-			this.TitleEdit = TransferEditorFields.Add( groupControl3, "Tytułem:", new MemoEdit(), "TitleEdit", this.bindingSourceExt, "Title", 8, 22, 815 );
+			this.TitleEdit = TransferEditorFields.Add( groupControl3, "Tytułem:", new MemoEdit(), "TitleEdit", this.bindingSourceExt, "Title", 8, 22, 810 );
 			this.TitleEdit.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-			this.TitleEdit.Size = new Size( 815, 38 );
+			this.TitleEdit.Size = new Size( 810, 38 );
 			this.TitleEdit.Properties.MaxLength = 140;
 			this.TitleEdit.Properties.AcceptsReturn = false;
 			TransferEditorFields.AddPayment( groupControl3, this.bindingSource, this.bindingSourceExt, 70 );
@@ -154,7 +154,7 @@ namespace PrilaDex.BankTransfer.UI
 			groupControl4.Controls.Add( this.VatTransfer );
 			TransferEditorFields.Add( groupControl4, "Kwota VAT:", new CalcEdit(), "VatTransferAmount", this.bindingSource, "VatTransferAmount", 8, 48, 116, "N2" ).Properties.Precision = 2;
 			TransferEditorFields.Add( groupControl4, "NIP:", new TextEdit(), "VatTransferNIP", this.bindingSourceExt, "VatTransferNIP", 290, 48, 110 );
-			TransferEditorFields.Add( groupControl4, "Nr faktury:", new TextEdit(), "VatTransferInvoiceNumber", this.bindingSourceExt, "VatTransferInvoiceNumber", 520, 48, 220 );
+			TransferEditorFields.Add( groupControl4, "Nr faktury:", new TextEdit(), "VatTransferInvoiceNumber", this.bindingSourceExt, "VatTransferInvoiceNumber", 520, 48, 200 );
 			this.WhiteList = new LabelControl();
 			this.WhiteList.Location = new Point( 320, 25 );
 			this.WhiteList.Name = "WhiteList";
@@ -162,9 +162,9 @@ namespace PrilaDex.BankTransfer.UI
 
 			this.AutoScaleDimensions = new SizeF( 6F, 13F );
 			this.Controls.Add( this.tableLayoutPanel1 );
-			this.MinimumSize = new Size( 920, 340 );
+			this.MinimumSize = new Size( 920, 350 );
 			this.Name = "BankTransferPlainControl";
-			this.Size = new Size( 920, 340 );
+			this.Size = new Size( 920, 350 );
 			((System.ComponentModel.ISupportInitialize) ( this.bindingSource ) ).EndInit();
 			((System.ComponentModel.ISupportInitialize) ( this.bindingSourceExt ) ).EndInit();
 			this.tableLayoutPanel1.ResumeLayout( false );

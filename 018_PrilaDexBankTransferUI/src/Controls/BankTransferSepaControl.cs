@@ -97,9 +97,9 @@ namespace PrilaDex.BankTransfer.UI
 			this.PrincipalAccount = TransferEditorFields.AddPrincipal( groupControl1, this.bindingSourceExt );
 			TransferEditorFields.AddRecipient( groupControl2, this.bindingSourceExt );
 
-			this.TitleEdit = TransferEditorFields.Add( groupControl3, "Tytułem:", new MemoEdit(), "TitleEdit", this.bindingSourceExt, "Title", 8, 22, 815 );
+			this.TitleEdit = TransferEditorFields.Add( groupControl3, "Tytułem:", new MemoEdit(), "TitleEdit", this.bindingSourceExt, "Title", 8, 22, 810 );
 			this.TitleEdit.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-			this.TitleEdit.Size = new Size( 815, 38 );
+			this.TitleEdit.Size = new Size( 810, 38 );
 			this.TitleEdit.Properties.MaxLength = 140;
 			this.TitleEdit.Properties.AcceptsReturn = false;
 			TransferEditorFields.AddPayment( groupControl3, this.bindingSource, this.bindingSourceExt, 70 );

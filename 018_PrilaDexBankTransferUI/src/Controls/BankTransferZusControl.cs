@@ -91,7 +91,7 @@ namespace PrilaDex.BankTransfer.UI
 			this.tableLayoutPanel1.ColumnStyles.Add( new ColumnStyle( SizeType.Percent, 50F ) );
 			this.tableLayoutPanel1.RowCount = 3;
 			this.tableLayoutPanel1.RowStyles.Add( new RowStyle( SizeType.Absolute, 145F ) );
-			this.tableLayoutPanel1.RowStyles.Add( new RowStyle( SizeType.Absolute, 85F ) );
+			this.tableLayoutPanel1.RowStyles.Add( new RowStyle( SizeType.Absolute, 55F ) );
 			this.tableLayoutPanel1.RowStyles.Add( new RowStyle( SizeType.Percent, 100F ) );
 			this.tableLayoutPanel1.Controls.Add( groupControl1, 0, 0 );
 			this.tableLayoutPanel1.Controls.Add( groupControl2, 1, 0 );

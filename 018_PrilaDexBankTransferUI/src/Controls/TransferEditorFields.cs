@@ -22,7 +22,7 @@ namespace PrilaDex.BankTransfer.UI.Controls
 		/// Adds the caption at (x, y) and the editor right of it, bound to member of source; the value
 		/// is written back on every change (OnPropertyChanged), as the currency editor binds its fields.
 		/// </summary>
-		internal static T Add<T>( Control group, string caption, T editor, string name, BindingSource source, string member, int x, int y, int width, string format = null )
+		internal static T Add<T>( Control group, string caption, T editor, string name, BindingSource source, string member, int x, int y, int width, string format = null, int captionWidth = EditorLeft - 8 )
 			where T : BaseEdit
 		{
 			LabelControl label = new LabelControl();
@@ -32,7 +32,7 @@ namespace PrilaDex.BankTransfer.UI.Controls
 			group.Controls.Add( label );
 
 			editor.Name = name;
-			editor.Location = new Point( x + EditorLeft - 8, y );
+			editor.Location = new Point( x + captionWidth, y );
 			editor.Size = new Size( width, 20 );
 			editor.EnterMoveNextControl = true;
 			editor.TabIndex = group.Controls.Count;
@@ -62,23 +62,23 @@ namespace PrilaDex.BankTransfer.UI.Controls
 		/// </summary>
 		internal static ButtonEdit AddPrincipal( Control group, BindingSource data )
 		{
-			ButtonEdit account = Add( group, "Nr rachunku:", new ButtonEdit(), "PrincipalAccount", data, "PrincipalAccount", 8, 24, 357 );
+			ButtonEdit account = Add( group, "Nr rachunku:", new ButtonEdit(), "PrincipalAccount", data, "PrincipalAccount", 8, 24, 330 );
 			account.Properties.MaxLength = 35;
-			Add( group, "Nazwa:", new TextEdit(), "PrincipalName", data, "PrincipalName", 8, 24 + RowHeight, 357 ).Properties.MaxLength = 200;
-			Add( group, "Ulica:", new TextEdit(), "PrincipalStreet", data, "PrincipalStreet", 8, 24 + 2 * RowHeight, 357 ).Properties.MaxLength = 70;
+			Add( group, "Nazwa:", new TextEdit(), "PrincipalName", data, "PrincipalName", 8, 24 + RowHeight, 330 ).Properties.MaxLength = 200;
+			Add( group, "Ulica:", new TextEdit(), "PrincipalStreet", data, "PrincipalStreet", 8, 24 + 2 * RowHeight, 330 ).Properties.MaxLength = 70;
 			Add( group, "Kod pocztowy:", new TextEdit(), "PrincipalPostCode", data, "PrincipalPostCode", 8, 24 + 3 * RowHeight, 60 ).Properties.MaxLength = 6;
-			Add( group, "Miejscowość:", new TextEdit(), "PrincipalPlace", data, "PrincipalPlace", 146, 24 + 3 * RowHeight, 219 ).Properties.MaxLength = 70;
+			Add( group, "Miejscowość:", new TextEdit(), "PrincipalPlace", data, "PrincipalPlace", 146, 24 + 3 * RowHeight, 189 ).Properties.MaxLength = 70;
 			return account;
 		}
 
 		/// <summary>The recipient's name, account and address, bound to the control data.</summary>
 		internal static void AddRecipient( Control group, BindingSource data )
 		{
-			Add( group, "Nazwa:", new ButtonEdit(), "RecipientName", data, "RecipientName", 8, 24, 357 ).Properties.MaxLength = 200;
-			Add( group, "Nr rachunku:", new ButtonEdit(), "RecipientAccount", data, "RecipientAccount", 8, 24 + RowHeight, 357 ).Properties.MaxLength = 35;
-			Add( group, "Ulica:", new TextEdit(), "RecipientStreet", data, "RecipientStreet", 8, 24 + 2 * RowHeight, 357 ).Properties.MaxLength = 70;
+			Add( group, "Nazwa:", new ButtonEdit(), "RecipientName", data, "RecipientName", 8, 24, 330 ).Properties.MaxLength = 200;
+			Add( group, "Nr rachunku:", new ButtonEdit(), "RecipientAccount", data, "RecipientAccount", 8, 24 + RowHeight, 330 ).Properties.MaxLength = 35;
+			Add( group, "Ulica:", new TextEdit(), "RecipientStreet", data, "RecipientStreet", 8, 24 + 2 * RowHeight, 330 ).Properties.MaxLength = 70;
 			Add( group, "Kod pocztowy:", new TextEdit(), "RecipientPostCode", data, "RecipientPostCode", 8, 24 + 3 * RowHeight, 60 ).Properties.MaxLength = 6;
-			Add( group, "Miejscowość:", new TextEdit(), "RecipientPlace", data, "RecipientPlace", 146, 24 + 3 * RowHeight, 219 ).Properties.MaxLength = 70;
+			Add( group, "Miejscowość:", new TextEdit(), "RecipientPlace", data, "RecipientPlace", 146, 24 + 3 * RowHeight, 189 ).Properties.MaxLength = 70;
 		}
 
 		/// <summary>
@@ -94,7 +94,7 @@ namespace PrilaDex.BankTransfer.UI.Controls
 			Control amountLabel = group.Controls[group.Controls.IndexOf( amount ) - 1];
 			amountLabel.DataBindings.Add( new Binding( "Text", data, "CurrencyLabelText", true, DataSourceUpdateMode.Never, "Kwota (PLN):" ) );
 
-			Add( group, "Termin realizacji:", new DateEdit(), "Date", document, "RealizationDate", 290, y, 110, "d" );
+			Add( group, "Termin realizacji:", new DateEdit(), "Date", document, "RealizationDate", 260, y, 110, "d", 100 );
 
 			LabelControl state = new LabelControl();
 			state.Appearance.Font = new Font( "Tahoma", 11.25F, FontStyle.Bold );
