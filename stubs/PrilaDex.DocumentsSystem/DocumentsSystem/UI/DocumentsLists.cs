@@ -52,22 +52,6 @@ namespace PrilaDex.DocumentsSystem.UI.Tools
         }
 
         /// <summary>
-        /// The elements of the dimension, from its registered handler (none: no elements).
-        /// </summary>
-        public static IResult GetDocumentFeatureElementsForDimension(Guid dimensionId, out IList<IElement> elements)
-        {
-            DocumentFeatureElementsHandler handler;
-            lock (sync)
-                dimensionElements.TryGetValue(dimensionId, out handler);
-            if (handler == null)
-            {
-                elements = new List<IElement>();
-                return new CResult("ListedDetailedDocumentElementTypeFactory.GetDocumentFeatureElementsForDimension");
-            }
-            return handler(out elements);
-        }
-
-        /// <summary>
         /// Help keywords of the list of the type: of the list, of its filter, of choosing one element and of choosing
         /// elements.
         /// </summary>
