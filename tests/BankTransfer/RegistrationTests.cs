@@ -65,9 +65,7 @@ namespace Backend.Tests.BankTransfer
 			}
 			finally
 			{
-				// UIManager keeps its groups for the run: the window leaves the form first, so closing the form does
-				// not dispose the group's controls that a later test shows again.
-				main.Controls.Remove(window);
+				Ui.ForgetNavigationGroup(DocumentsUIManager.NavigationGroupIdentifier);
 				main.Close();
 				main.Dispose();
 				FCommonServer.CloseSession("registration-test", tag);

@@ -54,9 +54,7 @@ namespace Backend.Tests.PrilaDexUI
 			}
 			finally
 			{
-				// UIManager keeps its groups for the run: the window leaves the form first, so closing the form does
-				// not dispose the group's controls that a later test shows again.
-				main.Controls.Remove(window);
+				Ui.ForgetNavigationGroup(groupId);
 				main.Close();
 				main.Dispose();
 				Lorvomex.Common.Defs.FCommonServer.CloseSession("navigation-test", tag);

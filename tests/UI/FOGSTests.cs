@@ -149,6 +149,15 @@ namespace Backend.Tests.UI
 			}
 		}
 
+		/// <summary>
+		/// Takes the test's navigation group out of UIManager, which keeps its groups for the whole run, so that a later
+		/// test's main window does not show the group whose controls went with this test's window.
+		/// </summary>
+		public static void ForgetNavigationGroup(Guid groupId)
+		{
+			((System.Collections.IDictionary)typeof(PrilaDex.UI.UIManager).GetField("_groups", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Remove(groupId);
+		}
+
 		public static void Pump()
 		{
 			for (int i = 0; i < 10; i++)
