@@ -163,7 +163,7 @@ namespace PrilaDex.BankTransfer.UI
             if (result == null) result = new CResult("");
 
             Lorvomex.Common.Defs.ObjectValidationException[] ovets = result.GetErrors<Lorvomex.Common.Defs.ObjectValidationException>(true);
-            EVRIVIKWarning[] ovetws = result.GetWarnings(true, new System.Type[] { typeof(PrilaDex.BankTransfer.Service.ObjectValidationWarning) });
+            EVRIVIKWarning[] ovetws = result.GetWarnings(true, new System.Type[] { typeof(Lorvomex.Common.Defs.ObjectValidationWarning) });
 
             List<BaseEdit> listOfEditors = this.GetEditors(this.Controls);
             foreach (BaseEdit be in listOfEditors)
@@ -215,7 +215,7 @@ namespace PrilaDex.BankTransfer.UI
                         {
                             // Safe only because GetWarnings was filtered to this warning type
                             // above.
-                            PrilaDex.BankTransfer.Service.ObjectValidationWarning ov = (PrilaDex.BankTransfer.Service.ObjectValidationWarning)ovetw;
+                            Lorvomex.Common.Defs.ObjectValidationWarning ov = (Lorvomex.Common.Defs.ObjectValidationWarning)ovetw;
                             // Warnings match on the leaf field only, unlike errors.
                             if (String.Equals(b.BindingMemberInfo.BindingField, ov.PropertyName))
                             {
