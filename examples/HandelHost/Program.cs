@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using PrilaDex.Common.Application;
 using PrilaDex.Common.Interfaces;
-using PrilaDex.Handel.Core.Module;
 using Prism.Ioc;
 using Prism.Modularity;
 using Prism.Unity;
@@ -10,12 +9,11 @@ using Prism.Unity;
 namespace HandelHost
 {
     /// <summary>
-    /// Does what the Handel shell does with the sales modules: builds the container and the module
-    /// catalog, initializes the modules (RegisterTypes, then OnInitialized, each after the modules it
-    /// depends on) and then post-initializes those that asked for it through the modules container.
-    /// 048 and 049 have no modules of their own. The KSeF e-invoicing module
-    /// (eArchiveModule) resolves the invoice services the core module registers.
-    /// The shell's own services (log-on, navigation, messages) are not in the checkout.
+    /// Does what the Handel shell does with the sales modules: builds the container with the host's
+    /// services (<see cref="Host"/>) and the module catalog, initializes the modules (RegisterTypes,
+    /// then OnInitialized, each after the modules it depends on) and then post-initializes those that
+    /// asked for it through the modules container. 048 and 049 have no modules of their own. The KSeF
+    /// e-invoicing module (eArchiveModule) resolves the invoice services the core module registers.
     /// </summary>
     internal static class Program
     {
@@ -23,15 +21,9 @@ namespace HandelHost
         private static int Main()
         {
             var container = new UnityContainerExtension();
-            container.RegisterInstance<IContainerExtension>(container);
-            container.RegisterInstance<IContainerProvider>(container);
-            container.RegisterInstance<IModulesContainer>(new ModulesContainer());
+            Host.RegisterTypes(container);
 
-            var catalog = new ModuleCatalog();
-            catalog.AddModule(typeof(HandelCoreModule));
-            catalog.AddModule(typeof(HandelMetadataModule));
-            catalog.AddModule(typeof(Lorvomex.PL.Common.eArchive.Module.eArchiveModule));
-
+            var catalog = Host.CreateModuleCatalog();
             new ModuleManager(new ModuleInitializer(container), catalog).Run();
 
             foreach (var module in container.Resolve<IModulesContainer>().ResolveAll<IPostInitializableModule>())
