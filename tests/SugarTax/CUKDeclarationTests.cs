@@ -32,7 +32,7 @@ namespace Backend.Tests.SugarTax
 		}
 
 		[Fact]
-		public void ADeclarationBuiltFromSalesDataValidatesOnlyOnceTheInstructionsAreAccepted()
+		public void ADeclarationBuiltFromSalesDataValidatesOnlyWithTheInstructionsAcceptedAndAListedTaxOffice()
 		{
 			DataSet company = table(new[] { "NIP", "Name", "Email", "Phone", "FirstName", "Surname", "BirthDate", "NaturalPerson" },
 				new object[] { "526-000-12-46", "Napoje Sp. z o.o.", "biuro@napoje.pl", "221234567", DBNull.Value, DBNull.Value, DBNull.Value, false });
@@ -68,6 +68,10 @@ namespace Backend.Tests.SugarTax
 			CUK read = serializer.LoadDataFromXml(new FileInfo(path));
 			Assert.Equal(cuk.Deklaracja.PozycjeSzczegolowe.P_41, read.Deklaracja.PozycjeSzczegolowe.P_41);
 			Assert.Equal("1471", read.Naglowek.KodUrzedu);
+
+			// A tax office the embedded list does not hold is refused.
+			cuk.Naglowek.KodUrzedu = "9999";
+			Assert.Contains(serializer.CUKSaveDataToXml(cuk, path), message => message.Contains("9999"));
 		}
 
 		private static DataSet table(string[] columns, params object[][] rows)
