@@ -292,6 +292,7 @@ namespace PrilaDex.BankTransfer.Service
         public BankTransferSepaDocument(BankTransferDocument source)
             : base(source)
         {
+            Currency = EuroCurrency;
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.DXErrorProvider;
 using PrilaDex.BankTransfer.Service;
 using PrilaDex.BankTransfer.UI;
 using PrilaDex.BankTransfer.UI.BankTransfer;
@@ -59,6 +60,50 @@ namespace Backend.Tests.BankTransfer
 				Assert.True(plain.VatTransfer);
 				Assert.Equal("5260250274", plain.VatTransferNIP);
 				Assert.Equal(230.10m, plain.VatTransferAmount);
+			}
+		}
+
+		/// <summary>
+		/// A SEPA transfer opened in the transfer window: the window reports the user's edit, an emptied amount is
+		/// refused by the transfer's own check, the date takes the focus without a fault, and the transfer is kept in euro.
+		/// </summary>
+		[Fact]
+		public void ASepaTransferWindowReportsTheChangeChecksTheAmountAndKeepsEuro()
+		{
+			BankTransferDocument transfer = new BankTransferDocument(BankHierarchy.Types.Bank.BankTransfer.BankTransferSepa.Definition);
+			Exception fault = null;
+			System.Threading.ThreadExceptionEventHandler faults = (sender, e) => fault = e.Exception;
+			Application.ThreadException += faults;
+			try
+			{
+				using (Form form = new Form())
+				{
+					BankTransferTabControl window = new BankTransferTabControl { Dock = DockStyle.Fill };
+					form.Size = new System.Drawing.Size(1000, 500);
+					form.Controls.Add(window);
+					window.Document = transfer;
+					int changes = 0;
+					((PrilaDex.Documents.IDocumentControl)window).DocumentChanged += (sender, e) => changes++;
+					form.Show();
+					Application.DoEvents();
+
+					BankTransferSepaControl editor = (BankTransferSepaControl)window.Controls.Find("BankTransferSepaControl", true).Single();
+					Type(Field(editor, "Amount"), 10m.ToString(CultureInfo.CurrentCulture));
+					Type(Field(editor, "Amount"), string.Empty);
+					Field(editor, "Date").InnerControl.Focus();
+					Application.DoEvents();
+					form.ValidateChildren();
+
+					Assert.Null(fault);
+					Assert.Equal(1, changes);
+					DXErrorProvider errors = (DXErrorProvider)typeof(BankDocumentControl).GetField("errorProvider", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+					Assert.Equal("Kwota przelewu musi być większa od zera.", errors.GetError(Field(editor, "Amount")));
+					Assert.Equal("EUR", transfer.Currency);
+				}
+			}
+			finally
+			{
+				Application.ThreadException -= faults;
 			}
 		}
 

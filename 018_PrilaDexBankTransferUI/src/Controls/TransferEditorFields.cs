@@ -37,8 +37,9 @@ namespace PrilaDex.BankTransfer.UI.Controls
 			editor.EnterMoveNextControl = true;
 			editor.TabIndex = group.Controls.Count;
 			Binding binding = new Binding( "EditValue", source, member, true, DataSourceUpdateMode.OnPropertyChanged, null, format );
-			// An empty editor holds DBNull; the member gets null instead (a string member cannot take DBNull).
-			binding.Parse += ( sender, e ) => { if ( e.Value is System.DBNull ) e.Value = null; };
+			// An empty editor holds DBNull; the member gets its type's empty value instead (null for a string, zero
+			// for an amount), so the document's own checks judge it.
+			binding.Parse += ( sender, e ) => { if ( e.Value is System.DBNull ) e.Value = e.DesiredType.IsValueType ? System.Activator.CreateInstance( e.DesiredType ) : null; };
 			editor.DataBindings.Add( binding );
 			group.Controls.Add( editor );
 			return editor;

@@ -449,6 +449,22 @@ namespace DevExpress.XtraEditors
 			SetEditValueFromUser(v);
 		}
 
+		// The picker shows the date itself and its value is taken as it changes: entering or leaving it neither sets nor
+		// reads its text (Mono's picker parses a text set on it with its custom format, a blank one while the date is empty).
+		protected override void OnInnerGotFocus(EventArgs e)
+		{
+			OnGotFocus(e);
+		}
+
+		protected override void OnInnerLostFocus(EventArgs e)
+		{
+			OnLostFocus(e);
+		}
+
+		protected override void CommitInnerText()
+		{
+		}
+
 		private void Picker_KeyDown(object sender, KeyEventArgs e)
 		{
 			if ((e.KeyCode == Keys.Delete || e.KeyCode == Keys.Back) && !Properties.ReadOnly && Properties.AllowNullInput != DefaultBoolean.False)

@@ -9,7 +9,7 @@ namespace PrilaDex.Documents.UI
     /// <summary>
     /// Tabs of a document: the first page (the document's own editor) exists from the start, derived controls add the
     /// other pages. The document set on it goes to every document control placed on a page; a change on any of them
-    /// is reported as a change of the document.
+    /// (from the moment it is placed, whoever sets the document) is reported as a change of the document.
     /// </summary>
     public class DocumentTabControl : UserControl, IDocumentControl
     {
@@ -20,6 +20,7 @@ namespace PrilaDex.Documents.UI
         {
             tabControl1 = new TabControl();
             tabControl1.Dock = DockStyle.Fill;
+            tabControl1.ControlAdded += (sender, e) => e.Control.ControlAdded += PageControlAdded;
             tabControl1.TabPages.Add(new TabPage("Ogólne"));
             Controls.Add(tabControl1);
         }
@@ -31,11 +32,7 @@ namespace PrilaDex.Documents.UI
             {
                 document = value;
                 foreach (IDocumentControl control in PageControls())
-                {
-                    control.DocumentChanged -= PageDocumentChanged;
                     control.Document = value;
-                    control.DocumentChanged += PageDocumentChanged;
-                }
             }
         }
 
@@ -75,9 +72,17 @@ namespace PrilaDex.Documents.UI
                 DocumentChanged(this, new DocumentChangedEventArgs(Document));
         }
 
+        private void PageControlAdded(object sender, ControlEventArgs e)
+        {
+            IDocumentControl control = e.Control as IDocumentControl;
+            if (control != null)
+                control.DocumentChanged += PageDocumentChanged;
+        }
+
         private void PageDocumentChanged(object sender, DocumentChangedEventArgs e)
         {
-            ForceDocumentChanged();
+            if (DocumentChanged != null)
+                DocumentChanged(this, e);
         }
 
         private System.Collections.Generic.IEnumerable<IDocumentControl> PageControls()
