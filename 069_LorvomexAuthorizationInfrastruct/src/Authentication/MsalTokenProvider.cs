@@ -714,14 +714,18 @@ namespace Lorvomex.Authorization.Infrastructure.Authentication
         {
             get
             {
-                try
+                // Where the foreground window cannot be read (no user32), there is no parent window.
+                return () =>
                 {
-                    return () => GetForegroundWindow();
-                }
-                catch
-                {
-                    return () => IntPtr.Zero;
-                }
+                    try
+                    {
+                        return GetForegroundWindow();
+                    }
+                    catch
+                    {
+                        return IntPtr.Zero;
+                    }
+                };
             }
         }
 
