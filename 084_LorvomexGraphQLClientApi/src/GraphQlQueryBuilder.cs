@@ -182,10 +182,15 @@ namespace Lorvomex.GraphQL.ClientApi
             }
         }
 
+        /// <summary>
+        /// An object field whose builder selects nothing is left out (GraphQL has no empty <c>{ }</c>).
+        /// </summary>
+        private bool HasSelection => _fieldCriteria.Any(c => !c.IsEmpty);
+
         private void AppendSelectionSet(StringBuilder builder, Formatting formatting, int level, byte indentationSize)
         {
             builder.Append('{');
-            foreach (var criteria in _fieldCriteria)
+            foreach (var criteria in _fieldCriteria.Where(c => !c.IsEmpty))
             {
                 AppendSeparator(builder, formatting, level + 1, indentationSize);
                 criteria.Append(builder, formatting, level + 1, indentationSize);
@@ -399,6 +404,8 @@ namespace Lorvomex.GraphQL.ClientApi
             public string FieldName { get; }
 
             public string ResponseKey => _alias ?? FieldName;
+
+            public bool IsEmpty => _queryBuilder != null && !_queryBuilder.HasSelection;
 
             public void Append(StringBuilder builder, Formatting formatting, int level, byte indentationSize)
             {
