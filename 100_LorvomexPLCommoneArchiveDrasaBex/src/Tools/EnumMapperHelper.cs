@@ -235,6 +235,20 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
             {
                 switch (subscriptionState.GetValueOrDefault())
                 {
+                    case SubscriptionStateEnum.NONE:
+                        return KSeFSubscriptionStateEnumType.NONE;
+                    case SubscriptionStateEnum.ENQUEUED:
+                        return KSeFSubscriptionStateEnumType.ENQUEUED;
+                    case SubscriptionStateEnum.PROCESSING:
+                        return KSeFSubscriptionStateEnumType.PROCESSING;
+                    case SubscriptionStateEnum.FINISHED:
+                        return KSeFSubscriptionStateEnumType.FINISHED;
+                    case SubscriptionStateEnum.BLOCKED:
+                        return KSeFSubscriptionStateEnumType.BLOCKED;
+                    case SubscriptionStateEnum.CANCELLATION_IN_PROGRESS:
+                        return KSeFSubscriptionStateEnumType.CANCELLATION_IN_PROGRESS;
+                    case SubscriptionStateEnum.CANCELLED:
+                        return KSeFSubscriptionStateEnumType.CANCELLED;
                     case SubscriptionStateEnum.Activated:
                         return KSeFSubscriptionStateEnumType.Activated;
                     case SubscriptionStateEnum.Activating:

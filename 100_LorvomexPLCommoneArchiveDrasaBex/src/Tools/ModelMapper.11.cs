@@ -201,7 +201,10 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
     {
       switch (source)
       {
-        
+        case TenantStatus.PENDING_APPROVAL:
+          return DTO.TenantStatus.PENDING_APPROVAL;
+        case TenantStatus.REJECTED:
+          return DTO.TenantStatus.REJECTED;
         case TenantStatus.TO_DELETE:
           return DTO.TenantStatus.TO_DELETE;
         case TenantStatus.DEACTIVATED:

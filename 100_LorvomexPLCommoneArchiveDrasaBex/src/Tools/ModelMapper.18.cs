@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lorvomex.GraphQL.ClientApi;
+using Lorvomex.PL.Common.eArchive.API.DTO;
 using Lorvomex.PL.Common.eArchive.DTO;
 
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
@@ -34,18 +35,18 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 		}
 
 		/// <summary>
-		/// The invoice list rows of a page of invoices (DrasaBex.ProcessResponseForGetInvoicesAsync).
-		/// No system enum values are at hand there, so the modules that downloaded an invoice are not
-		/// named (MapCX with the values does that, as DrasaBex.9 does).
+		/// The invoice list rows of a page of invoices (DrasaBex.ProcessResponseForGetInvoicesAsync),
+		/// as DrasaBex.9 maps them: the system enum values name the modules that downloaded each
+		/// invoice (without them DownloadedByModules reads "błąd"); rows mapped to null are dropped.
 		/// </summary>
-		public static IEnumerable<CardIndexInvoiceDTO> Map(ICollection<InvoiceDto> source)
+		public static IEnumerable<CardIndexInvoiceDTO> Map(ICollection<InvoiceDto> source, BitEnumValuesResult systemEnumResult = null)
 		{
 			if (source == null)
 			{
 				return null;
 			}
 
-			return source.Select(x => MapCX(x, null)).ToList();
+			return source.Select(x => MapCX(x, systemEnumResult)).Where(x => x != null).ToList();
 		}
 	}
 }

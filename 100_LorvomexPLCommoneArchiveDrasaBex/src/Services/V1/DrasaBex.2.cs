@@ -82,7 +82,9 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                     return result;
                 }
 
-                result.SetResult(ModelMapper.Map(response.Data.GetInvoicesExtended.Items));
+                // The system enum values name the modules that downloaded each invoice.
+                var bitEnumValues = await _bitEnumValuesRepository.Value.GetBitEnumValues("LorvomexSystem");
+                result.SetResult(ModelMapper.Map(response.Data.GetInvoicesExtended.Items, bitEnumValues));
                 if (response.Data.GetInvoicesExtended.TotalCount != null)
                 {
                     // The total is only set when the segment gives it.
