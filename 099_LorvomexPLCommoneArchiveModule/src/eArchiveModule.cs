@@ -79,6 +79,14 @@ namespace Lorvomex.PL.Common.eArchive.Module
             
             containerRegistry.Register<IKSeFInvoicesXmlRepository, 
                 KSeFInvoicesXmlRepository>();
+
+            // The import from an invoices file hands its invoices to the buffer service above; the
+            // import's events go out on the host's event aggregator.
+            containerRegistry.Register<IKSeFInvoicesImportXmlToBufferService, 
+                KSeFInvoicesImportXmlToBufferService>();
+
+            containerRegistry.RegisterSingleton<IEventsDispatcher, 
+                EventsDispatcher>();
             
             // This registration is named, and both scope factories below resolve it by
             // eArchiveLibsRunParamsName. Renaming either side breaks the match and makes
