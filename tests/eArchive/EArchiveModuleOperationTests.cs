@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Threading.Tasks;
+using System.Windows.Threading;
+using Lorvomex.Authorization.Application.DTOs;
 using Lorvomex.Authorization.Application.Enums;
 using Lorvomex.Authorization.Application.Interfaces;
 using Lorvomex.Authorization.Application.Interfaces.TokenCache;
@@ -12,18 +11,24 @@ using Lorvomex.Authorization.Infrastructure.Configuration;
 using Lorvomex.Common.Resources;
 using Lorvomex.PL.Common.eArchive.API.Const;
 using Lorvomex.PL.Common.eArchive.API.DTO;
+using Lorvomex.PL.Common.eArchive.API.Events;
 using Lorvomex.PL.Common.eArchive.API.Interfaces;
+using Lorvomex.PL.Common.eArchive.ApplicationLayer.Services;
+using Lorvomex.PL.Common.eArchive.DTO;
+using Lorvomex.PL.Common.eArchive.Infrastructure.Exceptions;
 using Lorvomex.PL.Common.eArchive.Module;
 using Microsoft.Practices.Prism.Logging;
-using Newtonsoft.Json.Linq;
 using PrilaDex.App.Interfaces;
 using PrilaDex.App.Interfaces.Enums;
+using PrilaDex.Common.Application;
 using PrilaDex.Common.Interfaces;
 using PrilaDex.Company.Interfaces.DTO;
 using PrilaDex.Company.Interfaces.Services;
+using Prism.Events;
 using Prism.Modularity;
 using Prism.Unity;
 using Unity;
+using Unity.Lifetime;
 using Xunit;
 
 namespace Backend.Tests.eArchive
@@ -31,76 +36,182 @@ namespace Backend.Tests.eArchive
 	/// <summary>
 	/// The eArchive module registers its services and operations in a Unity container the way the
 	/// host's module manager drives it (constructor, RegisterTypes, OnInitialized, PostInitialize);
-	/// the test gives only what the host registers (logger, company data, application info, the
-	/// modules container) and, in place of the MSAL token provider (a B2C sign-in in a web view), a
-	/// signed-in one. The cloud API address of the sign-in settings (ApiDomain of appsettings.sso.json)
-	/// points at a local endpoint the test starts. The current-user operation then runs by name through
-	/// the operation service: DrasaBex POSTs its GraphQL query with the bearer token and the e-mail of
-	/// the answer comes back as the operation's result.
+	/// the test gives only what the host registers (logger, company data, application info, event
+	/// aggregator, application state, the modules container) and, in place of the MSAL token provider
+	/// (a B2C sign-in in a web view), a signed-in one. The cloud API address of the sign-in settings
+	/// (ApiDomain of appsettings.sso.json) points at a local endpoint the test starts.
 	/// </summary>
 	public class EArchiveModuleOperationTests
 	{
+		/// <summary>The company connected with the cloud under its archive key (organization;company environment;NIP).</summary>
+		internal static CompanyData ConnectedCompany() => new CompanyData
+		{
+			Name = "Firma", Nip = "5260001246", ArchCompanyId = "7d1c0a52-3b4e-4f61-9a2b-0c5d6e7f8a91;2b8e4f10-6c7d-4e2a-8b3c-9d0e1f2a3b4c;5260001246"
+		};
+
+		internal static AuthorizationB2CConfigurationDto Settings(string apiDomain)
+		{
+			var settings = new JsonConfigurationReader().ReadConfiguration();
+			settings.ApiDomain = apiDomain;
+			return settings;
+		}
+
+		internal static UnityContainer StartModule(CompanyData company, AuthorizationB2CConfigurationDto settings)
+		{
+			var unity = new UnityContainer();
+			var prism = new UnityContainerExtension(unity);
+			unity.RegisterInstance<ILoggerFacade>(new NoLogger());
+			unity.RegisterInstance<ICompanyDataService>(new CompanyDataSource(company));
+			unity.RegisterInstance<IApplicationInfo>(new ApplicationInfo());
+			unity.RegisterType<IEventAggregator, EventAggregator>(new ContainerControlledLifetimeManager());
+			unity.RegisterType<IAppStateManager, AppStateManager>(new ContainerControlledLifetimeManager());
+			var modules = new HostModules();
+
+			var module = new eArchiveModule(unity, modules);
+			module.RegisterTypes(prism);
+			Exception lastStep = Record.Exception(() => module.OnInitialized(prism));
+			// Mono has no WPF: OnInitialized's last step (the cell templates' ResourceDictionary
+			// loaded by pack URI) cannot load PresentationFramework; the registrations before it stand.
+			Assert.True(lastStep == null || IsWpfMissing(lastStep), lastStep?.ToString());
+			unity.RegisterInstance<IAzureB2CConfiguration>(new AzureB2CConfiguration(settings));
+
+			Assert.Contains(module, modules.ResolveAll<IPostInitializableModule>());
+			module.PostInitialize();
+			return unity;
+		}
+
+		/// <summary>
+		/// The current-user operation runs by name through the operation service: DrasaBex POSTs its
+		/// GraphQL query with the bearer token and the e-mail of the answer is the operation's result.
+		/// </summary>
 		[Fact]
 		public async Task CurrentUserOperationRunsThroughTheModulesOperationServiceAgainstTheCloud()
 		{
-			int port = FreePort();
-			string apiDomain = "http://127.0.0.1:" + port + "/graphql/";
-			var listener = new HttpListener();
-			listener.Prefixes.Add(apiDomain);
-			listener.Start();
-			try
+			using (var cloud = new LocalGraphQl(query => "{\"CurrentUser\":{\"Email\":\"ksiegowa@firma.pl\"}}"))
 			{
-				var unity = new UnityContainer();
-				var prism = new UnityContainerExtension(unity);
-				unity.RegisterInstance<ILoggerFacade>(new NoLogger());
-				unity.RegisterInstance<ICompanyDataService>(new CompanyDataSource());
-				unity.RegisterInstance<IApplicationInfo>(new ApplicationInfo());
-				var modules = new HostModules();
-
-				var module = new eArchiveModule(unity, modules);
-				module.RegisterTypes(prism);
-				Exception lastStep = Record.Exception(() => module.OnInitialized(prism));
-				// Mono has no WPF: OnInitialized's last step (the cell templates' ResourceDictionary
-				// loaded by pack URI) cannot load PresentationFramework; the registrations before it stand.
-				Assert.True(lastStep == null || IsWpfMissing(lastStep), lastStep?.ToString());
-
-				var settings = new JsonConfigurationReader().ReadConfiguration();
-				settings.ApiDomain = apiDomain;
-				unity.RegisterInstance<IAzureB2CConfiguration>(new AzureB2CConfiguration(settings));
+				var unity = StartModule(new CompanyData { Name = "Firma", Nip = "5260001246" }, Settings(cloud.Address));
 				unity.RegisterInstance<ITokenProvider>(new SignedInTokenProvider("token-9"));
-
-				Assert.Contains(module, modules.ResolveAll<IPostInitializableModule>());
-				module.PostInitialize();
-
-				JObject posted = null;
-				string method = null, authorization = null;
-				Task serve = Task.Run(async () =>
-				{
-					HttpListenerContext context = await listener.GetContextAsync();
-					method = context.Request.HttpMethod;
-					authorization = context.Request.Headers["Authorization"];
-					using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
-						posted = JObject.Parse(await reader.ReadToEndAsync());
-					byte[] answer = Encoding.UTF8.GetBytes("{\"data\":{\"CurrentUser\":{\"Email\":\"ksiegowa@firma.pl\"}}}");
-					context.Response.ContentType = "application/json";
-					await context.Response.OutputStream.WriteAsync(answer, 0, answer.Length);
-					context.Response.Close();
-				});
 
 				var operationService = unity.Resolve<IeArchiveOperationService>();
 				CurrentUserResult[] results = await operationService.ExecuteOperationAsync<CurrentUserResult, ExecuteEArchiveOperationArgs>(
 					EArchiveOperationNames.GetCurrentUser, new ExecuteEArchiveOperationArgs());
-				await serve;
 
-				Assert.Equal("POST", method);
-				Assert.Equal("Bearer token-9", authorization);
-				Assert.Equal("query { CurrentUser { Email } }", (string)posted["query"]);
+				Assert.Equal("POST Bearer token-9", cloud.Authorization);
+				Assert.Equal("query { CurrentUser { Email } }", Assert.Single(cloud.Queries));
 				Assert.Equal("ksiegowa@firma.pl", Assert.Single(results).Email);
+			}
+		}
+
+		/// <summary>
+		/// The status check of a list of invoices (run by name, as the sales documents list runs it)
+		/// sends one valid GraphQL query: the settings query it selects nothing of is left out
+		/// instead of going out as an empty "{ }".
+		/// </summary>
+		[Fact]
+		public async Task InvoiceStatusCheckSendsValidGraphQl()
+		{
+			var invoice = Guid.NewGuid();
+			using (var cloud = new LocalGraphQl(query => "{\"CheckInvoices\":{\"Result\":[{\"InvoiceId\":\"" + invoice
+				+ "\",\"Status\":\"APPROVED\",\"StatusCode\":\"APPROVED\",\"KsefNumber\":\"5260001246-20260202-0A1B2C\",\"Details\":[]}]}}"))
+			{
+				var unity = StartModule(ConnectedCompany(), Settings(cloud.Address));
+				unity.RegisterInstance<ITokenProvider>(new SignedInTokenProvider("token-9"));
+
+				var args = new KsefGetStatusAsyncOperationArgs { DocumentList = new List<KsefGetStatusOperationArgs> { new KsefGetStatusOperationArgs { eArchiveInvoiceId = invoice } } };
+				ExecuteOperationResult[] results = await unity.Resolve<IeArchiveOperationService>()
+					.ExecuteOperationAsync<ExecuteOperationResult, KsefGetStatusAsyncOperationArgs>(EArchiveOperationNames.GetInvoiceStatusAsync, args);
+
+				Assert.Equal("query { CheckInvoices(invoiceIds: [\"" + invoice + "\"]) { Result { InvoiceId Status StatusDescription StatusCode KsefNumber SessionNumber Details { Description OriginalValue } } } }",
+					Assert.Single(cloud.Queries));
+				var status = Assert.Single(((ILorvomexCloudResult<List<InvoiceStatusTypeBaseDTO>>)Assert.Single(results).ResultData).Result());
+				Assert.Equal(KSeFStatusEnumType.Approved, status.KSeFStatus);
+				Assert.Equal("5260001246-20260202-0A1B2C", status.KsefNumber);
+			}
+		}
+
+		/// <summary>
+		/// A company not yet connected with the cloud has every setting needed to connect it, but not
+		/// the company environment the operations on its invoices need: those are refused.
+		/// </summary>
+		[Fact]
+		public void SettingsMissingForTheOperationsAreRefused()
+		{
+			var unity = StartModule(new CompanyData { Name = "Firma", Nip = "5260001246" }, Settings("http://127.0.0.1:9/graphql/"));
+			var validator = unity.Resolve<IeArchiveSettingsValidator>();
+
+			validator.ValidateSettingsPresentBeforeIntegration();
+			var missing = Assert.Throws<BadConfigurationException>(() => validator.ValidateSettingsPresent());
+			Assert.Contains("LorvomexKSeF:CompanyEnvironmentId", missing.Message);
+		}
+
+		/// <summary>
+		/// The cloud's answers map: an organization waiting for approval, a deletion whose
+		/// subscription has finished, and the modules that downloaded an invoice named by the
+		/// system's bit enum values.
+		/// </summary>
+		[Fact]
+		public async Task PendingOrganizationFinishedDeletionAndDownloadingModulesAreMapped()
+		{
+			var invoice = Guid.NewGuid();
+			using (var cloud = new LocalGraphQl(query =>
+				query.Contains("CreateNewOrganization") ? "{\"CreateNewOrganization\":{\"Status\":\"PENDING_APPROVAL\",\"TenantId\":\"" + Guid.NewGuid() + "\"}}"
+				: query.Contains("DeleteInvoices") ? "{\"DeleteInvoices\":{\"Result\":\"FINISHED\"}}"
+				: query.Contains("GetBitEnumValues") ? "{\"GetBitEnumValues\":{\"EnumMap\":[{\"Key\":\"HM\",\"Value\":\"1\"},{\"Key\":\"KH\",\"Value\":\"2\"},{\"Key\":\"FK\",\"Value\":\"4\"}]}}"
+				: "{\"GetInvoicesExtended\":{\"Items\":[{\"Id\":\"" + invoice + "\",\"DownloadedBit\":5}],\"TotalCount\":1}}"))
+			{
+				var unity = StartModule(ConnectedCompany(), Settings(cloud.Address));
+				unity.RegisterInstance<ITokenProvider>(new SignedInTokenProvider("token-9"));
+				var drasaBex = unity.Resolve<IDrasaBex>();
+
+				var organization = await ((Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1.DrasaBex)drasaBex).CreateOrganizationAsync("Firma", "5260001246");
+				Assert.Equal(Lorvomex.PL.Common.eArchive.DTO.TenantStatus.PENDING_APPROVAL, organization.Result().Status);
+				var deletion = await drasaBex.DeleteInvoiceAsync(invoice);
+				Assert.Equal(KSeFSubscriptionStateEnumType.FINISHED, deletion.Result().Result);
+				var rows = await drasaBex.GetInvoicesByIdsAsync(new[] { invoice });
+				Assert.Equal("HM, FK", Assert.Single(rows.Result()).DownloadedByModules);
+			}
+		}
+
+		/// <summary>
+		/// The cloud and file import services resolve from the module's container with what the sales
+		/// host gives (its invoice statuses and buffer); an FA(3) invoice file imported by the user
+		/// reaches the buffer once the dispatcher runs the queued import, and the import's events reach
+		/// their listeners on the host's event aggregator.
+		/// </summary>
+		[Fact]
+		public void ImportServicesResolveAndAnInvoiceFileReachesTheBuffer()
+		{
+			var unity = StartModule(ConnectedCompany(), Settings("http://127.0.0.1:9/graphql/"));
+			unity.RegisterInstance<ITokenProvider>(new SignedInTokenProvider("token-9"));
+			unity.RegisterInstance<IInvoiceStatusService>(new NoInvoiceStatuses());
+			var buffer = new Buffer();
+			unity.RegisterInstance<IKSeFInvoicesImportToBufferService>(buffer);
+
+			Assert.IsType<KSeFInvoicesImportService>(unity.Resolve<IKSeFInvoicesImportService>());
+
+			string file = Path.GetTempFileName();
+			try
+			{
+				File.WriteAllText(file, KsefInvoiceConvertServiceTests.InvoiceXml);
+				Assert.Empty(unity.Resolve<IInvoiceFileImportService>().ImportInvoices(new[] { file }));
+				var frame = new DispatcherFrame();
+				Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() => frame.Continue = false));
+				Dispatcher.PushFrame(frame);
 			}
 			finally
 			{
-				listener.Stop();
+				File.Delete(file);
 			}
+
+			var imported = Assert.Single(buffer.Invoices.ksefInvoices);
+			Assert.Equal("FV/7/2026", imported.invoiceV3.Naglowek.Numer);
+			Assert.Equal(KSeFStatusEnumType.ImportedFromFile.ToString(), imported.KSeFStatus);
+
+			KSeFInvoicesImportedToBufferEvent heard = null;
+			unity.Resolve<IEventAggregator>().GetEvent<PubSubEvent<KSeFInvoicesImportedToBufferEvent>>().Subscribe(e => heard = e, true);
+			var importedEvent = new KSeFInvoicesImportedToBufferEvent(new[] { Guid.NewGuid() }, LorvomexSystemEnumType.Common);
+			unity.Resolve<IEventsDispatcher>().Publish(importedEvent);
+			Assert.Same(importedEvent, heard);
 		}
 
 		private static bool IsWpfMissing(Exception e)
@@ -112,15 +223,6 @@ namespace Backend.Tests.eArchive
 						|| e.Message.Contains("System.Xaml") || e.Message.Contains("ResourceDictionary");
 			}
 			return false;
-		}
-
-		private static int FreePort()
-		{
-			var probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			return port;
 		}
 
 		/// <summary>The host's modules container, which the module casts to the shared objects container.</summary>
@@ -179,6 +281,26 @@ namespace Backend.Tests.eArchive
 			}
 		}
 
+		/// <summary>The sales host's buffer: keeps the invoices handed to it.</summary>
+		private sealed class Buffer : IKSeFInvoicesImportToBufferService
+		{
+			public KsefInvoices Invoices;
+
+			public void ImportKSeFInvoicesToBuffer(KsefInvoices ksefInvoices, KSeFInvoicesImportArgs importArgs) => Invoices = ksefInvoices;
+		}
+
+		/// <summary>The sales host's invoice statuses (the SQL Server database), which these tests do not reach.</summary>
+		private sealed class NoInvoiceStatuses : IInvoiceStatusService
+		{
+			public IEnumerable<InvoiceStateDTO> GetInvoicesStatusById(IEnumerable<Guid> ids) => throw new NotSupportedException();
+
+			public void SetInvoiceStatus(string invoiceNumber, string eArchiveId, DateTime? dataWystawieniaKsef, string ksefId, KSeFInvoiceState status) => throw new NotSupportedException();
+
+			public void SetInvoiceStatus(int id, string eArchiveId, DateTime? dataWystawieniaKsef, string ksefId, KSeFInvoiceState status) => throw new NotSupportedException();
+
+			public void SetInvoiceStatus(int id, KSeFInvoiceState status) => throw new NotSupportedException();
+		}
+
 		private sealed class NoLogger : ILoggerFacade
 		{
 			public void Log(string message, Category category, Priority priority)
@@ -188,7 +310,14 @@ namespace Backend.Tests.eArchive
 
 		private sealed class CompanyDataSource : ICompanyDataService
 		{
-			public CompanyData GetCompanyData() => new CompanyData { Name = "Firma", Nip = "5260001246" };
+			private readonly CompanyData _company;
+
+			public CompanyDataSource(CompanyData company)
+			{
+				_company = company;
+			}
+
+			public CompanyData GetCompanyData() => _company;
 
 			public void ModifyCompanyData(CompanyData companyData)
 			{

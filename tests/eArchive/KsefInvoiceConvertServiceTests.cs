@@ -10,7 +10,7 @@ namespace Backend.Tests.eArchive
 	/// </summary>
 	public class KsefInvoiceConvertServiceTests
 	{
-		private const string InvoiceXml = @"<?xml version=""1.0"" encoding=""utf-8""?>
+		internal const string InvoiceXml = @"<?xml version=""1.0"" encoding=""utf-8""?>
 <Faktura xmlns=""http://crd.gov.pl/wzor/2025/06/25/13775/"">
   <Naglowek>
     <KodFormularza kodSystemowy=""FA (3)"" wersjaSchemy=""1-0E"">FA</KodFormularza>

@@ -62,7 +62,11 @@ namespace Backend.Tests.eArchive
 					PolicySignUpSignIn = "B2C_1_signin",
 					ClientId = "client",
 					ApiDomain = "127.0.0.1",
-					Applications = new Dictionary<string, ApplicationConfigurationDto> { { "eBiuro", new ApplicationConfigurationDto { Domain = eBiuro, Scope = "ebiuro.api" } } },
+					Applications = new Dictionary<string, ApplicationConfigurationDto>
+					{
+						{ "eBiuro", new ApplicationConfigurationDto { Domain = eBiuro, Scope = "ebiuro.api" } },
+						{ "Ksef", new ApplicationConfigurationDto { Domain = "127.0.0.1", Scope = "ksef.api" } }
+					},
 					CloudFunctions = new Dictionary<string, CloudFunctionDataDto> { { "Opa", new CloudFunctionDataDto() } }
 				}));
 				container.RegisterInstance<ICompanyDataService>(new CompanyDataSource("org-1;" + companyEnvironment + ";5260001246"));
