@@ -60,6 +60,7 @@ namespace HandelHost
                 .RegisterType<ICMNLibsRunParams, HostRunParams>(new ContainerControlledLifetimeManager())
                 .RegisterType<ILoginService, LoginService>(new ContainerControlledLifetimeManager())
                 .RegisterType<IEnumValueProvider, EnumValueProvider>(new ContainerControlledLifetimeManager())
+                .RegisterType<IAppStateManager, AppStateManager>(new ContainerControlledLifetimeManager())
                 .RegisterType<ICachedTagsRepository, CachedTagsRepository>(new ContainerControlledLifetimeManager())
                 .RegisterType<IMainWindowHandleProvider, MainWindowHandleProvider>(new ContainerControlledLifetimeManager())
                 .RegisterType<IAppNavigator, MfcMdiAppNavigator>(new ContainerControlledLifetimeManager())
