@@ -3,6 +3,7 @@
 using System;
 using Prism.Ioc;
 using Unity;
+using Unity.Events;
 using Unity.Lifetime;
 
 namespace Prism.Unity
@@ -21,6 +22,7 @@ namespace Prism.Unity
 		public UnityContainerExtension(IUnityContainer container)
 		{
 			Instance = container;
+			Instance.AddExtension(new ArrayMappingExtension());
 			Instance.RegisterInstance<IContainerExtension>(this, new ExternallyControlledLifetimeManager());
 			Instance.RegisterInstance<IContainerProvider>(this, new ExternallyControlledLifetimeManager());
 			Instance.RegisterInstance<IContainerRegistry>(this, new ExternallyControlledLifetimeManager());
@@ -87,6 +89,28 @@ namespace Prism.Unity
 		public object Resolve(Type type, string name)
 		{
 			return Instance.Resolve(type, name);
+		}
+
+		/// <summary>
+		/// A type mapped to an array type (e.g. IEnumerable&lt;T&gt; to T[]) resolves, as in Prism's container, to the
+		/// array of every named registration of the element type; Unity 5.11 would try to build the array through its
+		/// constructor. The mapping is registered again as a factory that resolves the array.
+		/// </summary>
+		private class ArrayMappingExtension : global::Unity.Extension.UnityContainerExtension
+		{
+			protected override void Initialize()
+			{
+				Context.Registering += OnRegistering;
+			}
+
+			private void OnRegistering(object sender, RegisterEventArgs e)
+			{
+				if (e.TypeTo == null || !e.TypeTo.IsArray || e.TypeFrom == null || e.TypeFrom == e.TypeTo)
+					return;
+				Type arrayType = e.TypeTo;
+				Container.RegisterFactory(e.TypeFrom, e.Name, c => c.Resolve(arrayType),
+					(IFactoryLifetimeManager)(e.LifetimeManager?.CreateLifetimePolicy() ?? new TransientLifetimeManager()));
+			}
 		}
 	}
 }
