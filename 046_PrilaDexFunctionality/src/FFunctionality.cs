@@ -68,7 +68,7 @@ namespace PrilaDex.Functionality
             public bool? LastVerificationWith_UserLoggedOn;
 
             /// <summary>
-            /// Only Lorvomex and LorvomexStart keys exist. Any other product line makes
+            /// Only Lorvomex and LorvomexERP keys exist. Any other product line makes
             /// DefinedFunctionalities throw KeyNotFoundException.
             /// </summary>
             public SortedList<SageProductLine, SortedList<Functionality, FunctionalityLicence>> LoadedFunctionalities;
@@ -97,7 +97,7 @@ namespace PrilaDex.Functionality
             {
                 LoadedFunctionalities = new SortedList<SageProductLine, SortedList<Functionality, FunctionalityLicence>>();
                 LoadedFunctionalities.Add(SageProductLine.Lorvomex, new SortedList<Functionality, FunctionalityLicence>());
-                LoadedFunctionalities.Add(SageProductLine.LorvomexStart, new SortedList<Functionality, FunctionalityLicence>());
+                LoadedFunctionalities.Add(SageProductLine.LorvomexERP, new SortedList<Functionality, FunctionalityLicence>());
             }
 
             /// <summary>
@@ -290,15 +290,15 @@ namespace PrilaDex.Functionality
                             SortedList<Functionality, FunctionalityLicence> map;
 
                             // Any entry that lists Lorvomex goes to the Lorvomex map and every other
-                            // entry goes to LorvomexStart, whatever lines it names. An entry listing
-                            // both lines is placed under Handel only.
+                            // entry goes to LorvomexERP, whatever lines it names. An entry listing
+                            // both lines is placed under Lorvomex only.
                             if (functionalityLicence.ProductLines.Contains(SageProductLine.Lorvomex))
                             {
                                 map = SessionData.LoadedFunctionalities[SageProductLine.Lorvomex];
                             }
                             else
                             {
-                                map = SessionData.LoadedFunctionalities[SageProductLine.LorvomexStart];
+                                map = SessionData.LoadedFunctionalities[SageProductLine.LorvomexERP];
                             }
 
                             if (!map.ContainsKey(functionalityLicence.Functionality))
