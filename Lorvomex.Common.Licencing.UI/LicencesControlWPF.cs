@@ -1,13 +1,15 @@
 using System.Windows.Forms;
 using System.Windows.Forms.Integration;
+using Lorvomex.Common.Defs;
 using Lorvomex.Common.UI.Controls;
 
 namespace Lorvomex.Common.Licencing.UI
 {
 	/// <summary>
 	/// Okno nowej listy licencji (AllowNewListLicence = "1"): kontrolka CMN z ElementHost na całe okno, jak WpfHostForm
-	/// w ShowCMNWindow. Widok WPF listy licencji (PrilaDex.OnlineLicencing.ViewLayer.Views.LicencesControl) bierze
-	/// w konstruktorze obiekt synchronizacji i cztery kontrolki z kontenera licencji, których tu nie ma: host zostaje pusty.
+	/// w ShowCMNWindow. Widok WPF listy licencji (PrilaDex.OnlineLicencing.ViewLayer.Views.LicencesControl) pochodzi
+	/// z kontenera licencjonowania online, z którego korzysta FOnlineLicencing (FServiceLocator): jego konstruktor bierze
+	/// stamtąd obiekt synchronizacji i cztery kontrolki.
 	/// </summary>
 	public class LicencesControlWPF : DaltedorUIControl
 	{
@@ -20,6 +22,7 @@ namespace Lorvomex.Common.Licencing.UI
 			Controls.Add(m_Host);
 			Name = "LicencesControlWPF";
 			Size = new System.Drawing.Size(760, 420);
+			m_Host.Child = FServiceLocator.GetInstance<PrilaDex.OnlineLicencing.ViewLayer.Views.LicencesControl>();
 		}
 	}
 }
