@@ -35,6 +35,9 @@ namespace Lorvomex.Modules.Administration
 		private const string MI_MODULES_VERS = "ModulesVers";
 		private const string MI_LICENCES = "Licencje";
 		private const string MI_VISIBLE_MODULES = "WidoczneModuły";
+		private const string MI_ENABLED_MODULES = "WłączoneModuły";
+		private const string MI_FUNCTIONALITIES = "Funkcjonalności";
+		private const string MI_OPERATION_LOG = "LogOperacji";
 		private const string MI_HELP = "Help";
 		private const string MI_MANUAL = "Manual";
 		private const string MI_LICENCE_AGREEMENT = "LicenceAgreement";
@@ -345,6 +348,22 @@ namespace Lorvomex.Modules.Administration
 				AdminModule.MI_VISIBLE_MODULES,
 				MenuItemPredefinedLocation.UserDefinedWindow,
 				new DaltedorToolStripMenuItem("Widoczne &moduły", DaltedorStandardIcons.None, Menu_VisibleModulesControl, true)
+				));
+
+			result.Add(new CModuleMenuItem(
+				AdminModule.MI_ENABLED_MODULES,
+				MenuItemPredefinedLocation.UserDefinedWindow,
+				new DaltedorToolStripMenuItem("Włączone moduły", DaltedorStandardIcons.ModulesSelected, Menu_EnableModulesControl)
+				));
+			result.Add(new CModuleMenuItem(
+				AdminModule.MI_FUNCTIONALITIES,
+				MenuItemPredefinedLocation.UserDefinedWindow,
+				new DaltedorToolStripMenuItem("Zdefiniowane &funkcjonalności", DaltedorStandardIcons.None, Menu_Functionalities)
+				));
+			result.Add(new CModuleMenuItem(
+				AdminModule.MI_OPERATION_LOG,
+				MenuItemPredefinedLocation.UserDefinedWindow,
+				new DaltedorToolStripMenuItem("Log &operacji", DaltedorStandardIcons.None, Menu_OperationLog)
 				));
 
 			result.Add(new CModuleMenuItem(

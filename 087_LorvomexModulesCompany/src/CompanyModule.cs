@@ -304,6 +304,26 @@ namespace Lorvomex.Modules.Company
                             ) ,
 
                 new CModuleMenuItem( 
+                            MI_FIRM_CREATE, 
+                            MenuItemPredefinedLocation.Company, 
+                            new DaltedorToolStripMenuItem(
+                                    "&Utwórz firmę",
+                                    DaltedorStandardIcons.FirmNew,
+                                    Menu_FirmCreate 
+                                ) 
+                            ) ,
+
+                new CModuleMenuItem( 
+                            MI_FIRM_JOIN, 
+                            MenuItemPredefinedLocation.Company, 
+                            new DaltedorToolStripMenuItem(
+                                    "&Dołącz firmę",
+                                    DaltedorStandardIcons.FirmJoin,
+                                    Menu_FirmJoin 
+                                ) 
+                            ) ,
+
+                new CModuleMenuItem( 
                             MI_FIRM_CLOSE, 
                             MenuItemPredefinedLocation.Company, 
                             new DaltedorToolStripMenuItem(

@@ -21,7 +21,7 @@ namespace Lorvomex.Modules.DAL
     /// <summary>
     /// CModule wrapper
     /// </summary>
-    public sealed class DALModule : CModule
+    public sealed class DALModule : CModule, IWinFormsConfigurableModule
     {
         private const string MODULE_GUID = "{FAC69B63-B58D-41DD-B19E-C9C5F0782C8E}";
         private const string KEY_LAST_FIRM_ACCESS = "LastFirmAccess_{A42C185A-216D-406c-93D6-626358326AEC}";
@@ -67,6 +67,14 @@ namespace Lorvomex.Modules.DAL
             List<IOptionsItem> list = new List<IOptionsItem>();
             list.Add(new DALPlugGlobalOptions());
             return list;
+        }
+
+        /// <summary>
+        /// Strony opcji modułu w oknie ustawień programu.
+        /// </summary>
+        public List<IOptionsItem> Options
+        {
+            get { return PrepareOptions(); }
         }
 
         /// <summary>
@@ -136,6 +144,10 @@ namespace Lorvomex.Modules.DAL
 				// removed in InternalUnprepare.
 				FDALUpgrader.UpgradeCancelled += new EventHandler(this.FDALUpgrader_UpgradeCancelled);
 				FDatabase.StartingDatabaseMigration += new ResultEventHandler<StartingDatabaseMigrationEventArgs>(this.FDatabase_StartingDatabaseMigration);
+				// The configuration window opens only where the session allows UI; a plugin's
+				// DALConfigurationRequired handler, where one is attached, is asked instead.
+				if (FCommonServer.CurrentSession.UiAllowed)
+					DALFInitialization.ConfigurationRequired += DALFInitialization_ConfigurationRequired;
 			}
 			catch (Exception exc)
 			{
@@ -419,6 +431,7 @@ namespace Lorvomex.Modules.DAL
 		public override IResult InternalUnprepare()
 		{
 			FDALUpgrader.UpgradeCancelled -= new EventHandler(this.FDALUpgrader_UpgradeCancelled);
+			DALFInitialization.ConfigurationRequired -= DALFInitialization_ConfigurationRequired;
 
 			return new CResult(base.InternalUnprepare());
 		}
