@@ -140,9 +140,13 @@ namespace Lorvomex.Modules.Options
 					// A null control leaves the panel empty rather than showing the prompt label.
 					if(control != null)
 					{
+						// A page reads its data as it becomes visible: it is added hidden and shown
+						// in the panel, so VisibleChanged is raised for it.
+						control.Visible = false;
 						this.panelOptionsControl.Controls.Add(control);
 
 						control.Dock = DockStyle.Fill;
+						control.Visible = true;
 					}
 				}
 				finally
