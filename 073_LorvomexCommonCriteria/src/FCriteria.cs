@@ -1108,7 +1108,7 @@ public static partial class FCriteria {
             }
           }
           else {
-            IList<IIdentifiable> similarObjects = null;
+            IList<IIdentifiable> similarObjects = new List<IIdentifiable>();
 
 						if (!result2 && anyExisting)
 						{
@@ -1118,8 +1118,8 @@ public static partial class FCriteria {
 							}
 						}
             
-            // When result2 is true and the handler was never called, similarObjects is still null
-            // when ToIds is called on it.
+            // When result2 is true and the handler was never called, the criterion is recorded
+            // with no similar objects.
             if(result2 || (similarObjects != null && similarObjects.Count > 0)) {
               compliedCriteria.Add(new CompliedCriterion(criterion, similarObjects.ToIds(), similarObjects));
               if(criterion.StopNext) {

@@ -504,6 +504,7 @@ namespace Lorvomex.Common.Subjects.Company
                 this.columnId.AutoIncrementStep = -1;
                 this.columnId.AllowDBNull = false;
                 this.columnGuid.AllowDBNull = false;
+                this.columnShortName.MaxLength = 50;
                 this.Constraints.Add(new UniqueConstraint("PK_CompanyData", new DataColumn[] { this.columnId }, true));
             }
 
