@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
 using DevExpress.XtraBars;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.Defs;
@@ -45,7 +47,12 @@ namespace Backend.Tests.Modules
 			RunInstance(sessionId, moduleAssembly == null ? new string[0] : new[] { moduleAssembly }, check);
 		}
 
-		static void RunInstance(string sessionId, string[] moduleAssemblies, Action<Started> check)
+		/// <summary>The shell's list: FModules' core CMN modules, the SQL Server plugin and the administration module.</summary>
+		static readonly string[] ShellModules = { "Lorvomex.Modules.DAL", "Lorvomex.Modules.Login", "Lorvomex.Modules.Users",
+			"Lorvomex.Modules.Hierarchy", "Lorvomex.Modules.Options", "Lorvomex.Modules.Conflicts", "Lorvomex.Modules.Company",
+			"Lorvomex.Modules.Subjects", "Lorvomex.Modules.DALPlugin.MSSQL", "Lorvomex.Modules.Administration" };
+
+		static void RunInstance(string sessionId, string[] moduleAssemblies, Action<Started> check, bool shellMenuMap = false)
 		{
 			string tag;
 			Ui.Ok(FCommonServer.OpenSession(sessionId, false, out tag));
@@ -74,6 +81,15 @@ namespace Backend.Tests.Modules
 				Ui.Ok(FOGS.SetMainForm(mainForm));
 				mainForm.Show();
 				Ui.Pump();
+				if (shellMenuMap)
+				{
+					// FOGS.Menu reads the map the shell embeds from the entry assembly (here the test runner's):
+					// it is handed to FOGS as that start would read it.
+					Stream map = Assembly.Load("Lorvomex.Shell").GetManifestResourceStream("Lorvomex.Shell.menumap.xml");
+					object[] args = { new XmlTextReader(new StreamReader(map)), new IModuleMenu[0], null, null };
+					Ui.Ok((IResult)typeof(FOGS.Menu).GetMethods(BindingFlags.NonPublic | BindingFlags.Static)
+						.Single(m => m.Name == "BuildMenuTreeAccordingToMap" && m.GetParameters()[0].ParameterType == typeof(XmlTextReader)).Invoke(null, args));
+				}
 				FOGS.Menu.MenuNeedRefresh += refresh;
 				FModules.ModulesListToLoadCompleting += list;
 
@@ -235,6 +251,101 @@ namespace Backend.Tests.Modules
 				Ui.Ok(FDALPlugin.GetMainPluginRegistrationInfo(out main));
 				Assert.Equal(mssql.DALPluginRegistrations[0].RuntimeRegUId, main.RuntimeRegUId);
 				Assert.Null(mssql.Menu);
+			});
+		}
+
+		static ToolStripItem[] Items(ToolStrip bar, string menu)
+		{
+			return ((ToolStripDropDownItem)bar.Items.Cast<ToolStripItem>().Single(i => i.Text == menu)).DropDownItems.Cast<ToolStripItem>().ToArray();
+		}
+
+		[Fact]
+		public void TheShellsMenuMapGivesTheTopMenusCaptionsAndPutsTheModulesItemsInThem()
+		{
+			RunInstance("mods-shell-map", ShellModules, started =>
+			{
+				Assert.Equal(new[] { "&Firma", "&Kartoteki", "&Narzędzia", "&Administracja", "Pomo&c" },
+					started.MenuBar.Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray());
+				Assert.Contains(Items(started.MenuBar, "&Firma"), i => i.Text == "&Otwórz firmę" && i.Available);
+				Assert.Contains(Items(started.MenuBar, "&Narzędzia"), i => i.Text == "&Ustawienia" && i.Available);
+				Assert.Contains(Items(started.MenuBar, "&Administracja"), i => i.Text == "&Lista firm" && i.Available);
+				Assert.Contains(Items(started.MenuBar, "Pomo&c"), i => i.Text == "&Pomoc" && i.Available);
+				// No place of the map, no group and no item is shown under its id.
+				Assert.DoesNotContain(started.MenuItems, i => i.Caption.Contains("PMI_") || i.Caption.Contains("MI_") || i.Caption.Contains("GRUPA_"));
+			}, true);
+		}
+
+		[Fact]
+		public void TheAdministrationItemsOpenTheirWindowsAndTheCompanyItemsAskForTheDataConfiguration()
+		{
+			RunInstance("mods-shell-items", ShellModules, started =>
+			{
+				Form main = started.MenuBar.FindForm();
+				Type[] windows = { typeof(Lorvomex.Common.UI.DAL.EnabledModulesControl), typeof(Lorvomex.Modules.Administration.FunctionalitiesMasterControl),
+					typeof(Lorvomex.Common.UI.DAL.TraceLogControl) };
+				string[] texts = { "Włączone moduły", "Zdefiniowane &funkcjonalności", "Log &operacji" };
+				for (int i = 0; i < texts.Length; i++)
+				{
+					Items(started.MenuBar, "&Administracja").Single(t => t.Text == texts[i]).PerformClick();
+					Ui.Pump();
+					DaltedorForm child = Assert.IsType<DaltedorForm>(Assert.Single(main.MdiChildren));
+					Assert.Equal(windows[i], child.MainControlType());
+					child.Close();
+					Ui.Pump();
+				}
+
+				// Creating and joining a company ask for the data plugins' configuration (here refused); creating asks
+				// the main plugin to create the database.
+				IDALPluginRegistrationInfo plugin;
+				Ui.Ok(FDALPlugin.GetMainPluginRegistrationInfo(out plugin));
+				List<object> createDB = new List<object>();
+				DALConfigurationRequiredEventHandler configure = args =>
+				{
+					createDB.Add(args.DALUIConfiguration.GetValue(plugin.RuntimeRegUId, "IfCreateDB"));
+					return CResult.New("Konfiguracja").Add(new DALException("Anulowano"));
+				};
+				DALFInitialization.DALConfigurationRequired += configure;
+				try
+				{
+					Items(started.MenuBar, "&Firma").Single(t => t.Text == "&Utwórz firmę").PerformClick();
+					Items(started.MenuBar, "&Firma").Single(t => t.Text == "&Dołącz firmę").PerformClick();
+				}
+				finally
+				{
+					DALFInitialization.DALConfigurationRequired -= configure;
+				}
+				Assert.Equal(new object[] { true, null }, createDB.ToArray());
+			}, true);
+		}
+
+		[Fact]
+		public void TheSettingsWindowShowsTheDataModulesPageAndTheAdministrationPageWithItsData()
+		{
+			RunInstance("mods-options-pages", new[] { "Lorvomex.Modules.Login", "Lorvomex.Modules.DAL", "Lorvomex.Modules.Options", "Lorvomex.Modules.Administration" }, started =>
+			{
+				string[] pages = null;
+				string[] adminPage = null;
+				System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
+				answer.Tick += (s, e) =>
+				{
+					FormModulesOptions form = Application.OpenForms.OfType<FormModulesOptions>().FirstOrDefault();
+					if (form == null || !form.Visible)
+						return;
+					answer.Stop();
+					TreeView tree = Ui.All<TreeView>(form).Single();
+					pages = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Select(n => n.Text).ToArray();
+					// Choosing the administration page shows it with the settings it reads.
+					tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Single(n => n.Text == "Administracja systemem");
+					Ui.Pump();
+					adminPage = Ui.All<TextBox>(form).Select(t => t.Text).ToArray();
+					((IButtonControl)Ui.All<Control>(form).Single(c => c.Text == "Anuluj")).PerformClick();
+				};
+				answer.Start();
+				started.MenuBar.Items.Cast<ToolStripItem>().Single(i => i.Text == "&Ustawienia").PerformClick();
+				answer.Stop();
+				answer.Dispose();
+				Assert.Equal(new[] { "Ustawienia wtyczek dostępu do danych", "Administracja systemem" }, pages);
+				Assert.Contains(adminPage, t => t.Length > 0);
 			});
 		}
 
