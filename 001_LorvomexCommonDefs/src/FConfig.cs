@@ -253,7 +253,17 @@ namespace Lorvomex.Common.Defs
                 {
                     CSessionData data = SessionData;
                     if (data.Initialized)
-                        return result;
+                    {
+                        // Nieudane wejście do instancji zamyka FContext (z kontekstami zakresów) bez
+                        // deinicjalizacji konfiguracji: wtedy konfiguracja jest inicjalizowana od nowa.
+                        bool defined;
+                        result.CheckAndVerify(FContext.Initialize());
+                        result.CheckAndVerify(FContext.IsContextDefined(GetScopeContextName(ConfigEntryScope.Global), out defined));
+                        if (defined)
+                            return result;
+                        data.OpenTags.Clear();
+                        data.NamedContextsOpenTags.Clear();
+                    }
 
                     data.ConfigurationIdentifier = configurationIdentifier;
                     data.ConfigBusinessLine = configBusinessLine;

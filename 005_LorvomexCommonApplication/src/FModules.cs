@@ -397,10 +397,13 @@ namespace Lorvomex.Common.Application
 						candidates.Add(moduleToLoad);
 				}
 
-				candidates = _AskForExternalModules(candidates, result);
-
+				// The others are created first: the modules manager (092), which answers the question about
+				// the external modules, subscribes to CancelModule as it is created.
+				List<IModuleToLoad> external = candidates.Where(m => m.External && !_IsTrustedAssemblyName(m.AssemblyName)).ToList();
 				List<CLoadedModule> created = new List<CLoadedModule>();
-				foreach (IModuleToLoad moduleToLoad in candidates)
+				foreach (IModuleToLoad moduleToLoad in candidates.Where(m => !external.Contains(m)))
+					created.AddRange(_LoadModuleAssembly(moduleToLoad, result));
+				foreach (IModuleToLoad moduleToLoad in _AskForExternalModules(external, result))
 					created.AddRange(_LoadModuleAssembly(moduleToLoad, result));
 
 				// Modules are prepared in the dependency order of all modules of the session.
@@ -435,6 +438,11 @@ namespace Lorvomex.Common.Application
 					if (started)
 						_StartModule(module, null, result);
 				}
+
+				// A required module that failed fails the load: the modules it loaded are unloaded again,
+				// so that none stays loaded after a failed EnterInstance.
+				if (result.Error)
+					result.Check(_Unload(_ModulesSnapshot().Where(m => created.Contains(m)).ToList()));
 			}
 			catch (Exception ex)
 			{
@@ -446,18 +454,17 @@ namespace Lorvomex.Common.Application
 		/// <summary>
 		/// Modules from outside the trusted source may be cancelled by the CancelModule handlers.
 		/// </summary>
-		private static List<IModuleToLoad> _AskForExternalModules(List<IModuleToLoad> candidates, CResult result)
+		private static List<IModuleToLoad> _AskForExternalModules(List<IModuleToLoad> notSigned, CResult result)
 		{
-			List<IModuleToLoad> notSigned = candidates.Where(m => m.External && !_IsTrustedAssemblyName(m.AssemblyName)).ToList();
 			if (notSigned.Count == 0)
-				return candidates;
+				return notSigned;
 
 			EventHandler<CancelExternalModuleEventArgs> handlers;
 			CSessionData data = SessionData;
 			lock (data)
 				handlers = data.CancelModuleHandlers;
 			if (handlers == null)
-				return candidates;
+				return notSigned;
 
 			CancelExternalModuleEventArgs args = new CancelExternalModuleEventArgs(notSigned);
 			handlers(null, args);
@@ -470,7 +477,7 @@ namespace Lorvomex.Common.Application
 				if (record != null)
 					record.WarningList.Add(EVRIVIKUtility.FormatString(Resource.CannotLoadCancelledException, _ModuleToLoadName(module)));
 			}
-			return candidates.Where(m => !cancelled.Contains(m)).ToList();
+			return notSigned.Where(m => !cancelled.Contains(m)).ToList();
 		}
 
 		/// <summary>
