@@ -41,8 +41,8 @@ namespace Lorvomex.Common.Users.UI
 		}
 
 		/// <summary>
-		/// Pokazuje okno logowania i loguje użytkownika. Przy openCompany wywołujący otwiera potem firmę;
-		/// firmę otwiera Lorvomex.Common.Subjects (FCompany), do którego ta część nie sięga (jak LogInController).
+		/// Pokazuje okno logowania i loguje użytkownika. To okno nie ma wyboru firmy, więc openCompany nie
+		/// jest tu używane (firmę wybraną w oknie logowania otwiera LogInController).
 		/// </summary>
 		public static IResult ShowDialog(bool openCompany)
 		{
