@@ -3,20 +3,23 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Cyvetro.Modules.Versions;
 using DevExpress.XtraBars;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.UI.Controls;
 using Lorvomex.Common.UI.Controls.Interfaces;
 using Lorvomex.Common.UI.OGS;
+using Prism.Unity;
 
 namespace Lorvomex.Shell
 {
 	/// <summary>
-	/// The start of the CMN program: opens the server session, enters the instance (FApplication loads
-	/// the module list through FModules), shows the main window with the modules' menus, and on close
-	/// exits the instance and closes the session. A failing step is shown as the program shows any
-	/// result (UserInteraction.ShowResult) and ends the start.
+	/// The start of the CMN program: opens the server session, sets the session's container for
+	/// FServiceLocator, enters the instance (FApplication loads the module list through FModules), shows
+	/// the main window with the modules' menus, and on close exits the instance and closes the session.
+	/// A failing step is shown as the program shows any result (UserInteraction.ShowResult) and ends
+	/// the start.
 	/// </summary>
 	static class Program
 	{
@@ -34,7 +37,7 @@ namespace Lorvomex.Shell
 			DaltedorInfoBoxForm.StaticConstruct();
 
 			string ownerTag;
-			IResult result = FCommonServer.OpenSession(SessionId, true, out ownerTag);
+			IResult result = OpenSession(out ownerTag);
 			if (result.Error)
 			{
 				Console.Error.WriteLine(result.ToString());
@@ -82,6 +85,18 @@ namespace Lorvomex.Shell
 		}
 
 		/// <summary>
+		/// Opens the server session and sets its container, as the PrilaDex bootstrapper does
+		/// (SessionAwareBootstrapper): the modules' FServiceLocator.GetInstance resolves from it.
+		/// </summary>
+		static IResult OpenSession(out string ownerTag)
+		{
+			IResult result = FCommonServer.OpenSession(SessionId, true, out ownerTag);
+			if (result.Success)
+				FServiceLocator.Set(new UnityContainerExtension());
+			return result;
+		}
+
+		/// <summary>
 		/// The main window: the modules' menu items go into the FOGS menu map, and the menu FOGS builds
 		/// from it is the window's menu bar.
 		/// </summary>
@@ -125,16 +140,21 @@ namespace Lorvomex.Shell
 		}
 
 		/// <summary>
-		/// The CMN modules, as FModules names them, and the SQL Server data plugin and the administration
-		/// module, which the CMN program's list adds to them (CMNLibs_MSSQL).
+		/// The CMN program's list (CMNLibs_MSSQL): the CMN modules, as FModules names them, the SQL Server
+		/// data plugin, About, and the Versions module, which registers the system versions that opening
+		/// a company needs; the administration module, which CMNLibs_MSSQL takes instead of Versions for
+		/// programs that register their versions themselves, stays on the list for its menus.
 		/// </summary>
 		static void ModulesToLoad(out IEnumerable<IModuleToLoad> modulesToLoad)
 		{
 			string tail = ", Version = " + EVRIVIKUtility.GetCoreVersion() + ", Culture = neutral, PublicKeytoken = 94f0c0fc2739de1f";
+			string versionsTail = ", Version = " + typeof(CyvetroVersionsModule).Assembly.GetName().Version + ", Culture = neutral, PublicKeytoken = 0caf12c287a8ddfa";
 			IList<IModuleToLoad> core;
 			CResult.Verify(FModules.GetCoreCMNModulesToLoad(out core));
 			List<IModuleToLoad> list = new List<IModuleToLoad>(core);
 			list.Add(new CModuleToLoad(new AssemblyName("Lorvomex.Modules.DALPlugin.MSSQL" + tail), true));
+			list.Add(new CModuleToLoad(new AssemblyName("Lorvomex.Modules.About" + tail), true));
+			list.Add(new CModuleToLoad(new AssemblyName("Cyvetro.Modules.Versions" + versionsTail), true));
 			list.Add(new CModuleToLoad(new AssemblyName("Lorvomex.Modules.Administration" + tail), true));
 			modulesToLoad = list;
 		}

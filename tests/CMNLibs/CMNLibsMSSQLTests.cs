@@ -98,5 +98,23 @@ namespace Backend.Tests.CMNLibs
 			Assert.Null(FCommonServer.SwitchSession("cmnlibs-test"));
 			Assert.Contains(logger.Messages, m => m.Contains("deinitialized (CloseSession)"));
 		}
+
+		[Fact]
+		public void ThePayrollStartsListEntersTheInstance()
+		{
+			// The payroll program's run parameters (CMNLibsRunParams4ZENTEDEX): the Versions module, no more modules.
+			var cmnLibs = new CMNLibs_MSSQL(new Logger(), new RunParams { registerVersions = true }, new AppInfo());
+			cmnLibs.OpenSession();
+			try
+			{
+				cmnLibs.EnterInstance("Lorvomex Kadry i Płace");
+				Assert.Equal(ApplicationState.Loaded, FApplication.State);
+			}
+			finally
+			{
+				cmnLibs.ExitInstance();
+				cmnLibs.CloseSession();
+			}
+		}
 	}
 }
