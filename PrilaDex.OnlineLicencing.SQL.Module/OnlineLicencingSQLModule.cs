@@ -3,7 +3,9 @@ using Prism.Modularity;
 using PrilaDex.OnlineLicencing.ApplicationLayer;
 using PrilaDex.OnlineLicencing.ApplicationLayer.Interfaces;
 using PrilaDex.OnlineLicencing.BaseModule;
+using PrilaDex.OnlineLicencing.ApplicationLayer.Services;
 using PrilaDex.OnlineLicencing.Interfaces;
+using PrilaDex.OnlineLicencing.Interfaces.Adapters;
 using PrilaDex.OnlineLicencing.Interfaces.Providers;
 using PrilaDex.OnlineLicencing.SQL.ApplicationLayer;
 using PrilaDex.OnlineLicencing.SQL.ApplicationLayer.Providers;
@@ -55,6 +57,25 @@ namespace PrilaDex.OnlineLicencing.SQL.Module
             UnityContainer.RegisterType<IRegisteredModuleToLicenceRelationProvider, RegisteredModuleToLicenceRelationProvider>(new ContainerControlledLifetimeManager());
             UnityContainer.RegisterType<IResetTargetIdTool, ResetTargetIdTool>();
             UnityContainer.RegisterType<ISynchroObject, SynchroObject>();
+
+            // Joins to the hosting application's own services: its folders and description, the
+            // company's data, the signed-in user and the user's rights; the predefined licences and
+            // the time server are the vendor's and are not had (HostAdapters.cs). As in the base
+            // module, what the host registered before is kept.
+            if (!UnityContainer.IsRegistered<IApplicationEnvironment>())
+                UnityContainer.RegisterType<IApplicationEnvironment, ApplicationEnvironmentAdapter>(new ContainerControlledLifetimeManager());
+            if (!UnityContainer.IsRegistered<IApplicationInfoProvider>())
+                UnityContainer.RegisterType<IApplicationInfoProvider, ApplicationInfoProviderAdapter>(new ContainerControlledLifetimeManager());
+            if (!UnityContainer.IsRegistered<ICompanyDataProvider>())
+                UnityContainer.RegisterType<ICompanyDataProvider, CompanyDataProviderAdapter>(new ContainerControlledLifetimeManager());
+            if (!UnityContainer.IsRegistered<IUserStateProvider>())
+                UnityContainer.RegisterType<IUserStateProvider, UserStateProviderAdapter>(new ContainerControlledLifetimeManager());
+            if (!UnityContainer.IsRegistered<IPermissionsVerificationAdapter>())
+                UnityContainer.RegisterType<IPermissionsVerificationAdapter, PermissionsVerificationAdapter>(new ContainerControlledLifetimeManager());
+            if (!UnityContainer.IsRegistered<IPredefinedLicenceSelector>())
+                UnityContainer.RegisterType<IPredefinedLicenceSelector, PredefinedLicenceSelector>(new ContainerControlledLifetimeManager());
+            if (!UnityContainer.IsRegistered<ITimeSynchronizationService>())
+                UnityContainer.RegisterType<ITimeSynchronizationService, TimeSynchronizationService>(new ContainerControlledLifetimeManager());
         }
     }
 }

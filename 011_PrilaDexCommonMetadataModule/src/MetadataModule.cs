@@ -31,6 +31,11 @@ using PrilaDex.Common.Metadata.ApplicationLayer.Server.Wrappers.Interfaces;
 using PrilaDex.Common.Metadata.ApplicationLayer.Server.Wrappers;
 using PrilaDex.Common.Metadata.ApplicationLayer;
 using PrilaDex.Common.Metadata.ApplicationLayer.Services;
+using PrilaDex.Common.Business.Infrastructure.Classifications.Repositories;
+using PrilaDex.Common.Business.Infrastructure.Company.Services;
+using PrilaDex.Common.Business.Infrastructure.DAL.Repositories;
+using PrilaDex.Common.Business.Infrastructure.Users.Repositories;
+using PrilaDex.Common.Business.Infrastructure.Users.Services;
 
 namespace PrilaDex.Common.Metadata.Module
 {
@@ -67,6 +72,19 @@ namespace PrilaDex.Common.Metadata.Module
                 container, new ContainerControlledLifetimeManager(),
                 new InjectionConstructor(Options.Create(new MemoryDistributedCacheOptions())));
             container.RegisterType<DistributedCacheHelper, DistributedCacheHelper>(new ContainerControlledLifetimeManager());
+
+            // The business layer's services as the metadata layer names them (029's adapters over the
+            // users, company, classifications and DAL services of the program).
+            container.RegisterType<PrilaDex.Common.Business.Interfaces.Classifications.Repositories.IClassificationRepository, ClassificationRepository>(new ContainerControlledLifetimeManager());
+            container.RegisterType<PrilaDex.Common.Business.Interfaces.Classifications.Repositories.IClassificationDataRepository, ClassificationDataRepository>(new ContainerControlledLifetimeManager());
+            container.RegisterType<ILoginService, LoginServiceAdapter>(new ContainerControlledLifetimeManager());
+            container.RegisterType<ICompanyDataService, CompanyDataServiceAdapter>();
+            container.RegisterType<IPermissionsManager, PermissionsManagerAdapter>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IOperationIdFromStringDecoder, OperationIdFromStringDecoderAdapter>();
+            container.RegisterType<IClassificationDataRepository, ClassificationDataRepositoryAdapter>();
+            container.RegisterType<IClassificationRepository, ClassificationRepositoryAdapter>();
+            container.RegisterType<IContextInfoRepository, ContextInfoRepositoryAdapter>();
+            container.RegisterType<IOperationsRepository, OperationsRepositoryAdapter>();
 
             //repos
             CommonRegistration.RegisterTypeWithOurPolicy<IDataMetadataRepository, DataMetadataRepository>(container, new ContainerControlledLifetimeManager());

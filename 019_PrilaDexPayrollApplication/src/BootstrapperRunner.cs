@@ -19,7 +19,7 @@ namespace PrilaDex.Payroll.Application
         public static bool ShowSplash = true;
 
         private static KDBootstrapper bootstrapper = null;
-        private static System.Windows.Application app;
+        private static object app;
 
         private static BarAndDockingController controller;
 

@@ -33,6 +33,8 @@ using PrilaDex.Cyvetro.Dictionaries.Interfaces.Services;
 using PrilaDex.LockService.Module;
 using PrilaDex.MFCApplication.ShellNavigator;
 using PrilaDex.Navigation.WPF.Module;
+using PrilaDex.Navigation.Interfaces;
+using PrilaDex.App.Interfaces.Links;
 using PrilaDex.OnlineLicencing.Interfaces;
 using PrilaDex.OnlineLicencing.SQL.Module;
 using PrilaDex.Payroll.ApplicationLayer;
@@ -116,6 +118,9 @@ namespace PrilaDex.Payroll.Application
                 .RegisterType<IBusinessLine, ProductBusinessLine>(new ContainerControlledLifetimeManager())
                 .RegisterType<IApplicationFolders, KDApplicationFolders>()
                 .RegisterType<IShellNavigator, ShellNavigatorMFC>(new ContainerControlledLifetimeManager())
+                .RegisterType<IAppNavigator, MfcMdiAppNavigator>(new ContainerControlledLifetimeManager())
+                .RegisterType<IMdiWpfViewsManager, MdiWpfViewsManager>(new ContainerControlledLifetimeManager())
+                .RegisterType<ILinkConfigurator, LinkConfigurator>(new ContainerControlledLifetimeManager())
                 .RegisterType<IShowWindow, KDShowWindow>(new ContainerControlledLifetimeManager())
                 .RegisterType<ICompanyDataListService, CompanyInfoService>(new ContainerControlledLifetimeManager())
                 .RegisterType<ICompanyListService, KDCompanyListService>(new ContainerControlledLifetimeManager())

@@ -1,4 +1,5 @@
 using System;
+using Unity;
 using PrilaDex.Payroll.Interfaces;
 using PrilaDex.Payroll.Interfaces.Attributes;
 
@@ -10,7 +11,7 @@ namespace PrilaDex.Payroll.Application
         private ISettings settings;
         private IKDApplicationInfo kDApplicationInfo;
 
-        public SettingsHelper(IStoredProcedureManager sqlManager, ISettings settings, IKDApplicationInfo kDApplicationInfo)
+        public SettingsHelper(IStoredProcedureManager sqlManager, [OptionalDependency] ISettings settings, IKDApplicationInfo kDApplicationInfo)
         {
             this.sqlManager = sqlManager;
             this.settings = settings;

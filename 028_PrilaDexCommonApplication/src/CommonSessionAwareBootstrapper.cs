@@ -25,6 +25,9 @@ using PrilaDex.Common.Tools;
 using PrilaDex.SplashAndLogin.Controls;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Resources;
+using Lorvomex.Common.Logging;
+using Microsoft.Extensions.Logging;
+using PrilaDex.App.Interfaces.BasUpdate;
 using IInterProcessCache = Lorvomex.Common.Defs.IInterProcessCache;
 using IInterProcessCacheExt = Lorvomex.Common.Defs.IInterProcessCacheExt;
 
@@ -188,6 +191,17 @@ namespace PrilaDex.Common.Application
             containerRegistry.Register<IGlobalMutexFactory, GlobalMutexFactory>();
             containerRegistry.Register<IInterProcessCache, InterProcessCacheOnMMF>();
             containerRegistry.Register<IInterProcessCacheExt, InterProcessCacheExt>();
+
+            // The application's table change notices, enum names, logging (the application's log
+            // folder) and card index settings.
+            containerRegistry.RegisterSingleton<IBasUpdateSubscription, BasUpdateSubscription>();
+            containerRegistry.RegisterSingleton<IEnumValueProvider, EnumValueProvider>();
+            containerRegistry.GetContainer().RegisterFactory<ILoggerFactory>(c => LoggingFactory.GetLoggerFactory(applicationInfo?.ProductName,
+                applicationInfo?.ProductVersion, ApplicationFolders.ApplicationLogFolder, applicationInfo?.ProductName), new ContainerControlledLifetimeManager());
+            containerRegistry.GetContainer().RegisterFactory<ILogger>(c => c.Resolve<ILoggerFactory>().CreateLogger(applicationInfo?.ProductName ?? "Log"));
+            containerRegistry.GetContainer().RegisterType(typeof(ILogger<>), typeof(Logger<>));
+            containerRegistry.RegisterSingleton<PrilaDex.Common.Interfaces.CardIndex.ICardIndexFeaturesSwitch, CardIndexFeaturesSwitch>();
+            containerRegistry.Register<PrilaDex.Common.Interfaces.CardIndex.ICardIndexViewSelector, CardIndexViewSelector>();
 
             // Prism 8 has no ConfigureContainer step: the application's registrations run here, after the common ones.
             ConfigureContainer();

@@ -89,7 +89,16 @@ namespace PrilaDex.OnlineLicencing.BaseModule
 			{
 				LocalLicenceContainer.RegisterSingleton<ILicenceValidator, LicenceValidator>();
 				ExternalLicenceContainer.RegisterSingleton<ILicenceValidator, LicenceValidator>();
-				containerRegistry.RegisterSingleton<ILicenceValidator, ProxyLicenceValidator>();
+				// Like the other proxies, built over each child's own service: a type mapping would
+				// hand the proxy itself to its own constructor.
+				UnityContainer.RegisterFactory<ILicenceValidator>(
+						c => new ProxyLicenceValidator(
+							LocalLicenceContainer.Resolve<ILicenceValidator>(),
+							ExternalLicenceContainer.Resolve<ILicenceValidator>(),
+							LocalLicenceContainer.Resolve<ILicencingManager>(),
+							ExternalLicenceContainer.Resolve<ILicencingManager>(),
+							UnityContainer.Resolve<IExternalLicenceConfiguration>()),
+						new ContainerControlledLifetimeManager());
 			}
 
 			using (var actionTimer = new PerformanceMeterScope(_LicencingBaseModule_Initialize, "Stage 5"))
