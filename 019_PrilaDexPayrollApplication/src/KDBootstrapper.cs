@@ -121,6 +121,7 @@ namespace PrilaDex.Payroll.Application
                 .RegisterType<IAppNavigator, MfcMdiAppNavigator>(new ContainerControlledLifetimeManager())
                 .RegisterType<IMdiWpfViewsManager, MdiWpfViewsManager>(new ContainerControlledLifetimeManager())
                 .RegisterType<ILinkConfigurator, LinkConfigurator>(new ContainerControlledLifetimeManager())
+                .RegisterType<PrilaDex.Common.Metadata.API.Services.ICustomizationTypesProvider, PayrollCustomizationTypesProvider>(new ContainerControlledLifetimeManager())
                 .RegisterType<IShowWindow, KDShowWindow>(new ContainerControlledLifetimeManager())
                 .RegisterType<ICompanyDataListService, CompanyInfoService>(new ContainerControlledLifetimeManager())
                 .RegisterType<ICompanyListService, KDCompanyListService>(new ContainerControlledLifetimeManager())
