@@ -47,10 +47,11 @@ namespace Backend.Tests.Modules
 			RunInstance(sessionId, moduleAssembly == null ? new string[0] : new[] { moduleAssembly }, check);
 		}
 
-		/// <summary>The shell's list: FModules' core CMN modules, the SQL Server plugin and the administration module.</summary>
+		/// <summary>The shell's list: FModules' core CMN modules, the SQL Server plugin, About, Versions and the administration module.</summary>
 		static readonly string[] ShellModules = { "Lorvomex.Modules.DAL", "Lorvomex.Modules.Login", "Lorvomex.Modules.Users",
 			"Lorvomex.Modules.Hierarchy", "Lorvomex.Modules.Options", "Lorvomex.Modules.Conflicts", "Lorvomex.Modules.Company",
-			"Lorvomex.Modules.Subjects", "Lorvomex.Modules.DALPlugin.MSSQL", "Lorvomex.Modules.Administration" };
+			"Lorvomex.Modules.Subjects", "Lorvomex.Modules.DALPlugin.MSSQL", "Lorvomex.Modules.About", "Cyvetro.Modules.Versions",
+			"Lorvomex.Modules.Administration" };
 
 		static void RunInstance(string sessionId, string[] moduleAssemblies, Action<Started> check, bool shellMenuMap = false)
 		{
@@ -304,6 +305,13 @@ namespace Backend.Tests.Modules
 					createDB.Add(args.DALUIConfiguration.GetValue(plugin.RuntimeRegUId, "IfCreateDB"));
 					return CResult.New("Konfiguracja").Add(new DALException("Anulowano"));
 				};
+				// Each refusal is shown as the item's result (here taken by the test, not by a window).
+				int shown = 0;
+				UserInteraction.ShowResultHandler += (owner, message, title, interactions, type, def, result, subs, subCount, inner, innerCount) =>
+				{
+					shown++;
+					return InteractionResult.OK;
+				};
 				DALFInitialization.DALConfigurationRequired += configure;
 				try
 				{
@@ -313,8 +321,10 @@ namespace Backend.Tests.Modules
 				finally
 				{
 					DALFInitialization.DALConfigurationRequired -= configure;
+					UserInteraction.ShowResultHandler -= null;
 				}
 				Assert.Equal(new object[] { true, null }, createDB.ToArray());
+				Assert.Equal(2, shown);
 			}, true);
 		}
 

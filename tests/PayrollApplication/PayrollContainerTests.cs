@@ -22,8 +22,10 @@ namespace Backend.Tests.PayrollApplication
 	/// for the users module) is counted as WPF's too.
 	/// </summary>
 	[Collection("sessions")]
-	public class PayrollContainerTests
+	public class PayrollContainerTests : IDisposable
 	{
+		public void Dispose() => PayrollInstanceTests.ResetLocators();
+
 		class Bootstrapper : KDBootstrapper
 		{
 			public readonly List<string> Failures = new List<string>();

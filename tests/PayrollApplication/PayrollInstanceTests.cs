@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using Cyvetro.Modules.X3Services;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.Defs;
@@ -9,6 +10,7 @@ using PrilaDex.CMNLibs.Module;
 using PrilaDex.Common.Application;
 using PrilaDex.Common.Interfaces;
 using PrilaDex.Payroll.Application;
+using Prism.Ioc;
 using Prism.Unity;
 using Unity;
 using Unity.Lifetime;
@@ -21,8 +23,20 @@ namespace Backend.Tests.PayrollApplication
 	/// (whose constructor takes the WPF shell navigator) and KDBootstrapper.InitializeModules do with it.
 	/// </summary>
 	[Collection("sessions")]
-	public class PayrollInstanceTests
+	public class PayrollInstanceTests : IDisposable
 	{
+		/// <summary>
+		/// The bootstrapper sets the process' shared service locator and Prism's container, which switch every later
+		/// session to online licencing: the tests after these start without them.
+		/// </summary>
+		internal static void ResetLocators()
+		{
+			typeof(FServiceLocator).GetField("sharedServiceLocator", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			ContainerLocator.ResetContainer();
+		}
+
+		public void Dispose() => ResetLocators();
+
 		/// <summary>The bootstrapper's container; no region adapters (WPF controls), no catalog modules, no splash.</summary>
 		class Payroll : KDBootstrapper
 		{
