@@ -38,7 +38,7 @@ namespace HandelHost
     /// modules use, then the sales modules). The HM frame's interop (navigator, settings views
     /// registry) is the native program's: the checkout holds its stand-ins, which the sales modules'
     /// test configuration registers too. Not in the checkout: the shell's application info and
-    /// module licence code, its view opener and MDI views manager (which the shell navigator takes).
+    /// module licence code, its view opener (which the shell navigator takes).
     /// </summary>
     public static class Host
     {
@@ -64,6 +64,7 @@ namespace HandelHost
                 .RegisterType<ICachedTagsRepository, CachedTagsRepository>(new ContainerControlledLifetimeManager())
                 .RegisterType<IMainWindowHandleProvider, MainWindowHandleProvider>(new ContainerControlledLifetimeManager())
                 .RegisterType<IAppNavigator, MfcMdiAppNavigator>(new ContainerControlledLifetimeManager())
+                .RegisterType<IMdiWpfViewsManager, MdiWpfViewsManager>(new ContainerControlledLifetimeManager())
                 .RegisterType<IHmfNavigator, HmfNavigator>(new ContainerControlledLifetimeManager())
                 .RegisterType<IHmfViewRegistry, HmfViewRegistry>(new ContainerControlledLifetimeManager());
         }
