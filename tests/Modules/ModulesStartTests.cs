@@ -307,11 +307,12 @@ namespace Backend.Tests.Modules
 				};
 				// Each refusal is shown as the item's result (here taken by the test, not by a window).
 				int shown = 0;
-				UserInteraction.ShowResultHandler += (owner, message, title, interactions, type, def, result, subs, subCount, inner, innerCount) =>
+				UserInteractionResultHandler show = (owner, message, title, interactions, type, def, result, subs, subCount, inner, innerCount) =>
 				{
 					shown++;
 					return InteractionResult.OK;
 				};
+				UserInteraction.ShowResultHandler += show;
 				DALFInitialization.DALConfigurationRequired += configure;
 				try
 				{
@@ -321,7 +322,7 @@ namespace Backend.Tests.Modules
 				finally
 				{
 					DALFInitialization.DALConfigurationRequired -= configure;
-					UserInteraction.ShowResultHandler -= null;
+					UserInteraction.ShowResultHandler -= show;
 				}
 				Assert.Equal(new object[] { true, null }, createDB.ToArray());
 				Assert.Equal(2, shown);

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using PrilaDex.CMNLibs.Interfaces;
+using PrilaDex.CMNLibs.Module;
+using PrilaDex.Common.Application;
 using PrilaDex.Common.Interfaces;
 using PrilaDex.Payroll.Application;
 using Prism.Ioc;
@@ -10,6 +13,7 @@ using Prism.Modularity;
 using Prism.Regions;
 using Prism.Unity;
 using Unity;
+using Unity.Lifetime;
 using Xunit;
 
 namespace Backend.Tests.PayrollApplication
@@ -19,7 +23,8 @@ namespace Backend.Tests.PayrollApplication
 	/// no WPF Application is started): every registration can be built but those that need WPF.
 	/// Under Mono a type that names WPF cannot be loaded, and a module that cannot be built for it
 	/// registers nothing: a registration that lacks a contract of that module's part (PrilaDex.Users
-	/// for the users module) is counted as WPF's too.
+	/// for the users module) is counted as WPF's too. CMNLibsModule (whose constructor takes the WPF shell navigator)
+	/// is stood in for by what its OnInitialized does: the session is opened in its place among the modules.
 	/// </summary>
 	[Collection("sessions")]
 	public class PayrollContainerTests : IDisposable
@@ -30,6 +35,16 @@ namespace Backend.Tests.PayrollApplication
 		{
 			public readonly List<string> Failures = new List<string>();
 			public readonly List<Assembly> WpfModules = new List<Assembly>();
+			public ICMNLibs CmnLibs;
+
+			/// <summary>CMNLibsModule.OnInitialized: the CMNLibs singleton opens the session.</summary>
+			public void OpenSession()
+			{
+				IUnityContainer container = Container.GetContainer();
+				CommonRegistration.RegisterTypeWithOurPolicy<ICMNLibs, CMNLibs_MSSQL>(container, new ContainerControlledLifetimeManager());
+				CmnLibs = container.Resolve<ICMNLibs>();
+				CmnLibs.OpenSession();
+			}
 
 			// Region adapters are WPF controls; no shell or splash is shown.
 			protected override void ConfigureRegionAdapterMappings(RegionAdapterMappings regionAdapterMappings)
@@ -77,6 +92,10 @@ namespace Backend.Tests.PayrollApplication
 				{
 					inner.Initialize(moduleInfo);
 				}
+				catch (Exception e) when (LoadFailure(e) && moduleInfo.ModuleName == nameof(CMNLibsModule))
+				{
+					bootstrapper.OpenSession();
+				}
 				catch (Exception e) when (LoadFailure(e))
 				{
 					bootstrapper.WpfModules.Add(Assembly.Load(new AssemblyName(moduleInfo.ModuleType.Substring(moduleInfo.ModuleType.IndexOf(',') + 1).Trim())));
@@ -120,6 +139,7 @@ namespace Backend.Tests.PayrollApplication
 			var failures = new List<string>(bootstrapper.Failures);
 			try
 			{
+				Assert.NotNull(bootstrapper.CmnLibs);
 				foreach (var registration in container.Registrations.Where(r => !r.RegisteredType.ContainsGenericParameters).ToList())
 				{
 					try
@@ -143,6 +163,7 @@ namespace Backend.Tests.PayrollApplication
 			finally
 			{
 				bootstrapper.Container.Resolve<IModulesExtender>().DeinitializeModules();
+				bootstrapper.CmnLibs?.CloseSession();
 			}
 
 			Assert.True(failures.Count == 0, string.Join("\n", failures));

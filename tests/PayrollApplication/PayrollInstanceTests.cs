@@ -4,6 +4,8 @@ using System.Reflection;
 using Cyvetro.Modules.X3Services;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.Defs;
+using Lorvomex.Common.Users;
+using Lorvomex.Modules.Login;
 using PrilaDex.App.Interfaces;
 using PrilaDex.CMNLibs.Interfaces;
 using PrilaDex.CMNLibs.Module;
@@ -89,6 +91,12 @@ namespace Backend.Tests.PayrollApplication
 			finally
 			{
 				payroll.Close();
+				// The list's login module leaves its LoginRequired handler on FLoginService's process-wide event when
+				// it is unloaded: take it off, as LoginModuleTests does, so later tests needing a user get no login window.
+				EventHandler<EventArgs> handlers = (EventHandler<EventArgs>)typeof(FLoginService).GetField("loginRequiredHandlers", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+				if (handlers != null)
+					foreach (EventHandler<EventArgs> handler in handlers.GetInvocationList().Cast<EventHandler<EventArgs>>().Where(h => h.Target is LoginModule))
+						FLoginService.LoginRequired -= handler;
 			}
 		}
 
