@@ -35,9 +35,20 @@ namespace Lorvomex.Common.Defs
 
 			while (true)
 			{
-				readCount();
-				if (!needs2Wait)
-					break;
+				var mutex = lockCount();
+				try
+				{
+					readCount();
+					if (!needs2Wait)
+					{
+						incrementCount();
+						break;
+					}
+				}
+				finally
+				{
+					unlockCount(mutex);
+				}
 
 				// Polls every 128 ms with no timeout.
 				Thread.Sleep(128);
@@ -46,8 +57,30 @@ namespace Lorvomex.Common.Defs
 					limitApproachReported = true;
 				}
 			}
+		}
 
-			incrementCount();
+		private Mutex lockCount()
+		{
+			bool createdNew;
+			var mutex = new GlobalMutexFactory().GetMutex("ActionsCountLimitScope_" + actionName.Replace('\\', '_'), out createdNew);
+			if (!createdNew)
+			{
+				try
+				{
+					mutex.WaitOne();
+				}
+				catch (AbandonedMutexException)
+				{
+					// The previous holder ended without releasing; ownership passes to this thread.
+				}
+			}
+			return mutex;
+		}
+
+		private static void unlockCount(Mutex mutex)
+		{
+			mutex.ReleaseMutex();
+			mutex.Close();
 		}
 
 		private void readLimitFromConfig()
@@ -126,12 +159,20 @@ namespace Lorvomex.Common.Defs
 				// decremented.
 				if (limit < 1)
 					return; // nie ma tutaj sensu blokada
-				var ary = cache.Get(actionName);
-				count = ary != null ? BitConverter.ToInt32(ary, 0) : 0;
-				// The shared count never drops below zero.
-				if (count > 0)
-					count--;
-				cache.Set(actionName, BitConverter.GetBytes(count));
+				var mutex = lockCount();
+				try
+				{
+					var ary = cache.Get(actionName);
+					count = ary != null ? BitConverter.ToInt32(ary, 0) : 0;
+					// The shared count never drops below zero.
+					if (count > 0)
+						count--;
+					cache.Set(actionName, BitConverter.GetBytes(count));
+				}
+				finally
+				{
+					unlockCount(mutex);
+				}
 			}
 			catch (Exception ex)
 			{
