@@ -278,10 +278,9 @@ namespace Lorvomex.Common.Defs
         if ((Kind & IdentifierKind.Global) == IdentifierKind.Global && (src.Kind & IdentifierKind.Global) == IdentifierKind.Global)
           return (GuidId == src.GuidId);
 
-        // Local ids are equal only when both are positive, so two identifiers holding local id 0
-        // and no Guid compare as not equal even though Kind reports them as Local.
+        // Local ids are equal only when both are non-negative, matching what Kind reports as Local.
         return (Kind & IdentifierKind.Local) == IdentifierKind.Local && (src.Kind & IdentifierKind.Local) == IdentifierKind.Local
-          && IntId == src.IntId && IntId > 0 && src.IntId > 0;
+          && IntId == src.IntId && IntId >= 0 && src.IntId >= 0;
       }
         return base.Equals(obj);
     }
