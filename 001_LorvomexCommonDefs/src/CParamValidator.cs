@@ -111,7 +111,7 @@ namespace Lorvomex.Common.Defs
 
     public object[] ForbiddenValues
     {
-      get { return forbiddenValues.ToArray(); }
+      get { return forbiddenValues == null ? null : forbiddenValues.ToArray(); }
       private set
       {
         // A null array leaves the current list untouched instead of clearing it.
