@@ -119,6 +119,7 @@ namespace Lorvomex.Common.Defs
 		public void Reset()
 		{
             header = null;
+            headerRead = false;
             buffer.Seek(0, SeekOrigin.Begin);
 		}
 
