@@ -213,7 +213,7 @@ namespace Lorvomex.Common.Defs
 				foreach (KeyValuePair<int, Subscriber> subscriber2 in subscribers)
 				{
 					Subscriber value = subscriber2.Value;
-					if (value != null && (((value.Subscription | Subscription.Shared) != 0 && shared) || ((value.Subscription | Subscription.AppDependent) != 0 && !shared)))
+					if (value != null && (((value.Subscription & Subscription.Shared) != 0 && shared) || ((value.Subscription & Subscription.AppDependent) != 0 && !shared)))
 					{
 						owner.Dispatch(args, value.Clone() as Subscriber);
 					}
