@@ -22,6 +22,7 @@ namespace Lorvomex.Common.Defs
         ManualResetEventEx exitRequested = null;
         string name = null;
         DispatchElementQueue queue = null;
+        readonly object stateLock = new object();
 
         /// <summary>
         /// The thread starts at once, so the worker may take elements from the queue before the
@@ -60,17 +61,21 @@ namespace Lorvomex.Common.Defs
         /// </summary>
         public bool CancelDispatching(object forClient)
         {
-            if (nowDispatching != null && nowDispatching.Client.ClientHandler.Target == forClient)
+            lock (stateLock)
             {
-                if (inClientCode) // can not cancel
-                    return false;
-                // Locks the old Thread object, and the field is given a new thread inside that
-                // lock, so a second caller locks the new object instead.
-                lock (this.dispatchThread)
+                DispatchElement current = nowDispatching;
+                if (current != null && current.Client.ClientHandler.Target == forClient)
                 {
-                    this.dispatchThread.Abort();
-                    dispatchThread = FCommonServer.StartThreadWithSession(new ThreadStart(DispatchThreadMethod), this.name, ThreadPriority.Normal, true);
-                    return true;
+                    if (inClientCode) // can not cancel
+                        return false;
+                    // Locks the old Thread object, and the field is given a new thread inside that
+                    // lock, so a second caller locks the new object instead.
+                    lock (this.dispatchThread)
+                    {
+                        this.dispatchThread.Abort();
+                        dispatchThread = FCommonServer.StartThreadWithSession(new ThreadStart(DispatchThreadMethod), this.name, ThreadPriority.Normal, true);
+                        return true;
+                    }
                 }
             }
             return false;
@@ -106,7 +111,7 @@ namespace Lorvomex.Common.Defs
             get
             {
                 if (this.inClientCode)
-                    return (CtxTimeProvider.GetDate().Subtract(this.stampOfClientEntry).Milliseconds > MAX_CLIENT_INTERVAL_TO_HIJACK);
+                    return (CtxTimeProvider.GetDate().Subtract(this.stampOfClientEntry).TotalMilliseconds > MAX_CLIENT_INTERVAL_TO_HIJACK);
                 return false;
             }
         }
@@ -123,6 +128,7 @@ namespace Lorvomex.Common.Defs
                 DispatchElement element = null;
                 bool break1DirFlag = false;
                 lock (queue)
+                lock (stateLock)
                 {
                     this.nowDispatching = queue.Peek();
                     if (nowDispatching != null)
@@ -135,6 +141,10 @@ namespace Lorvomex.Common.Defs
                             element = queue.Get();
                             if (element != this.nowDispatching)
                                 throw new ContextException("Internal Error: .Peek() != .Get()");
+                            // inClientCode and the entry stamp mark the span that IsHijacked measures and
+                            // that CancelDispatching refuses to abort.
+                            this.stampOfClientEntry = CtxTimeProvider.GetDate();
+                            this.inClientCode = true;
                         }
                     }
                     else
@@ -155,10 +165,6 @@ namespace Lorvomex.Common.Defs
                 }
                 else
                 {
-                    // inClientCode and the entry stamp mark the span that IsHijacked measures and
-                    // that CancelDispatching refuses to abort.
-                    this.inClientCode = true;
-                    this.stampOfClientEntry = CtxTimeProvider.GetDate();
                     try
                     {
                         // Exceptions from subscriber handlers are swallowed so that one failing
@@ -172,8 +178,11 @@ namespace Lorvomex.Common.Defs
                     {
                         // These are cleared in finally so that Dispatching and DispatchingToClient
                         // report the worker as idle even after a handler throws.
-                        this.inClientCode = false;
-                        nowDispatching = null;
+                        lock (stateLock)
+                        {
+                            this.inClientCode = false;
+                            nowDispatching = null;
+                        }
                     }
                 }
             }
