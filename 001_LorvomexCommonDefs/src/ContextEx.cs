@@ -269,7 +269,7 @@ namespace Lorvomex.Common.Defs
 			lock( context )
 			{
 				// Clears the disposed flag so that the Name setter below does not throw on a
-				// context being refilled. The pool is not recreated here.
+				// context being refilled. A missing pool or element dictionary is recreated here.
 				disposed = false;
 				created = context.TimeStamp;
 				if( stackController == null )
@@ -279,6 +279,17 @@ namespace Lorvomex.Common.Defs
 				openTag = context.OpenTag;
 				Name = context.Name;
 				dispatchPoolFactor = context.DispatchPoolFactor;
+				if( dispatchPool == null )
+				{
+					dispatchPool = DispatchThreadsPool.CreateThreadPool(
+						Name,
+						dispatchPoolFactor,
+						2 * dispatchPoolFactor );
+				}
+				if( elements == null )
+				{
+					elements = new SortedDictionary<string, IContextElement>();
+				}
 				// The existing elements are dropped without Dispose before the entries are copied
 				// from the source.
 				elements.Clear();
