@@ -112,6 +112,9 @@ namespace Lorvomex.Common.Defs
         {
           m_count = m_List.Count;
 
+          if (CurrentIndex == int.MinValue)
+            break;
+
           int index = CurrentIndex + 1;
 
           // wait because buffer may not contain next element
@@ -284,6 +287,7 @@ namespace Lorvomex.Common.Defs
           // A stop request drops the buffer instead of trimming enumerated items.
           if (StopRequested)
           {
+            stopRequestWaitHandle.Set();
             FlushBuffer();
             return;
           }
@@ -529,11 +533,10 @@ namespace Lorvomex.Common.Defs
           }
           catch (System.Exception e)
           {
-            // Failures before the last attempt are swallowed and retried after 50 ms; only the
-            // final exception is kept.
-            if (tryCounter >= deadLockTries)
-              la_x = e;
-            else
+            // A failure is retried after 50 ms, and the latest exception is kept even when a
+            // later attempt reads on, because the rows read so far are incomplete.
+            la_x = e;
+            if (tryCounter < deadLockTries)
               System.Threading.Thread.Sleep(50);
           }
         }
