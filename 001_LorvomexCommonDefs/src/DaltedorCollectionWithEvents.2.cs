@@ -321,9 +321,9 @@ namespace Lorvomex.Common.Defs
 		/// <param name="index"></param>
 		public void CopyTo(Array array, int index)
 		{
-			for (int i = index; i < this.list.Count; i++)
+			for (int i = 0; i < this.list.Count; i++)
 			{
-				array.SetValue(this.list[i], i - index);
+				array.SetValue(this.list[i], i + index);
 			}
 		}
 		public bool IsSynchronized
