@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Threading;
 
 namespace Lorvomex.Common.Defs
 {
@@ -282,7 +283,7 @@ namespace Lorvomex.Common.Defs
     {
       // Calls must pair with DecreaseReaderThreadsCounter. A missed decrement leaves the count
       // above 1, so ShouldEndReading stays true and RefreshView refreshes on every call.
-      ReaderThreadsCounter++;
+      Interlocked.Increment(ref ReaderThreadsCounter);
     }
 
     /// <summary>
@@ -290,7 +291,7 @@ namespace Lorvomex.Common.Defs
     /// </summary>
     protected void DecreaseReaderThreadsCounter()
     {
-      ReaderThreadsCounter--;
+      Interlocked.Decrement(ref ReaderThreadsCounter);
     }
 
     #endregion

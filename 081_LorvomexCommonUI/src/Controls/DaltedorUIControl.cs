@@ -879,8 +879,7 @@ namespace Lorvomex.Common.UI.Controls
                         // The counter is raised for every asynchronous handler started; only the
                         // first one (0 to 1) resets the wait handle and calls BeginDataUpdate, so
                         // a batch of parallel readers opens exactly one update bracket.
-                        ReaderThreadsCounter++;
-                        if (ReaderThreadsCounter == 1)
+                        if (Interlocked.Increment(ref ReaderThreadsCounter) == 1)
                         {
                             ReaderThreadsWaitHandle.Reset();
                             BeginDataUpdate();
@@ -942,13 +941,14 @@ namespace Lorvomex.Common.UI.Controls
             {
                 // Each finished asynchronous reader decrements once; the guard keeps the counter
                 // from going below zero if callbacks outnumber starts.
+                int left = 0;
                 if (ReaderThreadsCounter > 0)
                 {
-                    ReaderThreadsCounter--;
+                    left = Interlocked.Decrement(ref ReaderThreadsCounter);
                 }
                 // Only the last reader to finish (counter back to zero) completes the batch: it
                 // ends the update, applies the result and sets the wait handle.
-                if (ReaderThreadsCounter == 0)
+                if (left == 0)
                 {
                     // Completion touches control state, so on a worker thread it is re-posted to
                     // the UI thread; by then the counter is already zero, so the re-entered call
