@@ -37,7 +37,7 @@ namespace Lorvomex.Common.Defs
         {
             List<string> list = new List<string>();
             bool first = false;
-            foreach (FieldInfo fi in enumType.GetFields())
+            foreach (FieldInfo fi in enumType.GetFields(BindingFlags.Public | BindingFlags.Static))
             {
                 object[] attrs = fi.GetCustomAttributes(typeof(EVRIVIKEnumDescription), true);
                 if ((attrs != null) && (attrs.Length > 0))
@@ -61,7 +61,7 @@ namespace Lorvomex.Common.Defs
                 else
                 {
                     if (!first)
-                        list.Add(attrs.ToString());
+                        list.Add(fi.Name);
                 }
             }
             return list;
