@@ -170,6 +170,7 @@ namespace Lorvomex.Common.Defs
 				foreach (var prop in props)
 				{
 					var r = TrySetValue(propOwner, prop.Key, prop.Value, out prevValue);
+					result.Check(r);
 					// Only properties whose old value was read take part in rollback.
 					if (prevValue != ReadOnlyProperty.Value)
 					{
@@ -188,7 +189,7 @@ namespace Lorvomex.Common.Defs
 					foreach (var tuple in prevValues)
 					{
 						var r = TrySetValue(propOwner, tuple.Key, tuple.Value, out prevValue);
-						if (!r.Success || !tuple.Value.Equals(prevValue))
+						if (!r.Success)
 						{
 							result.Add(new EVRIVIKPropertyBinderException(FConfigResources.CantUndoPropertyValue, tuple.Key));
 						}

@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using Lorvomex.Common.Defs;
+using Xunit;
+
+namespace Backend.Tests.Defs
+{
+	public class EVRIVIKPropertyBinderTests
+	{
+		class Target
+		{
+			public string Alpha { get; set; }
+			public int Beta { get; set; }
+			public string Gamma { get; set; }
+		}
+
+		[Fact]
+		public void AFailedPropertyMakesTheResultFail()
+		{
+			var target = new Target { Beta = 5 };
+			IResult result = EVRIVIKPropertyBinder.TrySetValue(target,
+				new KeyValuePair<string, object>("Beta", "not a number"));
+			Assert.True(result.Error);
+			Assert.Equal(5, target.Beta);
+		}
+
+		[Fact]
+		public void AFailedSetRestoresEveryChangedPropertyWithoutUndoErrors()
+		{
+			var target = new Target { Alpha = null, Beta = 5, Gamma = "g" };
+			IResult result = EVRIVIKPropertyBinder.TrySetValue(target,
+				new KeyValuePair<string, object>("Alpha", "a"),
+				new KeyValuePair<string, object>("Beta", "not a number"),
+				new KeyValuePair<string, object>("Gamma", "h"));
+			Assert.True(result.Error);
+			Assert.Null(target.Alpha);
+			Assert.Equal("g", target.Gamma);
+			Assert.Empty(result.GetErrors<EVRIVIKPropertyBinderException>(true));
+		}
+	}
+}
