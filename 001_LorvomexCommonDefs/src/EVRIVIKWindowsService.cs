@@ -216,7 +216,7 @@ namespace Lorvomex.Common.Defs
           }
 
           // When the last server has finished, the service stops itself.
-          if (!IsAnyServerRunning)
+          if (autoStopWhenNoServerRunning && !IsAnyServerRunning)
           {
             _StopDueToServersEnded();
           }
