@@ -56,7 +56,8 @@ namespace Lorvomex.Common.Defs
 
 		~BusinessContextScope()
 		{
-			// A scope that was never disposed still clears its flag when it is finalized.
+			// Only an explicit Dispose clears the flag: the finalizer thread cannot reach the
+			// session that owns this scope.
 			Dispose(false);
 		}
 
@@ -73,7 +74,7 @@ namespace Lorvomex.Common.Defs
 			{
 				try
 				{
-					if (duplicated)
+					if (duplicated || !disposing)
 					{
 						return;
 					}

@@ -125,14 +125,18 @@ namespace Lorvomex.Common.Defs
         private void Dispose(bool disposing)
         {
             // Clearing leaves the keys present with null values, which is enough for the
-            // constructor check to pass again. The disposing flag is not read, so the finalizer
-            // clears the entries as well.
+            // constructor check to pass again. Only an explicit Dispose clears them: the finalizer
+            // thread cannot reach the session that owns this scope.
             if (!disposed)
             {
                 lock (typeof(ConfigInitializeScope))
                 {
                     try
                     {
+                        if (!disposing)
+                        {
+                            return;
+                        }
                         FCommonServer.CurrentSession[serverVersionKey] = null;
                         FCommonServer.CurrentSession[serverBusinessLineKey] = null;
                         FCommonServer.CurrentSession[globalConfigKey] = null;

@@ -75,9 +75,12 @@ namespace Lorvomex.Common.Defs
 			{
 				lock (typeof(ExportScope))
 				{
-					// On finalization this runs on the finalizer thread. The session it clears
-					// there is whatever CurrentSession resolves to at that point.
-					FCommonServer.CurrentSession[sessionKey] = null;
+					// Only an explicit Dispose clears the key. The finalizer thread cannot reach
+					// the session that owns this scope, so it leaves the session untouched.
+					if (disposing)
+					{
+						FCommonServer.CurrentSession[sessionKey] = null;
+					}
 				}
 			}
 			finally

@@ -138,6 +138,9 @@ namespace Lorvomex.Common.Defs
 				// the release runs at most once.
 				try
 				{
+					// Only an explicit Dispose releases the slot. The finalizer thread cannot reach
+					// the session that owns this scope, so it leaves the session and the list untouched.
+					if (disposing)
 					lock (typeof(ImportScope))
 					{
 						FCommonServer.CurrentSession[sessionKey] = null;
