@@ -911,6 +911,7 @@ namespace Lorvomex.Common.Defs
 				IContext tmpContext = Contexts[context];
 				if (tmpContext.OpenTag != openTag)
 					throw new ContextException("Brak dostępu do kontekstu");
+				lock (Contexts)
 				lock (tmpContext)
 				{
 					IContext newContext = _DeserializeFromStream(stream);
@@ -1035,6 +1036,7 @@ namespace Lorvomex.Common.Defs
 			if (Contexts.ContainsKey(context))
 			{
 				IContext dstContext = Contexts[context];
+				lock (Contexts)
 				lock (dstContext)
 				{
 					foreach (KeyValuePair<string, object> item in keysAndValues)
@@ -2148,7 +2150,7 @@ namespace Lorvomex.Common.Defs
 						continue; // Element usunięty
 					if (exactTypeNotOnlyIs)
 					{
-						if (element.Value.GetType() == myType)
+						if (element.Value != null && element.Value.GetType() == myType)
 							tmpList.Add((T)element.Value);
 					}
 					else
