@@ -325,15 +325,18 @@ namespace Lorvomex.Common.Defs
                         eToPass = new InterpretatorException();
                     }
                     SessionData.Lock.State = true;
-                    // Lookup uses the exact runtime type; handlers registered for a base type,
-                    // including System.Exception, are not matched for derived exceptions here.
-                    if (SessionData.Interpretator.TryGetValue(eToPass.GetType(), out List<ActionOnCriticalEventHandler> handlers) == true)
+                    // Lookup walks the runtime type and its base types, so handlers registered for a
+                    // base type, including System.Exception, also run for derived exceptions.
+                    for (Type t = eToPass.GetType(); t != null; t = t.BaseType)
                     {
-                        // Found the handler(s)
-                        foreach (ActionOnCriticalEventHandler j in handlers)
+                        if (SessionData.Interpretator.TryGetValue(t, out List<ActionOnCriticalEventHandler> handlers) == true)
                         {
-                            // Invoke them
-                            j(r, eToPass);
+                            // Found the handler(s)
+                            foreach (ActionOnCriticalEventHandler j in handlers)
+                            {
+                                // Invoke them
+                                j(r, eToPass);
+                            }
                         }
                     }
                     return;
