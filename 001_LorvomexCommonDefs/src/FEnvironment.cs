@@ -191,7 +191,7 @@ namespace Lorvomex.Common.Defs
                     byte[] token = PublicKeyToken;
                     foreach (byte item in token)
                     {
-                        sb.AppendFormat("{0:x}", item);
+                        sb.AppendFormat("{0:x2}", item);
                     }
 
                     return sb.ToString();
@@ -394,7 +394,7 @@ namespace Lorvomex.Common.Defs
 
             public static int Threads
             {
-                get { return currentProcess.Threads.Count; }
+                get { currentProcess.Refresh(); return currentProcess.Threads.Count; }
             }
 
             public static string ExePath
@@ -429,37 +429,37 @@ namespace Lorvomex.Common.Defs
             /// </summary>
             public static long Virtual
             {
-                get { return currentProcess.VirtualMemorySize64; }
+                get { currentProcess.Refresh(); return currentProcess.VirtualMemorySize64; }
             }
 
             public static long Paged
             {
-                get { return currentProcess.PagedMemorySize64; }
+                get { currentProcess.Refresh(); return currentProcess.PagedMemorySize64; }
             }
 
             public static long Physical
             {
-                get { return currentProcess.WorkingSet64; }
+                get { currentProcess.Refresh(); return currentProcess.WorkingSet64; }
             }
 
             public static long Private
             {
-                get { return currentProcess.PrivateMemorySize64; }
+                get { currentProcess.Refresh(); return currentProcess.PrivateMemorySize64; }
             }
 
             public static long PeekPhysical
             {
-                get { return currentProcess.PeakWorkingSet64; }
+                get { currentProcess.Refresh(); return currentProcess.PeakWorkingSet64; }
             }
 
             public static long PeekVirtual
             {
-                get { return currentProcess.PeakVirtualMemorySize64; }
+                get { currentProcess.Refresh(); return currentProcess.PeakVirtualMemorySize64; }
             }
 
             public static long PeekPaged
             {
-                get { return currentProcess.PeakPagedMemorySize64; }
+                get { currentProcess.Refresh(); return currentProcess.PeakPagedMemorySize64; }
             }
         }
     }

@@ -1881,7 +1881,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         StringBuilder value_sb = new StringBuilder("0x", barr.Length);
                         foreach (byte b in barr)
                         {
-                            value_sb.Append(b.ToString("X"));
+                            value_sb.Append(b.ToString("X2"));
                         }
                         return value_sb.ToString();
                     }
