@@ -30,8 +30,8 @@ namespace Lorvomex.Common.Defs
             ISerializationSurrogate surrogate = base.GetSurrogate(type, context, out selector);
             if (surrogate == null && softSerialization)
             {
-                bool markedAsSerializable = type.IsDefined(typeof(SerializableAttribute), false);
-                bool isISerializable = (type is ISerializable);
+                bool markedAsSerializable = type.IsSerializable;
+                bool isISerializable = typeof(ISerializable).IsAssignableFrom(type);
 
                 // The binder's placeholder for unresolved types is always bypassed in soft mode,
                 // even though it may be marked serializable.
