@@ -467,7 +467,7 @@ namespace Lorvomex.Common.Defs.FX
             Console.Write('\n');
             this.autoPageCounter++;
 
-            if (this.autoPageCounter > (Console.WindowHeight -2))
+            if (this.autoPaging && this.autoPageCounter > (Console.WindowHeight -2))
                 this._EndPageNow();
         }
 
@@ -546,12 +546,16 @@ namespace Lorvomex.Common.Defs.FX
         private void _PopConsole()
         {
             Console.CursorSize = this.prevCursorSize;
-            Console.WindowWidth = this.width;
-            Console.WindowHeight = this.height;
+            if (this.width < Console.WindowWidth)
+                Console.WindowWidth = this.width;
+            if (this.height < Console.WindowHeight)
+                Console.WindowHeight = this.height;
             Console.ForegroundColor = this.prevForeColor;
             Console.BackgroundColor = this.prevBackColor;
             Console.BufferWidth = this.prevBufWidth;
             Console.BufferHeight= this.prevBufHeight;
+            Console.WindowWidth = this.width;
+            Console.WindowHeight = this.height;
             Console.Clear();
         }
 
