@@ -171,7 +171,7 @@ namespace Lorvomex.Common.Defs
                         char znak = ((fi.Operator == SSOperationType.Equal) ? '+' : '-');
                         sb.AppendLine(znak.ToString() + fi.DisplayName);
                     }
-                    else if (fi.Type.IsEnum)
+                    else if (fi.Type != null && fi.Type.IsEnum)
                     {
                         sb.AppendLine(fi.DisplayName + " "
                          + fi.OperatorText + ": " + EVRIVIKEnumDescription.GetDescription(fi.Value));
