@@ -69,7 +69,7 @@ namespace Lorvomex.Common.Defs
 				// updates stay queued. It stops once disposed is set.
 				runTask = new Task(() =>
 				{
-					while (true)
+					while (!disposed)
 					{
 						if (argsQueue.Count == 0)
 						{
