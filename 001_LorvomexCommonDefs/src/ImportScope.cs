@@ -28,6 +28,7 @@ namespace Lorvomex.Common.Defs
 				if (FCommonServer.CurrentSession.ContainsKey(sessionKey) &&
 					FCommonServer.CurrentSession[sessionKey] != null)
 				{
+					disposed = true;
 					throw new EVRIVIKCriticalException("Import jest już w trakcie wykonywania");
 				}
 				else
