@@ -243,7 +243,7 @@ namespace Lorvomex.Common.WindowsServices.Utility
                     SC_MANAGER_CREATE_SERVICE );
 
                 // A zero handle means the service control manager could not be opened.
-                if (SCMHandle.ToInt32() != 0)
+                if (SCMHandle != IntPtr.Zero)
                 {
                     // The database stays locked while the service is created and configured; the
                     // finally block unlocks it on every path.
@@ -268,7 +268,7 @@ namespace Lorvomex.Common.WindowsServices.Utility
 
                         // A zero handle means CreateService failed; the error code is taken
                         // straight after the call.
-                        if (sv_handle.ToInt32() != 0)
+                        if (sv_handle != IntPtr.Zero)
                         {
                             // Set the service's description.
                             SERVICE_DESCRIPTION desc = new SERVICE_DESCRIPTION();
@@ -391,14 +391,15 @@ namespace Lorvomex.Common.WindowsServices.Utility
 
             // Attempts to open the service control manager.
             IntPtr SCMHandle = OpenSCManager(null, null, GENERIC_WRITE);
-            if (SCMHandle.ToInt32() != 0)
+            if (SCMHandle != IntPtr.Zero)
             {
                 //Attempts to open the service.
                 IntPtr svcH = OpenService(SCMHandle, svcName, DELETE);
-                if (svcH.ToInt32() != 0)
+                if (svcH != IntPtr.Zero)
                 {
                     //Removes the service.
                     int i = DeleteService(svcH);
+                    CloseServiceHandle(svcH);
                     // A nonzero result means success. Deletion only marks the service; it is
                     // removed once all handles to it are closed.
                     if (i != 0)
