@@ -313,6 +313,10 @@ namespace Lorvomex.Common.Defs {
 		/// Pozwala wykonywać prace nestowane (bez wywoływania BeginNestedScope i EndNestedScope)
 		/// </summary>
 		protected void StepNested(double steps, string operation, IResult result, TimeSpan duration, string scopeName) {
+			StepNested(steps, operation, result, duration, scopeName, false);
+		}
+
+		private void StepNested(double steps, string operation, IResult result, TimeSpan duration, string scopeName, bool changeLastNode) {
 			double stepsWithNested = 0;
 			// The child reports in units of this scope's reserved width, which are shifted onto
 			// the range and clamped to its end. With no reservation or zero steps the value stays
@@ -325,7 +329,7 @@ namespace Lorvomex.Common.Defs {
 					stepsWithNested = beforeNestedSteps + steps;
 			}
 
-			Step(stepsWithNested, operation, result, duration, scopeName, false);
+			Step(stepsWithNested, operation, result, duration, scopeName, changeLastNode);
 		}
 
 		private void Step(double steps, string operation, IResult result, TimeSpan duration, string scopeName, bool changeLastNode) {
@@ -343,7 +347,7 @@ namespace Lorvomex.Common.Defs {
 				// Converts this scope's percentage into the parent's reserved width: 50% of a
 				// 40-step reservation is 20 steps.
 				double progStep = this.Progress * parentScope.NestedSteps / 100.0;
-				parentScope.StepNested(progStep, operation, result, duration, scopeName);
+				parentScope.StepNested(progStep, operation, result, duration, scopeName, changeLastNode);
 			} else {
 				// Only the root scope raises the event. Progress is rounded to the nearest whole
 				// percent, so 49.6 becomes 50.
