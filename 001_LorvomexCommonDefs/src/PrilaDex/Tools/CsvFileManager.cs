@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Threading;
@@ -13,9 +14,11 @@ namespace PrilaDex.Tools
         private static StringBuilder sb = new StringBuilder();
 
         PerformanceItem _performanceItem;
+        private readonly Stack<PerformanceItem> _outerItems = new Stack<PerformanceItem>();
 
         public void StartNew(PerformanceItem performanceItem)
         {
+            if (_performanceItem != null) _outerItems.Push(_performanceItem);
             _performanceItem = performanceItem;
         }
 
@@ -26,12 +29,15 @@ namespace PrilaDex.Tools
 
         public void FinalizeCurrent(string directory, string fileName)
         {
+            PerformanceItem current = _performanceItem;
+            _performanceItem = _outerItems.Count > 0 ? _outerItems.Pop() : null;
+
             // Only the thread with managed id 1 records and saves; on any other thread the current
             // item is neither stopped nor written.
             if (Thread.CurrentThread.ManagedThreadId != 1) return;
 
-            _performanceItem.Stop();
-            SaveRecord(_performanceItem.ToCSV());
+            current.Stop();
+            SaveRecord(current.ToCSV());
 
             // Overwrites the file on each call with the full accumulated text.
             SaveData(Path.Combine(directory, fileName + ".csv"));
