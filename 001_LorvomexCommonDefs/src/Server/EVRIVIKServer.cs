@@ -204,7 +204,7 @@ namespace Lorvomex.Common.Defs.Server
          if (!server.Running)
          {
             DateTime start = EVRIVIKDateTime.Now;
-            while (!server.Running)
+            while (!server.Running && server.ThreadAlive)
             {
                if (EVRIVIKDateTime.Now.Subtract(start) > timeout)
                   throw new ServerNotRunningException(server, new CResult(EVRIVIKUtility.FormatString(FConfigResources.ServerTimedOutWhileCommunicating, server.Name), new TimeoutException()));
@@ -345,6 +345,7 @@ namespace Lorvomex.Common.Defs.Server
       private CResult threadRunResult;
       private ServerStopReason stopReason = ServerStopReason.Unexpected;
       private Boolean m_Running;
+      private Boolean sessionCounted;
 
       public EVRIVIKServer(String name)
       {
@@ -370,6 +371,14 @@ namespace Lorvomex.Common.Defs.Server
          if (FCommonServer.CurrentSessionOpened)
             lock (FCommonServer.CurrentSession)
                SessionData.DecServerSessionCount();
+      }
+
+      private void _ReleaseSessionCount()
+      {
+         if (!sessionCounted)
+            return;
+         sessionCounted = false;
+         _DecServerSessionCount();
       }
       
       private void _EnsureNoCrossServerThreadCall(String errorMessage)
@@ -420,12 +429,15 @@ namespace Lorvomex.Common.Defs.Server
       private void __Stop(TimeSpan timeToWaitForFinish, bool killIfNotFinished)
       {
          if (!ThreadAlive)
+         {
+            _ReleaseSessionCount();
             return;
+         }
          ExitRequested = true;
          _Stop();
          try
          {
-            _DecServerSessionCount();
+            _ReleaseSessionCount();
             Boolean joinResult = timeToWaitForFinish == TimeSpan.MaxValue ?
                workingThread.Join(Timeout.Infinite) :
                workingThread.Join(timeToWaitForFinish);
@@ -499,7 +511,9 @@ namespace Lorvomex.Common.Defs.Server
          if (ThreadAlive)
             throw new InvalidOperationException();
          stopReason = ServerStopReason.Unexpected;
+         _ReleaseSessionCount();
          _IncServerSessionCount();
+         sessionCounted = true;
          workingThread = FCommonServer.StartThreadWithSession(_RunThreadMethod,
             name, requestedThreadPriority, RunInBackground);
       }
@@ -611,6 +625,7 @@ namespace Lorvomex.Common.Defs.Server
                Kill();
             }
          }
+         _ReleaseSessionCount();
          disposed = true;
       }
    }
