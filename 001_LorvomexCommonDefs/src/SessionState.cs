@@ -152,10 +152,13 @@ namespace Lorvomex.Common.Defs
             set {
                 // An existing key is overwritten directly; a new key goes through Add, so on a
                 // closed session the value is dropped.
-                if (this.objects.ContainsKey(key))
-                    this.objects[key] = value;
-                else
-                    this.Add(key, value);
+                lock (((System.Collections.ICollection)this.objects.Keys).SyncRoot)
+                {
+                    if (this.objects.ContainsKey(key))
+                        this.objects[key] = value;
+                    else
+                        this.Add(key, value);
+                }
             }
         }
 
