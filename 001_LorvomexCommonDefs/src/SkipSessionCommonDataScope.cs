@@ -20,7 +20,10 @@ namespace Lorvomex.Common.Defs
                 // Scopes cannot nest in one session; a second constructor call throws until the
                 // first scope is disposed.
                 if (FCommonServer.CurrentSession.ContainsKey(sessionKey) && (bool)FCommonServer.CurrentSession[sessionKey])
+                {
+                    GC.SuppressFinalize(this);
                     throw new EVRIVIKCriticalException("Scope pomijania sesji commonData w zapisie jest już aktywny");
+                }
 
                 // For a new key the indexer goes through Add, so a closed current session keeps no
                 // flag and Active stays false.
