@@ -40,7 +40,7 @@ namespace Lorvomex.Common.Defs
 			// Queue time starts at construction, taken from the same clock that TimeToDeliver and
 			// Lifetime read.
 			insertedToQueue = CtxTimeProvider.GetDate();
-			this.subscription = Subscription.Shared;
+			this.subscription = subscription;
 		}
 
 		public Subscriber(ContextChangedEvHandler handler, int dispatchDelay, SubscriberPriority subscriberPriority, SubscribersFloodControl floodControl) 
