@@ -33,7 +33,14 @@ namespace Lorvomex.Common.Defs.TimeSync
         {
             this.clientListeningPort = clientListeningPort;
             this.endPoint = endPoint;
-            this.hostName = Dns.GetHostEntry(this.endPoint.Address).HostName;
+            try
+            {
+                this.hostName = Dns.GetHostEntry(this.endPoint.Address).HostName;
+            }
+            catch (SocketException)
+            {
+                this.hostName = this.endPoint.Address.ToString();
+            }
             this.request = request;
             this.response = response;
             this.requestTimeStamp = requestTimeStamp;
