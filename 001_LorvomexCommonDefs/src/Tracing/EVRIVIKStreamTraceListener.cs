@@ -35,6 +35,7 @@ namespace Lorvomex.Common.Defs.Tracing
         private bool autoFlush;
         private IFormatter bf;
         private int chunkSize;
+        private readonly object streamLock = new object();
 
         #endregion
 
@@ -127,25 +128,22 @@ namespace Lorvomex.Common.Defs.Tracing
                 else
                     encryptedData = System.Text.Encoding.ASCII.GetBytes("EVRIVIKStreamTraceListener.TraceEvent: CANNOT ENCRYPT TRACE ENTRY: " + result.ToString());
             }
-            if (stream == null)
+            lock (streamLock)
             {
-                stream = this.CreateNewChunk(null);
                 if (stream == null)
-                    throw new InvalidOperationException("Cannot create first data chunk");
-            }
-
-            lock (stream)
-            {
-                bf.Serialize(stream, encryptedData);
-            }
-            if (autoFlush) stream.Flush();
-
-            // check if it's necessary to produce new log file
-            if (this.chunkSize != -1 && stream.Length > this.chunkSize)
-            {
-                stream.Flush();
-                lock (stream)
                 {
+                    stream = this.CreateNewChunk(null);
+                    if (stream == null)
+                        throw new InvalidOperationException("Cannot create first data chunk");
+                }
+
+                bf.Serialize(stream, encryptedData);
+                if (autoFlush) stream.Flush();
+
+                // check if it's necessary to produce new log file
+                if (this.chunkSize != -1 && stream.Length > this.chunkSize)
+                {
+                    stream.Flush();
                     try
                     {
                         var newStream = CreateNewChunk(stream);
@@ -162,7 +160,11 @@ namespace Lorvomex.Common.Defs.Tracing
 
         public void Flush()
         {
-            stream.Flush();
+            lock (streamLock)
+            {
+                if (stream != null)
+                    stream.Flush();
+            }
         }
 
 
