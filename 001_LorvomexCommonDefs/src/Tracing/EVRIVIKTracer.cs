@@ -80,7 +80,7 @@ namespace Lorvomex.Common.Defs.Tracing
 		private void _TryLockedTraceEvent(TimeSpan timeToWaitOnLock, EVRIVIKTraceEventType eventType, string id, string message, params object[] data)
 		{
 			// Only the lock holder drains the queue. The enqueue in the else branch runs without
-			// the lock.
+			// the lock, guarded only by the queue's own lock.
 			if (System.Threading.Monitor.TryEnter(this.theLock, timeToWaitOnLock))
 			{
 				try
@@ -89,9 +89,15 @@ namespace Lorvomex.Common.Defs.Tracing
 					// Missed events are written before the current one, so the output keeps
 					// roughly the order in which events arrived. Each replayed message gets its
 					// original creation time appended.
-					while (missedEvents.Count > 0)
+					while (true)
 					{
-						var missedEvent = missedEvents.Dequeue();
+						MissedTraceEvent missedEvent;
+						lock (missedEvents)
+						{
+							if (missedEvents.Count == 0)
+								break;
+							missedEvent = missedEvents.Dequeue();
+						}
 						if (missedEvent != null)
 						{
 							base.TraceEvent(missedEvent.Type, missedEvent.Id, missedEvent.Message + EVRIVIKUtility.FormatString(" ::[Missed, original date: {0}]", missedEvent.Created), missedEvent.Data);
@@ -99,7 +105,8 @@ namespace Lorvomex.Common.Defs.Tracing
 						missedEvent = null;
 					}
 					// Shrinks the queue's storage after a burst, since it can grow to 512 entries.
-					missedEvents.TrimExcess();
+					lock (missedEvents)
+						missedEvents.TrimExcess();
 					base.TraceEvent(eventType, id, message, data);
 				}
 				finally
@@ -107,9 +114,13 @@ namespace Lorvomex.Common.Defs.Tracing
 					System.Threading.Monitor.Exit(this.theLock);
 				}
 			}
-			else if (missedEvents.Count < 512)
+			else
 			{
-				missedEvents.Enqueue(new MissedTraceEvent(eventType, id, message, data));
+				lock (missedEvents)
+				{
+					if (missedEvents.Count < 512)
+						missedEvents.Enqueue(new MissedTraceEvent(eventType, id, message, data));
+				}
 			}
 		}
 
