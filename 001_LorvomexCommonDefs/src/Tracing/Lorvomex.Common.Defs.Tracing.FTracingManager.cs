@@ -386,7 +386,7 @@ namespace Lorvomex.Common.Defs.Tracing
 
                 // Example: with the level set from Workstation (3), a change in Global (2) is
                 // rejected, while Session (5) is accepted because its priority is higher.
-                if (_ConfigScopeToPriority(scope) > _ConfigScopeToPriority(levelFromScope) &&
+                if (_ConfigScopeToPriority(scope) < _ConfigScopeToPriority(levelFromScope) &&
                    minimumEventLevel != EVRIVIKTraceEventType.NotSpecified) //domyślny stan - ten znacznik oznacza, że nie ma ustawionej konkretnej wartosci w konfigu
                 {
                     FTrace.TraceEvent(EVRIVIKTraceEventType.Warning,
@@ -526,6 +526,10 @@ namespace Lorvomex.Common.Defs.Tracing
                     FCommonServer.SessionOpened -= FCommonServer_SessionOpened;
                     registeredTracerTypes.Clear();
                     registeredTracerTypes = null;
+                    foreach (ActivatedTracer at in activeTracers.Values)
+                    {
+                        at.Tracer.Disposing -= tracer_Disposing;
+                    }
                     activeTracers.Clear();
                     activeTracers = null;
                     lockedTracingAreas.Clear();
