@@ -102,9 +102,9 @@ namespace Lorvomex.Common.Defs
 		{
 			get
 			{
-				// With no open session there is no list and null is returned.
+				// With no open session there is no list and an empty, unstored list is returned.
 				if (!FCommonServer.CurrentSessionOpened)
-					return null;
+					return new List<string>();
 				return SessionData.Details; 
 			}
 			set
