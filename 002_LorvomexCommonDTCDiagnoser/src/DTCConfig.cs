@@ -143,14 +143,16 @@ namespace Lorvomex.Common.DTCDiagnoser
 					result.AddInfo(Resources.PingServerToLocal);
 					// The server pings this workstation back by name and addresses. Only when that
 					// fails are both IP configurations gathered and compared for a shared subnet.
-					result.Add(FConfig.Server.Ping(localHostName, localIPs));
-					if (!result.Success)
+					var pingResult = FConfig.Server.Ping(localHostName, localIPs);
+					result.Add(pingResult);
+					if (!pingResult.Success)
 					{
 						result.AddInfo(Resources.PingUnsuccessful);
 						result.AddInfo(Resources.GettingServerIPConfig);
 						IPConfig serverIPConfig;
-						result.Add( FConfig.Server.GetIPConfig(out serverIPConfig) );
-						if (result.Success)
+						var serverConfigResult = FConfig.Server.GetIPConfig(out serverIPConfig);
+						result.Add( serverConfigResult );
+						if (serverConfigResult.Success)
 						{
 							result.AddInfo(Resources.GettingServerIPConfigSuccessful);
 							if (serverIPConfig != null)
@@ -158,8 +160,9 @@ namespace Lorvomex.Common.DTCDiagnoser
 								result.AddInfo(EVRIVIKUtility.FormatString(Resources.ServerIPConfig, serverIPConfig.ToString()));
 								result.AddInfo(Resources.GettingLocalIPConfig);
 								IPConfig localIPConfig = null;
-								result.Add(IPConfig.GetIPConfig(out localIPConfig));
-								if (result.Success)
+								var localConfigResult = IPConfig.GetIPConfig(out localIPConfig);
+								result.Add(localConfigResult);
+								if (localConfigResult.Success)
 								{
 									result.AddInfo(Resources.GettingLocalIPConfigSuccessful);
 									if (localIPConfig != null)
@@ -517,9 +520,14 @@ namespace Lorvomex.Common.DTCDiagnoser
                     result.AddInfo(Resources.MSDTCNotInstalled);
                 }
             }
-            catch (System.InvalidOperationException)
+            catch (System.InvalidOperationException e)
             {
-                result.AddInfo(Resources.MSDTCNotInstalled);
+                // 1060 is the Windows code for a service that does not exist.
+                var w32 = e.InnerException as System.ComponentModel.Win32Exception;
+                if (w32 != null && w32.NativeErrorCode == 1060)
+                    result.AddInfo(Resources.MSDTCNotInstalled);
+                else
+                    result.Add(e);
             }
             catch (Exception e)
             {
