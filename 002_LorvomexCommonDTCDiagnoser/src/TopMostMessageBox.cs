@@ -78,7 +78,7 @@ namespace Lorvomex.Common.DTCDiagnoser
 						this._MakeButtons(
 							new KeyValuePair<System.Windows.Forms.DialogResult, string>(System.Windows.Forms.DialogResult.Abort, "Przerwij"),
 							new KeyValuePair<System.Windows.Forms.DialogResult, string>(System.Windows.Forms.DialogResult.Retry, "Ponów"),
-							new KeyValuePair<System.Windows.Forms.DialogResult, string>(System.Windows.Forms.DialogResult.Cancel, "Anuluj"));
+							new KeyValuePair<System.Windows.Forms.DialogResult, string>(System.Windows.Forms.DialogResult.Ignore, "Ignoruj"));
 					}
 					break;
 				case MessageBoxButtons.RetryCancel:
