@@ -691,6 +691,12 @@ namespace Lorvomex.Common.Application
 					FPerfMon.Log("EnterInstance", SessionData.AppState, false);
 					try
 					{
+						if (state != ApplicationState.Unloaded)
+						{
+							result.Add(new FApplicationWrongAccessOrderException(state, ApplicationState.Unloaded));
+							return result;
+						}
+
                         SessionData.MainThreadManagedId = Thread.CurrentThread.ManagedThreadId;
                         SessionData.BusinessLine = productBusinessLine;
 						AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(CurrentDomain_UnhandledException);
@@ -707,15 +713,6 @@ namespace Lorvomex.Common.Application
 
 						Thread.CurrentThread.CurrentUICulture = EVRIVIKCultureInfo.Current;
 						Thread.CurrentThread.CurrentCulture = EVRIVIKCultureInfo.Current;
-
-						// This check runs after the client id, business line, account key, culture
-						// and the UnhandledException subscription have already been set. A call
-						// rejected here still leaves those assignments in place.
-						if (state != ApplicationState.Unloaded)
-						{
-							result.Add(new FApplicationWrongAccessOrderException(state, ApplicationState.Unloaded));
-							return result;
-						}
 
 						Int32 min, max;
 						ThreadPool.GetMinThreads(out min, out max);
