@@ -134,7 +134,7 @@ public sealed class CModuleToLoad : IModuleToLoad {
 		string[] splitted
 		= value.Split(new string[] { ";" }, StringSplitOptions.RemoveEmptyEntries);
 		var dict = new Dictionary<string, string>();
-		if (splitted != null && splitted.Length > 1) {
+		if (splitted != null && (splitted.Length > 1 || value.Contains("=\""))) {
 			foreach (var v in splitted) {
 				string[] m2 = v.Split(new string[] { "\"", "=\"" }, StringSplitOptions.RemoveEmptyEntries);
 				dict.Add(m2[0].ToLower(), m2 != null && m2.Length > 1 ? m2[1].ToLower() : string.Empty);
@@ -213,7 +213,12 @@ public sealed class CModuleToLoad : IModuleToLoad {
 	public override bool Equals(object obj) {
 		if (obj == null)
 			return base.Equals(obj);
-		return this.GetHashCode() == obj.GetHashCode();
+		var other = obj as IModuleToLoad;
+		if (other == null)
+			return false;
+		return this.GetHashCode() == obj.GetHashCode()
+			&& External == other.External && Required == other.Required
+			&& string.Equals(AssemblyName?.ToString(), other.AssemblyName?.ToString());
 	}
 	public override string ToString() {
 		return EVRIVIKUtility.FormatString("Value=\"{0}\"; Required=\"{1}\"; External=\"{2}\"", AssemblyName, Required, External);
@@ -329,7 +334,7 @@ public class ModuleRuntimeInfo {
 		this.instance = instance;
 		if (this.instance != null) {
 			this.moduleName = this.instance.Name;
-			this.fileName = new System.Uri(instance.GetType().Assembly.CodeBase).AbsolutePath;
+			this.fileName = new System.Uri(instance.GetType().Assembly.CodeBase).LocalPath;
 			this.trusted = FModules._IsBuiltInModule(instance);
 			this.authenticode = null;
 		}
@@ -337,7 +342,7 @@ public class ModuleRuntimeInfo {
 		//fvi tutaj działa do momentu zakończenia action w załadowaniu modułu a później podaje 
 		//kilkusetkbajtową informację o rekordzie z pliku dll assemblacji
 		try {
-			this.fvi = System.Diagnostics.FileVersionInfo.GetVersionInfo(fileName);
+			this.fvi = fileName != null ? System.Diagnostics.FileVersionInfo.GetVersionInfo(fileName) : null;
 		} catch (System.IO.FileNotFoundException) {
 			this.fvi = null;
 		}
