@@ -57,6 +57,7 @@ namespace Lorvomex.Common.Application
                 // disposed is set even if the pop throws, so a repeated call never pops again.
                 try
                 {
+                    if (disposing)
                     lock (typeof(HideUnavailableOperationsScope))
                     {
                         Stack<Boolean> hideStack = (Stack<Boolean>)FCommonServer.CurrentSession[KEY];
