@@ -31,6 +31,8 @@ namespace Lorvomex.Common.Application
       object[] customAttributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof (AssemblyVersionAttribute), false);
       if (customAttributes != null && customAttributes.Length != 0)
         lorvomexAppInstance.LorvomexCommonVersion = new Version(((AssemblyVersionAttribute) customAttributes[0]).Version);
+      if (lorvomexAppInstance.LorvomexCommonVersion == null)
+        lorvomexAppInstance.LorvomexCommonVersion = Assembly.GetExecutingAssembly().GetName().Version;
       return lorvomexAppInstance;
     }
 
