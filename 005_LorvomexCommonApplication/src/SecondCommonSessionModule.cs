@@ -68,7 +68,7 @@ namespace Lorvomex.Common.Application
 
         protected override IResult Controller_StartModule(IModuleController controller)
         {
-            CResult result = new CResult(base.Controller_InitializeModule(controller));
+            CResult result = new CResult(base.Controller_StartModule(controller));
 
             try
             {
@@ -126,7 +126,7 @@ namespace Lorvomex.Common.Application
 
         protected override IResult Controller_StopModule(IModuleController controller)
         {
-            CResult result = new CResult(base.Controller_DeinitializeModule(controller));
+            CResult result = new CResult(base.Controller_StopModule(controller));
             try
             {
                 // Reopens the scope on the stored id so the calls below act on this module's
