@@ -227,6 +227,7 @@ namespace Lorvomex.Common.DAL
                 // The upgrade check comes first: with nothing to install or upgrade, migration
                 // parameters that are not null still give Error.
                 dataBaseStatus = NeedsModulesInstalOrUpgrade ? DatabaseStatus.NeedsUpgrade : databaseMigrationParameters == null ? DatabaseStatus.Actual : DatabaseStatus.Error;
+                this.state = null;
             }
             catch
             {
@@ -305,6 +306,7 @@ namespace Lorvomex.Common.DAL
 			// An error takes priority over any module need; the last else covers a result that is
 			// neither an error nor a success, and migration parameters with nothing to install or
 			// upgrade.
+			state = null;
 			if (result.Error)
 			{
 				state = result.ToStringShort().Trim();
