@@ -57,9 +57,16 @@ namespace Lorvomex.Common.DAL
 
         public override int GetHashCode()
         {
-            // Reference-based hash, so two instances that are Equals can still hash differently in
-            // dictionaries and sets.
-            return base.GetHashCode();
+            // Built from values that Equals requires to match (the parts' own hashes are
+            // reference-based), so equal instances hash alike.
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + (m_confDBInfo == null || m_confDBInfo.ServerName == null ? 0 : m_confDBInfo.ServerName.GetHashCode());
+                hash = hash * 31 + (m_confDBInfo == null || m_confDBInfo.DatabaseName == null ? 0 : m_confDBInfo.DatabaseName.GetHashCode());
+                hash = hash * 31 + (m_pluginParams == null ? 0 : m_pluginParams.Count);
+                return hash;
+            }
         }
 
         #endregion
