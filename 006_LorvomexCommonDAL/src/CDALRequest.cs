@@ -347,7 +347,7 @@ namespace Lorvomex.Common.DAL
 					{
 						foreach (IResultColumn rc in resultColumns)
 						{
-							if (cond.Column == null)
+							if (cond.Column == null || rc == null || rc.Table == null)
 								continue;
 							if (GetOriginalTable(rc.Table) == cond.Column.Table)
 							{
@@ -888,7 +888,7 @@ namespace Lorvomex.Common.DAL
 		internal ICondition AddCondition(ICondition cond, DataTable dt, CompareTables compare)
 		{
 			CCondition newCond = null;
-			if (compare(cond.Column.Table, dt))
+			if (cond.Column != null && compare(cond.Column.Table, dt))
 				newCond = new CCondition(dt.Columns[cond.Column.ColumnName], cond.Comparision, cond.Value);
 			else
 				newCond = new CCondition(cond.Column, cond.Comparision, cond.Value);
