@@ -148,7 +148,7 @@ namespace Lorvomex.Common.DAL
         /// </summary>
         public CResult CheckAndVerify(IDALResult result)
         {
-            this.Check(result);
+            base.Check(result);
             this.MergeData(result);
             return this.Verify();
         }
