@@ -147,7 +147,7 @@ namespace Lorvomex.Common.DAL
 			// Pobranie najwyższej wersji systemu
             SystemVersion = RegisteredModuleVersions.Max(v => v.SystemVersion);
 			// Pobranie wersji group naybardziej odpowiadającej wersji systemu
-			IRegisteredModuleVersion rmvVersion = RegisteredModuleVersions.Single(v => v.SystemVersion == SystemVersion);
+			IRegisteredModuleVersion rmvVersion = RegisteredModuleVersions.Where(v => v.SystemVersion == SystemVersion).OrderByDescending(v => v.Version).First();
 			// Kopiowanie wersji
             Version = rmvVersion.Version;
             PreviousVersion = rmvVersion.PreviousVersion;
