@@ -36,10 +36,10 @@ namespace Lorvomex.Common.DAL
     /// <returns>wartość</returns>
     public new V this[K key]
     {
-      get { return base[key]; }
+      get { lock (this) { return base[key]; } }
       set
       {
-        // Only writes take the lock; reads through the indexer, Hit and the inherited members do
+        // Writes, reads through the indexer and Hit take the lock; the inherited members do
         // not lock.
         lock (this)
         {
@@ -69,8 +69,11 @@ namespace Lorvomex.Common.DAL
     /// <returns>bool</returns>
     public bool Hit(K key)
     {
-      // Runs without the lock, so the answer may be stale by the time the caller acts on it.
-      return base.ContainsKey(key);
+      // Runs under the lock, but the answer may still be stale by the time the caller acts on it.
+      lock (this)
+      {
+        return base.ContainsKey(key);
+      }
     }
 
     public new void Clear()
