@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.Common;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Transactions;
 using Lorvomex.Common.Defs;
 
@@ -234,7 +235,7 @@ namespace Lorvomex.Common.DAL
                     m_ThreadData.m_CurrentScope = m_PreviousScope;
                     if (m_PreviousScope == null) RemoveConnections();
                 }
-                else
+                else if (disposing)
                 {
                     // A joined scope has nothing of its own to execute, so it yields an empty
                     // result and hands its UpdateRows back to the owner.
@@ -433,9 +434,9 @@ namespace Lorvomex.Common.DAL
             CResult result = CResult.New("ServiceReadCommand");
             try
             {
-                AccumulatedCommand accumulatedCommand = GetAccumulatedCommand(plugin);
+                AccumulatedCommand accumulatedCommand;
                 // Nothing accumulated for this plugin, so the read can run without a flush.
-                if (accumulatedCommand.m_TableNames.Count == 0) return result;
+                if (!m_AccumulatedCommands.TryGetValue(plugin, out accumulatedCommand) || accumulatedCommand.m_TableNames.Count == 0) return result;
                 // If the read touches any table in the batch, the whole batch for all plugins runs
                 // first. Otherwise the read would miss the pending writes.
                 if (req.ActReference != null)
@@ -499,7 +500,9 @@ namespace Lorvomex.Common.DAL
                             // otherwise the batch runs as a non-query.
                             if (accumulatedCommand.m_TablesToUpdate.Count > 0)
                             {
-                                DALDataReader reader = new DALDataReader(command.ExecuteReader(), null);
+                                using (DbDataReader dbReader = command.ExecuteReader())
+                                {
+                                DALDataReader reader = new DALDataReader(dbReader, null);
                                 for (int i = 0; i < accumulatedCommand.m_TablesToUpdate.Count; i++)
                                 {
                                     try
@@ -566,6 +569,7 @@ namespace Lorvomex.Common.DAL
                                         result.Add(ex);
                                         return result;
                                     }
+                                }
                                 }
                             }
                             else
@@ -864,6 +868,10 @@ namespace Lorvomex.Common.DAL
             }
             return result;
         }
+        private static string ReplaceParameterName(string cmdText, string parameterName, string replacement)
+        {
+            return Regex.Replace(cmdText, "(?<!\\w)" + Regex.Escape(parameterName) + "(?!\\w)", delegate(Match m) { return replacement; });
+        }
         private IResult PrepareLocalInputParameters(ref string cmdText, DbCommand command, DataTable dataTable, IDALPlugin plugin)
         {
             CResult result = CResult.New("PrepareLocalInputParameters");
@@ -886,7 +894,7 @@ namespace Lorvomex.Common.DAL
                                     globalParameter = GetGlobalParameter(nextParam.ParameterName, ParameterDirection.InputOutput);
                                     if (globalParameter != null)
                                     {
-                                        cmdText = cmdText.Replace(param.ParameterName, nextParam.ParameterName);
+                                        cmdText = ReplaceParameterName(cmdText, param.ParameterName, nextParam.ParameterName);
                                     }
                                 }
                             }
@@ -910,7 +918,7 @@ namespace Lorvomex.Common.DAL
                                     string output;
                                     if (result.Check(plugin.FormatDbValue(param.DbType, param.Value, out output)))
                                     {
-                                        cmdText = cmdText.Replace(param.ParameterName, output);
+                                        cmdText = ReplaceParameterName(cmdText, param.ParameterName, output);
                                     }
                                 }
                             }
