@@ -63,7 +63,7 @@ namespace Lorvomex.Common.DAL
         public const string UnLockWithLimit =               "EVRIVIKReservedCommandUnLockWithLimit";
 
         public const string InstallResource =               "EVRIVIKReservedCommandInstallResource";
-        public const string UnInstallResource =               "EVRIVIKReservedCommandInstallResource";
+        public const string UnInstallResource =               "EVRIVIKReservedCommandUnInstallResource";
         public const string ReleaseAllResources =         "EVRIVIKReservedCommandReleaseAllResources";
         [Obsolete("Zastąpione poprawną nazwą ReleaseAllResources", false)]
         public const string RelaseAllResources =            "EVRIVIKReservedCommandReleaseAllResources";
