@@ -102,9 +102,10 @@ namespace Lorvomex.Common.DAL
 				}
 			catch
 				{
-				// Any failure while filling cancels the edit and is swallowed, so the caller gets
-				// no exception, and AddRow still adds the row.
+				// Any failure while filling cancels the edit and is passed on to the caller, so
+				// AddRow does not add the row.
 				row.CancelEdit();
+				throw;
 				}
 			}
 
