@@ -306,10 +306,15 @@ namespace Lorvomex.Common.DAL
     {
       add
       {
-        // The first subscriber is only stored. Adding a subscriber never raises the event for it
-        // when the list was empty.
+        // The first subscriber is stored, and it is invoked at once when the event already fired
+        // in this session.
         if (m_SessionData.RegisterEntitiesEvent == null)
+        {
           m_SessionData.RegisterEntitiesEvent += value;
+
+          if (m_SessionData.m_RegisterEntitiesEventFired && value != null)
+            EVRIVIKUtility.Verify(value.Invoke(new RegisterEntitiesEventArgs()));
+        }
         else
         {
           Delegate[] delegates = (m_SessionData.RegisterEntitiesEvent != null) ? m_SessionData.RegisterEntitiesEvent.GetInvocationList() : null; 
