@@ -91,12 +91,11 @@ namespace Lorvomex.Common.DAL
                     typeof(DALPluginParameterAttribute), true);
                 for (int i = 0; i < paramAttributes.Length; i++)
                 {
-                    // A missing optional parameter falls into the else branch, where the indexer
-                    // throws KeyNotFoundException; the catch then stops processing the remaining
-                    // attributes.
+                    // A missing optional parameter is skipped and the remaining attributes are
+                    // still processed.
                     if (paramAttributes[i].Obligatory && !dictHolders.ContainsKey(paramAttributes[i].Name))
                         lResult.Add(new DALPluginParameterIncorrectException(paramAttributes[i].Name, DALResource.MissingParameter, paramAttributes[i].Name));
-                    else
+                    else if (dictHolders.ContainsKey(paramAttributes[i].Name))
                     {
                         object valueToSet = dictHolders[paramAttributes[i].Name].Value;
                         if (valueToSet == null)
