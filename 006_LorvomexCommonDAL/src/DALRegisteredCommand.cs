@@ -131,7 +131,7 @@ namespace Lorvomex.Common.DAL
                     bool found = false;
                     foreach (PluginAddedForCommand p in m_plugins)
                     {
-                        if (p.Plugin == plugReg.Instance)
+                        if (p.Plugin == registered.Instance)
                         {
                             found = true;
                             break;
