@@ -671,6 +671,12 @@ namespace Lorvomex.Common.DAL
                 // Sub-conditions are copied by reference: the new list is separate, but the
                 // conditions in it are the same instances as the source's.
                 m_li.AddRange(src.Conditions);
+                CCondition srcCond = src as CCondition;
+                if (srcCond != null)
+                {
+                    this.expression = srcCond.expression;
+                    this.m_strEscape = srcCond.m_strEscape;
+                }
             }
         }
 
@@ -919,9 +925,8 @@ namespace Lorvomex.Common.DAL
             {
                 throw new DALException("Tabela użyta do klonowania nie może być null");
             }
-            // The copy constructor carries operator, comparison, column, value and sub-conditions,
-            // but neither the expression nor Escape, so a clone always has a null Expression and a
-            // null Escape whatever the source held.
+            // The copy constructor carries operator, comparison, column, value, sub-conditions,
+            // the expression and Escape.
             CCondition cond = new CCondition(this);
             if(cond.Column != null)
             {
