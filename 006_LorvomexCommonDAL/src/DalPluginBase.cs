@@ -347,13 +347,13 @@ namespace Lorvomex.Common.DAL
             try
             {
                 // Each "--DAL.Execute.PostTablesUpgradeActions(a, b)" marker triggers post-table
-                // actions for the listed tables. Names are split on commas without trimming, so
-                // spaces after commas stay in the names.
+                // actions for the listed tables. Names are split on commas and trimmed, so
+                // spaces around commas are not part of the names.
                 Regex regex = new Regex(@"--DAL.Execute.(?<dal_execute>PostTablesUpgradeActions)\(\s*(?<tables>[ ,\w]+)\s*\)", RegexOptions.Multiline | RegexOptions.ExplicitCapture);
                 MatchCollection matches = regex.Matches(sqlScript);
                 foreach (Match match in matches)
                 {
-                    string[] tables = match.Groups["tables"].Value.Split(',');
+                    string[] tables = match.Groups["tables"].Value.Split(',').Select(t => t.Trim()).ToArray();
                     result.CheckAndVerify(ExecutePostTablesUpgradeActions(tables));
                 }
             }
