@@ -258,7 +258,8 @@ namespace Lorvomex.Common.DAL
         private DataRow row;
 
         /// <summary>
-        /// The row is not used in the message, only stored; it is serialized under the key "row".
+        /// The row is not used in the message, only stored; DataRow cannot be serialized, so the
+        /// "row" entry is written as null.
         /// </summary>
         internal DataHistoryRowNotValidException(DataRow row)
             : base(DALResource.EX_HISTORY_ROW_NOT_VALID)
@@ -275,7 +276,7 @@ namespace Lorvomex.Common.DAL
         public override void GetObjectData(SerializationInfo information, StreamingContext context)
         {
             base.GetObjectData(information, context);
-            information.AddValue("row", row);
+            information.AddValue("row", null);
         }
 
         public DataRow Row
@@ -374,8 +375,8 @@ namespace Lorvomex.Common.DAL
         }
 
         /// <summary>
-        /// The row is stored and serialized under the key "row", separately from the formatted
-        /// message.
+        /// The row is stored separately from the formatted message; DataRow cannot be serialized,
+        /// so the "row" entry is written as null.
         /// </summary>
         internal DataHistoryHandleException(DataRow row, string msg, params object[] p)
             : base(msg, p)
@@ -402,7 +403,7 @@ namespace Lorvomex.Common.DAL
         public override void GetObjectData(SerializationInfo information, StreamingContext context)
         {
             base.GetObjectData(information, context);
-            information.AddValue("row", row);
+            information.AddValue("row", null);
         }
 
     }
