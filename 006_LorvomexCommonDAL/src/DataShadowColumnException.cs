@@ -58,10 +58,10 @@ namespace Lorvomex.Common.DAL
     /// <param name="context">kontekst serializacji</param>
     public override void GetObjectData(SerializationInfo information, StreamingContext context)
     {
-      // Base data is written first so the message and inner exception survive the round trip along
-      // with the column.
+      // Base data is written first so the message and inner exception survive the round trip; the
+      // column type cannot be serialized, so the "column" entry is written as null.
       base.GetObjectData(information, context);
-      information.AddValue("column", this.column);
+      information.AddValue("column", null);
     }
 
     #endregion
