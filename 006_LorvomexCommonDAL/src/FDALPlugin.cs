@@ -1036,7 +1036,7 @@ namespace Lorvomex.Common.DAL
 			// This runs a server query for each group of configured databases. On failure, configs
 			// is an empty array rather than null.
 			var result = GetMainPluginConfiguredDatabasesInfos(out var configuredDatabases);
-			if (result.Success)
+			if (result.Success && configuredDatabases != null)
 				configs = ExtractOnlyAvailableDatabases(ExtractOnlyMyTypeDatabasesIfINeedOnes(configuredDatabases));
 			else
 				configs = new IConfiguredDatabaseInfo[0];

@@ -3200,7 +3200,7 @@ namespace Lorvomex.Common.DAL
                 {
                     IList<IConfiguredDatabaseInfo> icdbs;
                     result.CheckAndVerify(FDALPlugin.GetMainPluginConfiguredDatabasesInfos(out icdbs));
-                    foreach (IConfiguredDatabaseInfo icdb in icdbs)
+                    foreach (IConfiguredDatabaseInfo icdb in icdbs ?? new IConfiguredDatabaseInfo[0])
                     {
                         // Server and database names are compared with case sensitivity. Only the
                         // first match is updated, and an unchanged type returns early without a

@@ -207,7 +207,7 @@ namespace PrilaDex.Database.SQL.ApplicationLayer
 
             CResult.Verify(FDALPlugin.GetMainPluginConfiguredDatabasesInfos(out dbInfos));
 
-            IConfiguredDatabaseInfo dbInfo = dbInfos.FirstOrDefault(
+            IConfiguredDatabaseInfo dbInfo = dbInfos?.FirstOrDefault(
                 f => String.Equals(f.FirmName, database.UniqueName, StringComparison.OrdinalIgnoreCase) &&
                 String.Equals(f.ServerName, database.Location, StringComparison.OrdinalIgnoreCase) &&
                 String.Equals(f.DatabaseName, database.DatabaseName, StringComparison.OrdinalIgnoreCase)
@@ -215,7 +215,7 @@ namespace PrilaDex.Database.SQL.ApplicationLayer
 
             if (dbInfo == null)
             {
-                dbInfo = dbInfos.FirstOrDefault(
+                dbInfo = dbInfos?.FirstOrDefault(
                 f => String.Equals(f.ServerAndDatabaseName, database.UniqueName)
                 );
             }

@@ -489,7 +489,7 @@ namespace Lorvomex.Common.Subjects.Company
                             throw new CompanyException("Pusta nazwa serwera lub bazy danych.");
 
                         //wyszukiwanie najpierw oryginalnej firmy
-                        foreach (var configuredDatabase in configuredDatabases)
+                        foreach (var configuredDatabase in configuredDatabases ?? new IConfiguredDatabaseInfo[0])
                         {
                             // Server and database are matched without regard to case, but the
                             // short name must match exactly. Only the first match is changed. With
@@ -639,7 +639,7 @@ namespace Lorvomex.Common.Subjects.Company
                             IList<IConfiguredDatabaseInfo> configuredDatabases;
                             result.CheckAndVerify(FDALPlugin.GetMainPluginConfiguredDatabasesInfos(out configuredDatabases));
 
-                            foreach (var configuredDatabase in configuredDatabases)
+                            foreach (var configuredDatabase in configuredDatabases ?? new IConfiguredDatabaseInfo[0])
                             {
                                 // Only the first entry at the same server and database is
                                 // considered. If it matches on name, archive id, NIP and full
