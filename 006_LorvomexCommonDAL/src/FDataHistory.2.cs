@@ -160,7 +160,8 @@ namespace Lorvomex.Common.DAL
                         {
                             // Only rows that arrive Deleted are restored, so Added and Modified
                             // rows keep their state through this loop.
-                            bool restoreRow = dr.RowState == DataRowState.Deleted;
+                            DataRowState originalRowState = dr.RowState;
+                            bool restoreRow = originalRowState == DataRowState.Deleted;
                             try
                             {
                                 if (restoreRow)
@@ -200,7 +201,7 @@ namespace Lorvomex.Common.DAL
                                 // The map is keyed by the DataRow instance, so PutRowToHistory
                                 // must be handed the same row objects from this table; a row seen
                                 // twice would make Add throw.
-                                rowDataSaveMap.Add(dr, new DataForLazySave(globalID, dr.RowState, currentTime));
+                                rowDataSaveMap.Add(dr, new DataForLazySave(globalID, originalRowState, currentTime));
                             }
                             finally
                             {
