@@ -100,7 +100,7 @@ namespace Lorvomex.Common.DAL
                 pc.Add(new DALParameter(
                                         "BaseTableName",
                                         DbType.AnsiString,
-                                        dt.TableName,
+                                        originalTable.TableName,
                                         ParameterDirection.Input
                                         ));
                 pc.Add(new DALParameter(
@@ -376,6 +376,11 @@ namespace Lorvomex.Common.DAL
                     // When a conflicts table exists, withoutConflicts is overwritten with whether
                     // that table is installed.
                     res.Check(isConflictsTableInstalled(conflictsTable, out withoutConflicts));
+
+                    if (!withoutConflicts)
+                    {
+                        conflictsTable = null;
+                    }
                 }
                 
 
