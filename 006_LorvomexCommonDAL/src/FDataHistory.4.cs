@@ -826,8 +826,8 @@ namespace Lorvomex.Common.DAL
                                                     DateTime dateTo,
                                                     out DataTable requestedHistory)
         {
-            // Without an explicit count, only one row is requested.
-            return GetTableHistoryAllChangesOfTypeTill(dt, historyType, dateTo, 1, out requestedHistory);
+            // Without an explicit count, all matching rows are requested.
+            return GetTableHistoryAllChangesOfTypeTill(dt, historyType, dateTo, -1, out requestedHistory);
         }
 
         public static IResult GetTableHistoryAllChangesOfTypeTill(DataTable dt,
