@@ -536,9 +536,8 @@ namespace Lorvomex.Common.DAL
                                 case FDataHistory.ReplicationData.ExcludeActive:
                                     {
                                         // When no replication is running, replId is Guid.Empty. In
-                                        // that case this removes the rows whose replication id is
-                                        // empty.
-                                        if (revCurRowId == replId)
+                                        // that case no row is removed here.
+                                        if (replId != Guid.Empty && revCurRowId == replId)
                                         {
                                             if (!identityRowsProcessed.ContainsKey(currentRowKey))
                                                 identityRowsProcessed.Add(currentRowKey, true);
