@@ -475,6 +475,17 @@ namespace Lorvomex.Common.DAL
                             compactingRows.Add(historyRow);
                         }
 
+                        // ostatnia grupa na stronie
+                        if (compactingRows.Count > 2)
+                        {
+                            for (int i = 0; i < compactingRows.Count - 1; ++i)
+                            {
+                                compactingRows[i].Delete();
+                            }
+
+                            compactingRowsCount += (compactingRows.Count - 1);
+                        }
+
                         // The save is skipped when nothing was deleted on this page, so a page
                         // without repeats causes no database write.
                         if (compactingRowsCount > 0)
@@ -1085,7 +1096,7 @@ namespace Lorvomex.Common.DAL
                     if (rhResult.Success)
                     {
                         // truncate tabeli z identyfikatorem tabeli
-                        DALFExec.ExecuteCmd("EVRIVIKReservedCommandTruncate", historyTable);
+                        rhResult.Check(DALFExec.ExecuteCmd("EVRIVIKReservedCommandTruncate", historyTable));
                     }
                 }
             }
