@@ -52,18 +52,18 @@ namespace Lorvomex.Common.DAL
                 get { return defferedWriterCommand; }
                 set
                 {
-                    // Setting a new command first signals any thread waiting on CommandWaitHandle
+                    // Setting a new command stores it, then signals any thread waiting on CommandWaitHandle
                     // and clears the handle, so a waiting writer thread wakes and reads the new
                     // value. A waiter registers again by assigning a fresh handle; the handle is
                     // used for one wake-up only.
+                    this.defferedWriterCommand = value;
                     if (this.commandWaitHandle != null)
                     {
-                        // Set is called before the field changes, so a woken thread may briefly
-                        // still read the previous command.
+                        // Set is called after the field changes, so a woken thread reads the
+                        // new command.
                         this.commandWaitHandle.Set();
                         this.commandWaitHandle = null;
                     }
-                    this.defferedWriterCommand = value;
                 }
             }
 
@@ -127,7 +127,10 @@ namespace Lorvomex.Common.DAL
                         // table already being restructured throws rather than sharing it. With a
                         // null table nothing is registered and Dispose does nothing.
                         if (FDataHistory.SessionData.UpgadingTables.ContainsKey(table.TableName))
+                        {
+                            GC.SuppressFinalize(this);
                             throw new EVRIVIKCriticalException(String.Format("Tabela {0} jest już w trakcie modyfikacji struktury", table.TableName));
+                        }
                         FDataHistory.SessionData.UpgadingTables.Add(table.TableName, true);
                     }
                 }
