@@ -127,6 +127,7 @@ namespace Lorvomex.Common.DAL
                 // is retried every 50 ms while the lock is held.
                 lock (((ICollection)this).SyncRoot)
                 {
+                    if (this.Count == 0) return null;
                     while (needRetry)
                     {
                         try
