@@ -307,13 +307,14 @@ namespace Lorvomex.Common.DAL
 
     /// <summary>
     /// Waits for the writer thread to drain the session queue, and does nothing when the queue is
-    /// empty or its FillFactor is not above expectedFillFactor. With 0.0 it always flushes a
+    /// empty or its FillFactor is not above expectedFillFactor, unless flushAndExit is set and the
+    /// writer is active, in which case the exit is always posted. With 0.0 it always flushes a
     /// non-empty queue. flushAndExit also makes the thread stop after the drain.
     /// </summary>
     private static void FlushDefferedWriteQueue(bool flushAndExit, double expectedFillFactor, TimeSpan maxTimeToWait)
     {
-      if (HasPendingDefferedWritePackages && 
-        expectedFillFactor < SessionData.TheDefferedWriteQueue.FillFactor)
+      if ((flushAndExit && SessionData.DefferedWriteActive) || (HasPendingDefferedWritePackages && 
+        expectedFillFactor < SessionData.TheDefferedWriteQueue.FillFactor))
       {
         WaitHandle wh = DoCommand(flushAndExit ?
           DefferedWriterCommand.FlushAndExit :
@@ -532,8 +533,10 @@ namespace Lorvomex.Common.DAL
 
                   // Posts the follow-up command: a fill factor near zero puts the thread back to
                   // Sleep, and anything else keeps it flushing. This replaces the command that was
-                  // just handled.
-                  DoCommand(GetCommandDependingOnFillFactor(desirerdFillFactor));
+                  // just handled, unless an exit request was posted in the meantime.
+                  lock (sData)
+                    if (command == DefferedWriterCommand.FlushAndExit || sData.DefferedWriterCommand != DefferedWriterCommand.FlushAndExit)
+                      DoCommand(GetCommandDependingOnFillFactor(desirerdFillFactor));
 
                   if (command == DefferedWriterCommand.FlushAndExit)
                   {
