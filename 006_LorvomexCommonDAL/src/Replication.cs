@@ -180,6 +180,7 @@ namespace Lorvomex.Common.DAL
                 // Only the newest row by start date is wanted, because the order is descending.
                 request.RowsToRetrieve = 1;
                 IDALResult rslt = DALFExec.ExecuteCmd(request);
+                r.Add(rslt);
                 if (rslt.Success)
                 {
                     DSReplication.ReplicationDetailsDataTable localDetailsTable = new DSReplication.ReplicationDetailsDataTable();
@@ -339,12 +340,13 @@ namespace Lorvomex.Common.DAL
                 DataSet ds = dataTable.DataSet;
                 try
                 {
-                    // The table is marked as done only after its history has been merged, so a
+                    // The table is marked as done before its child tables are visited, so a
                     // table reached twice through different relations, or through a cycle, is
                     // processed once per pass. The mark is removed again by the public
                     // FillHistoryGraph in its finally block.
                     if (dataTable.ExtendedProperties.ContainsKey(SINGLE_PASS_LOCK))
                         return;
+                    dataTable.ExtendedProperties.Add(SINGLE_PASS_LOCK, true);
 
                     progressInfo(0.0M, dataTable.TableName);
 
@@ -425,7 +427,6 @@ namespace Lorvomex.Common.DAL
                         }
                     }
 
-                    dataTable.ExtendedProperties.Add(SINGLE_PASS_LOCK, true);
                 }
                 catch (Exception ex)
                 {
