@@ -53,6 +53,9 @@ namespace Lorvomex.Common.DAL
 				foreach (DataTable table in ri.Tables)				
 					if (this.currentOnStack.Contains(table.TableName))						
 						throw new ReplicationGenericException("Tabela: " + table.TableName + " już jest przetwarzana");
+				foreach (DataTable table in ri.Tables)
+					if (!this.currentOnStack.Contains(table.TableName))
+						this.currentOnStack.Add(table.TableName);
 				
 				base.Push(ri);
 			}
@@ -350,9 +353,9 @@ namespace Lorvomex.Common.DAL
 						catch
 						{
 //z racji tego,że wyjatek w transakcji natywnej nie wycofuje tego co zrobiono z obiektami ADO .NET, dlatego trzeba przywrócić ich odpowiednie wartości
-							if (masterLockAquired && FCommonServer.SwitchSession(masterSessionId) != null)
+							if (masterLockAquired && FCommonServer.SwitchSession(scopeDetails.MasterSessionId) != null)
 								DALFLocksMenager.UnLockResource(FApplication.InstanceId, DALFLockTypeEnum.Exclusive);
-							if (slaveLockAquired && FCommonServer.SwitchSession(slaveSessionId) != null)
+							if (slaveLockAquired && FCommonServer.SwitchSession(scopeDetails.SlaveSessionId) != null)
 								DALFLocksMenager.UnLockResource(FApplication.InstanceId, DALFLockTypeEnum.Exclusive);
 							// Clears the session data in all three sessions, so that a later
 							// constructor does not fail with
@@ -1239,6 +1242,8 @@ namespace Lorvomex.Common.DAL
 				{
 					if (this.scopeClosed == false)
 					{
+						bool slaveUnlocked = false;
+						bool masterUnlocked = false;
 						try
 						{                            
 							//zostawiamy głównego slave
@@ -1252,6 +1257,7 @@ namespace Lorvomex.Common.DAL
 								this.EndRecordReplication(details.StartedRowSlave, endDate, details.ExtendedInfo.ToString());
 							}
 							this.SaveLastIds();
+							slaveUnlocked = true;
 							if (!DALFLocksMenager.UnLockResource(FApplication.InstanceId, DALFLockTypeEnum.Exclusive))
 							{
 								throw new ReplicationCannotReleaseLockException(details.TargetRegistrationInfo.SlaveBase);
@@ -1270,6 +1276,7 @@ namespace Lorvomex.Common.DAL
 								//dodajemy wpis replikacji
 								this.EndRecordReplication(details.StartedRowMaster, endDate, details.ExtendedInfo.ToString());
 							}
+							masterUnlocked = true;
 							if (!DALFLocksMenager.UnLockResource(FApplication.InstanceId, DALFLockTypeEnum.Exclusive))
 							{
 								throw new ReplicationCannotReleaseLockException(details.TargetRegistrationInfo.MasterBase);
@@ -1290,6 +1297,10 @@ namespace Lorvomex.Common.DAL
 							// same block, so a second Dispose only traces.
 							this.DeactivateScopeInSessions(details.CreatorSessionId, details.MasterSessionId, details.SlaveSessionId);
 							this.scopeClosed = true;
+							if (!slaveUnlocked && FCommonServer.SwitchSession(details.SlaveSessionId) != null)
+								DALFLocksMenager.UnLockResource(FApplication.InstanceId, DALFLockTypeEnum.Exclusive);
+							if (!masterUnlocked && FCommonServer.SwitchSession(details.MasterSessionId) != null)
+								DALFLocksMenager.UnLockResource(FApplication.InstanceId, DALFLockTypeEnum.Exclusive);
 						}
 					}
 				}
