@@ -69,6 +69,10 @@ namespace Lorvomex.Common.DAL
                                 TransScope.CloseConnection(cmd.Connection);
                                 cmd.Connection = lConnection;
                             }
+                            else if (null == cmd.Connection)
+                            {
+                                cmd.Connection = lConnection;
+                            }
                             lT.Handler.EnlistInTransaction(cmd);
                         }
                         break;
