@@ -59,7 +59,13 @@ namespace Lorvomex.Common.DAL
 
         ~XmlExportProcess()
         {
-            Dispose();
+            try
+            {
+                Dispose();
+            }
+            catch (Exception)
+            {
+            }
         }
 
         #endregion
@@ -160,7 +166,7 @@ namespace Lorvomex.Common.DAL
         private delegate void AsyncWork(IEnumerable<IXmlExport> data);
         private IAsyncResult _ExportAllAsync(IEnumerable<IXmlExport> data)
         {
-            return FCommonServer.BeginInvoke<AsyncWork, EventArgs>(this, new AsyncWork(_AsyncExport), EventArgs.Empty, null, null);
+            return FCommonServer.BeginInvoke(new AsyncWork(_AsyncExport), null, data);
         }
         private void _AsyncExport(IEnumerable<IXmlExport> data)
         {
@@ -189,6 +195,7 @@ namespace Lorvomex.Common.DAL
                     alerts.Add(E);
                 }
             }
+            EVRIVIKUtility.Verify(alerts);
         }
 
         /// <summary>
