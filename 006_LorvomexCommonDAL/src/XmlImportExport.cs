@@ -233,7 +233,7 @@ namespace Lorvomex.Common.DAL
             writer.WriteStartElement(groupName);
             try
             {
-                if (hasNext && (en.Current != null))
+                if (hasNext)
                     do
                     {
                         XmlTransportHelper.ExportElementSimple(writer, name, en.Current, options);
@@ -277,7 +277,7 @@ namespace Lorvomex.Common.DAL
             writer.WriteStartElement(groupName);
             try
             {
-                if (hasNext && (en.Current != null))
+                if (hasNext)
                     do
                     {
                         XmlTransportHelper.ExportElementWithType(writer, name, en.Current, options);
