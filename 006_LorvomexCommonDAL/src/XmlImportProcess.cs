@@ -44,6 +44,8 @@ namespace Lorvomex.Common.DAL
         private List<XmlReader> subReaders;
         private List<TextReader> textStreams;
         private bool disposed = false;
+        // Reader already positioned on an unread node after ReadOuterXml.
+        private XmlReader positionedReader;
 
         object current;
 
@@ -61,21 +63,29 @@ namespace Lorvomex.Common.DAL
         {
             // Needs an opened session; the flag setter throws when there is none.
             xmlimport_in_progress = true;
-            if (ReplicationScope.ReplicationInProgress)
-                throw new XmlExImReplicationInProgressException();
-            this.stream = stream;
-            lastResult = new CImportResult("");
+            try
+            {
+                if (ReplicationScope.ReplicationInProgress)
+                    throw new XmlExImReplicationInProgressException();
+                this.stream = stream;
+                lastResult = new CImportResult("");
 
-            this.options = options;
-            this.typeCache = new Dictionary<string, Type>();
-            XmlReaderSettings lSettings = new XmlReaderSettings();
-            lSettings.CheckCharacters = false;
-            this.reader = XmlReader.Create(stream, lSettings);
-            this.subReaders = new List<XmlReader>();
-            // subReaders acts as a stack with the main reader at index 0. textStreams holds the
-            // StringReader behind each nested reader, one fewer than subReaders.
-            this.subReaders.Add(this.reader);
-            this.textStreams = new List<TextReader>();
+                this.options = options;
+                this.typeCache = new Dictionary<string, Type>();
+                XmlReaderSettings lSettings = new XmlReaderSettings();
+                lSettings.CheckCharacters = false;
+                this.reader = XmlReader.Create(stream, lSettings);
+                this.subReaders = new List<XmlReader>();
+                // subReaders acts as a stack with the main reader at index 0. textStreams holds the
+                // StringReader behind each nested reader, one fewer than subReaders.
+                this.subReaders.Add(this.reader);
+                this.textStreams = new List<TextReader>();
+            }
+            catch
+            {
+                xmlimport_in_progress = false;
+                throw;
+            }
         }
 
         #region Dispose
@@ -198,6 +208,7 @@ namespace Lorvomex.Common.DAL
             // ReadOuterXml moves the outer reader past the whole element. The element is then read
             // again through a new reader pushed onto both stacks.
             string outerXml = this.reader.ReadOuterXml();
+            this.positionedReader = this.reader;
             TextReader lTxtReader = new StringReader(outerXml);
             XmlReader lXmlReader = XmlReader.Create(lTxtReader, this.reader.Settings);
             this.subReaders.Add(lXmlReader);
@@ -241,7 +252,10 @@ namespace Lorvomex.Common.DAL
         /// </summary>
         private bool _ReaderRead()
         {
-            if (this.reader.Read())
+            bool lPositioned = Object.ReferenceEquals(this.reader, this.positionedReader);
+            if (lPositioned)
+                this.positionedReader = null;
+            if ((lPositioned && this.reader.ReadState == ReadState.Interactive) || this.reader.Read())
             {
                 if (this.reader.NodeType.Equals(XmlNodeType.Element))
                 {
