@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Xml.Linq;
 
 namespace PrilaDex.Common.Metadata.ApplicationLayer.Server
 {
 	public class EntityDataMetadataGenerator
 	{
+        private readonly HashSet<Type> _typesInProgress = new HashSet<Type>();
         public string GetDataMetadataXml(Type type, bool flat = true, string dataName = null, string visibleName = null)
         {
             XDocument xDocument = GetDataMetadataXDocument(type, flat, dataName, visibleName);
@@ -13,7 +15,9 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server
 
         public XDocument GetDataMetadataXDocument(Type type, bool flat = true, string dataName = null, string visibleName = null)
         {
-            return new XDocument(new XDeclaration("1.0", "utf-8", "yes"), GetComplexDataMetadataXElement(type, flat, dataName, visibleName));
+            // The set of types in progress belongs to one generation at a time.
+            lock (_typesInProgress)
+                return new XDocument(new XDeclaration("1.0", "utf-8", "yes"), GetComplexDataMetadataXElement(type, flat, dataName, visibleName));
         }
 
         protected XElement GetComplexDataMetadataXElement(Type type, bool flat = true, string dataName = null, string visibleName = null)
@@ -28,19 +32,20 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server
 
             //Zbiera opisy właściwości
             XElement innerElemets = new XElement("InnerElements");
+            _typesInProgress.Add(type);
 
             foreach (var item in type.GetProperties(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
             {
-                // Complex properties recurse with no cycle check, so a type that refers back to
-                // itself overflows the stack.
+                // Complex properties recurse, skipping types already being described higher up
+                // the current chain.
                 if (IsComplexType(item.PropertyType))
                 {
                     // Tablice lub kolekcje będą scalane z główną kolekcją opisującą
-                    if (!item.PropertyType.IsArray && !item.PropertyType.IsGenericType)
+                    if (!item.PropertyType.IsArray && !item.PropertyType.IsGenericType && !_typesInProgress.Contains(item.PropertyType))
                     {
                         XElement newElem = GetComplexDataMetadataXElement(item.PropertyType, flat, null, null);
                         if (flat)
-                            innerElemets.Add(newElem.Elements());
+                            innerElemets.Add(newElem.Element("InnerElements").Elements());
                         else
                             innerElemets.Add(newElem);
                     }
@@ -55,6 +60,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server
                 }
 
             }
+            _typesInProgress.Remove(type);
 
             return new XElement("ComplexDataMetadata"
                 , new XAttribute("DataType", dataName)
