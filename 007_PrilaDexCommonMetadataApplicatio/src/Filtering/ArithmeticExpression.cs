@@ -55,7 +55,8 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Filtering
                 var currentChar = arithmeticExpression[i];
 
                 //Sprawdz czy nie nadszedł koniec liczby.
-                if (!char.IsDigit(currentChar) && currentChar != '.' && valueBuilder.Length > 0)
+                if (!char.IsDigit(currentChar) && currentChar != '.' && valueBuilder.Length > 0
+                    && !(valueBuilder.ToString() == "-" && (currentChar == '(' || char.IsLetter(currentChar) || currentChar == '$')))
                 {
                     stack.Push(valueBuilder.ToString());
                     valueBuilder.Clear();
@@ -84,7 +85,13 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Filtering
                         i++;
                     }
 
-                    stack.Push(Evaluate(sub.ToString()).ToString(_cultureInfo));
+                    var subValue = Evaluate(sub.ToString());
+                    if (valueBuilder.ToString() == "-")
+                    {
+                        subValue = -subValue;
+                        valueBuilder.Clear();
+                    }
+                    stack.Push(subValue.ToString(_cultureInfo));
                 }
                 else if (currentChar.Equals(')'))
                 {
@@ -129,11 +136,14 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Filtering
 
                     var propertyName = arithmeticExpression.Substring(start, i - start);
                     var arithmeticExpressionPart = _valueProvider.Get(new PropertyExpression(propertyName));
+                    var negatePart = valueBuilder.ToString() == "-";
+                    valueBuilder.Clear();
                     // A property whose value is null adds nothing to the stack, which leaves the
                     // operator beside it without an operand.
                     if (arithmeticExpressionPart != null)
                     {
-                        stack.Push(Convert.ToDouble(arithmeticExpressionPart, _cultureInfo).ToString(_cultureInfo));
+                        var partValue = Convert.ToDouble(arithmeticExpressionPart, _cultureInfo);
+                        stack.Push((negatePart ? -partValue : partValue).ToString(_cultureInfo));
                     }
 
                     // The loop stopped on this operator and the outer for will move past it, so it

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using PrilaDex.Common.Metadata.ApplicationLayer.Server.Filtering;
+using Xunit;
+
+namespace Backend.Tests.Metadata
+{
+	/// <summary>
+	/// Arithmetic text of a filter evaluated against the values of a record.
+	/// </summary>
+	public class ArithmeticExpressionTests
+	{
+		private static object Evaluate(string text, Dictionary<string, object> record)
+		{
+			return new ArithmeticExpression(text).Evaluate(new ValueProvider(name => record[name]));
+		}
+
+		[Fact]
+		public void AMinusSignNegatesAPropertyOrABracket()
+		{
+			var record = new Dictionary<string, object> { ["Price"] = 5.0, ["Tax"] = 3.0 };
+
+			Assert.Equal(-8.0, Evaluate("-(Price + Tax)", record));
+			Assert.Equal(-2.0, Evaluate("-Price + Tax", record));
+		}
+	}
+}
