@@ -27,6 +27,15 @@ namespace Backend.Tests.Metadata
 		}
 
 		[Fact]
+		public void ABracketedGroupEndingInArithmeticIsClosed()
+		{
+			var filter = new FilterCompiler().Compile("([Amount] eq Price + 1) or [Status] eq 'A'");
+
+			Assert.True(Matches(filter, new Dictionary<string, object> { ["Amount"] = 11, ["Price"] = 10, ["Status"] = "X" }));
+			Assert.False(Matches(filter, new Dictionary<string, object> { ["Amount"] = 10, ["Price"] = 10, ["Status"] = "X" }));
+		}
+
+		[Fact]
 		public void AFilterWithoutItsClosingBracketIsRefused()
 		{
 			Assert.Throws<FilteringException>(() => new FilterCompiler().Compile("[Amount gt 100"));

@@ -295,6 +295,7 @@ internal sealed class FilterParser
         var lastOpenCharacter = true;
         var closedBracket = false;
         var closeBracketIndex = 0;
+        var bracketDepth = 0;
         var stringPropertyType = 0;
         // A string literal can never start arithmetic text, so it is left to ParseValue.
         if (filter[startAt] == StringDelimiter)
@@ -347,6 +348,22 @@ internal sealed class FilterParser
                     lastOpenCharacter = false;
                     break;
                 }
+            }
+            else if (character.Equals(OpeningBracket))
+            {
+                bracketDepth++;
+            }
+            else if (character.Equals(ClosingBracket))
+            {
+                if (bracketDepth == 0)
+                {
+                    closedBracket = true;
+                    closeBracketIndex = i;
+                    lastOpenCharacter = false;
+                    break;
+                }
+
+                bracketDepth--;
             }
         }
 
