@@ -29,8 +29,8 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Filtering
                     // A bare true or false preceded by a space becomes a quoted string literal,
                     // matched case-insensitively; an occurrence at the very start has no leading
                     // space and is left as is.
-                    var normalizedExpression = Regex.Replace(expression, " true", " 'true'", RegexOptions.IgnoreCase);
-                    normalizedExpression = Regex.Replace(normalizedExpression, " false", " 'false'", RegexOptions.IgnoreCase);
+                    var normalizedExpression = Regex.Replace(expression, @"'(?:[^']|'')*'|(?<= )(true|false)\b",
+                        m => m.Groups[1].Success ? "'" + m.Groups[1].Value.ToLowerInvariant() + "'" : m.Value, RegexOptions.IgnoreCase);
                     parsedExpression = ODataExpression.Parse(normalizedExpression);
                     parsedExpressionCache[expression] = parsedExpression; 
                 }
