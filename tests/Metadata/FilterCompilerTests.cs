@@ -36,6 +36,15 @@ namespace Backend.Tests.Metadata
 		}
 
 		[Fact]
+		public void AnInListGivenAsTextTellsLargeIdsApart()
+		{
+			var filter = new FilterCompiler().Compile("[Id] In ('16777217', '16777219')");
+
+			Assert.True(Matches(filter, new Dictionary<string, object> { ["Id"] = 16777217 }));
+			Assert.False(Matches(filter, new Dictionary<string, object> { ["Id"] = 16777216 }));
+		}
+
+		[Fact]
 		public void AFilterWithoutItsClosingBracketIsRefused()
 		{
 			Assert.Throws<FilteringException>(() => new FilterCompiler().Compile("[Amount gt 100"));

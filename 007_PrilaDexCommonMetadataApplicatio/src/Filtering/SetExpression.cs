@@ -182,11 +182,11 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Filtering
                 return result1;
             if (IsFloatingPointNumeric(right) && ChangeTypeAndCheckValuesAreEquals(right, left, right.GetType()) is bool result2)
                 return result2;
-            // Text against a primitive number is parsed as float and compared again, so "5" equals
-            // 5.
-            if (left is string leftAsStr && right.GetType().IsPrimitive && TryParse(leftAsStr, typeof(float), out object leftParsed))
+            // Text against a primitive number is parsed as that number's type, or else as float,
+            // and compared again, so "5" equals 5.
+            if (left is string leftAsStr && right.GetType().IsPrimitive && ((ImplicitNumericConversions.ContainsKey(right.GetType()) && TryParse(leftAsStr, right.GetType(), out object leftParsed)) || TryParse(leftAsStr, typeof(float), out leftParsed)))
                 return Equals(valueProvider, leftParsed, right);
-            if (left.GetType().IsPrimitive && right is string rightAsStr && TryParse(rightAsStr, typeof(float), out object rightParsed))
+            if (left.GetType().IsPrimitive && right is string rightAsStr && ((ImplicitNumericConversions.ContainsKey(left.GetType()) && TryParse(rightAsStr, left.GetType(), out object rightParsed)) || TryParse(rightAsStr, typeof(float), out rightParsed)))
                 return Equals(valueProvider, left, rightParsed);
             // Last resort: both sides compared as text ignoring case, so "ABC" equals "abc".
             return string.Equals(left?.ToString(), right?.ToString(), StringComparison.InvariantCultureIgnoreCase);
@@ -213,9 +213,9 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Filtering
             // sign of a comparison depends on it.
             if (IsFloatingPointNumeric(right) && ChangeTypeAndCompareValues(left, right, right.GetType()) is int result2)
                 return result2;
-            if (left is string leftAsStr && right.GetType().IsPrimitive && TryParse(leftAsStr, typeof(float), out object leftParsed))
+            if (left is string leftAsStr && right.GetType().IsPrimitive && ((ImplicitNumericConversions.ContainsKey(right.GetType()) && TryParse(leftAsStr, right.GetType(), out object leftParsed)) || TryParse(leftAsStr, typeof(float), out leftParsed)))
                 return Compare(valueProvider, leftParsed, right);
-            if (left.GetType().IsPrimitive && right is string rightAsStr && TryParse(rightAsStr, typeof(float), out object rightParsed))
+            if (left.GetType().IsPrimitive && right is string rightAsStr && ((ImplicitNumericConversions.ContainsKey(left.GetType()) && TryParse(rightAsStr, left.GetType(), out object rightParsed)) || TryParse(rightAsStr, typeof(float), out rightParsed)))
                 return Compare(valueProvider, left, rightParsed);
             // Mixed non-numeric types are ordered by their text, ignoring case.
             return string.Compare(left?.ToString(), right?.ToString(), ignoreCase: true);
