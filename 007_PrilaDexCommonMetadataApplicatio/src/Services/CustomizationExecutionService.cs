@@ -223,6 +223,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Services
                 IsCoreResult = false,
             };
 
+            lock (customizationData)
             try
             {
                 var result = customizationData.Execute(GetArgs(args, isExecute), ReportCompileAndRuntimeErrors);
@@ -301,7 +302,11 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Services
         #region OperationsService 
         public IList<DataOperation> GetOperations(string dataXPath)
         {
-            var customizationData = GetCustomizationData(GetRootXPath(dataXPath));
+            CompilationCacheData customizationData = null;
+            lock (lockCompiler)
+            {
+                customizationData = GetCustomizationData(GetRootXPath(dataXPath));
+            }
             if (customizationData == null)
             {
                 return new List<DataOperation>();
