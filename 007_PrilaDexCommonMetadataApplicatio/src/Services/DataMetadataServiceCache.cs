@@ -55,7 +55,8 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Services
 						xDoc = dataMetadataService.GetDataMetadataXDoc(dataName);
 
 						//Add To Cache
-						distributedCache.SetString(cacheKey, xDoc.ToString(), cacheHelper.EntryOptionsLong);
+						if (xDoc != null)
+							distributedCache.SetString(cacheKey, xDoc.ToString(), cacheHelper.EntryOptionsLong);
 					}
 					else
 					{
