@@ -81,9 +81,8 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Services
                 {
                     foreach (var dataXPath in dataXPaths)
                     {
-                        // The key is built from the raw path while reads use the normalised name,
-                        // so removal only hits when the two are the same.
-                        distributedCache.Remove(cacheHelper.GetCacheKey(dataXPath, nameof(DataMetadataDefinitionRep.DataOperations)));
+                        // The key is built from the normalised name, matching the key used for reads.
+                        distributedCache.Remove(cacheHelper.GetCacheKey(DataNameHelper.GetValidDataName(dataXPath), nameof(DataMetadataDefinitionRep.DataOperations)));
                     }
                 }
             }

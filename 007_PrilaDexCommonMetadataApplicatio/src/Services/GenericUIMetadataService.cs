@@ -1234,7 +1234,7 @@ public class GenericUIMetadataService : IUIMetadataService
             if (enumerable != null)
                 foreach (var item in enumerable)
                 {
-                    distributedCache.Remove(cacheHelper.GetCacheKey(item, "UIMetadata"));
+                    distributedCache.Remove(cacheHelper.GetCacheKey(DataNameHelper.GetValidDataName(item), "UIMetadata"));
                 }
         }
     }

@@ -417,7 +417,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
                     {
                         // These keys use the "DataMetadata" part and no epoch, so they do not
                         // match keys built in GetDataMetadataImpl.
-                        distributedCache.Remove(cacheHelper.GetCacheKey(xpath, "DataMetadata"));
+                        distributedCache.Remove(cacheHelper.GetCacheKey(DataNameHelper.GetValidDataName(xpath), "DataMetadata"));
                     }
                 }
             }
