@@ -96,12 +96,11 @@ public class
     void
         ReplaceData(XElement xDst, XElement xSrc)
     {
-        // Copies only child elements; a source with just text clears the destination instead of
-        // copying the text.
+        // Copies child elements; a source with just text copies its text into the destination.
         if (xSrc.HasElements)
             xDst.ReplaceAll(xSrc.Elements());
         else
-            xDst.RemoveNodes();
+            xDst.ReplaceNodes(xSrc.Nodes());
     }
 
     /// <summary>
