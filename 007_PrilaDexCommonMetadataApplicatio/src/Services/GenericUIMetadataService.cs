@@ -280,9 +280,8 @@ public class GenericUIMetadataService : IUIMetadataService
             {
                 if (!string.IsNullOrEmpty(xNode.Attribute("OperationName")?.Value))
                 {
-                    // The element's own DataXPath attribute is used as it stands, without being
-                    // resolved against its parents.
-                    if (!this.IsDataOperationAvailable(xNode.Attribute("DataXPath")?.Value, xNode.Attribute("OperationName")?.Value))
+                    // The element's DataXPath is resolved against its parents before the lookup.
+                    if (!this.IsDataOperationAvailable(this.GetDataXPath(xNode), xNode.Attribute("OperationName")?.Value))
                     {
                         // operacja nie istnieje - usuń operację z pobranych metadanych
                         xNode.Remove();
@@ -414,7 +413,7 @@ public class GenericUIMetadataService : IUIMetadataService
 
         // OrderBy is stable, so operations with the same DisplayOrder keep the order the service
         // returned them in. Only UIDataOperationExt items are kept.
-        IEnumerable<UIDataOperationExt> operations = this.GetDataOperations(dataXPath).Where(o => o is UIDataOperationExt).Cast<UIDataOperationExt>()
+        IEnumerable<UIDataOperationExt> operations = (this.GetDataOperations(dataXPath) ?? new List<DataOperation>()).Where(o => o is UIDataOperationExt).Cast<UIDataOperationExt>()
             .OrderBy(o => o?.DisplayOrder ?? 0)
             .ToList();
 
