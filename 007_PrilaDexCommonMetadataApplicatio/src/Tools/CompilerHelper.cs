@@ -117,11 +117,13 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
 
                     return new CompilerResult() { Code = ci.Code, CompilerResults = ex.Result };
                 }
-                catch
+                catch (Exception ex)
                 {
-                    // Any other failure returns a result with no CompilerResults, so HasErrors is
-                    // false and Assembly is null; callers must check Assembly as well.
-                    return new CompilerResult() { AssemblyPath = ci.OutputAssembly, Code = ci.Code };
+                    // Any other failure returns a result whose CompilerResults holds the exception
+                    // message as an error, so HasErrors is true and Assembly is null.
+                    var failure = new CompilerResults(new TempFileCollection());
+                    failure.Errors.Add(new CompilerError("", 0, 0, ex.GetType().Name, ex.Message));
+                    return new CompilerResult() { AssemblyPath = ci.OutputAssembly, Code = ci.Code, CompilerResults = failure };
                 }
             }
         }
