@@ -177,10 +177,8 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
                 {
                     return null;
                 }
-                // Skips the index segment consumed above or, for a complex child, steps past the
-                // current name so the next iteration reads the following property. Each step
-                // therefore advances by two path elements.
-                i++;
+                // The loop increment moves to the following property; a collection's index
+                // segment was already consumed above.
             }
             return null;
         }
@@ -325,7 +323,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
 
         public virtual OperationResult New(Dictionary<string, object> operationParams = null)
         {
-            var operationArgs = this.CreateExecuteOperationArgs("New", null, null, operationParams);
+            var operationArgs = this.CreateExecuteOperationArgs("New", (int?)null, null, operationParams);
             var res = this.ExecuteOperationAndApplyData(operationArgs);
             return this.GetFullDataResult(res);
         }
@@ -367,8 +365,8 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
                 var id = DataToValuesService.GetValueByXPath(this.XmlData, new object[] { this.XPath, "Id" }.JoinWithRoot(), typeof(int)) as int?;
                 var operationArgs = this.CreateExecuteOperationArgs("Lock", id, null, null);
                 var res = this.ExecuteOperationAndApplyData(operationArgs);
-                // Throws when ExecuteOperation returns null.
-                var result = res.ResultData;
+                // A null result from ExecuteOperation yields null.
+                var result = res?.ResultData;
                 if (result is bool b)
                 {
                     return b;
