@@ -65,12 +65,16 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
             // lines "using A;" and "using B;".
             var result = new StringBuilder();
             var added = new List<string>();
-            // Every occurrence of "using" is removed, including one inside a namespace name, so a
-            // namespace containing that word would be changed.
-            var coll = usings.Replace("using", "").Split(';');
+            // Only the leading "using" keyword of each statement is removed, so namespace names
+            // stay whole.
+            var coll = usings.Split(';');
             foreach (var item in coll)
             {
                 var u = item.TrimStart().TrimEnd();
+                if (u.StartsWith("using") && (u.Length == 5 || char.IsWhiteSpace(u[5])))
+                {
+                    u = u.Substring(5).Trim();
+                }
                 // Duplicates are compared after trimming, and the empty piece left after the last
                 // ';' is skipped.
                 if (!added.Contains(u) && !string.IsNullOrEmpty(u))
