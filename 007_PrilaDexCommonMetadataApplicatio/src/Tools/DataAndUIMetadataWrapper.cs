@@ -907,8 +907,13 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
             // Lookups are case-insensitive because every key stored by Parse is lowered.
             var sPath = xPath.Path.ToLower();
 
-            // _DataToUiPath is built only by Parse(string), which runs on the first XmlUIMetadata
-            // read. The null check above reads that property, so the map exists here.
+            // _DataToUiPath is built by Parse(string) on the first XmlUIMetadata read, or here when
+            // the metadata was supplied as an already parsed document.
+            if (_DataToUiPath == null)
+            {
+                _DataToUiPath = new Dictionary<string, string>();
+                Parse(XmlUIMetadata.Root, XPathExtensions.Root, XPathExtensions.Root);
+            }
             if (_DataToUiPath.ContainsKey(sPath))
             {
                 return new XPath(_DataToUiPath[sPath], XPathType.Ui);
@@ -1161,7 +1166,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
             // so new rows carry every defined custom field.
             foreach(var cf in GetCustomFieldsDefinitions(parent.ComplexDataName))
             {
-                var element = xElement.Elements().Where(x=> x.Name.Equals(cf.XmlSymbol)).FirstOrDefault();
+                var element = xElement.Elements().Where(x=> x.Name == cf.XmlSymbol).FirstOrDefault();
                 if(element == null)
                 {
                     XElement xChild = new XElement(cf.XmlSymbol);
@@ -1463,6 +1468,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
             var parentElement = dataToValuesService.GetValueByXPath(this.XmlData, parent.XPath, typeof(XElement)) as XElement;
             if (parentElement != null)
             {
+                SetModifyData();
                 XElement element = null;
                 var xpath = XPathExtensions.JoinWithRoot(parent.XPath, parent.collectionElementName);
                 foreach (var item in rows)
