@@ -89,9 +89,9 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
                 // With no related object the comparison uses '-1'. A null condition value makes
                 // ToString throw.
                 string conditionVal = relatedObject == null ? "-1" : GetConditionValue(result, relatedObject).ToString();
-                // Produces a string like "Id eq '5'": the value is always quoted and is not
-                // escaped.
-                value = result.Field.Value + " " + result.Oper + " '" + conditionVal + "'";
+                // Produces a string like "Id eq '5'": the value is always quoted, with
+                // apostrophes doubled.
+                value = result.Field.Value + " " + result.Oper + " '" + conditionVal.Replace("'", "''") + "'";
             }
             else
             {
