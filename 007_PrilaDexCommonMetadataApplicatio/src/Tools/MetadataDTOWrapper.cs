@@ -228,26 +228,30 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
             get
             {
                 Dictionary<string, object> changes = new Dictionary<string, object>();
-                // Key prefix matching is ordinal by string, so "Item[1]" also matches "Item[10]".
-                var relatedChangedData = MetadataWrapper?.ChangedData.Where(x => x.Key.StartsWith(XPath));
+                // A key matches when it equals this path or continues it with a child step or an index.
+                var relatedChangedData = MetadataWrapper?.ChangedData.Where(x => IsPathOrBeneath(x.Key, XPath));
                 List<string> pathsToSkip = new List<string>();
                 foreach (var item in relatedChangedData.Where(x => x.Value is XElement))
                 {
                     var elements = MetadataWrapper.XmlData.XPathSelectElements(item.Key);
-                    if (elements != null)
+                    if (elements.Any())
                     {
-                        // XPathSelectElements never returns null, so this check always passes. An
-                        // empty match throws on ToString.
+                        // An entry whose path matches no element keeps its stored value below.
                         changes.Add(item.Key, elements.FirstOrDefault().ToString());
                         pathsToSkip.Add(item.Key);
                     }
                 }
-                foreach (var item in relatedChangedData.Where(x => !pathsToSkip.Any(path => x.Key.StartsWith(path))))
+                foreach (var item in relatedChangedData.Where(x => !pathsToSkip.Any(path => IsPathOrBeneath(x.Key, path))))
                 {
                     changes.Add(item.Key, item.Value);
                 }
                 return changes;
             }
+        }
+
+        private static bool IsPathOrBeneath(string key, string path)
+        {
+            return key.StartsWith(path) && (key.Length == path.Length || key[path.Length] == '/' || key[path.Length] == '[');
         }
 
         /// <summary>
@@ -580,8 +584,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
 
         /// <summary>
         /// When some definitions do not map to typed properties, it builds a plain wrapper for
-        /// every definition instead. These wrappers take this wrapper's Parent, not this wrapper,
-        /// as their parent.
+        /// every definition instead. These wrappers take this wrapper as their parent.
         /// </summary>
         public IList<IMetadataDTOWrapper> GetCustomFields(Type type = null)
         {
@@ -607,7 +610,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
             return fieldsNames.Select(x => new MetadataDTOWrapper()
             {
                 MetadataService = MetadataWrapper,
-                Parent = Parent,
+                Parent = this,
                 ElementName = x.XmlSymbol
             }).Cast<IMetadataDTOWrapper>().ToList();
         }
