@@ -24,7 +24,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
               @"(?<Field>(([$]?[a-zA-Z][\w.]+))|(?<func>[$][a-zA-Z][\w]+)[(](?<param>(([-]?\d+(?:\.\d+)?)|('[^']*')))[)])" +
               @"(?:\s+)(?<Oper>[a-z]{2})(?:\s+)" +
               @"(?:(?<Field2>(([$]?[a-zA-Z][\w.]+))|(?<func2>[$][a-zA-Z][\w]+)[(](?<param2>(([-]?\d+(?:\.\d+)?)|('[^']*')))[)])" +
-              @"|'(?<Value>[\w\W-[']]*)'" +
+              @"|'(?<Value>(?:[^']|'')*)'" +
               @"|(?<Value>[-]?\d+(?:\.\d+)?))";
 
         private const string _Func = "func";
@@ -57,7 +57,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
                 var field = new ODataField(f1, item.Groups[_Func]?.Value, item.Groups[_Param]?.Value);
                 var f2 = item.Groups["Field2"].Value;
                 var field2 = new ODataField(f2, item.Groups[_Func2]?.Value, item.Groups[_Param2]?.Value);
-                var val = item.Groups["Value"].Value;
+                var val = item.Groups["Value"].Value.Replace("''", "'");
                 // Groups that did not match yield empty strings, not null, so the constructor's
                 // null checks never fire for parsed input.
                 var ex = new ODataExpression(item.Groups["LOper"].Value, field, item.Groups["Oper"].Value, field2, val);
