@@ -51,7 +51,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
             {
                 var diff = CompareXml(xmlNew, xmlOld);
 
-                diff = diff.Where(x => CheckIsPathOfAllowedXPath(x.Key, unchangedXPathsToDrop)).ToDictionary(x => x.Key, x => x.Value);
+                diff = diff.Where(x => CheckIsPathOfAllowedXPath(x.Key.RemoveIndexesFromXPath(), unchangedXPathsToDrop)).ToDictionary(x => x.Key, x => x.Value);
                 var removedElemResut = GetXmlWithChangedDataOnly(_ChangeType, diff, xmlNew, unchangedXPathsToDrop);
                 // The result is detached from the temporary document so the caller gets a
                 // parentless element.
@@ -217,8 +217,28 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
             private Dictionary<string, (XmlElementChangeType, XElement)> GetChangedXPathDict(Dictionary<string, (XmlElementChangeType, XElement)> diff, string[] allowedXPaths)
             {
                 var dict = new Dictionary<string, (XmlElementChangeType, XElement)>();
-                // allowedXPaths must not be null here, so GetXmlWithChangedOnlyAndAttribs fails
-                // when it is called without paths.
+                // Without allowed paths, every change is kept together with its ancestors marked
+                // as modified.
+                if (allowedXPaths == null)
+                {
+                    foreach (var entry in diff)
+                    {
+                        dict[entry.Key] = entry.Value;
+                        var parts = entry.Key.Split('/');
+                        var last = entry.Value.Item1 == XmlElementChangeType.deleted ? parts.Length - 2 : parts.Length - 1;
+                        for (var i = last; i > 1; i--)
+                        {
+                            var parentKey = string.Join("/", parts.Take(i));
+                            if (!diff.ContainsKey(parentKey))
+                            {
+                                dict[parentKey] = (XmlElementChangeType.modified, null);
+                            }
+                        }
+                    }
+
+                    return dict;
+                }
+
                 foreach (var xPath in allowedXPaths)
                 {
                     foreach (var (xPathStr, changeType, elem) in diff.Select(x => (x.Key, x.Value.Item1, x.Value.Item2)))
@@ -226,7 +246,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
                         // Indexes are stripped so the match against the allowed paths ignores
                         // positions, while the stored key keeps the indexed path.
                         var globalXpath = xPathStr.RemoveIndexesFromXPath();
-                        if (xPathStr.StartsWith(xPath))
+                        if (globalXpath.StartsWith(xPath))
                         {                   
                             if (globalXpath == xPath)
                             {
@@ -239,10 +259,10 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
                             else
                             {
                                 // A change deeper than the allowed path is raised to the allowed
-                                // level: the extra suffix is cut from the indexed key and recorded
-                                // as modified without an element.
-                                var val = globalXpath.Substring(xPath.Length).Length;
-                                dict[xPathStr.Remove(xPathStr.Length - val)] = (XmlElementChangeType.modified, null);
+                                // level: the indexed key is cut to the depth of the allowed path and
+                                // recorded as modified without an element.
+                                var val = xPath.Split('/').Length;
+                                dict[string.Join("/", xPathStr.Split('/').Take(val))] = (XmlElementChangeType.modified, null);
                             }
                         }
                     }
@@ -285,7 +305,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
                                 AddChangeTypeAttribute(elemClone, changeName, value.Item1);
                                 break;
                             case XmlElementChangeType.modified:
-                                var xSubElem = new XElement(subElem.Name, subElem.Attributes());
+                                var xSubElem = new XElement(subElem.Name, subElem.Attributes(), subElem.HasElements ? null : subElem.Nodes());
                                 dstElem.Add(xSubElem);
                                 AddChangeTypeAttribute(xSubElem, changeName, value.Item1);
                                 GetElementWithChangedDataOnly(changeName, diffXPath, xSubElem, subElem, elementsToApplyStatus);
@@ -346,7 +366,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
 
                 var diff = CompareXml(newXml.Root, oldXml.Root);
 
-                diff = diff.Where(x => CheckIsPathOfAllowedXPath(x.Key, elementsToApplyStatus)).ToDictionary(x => x.Key, x => x.Value);
+                diff = diff.Where(x => CheckIsPathOfAllowedXPath(x.Key.RemoveIndexesFromXPath(), elementsToApplyStatus)).ToDictionary(x => x.Key, x => x.Value);
 
                 var newNode = GetXmlWithChangedAttribs(_ChangeType, diff, newXml.Root, elementsToApplyStatus);
                 return new XDocument(newNode);
