@@ -457,8 +457,8 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Controls
 
         /// <summary>
         /// In edit mode, one click on a bool cell toggles it without opening the editor first. A
-        /// null value becomes true, because !null on a bool? stays null only when the value was
-        /// null... SetCellValue receives the negated nullable as it stands.
+        /// null value is treated as false before negation, so it becomes true. SetCellValue
+        /// receives the negated value.
         /// </summary>
         private void UpdateCheckBoxValue(MouseButtonEventArgs e)
         {
@@ -480,7 +480,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Controls
                             led.DataContext is EditGridCellData value)
                         {
                             bool? current = value.Value as bool?;
-                            SetCellValue(value, !current);
+                            SetCellValue(value, !(current ?? false));
                         }
                     }
                 }
@@ -660,10 +660,11 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Controls
         private bool EmptyCell(object row, string column)
         {
             object v = GetCellValue(row, column);
-            if (v is not null)
+            if (v is not null && v is not DBNull)
             {
                 if (v is int i) return 0 == i;
                 if (v is string s) return string.IsNullOrEmpty(s);
+                return false;
             }
             return true;
         }
