@@ -2,6 +2,7 @@ using DevExpress.Xpf.Editors.Flyout;
 using DevExpress.Xpf.Editors.Flyout.Native;
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
@@ -34,7 +35,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Controls
         /// </summary>
         public void Open(FrameworkElement sender, object value, Action<decimal> acceptAction)
         {
-            Value = value != null ? Convert.ToDecimal(value.ToString()) : 0;
+            Value = value != null ? decimal.Parse(value.ToString(), NumberStyles.Number | NumberStyles.AllowExponent, CultureInfo.CurrentCulture) : 0;
 
             this.AcceptAction = acceptAction;
 
