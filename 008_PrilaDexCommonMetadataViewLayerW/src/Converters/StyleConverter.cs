@@ -44,7 +44,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Converters
         /// </summary>
         public Style ConvertDecorationsToStyle(UIItem item, Type targetType, Style basedOn, bool isLabel)
         {
-            var style = new Style(targetType, basedOn);
+            var style = targetType == null ? new Style { BasedOn = basedOn } : new Style(targetType, basedOn);
 
             // An empty style based on basedOn is still returned, so the caller always gets a
             // usable style.
