@@ -21,8 +21,8 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Converters
                     return validationMessageIfAny;
                 }
 
-                // ToString on a null values[1] throws.
-                var tooltipText = new StringBuilder(values[1].ToString());
+                // A null values[1] yields an empty tooltip text.
+                var tooltipText = new StringBuilder(values[1]?.ToString());
                 return TooltipTextHelper.PrepareTooltipText(uiItem, tooltipText, false);
             }
 
