@@ -32,7 +32,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.DTO
 			}
 			set
 			{
-				if (!ReferenceEquals(value, doc))
+				if (value == null || !ReferenceEquals(value, doc))
 				{
 					doc = value;
 					// Dropping the text forces it to be regenerated from the new document.
@@ -55,7 +55,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.DTO
 			}
 			set
 			{
-				if (!string.Equals(value, str))
+				if (value == null || !string.Equals(value, str))
 				{
 					str = value;
 					doc = null;
