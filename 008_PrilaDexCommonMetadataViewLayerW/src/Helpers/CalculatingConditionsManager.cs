@@ -437,6 +437,9 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Helpers
 					string vnorm = IsVariable(change) ? change : VariableToXPath(change);
 					ItemsModifiers[variable].ForEach(x => x.SetDirty(true, vnorm));
 				}
+				if (IsVariable(change) && change.StartsWith("$CurrentRow"))
+					foreach (var modifier in ItemsModifiers.Where(x => x.Key.StartsWith(change + ".")))
+						modifier.Value.ForEach(x => x.SetDirty(true, change));
 			}
 
 			// A business change also dirties any dependency whose path starts with the changed
@@ -454,7 +457,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Helpers
 						if (!IsVariable(modifier.Key))
 							path = modifier.Key;
 						else if (modifier.Key.StartsWith("$CurrentRow"))
-							path = CurrentRowToXPath(modifier.Key, item.Parent);
+							path = XPathToVariable(CurrentRowToXPath(modifier.Key, item.Parent)).RemoveElementIndexes();
 						if (!string.IsNullOrEmpty(path) && path.StartsWith(xPath))
 							item.SetDirty(true, VariableToXPath(change));
 					}
