@@ -401,6 +401,11 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Helpers
 		/// </summary>
 		private static void SetValue(string values, Action<int, GridUnitType, int, Attribute> action)
 		{
+			if (string.IsNullOrEmpty(values))
+			{
+				return;
+			}
+
 			foreach (string item in values.Split(','))
 			{
 				// Defaults give index 0 and 1*; an entry without ':' or with a bad index still
