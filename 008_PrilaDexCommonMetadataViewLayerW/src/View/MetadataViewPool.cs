@@ -130,11 +130,11 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.View
                 if (vp.Contains(view))
                 {
                     // A null prepare action means the view is kept. When it returns false, the
-                    // view is disposed but stays in AvailableViews.
+                    // view is disposed and removed from AvailableViews.
                     bool allowCaching = prepeareAction?.Invoke() ?? true;
                     if (!allowCaching)
                     {
-                        DisposeView(view);
+                        vp.Clear(DisposeView, ctrl => ctrl == view);
                     }
                 }
             }
