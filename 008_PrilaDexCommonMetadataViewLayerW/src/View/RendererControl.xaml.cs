@@ -1568,8 +1568,8 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.View
                     currentCkeckedMetadata.SelectedItem = lookUpEditBase.SelectedItem;
                     // The selected item's display text replaces the current selection in the edit
                     // text. For example, "x,y" with SelectionStart 2 and length 1 becomes "x,z"
-                    // when "z" is chosen. SelectedItem and DisplayMember must be non-null here.
-                    string textToInsert = lookUpEditBase.SelectedItem.GetType().GetProperty(currentCkeckedMetadata.DisplayMember).GetValue(lookUpEditBase.SelectedItem, null).ToString();
+                    // when "z" is chosen. DisplayMember must be non-null here; a null SelectedItem inserts nothing.
+                    string textToInsert = lookUpEditBase.SelectedItem?.GetType().GetProperty(currentCkeckedMetadata.DisplayMember).GetValue(lookUpEditBase.SelectedItem, null).ToString() ?? string.Empty;
 
                     StringBuilder text = new StringBuilder(lookUpEditBase.DisplayText);
                     _ = text.Remove(lookUpEditBase.SelectionStart, lookUpEditBase.SelectionLength);
