@@ -42,14 +42,14 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
         }
 
         /// <summary>
-        /// This override handles only IconName, so DisplayName, Description and Style sent here
-        /// return false instead of reaching the base implementation.
+        /// This override handles IconName; DisplayName, Description and Style sent here
+        /// are passed on to the base implementation.
         /// </summary>
         public override bool ModifyAttribute(string attribute, object value, Dictionary<string, object> parameters)
         {
             if (!IsModifiableProperty(attribute, value?.GetType()))
             {
-                return false;
+                return base.ModifyAttribute(attribute, value, parameters);
             }
 
             if (string.Equals(attribute, nameof(UIMetadata.IconName)))
