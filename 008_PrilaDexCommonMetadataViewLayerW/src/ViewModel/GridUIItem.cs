@@ -110,9 +110,9 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
         {
             get
             {
-                // The search panel is set to Never when the metadata flag ShowSearchPanel is true,
-                // and to Default otherwise.
-                return (UIMetadata?.ShowSearchPanel ?? false) ? ShowSearchPanelMode.Never : ShowSearchPanelMode.Default;
+                // The search panel is set to Default when the metadata flag ShowSearchPanel is true,
+                // and to Never otherwise.
+                return (UIMetadata?.ShowSearchPanel ?? false) ? ShowSearchPanelMode.Default : ShowSearchPanelMode.Never;
             }
         }
 
@@ -2519,7 +2519,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
             {
                 // Permission rules apply to existing data only, unless AlsoNewData says they apply
                 // to new data too.
-                if (column.Modifiable.AlsoNewData || dataProvider.IsNewData)
+                if (column.Modifiable.AlsoNewData || !dataProvider.IsNewData)
                 {
                     SetColumnPropertiesWithPermissions(column, dataProvider);
                 }
