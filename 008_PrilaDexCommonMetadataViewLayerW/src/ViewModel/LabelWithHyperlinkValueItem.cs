@@ -6,21 +6,26 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
 {
     public class LabelWithHyperlinkValueItem : LabelWithTextBase, ILabelWithHyperlinkValueItem
     {
+        private string hyperlinkUrl;
+
         public string HyperlinkUrl
         {
             get
             {
                 // When an alternate name is set, reading this replaces Value with that name and
-                // returns the previous value as the URL, so only the first read gives the real
-                // URL.
+                // keeps the previous value as the URL for later reads.
                 if (!string.IsNullOrEmpty(UIMetadata?.HyperlinkAlternateName))
                 {
                     string url = GetValue().ToString();
 
-                    object alternateName = UIMetadata?.HyperlinkAlternateName;
+                    string alternateName = UIMetadata?.HyperlinkAlternateName;
 
-                    this.SetValue(alternateName);
-                    return url;
+                    if (hyperlinkUrl == null || url != alternateName)
+                    {
+                        hyperlinkUrl = url;
+                        this.SetValue(alternateName);
+                    }
+                    return hyperlinkUrl;
                 }
                     
                 return GetValue().ToString();
