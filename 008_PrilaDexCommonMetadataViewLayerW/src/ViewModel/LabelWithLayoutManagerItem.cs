@@ -202,6 +202,8 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
 
             _viewModel.ExecuteOperation(operationArgs, true);
 
+            _formCache.ClearCache(SettingsCacheKey);
+
             LoadData(false);
         }
 
