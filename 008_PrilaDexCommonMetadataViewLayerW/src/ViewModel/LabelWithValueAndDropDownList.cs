@@ -527,7 +527,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
             if (ShouldAddUnlistedValue(newValue))
                 lock (readDataLockObject)
                 {
-                    PrepareAndSetItemSourceAsync(readItemsSource, newValue);
+                    PrepareAndSetItemSourceAsync(readItemsSource, newValue).Wait();
                     SetValue(newValue);
                 }
             else if (AllowUnlistedValue)
