@@ -470,7 +470,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                     }
                     // Empty entries are dropped, so index 0 is always the first non-empty name.
                     var operations = uiDataOperation.NextOperations.Split(_OperationNameSeparators.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                    Array.ForEach(operations, x => x.Trim());
+                    operations = operations.Select(x => x.Trim()).ToArray();
                     return operations;
             }
             throw new ArgumentException($"Gdy argument '{nameof(nextOpIndex)}.{nextOpIndex.HasValue}' posiada wartość argument '{nameof(operation)}' musi być typu '{nameof(UIDataOperation)}'.", nameof(operation));
