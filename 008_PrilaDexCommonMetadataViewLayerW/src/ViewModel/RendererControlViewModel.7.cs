@@ -1006,7 +1006,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
             try
             {
                 // Null is returned both when the operation may not run and when it throws. Callers
-                // cannot tell the two cases apart, and an exception is not reported.
+                // cannot tell the two cases apart; an exception is logged and, with errorHandling, reported.
                 if (!CanExecuteOperation(args))
                 {
                     return null;
@@ -1021,8 +1021,9 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
 
                 return opResult;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                HandleException(ex, !errorHandling);
             }
 
             return null;
