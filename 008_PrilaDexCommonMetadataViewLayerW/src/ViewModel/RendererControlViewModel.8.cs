@@ -25,7 +25,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
             if (!CanUpdateDuringEdit)
                 return Task.CompletedTask;
 
-            bool stickyFocus = StickyFocusMode;
+            bool stickyFocus = !StickyFocusMode;
 
             if (stickyFocus)
                 StickyFocusMode = true;
@@ -57,9 +57,9 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                                           {
                                               if (CanRunUpdate)
                                               {
-                                                  // Invoke (not BeginInvoke) so the note is shown
-                                                  // before the blocking ExecuteOperation starts.
-                                                  Application.Current.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() => ModifyAttribute_HeaderInfo($"{visibleName} (trwa automatyczny zapis)")));
+                                                  // BeginInvoke (not Invoke) so this thread never waits
+                                                  // on the UI thread while holding lockOperation.
+                                                  Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() => ModifyAttribute_HeaderInfo($"{visibleName} (trwa automatyczny zapis)")));
 
                                                   var args = new ExecuteOperationArgs(loadedDataXPath, "UpdateWithoutValidation", GetData4Operation("UpdateWithoutValidation"), operationParams);
                                                   using (CommonSessionHelper.UseSession(formSessionId))
