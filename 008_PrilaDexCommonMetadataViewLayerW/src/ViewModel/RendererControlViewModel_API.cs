@@ -159,7 +159,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
     {
       try
       {
-        operationParams = GetOperationParams("CustomClose", operationParams);
+        operationParams = GetOperationParams("CustomClose", inputParams: operationParams);
         var result = ExecuteOperation(new ExecuteOperationArgs(loadedDataXPath, "CustomClose", loadedData, operationParams));
 
         // A null ResultData from CustomClose means no close action was chosen: nothing is changed
