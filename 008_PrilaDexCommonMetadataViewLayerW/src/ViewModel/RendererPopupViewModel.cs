@@ -155,7 +155,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                 var dataMetadata = mergeMetadataService.UpdateDataByUIMetadata(xUIMetadata, loadedDataMetadata);
                 // The UI build runs as a task on uiTaskScheduler, so LoadContent returns before
                 // the form is filled. An exception thrown inside this task is not caught by the
-                // surrounding catch, and LoadingData stays true.
+                // surrounding catch; it is handled by a continuation on uiTaskScheduler.
                 var taskLoadDataInUI = new Task(() =>
                 {
                     using (new UpdateManagerScope(calculatingConditionsManagers))
@@ -185,6 +185,13 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                     PublishReloadingData(false, false);
                     LoadingData = false;
                 });
+                taskLoadDataInUI.ContinueWith(t =>
+                {
+                    LoadingData = false;
+                    PublishReloadingData(false, false);
+                    ClearAll();
+                    HandleException(t.Exception?.GetBaseException());
+                }, CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted, uiTaskScheduler);
                 taskLoadDataInUI.Start(uiTaskScheduler);
                 OnPropertyChanged("HelpTopic");
             }
