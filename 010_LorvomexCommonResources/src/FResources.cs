@@ -559,7 +559,7 @@ namespace Lorvomex.Common.Resources
 
     public static string GetModuleNameWithCompanyName(string moduleName)
     {
-      return ModuleNameWithCompanyAndProductLine;
+      return GetString("ModuleNameWithCompanyAndProductLine", moduleName);
     }
 
     public static string GetModuleNameForUpdateDialog()
@@ -956,9 +956,10 @@ namespace Lorvomex.Common.Resources
       if (byteArray == null) return null;
       //Utworzenie zasobu MemoryStream zawierającego podadany obraz jako tablica bajtów
       using (MemoryStream ms = new MemoryStream(byteArray))
+      using (Image img = Image.FromStream(ms))
       {
         //Zwrócenie nowego obiektu obrazu z typu binarnego
-        return Image.FromStream(ms);
+        return new Bitmap(img);
       }
     }
 
