@@ -62,8 +62,8 @@ namespace Lorvomex.PodatekCukrowy.Controls._2_1_0E
                 office
             );
 
-            // The bindings are built from the freshly loaded source. Each call adds new bindings
-            // to the same editors.
+            // The bindings are built from the freshly loaded source. Each call replaces the
+            // bindings on the same editors.
             this.prepareBinding();
         }
 
@@ -84,8 +84,19 @@ namespace Lorvomex.PodatekCukrowy.Controls._2_1_0E
             this.prepareBinding();
         }
 
+        private static void clearBindings(Control.ControlCollection controls)
+        {
+            foreach (Control control in controls)
+            {
+                control.DataBindings.Clear();
+                clearBindings(control.Controls);
+            }
+        }
+
         private void prepareBinding()
         {
+            clearBindings(this.Controls);
+
             //Nagłówek
             this.lookUpEditOffice.Properties.DataSource = this.officeCodeService.OfficeCodes;
             // Both the key and the value are the office code, so Naglowek.KodUrzedu must hold a
