@@ -105,14 +105,14 @@ namespace Lorvomex.PodatekCukrowy.DataAdapters._1_1_0E
                     // The sugar excess over 5 per 100 ml is weighted by litres, rounded once on
                     // the total and then scaled by 1000. For example, 8 per 100 ml over 2000 ml
                     // gives 3 * 2 = 6, so 6000.
-                    cuk.Deklaracja.PozycjeSzczegolowe.P_15 = Convert.ToInt64(productsWithSugarExceeding250mg.Sum(x => (x.SugarOn100 - 5m) * (x.TotalVolumeMl / 1000m))) * 1000;
+                    cuk.Deklaracja.PozycjeSzczegolowe.P_15 = Convert.ToInt64(productsWithSugarExceeding250mg.Sum(x => Math.Max(0m, x.SugarOn100 - 5m) * (x.TotalVolumeMl / 1000m))) * 1000;
                     cuk.Deklaracja.PozycjeSzczegolowe.P_16 = cuk.Deklaracja.PozycjeSzczegolowe.P_14 / 1000m * 0.5m;
                     cuk.Deklaracja.PozycjeSzczegolowe.P_17 = cuk.Deklaracja.PozycjeSzczegolowe.P_15 / 1000m * 0.05m;
                     // The per-item rate is 0.5 plus 0.05 for each started unit of sugar above 5,
                     // capped at 1.2, and is multiplied by TotalVolume rather than TotalVolumeMl.
                     // For example, 7.2 gives ceil(2.2) = 3, so 0.65; 30 gives 1.75, which is
                     // capped to 1.2.
-                    cuk.Deklaracja.PozycjeSzczegolowe.P_18 = productsWithSugarExceeding250mg.Sum(x => Math.Min(1.2m, Math.Ceiling(x.SugarOn100 - 5m) * 0.05m + 0.5m) * x.TotalVolume);
+                    cuk.Deklaracja.PozycjeSzczegolowe.P_18 = productsWithSugarExceeding250mg.Sum(x => Math.Min(1.2m, Math.Max(0m, Math.Ceiling(x.SugarOn100 - 5m)) * 0.05m + 0.5m) * x.TotalVolume);
                 }
 
                 var productsWithCaffeineOrTaurine = list.Where(x => x.IsCaffeineTaurine).ToList();
@@ -130,11 +130,11 @@ namespace Lorvomex.PodatekCukrowy.DataAdapters._1_1_0E
                 if (productsWithJuice.Count > 0)
                 {
                     cuk.Deklaracja.PozycjeSzczegolowe.P_22 = Convert.ToInt64(productsWithJuice.Sum(x => x.TotalVolumeMl));
-                    cuk.Deklaracja.PozycjeSzczegolowe.P_23 = Convert.ToInt64(productsWithJuice.Sum(x => (x.SugarOn100 - 5m) * (x.TotalVolumeMl / 1000m))) * 1000;
+                    cuk.Deklaracja.PozycjeSzczegolowe.P_23 = Convert.ToInt64(productsWithJuice.Sum(x => Math.Max(0m, x.SugarOn100 - 5m) * (x.TotalVolumeMl / 1000m))) * 1000;
                     cuk.Deklaracja.PozycjeSzczegolowe.P_24 = cuk.Deklaracja.PozycjeSzczegolowe.P_23 / 1000m * 0.05m;
                     // Unlike the drinks above, juices carry no 0.5 base fee, only the sugar part
                     // capped at 1.2. For example, 9 per 100 ml gives 4 * 0.05 = 0.2.
-                    cuk.Deklaracja.PozycjeSzczegolowe.P_25 = productsWithJuice.Sum(x => Math.Min(1.2m, Math.Ceiling(x.SugarOn100 - 5m) * 0.05m) * x.TotalVolume);
+                    cuk.Deklaracja.PozycjeSzczegolowe.P_25 = productsWithJuice.Sum(x => Math.Min(1.2m, Math.Max(0m, Math.Ceiling(x.SugarOn100 - 5m)) * 0.05m) * x.TotalVolume);
                 }
 
                 var productsWithCarbohydrateElectrolyte = list.Where(x => x.IsCarbohydrateElectrolyte && x.SugarOn100 > 0.5m).ToList();
@@ -142,11 +142,11 @@ namespace Lorvomex.PodatekCukrowy.DataAdapters._1_1_0E
                 if (productsWithCarbohydrateElectrolyte.Count > 0)
                 {
                     cuk.Deklaracja.PozycjeSzczegolowe.P_26 = Convert.ToInt64(productsWithCarbohydrateElectrolyte.Sum(x => x.TotalVolumeMl));
-                    cuk.Deklaracja.PozycjeSzczegolowe.P_27 = Convert.ToInt64(productsWithCarbohydrateElectrolyte.Sum(x => (x.SugarOn100 - 5m) * (x.TotalVolumeMl / 1000m))) * 1000;
+                    cuk.Deklaracja.PozycjeSzczegolowe.P_27 = Convert.ToInt64(productsWithCarbohydrateElectrolyte.Sum(x => Math.Max(0m, x.SugarOn100 - 5m) * (x.TotalVolumeMl / 1000m))) * 1000;
                     // P_28 is the uncapped sugar fee and P_29 is the capped one. Only P_29 enters
                     // the total.
-                    cuk.Deklaracja.PozycjeSzczegolowe.P_28 = productsWithCarbohydrateElectrolyte.Sum(x => Math.Ceiling(x.SugarOn100 - 5m) * 0.05m * x.TotalVolume);
-                    cuk.Deklaracja.PozycjeSzczegolowe.P_29 = productsWithCarbohydrateElectrolyte.Sum(x => Math.Min(1.2m, Math.Ceiling(x.SugarOn100 - 5m) * 0.05m) * x.TotalVolume);
+                    cuk.Deklaracja.PozycjeSzczegolowe.P_28 = productsWithCarbohydrateElectrolyte.Sum(x => Math.Max(0m, Math.Ceiling(x.SugarOn100 - 5m)) * 0.05m * x.TotalVolume);
+                    cuk.Deklaracja.PozycjeSzczegolowe.P_29 = productsWithCarbohydrateElectrolyte.Sum(x => Math.Min(1.2m, Math.Max(0m, Math.Ceiling(x.SugarOn100 - 5m)) * 0.05m) * x.TotalVolume);
                 }
 
                 // Categories that were not filled contribute zero through GetValueOrDefault.
