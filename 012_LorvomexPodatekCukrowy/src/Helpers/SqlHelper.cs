@@ -152,7 +152,7 @@ namespace Lorvomex.PodatekCukrowy.Helpers
                     if (this.SqlConnection == null)
                         this.SqlConnection = new SqlConnection(this.SqlConnectionBuilder.ConnectionString);
 
-                    if (this.SqlConnectionBuilder.ConnectionString != this.SqlConnectionBuilder.ConnectionString)
+                    if (this.SqlConnectionBuilder.ConnectionString != this.SqlConnection.ConnectionString)
                     {
                         this.CloseSqlConnection();
                         this.SqlConnection = new SqlConnection(this.SqlConnectionBuilder.ConnectionString);
