@@ -135,6 +135,13 @@ namespace Lorvomex.PodatekCukrowy.Services.Common
                 string folderPath = "";
                 for (int i = 0; i < folders.Length - 1; i++)
                 {
+                    // Empty segments (leading backslashes) and the server name of a network path
+                    // are not folders to create.
+                    if (folders[i].Length == 0 || folderPath == "\\\\")
+                    {
+                        folderPath = folderPath + folders[i] + "\\";
+                        continue;
+                    }
                     if (!Directory.Exists(folderPath + folders[i]))
                     {
                         Directory.CreateDirectory(folderPath + folders[i]);
