@@ -30,9 +30,9 @@ namespace Lorvomex.PodatekCukrowy.Services
         }
 
         /// <summary>
-        /// Returns V000 when the version row is missing or NULL, or when the query throws. So an
-        /// unreadable version looks like a fresh database and the upgrade starts from the first
-        /// step.
+        /// Returns V000 when the version table ([hm].[INIFILE], created by V001), its row or value is
+        /// missing. Any other query error is shown and rethrown, so an unreadable version is not
+        /// mistaken for a fresh database.
         /// </summary>
         public enumDBVersion GetDBVerison(SqlConnection connection)
         {
@@ -44,16 +44,18 @@ namespace Lorvomex.PodatekCukrowy.Services
                 {
                     if (dataSet?.Tables["A"].Rows != null && dataSet?.Tables["A"].Rows.Count > 0 && dataSet.Tables["A"].Rows[0]["Version"] != DBNull.Value)
                     {
-                        // The stored value is cast straight to the enum. If the column type is not
-                        // the enum's underlying int, this cast throws and the error is only shown
-                        // in a message box.
-                        result = (enumDBVersion)dataSet.Tables["A"].Rows[0]["Version"];
+                        // The stored value is converted to int before the cast to the enum, so
+                        // other numeric column types are read too.
+                        result = (enumDBVersion)Convert.ToInt32(dataSet.Tables["A"].Rows[0]["Version"], CultureInfo.InvariantCulture);
                     }
                 }
             }
             catch (Exception ex)
             {
                 MessageBox.Show(string.Format("{0}{1}{2}", ex.Message, Environment.NewLine, ex.StackTrace), "Instalator Smart BI - podatek cukrowy");
+                // 208 (invalid object name): the version table is not there yet, a fresh database.
+                if (!(ex is SqlException sqlException && sqlException.Number == 208))
+                    throw;
             }
             return result;
         }
