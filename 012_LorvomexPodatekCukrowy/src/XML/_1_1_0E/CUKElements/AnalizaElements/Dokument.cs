@@ -54,6 +54,6 @@ namespace Lorvomex.PodatekCukrowy.XML._1_1_0E.CUKElements.AnalizaElements
         public List<string> NrPartiiTowaru { get => nrPartiiTowaru; set => nrPartiiTowaru = value; }
         [XmlIgnore]
         [DisplayName("Numery partii towarów")]
-        public string NumeryPartiiTowarow { get => String.Join(";", NrPartiiTowaru); }
+        public string NumeryPartiiTowarow { get => NrPartiiTowaru == null ? String.Empty : String.Join(";", NrPartiiTowaru); }
     }
 }
