@@ -44,7 +44,7 @@ namespace Lorvomex.PodatekCukrowy.XML._2_1_0E.CUKElements.AnalizaElements
         [XmlIgnore, DisplayName("Numery partii towarów")]
         public string NumeryPartiiTowarow
         {
-            get { return string.Join(";", this.NrPartiiTowaru); }
+            get { return string.Join(";", this.NrPartiiTowaru ?? new List<string>()); }
         }
     }
 }
