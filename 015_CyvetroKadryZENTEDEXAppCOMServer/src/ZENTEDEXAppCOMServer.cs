@@ -74,9 +74,9 @@ namespace Cyvetro.Kadry.ZENTEDEXAppCOMServer {
                 ReleaseInstance();
                 disposed = true;
             }else {
-                // A second Dispose throws rather than being a no-op, so a scope must not be
-                // disposed twice, such as by a using block plus an explicit call.
-                throw new ObjectDisposedException(GetType().FullName);
+                // A second Dispose is a no-op, so a scope may be disposed twice, such as by a
+                // using block plus an explicit call.
+                return;
             }
         }
 
