@@ -113,17 +113,19 @@ namespace PrilaDex.BankTransfer.UI.BankAccounts
 				// initialize users tab control
 				if (userPermsControl.IsDataChanged())
 					userPermsControl.CancelChanges();
-				// The users tab is loaded and put into edit mode before the edit permission is
-				// checked, so it is always editable while the details tab may not be.
-				userPermsControl.BankAccount = bankAccount;
-				userPermsControl.ReadData();
-				userPermsControl.EnterEditMode();
 				bool allowEdit;
 				// check if user is allowed to edit bank accounts
 				if (FConfig.ConfigurationProductLine == EConfigurationProductLine.Nexo)
 					allowEdit = FCompanyBankAccounts.HasCurrentUserPermissionToEditAccounts;
 				else
 					FBankTransferPermissions.IsPermissionGranted(FBankTransferPermissions.Operations.EditBankAccountsRightGuid, out allowEdit).Verify();
+				// The users tab is loaded and put into edit mode only when the edit permission is
+				// granted; otherwise it stays read-only.
+				userPermsControl.BankAccount = bankAccount;
+				userPermsControl.ReadOnly = !allowEdit;
+				userPermsControl.ReadData();
+				if (allowEdit)
+					userPermsControl.EnterEditMode();
 				// Without edit permission the details tab is disabled rather than hidden, so the
 				// account is still shown read-only.
 				detailsControl.Enabled = allowEdit;
