@@ -97,10 +97,11 @@ namespace PrilaDex.BankTransfer.UI.BankAccounts
 		/// </summary>
 		private bool CheckIfValidChars(DevExpress.XtraEditors.TextEdit textEditor)
 		{
-			string fileName = Path.GetFileName(textEditor.Text);
+			string fileName = "";
 			string directoryPath = "";
 			try
 			{
+				fileName = Path.GetFileName(textEditor.Text);
 				if (!String.IsNullOrWhiteSpace(textEditor.Text))
 					directoryPath = Path.GetDirectoryName(textEditor.Text);
 
@@ -543,8 +544,9 @@ namespace PrilaDex.BankTransfer.UI.BankAccounts
 		}
 
 		/// <summary>
-		/// Proposes the bank name and account name from the account number. The bank name is always
-		/// replaced. The account name is replaced only when it is empty or still equals the name
+		/// Proposes the bank name and account name from the account number. The bank name is replaced
+		/// whenever one can be derived, and cleared only when it still equals the name derived from the
+		/// previous number. The account name is replaced only when it is empty or still equals the name
 		/// derived from the previous number, so a name the user typed is kept. A null previous
 		/// number means only an empty name is filled.
 		/// </summary>
@@ -557,7 +559,8 @@ namespace PrilaDex.BankTransfer.UI.BankAccounts
 				(string.IsNullOrWhiteSpace(textEditAccountName.Text) || String.Equals(textEditAccountName.Text.Trim(), prevBankName)))
 				textEditAccountName.Text = newBankName;
 
-			if (!String.Equals(lookUpEditBankName.Text, newBankName))
+			if (!String.Equals(lookUpEditBankName.Text, newBankName) &&
+				(!String.IsNullOrEmpty(newBankName) || String.Equals(lookUpEditBankName.Text, prevBankName)))
 				lookUpEditBankName.Text = newBankName;
 		}
 
@@ -790,7 +793,7 @@ namespace PrilaDex.BankTransfer.UI.BankAccounts
 		/// Fills the file folders only for an electronic account with a real name; a name equal to
 		/// the empty Guid text does not count. Only folders that were empty when the account was
 		/// loaded are touched, so saved paths are never regenerated. If the current path contains
-		/// the previous name, that part is replaced. Otherwise the path is reset to the default
+		/// the previous name, its last occurrence is replaced. Otherwise the path is reset to the default
 		/// folder plus the name, for example default + "\" + "Konto PLN".
 		/// </summary>
 		private void SetBankFilesFolders(String prevAccountName)
@@ -802,7 +805,7 @@ namespace PrilaDex.BankTransfer.UI.BankAccounts
 					if (!String.IsNullOrEmpty(buttonEditTransfersFolder.Text)
 					&& !String.IsNullOrEmpty(prevAccountName)
 					&& buttonEditTransfersFolder.Text.Contains(prevAccountName))
-						buttonEditTransfersFolder.Text = buttonEditTransfersFolder.Text.Replace(prevAccountName, BankAccount.AccountName);
+						buttonEditTransfersFolder.Text = ReplaceLastOccurrence(buttonEditTransfersFolder.Text, prevAccountName, BankAccount.AccountName);
 					else
 						buttonEditTransfersFolder.Text = FBankFormatPlugin.GetTransfersDefaultDirectoryPath() + "\\" + BankAccount.AccountName;
 				}
@@ -812,11 +815,17 @@ namespace PrilaDex.BankTransfer.UI.BankAccounts
 					if (!String.IsNullOrEmpty(buttonEditStatementsFolder.Text)
 						&& !String.IsNullOrEmpty(prevAccountName)
 						&& buttonEditStatementsFolder.Text.Contains(prevAccountName))
-						buttonEditStatementsFolder.Text = buttonEditStatementsFolder.Text.Replace(prevAccountName, BankAccount.AccountName);
+						buttonEditStatementsFolder.Text = ReplaceLastOccurrence(buttonEditStatementsFolder.Text, prevAccountName, BankAccount.AccountName);
 					else
 						buttonEditStatementsFolder.Text = FBankFormatPlugin.GetStatementsDefaultDirectoryPath() + "\\" + BankAccount.AccountName;
 				}
 			}
+		}
+
+		private static string ReplaceLastOccurrence(string text, string oldValue, string newValue)
+		{
+			int index = text.LastIndexOf(oldValue, StringComparison.Ordinal);
+			return index < 0 ? text : text.Remove(index, oldValue.Length).Insert(index, newValue);
 		}
 
 		/// <summary>
