@@ -144,7 +144,7 @@ namespace PrilaDex.BankTransfer.UI
       // 
       // labelCloseBalanceData
       // 
-      this.labelCloseBalanceData.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.bindingSourceExt, "DefaultCloseBalance", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+      this.labelCloseBalanceData.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.bindingSourceExt, "CloseBalance", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
       this.labelCloseBalanceData.Dock = System.Windows.Forms.DockStyle.Fill;
       this.labelCloseBalanceData.Location = new System.Drawing.Point(428, 63);
       this.labelCloseBalanceData.Name = "labelCloseBalanceData";
@@ -202,7 +202,7 @@ namespace PrilaDex.BankTransfer.UI
       // 
       // labelOpenBalanceData
       // 
-      this.labelOpenBalanceData.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.bindingSourceExt, "DefaultOpenBalance", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+      this.labelOpenBalanceData.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.bindingSourceExt, "OpenBalance", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
       this.labelOpenBalanceData.Dock = System.Windows.Forms.DockStyle.Fill;
       this.labelOpenBalanceData.Location = new System.Drawing.Point(123, 63);
       this.labelOpenBalanceData.Name = "labelOpenBalanceData";
@@ -328,8 +328,8 @@ namespace PrilaDex.BankTransfer.UI
     }
 
     /// <summary>
-    /// The balance labels bind to these raw decimals, not to the signed text from OpenBalance or
-    /// CloseBalance.
+    /// The balance labels bind to the signed text from OpenBalance and CloseBalance, not to these
+    /// raw decimals.
     /// </summary>
     public decimal DefaultOpenBalance
     {
