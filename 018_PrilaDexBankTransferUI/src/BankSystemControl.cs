@@ -599,7 +599,10 @@ namespace PrilaDex.BankTransfer.UI
 
                     if (guidOfTransferOutFormat != null)
                     {
-                        detailsControl.BankSystem.TransferOutFormatId.GuidId = guidOfTransferOutFormat.Value;
+                        if (detailsControl.BankSystem.TransferOutFormatId != null)
+                            detailsControl.BankSystem.TransferOutFormatId.GuidId = guidOfTransferOutFormat.Value;
+                        else
+                            detailsControl.BankSystem.TransferOutFormatId = new CIdentifier(guidOfTransferOutFormat.Value);
                     }
                     else
                     {
@@ -607,7 +610,10 @@ namespace PrilaDex.BankTransfer.UI
                     }
                     if (guidOfStatementInFormat != null)
                     {
-                        detailsControl.BankSystem.StatementInFormatId.GuidId= guidOfStatementInFormat.Value;
+                        if (detailsControl.BankSystem.StatementInFormatId != null)
+                            detailsControl.BankSystem.StatementInFormatId.GuidId= guidOfStatementInFormat.Value;
+                        else
+                            detailsControl.BankSystem.StatementInFormatId = new CIdentifier(guidOfStatementInFormat.Value);
                     }
                     else
                     {
