@@ -60,7 +60,8 @@ namespace PrilaDex.BankTransfer.UI.BankTransfer
 
 		/// <summary>
 		/// Picks the configured default electronic account if it is in the filtered list, else the
-		/// first one; returns null when the filter empties the list and a message is set.
+		/// first active one the user may access; returns null when the filter empties the list and a
+		/// message is set, or when the user may access none.
 		/// </summary>
 		protected Lorvomex.Common.Subjects.BankingInfos.IAccount GetDefaultPrincipalAccount()
 		{
@@ -85,6 +86,7 @@ namespace PrilaDex.BankTransfer.UI.BankTransfer
 					accounts = allAccounts;
 
 				IBankAccount defaultBankAccount = null;
+				IBankAccount firstAccessible = null;
 				Lorvomex.Common.Defs.CResult.Verify( PrilaDex.BankTransfer.Service.FBankAccounts.GetDefaultBankAccount( out defaultBankAccount ) );
 				foreach ( IBankAccount ba in accounts )
 				{
@@ -92,13 +94,16 @@ namespace PrilaDex.BankTransfer.UI.BankTransfer
 						continue;
 					bool hasAccess;
 					Lorvomex.Common.Defs.CResult.Verify( PrilaDex.BankTransfer.Service.FBankAccounts.VerifyAccessToBankAcount( ba, out hasAccess ) );
-					// Inactive accounts are skipped only when looking for the default; First()
-					// below may still return an inactive account.
+					if ( !hasAccess )
+						continue;
+					if ( firstAccessible == null )
+						firstAccessible = ba;
 					if ( defaultBankAccount != null && ba.Id.GuidId == defaultBankAccount.Id.GuidId )
 						return ba;
 				}
 
-				return accounts.First();
+				// An empty list still throws in First() and lands in the catch below.
+				return firstAccessible ?? ( accounts.Any() ? null : accounts.First() );
 			}
 			catch
 			{
