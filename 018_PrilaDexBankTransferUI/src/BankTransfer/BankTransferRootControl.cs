@@ -112,9 +112,11 @@ namespace PrilaDex.BankTransfer.UI.BankTransfer
 						this.ResumeLayout();
 					}
 				}
+				docToSave = to != null ? doc : null;
 			}
 			catch
 			{
+				throw;
 			}
 		}
 
@@ -180,7 +182,7 @@ namespace PrilaDex.BankTransfer.UI.BankTransfer
 				
 				// The incoming document is kept so edits made on the type-specific copy can be
 				// written back to it on validation.
-				docToSave = value as BankTransferDocument;
+				docToSave = null;
 
 				SelectBankTransferControlByDocument( value as BankTransferDocument );
 			}
