@@ -81,6 +81,7 @@ namespace PrilaDex.BankTransfer.UI
 		{
 			set
 			{
+				IDocument previousDocument = base.Document;
 				base.Document = value;
 
 				try
@@ -100,7 +101,10 @@ namespace PrilaDex.BankTransfer.UI
 					}
 
 					// The tag holds the IAccount chosen earlier, so a reloaded document keeps the
-					// currency and BIC of the sender account picked in this control.
+					// currency and BIC of the sender account picked in this control. A different
+					// document starts without it.
+					if (!ReferenceEquals(previousDocument, value))
+						PrincipalAccountButtonEdit.Properties.Tag = null;
 					if (PrincipalAccountButtonEdit.Properties.Tag != null)
 						SetCurrencyFromAccount(PrincipalAccountButtonEdit.Properties.Tag as IAccount);
 				}
@@ -311,10 +315,10 @@ namespace PrilaDex.BankTransfer.UI
 					else
 						address += this.adresses[i].HouseNo + this.adresses[i].ApartmentNo;
 
-					// Addresses whose street part is blank are not listed. List positions then no
-					// longer match adresses indexes, which RecipientStreet_SelectedIndexChanged
+					// Every address is listed, even one whose street part is blank, so list
+					// positions match adresses indexes, which RecipientStreet_SelectedIndexChanged
 					// relies on.
-					if (address.Trim().Length > 0) colection.Add("(" + this.adresses[i].AddressName + ") " + (address + " " + this.adresses[i].PostCode + " " + this.adresses[i].Place).Trim());
+					colection.Add("(" + this.adresses[i].AddressName + ") " + (address + " " + this.adresses[i].PostCode + " " + this.adresses[i].Place).Trim());
 
 					// The main address fills the fields first. It is only taken while the street
 					// field is still empty, so the first address whose name matches wins.
@@ -389,6 +393,7 @@ namespace PrilaDex.BankTransfer.UI
 				this.FillAddress();
 
 				selectRecipientNameButton.Image = Resources.customer_paired_16;
+				selectRecipientAccountButton.Visible = true;
 				// The new subject always takes the Recipient role, so only one recipient subject
 				// is kept.
 				IDocumentSubject subject = new DocumentSubjectContractor(contractor.Id, contractor.Name, contractor.NIP, contractor.NIPUE, contractor.PESEL, contractor.REGON, new CIdentifier(SubjectRoles.Elements.Recipient.Guid));
