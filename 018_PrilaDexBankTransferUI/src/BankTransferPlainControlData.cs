@@ -55,16 +55,15 @@ namespace PrilaDex.BankTransfer.UI
 
         public string Amount
         {
-            // Always formats with pl-PL currency regardless of the UI culture, while the setter
-            // parses with the current culture, so the displayed text may not round-trip through
-            // the setter.
+            // Always formats with pl-PL currency regardless of the UI culture, and the setter
+            // parses with the same culture, so the displayed text round-trips through the setter.
             get { return String.Format(new CultureInfo("pl-PL"), "{0:c}", doc2.Amount); }
             set
             {
                 decimal d;
                 // Unparsable text is silently ignored and the previous amount is kept; no error is
                 // raised here.
-                if (decimal.TryParse(value, out d)) doc2.Amount = d;
+                if (decimal.TryParse(value, NumberStyles.Currency, new CultureInfo("pl-PL"), out d)) doc2.Amount = d;
             }
         }
         public string IssueDate
@@ -136,7 +135,7 @@ namespace PrilaDex.BankTransfer.UI
             set
             {
                 decimal d;
-                if (decimal.TryParse(value, out d)) doc2.VatTransferAmount = d;
+                if (decimal.TryParse(value, NumberStyles.Currency, new CultureInfo("pl-PL"), out d)) doc2.VatTransferAmount = d;
             }
         }
         public override string RecipientAccount
