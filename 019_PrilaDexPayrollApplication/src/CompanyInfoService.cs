@@ -79,7 +79,7 @@ namespace PrilaDex.Payroll.Application
                     // which the query is expected to split itself.
                     var databaseNames = string.Join(", ", connectionString.Value);
                     if (!string.IsNullOrWhiteSpace(databaseNames)
-                        && FDALPluginCyvetroAppsDRUT.GetMainPluginParameters(list.First(), out DALPluginParameterHolderList parametersList, this.EncryptString).Success
+                        && FDALPluginCyvetroAppsDRUT.GetMainPluginParameters(list.First(c => connectionString.Value.Contains(c.DatabaseName)), out DALPluginParameterHolderList parametersList, this.EncryptString).Success
                         && parametersList != null)
                     {
                         try
