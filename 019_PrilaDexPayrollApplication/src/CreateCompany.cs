@@ -269,6 +269,10 @@ namespace PrilaDex.Payroll.Application
                         }
                         catch (Exception ex)
                         {
+                            if (!result.Error)
+                            {
+                                result.Add(ex);
+                            }
                             // In demo mode the error text goes to the server model, otherwise to
                             // the company model. The summary log always receives it.
                             if (createDemoData)
@@ -305,6 +309,10 @@ namespace PrilaDex.Payroll.Application
                 }
                 catch (Exception ex)
                 {
+                    if (!result.Error)
+                    {
+                        result.Add(ex);
+                    }
                     if (createDemoData)
                     {
                         data.DServerDataModel.ErrorMessage = result.ToStringShort();
