@@ -86,9 +86,9 @@ namespace PrilaDex.Payroll.Application
                     // which the query is expected to split itself.
                     var databasesFromServer = string.Join(", ", connectionString.Value);
                     DALPluginParameterHolderList parameters;
-                    // Parameters are checked again on the first configured database only; if that
+                    // Parameters are checked again on the first database of this group only; if that
                     // check fails, every database in this group is marked BadSage.
-                    if (!string.IsNullOrWhiteSpace(databasesFromServer) && FDALPluginCyvetroAppsDRUT.GetMainPluginParameters(list.First(), out parameters, EncryptString).Success && parameters != null)
+                    if (!string.IsNullOrWhiteSpace(databasesFromServer) && FDALPluginCyvetroAppsDRUT.GetMainPluginParameters(list.First(c => connectionString.Value.Contains(c.DatabaseName)), out parameters, EncryptString).Success && parameters != null)
                     {
                         try
                         {
