@@ -42,8 +42,8 @@ namespace PrilaDex.Payroll.Application
                 // so a null container fails here and never reaches that message.
                 ICreateCompany createCompany = DIContainer.Container.Resolve<ICreateCompany>();
 
-                // When the modules fail to load, nothing runs and nothing is re-registered, so the
-                // plugin and events stay detached for this call.
+                // When the modules fail to load, nothing runs; the plugin and events are restored
+                // and an error is recorded.
                 if (createCompany.FModulesLoad())
                 {
                     try
@@ -70,6 +70,12 @@ namespace PrilaDex.Payroll.Application
                         // a matching removal subscribes each handler twice.
                         ManagePermissionsHelper.AddEventsFromZENTEDEXModuleExt();
                     }
+                }
+                else
+                {
+                    res.Check(KDCyvetroAdminModuleExtensions.RegisterKIPDALPlugin());
+                    ManagePermissionsHelper.AddEventsFromZENTEDEXModuleExt();
+                    res.Add(new Exception("Operacja nie powiodła się. Nie udało się załadować modułów"));
                 }
             }
 
@@ -115,6 +121,12 @@ namespace PrilaDex.Payroll.Application
                         ManagePermissionsHelper.AddEventsFromZENTEDEXModuleExt();
                     }
                 }
+                else
+                {
+                    res.Check(KDCyvetroAdminModuleExtensions.RegisterKIPDALPlugin());
+                    ManagePermissionsHelper.AddEventsFromZENTEDEXModuleExt();
+                    res.Add(new Exception("Operacja nie powiodła się. Nie udało się załadować modułów"));
+                }
             }
 
             if (res.Error)
@@ -159,6 +171,12 @@ namespace PrilaDex.Payroll.Application
                         ManagePermissionsHelper.AddEventsFromZENTEDEXModuleExt();
                     }
                 }
+                else
+                {
+                    res.Check(KDCyvetroAdminModuleExtensions.RegisterKIPDALPlugin());
+                    ManagePermissionsHelper.AddEventsFromZENTEDEXModuleExt();
+                    res.Add(new Exception("Operacja nie powiodła się. Nie udało się załadować modułów"));
+                }
             }
 
             if (res.Error)
@@ -201,6 +219,12 @@ namespace PrilaDex.Payroll.Application
                         res.Check(KDCyvetroAdminModuleExtensions.RegisterKIPDALPlugin());
                         ManagePermissionsHelper.AddEventsFromZENTEDEXModuleExt();
                     }
+                }
+                else
+                {
+                    res.Check(KDCyvetroAdminModuleExtensions.RegisterKIPDALPlugin());
+                    ManagePermissionsHelper.AddEventsFromZENTEDEXModuleExt();
+                    res.Add(new Exception("Operacja nie powiodła się. Nie udało się załadować modułów"));
                 }
             }
 
