@@ -126,6 +126,7 @@ namespace PrilaDex.UI.Controls
             {
                 if (_changed && _data != null)
                 {
+                    bool saved = false;
                     try
                     {
                         var zmienioneParametry = new List<ParameterValue>();
@@ -138,12 +139,13 @@ namespace PrilaDex.UI.Controls
                         }
 
                         if (result.Check(Tools.ParametersService.SetBoolParametersValues(zmienioneParametry)).Error) return result;
+                        saved = true;
                     }
                     finally
                     {
                         // This runs in finally, so even an early return on a service error reaches
                         // it. The flag is cleared only when the result is a success.
-                        if (result.Success)
+                        if (saved && result.Success)
                         {
                             _changed = false;
                         }
@@ -168,10 +170,11 @@ namespace PrilaDex.UI.Controls
 
             try
             {
-                // On an error the old table stays as it was. The out parameter may still have
-                // replaced _data, so the rows shown and the rows saved can differ.
-                if (result.Check(Tools.ParametersService.GetAllDefinedBoolParametersWithValues(out _data)).Error) return result;
+                // On an error the old table and _data stay as they were.
+                IEnumerable<ParametersGroupData> data;
+                if (result.Check(Tools.ParametersService.GetAllDefinedBoolParametersWithValues(out data)).Error) return result;
 
+                _data = data;
                 _DisplayTable();
             }
             catch (Exception e)
@@ -191,8 +194,10 @@ namespace PrilaDex.UI.Controls
 
 			try
 			{
-				if (result.Check(Tools.ParametersService.GetAllDefinedBoolParameters(out _data)).Error) return result;
+				IEnumerable<ParametersGroupData> data;
+				if (result.Check(Tools.ParametersService.GetAllDefinedBoolParameters(out data)).Error) return result;
 
+				_data = data;
 				_DisplayTable();
 			}
 			catch (Exception e)
