@@ -168,7 +168,7 @@ namespace PrilaDex.UI.Controls
             }
             else if (result.Warnings.Length > 0)
             {
-                return;
+                Messenger.ShowResult(result);
             }
 
             if (result.Success)
