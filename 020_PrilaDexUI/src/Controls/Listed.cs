@@ -457,10 +457,11 @@ namespace PrilaDex.UI.Controls
                     _FireRefreshAfterFilter(filters);
                     break;
                 // Retry resets the filtering: when fixed filters exist the list is reloaded with
-                // an empty filter list, otherwise with null, which means no filter.
+                // only the fixed filters if they are mandatory, or with an empty filter list
+                // otherwise; with no fixed filters it is reloaded with null, which means no filter.
                 case DialogResult.Retry:
                     _filerNotify = false;
-                    _FireRefreshAfterFilter(_fixed != null ? new List<IListedDetailedElementFeatureGroupValue>() : _fixed);
+                    _FireRefreshAfterFilter(_fixed != null ? (_fixFixed ? new List<IListedDetailedElementFeatureGroupValue>(_fixed) : new List<IListedDetailedElementFeatureGroupValue>()) : _fixed);
                     break;
             }
         }
