@@ -56,8 +56,8 @@ namespace PrilaDex.UI.Controls
         {
             try
             {
-                // Only top-level nodes are recoloured, and only when the parent changes. Nodes
-                // added later by AddElements keep their colour until then.
+                // Only top-level nodes are recoloured, when the parent changes and each time
+                // AddElements fills the tree.
                 foreach (TreeNode curNode in tvMain.Nodes)
                 {
                     // A top-level node whose Tag is not an IListedDetailedElementType throws here.
@@ -209,6 +209,7 @@ namespace PrilaDex.UI.Controls
             tvMain.ShowLines = !(tvMain.Nodes.Count == tvMain.GetNodeCount(true));
 
             tvMain.ExpandAll();
+            ListedDetailedElementTypeTree_ParentChanged(this, EventArgs.Empty);
             SelectFirstTreeElement();
         }
 
