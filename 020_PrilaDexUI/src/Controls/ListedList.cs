@@ -98,6 +98,14 @@ namespace PrilaDex.UI.Controls
         {
           return (T)(object)this.Param2[identifier].Text;
         }
+        else if (typeof(T) == typeof(DateTime) && DateTime.TryParse(this.Param2[identifier].Text, out DateTime date))
+        {
+          return (T)(object)date;
+        }
+        else if (typeof(T) == typeof(int) && int.TryParse(this.Param2[identifier].Text, out int number))
+        {
+          return (T)(object)number;
+        }
 
         return default(T);
       }
