@@ -80,6 +80,9 @@ namespace PrilaDex.UI.Controls
 		public void ClearNavigation()
 		{
 			_elems.Clear();
+			_visible = 0;
+			pnlBars.Controls.Clear();
+			pnlElements.Controls.Clear();
 		}
 
 		/// <summary>
