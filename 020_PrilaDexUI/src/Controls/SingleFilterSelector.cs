@@ -902,7 +902,7 @@ namespace PrilaDex.UI.Controls
                         break;
                 }
             }
-            else if (_feature.FeatureType == ListedDetailedElementFeatureType.Money)
+            else if (_feature.FeatureType == ListedDetailedElementFeatureType.Money || _feature.FeatureType == ListedDetailedElementFeatureType.NullableMoney || _feature.FeatureType == ListedDetailedElementFeatureType.Decimal)
             {
                 FilterType filterType = cbCondition.SelectedItem as FilterType;
                 if (filterType == null)
@@ -1300,7 +1300,7 @@ namespace PrilaDex.UI.Controls
                                 new SimpleObjetcsFeatureFilterValue(_feature, values, Selection.Type));
                     }
                 }
-                else if (_feature.FeatureType == ListedDetailedElementFeatureType.Money)
+                else if (_feature.FeatureType == ListedDetailedElementFeatureType.Money || _feature.FeatureType == ListedDetailedElementFeatureType.NullableMoney || _feature.FeatureType == ListedDetailedElementFeatureType.Decimal)
                 {
                     if (Selection == null)
                     {
