@@ -30,6 +30,7 @@ namespace PrilaDex.UI.Controls
 		private List<StatusPanelSettings> _rightPanels;
 		private List<StatusPanelSettings> _leftPanels;
 		ToolStripStatusLabel _centerPanel;
+		private Dictionary<ToolStripStatusLabel, StatusItem> _shownItems = new Dictionary<ToolStripStatusLabel, StatusItem>();
 		#endregion
 
 		#region Constructors
@@ -127,12 +128,14 @@ namespace PrilaDex.UI.Controls
 			foreach (StatusPanelSettings item in _leftPanels)
 				_AddToolStripItem(item);
 			List<StatusPanelSettings> pans = null;
+			bool addCenter = false;
 			lock (_rightPanels)
 			{
 				pans = _rightPanels;
-				if (_rightPanels.Count > 0)
-					Items.Add (_centerPanel);
+				addCenter = _rightPanels.Count > 0;
 			}
+			if (addCenter)
+				SetItems (_centerPanel);
 			if (pans == null) return;
 			for (int i = pans.Count-1; i >= 0; i--)
 				_AddToolStripItem (pans[i]);
@@ -240,10 +243,13 @@ namespace PrilaDex.UI.Controls
 				status.Text = item == null ? "" : item.Label;
 				status.Image = item == null || item.Image == null ? null : item.Image;
 				status.ToolTipText = item == null || item.Tip == null ? "" : item.Tip;
-				// Removing before adding keeps repeated updates from attaching the same handler
-				// twice.
-				status.Click -= item == null || item.CallBack == null ? null : item.CallBack;
+				// Removing the handler of the previous update before adding keeps repeated updates
+				// from attaching the same handler twice.
+				StatusItem shown;
+				_shownItems.TryGetValue (status, out shown);
+				status.Click -= shown == null || shown.CallBack == null ? null : shown.CallBack;
 				status.Click += item == null || item.CallBack == null ? null : item.CallBack;
+				_shownItems[status] = item;
 			}
 		}
 
@@ -273,11 +279,8 @@ namespace PrilaDex.UI.Controls
 		{
 			if (InvokeRequired)
 			{
-				Task t = Task.Factory.StartNew (() =>
-				{
-					this.Invoke (new Action<ToolStripStatusLabel> (SetItems),
-						new object[] { label });
-				});
+				this.Invoke (new Action<ToolStripStatusLabel> (SetItems),
+					new object[] { label });
 			}
 			else
 			{
@@ -291,6 +294,7 @@ namespace PrilaDex.UI.Controls
 			else
 			{
 				Items.Clear();
+				_shownItems.Clear();
 			}
 		}
 		#endregion
