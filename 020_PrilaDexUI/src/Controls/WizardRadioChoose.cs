@@ -81,7 +81,7 @@ namespace PrilaDex.UI.Controls
 				if (radioButtons[i] == null)
 					return;
 				bool visibled = _returnVisibleValues(i);
-				if(radioButtons[i].Checked && !visibled && radioButtons[i].Visible)
+				if(radioButtons[i].Checked && !visibled)
 				{
 					// Jeżeli wybrana jest kontrolka Checked, a funkcja zwraca false to ustawiamy następna lub poprzednia kontrolkę jako Checked
 					if (i + 1 < radioButtons.Length && radioButtons[i + 1] != null)
@@ -91,9 +91,18 @@ namespace PrilaDex.UI.Controls
 						// hidden later in the loop.
 						radioButtons[i + 1].Checked = true;
 					}
-					else if (i > 0 && radioButtons[i - 1] != null)
+					else
 					{
-						radioButtons[i - 1].Checked = true;
+						// The last button goes back to the nearest earlier button that stays
+						// visible; with none, the selection is left where it is.
+						for (int j = i - 1; j >= 0; j--)
+						{
+							if (_returnVisibleValues(j))
+							{
+								radioButtons[j].Checked = true;
+								break;
+							}
+						}
 					}
 				}
 				radioButtons[i].Visible = visibled;
