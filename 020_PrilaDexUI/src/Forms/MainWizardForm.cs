@@ -33,6 +33,8 @@ namespace PrilaDex.UI.Forms
             // Cleared because the same form can be reused. A result left over from the last run
             // would otherwise end ShowDialog at once.
             DialogResult = DialogResult.None;
+            MinimumSize = System.Drawing.Size.Empty;
+            MaximumSize = System.Drawing.Size.Empty;
             ClientSize = ctrlWizard.GetSize();
             // Setting the minimum and the maximum to the current outer size makes it a fixed size.
             // The window then matches what the wizard asked for.
