@@ -603,7 +603,7 @@ namespace PrilaDex.UI.Forms
             if (ownerForm != null && ownerForm.InvokeRequired)
             {
                 WindowDialog method = new WindowDialog(this.ShowDialog);
-                this.Invoke(method, new object[] { ownerForm });
+                ownerForm.Invoke(method, new object[] { ownerForm });
             }
             else
             {
