@@ -112,6 +112,8 @@ namespace PrilaDex.UI
                 if (connectedTypeThread.ThreadState != ThreadState.AbortRequested && connectedTypeThread.ThreadState != ThreadState.Aborted)
                     connectedTypeThread.Abort();
                 GetDetailControl();
+                if (_type == null)
+                    return;
             }
 
             // Initialization happens once per type; later calls return without rebuilding the
