@@ -529,6 +529,7 @@ namespace Lorvomex.Common.ObjectModel
 				emp.Person.Pesel = personPesel;
 				emp.Person.Nip = personNip;
 				emp.Person.Note = note;
+				emp.Element.Active = active;
 
                 result = FEmployees.SaveEmployee(emp);
                 if (result.Error) return HResult.S_ERROR;
