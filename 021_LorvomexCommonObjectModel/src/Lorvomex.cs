@@ -371,10 +371,11 @@ namespace Lorvomex.Common.ObjectModel
 				// switch to session
 				using(new SessionScope(sessionId))
 				{
-					// The result of _EnterInstance is not checked here. S_OK is returned even if
-					// it failed, though an error result is still kept in LastError by the finally
-					// block.
+					// S_APPL_INIT is returned if _EnterInstance fails. An error result is also
+					// kept in LastError by the finally block.
 					res = _EnterInstance(true);
+					if(!res.Success)
+						return HResult.S_APPL_INIT;
 				}
 
 				return HResult.S_OK;
@@ -542,9 +543,9 @@ namespace Lorvomex.Common.ObjectModel
 								// up once per parameter with the same plugin GUID, so every
 								// parameter of one plugin carries the same type name.
 								EVRIVIKUtility.Verify(DALFRegistration.GetPluginInstanceType(kp.Key, out t));
-								// Value and PropertyDefaultValue are converted with ToString, so a
-								// null value here throws and is reported as S_ERROR_INTERNAL.
-								prms.Add(new DALParam(t.ToString(), prmh.ParameterAttribute.Name, prmh.Value.ToString(), prmh.ParameterAttribute.Obligatory, prmh.ParameterAttribute.PropertyDefaultValue.ToString()));
+								// Value and PropertyDefaultValue are converted with Convert.ToString,
+								// so a null value becomes an empty string.
+								prms.Add(new DALParam(t.ToString(), prmh.ParameterAttribute.Name, Convert.ToString(prmh.Value), prmh.ParameterAttribute.Obligatory, Convert.ToString(prmh.ParameterAttribute.PropertyDefaultValue)));
 							}
 							ps.Add(new DALPlugin(kp.Key.ToString(), prms.ToArray()));
 						}
