@@ -120,16 +120,19 @@ namespace Lorvomex.Common.ObjectModel
                 // would target different sets.
                 result = Lorvomex.Common.Users.FPermissions.GetSetId("Wszystkie dane", out setid);
 
-                // A failed lookup does not fail this method. setids becomes an empty array and
-                // S_OK is still returned, while the failed result stays in LastError through the
-                // finally block. The Global grant, deny and verify calls then run against zero
-                // sets.
+                // A failed lookup fails this method. setids becomes an empty array and S_ERROR
+                // is returned, while the failed result stays in LastError through the finally
+                // block. The Global grant, deny and verify calls then return that code.
                 if (result.Success)
                 {
                     list.Add(setid);
                 }
                 // The set list is fixed at this point and holds one id or none.
                 setids = list.ToArray();
+                if (!result.Success)
+                {
+                    return HResult.S_ERROR;
+                }
             }
             catch (Exception e)
             {
@@ -639,7 +642,7 @@ namespace Lorvomex.Common.ObjectModel
         {
             IIdentifier[] setids;
             // The global set is looked up in a separate session switch before the grant. If the
-            // set is not found, the grant is still made, with an empty set list.
+            // lookup fails, no grant is made and the lookup error is returned.
             HResult hr = GetGlobalSet(out setids);
             if (hr != HResult.S_OK)
             {
@@ -658,8 +661,8 @@ namespace Lorvomex.Common.ObjectModel
         public HResult DenyGlobalAccess(ref IIdentifier[] userIds, ref IIdentifier[] operationIds)
         {
             IIdentifier[] setids;
-            // The same rule applies as in GrantGlobalAccess: a missing global set gives an empty
-            // set list, not an error.
+            // The same rule applies as in GrantGlobalAccess: a failed global set lookup gives an error,
+            // and nothing is revoked.
             HResult hr = GetGlobalSet(out setids);
             if (hr != HResult.S_OK)
             {
@@ -681,8 +684,8 @@ namespace Lorvomex.Common.ObjectModel
             // granted stays false if the global-set lookup fails its session switch or throws.
             granted = false;
             IIdentifier[] setids;
-            // When the global set is not found, the check runs against an empty set list. Its
-            // outcome is then whatever the backend returns for no sets.
+            // When the global set lookup fails, no check is made and the lookup error is
+            // returned.
             HResult hr = GetGlobalSet(out setids);
             if (hr != HResult.S_OK)
             {
@@ -1871,7 +1874,7 @@ namespace Lorvomex.Common.ObjectModel
         public HResult GetSetIdByName(string name, out IIdentifier id)
         {
             // id stays null unless the backend sets it. A failed name lookup returns S_ERROR,
-            // unlike GetGlobalSet, which succeeds with an empty list.
+            // as GetGlobalSet does.
             id = null;
             IResult result = null;
             string oldSessionId = "";
@@ -1882,8 +1885,8 @@ namespace Lorvomex.Common.ObjectModel
                 {
                     return HResult.S_SESSION_CHANGE;
                 }
-                // The same backend lookup that GetGlobalSet uses, but here a failure is passed on
-                // to the caller.
+                // The same backend lookup that GetGlobalSet uses, and here too a failure is passed
+                // on to the caller.
                 result = FPermissions.GetSetId(name, out id);
             }
             catch (Exception e)
