@@ -65,11 +65,13 @@ namespace Lorvomex.Common.ObjectModel
 
                 IRelationType outrelType = null;
 
-                // The result of NewRelationType is not checked here, so on failure the wrapper is
-                // built from whatever outrelType holds and S_OK is still returned.
+                // An error result from NewRelationType maps to S_ERROR with relType left null.
                 result = FRelations.NewRelationType(out outrelType);
 
-                relType = new SComRelationType(outrelType);
+                if (result.Error)
+                    return HResult.S_ERROR;
+                else
+                    relType = new SComRelationType(outrelType);
 
             }
             catch (Exception e)
