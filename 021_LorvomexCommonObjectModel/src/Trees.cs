@@ -51,8 +51,9 @@ namespace Lorvomex.Common.ObjectModel
                 // leaves tree as null.
                 ITree newTree = null;
                 r = FTree.NewTree(out newTree);
-                if (r.Success)
-                    tree = newTree;
+                if (r.Error)
+                    return HResult.S_ERROR;
+                tree = newTree;
             }
             catch (Exception ex)
             {
@@ -91,6 +92,8 @@ namespace Lorvomex.Common.ObjectModel
                     return HResult.S_SESSION_CHANGE;
 
                 r = FTree.NewNode(out node);
+                if (r.Error)
+                    return HResult.S_ERROR;
             }
             catch (Exception ex)
             {
@@ -478,7 +481,7 @@ namespace Lorvomex.Common.ObjectModel
                     return HResult.S_SESSION_CHANGE;
 
                 List<INode> results = null;
-                r = FTree.GetChildNodesInstancesInTree(NodeId, NodeId, out results);
+                r = FTree.GetChildNodesInstancesInTree(NodeId, TreeId, out results);
                 if (r.Error)
                     return HResult.S_ERROR;
 
@@ -520,7 +523,7 @@ namespace Lorvomex.Common.ObjectModel
                     return HResult.S_SESSION_CHANGE;
 
                 INode parent = null;
-                r = FTree.GetParentNodeInstanceInTree(NodeId, NodeId, out parent);
+                r = FTree.GetParentNodeInstanceInTree(NodeId, TreeId, out parent);
                 if (r.Error)
                     return HResult.S_ERROR;
 
