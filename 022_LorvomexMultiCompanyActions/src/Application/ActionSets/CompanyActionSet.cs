@@ -112,8 +112,8 @@ public sealed class CompanyActionSet : ICompanyActionSet
             }
         }
         
-        // Exact match, unlike the substring check on action reports in CheckForDbLoginErrors.
-        if(_bulkStrategy == BulkStrategy.SkipFaulty && e.Message == "Login failed for user")
+        // Substring match, like the check on action reports in CheckForDbLoginErrors.
+        if(_bulkStrategy == BulkStrategy.SkipFaulty && e.Message.Contains("Login failed for user"))
         {
             if (GetNewDatabaseCredentials())
             {
