@@ -62,11 +62,11 @@ namespace Lorvomex.MultiCompanyActions.Application.Adapters
             // counts as success.
             if (permission.GroupId != 0)
             {
-                // If the source has no group with this id, sourceSetIdData is null and reading its
-                // Name throws. The same holds in the target lookup when no group has that name.
+                // If the source has no group with this id, or the target has no group with that
+                // name, the translated id is 0 and the step fails.
                 var sourceSetIdData = sourceDataSet.Groups.FirstOrDefault(x => x.Id == permission.GroupId);
-                var groupIdData = targetDataSet.Groups.FirstOrDefault(x => x.Name == sourceSetIdData.Name);
-                permission.GroupId = permission.GroupId == 0 ? 0 : groupIdData.Id;
+                var groupIdData = sourceSetIdData == null ? null : targetDataSet.Groups.FirstOrDefault(x => x.Name == sourceSetIdData.Name);
+                permission.GroupId = permission.GroupId == 0 ? 0 : groupIdData?.Id ?? 0;
                 // Success requires a non-zero target id, so a target entry whose id is 0 counts as
                 // a failure.
                 return permission.GroupId != 0 ? true : false;
@@ -79,8 +79,8 @@ namespace Lorvomex.MultiCompanyActions.Application.Adapters
             if (permission.RoleId != 0)
             {
                 var sourceRoleIdData = sourceDataSet.Roles.FirstOrDefault(x => x.Id == permission.RoleId);
-                var roleIdData = targetDataSet.Roles.FirstOrDefault(x => x.Name == sourceRoleIdData.Name);
-                permission.RoleId = permission.RoleId == 0 ? 0 : roleIdData.Id;
+                var roleIdData = sourceRoleIdData == null ? null : targetDataSet.Roles.FirstOrDefault(x => x.Name == sourceRoleIdData.Name);
+                permission.RoleId = permission.RoleId == 0 ? 0 : roleIdData?.Id ?? 0;
                 return permission.RoleId != 0 ? true : false;
             }
             return true;
@@ -91,8 +91,8 @@ namespace Lorvomex.MultiCompanyActions.Application.Adapters
             if (permission.SetId != 0)
             {
                 var sourceSetIdData = sourceDataSet.Sets.FirstOrDefault(x => x.Id == permission.SetId);
-                var setIdData = targetDataSet.Sets.FirstOrDefault(x => x.Name == sourceSetIdData.Name);
-                permission.SetId = permission.SetId == 0 ? 0 : setIdData.Id;
+                var setIdData = sourceSetIdData == null ? null : targetDataSet.Sets.FirstOrDefault(x => x.Name == sourceSetIdData.Name);
+                permission.SetId = permission.SetId == 0 ? 0 : setIdData?.Id ?? 0;
                 return permission.SetId != 0 ? true : false;
             }
             return true;
@@ -103,8 +103,8 @@ namespace Lorvomex.MultiCompanyActions.Application.Adapters
             if (permission.ElementId != 0)
             {
                 var sourceElementIdData = sourceDataSet.StElements.FirstOrDefault(x => x.Id == permission.ElementId);
-                var elementIdData = targetDataSet.StElements.FirstOrDefault(x => x.Name == sourceElementIdData.Name);
-                permission.ElementId = permission.ElementId == 0 ? 0 : elementIdData.Id;
+                var elementIdData = sourceElementIdData == null ? null : targetDataSet.StElements.FirstOrDefault(x => x.Name == sourceElementIdData.Name);
+                permission.ElementId = permission.ElementId == 0 ? 0 : elementIdData?.Id ?? 0;
                 return permission.ElementId != 0 ? true : false;
             }
             return true;
@@ -115,8 +115,8 @@ namespace Lorvomex.MultiCompanyActions.Application.Adapters
             if (permission.OperId != 0)
             {
                 var sourceOperIdData = sourceDataSet.Operations.FirstOrDefault(x => x.Id == permission.OperId);
-                var operIdData = targetDataSet.Operations.FirstOrDefault(x => x.Name == sourceOperIdData.Name);
-                permission.OperId = permission.OperId == 0 ? 0 : operIdData.Id;
+                var operIdData = sourceOperIdData == null ? null : targetDataSet.Operations.FirstOrDefault(x => x.Name == sourceOperIdData.Name);
+                permission.OperId = permission.OperId == 0 ? 0 : operIdData?.Id ?? 0;
                 return permission.OperId != 0 ? true : false;
             }
             return true;
