@@ -123,7 +123,7 @@ namespace Lorvomex.MultiCompanyActions.Application.Services
                     // The "as" cast gives null for entries that are not IConfiguredDatabaseInfo2,
                     // and those, like entries with no SageDatabaseType, are kept; only entries
                     // whose type differs from the expected one are dropped.
-                    var listFiltered = configuredDatabaseInfos.Where(c => (c as IConfiguredDatabaseInfo2).SageDatabaseType?.Equals(dbType) ?? true);
+                    var listFiltered = configuredDatabaseInfos.Where(c => (c as IConfiguredDatabaseInfo2)?.SageDatabaseType?.Equals(dbType) ?? true);
 
                     if (listFiltered != null)
                     {
