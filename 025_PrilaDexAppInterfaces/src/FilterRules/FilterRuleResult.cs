@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace PrilaDex.App.Interfaces.FilterRules
 {
@@ -8,10 +9,10 @@ namespace PrilaDex.App.Interfaces.FilterRules
     public class FilterRuleResult<TFilterItem> : FilterRuleResult where TFilterItem : class
     {
         /// <summary>
-        /// Hides the base Result; the cast holds because the constructor only accepts
-        /// IEnumerable&lt;TFilterItem&gt;.
+        /// Hides the base Result; the stored sequence is returned as is when it is an
+        /// IEnumerable&lt;TFilterItem&gt;, otherwise its items are cast to TFilterItem.
         /// </summary>
-        new public IEnumerable<TFilterItem> Result => (IEnumerable<TFilterItem>)base.Result;
+        new public IEnumerable<TFilterItem> Result => base.Result as IEnumerable<TFilterItem> ?? base.Result.Cast<TFilterItem>();
 
         protected internal FilterRuleResult(bool wasApplied, IEnumerable<TFilterItem> result)
             : base(wasApplied, result)
