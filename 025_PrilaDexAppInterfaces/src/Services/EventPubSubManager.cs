@@ -219,8 +219,8 @@ namespace PrilaDex.App.Interfaces.Services
         }
 
         /// <summary>
-        /// EventPubSubService.Dispose only drops its tokens. Outer is therefore unsubscribed first,
-        /// which takes this manager's handlers off the application-wide aggregator.
+        /// EventPubSubService.Dispose only drops its tokens. Each bus is therefore unsubscribed first,
+        /// which takes this manager's handlers off the shared aggregators.
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
@@ -228,7 +228,9 @@ namespace PrilaDex.App.Interfaces.Services
                 return;
             if (disposing)
             {
+                owner_?.Unsubscribe();
                 owner_?.Dispose();
+                inner_.Unsubscribe();
                 inner_.Dispose();
                 outer_.Unsubscribe();
                 outer_.Dispose();
