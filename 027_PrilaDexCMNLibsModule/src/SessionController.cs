@@ -40,7 +40,16 @@ namespace PrilaDex.CMNLibs.Module
             // Remembers the current session so CloseSession can switch back to it.
             _sessionOld = FCommonServer.CurrentSession.SessionId;
             _cmnLibs_MSSQL = new CMNLibs_MSSQL(logger, _cMNLibsRunParams, applicationInfo);
-            OpenSession();
+            try
+            {
+                OpenSession();
+            }
+            catch
+            {
+                CloseSession();
+                _sessionWithGUI.WithGUI = _previousSessionWithGui;
+                throw;
+            }
         }
 
         private void OpenSession()
