@@ -44,9 +44,9 @@ namespace PrilaDex.Common.Application
                 }).ContinueWith(t =>
                 {
                     // SetLink runs on the WPF dispatcher because this continuation can run on a
-                    // pool thread. The IsCompleted check does not filter out faulted tasks, and
-                    // then t.Result rethrows.
-                    if (!t.IsCompleted) return;
+                    // pool thread. Faulted or cancelled tasks are skipped, so t.Result is only
+                    // read after a successful run.
+                    if (t.IsFaulted || t.IsCanceled) return;
                     System.Windows.Application.Current.Dispatcher.BeginInvoke(new System.Action(() =>
                     {
                         link.SetLink(t.Result);
