@@ -125,13 +125,13 @@ namespace PrilaDex.Common.Application
         }
 
         /// <summary>
-        /// The factory registers TFrom to TTo inside the resolving container and returns that
-        /// container, not an instance of TFrom.
+        /// The factory registers TFrom to TTo inside the resolving container and resolves
+        /// TFrom from that container.
         /// </summary>
         public static IContainerRegistry RegistrationFactoryWithOurPolicy<TFrom, TTo>(this IContainerRegistry containerRegistry, ITypeLifetimeManager lifetime, params InjectionMember[] injectionMembers) where TTo : TFrom
         {
             containerRegistry.GetContainer().RegisterFactory<TFrom>((IUnityContainer c) => 
-                             c.RegisterType<TFrom, TTo>(lifetime, SupplyPolicy(injectionMembers))
+                             c.RegisterType<TFrom, TTo>(lifetime, SupplyPolicy(injectionMembers)).Resolve<TFrom>()
             );
             return containerRegistry;
         }
