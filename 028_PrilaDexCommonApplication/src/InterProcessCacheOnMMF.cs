@@ -47,8 +47,9 @@ namespace PrilaDex.Common.Application
             MemoryMappedFile memoryMappedFile = WriteFile(fileName, value);
 
             // Stores the mapping with a one-hour sliding expiry. A null mapping, returned when the
-            // write fails or the size is 0, would make this Set throw.
-            memoryCache.Set(key, memoryMappedFile, GetCacheItemPolicy());
+            // write fails or the size is 0, is not stored.
+            if (memoryMappedFile != null)
+                memoryCache.Set(key, memoryMappedFile, GetCacheItemPolicy());
 
         }
 
@@ -144,7 +145,7 @@ namespace PrilaDex.Common.Application
                             {
                                 using (MemoryMappedViewStream memoryMappedStream = memoryMappedFile.CreateViewStream(0, 4))
                                 {
-                                    memoryMappedStream.Write(BitConverter.GetBytes(objectBytes.Length), -1, 4);
+                                    memoryMappedStream.Write(BitConverter.GetBytes(-1), 0, 4);
                                 }
                             }
                             else
