@@ -34,6 +34,7 @@ namespace PrilaDex.Common.Application.LifetimeManagement
             var x = SynchronizedGetValue();
             // Storing under an existing key overwrites the earlier instance without disposing it.
             cache[key] = x;
+            currentCachedInstance = null;
         }
 
         internal void RestoreInstanceByKey(string key)
