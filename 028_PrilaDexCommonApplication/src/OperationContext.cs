@@ -105,9 +105,12 @@ namespace PrilaDex.Common.Application
                 StringBuilder st = new StringBuilder(key);
                 foreach (object o in rest)
                 {
-                    // Null parameters are skipped, so ("Rate", 5, null, "EUR") and ("Rate", null,
-                    // 5, "EUR") both give "Rate 5 EUR".
-                    if (null != o) st.Append(" ").Append(o.ToString());
+                    // Each parameter is written with its length, and a null one as "-", so the
+                    // position of nulls and any spaces inside values keep keys apart.
+                    st.Append(" ");
+                    if (null == o) { st.Append("-"); continue; }
+                    string s = o.ToString() ?? string.Empty;
+                    st.Append(s.Length).Append(":").Append(s);
                 }
 
                 key = st.ToString();
