@@ -157,7 +157,7 @@ namespace PrilaDex.Common.Application.QuerySources
                 var arguments = node.Arguments.ToList();
                 // A Take count passed as a captured variable rather than a constant is left
                 // unchanged.
-                var index = arguments.FindIndex(x => x.NodeType == ExpressionType.Constant);
+                var index = arguments.FindIndex(1, x => x.NodeType == ExpressionType.Constant);
                 if (index == -1) return node;
 
                 // Assumes the constant is an int, so a boxed value of another type throws here.
