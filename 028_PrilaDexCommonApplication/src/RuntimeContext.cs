@@ -18,7 +18,7 @@ namespace PrilaDex.Common.Application
         {
             get
             {
-                var sessionWithGUI = container.Resolve<ISessionWithGUI>();
+                var sessionWithGUI = container.IsRegistered<ISessionWithGUI>() ? container.Resolve<ISessionWithGUI>() : null;
                 if (sessionWithGUI != null)
                 {
                     return sessionWithGUI.WithGUI;
