@@ -46,12 +46,14 @@ namespace PrilaDex.Common.Application
 
         public virtual void Log(string message)
         {
-            log.Log(Name + ";" + message, null);
+            if (log != null)
+                log.Log(Name + ";" + message, null);
         }
 
         public void Dispose()
         {
-            log.Log(Name + " finished", null);
+            if (log != null)
+                log.Log(Name + " finished", null);
         }
     }
 }
