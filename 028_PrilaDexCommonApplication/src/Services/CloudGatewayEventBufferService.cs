@@ -95,8 +95,8 @@ namespace PrilaDex.Common.Application.Services
             catch (Exception e)
             {
                 // Validation and request-building failures are not rethrown; the caller gets a
-                // task that has already completed successfully, with the exception as its result.
-                return Task.FromResult(e);
+                // task that has already faulted with the exception.
+                return Task.FromException(e);
             }
         }
 
