@@ -77,6 +77,7 @@ namespace PrilaDex.Common.Application.Services
 
         protected override void OnDetaching()
         {
+            Grid.Loaded -= GridOnLoaded;
             Grid.SelectionChanged -= GridOnSelectionChanged;
             Grid.SelectedItemChanged -= GridOnSelectedItemChanged;
             // These handlers exist only after the grid has loaded; removing an unattached handler
