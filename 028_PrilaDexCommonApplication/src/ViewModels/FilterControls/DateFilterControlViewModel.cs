@@ -68,7 +68,7 @@ namespace PrilaDex.Common.Application.ViewModels.FilterControls
             {
                 if (this._label == value) return;
                 this._label = value;
-                this.OnPropertyChanged(Label);
+                this.OnPropertyChanged("Label");
             }
         }
 
@@ -96,7 +96,7 @@ namespace PrilaDex.Common.Application.ViewModels.FilterControls
             {
                 if (this._valueFrom == value) return;
                 this._valueFrom = value;
-                this.OnPropertyChanged(ValueFrom);
+                this.OnPropertyChanged("ValueFrom");
             }
         }
 
@@ -110,7 +110,7 @@ namespace PrilaDex.Common.Application.ViewModels.FilterControls
             {
                 if (this._valueTo == value) return;
                 this._valueTo = value;
-                this.OnPropertyChanged(ValueTo);
+                this.OnPropertyChanged("ValueTo");
             }
         }
 
@@ -122,12 +122,29 @@ namespace PrilaDex.Common.Application.ViewModels.FilterControls
         #endregion
 
         /// <summary>
-        /// An empty Value gives no condition even for Range, so Value must be filled for a range to
-        /// apply. Value is parsed with the current culture, and unparsable text throws
+        /// Range uses ValueFrom and ValueTo only; for the other operators an empty Value gives no
+        /// condition. Dates are parsed with the current culture, and unparsable text throws
         /// FormatException. An empty or unknown operator gives an empty condition.
         /// </summary>
         public string GetWhereQueryCluase()
         {
+            // Both range ends are inclusive and joined with AND; an empty end is left out.
+            if (this.SelectedOperator == FilterOperatorsConsts.RangeText)
+            {
+                var conditions = new List<string>();
+                if (!string.IsNullOrEmpty(this.ValueFrom))
+                {
+                    var dtFrom = DateTime.Parse(this.ValueFrom);
+                    conditions.Add(string.Format("{0} >= DateTime({1},{2},{3})", Name, dtFrom.Year, dtFrom.Month, dtFrom.Day));
+                }
+                if (!string.IsNullOrEmpty(this.ValueTo))
+                {
+                    var dtTo = DateTime.Parse(this.ValueTo);
+                    conditions.Add(string.Format("{0} <= DateTime({1},{2},{3})", Name, dtTo.Year, dtTo.Month, dtTo.Day));
+                }
+                return string.Join(" AND ", conditions);
+            }
+
             if (string.IsNullOrEmpty(this.Value)) return string.Empty;
 
             var dt = DateTime.Parse(this.Value);
@@ -154,19 +171,6 @@ namespace PrilaDex.Common.Application.ViewModels.FilterControls
             {
                 return Name + " > " + dtString;
             }
-            // Both range ends must parse, or DateTime.Parse throws. Both ends are inclusive and
-            // joined with AND.
-            if (this.SelectedOperator == FilterOperatorsConsts.RangeText)
-            {
-                var dtFrom = DateTime.Parse(this.ValueFrom);
-                var dtFromString = string.Format("DateTime({0},{1},{2})", dtFrom.Year, dtFrom.Month, dtFrom.Day);
-
-                var dtTo = DateTime.Parse(this.ValueTo);
-                var dtToString = string.Format("DateTime({0},{1},{2})", dtTo.Year, dtTo.Month, dtTo.Day);
-
-                return string.Format("{0} >= {1} AND {2} <= {3}", Name, dtFromString, Name, dtToString);
-            }
-
             return string.Empty;
         }
 

@@ -55,13 +55,13 @@ namespace PrilaDex.Common.Application.ViewModels.FilterControls
         public List<string> Operators { get; set; }
 
         /// <summary>
-        /// An empty Value gives no condition, even for Range, so Value must also be filled for a
-        /// range to apply. An empty or unknown operator gives an empty condition. Virtual, so
+        /// An empty Value gives no condition, except for Range, which uses ValueFrom and ValueTo
+        /// instead. An empty or unknown operator gives an empty condition. Virtual, so
         /// derived fields may replace the whole rule.
         /// </summary>
         public virtual string GetWhereQueryCluase()
         {
-            if (string.IsNullOrEmpty(this.Value)) return string.Empty;
+            if (string.IsNullOrEmpty(this.Value) && this.SelectedOperator != FilterOperatorsConsts.RangeText) return string.Empty;
 
             if (this.SelectedOperator == FilterOperatorsConsts.SmallerText)
             {
@@ -85,7 +85,10 @@ namespace PrilaDex.Common.Application.ViewModels.FilterControls
             }
             if (this.SelectedOperator == FilterOperatorsConsts.RangeText)
             {
-                // Both ends are inclusive. An empty ValueFrom or ValueTo makes FormatNumber throw.
+                // Both ends are inclusive. An empty ValueFrom or ValueTo is left out.
+                if (string.IsNullOrEmpty(ValueFrom) && string.IsNullOrEmpty(ValueTo)) return string.Empty;
+                if (string.IsNullOrEmpty(ValueFrom)) return Name + " <= " + FormatNumber(ValueTo);
+                if (string.IsNullOrEmpty(ValueTo)) return Name + " >= " + FormatNumber(ValueFrom);
                 return Name + " >= " + FormatNumber(ValueFrom) + " AND " + Name + " <= " + FormatNumber(ValueTo);
             }
             return string.Empty;
@@ -93,13 +96,17 @@ namespace PrilaDex.Common.Application.ViewModels.FilterControls
 
         /// <summary>
         /// Parses and writes with the invariant culture, so the condition always uses a dot
-        /// separator whatever the user's locale. A comma decimal or a thousands separator throws
+        /// separator whatever the user's locale. Text the invariant culture can't read is parsed
+        /// with the user's culture, so a comma decimal works there; a thousands separator throws
         /// FormatException. An exponent is accepted, so "1e3" becomes "1000", and scale is kept, so
         /// "1.50" stays "1.50".
         /// </summary>
         private static string FormatNumber(string text)
         {
-            return decimal.Parse(text, NumberStyles.Float, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
+            decimal number;
+            if (!decimal.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+                number = decimal.Parse(text, NumberStyles.Float, CultureInfo.CurrentCulture);
+            return number.ToString(CultureInfo.InvariantCulture);
         }
 
         #endregion
@@ -173,7 +180,7 @@ namespace PrilaDex.Common.Application.ViewModels.FilterControls
             {
                 if (this._label == value) return;
                 this._label = value;
-                this.OnPropertyChanged(Label);
+                this.OnPropertyChanged("Label");
             }
         }
 
@@ -187,7 +194,7 @@ namespace PrilaDex.Common.Application.ViewModels.FilterControls
             {
                 if (this._value == value) return;
                 _value = value;
-                this.OnPropertyChanged(Value);
+                this.OnPropertyChanged("Value");
             }
         }
 
@@ -201,7 +208,7 @@ namespace PrilaDex.Common.Application.ViewModels.FilterControls
             {
                 if (this._valueFrom == value) return;
                 this._valueFrom = value;
-                this.OnPropertyChanged(ValueFrom);
+                this.OnPropertyChanged("ValueFrom");
             }
         }
 
@@ -215,7 +222,7 @@ namespace PrilaDex.Common.Application.ViewModels.FilterControls
             {
                 if (this._valueTo == value) return;
                 this._valueTo = value;
-                this.OnPropertyChanged(ValueTo);
+                this.OnPropertyChanged("ValueTo");
             }
         }
 

@@ -51,7 +51,7 @@ namespace PrilaDex.Common.Application.ViewModels.FilterControls
             {
                 if (this.label == value) return;
                 this.label = value;
-                this.OnPropertyChanged(Label);
+                this.OnPropertyChanged("Label");
             }
         }
 
