@@ -33,7 +33,7 @@ namespace PrilaDex.Common.Application.ViewModels.FilterControls
             {
                 if (this.value == value) return;
                 this.value = value;
-                this.OnPropertyChanged(Value);
+                this.OnPropertyChanged("Value");
             }
         }
         public string SelectedOperator { get; set; }

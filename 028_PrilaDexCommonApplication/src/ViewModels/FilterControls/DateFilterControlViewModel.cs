@@ -82,7 +82,7 @@ namespace PrilaDex.Common.Application.ViewModels.FilterControls
             {
                 if (this._value == value) return;
                 _value = value;
-                this.OnPropertyChanged(Value);
+                this.OnPropertyChanged("Value");
             }
         }
 

@@ -65,7 +65,7 @@ namespace PrilaDex.Common.Application.ViewModels.FilterControls
             {
                 if (this.value == value) return;
                 this.value = value;
-                this.OnPropertyChanged(Value);
+                this.OnPropertyChanged("Value");
             }
         }
         public string ValueFrom { get; set; }
