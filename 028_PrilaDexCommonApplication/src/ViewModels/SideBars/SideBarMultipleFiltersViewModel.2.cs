@@ -302,10 +302,8 @@ namespace PrilaDex.Common.Application.ViewModels.SideBars
                 return collection;
             }
 
-            // A filter is not added when the snapshot already holds one with the same id or the
-            // same group value. The rules therefore never see two filters with the same group
-            // value.
-            if (collection.Any(x => x.Id == filter.Id || x.FilterGroupValue == filter.FilterGroupValue))
+            // A filter is not added when the snapshot already holds one with the same id.
+            if (collection.Any(x => x.Id == filter.Id))
             {
                 return collection;
             }
