@@ -28,7 +28,7 @@ namespace PrilaDex.Common.Business.Infrastructure.Attachments.Repositories
                         bShouldSend = true;
                     }
                 }
-                int result = dbContext.Attachments.Add(new Attachment
+                var attachment = dbContext.Attachments.Add(new Attachment
                 {
                     Name = metadata.Name,
                     Description = metadata.Description,
@@ -45,11 +45,11 @@ namespace PrilaDex.Common.Business.Infrastructure.Attachments.Repositories
                     SentByUserId = metadata.SentByUserId,
                     SentDateTime = metadata.SentDateTime,
                     ExternalId = metadata.ExternalId
-                }).Id;
-                // The Id is read before SaveChanges. With a store-generated key it still holds the
-                // default value at that point, so the caller may not get the key that is finally
-                // written.
+                });
+                // The Id is read after SaveChanges, once a store-generated key has been written
+                // back to the entity, so the caller gets the key that was finally written.
                 dbContext.SaveChanges();
+                int result = attachment.Id;
                 
                 return result;
             }
