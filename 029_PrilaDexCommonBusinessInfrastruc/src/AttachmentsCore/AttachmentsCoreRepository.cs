@@ -52,9 +52,10 @@ namespace PrilaDex.Common.Business.Infrastructure.AttachmentsCore
                 // captured synchronization context is needed to finish it.
                 isAttachmentsConfigured = Task.Run(() => metadataService.InitializeAsync()).Result;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 isAttachmentsConfigured = false;
+                System.Diagnostics.Trace.TraceError("Attachments service setup failed: {0}", ex);
             }
         }
         public int CreateAttachment(AttachmentMetadata metadata, byte[] content)
