@@ -66,14 +66,15 @@ namespace PrilaDex.Common.Business.Infrastructure.Classifications.Repositories
             IResult stRes = FClasifications.GetClasification(new CIdentifier(classificationGuid), out IClasification cf);
             CResult.Verify(stRes);
 
-            // A null cf skips this check but is dereferenced in the loop, and so is a null
-            // definition or dimension list, because the null-conditional count is then null, not
-            // zero.
+            // A null cf, or a null or empty definition or dimension list, leaves the stored
+            // record untouched.
             if (cf != null)
             {
-                if (cf.ClasificationDef?.ClasificationDimensions?.Count == 0)
+                if ((cf.ClasificationDef?.ClasificationDimensions?.Count ?? 0) == 0)
                     return;
             }
+            else
+                return;
 
             // Keys are dimension identifiers; a symbol repeated in the input makes Add throw on
             // the duplicate key.
