@@ -29,6 +29,7 @@ namespace PrilaDex.Common.Business.Infrastructure.ContactPersons
 
         public void SetSupervisor(IEnumerable<int> contactPersonIds, int supervisorId)
         {
+            if (!contactPersonIds.Any()) return;
             using var context = new UserDbContext();
             var idsParam = new SqlParameter("@ids", System.Data.SqlDbType.Structured)
             {
@@ -53,6 +54,7 @@ namespace PrilaDex.Common.Business.Infrastructure.ContactPersons
 
         public void ChangeActivity(IEnumerable<int> contactPersonIds, bool isActive)
         {
+            if (!contactPersonIds.Any()) return;
             using var context = new UserDbContext();
             var idsParam = new SqlParameter("@ids", System.Data.SqlDbType.Structured)
             {
@@ -321,6 +323,7 @@ namespace PrilaDex.Common.Business.Infrastructure.ContactPersons
                             // caller gets no exception detail, only the id.
                             removingErrorList.Add(contact.Id);
                             transaction.Rollback();
+                            context.Entry(contact).State = EntityState.Detached;
                         }
                     }
                 }
