@@ -424,7 +424,7 @@ namespace PrilaDex.Common.Business.Infrastructure.Contractors.Repositories
             {
                 // With a null argument every catalog is returned. Position carries ParentId, so
                 // callers can rebuild the tree.
-                return db.Set<ContractorCatalog>().Where(r=>contractorCatalog == null).Select(elem => new TradeDictionaryElement
+                return db.Set<ContractorCatalog>().Where(r=>contractorCatalog == null || r.Id == contractorCatalog.Value).Select(elem => new TradeDictionaryElement
                 {
                     Id = elem.Id,
                     Position = elem.ParentId,
