@@ -102,7 +102,7 @@ namespace PrilaDex.Common.Business.Infrastructure.DAL.Repositories
                     TypeName = "Common.TableIds"
                 };
 
-                var marker = new SqlParameter("@marker", SqlDbType.Int)
+                var marker = new SqlParameter("@marker", SqlDbType.NVarChar)
                 {
                     Value = shortcut
                 };
