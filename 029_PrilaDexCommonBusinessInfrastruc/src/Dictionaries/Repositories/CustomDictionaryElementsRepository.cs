@@ -104,9 +104,9 @@ namespace PrilaDex.Common.Business.Infrastructure.Dictionaries.Repositories
         /// <returns></returns>
         public DictionaryElement GetElement(string dictionaryShortcut, string elementTitle)
         {
-            // Title matching is exact and case-sensitive. An element with a null Title throws here
-            // before a later element is reached.
-            return GetElements(dictionaryShortcut, null).FirstOrDefault(e => e.Title.Equals(elementTitle));
+            // Title matching is exact and case-sensitive. An element with a null Title does not
+            // match a non-null title.
+            return GetElements(dictionaryShortcut, null).FirstOrDefault(e => string.Equals(e.Title, elementTitle));
         }
 
         /// <summary>
