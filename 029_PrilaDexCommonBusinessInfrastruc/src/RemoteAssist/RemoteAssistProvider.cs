@@ -53,6 +53,8 @@ namespace PrilaDex.Common.Business.Infrastructure.RemoteAssist
                 catch (Exception ex)
                 {
                     _shellNavigator.ShowError(ex.Message);
+                    if (!File.Exists(assistantFileLocalPath))
+                        return;
                     
                 }
             }
