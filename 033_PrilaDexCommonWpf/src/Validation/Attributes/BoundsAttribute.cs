@@ -26,6 +26,9 @@ namespace PrilaDex.Common.Wpf.Validation.Attributes
 
         public string IsRequiredPropertyName { get; set; }
 
+        private string messageTemplate;
+        private string generatedMessage;
+
         public PropertyInfo PropertyToCheck { get; set; }
         public ViewModelBase ViewModel { get; set; }
 
@@ -92,19 +95,21 @@ namespace PrilaDex.Common.Wpf.Validation.Attributes
 
             if (!result)
             {
-                if (!string.IsNullOrWhiteSpace(this.ErrorMessage))
+                if (this.ErrorMessage != generatedMessage)
+                { messageTemplate = this.ErrorMessage; }
+                if (!string.IsNullOrWhiteSpace(messageTemplate))
                 {
                     try
                     {
-                        // This overwrites ErrorMessage in place, so on the next failure the
-                        // template's placeholders are already filled in. A format error leaves the
-                        // message unchanged.
+                        // The message is rebuilt from the stored template on every failure. A
+                        // format error leaves the unformatted template.
+                        ErrorMessage = messageTemplate;
                         if (max != null && min != null)
-                        { ErrorMessage = string.Format(ErrorMessage, min, max); }
+                        { ErrorMessage = string.Format(messageTemplate, min, max); }
                         else if (max != null)
-                        { ErrorMessage = string.Format(ErrorMessage, max); }
+                        { ErrorMessage = string.Format(messageTemplate, max); }
                         else if (min != null)
-                        { ErrorMessage = string.Format(ErrorMessage, min); }
+                        { ErrorMessage = string.Format(messageTemplate, min); }
                     }
                     catch (Exception ex)
                     {
@@ -124,6 +129,7 @@ namespace PrilaDex.Common.Wpf.Validation.Attributes
                     else if (min != null)
                     { ErrorMessage += string.Format("Wprowadź wartość większą niż {0}", min); }
                 }
+                generatedMessage = this.ErrorMessage;
             }
 
             return result;
