@@ -49,7 +49,7 @@ namespace PrilaDex.Common.Wpf.ViewModel
         {
             // Looks up by name on the runtime type, so properties declared in derived classes are
             // honoured; a missing or unknown name is ignored.
-            var property = this.GetType().GetProperty(e.PropertyName);
+            var property = e.PropertyName == null ? null : this.GetType().GetProperty(e.PropertyName);
             if (property != null)
             {
                 if (property.CustomAttributes.Any(a => a.AttributeType == typeof(DirtyCheckAttribute)))

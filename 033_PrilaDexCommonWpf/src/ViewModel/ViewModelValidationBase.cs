@@ -112,7 +112,7 @@ namespace PrilaDex.Common.Wpf.ViewModel
 		{
 			// Collections assigned after construction are subscribed here, when their property's
 			// change is raised.
-			if (validatableProperties.ContainsKey(e.PropertyName) && validatableProperties[e.PropertyName].PropertyType.GetInterfaces().Contains(typeof(INotifyCollectionChanged)))
+			if (e.PropertyName != null && validatableProperties.ContainsKey(e.PropertyName) && validatableProperties[e.PropertyName].PropertyType.GetInterfaces().Contains(typeof(INotifyCollectionChanged)))
 			{
 				var changedCollection = validatableProperties[e.PropertyName].GetValue(sender) as INotifyCollectionChanged;
 				if (changedCollection != null)
@@ -124,8 +124,9 @@ namespace PrilaDex.Common.Wpf.ViewModel
 
 			// Errors are recalculated on edit only once PropertyChangedErrorsAllowed is set, or
 			// when the property already holds an Error-level entry. That way a shown error can
-			// clear, while a property with only warnings is left as it is.
-			if (PropertyChangedErrorsAllowed || errorCache.GetPropertyErrorsSeverity(e.PropertyName) >= ErrorSeverity.Error)
+			// clear, while a property with only warnings is left as it is. A change raised with no
+			// property name recalculates nothing.
+			if (e.PropertyName != null && (PropertyChangedErrorsAllowed || errorCache.GetPropertyErrorsSeverity(e.PropertyName) >= ErrorSeverity.Error))
 			{
 				// przelicza informacje o bledach walidacyjnych dla podanej wlasciowsci
 				// uzywajac w/w polityki walidacyjnej 
@@ -161,6 +162,7 @@ namespace PrilaDex.Common.Wpf.ViewModel
 		/// </summary>
 		protected void ValidateAll()
 		{
+			var previouslyInvalidPropertyNames = errorCache.GetAllInvalidPropertyNames().ToList();
 			errorCache.ClearPropertyErrors(null);
 			
 			foreach (var propertyName in validatableProperties.Keys)
@@ -171,9 +173,9 @@ namespace PrilaDex.Common.Wpf.ViewModel
 			// policy proba
 			OnValidate(errorInfoAppender);
 
-			// ErrorsChanged is raised only for properties the cache reports as invalid after the
-			// full run.
-			foreach (string propertyName in errorCache.GetAllInvalidPropertyNames())
+			// ErrorsChanged is raised for properties that were invalid before the full run or that
+			// the cache reports as invalid after it.
+			foreach (string propertyName in previouslyInvalidPropertyNames.Union(errorCache.GetAllInvalidPropertyNames()))
 			{
 				NotifyErrorsChanged(propertyName);
 			}
@@ -240,7 +242,13 @@ namespace PrilaDex.Common.Wpf.ViewModel
 		{
 			// inherit is true, so rule attributes declared on an overridden base property also
 			// apply.
-			return propertyInfo.GetCustomAttributes(typeof(ValidationAttribute), true).Cast<ValidationAttribute>().ToList();
+			var attributes = propertyInfo.GetCustomAttributes(typeof(ValidationAttribute), true).Cast<ValidationAttribute>().ToList();
+			foreach (var reflectionAttribute in attributes.OfType<IValidationByReflectionAttribute>())
+			{
+				reflectionAttribute.PropertyToCheck = propertyInfo;
+				reflectionAttribute.ViewModel = this;
+			}
+			return attributes;
 		}
 
 		private void CollectAttributeValidationError(ValidationAttribute attribute, PropertyInfo propertyInfo)
