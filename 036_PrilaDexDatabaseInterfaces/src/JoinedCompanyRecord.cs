@@ -27,8 +27,15 @@ namespace PrilaDex.Database.Interfaces
         [XmlElement("Stan_bazy_danych")]
         public DatabaseState DatabaseState { get; set; }
 
-        [XmlElement("Wersja_bazy_danych")]
+        [XmlIgnore]
         public Version Version { get; set; }
+
+        [XmlElement("Wersja_bazy_danych")]
+        public string VersionText
+        {
+            get { return Version == null ? null : Version.ToString(); }
+            set { Version = string.IsNullOrEmpty(value) ? null : new Version(value); }
+        }
 
         [XmlElement("Typ_bazy_danych")]
         public string SageDatabaseType { get; set; }
