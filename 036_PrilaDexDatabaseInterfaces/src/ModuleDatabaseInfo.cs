@@ -73,7 +73,7 @@ namespace PrilaDex.Database.Interfaces
         {
             // Minor and Build must stay below 1000 to round-trip; Revision is dropped. Example:
             // 2.5.17 gives 2005017.
-            return ver.Major * 1000000 + ver.Minor * 1000 + ver.Build;
+            return ver.Major * 1000000 + ver.Minor * 1000 + Math.Max(ver.Build, 0);
         }
 
         private Version GetVersionFromInt(int ver)
