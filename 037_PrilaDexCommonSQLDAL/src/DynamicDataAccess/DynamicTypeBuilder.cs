@@ -105,9 +105,8 @@ namespace PrilaDex.Common.SQL.DAL.DynamicDataAccess
             var fieldBuilder = typeBuilder.DefineField(PrivateFieldPrefix + fieldName, propertyData.FieldType, FieldAttributes.Private);
             var propertyBuilder = typeBuilder.DefineProperty(fieldName, PropertyAttributes.HasDefault, propertyData.FieldType, null);
 
-            // FamANDAssem combined with Family sets the access bits to FamORAssem, so the
-            // accessors are protected internal rather than public.
-            var getterSetterMethodsAttributes = MethodAttributes.FamANDAssem | MethodAttributes.Family | MethodAttributes.HideBySig | MethodAttributes.SpecialName;
+            // The accessors are public and virtual, so they can implement interface members.
+            var getterSetterMethodsAttributes = MethodAttributes.Public | MethodAttributes.Virtual | MethodAttributes.HideBySig | MethodAttributes.SpecialName;
 
             var getMethodBuilder = typeBuilder.DefineMethod(GetterPrefix + fieldName, getterSetterMethodsAttributes, propertyData.FieldType, Type.EmptyTypes);
 
