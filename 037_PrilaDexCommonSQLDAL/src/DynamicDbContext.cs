@@ -1,5 +1,6 @@
 using System;
 using System.Data.Entity;
+using System.Data.Entity.Infrastructure;
 using System.Linq;
 using PrilaDex.App.Interfaces.DynamicDataAccess;
 using PrilaDex.Common.SQL.DAL.DynamicDataAccess;
@@ -12,7 +13,7 @@ namespace PrilaDex.Common.SQL.DAL
     /// <summary>
     /// Maps T onto a table and schema chosen at run time.
     /// </summary>
-    public class DynamicDbContext<T> : UserDbContext, IDynamicDbBase where T : class
+    public class DynamicDbContext<T> : UserDbContext, IDynamicDbBase, IDbModelCacheKeyProvider where T : class
     {
         private string keyFieldName = "Id";
 
@@ -78,6 +79,11 @@ namespace PrilaDex.Common.SQL.DAL
             // The timeout is applied only here, after table, schema and parameters are set,
             // because base(false) skipped it.
             SetExecuteCommandTimeout();
+        }
+
+        string IDbModelCacheKeyProvider.CacheKey
+        {
+            get { return string.Format("{0}|{1}|{2}", GetType().FullName, SchemaName, TableName); }
         }
 
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
