@@ -112,7 +112,7 @@ namespace PrilaDex.Common.SQL.DAL
             // The inner expression is visited first, so a remapped parameter is seen with its new
             // type.
             var newExp = this.Visit(node.Expression);
-            if (newExp.Type != node.Type)
+            if (newExp != null && newExp.Type != node.Type)
             {
                 // Single throws when the target type has no member of that name, or has more than
                 // one.
