@@ -18,7 +18,7 @@ namespace PrilaDex.Common.SQL.DAL.Repositories
 {
     /// <summary>
     /// Keeps each user's recently opened records per register in the shared cache, keyed by
-    /// register name, and writes them to the database when the user logs off.
+    /// user and register name, and writes them to the database when the user logs off.
     /// </summary>
     public class CardIndexLastViewedItemsRepository : ICardIndexLastViewedItemsRepository
     {
@@ -48,6 +48,7 @@ namespace PrilaDex.Common.SQL.DAL.Repositories
 
         private void FCommonServer_SessionOpened(object sender, SessionArgs e)
         {
+            FLoginService.UserLoggingOff -= FLoginService_UserLoggingOff;
             FLoginService.UserLoggingOff += FLoginService_UserLoggingOff;
         }
 
@@ -63,7 +64,7 @@ namespace PrilaDex.Common.SQL.DAL.Repositories
             {
                 // Corrupt or unreadable cache bytes come back as null and fall through to the
                 // database read.
-                lastViewedItems = FromByteArray<List<LastViewedItem>>(_distributedCache.Get(cardIndexName));
+                lastViewedItems = FromByteArray<List<LastViewedItem>>(_distributedCache.Get(GetCacheKey(cardIndexName)));
                 if (lastViewedItems != null && lastViewedItems.Count > 0)
                 {
                     // Sorting and capping happen on read only, so the cached list may hold more
@@ -105,7 +106,7 @@ namespace PrilaDex.Common.SQL.DAL.Repositories
                 }
                 // The cache write is not awaited; a later read may still find the entry empty and
                 // query the database again.
-                _distributedCache.SetAsync(cardIndexName, ToByteArray(lastViewedItems));
+                _distributedCache.SetAsync(GetCacheKey(cardIndexName), ToByteArray(lastViewedItems));
                 // Duplicates are possible if the register is loaded from the database again after
                 // a cache miss.
                 usedCardIndexes.Add(cardIndexName);
@@ -131,7 +132,7 @@ namespace PrilaDex.Common.SQL.DAL.Repositories
                 return;
             }
 
-            List<LastViewedItem> lastViewedItems = FromByteArray<List<LastViewedItem>>(_distributedCache.Get(cardIndexName));
+            List<LastViewedItem> lastViewedItems = FromByteArray<List<LastViewedItem>>(_distributedCache.Get(GetCacheKey(cardIndexName)));
 
             if (lastViewedItems == null)
             {
@@ -153,7 +154,13 @@ namespace PrilaDex.Common.SQL.DAL.Repositories
                 // write below.
                 itemToUpdate.LastViewedAt = DateTime.Now;
             }            
-            _distributedCache.SetAsync(cardIndexName, ToByteArray(lastViewedItems));
+            _distributedCache.SetAsync(GetCacheKey(cardIndexName), ToByteArray(lastViewedItems));
+        }
+
+        private string GetCacheKey(string cardIndexName)
+        {
+            FLoginService.GetCurrentUserIdWithoutLogon(out IIdentifier userId);
+            return userId.IntId + ":" + cardIndexName;
         }
 
         public Task SaveLastViewedItemsToDatabaseAsync(int currentUserId, string cardIndexName, List<LastViewedItem> items)
@@ -218,10 +225,11 @@ namespace PrilaDex.Common.SQL.DAL.Repositories
             // whether it succeeded or failed.
             foreach (var cardIndexName in usedCardIndexes)
             {
-                lastViewedItems = FromByteArray<List<LastViewedItem>>(_distributedCache.Get(cardIndexName));
+                var cacheKey = GetCacheKey(cardIndexName);
+                lastViewedItems = FromByteArray<List<LastViewedItem>>(_distributedCache.Get(cacheKey));
                 if (lastViewedItems != null)
                 {
-                    SaveLastViewedItemsToDatabaseAsync(currentUserId, cardIndexName, lastViewedItems).ContinueWith(x => _distributedCache.RemoveAsync(cardIndexName));
+                    SaveLastViewedItemsToDatabaseAsync(currentUserId, cardIndexName, lastViewedItems).ContinueWith(x => _distributedCache.RemoveAsync(cacheKey));
                 }
             }
 
