@@ -31,6 +31,11 @@ namespace PrilaDex.Common.SQL.DAL.Repositories
             using (CommonSettingsDbContext Db = new CommonSettingsDbContext())
             {
                 GlobalSetting setting = Db.Set<GlobalSetting>().FirstOrDefault(x => x.Key == "SaveInOldHistory");
+                if (setting == null)
+                {
+                    setting = new GlobalSetting { Key = "SaveInOldHistory" };
+                    Db.Set<GlobalSetting>().Add(setting);
+                }
                 setting.Value = value ? "1" : "0";
                 Db.SaveChanges();
             }
