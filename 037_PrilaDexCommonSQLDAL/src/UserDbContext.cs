@@ -109,13 +109,20 @@ namespace PrilaDex.Common.SQL.DAL
         }
 
         /// <summary>
-        /// new hides the base Dispose, so a call through a BaseDbContext or IDisposable reference
-        /// skips the unhooking.
+        /// new hides the base Dispose; a call through a BaseDbContext or IDisposable reference
+        /// still unhooks through the Dispose(bool) override.
         /// </summary>
         public new void Dispose()
         {
             UnregisterEvents();
             base.Dispose();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                UnregisterEvents();
+            base.Dispose(disposing);
         }
     }
 }
