@@ -48,6 +48,7 @@ namespace PrilaDex.Company.SQL.DAL
                 Currency = bankAccount.Currency,
                 Active = bankAccount.IsActive,
                 Description = bankAccount.Description,
+                VatAccount = bankAccount.IsVatAccount,
                 Electronic = bankAccount.IsElectronic,
                 SWIFT_BIC = bankAccount.Swift_Bic,
             };
@@ -70,8 +71,7 @@ namespace PrilaDex.Company.SQL.DAL
             element.AccountNo = bankAccount.AccountNo;
             element.Currency = bankAccount.Currency;
             element.Active = bankAccount.IsActive;
-            // Unlike AddCompanyBankAccount, this also writes VatAccount, while Add leaves it unset
-            // on new accounts.
+            // Like AddCompanyBankAccount, this also writes VatAccount.
             element.VatAccount = bankAccount.IsVatAccount;
             element.BankName = bankAccount.BankName;
             element.Description = bankAccount.Description;
@@ -106,7 +106,8 @@ namespace PrilaDex.Company.SQL.DAL
                 Description = account.Description,
                 Swift_Bic = account.SWIFT_BIC,
                 IsActive = account.Active,
-                IsVatAccount = account.VatAccount
+                IsVatAccount = account.VatAccount,
+                IsElectronic = account.Electronic
             };
 
             var isDefault = false;
