@@ -135,7 +135,7 @@ namespace PrilaDex.Company.SQL.Module
                    new InjectionProperty("HeaderInfo", "Edycja"),
                    new InjectionProperty("ImageSourceName", "AddIconWithCircle"));
 
-                container.RegisterType<App.Interfaces.Commands.ICommandPlugin<BankAccount>, App.Interfaces.Commands.NoParameterCommandWrapperPlugin<BankAccount>>(
+                container.RegisterType<App.Interfaces.Commands.ICommandPlugin<BankAccount>, App.Interfaces.Commands.CurrentItemCommandWrapperPlugin<BankAccount>>(
                    "RemoveBankAccount",
                    new InjectionConstructor(BankAccountsUICommands.RemoveBankAccount),
                    new InjectionProperty("HeaderInfo", "Usuń"),
