@@ -106,8 +106,8 @@ namespace PrilaDex.Database.SQL.DAL
             }
         }
         /// <summary>
-        /// Matches only on ServerAndDatabaseName, not on FirmName, so a record whose unique name
-        /// came from its firm name is not found here.
+        /// Matches on FirmName or on ServerAndDatabaseName, the same keys GetJoinedCompanies uses
+        /// for the unique name.
         /// </summary>
         public void DetachCompany(string uniqueName)
         {
@@ -115,7 +115,7 @@ namespace PrilaDex.Database.SQL.DAL
             CResult.Verify(FDALPlugin.GetMainPluginConfiguredDatabasesInfos(out mCompanies));
             if (mCompanies != null)
             {
-                IConfiguredDatabaseInfo mCompany = mCompanies.Where(x => (x.ServerAndDatabaseName == uniqueName)).FirstOrDefault();
+                IConfiguredDatabaseInfo mCompany = mCompanies.Where(x => ((!string.IsNullOrEmpty(x.FirmName) && x.FirmName == uniqueName) || x.ServerAndDatabaseName == uniqueName)).FirstOrDefault();
                 if (mCompany != null)
                 {
                     CResult.Verify(FCompany.UnlinkCompany(mCompany));
