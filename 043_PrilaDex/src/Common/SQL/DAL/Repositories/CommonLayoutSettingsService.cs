@@ -63,6 +63,10 @@ namespace PrilaDex.Common.SQL.DAL.Repositories
 
         public CommonUserSetting ReadLayoutSetting(string app, string settingKey, string layoutName)
         {
+            if (loginService.CurrentUser == null)
+            {
+                return null;
+            }
             return this.ReadLayoutSetting(app, settingKey, layoutName,loginService.CurrentUser.Id);
         }
 
