@@ -69,13 +69,16 @@ namespace PrilaDex.Users.SQL.ApplicationLayer.Services {
             FLoginService.UserLoggedOn -= FLoginService_UserLoggedOn;
             FLoginService.UserLoggedOff -= FLoginService_UserLoggedOff;
             FLoginService.LoginRequiredInt -= FLoginService_LoginRequiredInt;
-            FCompany.SystemVersionTooHigh -= FCompany_CompanyNeedsUpdate;
+            // The company event is kept in the current session's data, so it is unhooked only
+            // while this service's session is the current one.
+            if (FCommonServer.CurrentSessionOpened && cmnLibsRunParams.SessionId == FCommonServer.CurrentSession.SessionId) FCompany.SystemVersionTooHigh -= FCompany_CompanyNeedsUpdate;
         }
 
         public void Dispose()
         {
-            // Unhooks only under the same session-id condition that led subscribe2Events to run.
-            if (FCommonServer.CurrentSessionOpened && cmnLibsRunParams.SessionId == FCommonServer.CurrentSession.SessionId) unsubscribeFromEvents();
+            // The static login events are unhooked whatever session is current; removing handlers
+            // that were never added has no effect.
+            unsubscribeFromEvents();
             FCommonServer.SessionOpened -= FCommonServer_SessionOpened;
         }
 
