@@ -172,9 +172,9 @@ namespace PrilaDex.Users.DAL.Repositories
             // Finds setting for current user
             using (var context = new BaseDbContext())
             {
-                // A null layoutName is compared to the column as null here, yet inserted below as
-                // an empty string, so a null name never finds the row it created.
-                UserSetting setting = context.Set<UserSetting>().Where(e => e.UserId == UserId && e.SettingKey == settingKey && e.SettingName == layoutName)
+                // A null layoutName is looked up as an empty string, the same name inserted below.
+                string name = layoutName ?? string.Empty;
+                UserSetting setting = context.Set<UserSetting>().Where(e => e.UserId == UserId && e.SettingKey == settingKey && e.SettingName == name)
                     .FirstOrDefault();
 
                 // If found, update it
@@ -210,7 +210,8 @@ namespace PrilaDex.Users.DAL.Repositories
             {
                 // Same key-and-name pair that SaveLayoutSettings writes; value stays empty when
                 // not found.
-                UserSetting setting = context.Set<UserSetting>().Where(e => e.UserId == UserId && e.SettingKey == settingKey && e.SettingName == layoutName)
+                string name = layoutName ?? string.Empty;
+                UserSetting setting = context.Set<UserSetting>().Where(e => e.UserId == UserId && e.SettingKey == settingKey && e.SettingName == name)
                     .FirstOrDefault();
 
                 // If found
@@ -230,7 +231,8 @@ namespace PrilaDex.Users.DAL.Repositories
             // Finds setting for current user
             using (var context = new BaseDbContext())
             {
-                UserSetting setting = context.Set<UserSetting>().Where(e => e.UserId == UserId && e.SettingKey == settingKey && e.SettingName == layoutName)
+                string name = layoutName ?? string.Empty;
+                UserSetting setting = context.Set<UserSetting>().Where(e => e.UserId == UserId && e.SettingKey == settingKey && e.SettingName == name)
                     .FirstOrDefault();
 
                 if (setting != null)
@@ -267,7 +269,8 @@ namespace PrilaDex.Users.DAL.Repositories
             // Finds setting for current user
             using (var context = new BaseDbContext())
             {
-                return context.Set<UserSetting>().Count(u => u.UserId == UserId && u.SettingKey == settingKey && u.SettingName == layoutName) > 0;
+                string name = layoutName ?? string.Empty;
+                return context.Set<UserSetting>().Count(u => u.UserId == UserId && u.SettingKey == settingKey && u.SettingName == name) > 0;
             }
         }
         #endregion
