@@ -154,11 +154,10 @@ namespace PrilaDex.Users.DAL.Repositories
 
         public IEnumerable<string> GetLayoutSettings(string settingKey)
         {
-            // With no user this yields an empty string and then still continues into the loop
-            // below with a null user id.
+            // With no user this returns an empty sequence without querying the repository.
             if (UserId == null)
             {
-                yield return "";
+                yield break;
             }
 
             // Yields the stored value of every layout saved for this key under the current module.
