@@ -81,7 +81,7 @@ namespace PrilaDex.Users.DAL.Repositories
         }
 
         /// <summary>
-        /// Group is taken from the element kind's shortcut and Module from its owner, not from the
+        /// Group is taken from the element kind's name and Module from its owner, not from the
         /// operation itself.
         /// </summary>
         private Operation FromLorvomexCommon(IOperation lorvomexCommonOperation, IElementKind ek)
@@ -91,7 +91,7 @@ namespace PrilaDex.Users.DAL.Repositories
                     Id = lorvomexCommonOperation.Id.IntId,
                     Guid = lorvomexCommonOperation.Id.GuidId,
                     Description = lorvomexCommonOperation.Description,
-                    Group = ek.Shortcut,
+                    Group = ek.Name,
                     Module = ek.Owner,
                     Name = lorvomexCommonOperation.Name,
                     Shortcut = lorvomexCommonOperation.Shortcut
@@ -104,23 +104,33 @@ namespace PrilaDex.Users.DAL.Repositories
         {
             using (new SessionScope(cmnLibsRunParams.SessionId))
             {
-                IElementKind iek = null;
+                DREnumerable<CElementKind> ieks = null;
 
-                FElementKind.GetElementKindByShortcut(group, out iek).Verify();
+                FElementKind.GetElementKinds(new[] { new CCondition(new ElementKindsDataTable().NameColumn, group) }, out ieks).Verify();
 
-                // An unknown group shortcut yields an empty list rather than an error.
-                if (iek == null)
+                // An unknown group yields an empty list rather than an error.
+                if (ieks == null)
                 {
                     return new List<Operation>();
                 }
 
-                List<IOperation> iOperations = null;
-                FEKOperations.GetAllOperationsForElementKind(iek.Id, out iOperations).Verify();
+                List<CElementKind> kinds = new List<CElementKind>();
+                using (ieks)
+                {
+                    foreach (CElementKind kind in ieks)
+                        kinds.Add(kind);
+                }
 
                 List<Operation> operations = new List<Operation>();
-                if(iOperations != null)
-                    foreach (IOperation iOperation in iOperations)
-                        operations.Add(FromLorvomexCommon(iOperation, iek));
+                foreach (CElementKind iek in kinds)
+                {
+                    List<IOperation> iOperations = null;
+                    FEKOperations.GetAllOperationsForElementKind(iek.Id, out iOperations).Verify();
+
+                    if(iOperations != null)
+                        foreach (IOperation iOperation in iOperations)
+                            operations.Add(FromLorvomexCommon(iOperation, iek));
+                }
 
                 return operations;
             }
