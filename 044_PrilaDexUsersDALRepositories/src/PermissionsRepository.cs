@@ -15,6 +15,7 @@ namespace PrilaDex.Users.DAL.Repositories
     using System.Collections.Generic;
     using System.Data;
     using System.Data.Common;
+    using System.Globalization;
     using System.Linq;
 
     public class PermissionsRepository : IPermissionsRepository
@@ -507,13 +508,13 @@ namespace PrilaDex.Users.DAL.Repositories
             values.Append(permission.AUId.ToString() + ", ");
 
             columnNames.Append("ActiveTo, ");
-            // Dates are sent quoted, in the text form produced by string interpolation.
-            values.Append($"'{permission.ActiveTo}', ");
+            // Dates are sent quoted in an invariant ISO form, whatever the thread's culture.
+            values.Append(FormatDate(permission.ActiveTo) + ", ");
 
             // The last column and value carry no trailing comma. Both strings must list their
             // entries in the same order.
             columnNames.Append("ActiveFrom");
-            values.Append($"'{permission.ActiveFrom}'");
+            values.Append(FormatDate(permission.ActiveFrom));
 
             request.Parameters.Add(new DALParameter("ColumnNames", DbType.String, columnNames.ToString()));
             request.Parameters.Add(new DALParameter("Values", DbType.String, values.ToString()));
@@ -524,6 +525,10 @@ namespace PrilaDex.Users.DAL.Repositories
                 return false;
             }
             return true;
+        }
+        private static string FormatDate(DateTime date)
+        {
+            return string.Format(CultureInfo.InvariantCulture, "'{0:yyyy-MM-ddTHH:mm:ss.fff}'", date);
         }
         /// <summary>
         /// Returns null on error. Each tuple holds the operation id, element kind id and shortcut.
@@ -754,8 +759,8 @@ namespace PrilaDex.Users.DAL.Repositories
                 {
                     lock (this)
                     {
-                        // The timestamp is set before loading. The next reload waits a full minute
-                        // however this load ends.
+                        // The timestamp is set before loading. A failed load resets it so the
+                        // next call reloads.
                         this.lastPopulate = DateTime.Now;
                         // Clear takes the same lock again. That works because Monitor locks in
                         // .NET are re-entrant on the same thread.
@@ -772,7 +777,7 @@ namespace PrilaDex.Users.DAL.Repositories
                                     {
                                         // Every operation is indexed three ways: by int id, by
                                         // Guid and by shortcut. Dictionary.Add throws on a
-                                        // duplicate key, and the catch below absorbs that.
+                                        // duplicate key, and the catch below passes that on.
                                         this.intOpers.Add(oper.Id.IntId, oper);
                                         this.guidOpers.Add(oper.Id.GuidId, oper);
                                         this.shortcutOpers.Add(oper.Shortcut, oper);
@@ -782,6 +787,9 @@ namespace PrilaDex.Users.DAL.Repositories
                         }
                         catch
                         {
+                            this.Clear();
+                            this.lastPopulate = DateTime.MinValue;
+                            throw;
                         }
                     }
                 }
