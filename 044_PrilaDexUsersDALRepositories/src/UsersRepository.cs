@@ -176,8 +176,9 @@ namespace PrilaDex.Users.DAL.Repositories
             using (new SessionScope(cmnLibsRunParams.SessionId))
             {
                 IUser user = null;
-                // The user is used without a null check, so a login with no user fails on user.Id.
+                // A login with no user returns null.
                 EVRIVIKUtility.Verify(FUsers.GetUser(login, out user));
+                if (user == null) return null;
 
                 IPerson u = null;
                 // A user without a linked person gets empty name fields.
