@@ -458,9 +458,16 @@ namespace PrilaDex.Users.Module
             string operationCode = administrationStateManager.FireGetModuleWithPermissionCode(this, new EventArgs());
 
             IOperation operation;
-            // The result of GetOperation is only collected into res and not checked, so unlike the
-            // other lookups a failure here does not stop the method.
-            res.Add(FEKOperations.GetOperation(operationCode, out operation));
+            // The result of GetOperation is collected into res and, like the other lookups, a
+            // failure here stops the method.
+            IResult rOperation = FEKOperations.GetOperation(operationCode, out operation);
+            res.Add(rOperation);
+            if (!rOperation.Success)
+            {
+                companyUIService.ShowErrorDialog(rOperation.ToString());
+                LogOffUser();
+                return false;
+            }
 
             IIdentifier operationId;
             IResult rGetSet = FEssets.GetSetFromOperation(operation.Id, out operationId);
