@@ -120,8 +120,8 @@ namespace PrilaDex.Handel.BusinessLayer.Entities.InvoiceTemplate
         }
 
         /// <summary>
-        /// The hash uses the full date and time values while Equals compares only the dates, so two
-        /// entries that are equal but differ in time of day can get different hash codes.
+        /// The hash uses only the calendar dates, as Equals does, so two entries that are equal but
+        /// differ in time of day get the same hash code.
         /// </summary>
         public int GetHashCode(SchedulerInvoiceTemplateEntity obj)
         {
@@ -130,8 +130,8 @@ namespace PrilaDex.Handel.BusinessLayer.Entities.InvoiceTemplate
                 return 0;
             }
             int hashCodeId = obj.DocId.GetHashCode();
-            int hashCodeCreateDate = obj.CreateDate.GetHashCode();
-            int hashCodeSaleDate = obj.SaleDate.GetHashCode();
+            int hashCodeCreateDate = obj.CreateDate.Date.GetHashCode();
+            int hashCodeSaleDate = obj.SaleDate.Date.GetHashCode();
 
             // XOR is order-insensitive, and equal components cancel out.
             return hashCodeId ^ hashCodeCreateDate ^ hashCodeSaleDate;
