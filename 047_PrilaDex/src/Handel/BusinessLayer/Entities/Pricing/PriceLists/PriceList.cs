@@ -224,9 +224,7 @@ namespace PrilaDex.Handel.BusinessLayer.Entities.Pricing.PriceLists
                 if (this.type != value)
                 {
                     this.type = value;
-                    // The event name here is lowercase "type", which does not match the property
-                    // name Type.
-                    this.OnPropertyChanged("type");
+                    this.OnPropertyChanged("Type");
                 }
             }
         }
