@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media;
 using DevExpress.Xpf.Grid;
 
 
@@ -111,6 +113,12 @@ namespace PrilaDex.Handel.ViewLayer.Behaviors
             // Checked, Unchecked and grid focus alike.
             RoutedEventHandler eventHandler = (sender, eventArgs) =>
             {
+                // Focus moving between elements inside the grid does not reapply the settings.
+                var focusArgs = eventArgs as KeyboardFocusChangedEventArgs;
+                if (focusArgs != null && focusArgs.OldFocus is Visual && grid.IsAncestorOf((Visual)focusArgs.OldFocus))
+                {
+                    return;
+                }
                 if (check != null)
                 {
                     // An indeterminate (null) IsChecked leaves the grid's columns and filter
