@@ -138,6 +138,16 @@ namespace PrilaDex.Handel.ViewLayer.Behaviors
                             // it alive as long as the handler is registered; each later change of
                             // the name adds another handler.
                             dependencyProperty.AddValueChanged(control, handler); //nowe zdarzenie
+                            var element = control as FrameworkElement;
+                            if (element != null)
+                            {
+                                element.Unloaded += (s, a) => dependencyProperty.RemoveValueChanged(control, handler);
+                                element.Loaded += (s, a) =>
+                                {
+                                    dependencyProperty.RemoveValueChanged(control, handler);
+                                    dependencyProperty.AddValueChanged(control, handler);
+                                };
+                            }
 
                         }
                     }
