@@ -42,6 +42,8 @@ namespace PrilaDex.Handel.ViewLayer.Views.Reports
         /// </summary>
         private void OpenReportTemplate_Executed(object sender, ExecutedRoutedEventArgs e)
         {
+            if (viewModel.SelectedReportTemplate == null)
+                return;
             var reportDataSource = viewModel.GetReportDataSource();
             var selectedRoport = viewModel.GetSelectedReportTemplateWithData();
             var reportTemplate = reportDesignerFacade.EditReportTemplate(selectedRoport.ReportTemplateFile, reportDataSource);
