@@ -164,6 +164,7 @@ namespace PrilaDex.LockService.Infrastructure.DAL
                 }
                 catch
                 {
+                    this.DropBrokenConnection();
                     return false;
                 }
 
@@ -226,6 +227,10 @@ namespace PrilaDex.LockService.Infrastructure.DAL
             }
             catch
             {
+                lock (this.activeLocksLock)
+                {
+                    this.DropBrokenConnection();
+                }
                 return false;
             }
         }
@@ -275,6 +280,7 @@ namespace PrilaDex.LockService.Infrastructure.DAL
                 }
                 catch
                 {
+                    this.DropBrokenConnection();
                     return false;
                 }
 
@@ -324,6 +330,10 @@ namespace PrilaDex.LockService.Infrastructure.DAL
             }
             catch
             {
+                lock (this.activeLocksLock)
+                {
+                    this.DropBrokenConnection();
+                }
                 return false;
             }
         }
@@ -336,11 +346,17 @@ namespace PrilaDex.LockService.Infrastructure.DAL
         private void DatabaseManagerDatabaseClosed(object sender, DatabaseEventArgs e)
         {
             // Closing the connection releases every Session-owned lock on the server, so the maps
-            // are then replaced with empty ones to match. This handler does not take
-            // activeLocksLock or locksWithLimitLock.
-            this.DisposeSqlConnection();
-            this.activeLocks = new Dictionary<string, Dictionary<LockMode, int>>();
-            this.locksWithLimitNumbers = new Dictionary<string, int>();
+            // are then replaced with empty ones to match. This handler takes activeLocksLock and
+            // then locksWithLimitLock.
+            lock (this.activeLocksLock)
+            {
+                lock (this.locksWithLimitLock)
+                {
+                    this.DisposeSqlConnection();
+                    this.activeLocks = new Dictionary<string, Dictionary<LockMode, int>>();
+                    this.locksWithLimitNumbers = new Dictionary<string, int>();
+                }
+            }
         }
 
         /// <summary>
@@ -355,6 +371,23 @@ namespace PrilaDex.LockService.Infrastructure.DAL
             // Setting the field to null makes the next use of LockConnection open a new
             // connection, which starts with no locks held.
             this.lockConnection = null;
+        }
+
+        /// <summary>
+        /// Zwalnia połączenie, które nie jest już otwarte, i czyści blokady. Wywoływane pod activeLocksLock.
+        /// </summary>
+        private void DropBrokenConnection()
+        {
+            lock (this.locksWithLimitLock)
+            {
+                // A connection that is no longer open has lost every Session-owned lock on the server.
+                if (this.lockConnection != null && this.lockConnection.State != ConnectionState.Open)
+                {
+                    this.DisposeSqlConnection();
+                    this.activeLocks = new Dictionary<string, Dictionary<LockMode, int>>();
+                    this.locksWithLimitNumbers = new Dictionary<string, int>();
+                }
+            }
         }
 
         /// <summary>
