@@ -94,6 +94,13 @@ namespace PrilaDex.MFCApplication.ShellNavigator
                 }
             }
 
+            // Called off the UI thread, the rest runs again on the application dispatcher, so the
+            // host and the view are created on the UI thread.
+            if (Application.Current?.Dispatcher.CheckAccess() == false)
+            {
+                return await await Application.Current.Dispatcher.InvokeAsync(() => ShowViewAsync(viewSupplier, openViewParams));
+            }
+
             // The host is registered with the views manager before the view is built, so the
             // loading message can show while viewSupplier runs.
             CommonHostControl host = CommonHostControl.GetInstance();
