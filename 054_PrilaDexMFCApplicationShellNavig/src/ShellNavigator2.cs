@@ -264,9 +264,13 @@ namespace PrilaDex.MFCApplication.ShellNavigator
 
             if (control is IDialogResultInform dialogResultProvider)
             {
-                // Lets the control close a modal dialog by raising DialogResultSet; setting
-                // DialogResult on a non-modal window throws.
-                dialogResultProvider.DialogResultSet += x => dialog.DialogResult = x;
+                // Lets the control close the window by raising DialogResultSet; a non-modal
+                // window is closed directly, since setting DialogResult on it throws.
+                dialogResultProvider.DialogResultSet += x =>
+                {
+                    if (isDialog) dialog.DialogResult = x;
+                    else dialog.Close();
+                };
             }
 
             if (Application.Current != null && Application.Current.Resources.Contains("ApplicationDialogIcon"))
@@ -511,14 +515,14 @@ namespace PrilaDex.MFCApplication.ShellNavigator
         /// <param name="name"></param>
         private void ActivateWindowWithControl(Type controlType, string name)
         {
-            // SingleOrDefault throws when more than one window of a kind matches, which can happen
+            // The first matching window of a kind is taken, since more than one can match
             // after OpenNewIfExists opened duplicates.
             Window window = Application.Current.Windows.OfType<BaseWindow>()
-                    .SingleOrDefault(w =>
+                    .FirstOrDefault(w =>
                         (string.IsNullOrWhiteSpace(name) || w.Name == name) &&
                         w.InnerControl.GetType() == controlType)
                 ?? (Window)Application.Current.Windows.OfType<CommonWindow>()
-                    .SingleOrDefault(w =>
+                    .FirstOrDefault(w =>
                         (string.IsNullOrWhiteSpace(name) || w.Name == name) &&
                         w.InnerControl.GetType() == controlType);
 
