@@ -107,13 +107,13 @@ namespace PrilaDex.MFCApplication.ShellNavigator
             dialog.Name = openViewParams.Name;
             SetDialogSize(itemAsUserControl, dialog, openViewParams.WindowLayoutType);
 
-            // The main window becomes the owner only when it is shown as activated, so a hidden or
+            // The main window becomes the owner only when it is visible, so a hidden or
             // not-yet-shown main window is never made the owner.
             if (!container.IsRegistered<System.Windows.Interop.IWin32Window>() || owneredByMainFrame)
             {
-                if (dialog != Application.Current.MainWindow)
+                if (dialog != Application.Current?.MainWindow)
                 {
-                    if (Application.Current.MainWindow?.ShowActivated ?? false)
+                    if (Application.Current?.MainWindow?.IsVisible ?? false)
                     {
                         dialog.Owner = Application.Current.MainWindow;
                     }
@@ -185,7 +185,7 @@ namespace PrilaDex.MFCApplication.ShellNavigator
             {
                 if (dialog != Application.Current.MainWindow)
                 {
-                    if (Application.Current.MainWindow?.ShowActivated ?? false)
+                    if (Application.Current.MainWindow?.IsVisible ?? false)
                     {
                         dialog.Owner = Application.Current.MainWindow;
                     }
@@ -283,9 +283,9 @@ namespace PrilaDex.MFCApplication.ShellNavigator
 
         private bool ActivateWindowWithControl(Type controlType)
         {
-            // SingleOrDefault throws if two windows of the same kind host the same control type.
+            // The first matching window is used if several of the same kind host the control type.
             // BaseWindow is checked before CommonWindow.
-            var existing = Application.Current.Windows.OfType<BaseWindow>().SingleOrDefault(w => w.InnerControl.GetType() == controlType) ?? (Window)Application.Current.Windows.OfType<CommonWindow>().SingleOrDefault(w => w.InnerControl.GetType() == controlType);
+            var existing = Application.Current.Windows.OfType<BaseWindow>().FirstOrDefault(w => w.InnerControl?.GetType() == controlType) ?? (Window)Application.Current.Windows.OfType<CommonWindow>().FirstOrDefault(w => w.InnerControl?.GetType() == controlType);
 
             if (existing != null)
             {
