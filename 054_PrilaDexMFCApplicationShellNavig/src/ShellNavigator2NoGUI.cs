@@ -52,8 +52,8 @@ namespace PrilaDex.MFCApplication.ShellNavigator
 
         public Task<TView> ShowViewAsync<TView>(Func<TView> viewSupplier, OpenViewParams openViewParams) where TView : class
         {
-            // Returns a null Task rather than a completed one, so awaiting the result throws.
-            return null;
+            // Returns a completed task with no view.
+            return Task.FromResult<TView>(null);
         }
 
         public bool? ShowWindow(object control, OpenViewParams openViewParams)

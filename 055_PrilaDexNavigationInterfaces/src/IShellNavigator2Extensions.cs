@@ -49,7 +49,7 @@ namespace PrilaDex.Navigation.Interfaces
                 var view = await shellNavigator2.ShowViewAsync(viewActivator, openViewParams).ConfigureAwait(true);
                 // A view from the shell that our supplier did not build, for example one already
                 // open, gets no Loaded handler, so onShow is called here if it is loaded.
-                if (ShouldShowOnActivate(view))
+                if (view != null && ShouldShowOnActivate(view))
                     onShow(view);
                 return view;
             }
