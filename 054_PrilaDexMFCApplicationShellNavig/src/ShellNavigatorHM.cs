@@ -384,14 +384,17 @@ namespace PrilaDex.MFCApplication.ShellNavigator
 
             SetDialogSize(control, dialog, showWindowParams);
 
-            // Lets the control close the modal window by setting its DialogResult. The handler is
-            // never unsubscribed.
+            // Lets the control close the window: a modal one through its DialogResult, a modeless
+            // one with Close. The handler is never unsubscribed.
             if (control is IDialogResultInform dialogResultInform)
             {
                 dialogResultInform.DialogResultSet +=
                     sb =>
                     {
-                        dialog.DialogResult = sb;
+                        if (showWindowParams.IsDialog)
+                            dialog.DialogResult = sb;
+                        else
+                            dialog.Close();
                     };
             }
 
@@ -435,12 +438,12 @@ namespace PrilaDex.MFCApplication.ShellNavigator
 
         public static void ActivateWindowWithControl(Type controlType)
         {
-            // SingleOrDefault throws if two windows of one kind host the same control type.
+            // If two windows of one kind host the same control type, the first one is activated.
             Window window = Application.Current.Windows.OfType<BaseWindow>()
-                .SingleOrDefault(w => w.InnerControl.GetType() == controlType);
+                .FirstOrDefault(w => w.InnerControl.GetType() == controlType);
             if (window == null)
             {
-                window = Application.Current.Windows.OfType<CommonWindow>().SingleOrDefault(w => w.InnerControl.GetType() == controlType);
+                window = Application.Current.Windows.OfType<CommonWindow>().FirstOrDefault(w => w.InnerControl.GetType() == controlType);
             }
 
             if (window != null)
