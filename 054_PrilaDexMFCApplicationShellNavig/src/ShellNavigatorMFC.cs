@@ -379,12 +379,12 @@ namespace PrilaDex.MFCApplication.ShellNavigator
 
 		private bool ActivateWindowWithControl(Type controlType)
 		{
-			// Matching is by the exact runtime type of the inner control. SingleOrDefault throws
-			// if two open windows of the same kind host that type. Windows of the first kind are
-			// searched before those of the second.
-			Window window = Application.Current.Windows.OfType<BaseWindow>().SingleOrDefault(w => w.InnerControl.GetType() == controlType);
+			// Matching is by the exact runtime type of the inner control. If several open windows
+			// of the same kind host that type, the first one found is used. Windows of the first
+			// kind are searched before those of the second.
+			Window window = Application.Current.Windows.OfType<BaseWindow>().FirstOrDefault(w => w.InnerControl.GetType() == controlType);
 			if (window == null)
-				window = Application.Current.Windows.OfType<CommonWindow>().SingleOrDefault(w => w.InnerControl.GetType() == controlType);
+				window = Application.Current.Windows.OfType<CommonWindow>().FirstOrDefault(w => w.InnerControl.GetType() == controlType);
 
 			if (window != null)
 			{
