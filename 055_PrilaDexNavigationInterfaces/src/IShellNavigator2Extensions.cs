@@ -25,9 +25,10 @@ namespace PrilaDex.Navigation.Interfaces
             private readonly Action<TView> onShow;
             /// <summary>
             /// Set above zero once the wrapped supplier has built a view, which means View_OnLoaded
-            /// owns the onShow call.
+            /// owns the onShow call for that view.
             /// </summary>
             private int showOnLoaded = 0;
+            private TView builtView;
 
             public ViewActivator(IShellNavigator2 shellNavigator2, Func<TView> viewSupplier, OpenViewParams openViewParams, Action<TView> onShow)
             {
@@ -62,6 +63,7 @@ namespace PrilaDex.Navigation.Interfaces
                     SetShowOnLoaded();
                     TView view = viewSupplier();
                     view.Loaded += View_OnLoaded;
+                    Volatile.Write(ref builtView, view);
                     return view;
                 };
             }
@@ -83,7 +85,8 @@ namespace PrilaDex.Navigation.Interfaces
             private bool ShouldShowOnActivate(TView view)
             {
                 // CompareExchange with equal values is an atomic read of the flag.
-                return view.IsLoaded && Interlocked.CompareExchange(ref showOnLoaded, 0, 0) == 0;
+                return view.IsLoaded && (Interlocked.CompareExchange(ref showOnLoaded, 0, 0) == 0
+                    || !ReferenceEquals(view, Volatile.Read(ref builtView)));
             }
             private void SetShowOnLoaded()
             {
