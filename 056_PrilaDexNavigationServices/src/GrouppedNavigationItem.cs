@@ -35,8 +35,8 @@ namespace PrilaDex.Navigation.Services
         }
 
         /// <summary>
-        /// The group starts hidden and only becomes visible once a child raises an IsVisible
-        /// change.
+        /// The group starts hidden and becomes visible once it has at least one visible
+        /// child.
         /// </summary>
         public override bool IsVisible
         {
@@ -59,6 +59,8 @@ namespace PrilaDex.Navigation.Services
                 {
                     item.PropertyChanged -= BaseNavigationItem_PropertyChanged;
                 }
+
+            BaseNavigationItem_PropertyChanged(this, new PropertyChangedEventArgs("IsVisible"));
         }
 
 
