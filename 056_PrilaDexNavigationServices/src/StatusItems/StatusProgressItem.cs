@@ -35,13 +35,13 @@ namespace PrilaDex.Navigation.Services.StatusItems
         }
 
         /// <summary>
-        /// SetProgress writes the field without raising Value changed. The item shows only while
+        /// SetProgress sets Value, which raises Value changed. The item shows only while
         /// the value is within Minimum..Maximum, e.g. 50 with the default 0..100 shows it and -1
         /// hides it.
         /// </summary>
         public void SetProgress(double value, string text = null)
         {
-            this.value = value;
+            Value = value;
             // When no text is given, the default text replaces any earlier text.
             Text = text ?? "F1 - Pomoc";
             IsVisible = value >= minimum && value <= maximum;
