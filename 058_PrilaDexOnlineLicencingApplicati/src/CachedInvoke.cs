@@ -50,11 +50,15 @@ namespace PrilaDex.OnlineLicencing.ApplicationLayer
         {
             // The method lookup is cached by name only, so an overload first resolved for one set
             // of argument types is reused for all later calls of that name.
-            if (!calledMethodInfos.TryGetValue(binder.Name, out MethodInfo methodInfo))
+            MethodInfo methodInfo;
+            lock (invokeLock)
             {
-                // A null argument throws here, because GetType is called on each argument.
-                methodInfo = cachedObjectType.GetMethod(binder.Name, args.Select(i => i.GetType()).ToArray());
-                calledMethodInfos[binder.Name] = methodInfo;
+                if (!calledMethodInfos.TryGetValue(binder.Name, out methodInfo))
+                {
+                    // A null argument throws here, because GetType is called on each argument.
+                    methodInfo = cachedObjectType.GetMethod(binder.Name, args.Select(i => i.GetType()).ToArray());
+                    calledMethodInfos[binder.Name] = methodInfo;
+                }
             }
 
             // Arguments are keyed by ToString, so two different objects with the same text share
