@@ -24,10 +24,9 @@ namespace PrilaDex.LorvomexDataCollector.Client
                     {
                         _dict.Remove(definition.Kind);
                     }
-                    using (MemoryStream stream = new MemoryStream(definition.Data))
-                    {
-                        _dict.Add(definition.Kind, Image.FromStream(stream));
-                    }
+                    // The stream must stay open for the lifetime of the image.
+                    MemoryStream stream = new MemoryStream(definition.Data);
+                    _dict.Add(definition.Kind, Image.FromStream(stream));
                 }
             }
         }
