@@ -125,8 +125,8 @@ namespace Lorvomex.Authorization.Infrastructure.Authentication
             // Reads the "mainEmail" claim from the first tenant profile of the first cached
             // account. It returns null when there is no account or no such claim.
             return account?.GetTenantProfiles()
-                           .FirstOrDefault().ClaimsPrincipal.Claims
-                           .FirstOrDefault(x => x.Type == "mainEmail")?.Value;
+                           ?.FirstOrDefault()?.ClaimsPrincipal?.Claims
+                           ?.FirstOrDefault(x => x.Type == "mainEmail")?.Value;
         }
 
         public async Task SignOutAsync()
@@ -327,9 +327,15 @@ namespace Lorvomex.Authorization.Infrastructure.Authentication
         {
             if (_isPostLogout)
             {
-                // After sign-out the permission check, the silent attempt and
-                // _interactiveSemaphore are all skipped, and _hasInteractiveLoginCompleted is not
-                // set.
+                // After sign-out the silent attempt and _interactiveSemaphore are skipped, and
+                // _hasInteractiveLoginCompleted is not set.
+                if (_opaService != null && !string.IsNullOrEmpty(_integrityKeyService?.IntegrityKey))
+                {
+                    if (!await _opaService.CanAccessAsync(null, scopes?.FirstOrDefault()))
+                    {
+                        throw new UnauthorizedAccessException("OPA permission check failed for requested scope.");
+                    }
+                }
                 return await LoginInteractiveAsync(scopes);
             }
 
