@@ -260,6 +260,8 @@ namespace Lorvomex.Authorization.Presentation.Authentication
             {
                 if (initArgs.IsSuccess)
                 {
+                    try
+                    {
                     // Ensure the extension is loaded
                     await WebView2ExtensionHelper.EnsureExtensionLoadedAsync(_webView);
                     _logger.LogDebug("Plugins initialized successfully");
@@ -337,6 +339,13 @@ namespace Lorvomex.Authorization.Presentation.Authentication
                     }
 
                     _logger.LogDebug("WebView2 initialization completed successfully");
+                    }
+                    catch (Exception ex)
+                    {
+                        _logger.LogError(ex, "WebView2 post-initialization setup failed");
+                        tcs.TrySetException(new InvalidOperationException($"WebView2 init failed: {ex.Message}", ex));
+                        try { _window?.Close(); } catch { }
+                    }
                 }
                 else
                 {
