@@ -272,10 +272,10 @@ public partial class AuthenticatedWebView : UserControl, IWebView
             LoggerExtensions.LogDebug(_logger, "Starting initialization with cache folder: {CacheFolder}", cacheFolder);
 
             LoggerExtensions.LogDebug(_logger, "Creating environment...");
-            // ConfigureAwait(false) lets the rest of this method resume off the UI thread, where
-            // the next call then touches the WebView2 control.
+            // The await keeps the calling context, so the next call touches the WebView2 control
+            // on the UI thread.
             var environment = await SharedWebView2EnvironmentManager
-                .GetSharedEnvironmentAsync(cacheFolder).ConfigureAwait(false);
+                .GetSharedEnvironmentAsync(cacheFolder);
 
             // Initialize using helper with consistent settings
             await WebViewInitializationHelper.EnsureCoreWebView2InitializedAsync(webView, environment);
@@ -422,13 +422,20 @@ public partial class AuthenticatedWebView : UserControl, IWebView
             // single-quoted JavaScript string: a'b becomes a\'b.
             var escapedToken = token.Replace("\\", "\\\\").Replace("'", "\\'");
 
+            // The token is only written into documents whose scheme and host match the expected site.
+            var expectedOrigin = !string.IsNullOrEmpty(_domain)
+                ? _domain
+                : (Uri.TryCreate(webView.CoreWebView2.Source, UriKind.Absolute, out var source) ? $"{source.Scheme}://{source.Host}" : string.Empty);
+
             // Inject token into the WebView's session storage
             // This makes the token available to the SPA
             var script = $@"
                     try {{
-                        sessionStorage.setItem('access_token', '{escapedToken}');
-                        sessionStorage.setItem('auth_timestamp', '{DateTimeOffset.UtcNow.ToUnixTimeSeconds()}');
-                        console.log('Token injected successfully');
+                        if (location.protocol + '//' + location.hostname === '{expectedOrigin}') {{
+                            sessionStorage.setItem('access_token', '{escapedToken}');
+                            sessionStorage.setItem('auth_timestamp', '{DateTimeOffset.UtcNow.ToUnixTimeSeconds()}');
+                            console.log('Token injected successfully');
+                        }}
                     }} catch (e) {{
                         console.error('Failed to inject token:', e);
                     }}
