@@ -12,5 +12,6 @@ public partial class SimpleWebView : UserControl
     /// </summary>
     public SimpleWebView()
     {
+        InitializeComponent();
     }
 }
