@@ -113,10 +113,11 @@ namespace Lorvomex.Common.StructTree.Struct
 
 		protected override void OnListChanged(System.ComponentModel.ListChangedEventArgs e)
 		{
-			// Changes are tracked only while a snapshot exists; the base handler is not called, so
-			// no ListChanged event is raised.
+			// Changes are tracked only while a snapshot exists; the base handler raises
+			// ListChanged.
 			if (oldListSaved)
 				hasChanges = true;
+			base.OnListChanged(e);
 		}
 
 		public override bool HasData(DataState state)
