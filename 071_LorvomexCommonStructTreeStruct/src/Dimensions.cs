@@ -468,6 +468,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             var dims = cls.ClasificationDef.ClasificationDimensions.Where(d => object.Equals(d.ElementKind, elem.ElementKind));
                             if (dims == null || dims.Count() == 0)
                             {
+                                drRefresh.State = (int)RecordStatus.Handled;
                                 continue;
                             }
 
