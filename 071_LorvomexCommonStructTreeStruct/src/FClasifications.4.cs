@@ -37,9 +37,9 @@ namespace Lorvomex.Common.StructTree.Struct
 					List<ICondition> conditions = new List<ICondition>();
 					foreach (Guid guid in guids)
 					{
-						// Conditions are joined with And, so with more than one guid a row must
-						// equal all of them at once.
-						conditions.Add(new CCondition(SSLogic.And, tbl.GuidColumn, SSOperationType.Equal, guid));
+						// Conditions are joined with Or, so a row equal to any of the guids
+						// is returned.
+						conditions.Add(new CCondition(SSLogic.Or, tbl.GuidColumn, SSOperationType.Equal, guid));
 					}
 					IDALResult res = DALFExec.ExecuteCmd(new CDALRequest(tbl, new List<IResultColumn> { new CResultColumn(tbl.IdColumn), new CResultColumn(tbl.GuidColumn) }, conditions.ToArray()));
 					if (res.Success && res.DataReader != null)
@@ -915,8 +915,8 @@ namespace Lorvomex.Common.StructTree.Struct
 			{
 				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
-					// Passing true here is fixed and does not use forceRemovingClasifications.
-					ret.Check(_RemoveClasificationDef(clasificationDefId, true)); // Usuwanie definicji klasyfikacji o podanym identyfikatorze
+					// The caller's forceRemovingClasifications value is passed through.
+					ret.Check(_RemoveClasificationDef(clasificationDefId, forceRemovingClasifications)); // Usuwanie definicji klasyfikacji o podanym identyfikatorze
 				}
 			}
 			catch (Exception exc)
