@@ -223,13 +223,12 @@ namespace Lorvomex.Common.StructTree.Struct
                     List<ICondition> clasificationsDefsToDeleteConditions = new List<ICondition>();
                     List<ICondition> clasificationDimsToDeleteConditions = new List<ICondition>();
 
-                    // One AND-joined condition is added per identifier and deleted in a single
-                    // request. How several conditions on the same column combine is decided by the
-                    // DAL.
+                    // One OR-joined condition is added per identifier, so the rows of all of them
+                    // are deleted in a single request.
                     foreach (IIdentifier clasificationDefId in clasificationDefIds)
                     {
-                        clasificationsDefsToDeleteConditions.Add(new CCondition(SSLogic.And, clasificationsDefs.IdColumn, SSOperationType.Equal, clasificationDefId.IntId));
-                        clasificationDimsToDeleteConditions.Add(new CCondition(SSLogic.And, clasificationDims.ClasificationsDefIdColumn, SSOperationType.Equal, clasificationDefId.IntId));
+                        clasificationsDefsToDeleteConditions.Add(new CCondition(SSLogic.Or, clasificationsDefs.IdColumn, SSOperationType.Equal, clasificationDefId.IntId));
+                        clasificationDimsToDeleteConditions.Add(new CCondition(SSLogic.Or, clasificationDims.ClasificationsDefIdColumn, SSOperationType.Equal, clasificationDefId.IntId));
                     }
 
                     // delete binding with dimensions
