@@ -233,11 +233,15 @@ namespace Lorvomex.Common.StructTree.Struct
                                 if (cc.ColumnName == colName)
                                     fkConstraintNames.Add(c);
                     }
-                    // A relation with the same name as the constraint is removed as well.
+                    // A relation built on the constraint is removed before it, and a relation with the
+                    // same name as the constraint is removed as well.
                     // Otherwise the column would remain pinned by a relation and could not be
                     // removed.
                     foreach (var cn in fkConstraintNames)
                     {
+                        foreach (var rel in clDt.ParentRelations.Cast<DataRelation>()
+                            .Where(rel => ReferenceEquals(rel.ChildKeyConstraint, cn)).ToList())
+                            clDt.ParentRelations.Remove(rel);
                         clDt.Constraints.Remove(cn);
                         if (clDt.ParentRelations.Contains(cn.ConstraintName))
                             clDt.ParentRelations.Remove(cn.ConstraintName);
