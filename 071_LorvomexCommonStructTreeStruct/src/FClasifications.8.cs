@@ -106,7 +106,8 @@ namespace Lorvomex.Common.StructTree.Struct
 				else
 					SessionData.ClasificationTablesDataSet.Tables.Add( (DataTable)dtElementsClasTable );
 
-				result.Check( _UpdateMixedColumns( clasOLD, clasNew, clasificationDataTable, dtHistory, classifiedTable, dtElementsClasTable, ClasificationElementIdCol, sourceNamesToClasDimsCols ) );
+				if( result.Check( _UpdateMixedColumns( clasOLD, clasNew, clasificationDataTable, dtHistory, classifiedTable, dtElementsClasTable, ClasificationElementIdCol, sourceNamesToClasDimsCols ) ).Error )
+					return result;
 
 
 
