@@ -170,6 +170,8 @@ namespace Lorvomex.Common.StructTree.Struct
                     // Replaces the legacy handler list with a new empty one; handlers registered
                     // through RegisterForChanges before initialization are dropped here.
                     SessionData.ChangeHandlers = new List<DimensionChangeEventHandler>();
+                    if (SessionData.DimensionChangingHandlers == null)
+                        SessionData.DimensionChangingHandlers = new List<EventHandler<CancelDimensionChangingEventArgs>>();
 
                     DALFRegistration.RegisterEntitiesEvent += new DALFRegistration.RegisterEntitiesEventHandler(DALFRegistration_RegisterEntitiesEvent);
 
@@ -197,8 +199,9 @@ namespace Lorvomex.Common.StructTree.Struct
                     // Copies are stored so later changes to the enumerated objects do not alter
                     // the cached entries.
                     if (dims != null)
-                        foreach (CDimension dim in dims)
-                            SessionData.Cache.AddOrUpdate( new CDimension(dim) );
+                        using (dims)
+                            foreach (CDimension dim in dims)
+                                SessionData.Cache.AddOrUpdate( new CDimension(dim) );
 
                     // Initialized is set only when every step succeeded, so a partial failure
                     // makes the next call run the whole initialization again, including the event
@@ -833,10 +836,13 @@ namespace Lorvomex.Common.StructTree.Struct
                 {
                     if (result.Error)
                         return result;
-                    // The cached instance itself is returned; callers that change it also change
-                    // the cache entry.
+                    // A copy of the cached instance is returned, so callers cannot change the
+                    // cache entry.
                     if (SessionData.Cache.TryGetValue(id, out iDimension))
+                    {
+                        iDimension = new CDimension(iDimension);
                         return result;
+                    }
 
                     int dimensionIdInt = -1;
                     // The result is replaced, not merged, so messages from initialization are
@@ -1333,9 +1339,9 @@ namespace Lorvomex.Common.StructTree.Struct
                             List<ICondition> conditions = new List<ICondition>();
                             foreach (Guid g in want)
                             {
-                                // Several conditions on the same column are expected to be
-                                // combined as alternatives by the DAL.
-                                conditions.Add(new CCondition(dt.GuidColumn, g));
+                                // Each condition is joined with OR, so a dimension matches when
+                                // its GUID is any of the wanted ones.
+                                conditions.Add(new CCondition(SSLogic.Or, dt.GuidColumn, SSOperationType.Equal, g));
                             }
 
                             List<IResultColumn> resultCols = new List<IResultColumn> { new CResultColumn(dt.IdColumn), new CResultColumn(dt.GuidColumn) };
@@ -1570,9 +1576,8 @@ namespace Lorvomex.Common.StructTree.Struct
                             id.GuidId = r.Guid;
                             r.Symbol = symbol;
                             r.Name = name;
-                            // A non-null but empty identifier is written as its GUID value, not as
-                            // DBNull, and then rejected by the check below.
-                            if (null != elementKindId)
+                            // A null or empty identifier is written as DBNull.
+                            if (!CIdentifier.IsNullOrEmpty(elementKindId))
                                 r.ElementKindGuid = elementKindId.GuidId;
                             else
                                 r.SetElementKindGuidNull();
@@ -1769,6 +1774,11 @@ namespace Lorvomex.Common.StructTree.Struct
                 // AddAndVerify throws on error, and that throw leaves the scope before Complete,
                 // which rolls back; this method has no catch, so the exception reaches the caller.
                 result.AddAndVerify(CheckUnusedDimensionsIds(dimensionsIds, out unusedDimsIds));
+                if (unusedDimsIds.Count == 0)
+                {
+                    scope.Complete();
+                    return result;
+                }
                 result.AddAndVerify(RemoveAllElements(unusedDimsIds));
 
                 DataSetClasifications.DimensionsDataTable table = new DataSetClasifications.DimensionsDataTable();
