@@ -127,14 +127,14 @@ namespace Lorvomex.Common.StructTree.Struct
 
                     // Maps the public criterion field names onto column paths; these must match
                     // the names in GetCriterionConditionFields.
-                    if (field == "ElementKindObj.Id.Guid")
-                        field = "ElementKind.Guid";
+                    if (field == "ElementKindObj.Id.GuidId")
+                        field = tables.Dimensions.ElementKindGuidColumn.ColumnName;
 
                     if (field == "Id.GuidId")
                         field = "Guid";
 
-                    // At most two parts: "ElementKind.Guid" becomes two parts and is refused in
-                    // the case for two parts below.
+                    // At most two parts: a name that still holds a dot becomes two parts and is
+                    // refused in the case for two parts below.
                     string[] parts = field.Split(new string[] { "." }, 2, StringSplitOptions.RemoveEmptyEntries);
 
                     switch (parts.Length)
