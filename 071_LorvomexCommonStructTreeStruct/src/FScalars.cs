@@ -93,6 +93,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 
     private static IResult InitializeScalarsDS() {
       CResult result = CResult.New(ClasificationsResources.ScalarsInitialize);
+      lock ( m_ScalarTablesDS )
       lock ( SessionData.ScalarsDSinitialized ) {
         if ( SessionData.ScalarsDSinitialized )
           return result;
@@ -167,6 +168,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 
     private static IResult DeinitializeScalarsDS() {
       CResult result = CResult.New(ClasificationsResources.ScalarsDeinitialize);
+      lock ( m_ScalarTablesDS )
       lock ( SessionData.ScalarsDSinitialized ) {
         if ( ! SessionData.ScalarsDSinitialized )
           return result;
@@ -342,6 +344,12 @@ namespace Lorvomex.Common.StructTree.Struct {
             scalarGroupTable.Rows[0].Delete();
             if (!result.Check(DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave", scalarGroupTable )))
               return result;
+
+            // Quitar la tabla del grupo borrado del dataset compartido.
+            lock ( m_ScalarTablesDS ) {
+              if ( m_ScalarTablesDS.Tables.Contains(wantedScalarsTable.TableName) )
+                m_ScalarTablesDS.Tables.Remove(wantedScalarsTable.TableName);
+            }
 
             trans.Complete();
           }
