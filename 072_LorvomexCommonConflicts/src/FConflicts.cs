@@ -1348,15 +1348,18 @@ namespace Lorvomex.Common.Conflicts
 									// The table objects inside the passed join criteria are
 									// renamed in place to their conflicts-table names, so the
 									// caller's criteria see the change. The tables list ensures
-									// each object is renamed only once per call.
-									newJoin.ChildTable.TableName = newJoin.ChildTable.TableName + ConflictsTablesScope.TableNameSuffix;
+									// each object is renamed only once per call, and a name that
+									// already carries the suffix is kept as it is.
+									if (!newJoin.ChildTable.TableName.EndsWith(ConflictsTablesScope.TableNameSuffix, StringComparison.OrdinalIgnoreCase))
+										newJoin.ChildTable.TableName = newJoin.ChildTable.TableName + ConflictsTablesScope.TableNameSuffix;
 									tables.Add(newJoin.ChildTable);
 								}
 								if (newJoin.ParentTable != null && !tables.Contains(newJoin.ParentTable))
 								{
 									// dtConflicts already carries the suffix, so it is added to
 									// the list without being renamed.
-									if (newJoin.ParentTable != dtConflicts)
+									if (newJoin.ParentTable != dtConflicts
+										&& !newJoin.ParentTable.TableName.EndsWith(ConflictsTablesScope.TableNameSuffix, StringComparison.OrdinalIgnoreCase))
 										newJoin.ParentTable.TableName = newJoin.ParentTable.TableName + ConflictsTablesScope.TableNameSuffix;
 									tables.Add(newJoin.ParentTable);
 								}
