@@ -237,15 +237,18 @@ namespace Lorvomex.Common.StructTree.Struct
       EmptyElement = srcDict.EmptyElement;
       EditableInUI = srcDict.EditableInUI;
 
-      // Active is copied only with the element in the main dictionary, because without it the
-      // getter would read the local flag that the source does not expose separately.
+      // Active is copied with the element in the main dictionary, or into the local flag when the
+      // source has no such element.
       if (!srcDict.IsElementInMainDictNull)
       {
         ElementInMainDict = srcDict.ElementInMainDict;
         Active = srcDict.Active;
       }
       else
+      {
         ElementInMainDict = null;
+        m_bActive = srcDict.Active;
+      }
 
       // A null list is kept as null so that "not loaded" is carried over instead of being turned
       // into an empty list.
