@@ -96,13 +96,17 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 
 			/// <summary>
-			/// Unlike the other cache methods this one takes no lock, and Add throws if the id is
-			/// already cached.
+			/// Takes the same lock as the other cache methods; an id that is already cached keeps
+			/// its entry.
 			/// </summary>
 			public void AddDictToCache(IDict dict)
 			{
-				if (dict != null && !CIdentifier.IsNullOrEmpty(dict.Id) && dict != null && !CIdentifier.IsNullOrEmpty(dict.Id))
-					dictsCache.Add(dict.Id, dict);
+				lock (this)
+				{
+					IDict cached;
+					if (dict != null && !CIdentifier.IsNullOrEmpty(dict.Id) && !dictsCache.TryGetValue(dict.Id, out cached))
+						dictsCache.Add(dict.Id, dict);
+				}
 			}
 
 			/// <summary>
