@@ -545,11 +545,11 @@ namespace Lorvomex.Common.StructTree.Struct {
             // joins collected during translation are used.
             if (joins.Count == 0) {
                 request = new CDALRequest(tables.Dictionaries,
-                    CDALRequest.GetResCols(tables.Dictionaries.GuidColumn),
+                    CDALRequest.GetResCols(tables.Dictionaries.ElementKindIdColumn, tables.Dictionaries.GuidColumn),
                     conds, null, null, null, ResultSetModifiers.DataReader);
             } else {
                 request = new CDALRequest(null, null,
-                    CDALRequest.GetResCols(tables.Dictionaries.GuidColumn),
+                    CDALRequest.GetResCols(tables.Dictionaries.ElementKindIdColumn, tables.Dictionaries.GuidColumn),
                     joins, conds, null, null, null, ResultSetModifiers.DataReader);
             }
             // At most 100 identifiers are returned.
@@ -562,11 +562,10 @@ namespace Lorvomex.Common.StructTree.Struct {
             DALDataReader dr = r.DataReader;
             try {
                 while (dr.Read()) {
-                    // The identifier combines the element kind id with the dictionary Guid. This
-                    // relies on an ElementKindId column with that name being present in the
-                    // reader, even though the request selects only the Guid column.
+                    // The identifier combines the element kind id with the dictionary Guid. Both
+                    // columns are selected from the Dictionaries table by the request.
                     CIdentifier id = new CIdentifier(
-                        dr.GetInt32(dr.GetOrdinal(tables.ElementKinds.ElementKindIdColumn.ColumnName)),
+                        dr.GetInt32(dr.GetOrdinal(tables.Dictionaries.ElementKindIdColumn.ColumnName)),
                         dr.GetGuid(dr.GetOrdinal(tables.Dictionaries.GuidColumn.ColumnName)));
                     similarObjects.Add(id);
                 }
