@@ -287,8 +287,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             return rResult;
                         // Attributes match in two cases: both arrays are null and the
                         // HasExtendedAttributes flags agree, or both arrays exist with the same
-                        // length. Any other combination leaves result true, because only the loop
-                        // below can set it to false.
+                        // length. Any other combination sets result to false.
                         if ((dict1.HasExtendedAttributes == dict2.HasExtendedAttributes && dict1.ExtendedAttributes == null && dict2.ExtendedAttributes == null) ||
                             (dict1.ExtendedAttributes != null && dict2.ExtendedAttributes != null && dict1.ExtendedAttributes.Length == dict2.ExtendedAttributes.Length))
                         {
@@ -336,6 +335,8 @@ namespace Lorvomex.Common.StructTree.Struct
                                 }
                             }
                         }
+                        else
+                            result = false;
                     }
                 }
             }
@@ -623,8 +624,8 @@ namespace Lorvomex.Common.StructTree.Struct
                 IDict dict;
                 GetDict(dictId, out dict);
                 // Only attributes flagged as inherited are copied onto the element.
-                var exAttributesInherited = dict.ExtendedAttributes.Where(a => a.InheritedFlag).ToArray();
-                var exAttributes = element.ExtendedAttributes;
+                var exAttributesInherited = (dict.ExtendedAttributes ?? new IExAttribute[0]).Where(a => a.InheritedFlag).ToArray();
+                var exAttributes = element.ExtendedAttributes ?? new IExAttribute[0];
                 List<IExAttribute> lstNewAttributes = exAttributes.ToList();
                 for (var idx = 0; idx < exAttributesInherited.Length; idx++)
                 {
