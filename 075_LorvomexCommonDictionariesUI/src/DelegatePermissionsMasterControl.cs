@@ -150,9 +150,9 @@ namespace Lorvomex.Common.Dictionaries.UI
                 // The editor's text is matched against the display of "all"; any other text is
                 // taken as modify.
                 if (CDelegateLevelType.all.Display == View.EditingValue.ToString())
-                    bindingList[selectedRows[0]].Level = CDelegateLevelType.all;
+                    bindingList[View.GetDataSourceRowIndex(selectedRows[0])].Level = CDelegateLevelType.all;
                 else
-                    bindingList[selectedRows[0]].Level = CDelegateLevelType.modify;
+                    bindingList[View.GetDataSourceRowIndex(selectedRows[0])].Level = CDelegateLevelType.modify;
 
                 hasChanges = true;
                 SelectionChanged(sender, new DevExpress.Data.SelectionChangedEventArgs(CollectionChangeAction.Refresh, selectedRows[0]));
@@ -180,6 +180,7 @@ namespace Lorvomex.Common.Dictionaries.UI
                 if (bindingList.Count == 0 || selectedRows == null || selectedRows.Length != 1 || selectedRows[0] < 0)
                     return null;
 
+                selectedRows[0] = View.GetDataSourceRowIndex(selectedRows[0]);
                 // A row index past the end of the list is clamped to the last row.
                 if (selectedRows[0] > bindingList.Count - 1)
                     selectedRows[0] = bindingList.Count - 1;
@@ -194,7 +195,11 @@ namespace Lorvomex.Common.Dictionaries.UI
             if (selectedRows.Length != 0)
             {
                 Int32 bCou = bindingList.Count;
-                foreach (Int32 i in selectedRows)
+                List<Int32> rowIndices = new List<Int32>();
+                foreach (Int32 h in selectedRows)
+                    rowIndices.Add(View.GetDataSourceRowIndex(h));
+                rowIndices.Sort();
+                foreach (Int32 i in rowIndices)
                 {
                     // Each removal moves later rows up by one, so the index is reduced by the
                     // number already removed; with rows 2 and 5 selected, row 2 goes first and the
@@ -238,7 +243,7 @@ namespace Lorvomex.Common.Dictionaries.UI
                 }
             }
 
-            hasChanges = (bCou != bindingList.Count);
+            hasChanges = hasChanges || (bCou != bindingList.Count);
         }
         public override IResult WriteData(WriteDataParameters writeParams)
         {
