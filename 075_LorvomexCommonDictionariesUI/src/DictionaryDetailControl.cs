@@ -330,6 +330,7 @@ namespace Lorvomex.Common.Dictionaries.UI
                 {
                     return result;
                 }
+                newDict = true;
                 result.CheckAndVerify( base.NewData( newDataParams ) );
             }
             catch ( Exception e )
