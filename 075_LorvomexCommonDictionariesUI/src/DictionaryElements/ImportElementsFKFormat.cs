@@ -120,9 +120,9 @@ namespace Lorvomex.Common.Dictionaries.UI.DictionaryElements
                 {
                     if (settings == null) return result;
                     // The default encoding is the system ANSI code page; the MS-DOS option
-                    // switches to ASCII, which turns any byte above 127 into '?'.
+                    // switches to the OEM code page of the current culture.
                     Encoding encoding = Encoding.Default;
-                    if (settings.Msdosascii) encoding = Encoding.ASCII;
+                    if (settings.Msdosascii) encoding = Encoding.GetEncoding(System.Globalization.CultureInfo.CurrentCulture.TextInfo.OEMCodePage);
                     using (StreamReader sr = new StreamReader(fileName, encoding))
                     {
                         scope.Begin("Import elementów w formacie FK");
