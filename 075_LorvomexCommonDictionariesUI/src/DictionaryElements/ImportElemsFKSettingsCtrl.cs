@@ -43,10 +43,11 @@ namespace Lorvomex.Common.Dictionaries.UI.DictionaryElements
             }
             FieldNamesCheckBox.Checked = this.settings.FieldNames;
             msDosAsciiCheckBox.Checked = this.settings.Msdosascii;
-            // An empty qualifier leaves the first item selected, so the dialog shows the double
-            // quote rather than none.
+            // An empty qualifier selects index 2, so the dialog shows none.
             if (!string.IsNullOrEmpty(this.settings.TextQualifier))
                 comboBox1.SelectedValue = this.settings.TextQualifier;
+            else
+                comboBox1.SelectedIndex = 2;
             daltedorCheckBoxID.Checked = this.settings.ImportIdFk;
         }
 
