@@ -454,7 +454,7 @@ namespace Lorvomex.Common.Dictionaries.UI
 
             //Zmiana słownika elementu, na bieżący.
             //Np. jeśli eksportujemy elementy słownik "Dziedzina słownika" i importujemy je do danego słownika.
-            if (CIdentifier.IsNullOrEmpty(el.ElementKind) || el.ElementKind != this.ElementKindId)
+            if (CIdentifier.IsNullOrEmpty(el.ElementKind) || !Equals(el.ElementKind, this.ElementKindId))
                 el.Id = new CIdentifier(Guid.NewGuid());
 
             //Nowe guidy dla exAttributów, aby nie wyskakiwały błędy w logach
