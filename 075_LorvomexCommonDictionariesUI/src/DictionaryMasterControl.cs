@@ -367,6 +367,7 @@ namespace Lorvomex.Common.Dictionaries.UI
                                     controlScope.Show(ParentForm, (obj, args) => shown = true);
                                     x.Wait();
                                 }
+                                ImportExportUtilities.VerifyExportResult(ParentForm, exportRes);
                             }
                         });
                     }
@@ -449,8 +450,7 @@ namespace Lorvomex.Common.Dictionaries.UI
                                     controlScope.Show(ParentForm, (obj, args) => shown = true);
                                     x.Wait();
                                 }
-                                // Only the export of all items reports its result here; the
-                                // selected-items export builds exportRes but does not show it.
+                                // The result is reported here, after the progress window closes.
                                 ImportExportUtilities.VerifyExportResult(ParentForm, exportRes);
                             }
                         });
