@@ -359,7 +359,7 @@ namespace Lorvomex.Common.Essets
           IESetDefinition iesd = null;
           res.Check(GetESetDefinition(setdefId, out iesd));
           // Returns quietly when the definition is not found, leaving rootsetID as Empty.
-          if (!res || ((object)iesd).Equals(CIdentifier.Empty))
+          if (!res || iesd == null || ((object)iesd).Equals(CIdentifier.Empty))
             return res;
 
           IIdentifier rootNodeId = null;
@@ -1464,6 +1464,8 @@ namespace Lorvomex.Common.Essets
     {
       // The tree read comes before the try, so an exception there is not caught here and goes to
       // the caller.
+      if (def.IsTreeIdNull())
+        return new CResult("BuildSetsForSetDef");
       StructTree.Tree.DSTree.NodesFullDataTable ndt;
       CResult res = new CResult(StructTree.Tree.FTree.GetAllTreeNodes(
         new CIdentifier(def.TreeId, Guid.NewGuid()), out ndt));
