@@ -322,6 +322,7 @@ namespace Lorvomex.Common.Services.Notifications
       if ( SessionData.Thread != null )
       {
         SessionData.ThreadStopRequest = true;
+        SessionData.eventSubscribersAvailable.Set();
         if ( !SessionData.Thread.Join( SessionData.SynchroPeriod ) )
           SessionData.Thread.Abort();
         SessionData.Thread = null;
