@@ -234,6 +234,8 @@ namespace Lorvomex.Common.StructTree.Struct
         /// </summary>
         protected override IDaltedorDataSupplier GetDataSupplier()
         {
+            if (m_ces == null)
+                m_ces = new CElementSupplier();
             return m_ces;
         }               
         #endregion
@@ -303,7 +305,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 // The kind object is looked up only by Guid and cached until the Guid changes. A
                 // failed lookup keeps the previous cached object, which may be null.
-                if (!elementKindId.GuidId.Equals(Guid.Empty))
+                if (elementKindId != null && !elementKindId.GuidId.Equals(Guid.Empty))
                 {
                     if (iElementKind == null || !elementKindId.GuidId.Equals(iElementKind.Id.GuidId))
                     {
