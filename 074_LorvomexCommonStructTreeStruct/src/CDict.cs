@@ -335,7 +335,7 @@ namespace Lorvomex.Common.StructTree.Struct
       }
       return false;
     }
-    protected override IDaltedorDataSupplier GetDataSupplier() => m_cds;
+    protected override IDaltedorDataSupplier GetDataSupplier() => m_cds ?? (m_cds = new CDictSupplier());
 
     #region IDataTarget Members
 

@@ -245,7 +245,7 @@ namespace Lorvomex.Common.Users
 
         protected override IDaltedorDataSupplier GetDataSupplier()
         {
-            return m_cos;
+            return m_cos ?? (m_cos = new COperationSupplier());
         }
 
         /// <summary>

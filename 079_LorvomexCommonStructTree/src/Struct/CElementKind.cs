@@ -28,8 +28,8 @@ namespace Lorvomex.Common.StructTree.Struct
         private bool m_bCompleteRead;
 
         /// <summary>
-        /// The supplier is not serialized, so an instance rebuilt by deserialization has no
-        /// supplier and GetDataSupplier returns null until one is assigned again.
+        /// The supplier is not serialized, so for an instance rebuilt by deserialization
+        /// GetDataSupplier creates a new supplier on first use.
         /// </summary>
         [NonSerialized]
         private CElementKindSupplier m_ceks = new CElementKindSupplier(); 
@@ -307,7 +307,7 @@ namespace Lorvomex.Common.StructTree.Struct
         {
             // The same supplier instance serves every call for this object and is created once per
             // instance.
-            return m_ceks;
+            return m_ceks ?? (m_ceks = new CElementKindSupplier());
         }
 
         /// <summary>
