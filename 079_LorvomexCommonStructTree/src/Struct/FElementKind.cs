@@ -64,7 +64,8 @@ namespace Lorvomex.Common.StructTree.Struct
 
             /// <summary>
             /// Object cache checked by GetElementKind before it goes to the database. Only
-            /// Initialize fills it, and only with kinds whose ElementType is 0.
+            /// Initialize adds kinds to it, and only kinds whose ElementType is 0. A modify
+            /// refreshes a cached kind, and a remove takes the kind out.
             /// </summary>
             public IIdentifiableCache<IElementKind> Cache = new IIdentifiableCache<IElementKind>();
 		};
@@ -223,8 +224,9 @@ namespace Lorvomex.Common.StructTree.Struct
 				try
 				{
                     SessionData.Initializing.State = true;
-					// The map is cleared without unsubscribing from FContext. Subscriptions made
-					// by PinToElementKindChangeContext are not removed here.
+					// Every pinned key is unsubscribed from FContext before the map is cleared.
+					foreach (IContextKey key in new List<IContextKey>(SessionData.ContextChangeToElemKind.Keys))
+						UnPinFromElementKindChangeContext(key);
 					SessionData.ContextChangeToElemKind.Clear();
 					SessionData.ContextChangeToElemKind = null;
 					SessionData.ElementKindIdsByGuid.Dispose();
@@ -700,12 +702,35 @@ namespace Lorvomex.Common.StructTree.Struct
             if (splits == null)
                 return null;
             // Always rebuilds a static BulkObjectInfoHandler and ignores case in the method name.
-            // Callers then cast the result to ObjectInfoHandler or BulkObjectInfoHandler as they
-            // need.
+            // Callers that need another delegate type use the overload that takes the type.
             return Delegate.CreateDelegate(
                    typeof(BulkObjectInfoHandler),
-                   Type.GetType(splits[0]),
+                   HandlerType(splits[0]),
                    splits[1], false, true);
+        }
+
+        // The stored type name holds no assembly, so a type Type.GetType does not find is looked
+        // up in the loaded assemblies.
+        static Type HandlerType(string typeName)
+        {
+            Type t = Type.GetType(typeName);
+            if (t == null)
+                foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                    if ((t = a.GetType(typeName)) != null)
+                        break;
+            return t;
+        }
+
+        // Same as String2Handler(string), but builds a delegate of the given type.
+        private static Delegate String2Handler(string s, Type handlerType)
+        {
+            if (string.IsNullOrEmpty(s))
+                return null;
+            string[] splits = s.Split(new string[] { ">>" },
+                                      StringSplitOptions.RemoveEmptyEntries);
+            if (splits.Length != 2)
+                throw new ArgumentException(Resources.DelegateFormatNotSupported, s);
+            return Delegate.CreateDelegate(handlerType, HandlerType(splits[0]), splits[1], false, true);
         }
 
         //conversions helpers:
@@ -721,7 +746,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 r.IsBaseTableNameNull() ? string.Empty : r.BaseTableName, r.IsBaseTableXSDSchemaNull() ? string.Empty : r.BaseTableXSDSchema,
                 r.IsRelationTableNameNull() ? string.Empty : r.RelationTableName, r.IsRelationTableXSDSchemaNull() ? string.Empty : r.RelationTableXSDSchema,
                 (StructElementsBaseRelation)r.ElementBaseRelation,
-                r.IsInfoHandlerNull() ? null : (ObjectInfoHandler)String2Handler(r.InfoHandler),
+                r.IsInfoHandlerNull() ? null : (ObjectInfoHandler)String2Handler(r.InfoHandler, typeof(ObjectInfoHandler)),
                 r.IsBulkInfoHandlerNull() ? null : (BulkObjectInfoHandler)String2Handler(r.BulkInfoHandler));
             SessionData.ElementKindIdsByGuid.Add(ek.Id.GuidId, ek.Id);
             SessionData.ElementKindIdsByInt.Add(ek.Id.IntId, ek.Id);
@@ -1266,7 +1291,11 @@ namespace Lorvomex.Common.StructTree.Struct
 			}
 			// Raised after commit. InstanceFromRow also refreshes the id caches with the saved
 			// values.
-			res.Check(OnElementKindChanged(InstanceFromRow(dr), DataChangeType.Modify));
+			CElementKind modified = InstanceFromRow(dr);
+			IElementKind cached;
+			if (SessionData.Cache.TryGetValue(modified.Id, out cached))
+				SessionData.Cache.AddOrUpdate(new CElementKind(modified));
+			res.Check(OnElementKindChanged(modified, DataChangeType.Modify));
 			#endregion
 			#endregion
 			return res;
@@ -1411,6 +1440,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         // Unpin and the Remove event run only after tran.Complete, so a rollback
                         // leaves the subscriptions and caches as they were.
                         tran.Complete();
+                        SessionData.Cache.Remove(ek.Id);
                         if (row != null)
                             UnPinFromElementKindChangeContext(effContextKey);
                         if (ek != null)
@@ -2084,7 +2114,7 @@ namespace Lorvomex.Common.StructTree.Struct
             {
                 res.Append(_GetElementKind(id, out elementKindRow));
                 if (res.Success && !res.HasWarnings(true, typeof(ElementKindNotFoundWarning)))
-                    id.IntId = elementKindRow.ElementKindId;
+                    id.GuidId = elementKindRow.Guid;
                 else
                     id = null;
             }
@@ -2566,7 +2596,7 @@ namespace Lorvomex.Common.StructTree.Struct
         }
 
         /// <summary>
-        /// Builds and installs the TDPP table: an identity column, a unique element-kind id, the
+        /// Builds and installs the TDPP table: an identity column, an element-kind id, the
         /// element id, a guid, and a copy of the base table's key. It adds foreign keys to the base
         /// table and to Elements (cascade delete) and returns the installed schema.
         /// </summary>
@@ -2604,8 +2634,8 @@ namespace Lorvomex.Common.StructTree.Struct
             table.Columns.Add(id);
 
             DataColumn elementKind = new DataColumn(Resources.BASE_TABLE_COLUMN_EKID, typeof(int));
-            // The element-kind column is unique, so the table can hold at most one row per kind.
-            elementKind.Unique = true;
+            // The element-kind column is not unique, so the table can hold one row per linked element.
+            elementKind.Unique = false;
             elementKind.AllowDBNull = false;
             table.Columns.Add(elementKind);
 
@@ -2892,7 +2922,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				elementKind.ElementsBaseRelation = (StructElementsBaseRelation)dr.GetInt32(ekTable.ElementBaseRelationColumn.ColumnName);
 			    elementKind.InfoHandler = dr.IsDBNull(ekTable.InfoHandlerColumn.ColumnName)
                                           ? null
-			                              : (ObjectInfoHandler)String2Handler(dr.GetString(ekTable.InfoHandlerColumn.ColumnName));
+			                              : (ObjectInfoHandler)String2Handler(dr.GetString(ekTable.InfoHandlerColumn.ColumnName), typeof(ObjectInfoHandler));
 			    elementKind.BulkInfoHandler = dr.IsDBNull(ekTable.BulkInfoHandlerColumn.ColumnName)
                                           ? null
                                           : (BulkObjectInfoHandler)String2Handler(dr.GetString(ekTable.BulkInfoHandlerColumn.ColumnName));
