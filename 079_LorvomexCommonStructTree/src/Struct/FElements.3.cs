@@ -34,11 +34,11 @@ namespace Lorvomex.Common.StructTree.Struct
           {
             Conditions = new List<ICondition>()
           };
-          // Every Guid is added with And under the kind condition, so more than one Guid forces
-          // all of them to match one row. An empty collection leaves only the kind filter.
-          foreach (var guid in guids)
+          // All Guids go into one IN condition added with And under the kind condition, so a row
+          // matching any of them is read. An empty collection leaves only the kind filter.
+          if (guids.Count > 0)
             condition.Conditions.Add(new CCondition(SSLogic.And, table.GuidColumn,
-              SSOperationType.Equal, guid));
+              SSOperationType.In, new List<Guid>(guids)));
 
           var resCols = new List<IResultColumn>
           { 
