@@ -120,7 +120,7 @@ namespace Lorvomex.Common.StructTree.Struct
             // important for this session and outside the business write scope are dropped with a
             // warning. The stored values of those attributes are then carried over from the
             // element as it is now, so saving the row does not overwrite or lose them.
-            if (iElement.ElementKind.Equals(FElementKind.MainDictElementKindId))
+            if (iElement.ElementKind != null && iElement.ElementKind.Equals(FElementKind.MainDictElementKindId))
             {
                 IElement element;
                 result.Add(GetElement(iElement.Id, out element));
@@ -171,7 +171,7 @@ namespace Lorvomex.Common.StructTree.Struct
             }
             var argument = DALMaker.GetXmlParamForStoredProcedure(argXmlDataTable);
             dalParams.Add(new DALParameter("ExtAttributes", DbType.String, argument, ParameterDirection.Input));
-            dalParams.Add(new DALParameter("ElementKindGuid", DbType.Guid, iElement.ElementKind.GuidId, ParameterDirection.Output));
+            dalParams.Add(new DALParameter("ElementKindGuid", DbType.Guid, iElement.ElementKind != null ? iElement.ElementKind.GuidId : Guid.Empty, ParameterDirection.Output));
             // WriteAction is InputOutput: the current write-scope action goes in, and the
             // procedure may report a different one back. OtherThenOriginal and ElementKindGuid are
             // filled by the procedure.
