@@ -46,7 +46,9 @@ namespace Lorvomex.Common.StructTree.Struct
 							 (element1.ElementKind != null && element2.ElementKind != null &&
 							 element1.ElementKind.Equals(element2.ElementKind))) &&
 
-							 Object.ReferenceEquals(element1.ExtendedInfo, element2.ExtendedInfo) &&
+							 ((element1.ExtendedInfo == null && element2.ExtendedInfo == null) ||
+							 (element1.ExtendedInfo != null && element2.ExtendedInfo != null &&
+							 element1.ExtendedInfo.ItemArray.SequenceEqual(element2.ExtendedInfo.ItemArray))) &&
 
 							 ((element1.Id == null && element2.Id == null) ||
 							 (element1.Id != null && element2.Id != null && element1.Id.Equals(element2.Id))) &&
