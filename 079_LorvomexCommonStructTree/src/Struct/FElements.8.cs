@@ -124,6 +124,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             bool eaFound = false;
                             foreach (DataSetStruct.ElementExAttributesRow row in oldExAttrs)
                             {
+                                if (row.RowState == DataRowState.Deleted) continue;
                                 if (row.Guid == newExAttrRow.Guid)
                                 {
                                     eaFound = true;
