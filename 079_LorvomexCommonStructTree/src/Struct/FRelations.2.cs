@@ -699,12 +699,23 @@ namespace Lorvomex.Common.StructTree.Struct
                 using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     bool result = false;
-                    // A type that already has an identifier is looked up by its guid to decide
-                    // between update and insert. When that guid is not in the database, the type
-                    // is inserted under the same guid.
+                    // A type that already has an identifier is looked up by its guid, or by its
+                    // integer id when the guid is empty, to decide between update and insert.
+                    // When that guid is not in the database, the type is inserted under the same
+                    // guid.
                     if (!CIdentifier.IsNullOrEmpty(relType.Id))
                     {
-                        lRes.Check(RelationTypeExistsByGuid((Guid)relType.Id.GuidId, out result));
+                        if (relType.Id.GuidId != Guid.Empty)
+                        {
+                            lRes.Check(RelationTypeExistsByGuid((Guid)relType.Id.GuidId, out result));
+                        }
+                        else
+                        {
+                            var lTdeId = new DataSetStruct.RelationTypeDataTable();
+                            lRes.Check(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(lTdeId,
+                                DALMaker.MakeIdentifierCondition(relType.Id, lTdeId.RelationTypeIdColumn, lTdeId.GuidColumn))));
+                            result = lRes.Success && lTdeId.Rows.Count == 1;
+                        }
 
                         if (!lRes.Success)
                         {
