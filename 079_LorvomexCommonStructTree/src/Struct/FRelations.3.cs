@@ -315,9 +315,10 @@ namespace Lorvomex.Common.StructTree.Struct
                     CCondition selectByElement1ID = new CCondition(relations.ElementGuid1Column, elementId.GuidId);
                     CCondition selectByElement2ID = new CCondition(SSLogic.Or, relations.ElementGuid2Column, SSOperationType.Equal
                         , elementId.GuidId);
-                    // The result of the read is not added to result. If it fails, the table stays
+                    // The result of the read is added to result. If it fails, the table stays
                     // empty and nothing is deleted.
                     IDALResult read = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(relations, columns, joins.ToArray(), new ICondition[] { selectByElement1ID, selectByElement2ID }, new IOrderedCol[0], new IAggregate[0]));
+                    result.Add(read);
                     if (read.Success)
                     {
                         // The join read returns its rows in a table named "LastJoinRead". Merging
