@@ -66,13 +66,16 @@ namespace Lorvomex.Common.StructTree.Struct
 					IDALResult readResult = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest
 						(erDataTable, columns, resolveJoinCriteria.ToArray(), null));
 
-					// A failed read is not added to Result, so this method can report success with
-					// exists still false.
+					// A failed read is added to Result, so the method reports failure and exists
+					// stays false.
 					if (readResult.Success) {
 						// The join read returns its rows in the table named "LastJoinRead". They
 						// are merged into the typed table only so its row count can be used.
 						erDataTable.Merge(readResult.ResultDataSet.Tables["LastJoinRead"]);
 						exists = erDataTable.Count > 0;
+					}
+					else {
+						Result.Add(readResult);
 					}
 				}
 			}
@@ -577,7 +580,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				{
 					// Attributes are not read for the list form. The dictionary overload passes
 					// its readattributes flag instead.
-					Result.Add(_GetElementRelation(idType, null, date, direction, false, out var elements));
+					Result.Add(_GetElementRelation(idType, elementKindId, date, direction, false, out var elements));
 
 					if (Result.Success)
 					{
