@@ -740,9 +740,9 @@ namespace Lorvomex.Common.StructTree.Struct
                     }
 
                     List<CJoinCriteria> joins = new List<CJoinCriteria>();
-                    // The first join is between RelationTypeId and RelationTypeGuid. The inner
+                    // The first join is between the relation type's Guid and RelationTypeGuid. The inner
                     // join on structures limits the result to the given structure.
-                    joins.Add(new CJoinCriteria(rels.RelationTypeIdColumn, structureRelationTypes.RelationTypeGuidColumn));
+                    joins.Add(new CJoinCriteria(rels.GuidColumn, structureRelationTypes.RelationTypeGuidColumn));
                     joins.Add(new CJoinCriteria(structureRelationTypes.StructureGuidColumn, structures.GuidColumn, SSJoinType.LeftInner,
                                                 DALMaker.MakeIdentifierCondition(structureId, structures.StructureIdColumn, structures.GuidColumn)));
                     /// Типы связей выбираются из элементарных отношений
