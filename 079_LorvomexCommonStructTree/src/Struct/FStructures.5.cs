@@ -407,8 +407,8 @@ namespace Lorvomex.Common.StructTree.Struct
 				return res;
 			}
 
-			// Permission is checked only for the target structure passed in, not for the structure
-			// the row belonged to before the move.
+			// Permission is checked here for the target structure passed in; the structure the row
+			// belonged to before the move is checked after the read.
 			res.Add(FStructures.CanChangeStruct(structureId, DataChangeType.Modify));
 			if (!res.Success)
 			{
@@ -428,6 +428,12 @@ namespace Lorvomex.Common.StructTree.Struct
 						if (startingPointsTable.Rows.Count > 0)
 						{
 							DataSetStruct.StartingPointsRow row = startingPointsTable.Rows[0] as DataSetStruct.StartingPointsRow;
+
+							res.Add(FStructures.CanChangeStruct(new CIdentifier(row.StructureGuid), DataChangeType.Modify));
+							if (!res.Success)
+							{
+								return res;
+							}
 
 							row.Name = name;
 							// The structure and element are overwritten as well, so this call can
