@@ -368,11 +368,11 @@ namespace Lorvomex.Common.StructTree.Struct {
         using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
           //tworzymy warunek
-          DataSetStruct.StructureRelationsDataTable strRelations = new DataSetStruct.StructureRelationsDataTable();
+          StructureRTDataTable strTable = SessionData.StructureRTDataTable;
           List<ICondition> condition = new List<ICondition>();
           // The identifier condition can match on Id or Guid, depending on what the identifier
           // carries.
-          condition.Add(DALMaker.MakeIdentifierCondition(id, strRelations.IdColumn, strRelations.GuidColumn));
+          condition.Add(DALMaker.MakeIdentifierCondition(id, strTable.StructureRelationTypes.IdColumn, strTable.StructureRelationTypes.GuidColumn));
           //wykonujemy odczyt
           DREnumerable<CStructureRelationType> dr;
           res.Add(_GetStructureRelationTypes(out dr, -1, condition));
