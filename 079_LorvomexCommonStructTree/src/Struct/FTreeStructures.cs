@@ -1485,6 +1485,19 @@ namespace Lorvomex.Common.StructTree.Struct
 
         if (manage == ManageAttributesOrElements.SetTHIS)
         {
+          List<int> keptInts = new List<int>();
+          foreach (IIdentifier id in changingIds)
+          {
+            keptInts.Add(id.IntId);
+          }
+          changingIds.Clear();
+          foreach (IElement emr in rels)
+          {
+            if (!keptInts.Contains(emr.Id.IntId))
+            {
+              changingIds.Add(emr.Id);
+            }
+          }
           if (changingIds.Count > 0)
           {
             if (changingIds.Count > 1)
@@ -1787,8 +1800,8 @@ namespace Lorvomex.Common.StructTree.Struct
     }
 
     /// <summary>
-    /// Collects, into childIds, every node reachable downward from elementId. A node is added only
-    /// if it has at least one child. The Contains check stops a cycle from recursing forever.
+    /// Collects, into childIds, every node reachable downward from elementId. Every node is added,
+    /// leaves included. The Contains check stops a cycle from recursing forever.
     /// </summary>
     private static IResult _AllChildIds(IIdentifier relType, IIdentifier elementId, IList<IIdentifier> childIds)
     {
@@ -1797,10 +1810,7 @@ namespace Lorvomex.Common.StructTree.Struct
       IList<IElement> rels;
 
       result.Add(FRelations.GetElementRelation(elementId, relType, EVRIVIKDateTime.Now, RelationDirection.Left, out rels));
-      if (rels.Count > 0)
-      {
-        childIds.Add(elementId);
-      }
+      childIds.Add(elementId);
       foreach (IElement rel in rels)
       {
         if (!childIds.Contains(rel.Id))
@@ -1979,10 +1989,10 @@ namespace Lorvomex.Common.StructTree.Struct
     }
 
     /// <summary>
-    /// Reports whether an element is a node of this tree. A node counts as present if it has an
-    /// outgoing parent-child relation. If the tree has no parent-child relations at all, a
-    /// single-node tree is recognised by an outgoing attributes or elements relation. If the tree
-    /// has parent-child relations, a leaf with no outgoing relation is reported as absent.
+    /// Reports whether an element is a node of this tree. A node counts as present if it has a
+    /// parent-child relation on either side, so a leaf is found by its incoming one. If the tree
+    /// has no parent-child relations at all, a single-node tree is recognised by an outgoing
+    /// attributes or elements relation.
     /// </summary>
     public static IResult ElementExistsInTree(ITreeStructure treeStructure, IIdentifier ElementId, out bool exists)
     {
@@ -2012,9 +2022,9 @@ namespace Lorvomex.Common.StructTree.Struct
             return result;
           }
 
-          // This runs only when the element has no outgoing parent-child relation. If the tree has
-          // any parent-child relation, the element is treated as not present and the attribute and
-          // element checks are skipped.
+          // This runs only when the element has no parent-child relation on either side. If the
+          // tree has any parent-child relation, the element is treated as not present and the
+          // attribute and element checks are skipped.
           result.Add(FRelations.GetRelation(treeStructure.TreeRelationId, out rels));
           if (!result.Success) return result;
           if (rels.Count > 0)
@@ -2187,7 +2197,13 @@ namespace Lorvomex.Common.StructTree.Struct
           // The root node is built here and its subtree is filled in recursively. _Populate walks
           // all parent-child relations once for each node, so the cost grows with the number of
           // nodes times the number of relations.
-          treeStructure.Root = new CTreeNode(treeStructure, structureElements[rootIds[0]], attributesElement, elementsElementss);
+          IElement rootElement;
+          if (!structureElements.TryGetValue(rootIds[0], out rootElement))
+          {
+            result.Add(FElements.GetElement(new CIdentifier(rootIds[0]), out rootElement));
+            if (!result.Success) return result;
+          }
+          treeStructure.Root = new CTreeNode(treeStructure, rootElement, attributesElement, elementsElementss);
 
           FTreeStructures._Populate(treeStructure.Root, structureRelations, structureElements,
             attributeRelations, attributeElements, elementRelations, elementElements);
