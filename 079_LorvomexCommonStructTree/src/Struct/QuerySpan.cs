@@ -159,7 +159,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 Lorvomex.Common.DAL.DALMaker.ReferOrderColumns(dataSet, xtraOrderedCols, out orderedcols);
 
             // Prepare command
-            var request = new Lorvomex.Common.DAL.CDALRequest(dataSet.StructureRelations, dataSet, resCols, joins, conds, orderedcols, null, null, Lorvomex.Common.DAL.ResultSetModifiers.Distinct);
+            var request = new Lorvomex.Common.DAL.CDALRequest(dataSet.StructureRelations, dataSet, resCols, joins, conds, orderedcols, null, null, Lorvomex.Common.DAL.ResultSetModifiers.Distinct | Lorvomex.Common.DAL.ResultSetModifiers.DataReader);
 
             // Row limit
             if (maxRowsCount > 0)
@@ -389,7 +389,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     // Retrieve identifiers only
                     var resCols = Lorvomex.Common.DAL.CDALRequest.GetResCols(new object[] { table.IdColumn, table.GuidColumn });
                     var result = Lorvomex.Common.DAL.DALFExec.ExecuteCmd(
-                        new Lorvomex.Common.DAL.CDALRequest(table, resCols, dalConditions, null, null, null, Lorvomex.Common.DAL.ResultSetModifiers.Distinct));
+                        new Lorvomex.Common.DAL.CDALRequest(table, resCols, dalConditions, null, null, null, Lorvomex.Common.DAL.ResultSetModifiers.Distinct | Lorvomex.Common.DAL.ResultSetModifiers.DataReader));
                     if (!res.Check(result))
                         return res;
 
@@ -473,7 +473,7 @@ namespace Lorvomex.Common.StructTree.Struct
             var structs = new DataSetStruct();
 
             // Prepare result columns
-            var resCols = Lorvomex.Common.DAL.CDALRequest.GetResCols(new object[] { structs.StructureRelations });
+            var resCols = Lorvomex.Common.DAL.CDALRequest.GetResCols(new object[] { structs.StartingPoints });
             // Prepare conditions
             var conds = new System.Collections.Generic.List<Lorvomex.Common.DAL.ICondition>();
             // Prepare joins
@@ -501,7 +501,7 @@ namespace Lorvomex.Common.StructTree.Struct
             }
 
             // Prepare command
-            var request = new Lorvomex.Common.DAL.CDALRequest(structs.StartingPoints, structs, resCols, joins, conds, orderedcols, null, null, Lorvomex.Common.DAL.ResultSetModifiers.Distinct);
+            var request = new Lorvomex.Common.DAL.CDALRequest(structs.StartingPoints, structs, resCols, joins, conds, orderedcols, null, null, Lorvomex.Common.DAL.ResultSetModifiers.Distinct | Lorvomex.Common.DAL.ResultSetModifiers.DataReader);
 
             // Row limit
             if (maxRowsCount > 0)
