@@ -39,13 +39,24 @@ namespace Lorvomex.Common.StructTree.Struct
             bool atLeastOneTableReference = false;
             foreach (ICondition c in conditions)
             {
-                // A condition with children is a group, so only its leaves are sorted and the
-                // group itself is never added to either list.
+                // A condition with children is a group. The leaves of an AND group are sorted on
+                // their own; any other group is kept whole, in the in-memory list if any of its
+                // leaves must be checked in memory.
                 if (c.Conditions.Count > 0)
                 {
-                    if (Analyze(c.Conditions, joinTables, byHandColumns, ref execConds, ref byHandConds))
+                    List<ICondition> groupExec = new List<ICondition>();
+                    List<ICondition> groupByHand = new List<ICondition>();
+                    if (Analyze(c.Conditions, joinTables, byHandColumns, ref groupExec, ref groupByHand))
                         atLeastOneTableReference = true;
-
+                    if (c.LogicalOperator == SSLogic.And)
+                    {
+                        execConds.AddRange(groupExec);
+                        byHandConds.AddRange(groupByHand);
+                    }
+                    else if (groupByHand.Count > 0)
+                        byHandConds.Add(c);
+                    else
+                        execConds.Add(c);
                 }
                 else
                 {
