@@ -263,8 +263,7 @@ namespace Lorvomex.Common.StructTree.Tree
                                                       , null
                                                       , null, ResultSetModifiers.Distinct));
 
-        // A failed read is not added to the result here, so the caller sees success with an empty
-        // list.
+        // A failed read is added to the result here, so the caller sees the error.
         if (dres.Success)
         {
           DataTable _dt = dres.ResultDataSet.Tables["LastJoinRead"];
@@ -279,6 +278,8 @@ namespace Lorvomex.Common.StructTree.Tree
               treeList.Add(new CTree(tr));
           }
         }
+        else
+          res.Add(dres);
       }
       catch (Exception e)
       {
@@ -308,11 +309,12 @@ namespace Lorvomex.Common.StructTree.Tree
         DSTree.TreeDataTable dt = new DSTree.TreeDataTable();
 
         IDALResult dbres = DALFExec.ExecuteCmd("EVRIVIKReservedCommandRead", dt);
-        // A failed read is likewise not added to the result, so the caller gets success and an
-        // empty list.
+        // A failed read is likewise added to the result, so the caller sees the error.
         if (dbres.Success)
           foreach (DSTree.TreeRow dr in dt)
             treeList.Add(new CTree(dr));
+        else
+          res.Add(dbres);
       }
       catch (Exception e)
       {
