@@ -42,6 +42,19 @@ namespace Lorvomex.Common.StructTree.Tree
                 IResult exportResult = FTree.GetAllSubAttributes(attrid, out subTree);
                 if (exportResult.Success)
                 {
+                    // The attribute's own row is read as well, so it is deleted together with
+                    // its sub-attributes.
+                    FAttributesDataTable selfDt = new FAttributesDataTable();
+                    exportResult = DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(selfDt,
+                        new CCondition(selfDt.IdColumn, attrid.IntId)));
+                    if (exportResult.Success)
+                    {
+                        subTree.Merge(selfDt);
+                    }
+                }
+
+                if (exportResult.Success)
+                {
                     CAttributeChange change = new CAttributeChange();
 
                     foreach (FAttributesRow attributeRow in subTree)
