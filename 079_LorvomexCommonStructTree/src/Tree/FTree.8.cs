@@ -213,12 +213,6 @@ namespace Lorvomex.Common.StructTree.Tree
       {
         using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
         {
-          #region Definicja tabel wynikowych
-          // A fresh table is filled here; translated conditions still point at columns of the
-          // session tables.
-          DSTree.TreeRelationDataTable treeRelationTable = new DSTree.TreeRelationDataTable();
-          #endregion
-
           #region DALConditionsTranslation
 
           List<ICondition> dalConditions = new List<ICondition>();
@@ -237,16 +231,19 @@ namespace Lorvomex.Common.StructTree.Tree
           #endregion
 
           #region Realizacja zapytania
-          IDALResult rRes = DALFExec.ExecuteCmd(
-            new CDALRequest(treeRelationTable, dalConditions.ToArray()));
-          if (result.Check(rRes).Success)
+          // The relations are read as in GetTreeRelSimilarObjects, joined with the tree, parent
+          // node and child node tables the translated conditions may point at.
+          DREnumerable<CTreeRelation> treeRels;
+          if (result.Check(FTree._GetTreeRelations(out treeRels, -1, dalConditions.ToArray())).Success)
           {
             similarObjects = new List<IIdentifier>();
             // Each identifier carries only the row Guid, no integer id.
-            foreach (DSTree.TreeRelationRow row in treeRelationTable.Rows)
+            using (treeRels)
             {
-              CIdentifier id = new CIdentifier(row.Guid);
-              similarObjects.Add(id);
+              foreach (CTreeRelation treeRel in treeRels)
+              {
+                similarObjects.Add(new CIdentifier(treeRel.Id.GuidId));
+              }
             }
           }
           #endregion
