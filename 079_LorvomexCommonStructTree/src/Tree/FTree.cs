@@ -893,18 +893,22 @@ namespace Lorvomex.Common.StructTree.Tree
 						DSTree.TreeDataTable treeTable	= new DSTree.TreeDataTable();
 						// A GUID supplied by the caller is kept, so an object keeps its identity
 						// across databases. Otherwise a new one is generated.
-						treeTable.AddTreeRow(iTree.Name, iTree.Id.GuidId != Guid.Empty ? iTree.Id.GuidId : Guid.NewGuid());
+						Guid treeGuid				= iTree.Id.GuidId != Guid.Empty ? iTree.Id.GuidId : Guid.NewGuid();
+						treeTable.AddTreeRow(iTree.Name, treeGuid);
 
 						IDALResult dalres			= DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", treeTable));
 						if(dalres.Success)
 						{
-							// The tree is read back by the caller's identifier. When that
-							// identifier had no GUID, the new row may not be found, and existing
-							// stays null.
-							IResult rres			= GetTree(iTree.Id, out existing);
+							// The tree is read back by the GUID it was stored with, and its Id is
+							// given to the caller's object.
+							IResult rres			= GetTree(new CIdentifier(treeTable[0].Id, treeGuid), out existing);
 							if(!rres.Success)
 							{
 								result.Add(rres);
+							}
+							else if (existing != null)
+							{
+								iTree.Id			= existing.Id;
 							}
 						}
 						else
@@ -960,8 +964,8 @@ namespace Lorvomex.Common.StructTree.Tree
 			try
 			{
 				DSTree.TreeDataTable treeTable		= new DSTree.TreeDataTable();
-				// The row to modify is located by name, not by Id.
-				IDALRequest req						= DALMaker.MakeReadRequest(treeTable, new CCondition(treeTable.NameColumn, iTree.Name));
+				// The row to modify is located by Id, not by name.
+				IDALRequest req						= DALMaker.MakeReadRequest(treeTable, DALMaker.MakeIdentifierCondition(iTree.Id, treeTable.IdColumn, treeTable.GuidColumn));
 
 				result.Add(DALFExec.ExecuteCmd(req));
 				if(result.Success)
@@ -973,7 +977,7 @@ namespace Lorvomex.Common.StructTree.Tree
 					}
 					else
 					{
-						// When no tree has the name, the result carries an exception instead of
+						// When no tree has the Id, the result carries an exception instead of
 						// throwing one.
 						result.Add(new Exception(EVRIVIKUtility.FormatString("Nie odnaleziono drzewa o nazwie {0}", iTree.Name)));
 					}
