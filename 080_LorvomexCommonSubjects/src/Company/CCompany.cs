@@ -195,7 +195,7 @@ namespace Lorvomex.Common.Subjects.Company
             #endregion
             #region m_CompanyId = new CIdentifier(dataRow.ContactGuid)
             // CompanyId is built from the row's contact Guid, not from a company column.
-            m_CompanyId = new CIdentifier(dataRow.ContactGuid);
+            m_CompanyId = dataRow.IsContactGuidNull() ? CIdentifier.Empty : new CIdentifier(dataRow.ContactGuid);
             #endregion
             #region m_Name = dataRow.Name
             m_Name = dataRow.Name;
