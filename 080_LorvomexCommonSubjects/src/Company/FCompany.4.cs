@@ -412,41 +412,31 @@ namespace Lorvomex.Common.Subjects.Company
               DALFExec.ExecuteCmd(
                 DALMaker.MakeReadRequest(
                   lCompanies,
-                  new ICondition[]
-                  {
-                    new CCondition(
-                      lCompanies.BeginDateColumn,
-                      SSOperationType.Less,
-                      company.BeginDate.Date)
-                  })));
+                  null,
+                  new IOrderedCol[] { new COrderedCol(lCompanies, lCompanies.BeginDateColumn) })));
             if (!lResult.Success)
             {
               return lResult;
             }
 
-            // A new period may not start after any existing period begins. If any period already
-            // begins earlier, the insert is refused.
-            if (lCompanies.Count > 0)
+            // A new period must start after every existing period begins. If any period begins on
+            // or after the new begin date, the insert is refused.
+            if (lCompanies.Count > 0 && lCompanies[lCompanies.Count - 1].BeginDate.Date >= company.BeginDate.Date)
             {
               lResult.Add(new CantChangeDatesOfCompanyDataException());
               return lResult;
             }
+            lCompanies.Clear();
 
             #region OnExclusiveDataRange
 
-            // This reuses the emptied table to find the latest period ending before the new begin
-            // date. Row 0 is that period, because rows are sorted by end date in descending order.
+            // This reuses the emptied table to find the latest period, which the new one follows.
+            // Row 0 is that period, because rows are sorted by end date in descending order.
             lResult.Add(
               DALFExec.ExecuteCmd(
                 DALMaker.MakeReadRequest(
                   lCompanies,
-                  new ICondition[]
-                  {
-                    new CCondition(
-                      lCompanies.EndDateColumn,
-                      SSOperationType.Less,
-                      company.BeginDate.Date)
-                  },
+                  null,
                   new IOrderedCol[] 
                   {
                     new COrderedCol(lCompanies, lCompanies.EndDateColumn, SSOrder.Descending)
