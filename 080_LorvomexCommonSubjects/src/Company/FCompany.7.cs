@@ -392,12 +392,12 @@ namespace Lorvomex.Common.Subjects.Company
             // There is no match without both a server name and a database name. Names are compared
             // with ordinal, case-sensitive equality.
             if (configuredDatabaseInfo == null || string.IsNullOrEmpty(configuredDatabaseInfo.ServerName) || string.IsNullOrEmpty(configuredDatabaseInfo.DatabaseName))
-                return null;
+                return configuredDatabaseInfo;
             IList<IConfiguredDatabaseInfo> configuredDatabases = null;
             CResult.Verify(FDALPlugin.GetMainPluginConfiguredDatabasesInfos(out configuredDatabases));
 
             if (configuredDatabases == null || configuredDatabases.Count == 0)
-                return null;
+                return configuredDatabaseInfo;
 
             // When nothing matches, the caller's own object is returned, so a company that is not
             // in the list can still be opened.
@@ -517,8 +517,8 @@ namespace Lorvomex.Common.Subjects.Company
                                     {
                                         modifiedConfiguredDatabaseInfo.FetchInfoFromDatabase();
                                     }
-                                    result.Check(configuratedDatabasesConfiguringResult);
                                 }
+                                result.Check(configuratedDatabasesConfiguringResult);
                                 //krok 3) ponownie zapisujemy bazę z uzupełnionymi informacjami
                                 result.Check(FDALPlugin.ReplaceConfiguredDatabaseFromMainPlugin(modifiedConfiguredDatabaseInfo, modifiedConfiguredDatabaseInfo, pluginParams));
 
