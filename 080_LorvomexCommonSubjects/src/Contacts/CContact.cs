@@ -500,7 +500,12 @@ namespace Lorvomex.Common.Subjects.Contacts
 		{
 			if (icontact == null)
 				return true;
-			if (icontact.Equals(EmptyValue))
+			if (icontact.Equals(Empty))
+				return true;
+			// Comparing gives both contacts their default main details, so a blank contact that was
+			// compared before is compared again with a copy of the sentinel that has them too.
+			CContact emptyWithMainDetails = Empty;
+			if (emptyWithMainDetails.MainPostOfficeAddress != null && emptyWithMainDetails.MainTeleITContact != null && icontact.Equals(emptyWithMainDetails))
 				return true;
 			return false;
 		}
