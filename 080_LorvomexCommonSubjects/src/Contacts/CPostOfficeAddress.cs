@@ -77,7 +77,7 @@ namespace Lorvomex.Common.Subjects.Contacts
         {
             // Equality is value equality through Equals, which compares the address fields with
             // CompareTo. Id and Type are not part of it.
-            return leftPoa.Equals(rightPoa);
+            return Object.Equals(leftPoa, rightPoa);
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace Lorvomex.Common.Subjects.Contacts
         /// </summary>
         public static bool operator !=(CPostOfficeAddress leftPoa, CPostOfficeAddress rightPoa)
         {
-            return !leftPoa.Equals(rightPoa);
+            return !Object.Equals(leftPoa, rightPoa);
         }
 
         #region Properties
@@ -380,11 +380,9 @@ namespace Lorvomex.Common.Subjects.Contacts
 
         public override int GetHashCode()
         {
-            // The hash combines every field with XOR. Each component must be non-null when this is
-            // called.
-            int result = this.Id.GetHashCode()
-                ^  this.Type.GetHashCode() 
-                ^  this.AddressName.GetHashCode() 
+            // The hash combines the address fields compared by CompareTo with XOR. Each component
+            // must be non-null when this is called.
+            int result = this.AddressName.GetHashCode() 
                 ^  this.ApartmentNo.GetHashCode() 
                 ^  this.Commune.GetHashCode() 
                 ^  this.Country.GetHashCode() 
