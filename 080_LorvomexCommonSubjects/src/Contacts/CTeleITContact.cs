@@ -78,12 +78,12 @@ namespace Lorvomex.Common.Subjects.Contacts
         /// </summary>
         public static bool operator ==(CTeleITContact leftTeleIT, CTeleITContact rightTeleIT)
         {
-            return leftTeleIT.Equals(rightTeleIT);
+            return Object.Equals(leftTeleIT, rightTeleIT);
         }
 
         public static bool operator !=(CTeleITContact leftTeleIT, CTeleITContact rightTeleIT)
         {
-            return !leftTeleIT.Equals(rightTeleIT);
+            return !Object.Equals(leftTeleIT, rightTeleIT);
         }
         #endregion // Operators
 
@@ -324,9 +324,7 @@ namespace Lorvomex.Common.Subjects.Contacts
         public override int GetHashCode()
         {
             // The hash XORs the fields, so each one must be non-null when this is called.
-            return this.m_id.GetHashCode() 
-                ^ this.m_type.GetHashCode()
-                ^ this.m_Name.GetHashCode()
+            return this.m_Name.GetHashCode()
                 ^ this.m_Telephone1.GetHashCode()
                 ^ this.m_Telephone2.GetHashCode()
                 ^ this.m_Telephone1.GetHashCode()
