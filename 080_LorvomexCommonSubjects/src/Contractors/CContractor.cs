@@ -723,9 +723,9 @@ namespace Lorvomex.Common.Subjects.Contractors
 							{
 								if (contractor.Flags[j] != null)
 								{
-									iFlagIndex = j;
 									if (Flags[i].ExAttributeGuid == contractor.Flags[j].ExAttributeGuid)
 									{
+										iFlagIndex = j;
 										if (Flags[i].AccessFlag != contractor.Flags[j].AccessFlag ||
 												EVRIVIKUtility.SafeCompare(Flags[i].Name, contractor.Flags[j].Name) != 0 ||
 												EVRIVIKUtility.SafeCompare(Flags[i].Title, contractor.Flags[j].Title) != 0 ||
@@ -820,8 +820,9 @@ namespace Lorvomex.Common.Subjects.Contractors
 						case "regon": regon = reader.ReadString(); break;
 						case "shortcut": shortcut = reader.ReadString(); break;
 						case "vies": vies = Convert.ToBoolean(reader.ReadString()); break;
-						case "naturalperson":
-						// Both tag names are parsed as ContractorPersonKind member names. Text
+						// The legacy tag carries a boolean value.
+						case "naturalperson": personKind = Convert.ToBoolean(reader.ReadString()) ? ContractorPersonKind.NaturalPerson : ContractorPersonKind.ContactOnly; break;
+						// The tag value is parsed as a ContractorPersonKind member name. Text
 						// that names no member throws ArgumentException.
 						case "personkind": personKind = (ContractorPersonKind)Enum.Parse(typeof(ContractorPersonKind),reader.ReadString()); break;
 						case "vatpayeractive": vatPayerActive = Convert.ToBoolean(reader.ReadString()); break;
