@@ -818,7 +818,10 @@ namespace Lorvomex.Common.Subjects.Employees
                     {
                         // Each handler gets fresh args built from the identifier and change type.
                         // An exception from one handler is swallowed, so the rest still run.
-                        handler(null, new CancelEmployeeChangingEventArgs(employeeId, typeOfChange));
+                        var handlerArgs = new CancelEmployeeChangingEventArgs(employeeId, typeOfChange);
+                        handler(null, handlerArgs);
+                        cancel = handlerArgs.Cancel;
+                        message = handlerArgs.CancelReason ?? string.Empty;
                     }
                     catch (Exception)
                     {
