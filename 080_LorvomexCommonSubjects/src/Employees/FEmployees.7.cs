@@ -632,8 +632,8 @@ namespace Lorvomex.Common.Subjects.Employees
 		public static IResult GetRelatedGuids( IIdentifiable master, IIdentifiable local, out IList<RelatedGuidPairs> guids )
 		{
 			CResult lobjResult = EVRIVIKParamsValidator.Validate( "FEmployees.GetRelatedGuids",
-															new CParamValidator( "master", master, master is IPerson ),
-															new CParamValidator( "local", local, local is IPerson )
+															new CParamValidator( "master", master, master is IEmployee ),
+															new CParamValidator( "local", local, local is IEmployee )
 														);
 			// The list is created before the validation check, so callers receive an empty list,
 			// never null, even on error.
