@@ -233,9 +233,9 @@ namespace Lorvomex.Common.Subjects.Employees
                     {
                         dEmployees = new DataTable();
                         List<IResultColumn> outColumns = new List<IResultColumn>();
-                        // The result-column list passed here comes from this method, not the
-                        // caller, so the caller cannot choose columns through this overload.
-                        result.Add(ByCustom(outColumns, conditions, joins, orderedCols, maxCount, out dEmployees));
+                        // Null result columns are passed here, so the general overload selects the
+                        // default set and the caller cannot choose columns through this overload.
+                        result.Add(ByCustom(null, conditions, joins, orderedCols, maxCount, out dEmployees));
                     }
                 }
                 catch (Exception exception)
