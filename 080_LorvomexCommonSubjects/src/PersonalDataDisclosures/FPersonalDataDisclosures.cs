@@ -107,6 +107,8 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 		/// </summary>
 		private static void _ReadAllDisclosuresNames()
 		{
+			lock (DisclosureFieldNames2DataNames)
+			{
 			DisclosureFieldNames2DataNames.Clear();
 			SortedList<int, CFieldDisclosure> sl = null;
 			FPersonalDataDisclosures._ReadDisclosuresNames(typeof(CPerson), out sl);
@@ -120,6 +122,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 			FPersonalDataDisclosures._ReadDisclosuresNames(typeof(CTeleITContact), out sl);
 			if (sl != null)
 			DisclosureFieldNames2DataNames.Add(typeof(CTeleITContact), sl);
+			}
 		}
 
 		/// <summary>
@@ -400,6 +403,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 		{
 			CResult cResult = CResult.New("GetDisclosureFieldNames2DataNames");
 			disclosureFieldNames2DataNames = null;
+			lock (FPersonalDataDisclosures.DisclosureFieldNames2DataNames)
 			try
 			{
 				if (FPersonalDataDisclosures.DisclosureFieldNames2DataNames.ContainsKey(t))
@@ -427,6 +431,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 		{
 			CResult cResult = CResult.New("GetDisclosureFieldNames2DataNames");
 			disclosureFieldNames2DataNames = new SortedList<int, CFieldDisclosure>();
+			lock (DisclosureFieldNames2DataNames)
 			try
 			{
 				SortedList<int, CFieldDisclosure> sl = null;
@@ -472,6 +477,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 		{
 			CResult cResult = CResult.New("GetAllDisclosureFieldNames");
 			fieldNames = new List<string>();
+			lock (DisclosureFieldNames2DataNames)
 			try
 			{
 				SortedList<int, CFieldDisclosure> sl = null;
