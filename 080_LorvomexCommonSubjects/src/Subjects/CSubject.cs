@@ -84,6 +84,7 @@ namespace Lorvomex.Common.Subjects.Subjects
             this.contractorId = src.ContractorId;
             this.contractor = src.Contractor;
             this.contactId = src.ContactId;
+            this.contact = src.Contact;
             this.name = src.Name;
             this.subjectType = src.Type;
             this.completeRead = src.CompleteRead;
@@ -202,15 +203,15 @@ namespace Lorvomex.Common.Subjects.Subjects
                 // name field. Any other type, or a missing linked record, yields an empty string.
                 if (subjectType == SubjectType.Person)
                 {
-                    if (person != null)
+                    if (Person != null)
                     {
-                        result = person.Firstname + " " + person.Surname;
+                        result = Person.Firstname + " " + Person.Surname;
                     }
                 }
                 else if (subjectType == SubjectType.Contractor)
                 {
-                    if (contractor != null)
-                        result = contractor.Name;
+                    if (Contractor != null)
+                        result = Contractor.Name;
                 }
                 else if (subjectType == SubjectType.Other)
                 {
