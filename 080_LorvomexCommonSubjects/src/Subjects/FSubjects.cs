@@ -52,8 +52,8 @@ namespace Lorvomex.Common.Subjects.Subjects
     }
 
     /// <summary>
-    /// Each new session adds these handlers again. Delegate combination keeps duplicates, so
-    /// whatever the handlers do runs once for every session opened.
+    /// Each new session adds these handlers to its own events. The events keep their handlers
+    /// per session and skip a handler that is already there.
     /// </summary>
     static void FCommonServer_SessionOpened( object sender, SessionArgs e )
     {
@@ -410,11 +410,17 @@ namespace Lorvomex.Common.Subjects.Subjects
               break;
           }
 
+          // An "other" subject saves its contact before the row, so the row can refer to it.
+          if (iSubject.Type == SubjectType.Other && !CContact.IsNullOrEmpty(iSubject.Contact))
+          {
+            result.CheckAndVerify(FContacts.SaveContact(iSubject.Contact));
+            iSubject.ContactId = iSubject.Contact.Id;
+          }
+
           row.Name = iSubject.Name;
 
-          // PersonId and ContractorId are dereferenced without a null check. For Person and
-          // Contractor types the switch sets the opposite identifier to null, so those identifiers
-          // must be non-null here.
+          // PersonId and ContractorId are read without a null check: the switch assigns null,
+          // which the subject's setters store as an empty identifier.
           if (iSubject.PersonId.GuidId == Guid.Empty)
             row.SetPersonGuidNull();
           else
@@ -432,16 +438,10 @@ namespace Lorvomex.Common.Subjects.Subjects
 
           result.CheckAndVerify( DALFExec.ExecuteCmd( "EVRIVIKReservedCommandSave", subjectsDt ) );
 
-          // After the row is saved, an "other" subject saves its contact, while other types delete
-          // the contact they still carry.
+          // After the row is saved, types other than "other" delete the contact they still carry.
           if (!CContact.IsNullOrEmpty(iSubject.Contact))
           {
-            if (iSubject.Type == SubjectType.Other)
-            {
-              result.CheckAndVerify(FContacts.SaveContact(iSubject.Contact));
-              iSubject.ContactId = iSubject.Contact.Id;
-            }
-            else
+            if (iSubject.Type != SubjectType.Other)
             {
               result.CheckAndVerify(FContacts.RemoveContact(iSubject.Contact.Id));
               iSubject.Contact = null;
