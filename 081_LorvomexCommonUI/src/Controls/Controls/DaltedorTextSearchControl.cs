@@ -88,7 +88,7 @@ namespace Lorvomex.Common.UI.Controls.Controls
             SetInitialState();
 
             // Registers the process-wide message filter that is needed for the left-Alt Polish
-            // letters; the code shown never removes it.
+            // letters; it is removed again in Dispose.
             System.Windows.Forms.Application.AddMessageFilter(this);
 
             buttonSearchTextEdit.Properties.Appearance.Options.UseForeColor = true;
@@ -159,15 +159,26 @@ namespace Lorvomex.Common.UI.Controls.Controls
 
             if (!DesignMode)
             {
+                FetchSelectedFieldsToSearch();
+                TextSearchField[] currentFields = TextSearchFields;
+                bool[] activeFlags = new bool[currentFields == null ? 0 : currentFields.Length];
+                for (int i = 0; i < activeFlags.Length; i++)
+                {
+                    activeFlags[i] = currentFields[i].Active;
+                }
+                // Parameters are loaded first and then overwritten, so a store for one window
+                // keeps the entries of other windows; results are merged into one CResult.
+                CResult result = new CResult(FParametersHelper.LoadObjectParameters(this));
+                for (int i = 0; i < activeFlags.Length; i++)
+                {
+                    currentFields[i].Active = activeFlags[i];
+                }
+                FillCheckListBox();
                 //zapamiętuję
                 if (ControlSettings.ContainsKey(ParentWindowId))
                 {
                     ControlSettings[ParentWindowId] = TextSearchFields;
                 }
-                // Parameters are loaded first and then overwritten, so a store for one window
-                // keeps the entries of other windows; results are merged into one CResult.
-                CResult result = new CResult(FParametersHelper.LoadObjectParameters(this));
-                FetchSelectedFieldsToSearch();
                 result.Check(FParametersHelper.StoreObjectParameters(this));
             }
         }
@@ -493,9 +504,10 @@ namespace Lorvomex.Common.UI.Controls.Controls
 
         bool IMessageFilter.PreFilterMessage(ref Message m)
         {
-            // 0x100 is WM_KEYDOWN. Only key-downs while this editor has focus are checked, even
+            // 0x100 is WM_KEYDOWN and 0x104 is WM_SYSKEYDOWN (sent while Alt is held). Only
+            // key-downs while this editor has focus are checked, even
             // though the filter sees the messages of the whole application.
-            if (m.Msg == 0x100 && buttonSearchTextEdit.EditorContainsFocus) //sprawdzenie stanu klawiszy
+            if ((m.Msg == 0x100 || m.Msg == 0x104) && buttonSearchTextEdit.EditorContainsFocus) //sprawdzenie stanu klawiszy
             {
                 ushort iOptionDown = User32.GetKeyState((int)Keys.LMenu);
                 ushort iOAsync = User32.GetAsyncKeyState((int)Keys.O);
@@ -596,6 +608,7 @@ namespace Lorvomex.Common.UI.Controls.Controls
                 // Must unsubscribe from the static skin event, otherwise the global look-and-feel
                 // would keep this control alive.
                 DevExpress.LookAndFeel.UserLookAndFeel.Default.StyleChanged -= new EventHandler(OnLookAndFeelChanged);
+                System.Windows.Forms.Application.RemoveMessageFilter(this);
 
                 if (barManager1 != null)
                 {
