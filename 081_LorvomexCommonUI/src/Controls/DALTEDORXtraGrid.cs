@@ -859,11 +859,11 @@ namespace Lorvomex.Common.UI.Controls
             if (bv is GridView)
             {
                 GridView v = (GridView)bv;
-                // Only a negative parent handle, that is a group row, reaches GetRowExpanded. A
-                // row with a non-negative parent handle reports false.
+                // Only a valid negative parent handle, that is a group row, reaches GetRowExpanded.
+                // A row with a non-negative or invalid parent handle reports false.
                 int parentHandle = v.GetParentRowHandle(rowHandle);
 
-                if (parentHandle >= 0)
+                if (parentHandle >= 0 || !v.IsValidRowHandle(parentHandle))
                     return false;
                 else
                     return !v.GetRowExpanded(parentHandle);
