@@ -78,10 +78,9 @@ namespace Lorvomex.Common.UI.Controls
                         break;
                 }
                 // CheckBoxState orders the Unchecked values first, then Checked, then Mixed. So
-                // this draws the checked bitmap for every Checked and Mixed state, including
-                // disabled ones, on top of any image already drawn.
-                if (state >= System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal)
-                    g.DrawImage(DaltedorResourceHelper.LoadBitmap(typeof(DaltedorCheckBox), DaltedorResourcesNames.bmpCheckBoxChecked, DaltedorResourceHelper.StandardTransparentPoint), rect);
+                // this draws a mixed box for every Mixed state, greyed when disabled.
+                if (state >= System.Windows.Forms.VisualStyles.CheckBoxState.MixedNormal)
+                    ControlPaint.DrawMixedCheckBox(g, rect, ButtonState.Checked | (state == System.Windows.Forms.VisualStyles.CheckBoxState.MixedDisabled ? ButtonState.Inactive : ButtonState.Normal));
             }
         }
 
