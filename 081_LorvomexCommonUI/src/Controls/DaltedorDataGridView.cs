@@ -55,9 +55,18 @@ namespace Lorvomex.Common.UI.Controls
 		public DaltedorDataGridView()
 			: base()
 		{
-			// The handler is attached to a static event and never detached, so the static event
-			// keeps this control alive.
+			// The handler is attached to a static event and detached in Dispose, so the static
+			// event does not keep this control alive.
 			InternalConstruct();DevExpress.LookAndFeel.UserLookAndFeel.Default.StyleChanged += OnLookAndFeelChanged;
+		}
+
+		/// <summary>Zwalnia zasoby kontrolki.</summary>
+		/// <param name="disposing">Czy zwalniać zasoby zarządzane.</param>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				DevExpress.LookAndFeel.UserLookAndFeel.Default.StyleChanged -= OnLookAndFeelChanged;
+			base.Dispose(disposing);
 		}
 
 		private void OnLookAndFeelChanged(object sender, EventArgs e)
