@@ -26,7 +26,7 @@ namespace Lorvomex.Common.UI.Controls
     ]
     public class DaltedorFlowLayoutPanel : FlowLayoutPanel, IDaltedorCompositeDataControl2, INCPaint, IAmDataViewProvider
     {
-        protected System.Drawing.Color m_FrameColor;
+        protected System.Drawing.Color m_FrameColor = System.Drawing.SystemColors.ControlDarkDark;
 
         [Browsable(false),
         EditorBrowsable(EditorBrowsableState.Never),
@@ -107,8 +107,8 @@ namespace Lorvomex.Common.UI.Controls
         }
 
         /// <summary>
-        /// The default value attribute names ControlDarkDark, but the field starts as an empty
-        /// Color until something assigns it.
+        /// The default value attribute names ControlDarkDark, and the field starts with that
+        /// colour until something assigns it.
         /// </summary>
         [
 		DefaultValue(typeof(Color), "ControlDarkDark"),
