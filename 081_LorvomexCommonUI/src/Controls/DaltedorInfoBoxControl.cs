@@ -698,7 +698,7 @@ namespace Lorvomex.Common.UI.Controls
             // Warnings are passed in as exceptions here and get the exclamation icon. Every other
             // exception gets the error icon.
             int iIcon = ex is EVRIVIKWarning ? indexExclamation : indexError;
-            DaltedorTreeListNode n = parentNode.Nodes.Add(new object[] { ex.Message });
+            DaltedorTreeListNode n = parentNode != null ? parentNode.Nodes.Add(new object[] { ex.Message }) : daltedorTreeViewTech.Nodes.Add(new object[] { ex.Message });
             n.ImageIndex = n.SelectImageIndex = n.StateImageIndex = iIcon;
             if (ex.InnerException != null)
             {
