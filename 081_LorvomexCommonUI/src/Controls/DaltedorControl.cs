@@ -29,9 +29,16 @@ namespace Lorvomex.Common.UI.Controls
       // changes.
       BackColor = SystemColors.Control.GetDevExpressSkinColorBySystemColor();
       ForeColor = SystemColors.ControlText.GetDevExpressSkinColorBySystemColor();
-      // The handler on the static UserLookAndFeel.Default is never removed, so that object keeps a
-      // reference to every instance.
+      // The handler on the static UserLookAndFeel.Default is removed in Dispose, so that object
+      // keeps no reference to a disposed instance.
       UserLookAndFeel.Default.StyleChanged += new EventHandler(OnLookAndFeelChanged);
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing)
+        UserLookAndFeel.Default.StyleChanged -= new EventHandler(OnLookAndFeelChanged);
+      base.Dispose(disposing);
     }
 
     private void OnLookAndFeelChanged(object sender, EventArgs e)

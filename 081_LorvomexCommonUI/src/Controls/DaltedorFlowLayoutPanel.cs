@@ -55,8 +55,15 @@ namespace Lorvomex.Common.UI.Controls
             InternalConstruct();
 
             // Subscribes to the process-wide default look-and-feel, so the handler is reattached
-            // for every panel created.
+            // for every panel created and removed again in Dispose.
             UserLookAndFeel.Default.StyleChanged += new EventHandler(OnLookAndFeelChanged);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                UserLookAndFeel.Default.StyleChanged -= new EventHandler(OnLookAndFeelChanged);
+            base.Dispose(disposing);
         }
 
         /// <summary>

@@ -57,7 +57,7 @@ public class DaltedorListView : ListView, INCPaint
     {
         InternalConstruct();
         // Subscribes to the global style change so colours follow a skin switch at run time; the
-        // handler is never removed in Dispose, so the static event keeps a reference to this
+        // handler is removed in Dispose, so the static event does not keep a reference to this
         // control.
         UserLookAndFeel.Default.StyleChanged += OnLookAndFeelChanged;
     }
@@ -278,6 +278,7 @@ public class DaltedorListView : ListView, INCPaint
 
     protected override void Dispose(bool disposing)
     {
+        if (disposing) UserLookAndFeel.Default.StyleChanged -= OnLookAndFeelChanged;
         if (disposing && components != null) components.Dispose();
         base.Dispose(disposing);
     }

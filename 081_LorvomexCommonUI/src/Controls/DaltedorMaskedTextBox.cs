@@ -49,9 +49,16 @@ namespace Lorvomex.Common.UI.Controls
 		public DaltedorMaskedTextBox()
 		{
 			InternalConstruct();
-            // The handler is attached to the shared default look-and-feel, so that object keeps a
-            // reference to this control through it.
+            // The handler is attached to the shared default look-and-feel and removed in Dispose,
+            // so that object keeps no reference to a disposed control.
             UserLookAndFeel.Default.StyleChanged += OnLookAndFeelChanged;
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				UserLookAndFeel.Default.StyleChanged -= OnLookAndFeelChanged;
+			base.Dispose(disposing);
 		}
 
         private void OnLookAndFeelChanged(object sender, EventArgs e)

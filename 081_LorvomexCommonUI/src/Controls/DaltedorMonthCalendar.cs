@@ -56,10 +56,17 @@ namespace Lorvomex.Common.UI.Controls
     {
       InternalConstruct();
       // The control subscribes to the application-wide default look and feel because this native
-      // control has no skin of its own. The static event holds a reference to this instance for as
-      // long as it stays subscribed.
+      // control has no skin of its own. The static event holds a reference to this instance until
+      // Dispose removes the handler.
       UserLookAndFeel.Default.StyleChanged += OnLookAndFeelChanged;
     }	// public DaltedorMonthCalendar()
+
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing)
+        UserLookAndFeel.Default.StyleChanged -= OnLookAndFeelChanged;
+      base.Dispose(disposing);
+    }
 
     /// <summary>
     /// This must stay in step with InternalConstruct, so that a skin change yields exactly the

@@ -138,6 +138,8 @@ namespace Lorvomex.Common.UI.Controls
             {
                 components.Dispose();
             }
+            if (disposing)
+                DevExpress.LookAndFeel.UserLookAndFeel.Default.StyleChanged -= OnLookAndFeelChanged;
             // Always called, so the PropertyGrid base releases its own resources on both paths.
             base.Dispose(disposing);
         }

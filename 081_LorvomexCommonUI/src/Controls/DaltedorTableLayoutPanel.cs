@@ -42,9 +42,16 @@ namespace Lorvomex.Common.UI.Controls
       : base()
     {
       InternalConstruct();
-      // Subscribes to a static event, which holds a reference to this panel for as long as it is
-      // subscribed.
+      // Subscribes to a static event, which holds a reference to this panel until Dispose removes
+      // the handler.
       UserLookAndFeel.Default.StyleChanged += OnLookAndFeelChanged;
+    }
+
+    protected override void Dispose( bool disposing )
+    {
+      if (disposing)
+        UserLookAndFeel.Default.StyleChanged -= OnLookAndFeelChanged;
+      base.Dispose( disposing );
     }
 
     private void OnLookAndFeelChanged( object sender, EventArgs e )
