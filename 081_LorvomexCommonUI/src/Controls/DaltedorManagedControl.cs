@@ -350,13 +350,13 @@ namespace Lorvomex.Common.UI.Controls
 			AddCommandToControl theLoadCommandsArg = new AddCommandToControl(ControlFullName, commands);
 
 			
-			// Every handler gets the same argument object, and its whole list is copied after each
-			// call; with two handlers giving A and then B, the result is A, A, B.
+			// Every handler gets the same argument object, and its whole list is copied once after
+			// all calls; with two handlers giving A and then B, the result is A, B.
 			foreach (EventHandler<AddCommandToControl> h in SessionData.AddButtonToControlEventHandler)
 			{
 				h(ControlFullName, theLoadCommandsArg);
-				commandList.AddRange(theLoadCommandsArg.CommandsForControl);
 			}
+			commandList.AddRange(theLoadCommandsArg.CommandsForControl);
 
 			commands = commandList.ToArray();
 		}
@@ -1181,7 +1181,7 @@ namespace Lorvomex.Common.UI.Controls
 						}
 						else if (item is ToolStripItem && !(item is ToolStripSeparator))
 						{
-							addLink = toolStrip.Text.Equals((item as ToolStripItem).Text);
+							addLink = !toolStrip.Text.Equals((item as ToolStripItem).Text);
 						}
 						else
 						{
@@ -1261,7 +1261,7 @@ namespace Lorvomex.Common.UI.Controls
 		{
 			if (this.m_ToolStripItems != null)
 			{
-				this.m_ToolStripItems = null;
+				this.m_ToolStripItems.Clear();
 				InvokeToolStripItemsChanged();
 			}
 		}
