@@ -291,10 +291,12 @@ namespace Lorvomex.Common.UI.Controls
 							ControlDataObject = readParams[ReadParams_SelectedObjectsKeyName];
 
 							// The setter has already attached AfterDataChange to each collection,
-							// so this adds a second subscription and the handler runs twice per
-							// change.
+							// so the existing subscription is removed first and only one remains.
 							foreach (DaltedorManagedCustomPropertyCollection collection in ControlDataObject as DaltedorManagedCustomPropertyCollection[])
+							{
+								collection.AfterDataChange -= new EventHandler(ControlDataObject_AfterDataChange);
 								collection.AfterDataChange += new EventHandler(ControlDataObject_AfterDataChange);
+							}
 						}
 						else
 							throw new Exception(ControlsResources.NotManagetReadDataType);
@@ -308,10 +310,11 @@ namespace Lorvomex.Common.UI.Controls
 						}
 						else if (readParams[ReadParams_SelectedObjectKeyName] is DaltedorManagedCustomPropertyCollection)
 						{
-							// The same double subscription happens here as in the multi-object
-							// branch.
+							// As in the multi-object branch, the existing subscription is removed
+							// first so only one remains.
 							ControlDataObject = readParams[ReadParams_SelectedObjectKeyName];
 
+							(ControlDataObject as DaltedorManagedCustomPropertyCollection).AfterDataChange -= new EventHandler(ControlDataObject_AfterDataChange);
 							(ControlDataObject as DaltedorManagedCustomPropertyCollection).AfterDataChange += new EventHandler(ControlDataObject_AfterDataChange);						
 						}
 						else
