@@ -66,6 +66,15 @@ namespace Backend.Tests.CommonApplication
 		}
 
 		[Fact]
+		public void ANotAppliedResultReadsAsNoFilters()
+		{
+			var result = FilterRuleResult.NotApplied<CardIndexFilter>();
+
+			Assert.False(result.WasApplied);
+			Assert.Empty(result.Result);
+		}
+
+		[Fact]
 		public void UntickingAppliesNoRule()
 		{
 			var current = Filter(1, CardIndexFilterGroup.Current);

@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using System.Data;
+using Backend.Tests.UI;
+using Lorvomex.Common.Application;
 using Lorvomex.Common.Conflicts;
 using Lorvomex.Common.Criteria;
 using Lorvomex.Common.DAL;
@@ -42,6 +46,35 @@ namespace Backend.Tests.Conflicts
 			{
 				FConflicts.Deinitialize();
 				FCommonServer.CloseSession("conflicts-test", tag);
+			}
+		}
+
+		[Fact]
+		public void JoinedTablesAreNamedAsConflictsTablesOnceWhenConflictsAreReadAgain()
+		{
+			string tag;
+			Assert.True(FCommonServer.OpenSession("conflicts-joins", false, out tag).Success);
+			try
+			{
+				DataTable orders = new DataTable("Orders"), ordersCon = new DataTable("OrdersCon");
+				DataTable customers = new DataTable("Customers"), addresses = new DataTable("Addresses");
+				customers.Columns.Add("Id", typeof(int));
+				addresses.Columns.Add("CustomerId", typeof(int));
+				IJoinCriteria[] criteria = { new CJoinCriteria(customers.Columns["Id"], addresses.Columns["CustomerId"]) };
+
+				List<IJoinCriteria> joins;
+				List<DataTable> tables;
+				using (new AllowUndefinedStateScope())
+					for (int read = 0; read < 2; read++)
+						Ui.Ok(FConflicts.GetJoinsAndTables(orders, ordersCon, criteria, out joins, out tables));
+
+				Assert.Equal("CustomersCon", customers.TableName);
+				Assert.Equal("AddressesCon", addresses.TableName);
+			}
+			finally
+			{
+				FConflicts.Deinitialize();
+				FCommonServer.CloseSession("conflicts-joins", tag);
 			}
 		}
 	}

@@ -29,6 +29,19 @@ namespace Backend.Tests.Foundation
 			}
 		}
 
+		private class LimitViewModel : ViewModelValidationBase
+		{
+			public double? Max { get; set; }
+
+			[Bounds(MaxPropertyName = "Max", ErrorMessage = "max {0}")]
+			public double? Amount { get; set; }
+
+			public void Validate()
+			{
+				ValidateAll();
+			}
+		}
+
 		[Fact]
 		public void AViewModelValidatesItsPropertiesByTheirAttributes()
 		{
@@ -44,6 +57,14 @@ namespace Backend.Tests.Foundation
 		}
 
 		[Fact]
+		public void ABoundsRuleReadsItsLimitFromTheViewModel()
+		{
+			var model = new LimitViewModel { Max = 5, Amount = 10 };
+			model.Validate();
+			Assert.Equal(new[] { "max 5" }, model.GetErrors("Amount").Cast<object>().Select(x => x.ToString()).ToArray());
+		}
+
+		[Fact]
 		public void PubSubDeliversFilteredEventsUntilUnsubscribed()
 		{
 			var service = new EventPubSubService(new EventAggregator());
@@ -54,6 +75,19 @@ namespace Backend.Tests.Foundation
 			service.Unsubscribe();
 			service.Publish(7);
 			Assert.Equal(new[] { 5 }, received);
+		}
+
+		[Fact]
+		public void ADisposedCloneNoLongerReceivesWhatItsSourcePublishes()
+		{
+			var manager = EventPubSubManager.Create(new EventAggregator());
+			var clone = manager.Clone();
+			var received = new System.Collections.Generic.List<int>();
+			clone.Subscribe<int>(received.Add);
+			manager.Publish(1);
+			clone.Dispose();
+			manager.Publish(2);
+			Assert.Equal(new[] { 1 }, received);
 		}
 	}
 }

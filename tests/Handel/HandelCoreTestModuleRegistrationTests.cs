@@ -1,8 +1,10 @@
 using System;
 using System.ComponentModel;
 using PrilaDex.Common.Application;
+using PrilaDex.Handel.ApplicationLayer.Documents.Services.Commons;
 using PrilaDex.Handel.Core.Module;
 using PrilaDex.Handel.Dal;
+using PrilaDex.Handel.Interfaces.Services.Documents;
 using PrilaDex.Users.Interfaces.DTO;
 using PrilaDex.Users.Interfaces.Services;
 using Prism.Ioc;
@@ -35,7 +37,19 @@ namespace Backend.Tests.Handel
 			Assert.Same(afterLogOff, container.Resolve<IDocumentTypeRepository>());
 		}
 
-		private class LoginServiceStub : ILoginService
+		[Fact]
+		public void ContractorServiceResolvesToTheApplicationLayersService()
+		{
+			var container = new UnityContainerExtension();
+			container.RegisterInstance<ILoginService>(new LoginServiceStub());
+			var module = new HandelCoreTestModule(container, new ModulesContainer());
+
+			module.RegisterTypes(container);
+
+			Assert.IsType<ContractorService>(container.Resolve<IContractorService>());
+		}
+
+		internal class LoginServiceStub : ILoginService
 		{
 			public User CurrentUser => null;
 

@@ -223,7 +223,7 @@ namespace Backend.Tests.Metadata
 			}
 		}
 
-		private sealed class ApplicationInfo : IApplicationInfo
+		internal sealed class ApplicationInfo : IApplicationInfo
 		{
 			public string ProductName => "HM";
 			public string ProductNameWithLine => "HM";

@@ -122,6 +122,21 @@ namespace Backend.Tests.MultiCompanyActions
 		}
 
 		[Fact]
+		public void Skip_faulty_asks_for_database_credentials_when_the_server_refuses_the_named_user()
+		{
+			_scopes.StartFailures.Enqueue(new Exception("Login failed for user 'sa'."));
+			_dialog.Credentials = new LoginDetailsModel { Login = "sa".StringToSecureString() };
+			var run = Run(Company("Firma A", "DB_A", Action("first")));
+			run.SetStrategy(BulkStrategy.SkipFaulty);
+
+			var report = run.ExecuteSet().Single();
+
+			Assert.Equal(new[] { "db DB_A" }, _dialog.Asked);
+			Assert.Contains("first@DB_A", _log);
+			Assert.Equal(CompanyActionStatus.Success, report.Status);
+		}
+
+		[Fact]
 		public void Skip_faulty_skips_the_company_when_the_credentials_prompt_is_cancelled_and_goes_on()
 		{
 			_scopes.StartFailures.Enqueue(new Exception("Wprowadzono nieprawidłowy login lub hasło."));

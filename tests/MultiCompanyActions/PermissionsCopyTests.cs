@@ -123,6 +123,29 @@ namespace Backend.Tests.MultiCompanyActions
 		}
 
 		[Fact]
+		public void A_permission_whose_operation_the_target_lacks_is_left_out_and_the_rest_copied()
+		{
+			var repository = new TargetRepository();
+			var sourceData = new PermissionFullCompareDataSet(
+				operations: new[] { (2, 0, "OP_WRITE"), (3, 0, "OP_SOURCE_ONLY") },
+				stElements: new (int, int, string)[0],
+				stElementKinds: new (int, int, string)[0],
+				stRoles: new (int, string)[0],
+				stGroups: new (int, string)[0],
+				stSets: new[] { (5, "SET_A") },
+				stSetsDefs: new (int, string)[0]);
+			var source = new List<ISTEffPerm>
+			{
+				new Perm { OperId = 3, SetId = 5, UserId = 3 },
+				new Perm { OperId = 2, SetId = 5, UserId = 3 },
+			};
+
+			Assert.True(new MultiCompanyPermissionsService(repository).CopyPermissions(8, 99, false, source, null, sourceData));
+			var inserted = Assert.Single(repository.Inserted);
+			Assert.Equal(11, inserted.OperId);
+		}
+
+		[Fact]
 		public void Nothing_to_copy_succeeds_without_writing()
 		{
 			var repository = new TargetRepository();

@@ -60,5 +60,14 @@ namespace Backend.Tests.PrilaDexUI
 				Lorvomex.Common.Defs.FCommonServer.CloseSession("navigation-test", tag);
 			}
 		}
+
+		[Fact]
+		public void AnElementWhoseTypeHandlerGivesNoTypeLoadsWithoutFailing()
+		{
+			ListedDetailedNavigationSimpleElement element = new ListedDetailedNavigationSimpleElement(
+				Guid.NewGuid(), Guid.Empty, new Bitmap(16, 16), "Kontrahenci", () => null, null, false, false);
+
+			Assert.Null(Record.Exception(() => element.LoadConnectedType()));
+		}
 	}
 }

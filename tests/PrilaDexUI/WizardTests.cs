@@ -98,5 +98,36 @@ namespace Backend.Tests.PrilaDexUI
 			// leaving it, the user's choice arrives before the last step checks it, and the work runs last.
 			Assert.Equal(new[] { "choice0", "step0", "choice1", "step2:1", "perform" }, wizard.Log.ToArray());
 		}
+
+		[Fact]
+		public void AChoiceHiddenBeforeItsStepIsShownHandsTheSelectionToTheNextChoice()
+		{
+			List<int> chosen = new List<int>();
+			RadioWizardStep step = new RadioWizardStep("Format", "Wybierz format",
+				new Dictionary<int, string> { { 0, "XML" }, { 1, "CSV" }, { 2, "PDF" } }, chosen.Add, i => i != 0);
+			using Form notShown = new Form();
+			notShown.Controls.Add(step.WizardControl);
+
+			step.WizardControl.PerformLayout();
+
+			Assert.True(Ui.All<RadioButton>(step.WizardControl).Single(r => r.Text == "CSV").Checked);
+			Assert.Equal(1, chosen.Last());
+		}
+
+		[Fact]
+		public void AHiddenLastChoiceHandsTheSelectionBackToTheNearestVisibleChoice()
+		{
+			List<int> chosen = new List<int>();
+			RadioWizardStep step = new RadioWizardStep("Format", "Wybierz format",
+				new Dictionary<int, string> { { 0, "XML" }, { 1, "CSV" }, { 2, "PDF" } }, chosen.Add, i => i == 0);
+			using Form notShown = new Form();
+			notShown.Controls.Add(step.WizardControl);
+			Ui.All<RadioButton>(step.WizardControl).Single(r => r.Text == "PDF").Checked = true;
+
+			step.WizardControl.PerformLayout();
+
+			Assert.True(Ui.All<RadioButton>(step.WizardControl).Single(r => r.Text == "XML").Checked);
+			Assert.Equal(0, chosen.Last());
+		}
 	}
 }

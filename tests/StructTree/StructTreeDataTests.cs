@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.StructTree.Struct;
 using Lorvomex.Common.StructTree.Tree;
@@ -82,6 +86,37 @@ namespace Backend.Tests.StructTree
 			CStructure copy = new CStructure((IStructure)structure);
 			Assert.Equal(new List<Guid> { relationType.Id.GuidId }, copy.RelationTypesGuids);
 			Assert.NotSame(structure.RelationTypes, copy.RelationTypes);
+		}
+
+		[Fact]
+		public void OrGroupOnAnInMemoryColumnMatchesWhenOneBranchHolds()
+		{
+			DataTable attributes = new DataTable("ExAttributes");
+			DataColumn value = attributes.Columns.Add("Value", typeof(int));
+			ICondition outside = new CCondition(SSLogic.Or,
+				new CCondition(SSLogic.Or, value, SSOperationType.Greater, 10),
+				new CCondition(SSLogic.Or, value, SSOperationType.Less, 0));
+			List<ICondition> execConds = new List<ICondition>(), byHandConds = new List<ICondition>();
+
+			Assert.True(_ConditionalsAnalyzer.Analyze(new[] { outside }, new[] { attributes }, new[] { value }, ref execConds, ref byHandConds));
+			Assert.Empty(execConds);
+			// 20 is above 10, so it lies outside the range although it is not below 0.
+			Assert.True(_ConditionFilter.ConditionsOk(byHandConds, new IExAttribute[] { new CExAttribute("Value", 20) }));
+		}
+
+		[Fact]
+		public void DeserializedElementStillHasItsDataSupplier()
+		{
+			CElement element = new CElement { Shortcut = "K1" };
+			BinaryFormatter formatter = new BinaryFormatter();
+			using (MemoryStream stream = new MemoryStream())
+			{
+				formatter.Serialize(stream, element);
+				stream.Position = 0;
+				CElement copy = (CElement)formatter.Deserialize(stream);
+				// Save and read go through the supplier, so the copy must get one of its own.
+				Assert.NotNull(copy.DataSupplier);
+			}
 		}
 
 		[Fact]

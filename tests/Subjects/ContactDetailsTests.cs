@@ -28,5 +28,30 @@ namespace Backend.Tests.Subjects
 			Assert.False(CContact.IsNullOrEmpty(withAddress));
 			Assert.False(CContact.IsNullOrEmpty(first));
 		}
+
+		[Fact]
+		public void AnAddressComparesWithNullAndHashesByItsFields()
+		{
+			CPostOfficeAddress none = null;
+			CPostOfficeAddress a = new CPostOfficeAddress { AddressName = "Biuro", Place = "Kraków", Street = "Długa" };
+			CPostOfficeAddress b = new CPostOfficeAddress(a) { Id = new Lorvomex.Common.Defs.CIdentifier(System.Guid.NewGuid()) };
+
+			Assert.True(none == null);
+			Assert.False(a == none);
+			Assert.True(a != none);
+			Assert.Equal(1, new HashSet<CPostOfficeAddress> { a, b }.Count);
+		}
+
+		[Fact]
+		public void ATeleItContactComparesWithNullAndHashesByItsFields()
+		{
+			CTeleITContact none = null;
+			CTeleITContact a = new CTeleITContact { Name = "Biuro", Telephone1 = "12 345 67 89", Email1 = "biuro@firma.pl" };
+			CTeleITContact b = new CTeleITContact(a) { Id = new Lorvomex.Common.Defs.CIdentifier(System.Guid.NewGuid()) };
+
+			Assert.True(none == null);
+			Assert.False(a == none);
+			Assert.Equal(1, new HashSet<CTeleITContact> { a, b }.Count);
+		}
 	}
 }

@@ -169,7 +169,7 @@ namespace Backend.Tests.eArchive
 		/// In place of the sign-in window and its web views (WebView2): the user signs in, and the B2C
 		/// page redirects with an authorization code and the request's state.
 		/// </summary>
-		private sealed class SignInWindow : ICustomWebUIFactory, ICustomWebUiDisposable, IAuthenticatedWebViewFactory
+		internal sealed class SignInWindow : ICustomWebUIFactory, ICustomWebUiDisposable, IAuthenticatedWebViewFactory
 		{
 			public int Shown;
 
