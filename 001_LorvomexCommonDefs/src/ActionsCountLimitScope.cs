@@ -35,8 +35,7 @@ namespace Lorvomex.Common.Defs
 
 			while (true)
 			{
-				var mutex = lockCount();
-				try
+				using (new CrossProcessLock("ActionsCountLimitScope_" + actionName, Timeout.InfiniteTimeSpan))
 				{
 					readCount();
 					if (!needs2Wait)
@@ -44,10 +43,6 @@ namespace Lorvomex.Common.Defs
 						incrementCount();
 						break;
 					}
-				}
-				finally
-				{
-					unlockCount(mutex);
 				}
 
 				// Polls every 128 ms with no timeout.
@@ -57,30 +52,6 @@ namespace Lorvomex.Common.Defs
 					limitApproachReported = true;
 				}
 			}
-		}
-
-		private Mutex lockCount()
-		{
-			bool createdNew;
-			var mutex = new GlobalMutexFactory().GetMutex("ActionsCountLimitScope_" + actionName.Replace('\\', '_'), out createdNew);
-			if (!createdNew)
-			{
-				try
-				{
-					mutex.WaitOne();
-				}
-				catch (AbandonedMutexException)
-				{
-					// The previous holder ended without releasing; ownership passes to this thread.
-				}
-			}
-			return mutex;
-		}
-
-		private static void unlockCount(Mutex mutex)
-		{
-			mutex.ReleaseMutex();
-			mutex.Close();
 		}
 
 		private void readLimitFromConfig()
@@ -159,8 +130,7 @@ namespace Lorvomex.Common.Defs
 				// decremented.
 				if (limit < 1)
 					return; // nie ma tutaj sensu blokada
-				var mutex = lockCount();
-				try
+				using (new CrossProcessLock("ActionsCountLimitScope_" + actionName, Timeout.InfiniteTimeSpan))
 				{
 					var ary = cache.Get(actionName);
 					count = ary != null ? BitConverter.ToInt32(ary, 0) : 0;
@@ -168,10 +138,6 @@ namespace Lorvomex.Common.Defs
 					if (count > 0)
 						count--;
 					cache.Set(actionName, BitConverter.GetBytes(count));
-				}
-				finally
-				{
-					unlockCount(mutex);
 				}
 			}
 			catch (Exception ex)
