@@ -28,7 +28,6 @@ namespace Lorvomex.Common.Defs
 				if (FCommonServer.CurrentSession.ContainsKey(sessionKey) &&
 					FCommonServer.CurrentSession[sessionKey] != null)
 				{
-					disposed = true;
 					throw new EVRIVIKCriticalException("Import jest już w trakcie wykonywania");
 				}
 				else
