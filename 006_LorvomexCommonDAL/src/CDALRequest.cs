@@ -347,7 +347,7 @@ namespace Lorvomex.Common.DAL
 					{
 						foreach (IResultColumn rc in resultColumns)
 						{
-							if (cond.Column == null || rc == null || rc.Table == null)
+							if (cond.Column == null || rc.Table == null)
 								continue;
 							if (GetOriginalTable(rc.Table) == cond.Column.Table)
 							{
