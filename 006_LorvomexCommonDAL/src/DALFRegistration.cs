@@ -306,31 +306,19 @@ namespace Lorvomex.Common.DAL
     {
       add
       {
-        // The first subscriber is stored, and it is invoked at once when the event already fired
-        // in this session.
-        if (m_SessionData.RegisterEntitiesEvent == null)
+        Delegate[] delegates = (m_SessionData.RegisterEntitiesEvent != null) ? m_SessionData.RegisterEntitiesEvent.GetInvocationList() : null; 
+
+        // The same delegate is added only once, because duplicates are detected in the current
+        // invocation list.
+        if ((delegates == null) || (Array.IndexOf(delegates, value) < 0))
         {
           m_SessionData.RegisterEntitiesEvent += value;
 
+          // A subscriber that arrives after the event already fired in this session, the first
+          // one included, is invoked immediately, so its entities still get registered. Verify is
+          // applied to the handler's result.
           if (m_SessionData.m_RegisterEntitiesEventFired && value != null)
             EVRIVIKUtility.Verify(value.Invoke(new RegisterEntitiesEventArgs()));
-        }
-        else
-        {
-          Delegate[] delegates = (m_SessionData.RegisterEntitiesEvent != null) ? m_SessionData.RegisterEntitiesEvent.GetInvocationList() : null; 
-
-          // The same delegate is added only once, because duplicates are detected in the current
-          // invocation list.
-          if ((delegates == null) || (Array.IndexOf(delegates, value) < 0))
-          {
-            m_SessionData.RegisterEntitiesEvent += value;
-
-            // A subscriber that arrives after the event already fired in this session is invoked
-            // immediately, so its entities still get registered. Verify is applied to the
-            // handler's result.
-            if (m_SessionData.m_RegisterEntitiesEventFired && value != null)
-              EVRIVIKUtility.Verify(value.Invoke(new RegisterEntitiesEventArgs()));
-          }
         }
       }
       // Removal does not undo any registrations the handler already made.
