@@ -28,11 +28,7 @@ namespace Lorvomex.Common.Application
         Name = Path.GetFileName(Assembly.GetEntryAssembly()?.Location),
         ProcessId = Process.GetCurrentProcess().Id
       };
-      object[] customAttributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof (AssemblyVersionAttribute), false);
-      if (customAttributes != null && customAttributes.Length != 0)
-        lorvomexAppInstance.LorvomexCommonVersion = new Version(((AssemblyVersionAttribute) customAttributes[0]).Version);
-      if (lorvomexAppInstance.LorvomexCommonVersion == null)
-        lorvomexAppInstance.LorvomexCommonVersion = Assembly.GetExecutingAssembly().GetName().Version;
+      lorvomexAppInstance.LorvomexCommonVersion = Assembly.GetExecutingAssembly().GetName().Version;
       return lorvomexAppInstance;
     }
 
