@@ -288,8 +288,9 @@ internal sealed class FilterParser
         }
 
         // Scans words from startAt to find where arithmetic text ends. That end is either a
-        // closing ')' or a word that parses as the operator kind that follows the text. The text
-        // is accepted only if it is not a plain number and matches the operator regex.
+        // ')' the text did not open or a word that parses as the operator kind that follows the
+        // text. The text is accepted only if it is not a plain number and matches the operator
+        // regex.
         var stringBuilder = new StringBuilder();
         var shouldRevert = false;
         var lastOpenCharacter = true;
@@ -321,7 +322,7 @@ internal sealed class FilterParser
                         return null;
                     }
 
-                    if (character.Equals(ClosingBracket))
+                    if (character.Equals(ClosingBracket) && bracketDepth-- == 0)
                     {
                         closedBracket = true;
                         closeBracketIndex = i;
