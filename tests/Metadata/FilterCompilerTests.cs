@@ -36,6 +36,15 @@ namespace Backend.Tests.Metadata
 		}
 
 		[Fact]
+		public void ABracketInsideTheArithmeticThatEndsInAPropertyDoesNotCloseTheGroup()
+		{
+			var filter = new FilterCompiler().Compile("([Amount] eq 2 * (Price + Tax)) or [Status] eq 'A'");
+
+			Assert.True(Matches(filter, new Dictionary<string, object> { ["Amount"] = 22, ["Price"] = 10, ["Tax"] = 1, ["Status"] = "X" }));
+			Assert.False(Matches(filter, new Dictionary<string, object> { ["Amount"] = 21, ["Price"] = 10, ["Tax"] = 1, ["Status"] = "X" }));
+		}
+
+		[Fact]
 		public void AnInListGivenAsTextTellsLargeIdsApart()
 		{
 			var filter = new FilterCompiler().Compile("[Id] In ('16777217', '16777219')");
