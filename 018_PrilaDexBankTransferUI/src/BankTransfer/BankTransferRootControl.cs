@@ -180,8 +180,8 @@ namespace PrilaDex.BankTransfer.UI.BankTransfer
 			set
 			{
 				
-				// The incoming document is kept so edits made on the type-specific copy can be
-				// written back to it on validation.
+				// Cleared here; the incoming document is kept once its editor is shown, so edits
+				// made on the type-specific copy can be written back to it on validation.
 				docToSave = null;
 
 				SelectBankTransferControlByDocument( value as BankTransferDocument );
