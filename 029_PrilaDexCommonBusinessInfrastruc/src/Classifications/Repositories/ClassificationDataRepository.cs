@@ -68,12 +68,7 @@ namespace PrilaDex.Common.Business.Infrastructure.Classifications.Repositories
 
             // A null cf, or a null or empty definition or dimension list, leaves the stored
             // record untouched.
-            if (cf != null)
-            {
-                if ((cf.ClasificationDef?.ClasificationDimensions?.Count ?? 0) == 0)
-                    return;
-            }
-            else
+            if ((cf?.ClasificationDef?.ClasificationDimensions?.Count ?? 0) == 0)
                 return;
 
             // Keys are dimension identifiers; a symbol repeated in the input makes Add throw on
