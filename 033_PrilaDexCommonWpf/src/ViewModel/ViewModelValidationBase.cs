@@ -315,26 +315,6 @@ namespace PrilaDex.Common.Wpf.ViewModel
 			// ToDictionary throws on a repeated name, so each public property name must occur once
 			// in the type.
 			validatableProperties = GetType().GetProperties().ToDictionary(property => property.Name);
-			ApplyContextOnReflectionAttributes(validatableProperties.Values);
-		}
-
-		/// <param name="properties"></param>
-		private void ApplyContextOnReflectionAttributes(IEnumerable<PropertyInfo> properties)
-		{
-			foreach (PropertyInfo propertyInfo in validatableProperties.Values)
-			{
-				foreach (var validationAttribute in propertyInfo.GetCustomAttributes(typeof(ValidationAttribute)))
-				{
-					IValidationByReflectionAttribute reflectionAttribute = validationAttribute as IValidationByReflectionAttribute;
-					if (reflectionAttribute != null)
-					{
-						// Reflection-driven attributes are bound to the property they decorate and
-						// to this view model instance.
-						reflectionAttribute.PropertyToCheck = propertyInfo;
-						reflectionAttribute.ViewModel = this;
-					}
-				}
-			}
 		}
 
 		protected override void UnregisterEventHandlers()
