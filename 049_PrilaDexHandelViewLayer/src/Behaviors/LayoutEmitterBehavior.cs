@@ -135,8 +135,9 @@ namespace PrilaDex.Handel.ViewLayer.Behaviors
                                 control.RaiseEvent(new RoutedEventArgs(GridSaveRequestedEvent, control));
                             };
                             // AddValueChanged holds a strong reference to the control, which keeps
-                            // it alive as long as the handler is registered; each later change of
-                            // the name adds another handler.
+                            // it alive as long as the handler is registered, so the handler is
+                            // removed while the control is unloaded; each later change of the name
+                            // adds another handler.
                             dependencyProperty.AddValueChanged(control, handler); //nowe zdarzenie
                             var element = control as FrameworkElement;
                             if (element != null)
