@@ -325,20 +325,6 @@ namespace Lorvomex.Authorization.Infrastructure.Authentication
 
         private async Task<AuthenticationResult> LoginHeadAsync(string[] scopes)
         {
-            if (_isPostLogout)
-            {
-                // After sign-out the silent attempt and _interactiveSemaphore are skipped, and
-                // _hasInteractiveLoginCompleted is not set.
-                if (_opaService != null && !string.IsNullOrEmpty(_integrityKeyService?.IntegrityKey))
-                {
-                    if (!await _opaService.CanAccessAsync(null, scopes?.FirstOrDefault()))
-                    {
-                        throw new UnauthorizedAccessException("OPA permission check failed for requested scope.");
-                    }
-                }
-                return await LoginInteractiveAsync(scopes);
-            }
-
             try
             {
                 // A build failure here is ignored. The same GetPublicApp call inside
@@ -355,6 +341,13 @@ namespace Lorvomex.Authorization.Infrastructure.Authentication
                 {
                     throw new UnauthorizedAccessException("OPA permission check failed for requested scope.");
                 }
+            }
+
+            if (_isPostLogout)
+            {
+                // After sign-out the silent attempt and _interactiveSemaphore are skipped, and
+                // _hasInteractiveLoginCompleted is not set.
+                return await LoginInteractiveAsync(scopes);
             }
 
             var account = await GetCachedAccountAsync();
