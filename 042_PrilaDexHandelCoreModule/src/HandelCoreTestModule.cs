@@ -297,7 +297,7 @@ namespace PrilaDex.Handel.Core.Module
             containerRegistry.Register<IGridItemsService, GridItemsService>();
             containerRegistry.Register<IDocumentTypeService, DocumentTypeService>();
             containerRegistry.Register<IDocTypeRepository, DocTypeRepository>();
-            containerRegistry.Register<PrilaDex.Handel.Interfaces.Services.Documents.IContractorService, PrilaDex.Handel.ApplicationLayer.Documents.Services.Commons.ContractorService>();
+            containerRegistry.Register<PrilaDex.Handel.Interfaces.Services.Documents.IContractorService, PrilaDex.Cyvetro.Handel.Core.Module.Services.ContractorServiceWithUI>();
             containerRegistry.Register<IChangeDocRealisationStateService, ChangeDocRealisationStateService>();
             containerRegistry.Register<IDocumentInRdfDispatcher, DocumentInRdfDispatcher>();
             containerRegistry.Register<IContractorStatusCheckerService, ContractorStatusCheckerService>();
