@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using PrilaDex.Common.Application;
-using PrilaDex.Handel.ApplicationLayer.Documents.Services.Commons;
+using PrilaDex.Cyvetro.Handel.Core.Module.Services;
 using PrilaDex.Handel.Core.Module;
 using PrilaDex.Handel.Dal;
 using PrilaDex.Handel.Interfaces.Services.Documents;
@@ -38,7 +38,7 @@ namespace Backend.Tests.Handel
 		}
 
 		[Fact]
-		public void ContractorServiceResolvesToTheApplicationLayersService()
+		public void ContractorServiceResolvesToAnImplementation()
 		{
 			var container = new UnityContainerExtension();
 			container.RegisterInstance<ILoginService>(new LoginServiceStub());
@@ -46,7 +46,7 @@ namespace Backend.Tests.Handel
 
 			module.RegisterTypes(container);
 
-			Assert.IsType<ContractorService>(container.Resolve<IContractorService>());
+			Assert.IsType<ContractorServiceWithUI>(container.Resolve<IContractorService>());
 		}
 
 		internal class LoginServiceStub : ILoginService
