@@ -689,7 +689,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 return "";
         }
         // usługa rozpakowująca uprzednio spakowanego delegata z @ref Handler2String@
-        internal static Delegate String2Handler(string s)
+        internal static Delegate String2Handler(string s, Type handlerType)
         {
             if ((s == null) || (s == ""))
                 return null;
@@ -701,10 +701,9 @@ namespace Lorvomex.Common.StructTree.Struct
                 throw new ArgumentException(Resources.DelegateFormatNotSupported, s);
             if (splits == null)
                 return null;
-            // Always rebuilds a static BulkObjectInfoHandler and ignores case in the method name.
-            // Callers that need another delegate type use the overload that takes the type.
+            // Builds a static delegate of the given type and ignores case in the method name.
             return Delegate.CreateDelegate(
-                   typeof(BulkObjectInfoHandler),
+                   handlerType,
                    HandlerType(splits[0]),
                    splits[1], false, true);
         }
@@ -721,18 +720,6 @@ namespace Lorvomex.Common.StructTree.Struct
             return t;
         }
 
-        // Same as String2Handler(string), but builds a delegate of the given type.
-        private static Delegate String2Handler(string s, Type handlerType)
-        {
-            if (string.IsNullOrEmpty(s))
-                return null;
-            string[] splits = s.Split(new string[] { ">>" },
-                                      StringSplitOptions.RemoveEmptyEntries);
-            if (splits.Length != 2)
-                throw new ArgumentException(Resources.DelegateFormatNotSupported, s);
-            return Delegate.CreateDelegate(handlerType, HandlerType(splits[0]), splits[1], false, true);
-        }
-
         //conversions helpers:
         //************************************************************
 
@@ -747,7 +734,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 r.IsRelationTableNameNull() ? string.Empty : r.RelationTableName, r.IsRelationTableXSDSchemaNull() ? string.Empty : r.RelationTableXSDSchema,
                 (StructElementsBaseRelation)r.ElementBaseRelation,
                 r.IsInfoHandlerNull() ? null : (ObjectInfoHandler)String2Handler(r.InfoHandler, typeof(ObjectInfoHandler)),
-                r.IsBulkInfoHandlerNull() ? null : (BulkObjectInfoHandler)String2Handler(r.BulkInfoHandler));
+                r.IsBulkInfoHandlerNull() ? null : (BulkObjectInfoHandler)String2Handler(r.BulkInfoHandler, typeof(BulkObjectInfoHandler)));
             SessionData.ElementKindIdsByGuid.Add(ek.Id.GuidId, ek.Id);
             SessionData.ElementKindIdsByInt.Add(ek.Id.IntId, ek.Id);
             return ek;
@@ -2925,7 +2912,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			                              : (ObjectInfoHandler)String2Handler(dr.GetString(ekTable.InfoHandlerColumn.ColumnName), typeof(ObjectInfoHandler));
 			    elementKind.BulkInfoHandler = dr.IsDBNull(ekTable.BulkInfoHandlerColumn.ColumnName)
                                           ? null
-                                          : (BulkObjectInfoHandler)String2Handler(dr.GetString(ekTable.BulkInfoHandlerColumn.ColumnName));
+                                          : (BulkObjectInfoHandler)String2Handler(dr.GetString(ekTable.BulkInfoHandlerColumn.ColumnName), typeof(BulkObjectInfoHandler));
 			}
 			catch (Exception exc)
 			{
