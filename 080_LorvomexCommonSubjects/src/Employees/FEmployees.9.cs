@@ -232,7 +232,6 @@ namespace Lorvomex.Common.Subjects.Employees
                     using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                     {
                         dEmployees = new DataTable();
-                        List<IResultColumn> outColumns = new List<IResultColumn>();
                         // Null result columns are passed here, so the general overload selects the
                         // default set and the caller cannot choose columns through this overload.
                         result.Add(ByCustom(null, conditions, joins, orderedCols, maxCount, out dEmployees));
