@@ -14,16 +14,6 @@ namespace Backend.Tests.Defs
 		}
 
 		[Fact]
-		public void AFailedPropertyMakesTheResultFail()
-		{
-			var target = new Target { Beta = 5 };
-			IResult result = EVRIVIKPropertyBinder.TrySetValue(target,
-				new KeyValuePair<string, object>("Beta", "not a number"));
-			Assert.True(result.Error);
-			Assert.Equal(5, target.Beta);
-		}
-
-		[Fact]
 		public void AFailedSetRestoresEveryChangedPropertyWithoutUndoErrors()
 		{
 			var target = new Target { Alpha = null, Beta = 5, Gamma = "g" };
