@@ -74,7 +74,7 @@ namespace Backend.Tests.SugarTax
 			Assert.Contains(serializer.CUKSaveDataToXml(cuk, path), message => message.Contains("9999"));
 		}
 
-		private static DataSet table(string[] columns, params object[][] rows)
+		internal static DataSet table(string[] columns, params object[][] rows)
 		{
 			DataTable table = new DataTable("A");
 			for (int i = 0; i < columns.Length; i++)
@@ -89,7 +89,7 @@ namespace Backend.Tests.SugarTax
 		/// <summary>
 		/// An interface whose calls the test answers.
 		/// </summary>
-		private sealed class Fake<T> : RealProxy
+		internal sealed class Fake<T> : RealProxy
 		{
 			private readonly Func<IMethodCallMessage, object> answer;
 
