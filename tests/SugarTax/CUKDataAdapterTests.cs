@@ -1,7 +1,5 @@
 using System;
 using System.Data;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using Lorvomex.PodatekCukrowy.DataAdapters;
 using Lorvomex.PodatekCukrowy.DataAdapters._1_1_0E;
 using Lorvomex.PodatekCukrowy.Interfaces.Helpers;
@@ -12,6 +10,7 @@ using Lorvomex.PodatekCukrowy.XML._1_1_0E;
 using PrilaDex.Users.Interfaces.DTO;
 using PrilaDex.Users.Interfaces.Services;
 using Xunit;
+using static Backend.Tests.SugarTax.CUKDeclarationTests;
 
 namespace Backend.Tests.SugarTax
 {
@@ -46,42 +45,6 @@ namespace Backend.Tests.SugarTax
 			Assert.Equal(0m, cuk.Deklaracja.PozycjeSzczegolowe.P_25);
 			Assert.Equal(0m, cuk.Deklaracja.PozycjeSzczegolowe.P_29);
 			Assert.Equal(5m, cuk.Deklaracja.PozycjeSzczegolowe.P_30);
-		}
-
-		private static DataSet table(string[] columns, params object[][] rows)
-		{
-			DataTable table = new DataTable("A");
-			for (int i = 0; i < columns.Length; i++)
-				table.Columns.Add(columns[i], rows[0][i] == DBNull.Value ? typeof(string) : rows[0][i].GetType());
-			foreach (object[] row in rows)
-				table.Rows.Add(row);
-			DataSet set = new DataSet();
-			set.Tables.Add(table);
-			return set;
-		}
-
-		/// <summary>
-		/// An interface whose calls the test answers.
-		/// </summary>
-		private sealed class Fake<T> : RealProxy
-		{
-			private readonly Func<IMethodCallMessage, object> answer;
-
-			private Fake(Func<IMethodCallMessage, object> answer) : base(typeof(T))
-			{
-				this.answer = answer;
-			}
-
-			public static T Of(Func<IMethodCallMessage, object> answer)
-			{
-				return (T)new Fake<T>(answer).GetTransparentProxy();
-			}
-
-			public override IMessage Invoke(IMessage msg)
-			{
-				IMethodCallMessage call = (IMethodCallMessage)msg;
-				return new ReturnMessage(answer(call), null, 0, call.LogicalCallContext, call);
-			}
 		}
 	}
 }
