@@ -111,6 +111,21 @@ namespace Backend.Tests.UI
 			Assert.True(result.Success, string.Join(Environment.NewLine, result.GetErrors(true, typeof(Exception)).Select(e => e.ToString())));
 		}
 
+		/// <summary>Runs the body in a session of the given id, opened before it and closed after it.</summary>
+		public static void InSession(string sessionId, Action body)
+		{
+			string tag;
+			Assert.True(FCommonServer.OpenSession(sessionId, false, out tag).Success);
+			try
+			{
+				body();
+			}
+			finally
+			{
+				FCommonServer.CloseSession(sessionId, tag);
+			}
+		}
+
 		/// <summary>Handles messages until the condition holds or the time (ms) is up; says whether it holds.</summary>
 		public static bool PumpUntil(Func<bool> condition, int timeout)
 		{
