@@ -13,7 +13,7 @@ namespace Backend.Tests.UI
 		[Fact]
 		public void ToolbarItemsWithNewTextsAreAddedAndTheClearedBarIsEmpty()
 		{
-			InSession(() =>
+			Ui.InSession("controls-test", () =>
 			{
 				using (DaltedorManagedControl control = new DaltedorManagedControl())
 				{
@@ -31,7 +31,7 @@ namespace Backend.Tests.UI
 		[Fact]
 		public void TheInfoBoxListsTheErrorsOfAResultWithoutADescription()
 		{
-			InSession(() =>
+			Ui.InSession("controls-test", () =>
 			{
 				using (DaltedorInfoBoxControl box = new DaltedorInfoBoxControl())
 				{
@@ -41,20 +41,6 @@ namespace Backend.Tests.UI
 					Assert.Null(Record.Exception(() => box.SetValues(null, "Zapis nie powiódł się.", "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, result, true, -1, true, -1)));
 				}
 			});
-		}
-
-		private static void InSession(Action body)
-		{
-			string tag;
-			Assert.True(FCommonServer.OpenSession("controls-test", false, out tag).Success);
-			try
-			{
-				body();
-			}
-			finally
-			{
-				FCommonServer.CloseSession("controls-test", tag);
-			}
 		}
 	}
 }
