@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Xml;
+using Backend.Tests.UI;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
 using Xunit;
@@ -44,24 +45,10 @@ namespace Backend.Tests.DAL
 	[Collection("sessions")]
 	public class XmlExportProcessTests
 	{
-		private static void InSession(Action test)
-		{
-			string tag;
-			Assert.True(FCommonServer.OpenSession("xml-export-test", false, out tag).Success);
-			try
-			{
-				test();
-			}
-			finally
-			{
-				FCommonServer.CloseSession("xml-export-test", tag);
-			}
-		}
-
 		[Fact]
 		public void AnEntryThatFailsToExportIsReported()
 		{
-			InSession(() =>
+			Ui.InSession("xml-export-test", () =>
 			{
 				using (XmlExportProcess export = new XmlExportProcess(new MemoryStream()))
 				{
@@ -75,7 +62,7 @@ namespace Backend.Tests.DAL
 		[Fact]
 		public void AsyncExportWritesTheGivenEntries()
 		{
-			InSession(() =>
+			Ui.InSession("xml-export-test", () =>
 			{
 				MemoryStream stream = new MemoryStream();
 				XmlExportProcess export = new XmlExportProcess(stream);
