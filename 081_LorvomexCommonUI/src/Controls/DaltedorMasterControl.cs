@@ -144,7 +144,7 @@ namespace Lorvomex.Common.UI.Controls
         private void ButtonFilterPopup_Click(object sender, EventArgs e)
         {
             //jeżeli nie filtra, to return
-            if ((DataSupplier as DaltedorDataSupplier).FilterItems == null)
+            if (FilterItems == null)
             {
                 return;
             }
