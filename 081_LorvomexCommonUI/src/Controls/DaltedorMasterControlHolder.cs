@@ -154,7 +154,7 @@ namespace Lorvomex.Common.UI.Controls
             toolStrip2.SuspendLayout();
             toolStrip2.Items.Clear();
             // Overflow is switched on only while the buttons are added, so layout can mark the
-            // ones that do not fit with a Placement other than None.
+            // ones that do not fit with a Placement other than Main.
             toolStrip2.CanOverflow = true; // będziemy liczyli przyciski które się nie mieszczą - takie są przenoszone na toolStrip1
 
             toolStrip1.Items.Clear();
@@ -363,9 +363,9 @@ namespace Lorvomex.Common.UI.Controls
                 {
                     ToolStripItem item = items[itemIndex];
 
-                    // Placement other than None means the item did not fit in toolStrip2's main
+                    // Placement other than Main means the item did not fit in toolStrip2's main
                     // area; it is moved to toolStrip1 and shown as an icon only.
-                    if (item.Placement != ToolStripItemPlacement.None)
+                    if (item.Placement != ToolStripItemPlacement.Main)
                     {                  // jeżeli item się nie mieści, zmień go DisplayStyle na Image i przenieś do tostrip1
                         item.DisplayStyle = ToolStripItemDisplayStyle.Image;
                         toolStrip1.Items.Insert(0, item);
