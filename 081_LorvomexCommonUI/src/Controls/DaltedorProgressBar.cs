@@ -21,6 +21,7 @@ public class DaltedorProgressBar : DaltedorPanel
     // ReSharper disable once InconsistentNaming
     private ProgressBarControl progressBarControl;
     private MarqueeProgressBarControl marqueeProgressBarControl;
+    private bool marqueeStyleSelected;
 
     #endregion
 
@@ -56,11 +57,12 @@ public class DaltedorProgressBar : DaltedorPanel
 
     public ProgressBarStyle Style
     {
-        // Style is inferred from visibility, so any non-Marquee value reads back as Continuous,
-        // Blocks included.
-        get => progressBarControl.Visible ? ProgressBarStyle.Continuous : ProgressBarStyle.Marquee;
+        // Style is inferred from the last selected bar, so any non-Marquee value reads back as
+        // Continuous, Blocks included.
+        get => marqueeStyleSelected ? ProgressBarStyle.Marquee : ProgressBarStyle.Continuous;
         set
         {
+            marqueeStyleSelected = value == ProgressBarStyle.Marquee;
             // Hides first and shows second, so at no moment are both bars visible in the shared
             // Fill area.
             if (value == ProgressBarStyle.Marquee)
