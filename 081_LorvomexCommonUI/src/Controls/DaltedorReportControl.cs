@@ -93,8 +93,9 @@ namespace Lorvomex.Common.UI.Controls
 
 			reportViewer.LocalReport.LoadReportDefinition(reportData);
 
-			// The sandbox for report expressions is given an unrestricted permission set.
-			PermissionSet permissions = new PermissionSet(PermissionState.Unrestricted);
+			// The sandbox for report expressions is given execution permission only.
+			PermissionSet permissions = new PermissionSet(PermissionState.None);
+			permissions.AddPermission(new SecurityPermission(SecurityPermissionFlag.Execution));
 			reportViewer.LocalReport.SetBasePermissionsForSandboxAppDomain(permissions);
 
 			// Parameters and data sources come from one collection: ReportDataSource items become
@@ -126,8 +127,9 @@ namespace Lorvomex.Common.UI.Controls
 			// Subreports are stored so the SubreportProcessing callback can match them by name
 			// later.
 			this.subReports = subReports;
-			// The handler is attached on every call, so calling this overload repeatedly runs the
-			// callback more than once per subreport.
+			// The handler is detached before attaching, so it runs once per subreport even when
+			// this overload is called repeatedly.
+			reportViewer.LocalReport.SubreportProcessing -= new SubreportProcessingEventHandler(LocalReport_SubreportProcessing);
 			reportViewer.LocalReport.SubreportProcessing += new SubreportProcessingEventHandler(LocalReport_SubreportProcessing);
 			// A null subReports collection throws here.
 			foreach (var subReport in subReports)
@@ -158,7 +160,8 @@ namespace Lorvomex.Common.UI.Controls
 			reportViewer.Messages = new CustomMessages();
 			// Parameters are set after the path is assigned, because they belong to the report at
 			// that path.
-			reportViewer.ServerReport.SetParameters(parameters);
+			if (parameters != null)
+				reportViewer.ServerReport.SetParameters(parameters);
 			// The constructor already attached this handler, so after this call it runs at least
 			// twice per error.
 			reportViewer.ReportError += new ReportErrorEventHandler(reportViewer_ReportError);
