@@ -183,9 +183,8 @@ namespace Lorvomex.Common.UI.Controls
                 // selectionFont must not be null then.
                 if (Appearance.Text.Options.UseFont)
                 {
-                    // SystemFontName is the name of a system font and can be empty for other
-                    // fonts.
-                    cp.FontName = selectionFont.SystemFontName;
+                    // Name is the font family name, set for system and other fonts alike.
+                    cp.FontName = selectionFont.Name;
                     cp.FontSize = selectionFont.Size;
                     cp.Bold = selectionFont.Bold;
                     cp.Italic = selectionFont.Italic;
@@ -360,10 +359,15 @@ namespace Lorvomex.Common.UI.Controls
 		private void OnContentChanged(object sender,EventArgs e) {
 			if (maxLength>0 && Text.Length>maxLength) {
 				SuspendLayout();
-				DocumentPosition position = Document.CreatePosition(maxLength);
-				// The deleted length is the overflow; for example maxLength 10 with 13 characters
-				// deletes 3 starting at position 10.
-				DocumentRange range = Document.CreateRange(position,Text.Length-maxLength);
+				// Text counts a paragraph break as two characters while document positions count
+				// it as one, so the kept part is measured in document positions; a break that would
+				// straddle the limit is dropped.
+				string kept = Text.Substring(0, maxLength);
+				if (kept[kept.Length - 1] == '\r')
+					kept = kept.Substring(0, kept.Length - 1);
+				int start = kept.Replace("\r\n", "\n").Length;
+				DocumentPosition position = Document.CreatePosition(start);
+				DocumentRange range = Document.CreateRange(position,Text.Replace("\r\n", "\n").Length-start);
 				Document.Delete(range); 
 				ResumeLayout();
 			}
