@@ -107,14 +107,15 @@ namespace Lorvomex.Common.UI.Controls
 				return base.IsSplitterFixed;
 			}
 			// While the splitter is fixed, the current position is stored and the handler puts it
-			// back after every change. The handler is attached on each true assignment, so setting
-			// true twice subscribes it twice.
+			// back after every change. The handler is detached before it is attached, so setting
+			// true twice subscribes it only once.
 			set
 			{
 				base.IsSplitterFixed = value;
 				if (base.IsSplitterFixed)
 				{
 					splitterPosition = SplitterPosition;
+					base.SplitterPositionChanged -= OnSplitterPositionChanged;
 					base.SplitterPositionChanged += OnSplitterPositionChanged;
 				}
 				else
