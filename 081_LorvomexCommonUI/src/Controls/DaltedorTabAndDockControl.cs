@@ -507,13 +507,16 @@ namespace Lorvomex.Common.UI.Controls
     /// <returns></returns>
     public override bool CancelChanges()
     {
-      // Only the selected tab's control is cancelled, then the base class cancels its own state.
+      // Only the selected tab's control, or the single directly hosted child, is cancelled, then
+      // the base class cancels its own state.
       if ( m_TabControl.SelectedTabPage != null && m_TabControl.SelectedTabPage.Controls.Count > 0)
       {
         DaltedorUIControl oCtrl = m_TabControl.SelectedTabPage.Controls[ 0 ] as DaltedorUIControl;
         if ( oCtrl != null )
           oCtrl.CancelChanges();
       }
+      else if ( firstUIControl != null )
+        firstUIControl.CancelChanges();
 
       return base.CancelChanges();
     }
