@@ -451,12 +451,14 @@ namespace Lorvomex.Common.UI.Controls
         /// <param name="obj"></param>
         public DaltedorCustomPropertyCollection(Object obj)
         {
-            // Only public instance properties are included, in reflection order; a property that
-            // descriptors cannot find makes the constructor throw.
+            // Only public instance properties other than indexers are included, in reflection
+            // order; a property that descriptors cannot find makes the constructor throw.
             Type objType = obj.GetType();
             PropertyInfo[] pI = objType.GetProperties();
             foreach (var propertyInfo in pI)
             {
+                if (propertyInfo.GetIndexParameters().Length > 0)
+                    continue;
                 // Inherited attributes are included, so ReadOnly and DefaultValue on base
                 // declarations affect the descriptor.
                 Attribute[] aO = (Attribute[])propertyInfo.GetCustomAttributes(typeof(Attribute), true);
