@@ -111,10 +111,9 @@ namespace Lorvomex.Common.UI.Controls
         {
             get
             {
-                // The getter reads Appearance.HAlignment, while the setter writes
-                // Appearance.TextOptions.HAlignment, so a value just set may not be the one read
-                // back here.
-                switch (Properties.Appearance.HAlignment)
+                // The getter reads Appearance.TextOptions.HAlignment, the same property the setter
+                // writes, so a value just set is the one read back here.
+                switch (Properties.Appearance.TextOptions.HAlignment)
                 {
                     case DevExpress.Utils.HorzAlignment.Center:
                         return HorizontalAlignment.Center;
