@@ -142,8 +142,9 @@ namespace Lorvomex.Common.UI.Controls
                     SuperTip = new DevExpress.Utils.SuperToolTip();
                 if (System.ComponentModel.LicenseManager.UsageMode == System.ComponentModel.LicenseUsageMode.Runtime)
                 {
-                    if (SuperTip != null)
-                        return SuperTip.ToString();
+                    DevExpress.Utils.ToolTipItem item = SuperTip.Items.Count > 0 ? SuperTip.Items[0] as DevExpress.Utils.ToolTipItem : null;
+                    if (item != null)
+                        return item.Text;
                     else
                         return "";
                 }

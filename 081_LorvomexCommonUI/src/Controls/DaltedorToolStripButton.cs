@@ -31,7 +31,8 @@ namespace Lorvomex.Common.UI.Controls
                 }
                 // Outside runtime, for example in the designer, an empty string is always
                 // returned.
-                return LicenseManager.UsageMode == LicenseUsageMode.Runtime && SuperTip != null ? SuperTip.ToString() : "";
+                ToolTipItem item = SuperTip.Items.Count > 0 ? SuperTip.Items[0] as ToolTipItem : null;
+                return LicenseManager.UsageMode == LicenseUsageMode.Runtime && item != null ? item.Text : "";
             }
             set
             {

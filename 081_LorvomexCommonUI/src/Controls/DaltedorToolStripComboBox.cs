@@ -113,7 +113,8 @@ namespace Lorvomex.Common.UI.Controls
             {
                 // SuperTip is created in the default constructor, which every constructor chains
                 // to, so it is not null here unless replaced later.
-                return SuperTip.ToString();
+                ToolTipItem tipItem = SuperTip.Items.Count > 0 ? SuperTip.Items[0] as ToolTipItem : null;
+                return tipItem != null ? tipItem.Text : string.Empty;
             }
             set
             {
@@ -156,8 +157,7 @@ namespace Lorvomex.Common.UI.Controls
                 Items.Clear();
                 Items.AddRange(toolStripComboBox.Items);
                 DropDownStyle = toolStripComboBox.DropDownStyle;
-                DropDownSuperTip.Items.Clear();
-                DropDownSuperTip.Items.Add(toolStripComboBox.ToolTipText);
+                ToolTipText = toolStripComboBox.ToolTipText;
                 Hidden = !toolStripComboBox.Visible;
                 Enabled = toolStripComboBox.Enabled;
                 // SelectedIndex is applied first and SelectedItem second, so the item wins if both
@@ -176,9 +176,14 @@ namespace Lorvomex.Common.UI.Controls
         {
             if (barItem is BarEditItem)
             {
-                // Replacing Edit drops the handler attached in the default constructor, so
-                // SelectedIndexChanged is no longer raised for this instance.
-                Edit = (barItem as BarEditItem).Edit; 
+                // Only a combo editor is taken over, and the selection handler is attached to it
+                // so SelectedIndexChanged keeps being raised for this instance.
+                RepositoryItemComboBox comboEdit = (barItem as BarEditItem).Edit as RepositoryItemComboBox;
+                if (comboEdit != null)
+                {
+                    Edit = comboEdit;
+                    comboEdit.SelectedIndexChanged += OnComboBoxSelectedItemIndexChanged;
+                }
             }
         }
         /// <summary>

@@ -354,7 +354,11 @@ namespace Lorvomex.Common.UI.Controls
         /// </summary>
         public string ToolTipText
         {
-            get { return SuperTip.ToString(); }
+            get
+            {
+                ToolTipItem item = SuperTip.Items.Count > 0 ? SuperTip.Items[0] as ToolTipItem : null;
+                return item != null ? item.Text : string.Empty;
+            }
             set
             {
 				SuperTip.Items.Clear();
@@ -470,7 +474,11 @@ namespace Lorvomex.Common.UI.Controls
 
         public string ToolTipText
         {
-            get { return SuperTip.ToString(); }
+            get
+            {
+                ToolTipItem item = SuperTip.Items.Count > 0 ? SuperTip.Items[0] as ToolTipItem : null;
+                return item != null ? item.Text : string.Empty;
+            }
             set
             {
 				SuperTip.Items.Clear();

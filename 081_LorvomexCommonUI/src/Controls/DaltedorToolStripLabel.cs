@@ -114,7 +114,7 @@ namespace Lorvomex.Common.UI.Controls
 
         public string ToolTipText
         {
-            get { return SuperTip.ToString(); }
+            get { DevExpress.Utils.ToolTipItem item = SuperTip.Items.Count > 0 ? SuperTip.Items[0] as DevExpress.Utils.ToolTipItem : null; return item != null ? item.Text : string.Empty; }
             set
             {
                 SuperTip.Items.Clear();
