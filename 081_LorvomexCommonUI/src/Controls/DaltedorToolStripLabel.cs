@@ -114,9 +114,15 @@ namespace Lorvomex.Common.UI.Controls
 
         public string ToolTipText
         {
-            get { DevExpress.Utils.ToolTipItem item = SuperTip.Items.Count > 0 ? SuperTip.Items[0] as DevExpress.Utils.ToolTipItem : null; return item != null ? item.Text : string.Empty; }
+            get
+            {
+                DevExpress.Utils.ToolTipItem item = SuperTip.Items.Count > 0 ? SuperTip.Items[0] as DevExpress.Utils.ToolTipItem : null;
+                return item != null ? item.Text : string.Empty;
+            }
             set
             {
+                if (SuperTip == null)
+                    SuperTip = new DevExpress.Utils.SuperToolTip();
                 SuperTip.Items.Clear();
                 SuperTip.Items.Add(value);
             }
