@@ -112,7 +112,8 @@ namespace Lorvomex.Common.UI.Controls
         {
             get
             {
-                return this.SuperTip.ToString();
+                ToolTipItem item = this.SuperTip.Items.Count > 0 ? this.SuperTip.Items[0] as ToolTipItem : null;
+                return item != null ? item.Text : string.Empty;
             }
             set
             {
