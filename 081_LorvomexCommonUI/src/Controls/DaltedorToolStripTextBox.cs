@@ -76,11 +76,11 @@ namespace Lorvomex.Common.UI.Controls
         bool IDaltedorToolStripItemExt.EndGroup { get; set; }
 
         /// <summary>
-        /// Throws when EditValue is null, which holds until a value has been entered or set.
+        /// Returns null when EditValue is null, which holds until a value has been entered or set.
         /// </summary>
         public string Text 
         {
-            get { return EditValue.ToString(); }
+            get { return EditValue == null ? null : EditValue.ToString(); }
         }
 
 		#region IDaltedorToolStripItem Members
