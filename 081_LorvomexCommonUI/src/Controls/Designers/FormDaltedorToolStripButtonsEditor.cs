@@ -13,8 +13,8 @@ namespace Lorvomex.Common.UI.Controls.Designers
     public class FormDaltedorToolStripButtonsEditor : Form
     {
         /// <summary>
-        /// Working list that add, remove and refresh use. After a move, its order can differ from
-        /// the list view.
+        /// Working list that add, remove and refresh use. The move handlers reorder it together
+        /// with the list view.
         /// </summary>
         List<ToolStripItem> items;
 
@@ -53,9 +53,9 @@ namespace Lorvomex.Common.UI.Controls.Designers
         }
 
         /// <summary>
-        /// Order is taken from the list view, not from items, because the move handlers reorder
-        /// only the list view. The getter clears and refills items, so reading it also overwrites
-        /// the working list; repeated reads return the same array.
+        /// Order is taken from the list view, which the move handlers reorder. The getter clears
+        /// and refills items, so reading it also overwrites the working list; repeated reads
+        /// return the same array.
         /// </summary>
         public ToolStripItem[] EditorResults
         {
@@ -252,6 +252,8 @@ namespace Lorvomex.Common.UI.Controls.Designers
                 int selectedIndex = lvi.Index;
                 daltedorListViewButtons.Items.Remove(lvi);
                 daltedorListViewButtons.Items.Insert(selectedIndex - 1, lvi);
+                items.Remove(lvi.Tag as ToolStripItem);
+                items.Insert(selectedIndex - 1, lvi.Tag as ToolStripItem);
             }
         }
 
@@ -274,6 +276,8 @@ namespace Lorvomex.Common.UI.Controls.Designers
                 int selectedIndex = lvi.Index;
                 daltedorListViewButtons.Items.Remove(lvi);
                 daltedorListViewButtons.Items.Insert(selectedIndex + 1, lvi);
+                items.Remove(lvi.Tag as ToolStripItem);
+                items.Insert(selectedIndex + 1, lvi.Tag as ToolStripItem);
             }
         }
 
@@ -320,7 +324,8 @@ namespace Lorvomex.Common.UI.Controls.Designers
         /// </summary>
         private void daltedorListViewButtons_AfterLabelEdit(object sender, LabelEditEventArgs e)
         {
-            (daltedorListViewButtons.Items[e.Item].Tag as ToolStripItem).Name = e.Label;
+            if (e.Label != null)
+                (daltedorListViewButtons.Items[e.Item].Tag as ToolStripItem).Name = e.Label;
         }
 
         protected override void Dispose(bool disposing)
