@@ -51,10 +51,11 @@ namespace Lorvomex.Common.UI.Controls
 				if (IntPtr.Zero == hDC)
 					return;
 
-				// The device context from GetDCEx is never released here; only the Graphics object
-				// is disposed.
+				// The device context from GetDCEx is released after the Graphics object is
+				// disposed.
 				using (System.Drawing.Graphics g = System.Drawing.Graphics.FromHdc(hDC))
 					obj.OnNonClientAreaPaint(new NonClientPaintEventArgs(g, bounds, clipRegion));
+				User32.ReleaseDC(hWnd, hDC);
 
 
 			}

@@ -57,6 +57,9 @@ namespace Lorvomex.Common.UI.Platform
     public static extern IntPtr GetDCEx( IntPtr hWnd, IntPtr hrgnClip, uint flags );
 
     [DllImport( "user32.dll" )]
+    public static extern int ReleaseDC( IntPtr hWnd, IntPtr hDC );
+
+    [DllImport( "user32.dll" )]
     public static extern ushort GetKeyState( int nVirtKey );
 
     [DllImport( "user32.dll" )]
