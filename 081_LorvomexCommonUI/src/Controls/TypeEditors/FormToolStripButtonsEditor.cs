@@ -54,8 +54,8 @@ namespace Lorvomex.Common.UI.Controls.TypeEditors
         }
 
         /// <summary>
-        /// Each read rebuilds items from the list view's current order, because moving an entry up
-        /// or down reorders only the list view. Read before Load has filled the list, it returns an
+        /// Each read rebuilds items from the list view's current order, which moving an entry up
+        /// or down keeps matched with items. Read before Load has filled the list, it returns an
         /// empty array and leaves items empty.
         /// </summary>
         public ToolStripItem[] EditorResults
@@ -231,6 +231,8 @@ namespace Lorvomex.Common.UI.Controls.TypeEditors
                 int startIndex = itemToMove.Index;
                 daltedorListViewButtons.Items.Remove(itemToMove);
                 daltedorListViewButtons.Items.Insert(startIndex - 1, itemToMove);
+                items.Remove(itemToMove.Tag as ToolStripItem);
+                items.Insert(startIndex - 1, itemToMove.Tag as ToolStripItem);
             }
         }
 
@@ -249,6 +251,8 @@ namespace Lorvomex.Common.UI.Controls.TypeEditors
                 int startIndex = itemToMove.Index;
                 daltedorListViewButtons.Items.Remove(itemToMove);
                 daltedorListViewButtons.Items.Insert(startIndex + 1, itemToMove);
+                items.Remove(itemToMove.Tag as ToolStripItem);
+                items.Insert(startIndex + 1, itemToMove.Tag as ToolStripItem);
             }
         }
 
