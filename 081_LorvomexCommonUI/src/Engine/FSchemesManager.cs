@@ -328,10 +328,10 @@ namespace Lorvomex.Common.UI.Engine
         {
           var att = ( (DefaultValueAttribute[])propInfo.GetCustomAttributes( typeof( DefaultValueAttribute ), true ) )[0];
           // Integer defaults are split as ARGB bytes, e.g. 0xFF00FF00 gives A=255, R=0, G=255,
-          // B=0; a negative int makes Convert.ToUInt32 throw OverflowException.
+          // B=0; an int is reinterpreted bit for bit, so opaque defaults stored as negative ints work.
           if( att.Value is int || att.Value is long )
           {
-            var col = Convert.ToUInt32( att.Value );
+            var col = att.Value is int ? unchecked( (uint)(int)att.Value ) : Convert.ToUInt32( att.Value );
             return Color.FromArgb( (int)( ( col & 0xFF000000 ) >> 24 ),
                     (int)( ( col & 0x00FF0000 ) >> 16 ),
                     (int)( ( col & 0x0000FF00 ) >> 8 ),
@@ -457,8 +457,8 @@ namespace Lorvomex.Common.UI.Engine
     {
       get
       {
-        // Throws NullReferenceException when the session's dictionary was never created.
-        return SessionData.SdSchemes.Count;
+        // Gives 0 when the session's dictionary was never created.
+        return SessionData.SdSchemes == null ? 0 : SessionData.SdSchemes.Count;
       }
     }
 
