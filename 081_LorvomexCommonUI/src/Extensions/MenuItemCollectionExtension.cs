@@ -35,7 +35,7 @@ namespace Lorvomex.Common.UI.Extensions
       if (!contains)
       {
         // Distinct compares references, so it does not remove items whose captions match.
-        IEnumerable<MenuItem> newItems = new List<MenuItem>() { menuItem }.Concat(collection.OfType<MenuItem>()).Distinct();
+        IEnumerable<MenuItem> newItems = new List<MenuItem>() { menuItem }.Concat(collection.OfType<MenuItem>()).Distinct().ToList();
         // The collection is rebuilt because there is no insert at the front, which shifts the
         // indexes of the existing items.
         collection.Clear();
