@@ -30,7 +30,6 @@ namespace Lorvomex.Common.Resources
                     form = (SplashForm_)f;
                     break;
                 }
-                return;
             }
 
             if (form == null)
