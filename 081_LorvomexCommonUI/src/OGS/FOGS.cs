@@ -297,11 +297,14 @@ namespace Lorvomex.Common.UI.OGS {
                 }
                 SessionData.MainForm = mainForm;
 
-                SessionData.MainForm.Deactivate += new EventHandler(MainForm_Deactivate);
-                SessionData.MainForm.Activated += new EventHandler(MainForm_Activated);
-                SessionData.MainForm.VisibleChanged += new EventHandler(MainForm_VisibleChanged);
-                SessionData.MainForm.Shown += new EventHandler(MainForm_Shown);
-                SessionData.MainForm.FormClosing += MainForm_FormClosing;
+                if (SessionData.MainForm != null)
+                {
+                    SessionData.MainForm.Deactivate += new EventHandler(MainForm_Deactivate);
+                    SessionData.MainForm.Activated += new EventHandler(MainForm_Activated);
+                    SessionData.MainForm.VisibleChanged += new EventHandler(MainForm_VisibleChanged);
+                    SessionData.MainForm.Shown += new EventHandler(MainForm_Shown);
+                    SessionData.MainForm.FormClosing += MainForm_FormClosing;
+                }
             }
 			catch (Exception e)
 			{
@@ -590,6 +593,8 @@ namespace Lorvomex.Common.UI.OGS {
 		/// <returns>Zwraca prawdę, gdy  spróbowano tego typu akcji; fałsz - w przeciwnym przypadku.</returns>
         public static bool ActivateMdiChildWithControlOfType(Type controlType)
         {
+			if (SessionData.MainForm == null)
+				return false;
 			foreach (Form child in SessionData.MainForm.MdiChildren)
 			{
 				DaltedorForm childAsDaltedorForm = child as DaltedorForm;
@@ -627,7 +632,7 @@ namespace Lorvomex.Common.UI.OGS {
                         runState = (RunState)runParameters[const_RunState];
 
                 // poszukamy okienka z wystąpieniem danej klasy
-                if (runState == RunState.NonModal)
+                if (runState == RunState.NonModal && SessionData.MainForm != null)
                 {
                     foreach (Form childForm in SessionData.MainForm.MdiChildren)
                     {
