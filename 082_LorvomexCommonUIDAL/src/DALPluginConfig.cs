@@ -54,17 +54,14 @@ namespace Lorvomex.Common.UI.DAL
 
         public void SetDefaultValues()
         {
-            DataSet ds = ControlDataObject as DataSet;
+            DALPluginParameterHolderList paramsList = ControlDataObject as DALPluginParameterHolderList;
 
-            // Defaults are applied only when the data set holds exactly one configuration row.
-            if (ds == null || ds.Tables["DALPluginConfig"].Rows.Count != 1)
+            // Defaults are applied only when the control holds a parameter list.
+            if (paramsList == null)
             {
                 return;
             }
 
-            DALPluginParameterHolderList paramsList;
-
-            paramsList = ds.Tables["DALPluginConfig"].Rows[0]["PluginParameterList"] as DALPluginParameterHolderList;
             EVRIVIKUtility.Verify(paramsList.SetDefaultValues(PluginGuid));
 
             foreach (DALPluginParameterHolder paramHolder in paramsList)
@@ -308,7 +305,14 @@ namespace Lorvomex.Common.UI.DAL
             {
                 // Convert.ChangeType parses with the current culture, so decimal separators follow
                 // the user's regional settings.
-                val = Convert.ChangeType(textBoxValue.Text, paramh.ParameterAttribute.PropertyType);
+                if (paramh.ParameterAttribute.PropertyType.IsEnum)
+                {
+                    val = Enum.Parse(paramh.ParameterAttribute.PropertyType, textBoxValue.Text);
+                }
+                else
+                {
+                    val = Convert.ChangeType(textBoxValue.Text, paramh.ParameterAttribute.PropertyType);
+                }
                 ErrorProvider.SetError(textBoxValue, "");
             }
             catch (System.Exception)
