@@ -166,9 +166,9 @@ namespace Lorvomex.Common.UI.DAL
             bool readOnly = FApplication.State.Equals(ApplicationState.FirmLoggedOn);
             // Editing of the Enabled column and the Save, Cancel and Select buttons all follow the
             // same read-only test, so both are on or off together.
-            colEnabled.OptionsColumn.AllowEdit = readOnly;
+            colEnabled.OptionsColumn.AllowEdit = !readOnly;
 
-            if (readOnly)
+            if (!readOnly)
             {
                 SaveCancelButtonsLocation = SelectButtonsLocation = DaltedorToolStripItemLocation.External;
             }
