@@ -180,6 +180,7 @@ public class HistorySettingsControl : DaltedorMasterGrid
 	{
 		EVRIVIKUtility.Verify(FDALInstaller.GetTotalDataSet(out DataSet dataSet, false));
 		DALMaker.MoveAttrs2ExtendedProp(dataSet);
+		m_HistorySettingsBindingList.Clear();
 
 		// Pobieranie listy tabel aplikacji
 		foreach (DataTable dataTable in dataSet.Tables)
@@ -204,7 +205,7 @@ public class HistorySettingsControl : DaltedorMasterGrid
 			}
 		}
 
-		// The same list instance is reused, so each further call appends the tables again.
+		// The same list instance is reused; it is cleared before the tables are listed again.
 		return m_HistorySettingsBindingList;
 	}
 
