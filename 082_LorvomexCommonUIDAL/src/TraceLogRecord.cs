@@ -486,9 +486,16 @@ namespace Lorvomex.Common.UI.DAL
             // read them.
             if (pi.GetIndexParameters().Length == 0)
             {
-                object o = pi.GetValue(obj, null);
-                // A null value is printed as "null" so it stays distinct from an empty string.
-                result += "\n" + @"Value: " + ((o != null) ? o.ToString() : "null");
+                try
+                {
+                    object o = pi.GetValue(obj, null);
+                    // A null value is printed as "null" so it stays distinct from an empty string.
+                    result += "\n" + @"Value: " + ((o != null) ? o.ToString() : "null");
+                }
+                catch (Exception ex)
+                {
+                    result += "\n" + @"Value: " + ex.GetBaseException().GetType().FullName;
+                }
             }
             else
             {
