@@ -180,7 +180,7 @@ namespace Lorvomex.Common.Users
                     if (FRoles.GetOperationsIdsByRole(this.id, out opIds).Success)
                         this.operationsids = opIds;
                 }
-                return this.operationsids.ToArray();
+                return this.operationsids == null ? null : this.operationsids.ToArray();
             }
         }
         #endregion
@@ -195,6 +195,8 @@ namespace Lorvomex.Common.Users
             this.id = new CIdentifier(roleSrc.Id.IntId, roleSrc.Id.GuidId);
             this.name = roleSrc.Name;
             this.description = roleSrc.Description;
+            this.systemrole = roleSrc.SystemRole;
+            this.globalrole = roleSrc.GlobalRole;
             // Reading the source's UsersIds and OperationsIds may trigger the source's own lazy
             // database read.
             this.usersids = new List<IIdentifier>(roleSrc.UsersIds);
