@@ -38,7 +38,7 @@ namespace Lorvomex.Common.Users
         /// </returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode() | m_Password.GetHashCode();
+            return m_Password.GetHashCode();
         }
 
         /// <summary>
