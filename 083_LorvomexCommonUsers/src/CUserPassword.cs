@@ -202,7 +202,7 @@ namespace Lorvomex.Common.Users {
                     return Password == password.Password;
                 }
             } finally {
-                if (wasEncrypted) {
+                if (wasEncrypted && !Encrypted) {
                     Encrypt();
                 }
                 if (otherPasswordWasEncrypted && otherPswd != null) {
@@ -370,7 +370,8 @@ namespace Lorvomex.Common.Users {
                     Decrypt();
                     result = GetHash(this.Password, inTime);
                 } finally {
-                    Encrypt();
+                    if (!this.Encrypted)
+                        Encrypt();
                 }
             } else {
                 return GetHash(Password, inTime);
