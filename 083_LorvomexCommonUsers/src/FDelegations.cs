@@ -352,7 +352,7 @@ namespace Lorvomex.Common.Users
           {
             if (delegatedDr.ActiveFrom > dt_Active_From)
               dt_Active_From = delegatedDr.ActiveFrom;
-            if (delegatedDr.ActiveTo < dt_Active_To)
+            if (dt_Active_To == default(DateTime) || delegatedDr.ActiveTo < dt_Active_To)
               dt_Active_To = delegatedDr.ActiveTo;
           }
 
@@ -448,9 +448,9 @@ namespace Lorvomex.Common.Users
                 effPermDataRow.ActiveFrom = dateFrom;
               }
 
-              if (effPermDataRow.ActiveTo < dt_Active_To)
+              if (effPermDataRow.ActiveTo > dateTo)
               {
-                effPermDataRow.ActiveTo = dt_Active_To;
+                effPermDataRow.ActiveTo = dateTo;
               }
 
             }
