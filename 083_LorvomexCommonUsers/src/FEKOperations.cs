@@ -1237,8 +1237,8 @@ namespace Lorvomex.Common.Users
             CAvailableOperation[] availables = null;
             if (Result.Check(GetAvailableOperations(out availables)).Error)
               return Result;
-            defined = availables.Any(av => av.Id == operationId
-              && av.ElementKind.Id == ekid);
+            defined = availables.Any(av => Equals(av.Id, operationId)
+              && Equals(av.ElementKind.Id, ekid));
           }
           else
           {
@@ -1319,7 +1319,7 @@ namespace Lorvomex.Common.Users
             if (Result.Check(GetAvailableOperations(out availables)).Error)
               return Result;
             defined = availables.Any(av => av.Shortcut == operationshortcut
-              && av.ElementKind.Id == ekid);
+              && Equals(av.ElementKind.Id, ekid));
           }
           else
           {
@@ -1579,10 +1579,19 @@ namespace Lorvomex.Common.Users
             if (!CIdentifier.IsNullOrEmpty(item.Id))
             {
               IOperation oper = null;
-              // GetOperation applies the hide-mode availability filter. In that mode only
-              // available operations count as existing here.
-              if (!Result.Check(GetOperation(item.Id, out oper)).Success)
+              // The table is read directly, so operations hidden as unavailable also count as
+              // existing here.
+              DSDefPermissions.EKOperationsDataTable existTable = new DSDefPermissions.EKOperationsDataTable();
+              if (!Result.Check(
+                    DALFExec.ExecuteCmd(
+                      DALMaker.MakeReadRequest(
+                        existTable,
+                        new ICondition[] {
+                          DALMaker.MakeIdentifierCondition(item.Id, existTable.OperationIdColumn, existTable.GuidColumn) }
+                      ))).Success)
                 return Result;
+              if (existTable.Rows.Count > 0)
+                oper = new COperation(existTable.Rows[0]);
               if (oper != null)
               {
                 // Stopping here writes nothing, but items earlier in the sequence may already have
@@ -1803,7 +1812,10 @@ namespace Lorvomex.Common.Users
 
         // Every change notification, local or remote, rebuilds the session cache from the database
         // before any handler runs, so handlers read the new state.
-        Result.Check(PrepareOperationsList(out SessionData.AllOperations));
+        lock (SessionData.OpersLockObj)
+        {
+          Result.Check(PrepareOperationsList(out SessionData.AllOperations));
+        }
 
         // The list lock is held while handlers are dispatched, so add and remove wait instead of
         // changing the list mid-dispatch.
@@ -3605,7 +3617,7 @@ namespace Lorvomex.Common.Users
           dsDefPerm,
           null,
           extJoins,
-          extConditions,
+          extraConditions,
           extOrderedCols,
           null,
           null,
