@@ -468,7 +468,7 @@ namespace Lorvomex.Common.Users
                         }
                         // The query does not read a description, so every row gets an empty one.
                         newRow.OperationDescription = string.Empty;
-                        newRow.Granted = !resRow.IsNull(0);
+                        newRow.Granted = !resRow.IsNull(tbEffPermissions.AUIdColumn.ColumnName);
                         tbPermissions.AddTableGroupsPermRow(newRow);
                     }
                     // After this the rows are Unchanged, so a caller's edits show up as Modified.
@@ -988,11 +988,11 @@ namespace Lorvomex.Common.Users
                     {
                         // Old members are removed before the new list is added. A user on both
                         // lists gets fresh copies of the group's current rows.
-                        foreach (DSUsers.UsersRow row in oldUsers.Rows)
+                        foreach (DSEffPermissions.UsersRow row in oldUsers.Rows)
                         {
                             result.Add(RemoveUserGroup(groupId, new CIdentifier(row.Id, row.Guid)));
                         }
-                        foreach (DSUsers.UsersRow row in newUsers.Rows)
+                        foreach (DSEffPermissions.UsersRow row in newUsers.Rows)
                         {
                             result.Add(AddUserToGroup(groupId, new CIdentifier(row.Id, row.Guid)));
                         }
