@@ -94,7 +94,7 @@ namespace Lorvomex.Common.Users
                 this.set = set;
                 this.operation = operation;
                 // Covers only user, set and operation. Delegated requests passed in here are
-                // folded into FullHashCode only by the Delegated setter.
+                // folded into FullHashCode below through the Delegated setter.
                 fullhashcode = this.GetHashCode();
             }
             else
@@ -107,7 +107,7 @@ namespace Lorvomex.Common.Users
             // A null list keeps the empty list from the field initializer.
             if (delegated != null)
             {
-                this.delegated = delegated;
+                this.Delegated = delegated.ToArray();
             }
         }
 
@@ -331,7 +331,8 @@ namespace Lorvomex.Common.Users
         {
             internal bool Check(PermissionRequest permission)
             {
-                return this.ContainsKey(permission.GetHashCode());
+                PermissionRequest cached;
+                return TryGetValue(permission.GetHashCode(), out cached) && permission.Equals(cached);
             }
             internal bool IsIdem(PermissionRequest permission)
             {
@@ -392,7 +393,7 @@ namespace Lorvomex.Common.Users
                 
                 if (granted && cacheIfGranted)
                 {
-                    Add(permission.GetHashCode(), permission);
+                    this[permission.GetHashCode()] = permission;
                     AddAllDelegatedRequests(permission);
                 }
 
@@ -647,13 +648,12 @@ namespace Lorvomex.Common.Users
         }
         public static bool IsInVerifiedScope(List<PermissionRequest> requests)
         {
-            // True only when every request's hash is in the top level. A null or empty list gives
-            // false.
+            // True only when every request is in the top level. A null or empty list gives false.
             if (_theCache.Count > 0 && requests != null && requests.Count > 0)
             {
                 foreach (PermissionRequest req in requests)
                 {
-                    if (!_theCache[_theCache.Count - 1].ContainsKey(req.GetHashCode()))
+                    if (!_theCache[_theCache.Count - 1].Check(req))
                         return false;
                 }
                 return true;
