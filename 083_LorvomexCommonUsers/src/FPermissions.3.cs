@@ -668,6 +668,10 @@ namespace Lorvomex.Common.Users
             // _GetElementsDefinedPermissions never have one.
             foreach (DSDefPermissions.DefElemPermissionsRow rw in dpdt)
             {
+                if (rw.RowState == DataRowState.Deleted)
+                {
+                    continue;
+                }
                 if (!usrids.Contains(rw.UserId))
                 {
                     usrids.Add(rw.UserId);
