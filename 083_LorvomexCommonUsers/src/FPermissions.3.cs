@@ -393,7 +393,8 @@ namespace Lorvomex.Common.Users
                     {
                         DSDefPermissions.DefElemPermissionsRow rw =
                             dpdt.NewDefElemPermissionsRow();
-                        rw[dpdt.AUIdColumn] = dr_row[dpdt.AUIdColumn.ColumnName];
+                        object auCount = dr_row[dpdt.AUIdColumn.ColumnName];
+                        rw[dpdt.AUIdColumn] = (auCount == DBNull.Value || Convert.ToInt64(auCount) == 0) ? DBNull.Value : auCount;
                         rw.OperationId = (int)dr_row[dpdt.OperationIdColumn.ColumnName];
                         rw.OperationName = (string)dr_row[dpdt.OperationNameColumn.ColumnName];
                         rw.ElementKindId = (int)dr_row[dpdt.ElementKindIdColumn.ColumnName];

@@ -61,7 +61,7 @@ namespace Lorvomex.Common.Users
 							new CResultColumn(dsdp.EffPerm.GroupIdColumn, dsdp.DefPermissions.GroupIdColumn.ColumnName),
 					};
 
-					// The count is copied into the AUId column in the row loop, and a non-null
+					// A non-zero count is copied into the AUId column in the row loop, and a non-null
 					// AUId there is read as a direct grant.
 					var ag = new[]
 						{
@@ -171,7 +171,8 @@ namespace Lorvomex.Common.Users
 					// dpdt.
 					foreach (DataRow dr in dt.Rows) {
 						var drNew = dpdt.NewDefPermissionsRow();
-						drNew[dpdt.AUIdColumn] = dr[DALFExec.GetAggregateColumnName(ag[0])];
+						var auCount = dr[DALFExec.GetAggregateColumnName(ag[0])];
+						drNew[dpdt.AUIdColumn] = (auCount == DBNull.Value || Convert.ToInt64(auCount) == 0) ? DBNull.Value : auCount;
 						drNew.OperationId = (int)dr[dpdt.OperationIdColumn.ColumnName];
 						drNew.OperationName = (string)dr[dpdt.OperationNameColumn.ColumnName];
 						drNew.ElementKindId = (int)dr[dpdt.ElementKindIdColumn.ColumnName];
