@@ -62,7 +62,8 @@ namespace Lorvomex.Common.Users {
 						// Set ids are rebuilt from IntId with Guid.Empty. This is the same form
 						// used as the key when operations are read per set and when sets are
 						// looked up while building rows.
-						l_DistintEsetsIds.Add(new CIdentifier(o_Iid.IntId, Guid.Empty));
+						CIdentifier o_DistinctEsetId = new CIdentifier(o_Iid.IntId, Guid.Empty);
+						if(!l_DistintEsetsIds.Contains(o_DistinctEsetId)) l_DistintEsetsIds.Add(o_DistinctEsetId);
 					}
 
 					if(l_DistintEsetsIds.Count == 0) {
@@ -583,6 +584,7 @@ namespace Lorvomex.Common.Users {
 							intKeyIntValueListToFix.Add(fromIntOperation, new List<int>());
 
 							foreach(IIdentifier o_ValueElement in keyValue.Value) {
+								toIntOperation = -1;
 								if (o_ValueElement.IntId > 0) {
 									if (allOperationsIntKey.ContainsKey(o_ValueElement.IntId)) {
 										toIntOperation = o_ValueElement.IntId;
