@@ -660,9 +660,9 @@ namespace Lorvomex.Common.Users
 							if ( granted )
 							{
 								// pobranie wszystkich uprawnionych
-								if ( dr[0] != DBNull.Value )
+								if ( dr[2] != DBNull.Value )
 								{
-									IIdentifier roleId = new CIdentifier( (int)dr[3], (Guid)dr[4] );
+									IIdentifier roleId = new CIdentifier( (int)dr[0], (Guid)dr[1] );
 									if ( !roles.Contains( roleId ) )
 									{
 										roles.Add( roleId );
@@ -672,9 +672,9 @@ namespace Lorvomex.Common.Users
 							else
 							{
 								// pobranie wszystkich zabronionych
-								if ( dr[0] == DBNull.Value )
+								if ( dr[2] == DBNull.Value )
 								{
-									IIdentifier roleId = new CIdentifier( (int)dr[3], (Guid)dr[4] );
+									IIdentifier roleId = new CIdentifier( (int)dr[0], (Guid)dr[1] );
 									if ( !roles.Contains( roleId ) )
 									{
 										roles.Add( roleId );
