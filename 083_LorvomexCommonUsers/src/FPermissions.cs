@@ -449,7 +449,8 @@ namespace Lorvomex.Common.Users {
           if (newTableVersion == 1) {
             // The Sets table is read from the old table's DataSet. With several matches the first
             // one is used.
-            DataRow[] globalSetRow = oldTable.DataSet.Tables["Sets"].Select("Name like '%Wszystkie dane'");
+            DataTable setsTable = oldTable.DataSet.Tables["Sets"];
+            DataRow[] globalSetRow = setsTable == null ? new DataRow[0] : setsTable.Select("Name like '%Wszystkie dane'");
 
             if (globalSetRow.Length == 0) {
               // moze sie zdarzyc np podczas antedatacji roku, gdy tabela Sets nie istnieje
