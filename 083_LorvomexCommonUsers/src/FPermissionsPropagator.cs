@@ -34,9 +34,9 @@ namespace Lorvomex.Common.Users
         {
             bool result = false;
 
-            // Requires at least one prior RegisterType call, because only Initialize creates the
-            // list.
-            if (RegisteredTypes.Contains(operationsType))
+            // Only Initialize creates the list, so before any RegisterType call no type is
+            // registered.
+            if (RegisteredTypes != null && RegisteredTypes.Contains(operationsType))
             {
                 result = CanRedelegatePermissions(userId);
             }
@@ -103,7 +103,7 @@ namespace Lorvomex.Common.Users
                 return sret;
             }
 
-            // Detached while this runs and reattached just before the final return.
+            // Detached while this runs and reattached before each return below.
             FEKOperations.OperationChanged -= FEKOperations_OperationChanged;
             IIdentifier currentUserId;
 
@@ -111,6 +111,7 @@ namespace Lorvomex.Common.Users
 
             if (!sret.Success)
             {
+                FEKOperations.OperationChanged += FEKOperations_OperationChanged;
                 return sret;
             }
 
