@@ -465,7 +465,6 @@ namespace Lorvomex.Common.Users
           if (!result.Success) { return result; }
           user.ConfigData = bytes;
 
-          configData = new Dictionary<string, object>();
           // The stored row's settings are built from the Id, Guid and login name it holds after
           // the first save.
           result.Add(PrepareUserConfigurationData(dr.Id, dr.Guid, dr.LoginName, out bytes, configData));
