@@ -330,7 +330,8 @@ namespace Lorvomex.Common.Users
 					var tmpConditionsColumns = new List<ICondition>( xtraConditions );
 					DALMaker.AppendTextSearchParameters( searchFilterItems, GetColumnNameForTextSearchField, tmpResultColumns,
 						tmpConditionsColumns );
-					// Only the condition copy replaces xtraConditions for the call below.
+					// The copies replace xtraResultColumns and xtraConditions for the call below.
+					xtraResultColumns = tmpResultColumns;
 					xtraConditions = tmpConditionsColumns;
 				}
 				result.Add( _GetUsers( out users, maxRowsCount, xtraResultColumns, xtraJoins, xtraConditions, xtraOrderedCols ) );
@@ -644,7 +645,7 @@ namespace Lorvomex.Common.Users
 				{
 					userId = usersIds[0]; // użytkownik znaleziony. Zwracamy jego ID
 				}
-				if (userId == null)
+				if (usersIds == null || usersIds.Count != 1)
 				{
 					// użytkownik NIE znaleziony 
 					if (addExceptionIfNotExists)
