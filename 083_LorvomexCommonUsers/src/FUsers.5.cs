@@ -597,10 +597,9 @@ namespace Lorvomex.Common.Users
 
 							result.Add(_ModifyUserCore(user, out originalUser));
 
-							_SyncColumns(user);
-
 							if (result.Success)
 							{
+								_SyncColumns(user);
 								// The change event gets the user as it was read before the
 								// modification.
 								result.Check(InvokeUserChanged(new UserChangedEventArgs(originalUser, user, DataChangeType.Modify)));
