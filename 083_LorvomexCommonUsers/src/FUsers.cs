@@ -438,7 +438,7 @@ namespace Lorvomex.Common.Users
                         tRow.AcceptChanges();
                         tRow.SetModified();
                     }
-                    _CorrectSSSUserLoginNameBug3081(tDataTable);
+                    _CorrectSSSUserLoginNameBug3081((DSUsers.UsersDataTable)newTable);
                 }
                 else
                 {
