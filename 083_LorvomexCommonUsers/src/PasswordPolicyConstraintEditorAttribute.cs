@@ -19,7 +19,7 @@ namespace Lorvomex.Common.Users
         public PasswordPolicyConstraintEditorAttribute(global::System.Type classType)
         {
             // Throws for a type that does not derive from IPasswordPolicyConstraintEditor.
-            if (!classType.IsSubclassOf(typeof(IPasswordPolicyConstraintEditor))) { throw new System.Exception("Wrong ClassType."); }
+            if (!typeof(IPasswordPolicyConstraintEditor).IsAssignableFrom(classType)) { throw new System.Exception("Wrong ClassType."); }
             this.classType = classType.FullName;
         }
         /// <summary>
