@@ -20,7 +20,7 @@ namespace Lorvomex.Common.Users
 
         public RememberUserCredentialsScope()
         {
-            if (FCommonServer.CurrentSession.ContainsKey(sessionKey))
+            if (!FCommonServer.CurrentSession.ContainsKey(sessionKey))
                 FCommonServer.CurrentSession.Add(sessionKey, this);
             else
                 FCommonServer.CurrentSession[sessionKey] = this;
