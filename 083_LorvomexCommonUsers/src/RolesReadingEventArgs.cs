@@ -43,10 +43,10 @@ namespace Lorvomex.Common.Users
 
                    // Nigdy nie powinniśmy tego zasłonić.
                     if (guids.Contains(FRoles.AUID.GuidId))
-                        guids.Remove(FRoles.AUID.GuidId);
+                        guids.RemoveAll(g => g == FRoles.AUID.GuidId);
                     // The int form is checked separately for identifiers given without a GUID.
                     if (ids.Contains(FRoles.AUID.IntId))
-                        ids.Remove(FRoles.AUID.IntId);
+                        ids.RemoveAll(i => i == FRoles.AUID.IntId);
 
                     // A condition is emitted only for a non-empty list, so with nothing hidden the
                     // result is empty and no filter applies.
