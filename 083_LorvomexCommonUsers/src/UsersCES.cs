@@ -223,6 +223,13 @@ namespace Lorvomex.Common.Users
 			:base(message)
 		{
 		}
+		/// <summary>
+		/// for deserialization
+		/// </summary>
+		protected UsersNotLoggedInException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+			: base(info, context)
+		{
+		}
 
 		#region Resource Event Generator
 		private string eventId = "Users.UsersNotLoggedIn";
@@ -253,6 +260,13 @@ namespace Lorvomex.Common.Users
 			: base(EVRIVIKUtility.FormatString(FUsersResource.USER_COMPANY_CHANGE_INCOMPATIBLE_PASSWORDS, login))
 		{
 		}
+		/// <summary>
+		/// for deserialization
+		/// </summary>
+		protected UsersChangeCompanyIncompatiblePasswordException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+			: base(info, context)
+		{
+		}
 	}
 
 	/// <summary>
@@ -269,6 +283,13 @@ namespace Lorvomex.Common.Users
 		}
 		internal UsersChangeCompanyUserNotFoundException(string login)
 			: base(EVRIVIKUtility.FormatString(FUsersResource.USER_COMPANY_CHANGE_NOT_FOUND_LOGIN, login))
+		{
+		}
+		/// <summary>
+		/// for deserialization
+		/// </summary>
+		protected UsersChangeCompanyUserNotFoundException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+			: base(info, context)
 		{
 		}
 	}
@@ -298,6 +319,13 @@ namespace Lorvomex.Common.Users
 				FPermissionsResources.EX_LOGGING_USER_NOT_FOUND))
 		{
 		}
+		/// <summary>
+		/// for deserialization
+		/// </summary>
+		protected UsersNotLoggedBadLoginOrPasswordException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+			: base(info, context)
+		{
+		}
 		#endregion Constructors
 	}
 
@@ -322,6 +350,13 @@ namespace Lorvomex.Common.Users
 			: base(EVRIVIKUtility.FormatString(FPermissionsResources.EX_NO_RIGHTS_TO_MODULE, login))
 		{
 		}
+		/// <summary>
+		/// for deserialization
+		/// </summary>
+		protected UsersNotLoggedInNoRightsToModuleException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+			: base(info, context)
+		{
+		}
 
 		#endregion Constructors
 	}
@@ -341,6 +376,13 @@ namespace Lorvomex.Common.Users
 		}
 		internal UsersNotLoggedInBlockedException(string login)
 			: base(EVRIVIKUtility.FormatString(FUsersResource.USER_ACCOUNT_WAS_DISABLED, login))
+		{
+		}
+		/// <summary>
+		/// for deserialization
+		/// </summary>
+		protected UsersNotLoggedInBlockedException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+			: base(info, context)
 		{
 		}
 
