@@ -58,6 +58,7 @@ namespace Lorvomex.Common.Users
         /// <param name="context">The context.</param>
         protected UsersChangeCancelledException(SerializationInfo info, StreamingContext context) : base(info, context)
         {
+            this.typeOfChange = (DataChangeType)info.GetValue("TypeOfChange", typeof(DataChangeType));
         }
 
         /// <summary>
@@ -88,10 +89,9 @@ namespace Lorvomex.Common.Users
         /// </PermissionSet>
         public override void GetObjectData(SerializationInfo info, StreamingContext ctxt)
         {
-            // typeOfChange is not added to info, and the deserialization constructor does not
-            // restore it. After crossing a process boundary, TypeOfChange holds the default value
-            // of DataChangeType.
+            // typeOfChange is added to info, and the deserialization constructor restores it.
             base.GetObjectData(info, ctxt);
+            info.AddValue("TypeOfChange", this.typeOfChange);
         }
 
         /// <summary>
@@ -100,8 +100,8 @@ namespace Lorvomex.Common.Users
         /// <value>The type of change.</value>
         public DataChangeType TypeOfChange
         {
-            // This is the default value of DataChangeType when the instance was deserialized or
-            // built by the private parameterless constructor.
+            // This is the default value of DataChangeType when the instance was built by the
+            // private parameterless constructor.
             get { return this.typeOfChange; }
         }
 
