@@ -206,16 +206,12 @@ namespace Lorvomex.GraphQL.ClientApi
             }
         }
 
-        /// <summary>
-        /// Its type and converter use a date-time value instead of a sort direction, and whatever
-        /// is assigned here is sent in that form.
-        /// </summary>
-        [global::Newtonsoft.Json.JsonConverter(typeof(global::Lorvomex.GraphQL.ClientApi.QueryBuilderParameterConverter<global::System.Nullable<global::System.DateTimeOffset>>))]
-        public global::Lorvomex.GraphQL.ClientApi.QueryBuilderParameter<global::System.Nullable<global::System.DateTimeOffset>> CreatedAt
+        [global::Newtonsoft.Json.JsonConverter(typeof(global::Lorvomex.GraphQL.ClientApi.QueryBuilderParameterConverter<global::System.Nullable<global::Lorvomex.GraphQL.ClientApi.SortEnumType>>))]
+        public global::Lorvomex.GraphQL.ClientApi.QueryBuilderParameter<global::System.Nullable<global::Lorvomex.GraphQL.ClientApi.SortEnumType>> CreatedAt
         {
             get
             {
-                return (global::Lorvomex.GraphQL.ClientApi.QueryBuilderParameter<global::System.Nullable<global::System.DateTimeOffset>>)_createdAt.Value;
+                return (global::Lorvomex.GraphQL.ClientApi.QueryBuilderParameter<global::System.Nullable<global::Lorvomex.GraphQL.ClientApi.SortEnumType>>)_createdAt.Value;
             }
             set
             {
@@ -236,15 +232,12 @@ namespace Lorvomex.GraphQL.ClientApi
             }
         }
 
-        /// <summary>
-        /// Like CreatedAt, this holds a date-time value rather than a sort direction.
-        /// </summary>
-        [global::Newtonsoft.Json.JsonConverter(typeof(global::Lorvomex.GraphQL.ClientApi.QueryBuilderParameterConverter<global::System.Nullable<global::System.DateTimeOffset>>))]
-        public global::Lorvomex.GraphQL.ClientApi.QueryBuilderParameter<global::System.Nullable<global::System.DateTimeOffset>> ModifiedAt
+        [global::Newtonsoft.Json.JsonConverter(typeof(global::Lorvomex.GraphQL.ClientApi.QueryBuilderParameterConverter<global::System.Nullable<global::Lorvomex.GraphQL.ClientApi.SortEnumType>>))]
+        public global::Lorvomex.GraphQL.ClientApi.QueryBuilderParameter<global::System.Nullable<global::Lorvomex.GraphQL.ClientApi.SortEnumType>> ModifiedAt
         {
             get
             {
-                return (global::Lorvomex.GraphQL.ClientApi.QueryBuilderParameter<global::System.Nullable<global::System.DateTimeOffset>>)_modifiedAt.Value;
+                return (global::Lorvomex.GraphQL.ClientApi.QueryBuilderParameter<global::System.Nullable<global::Lorvomex.GraphQL.ClientApi.SortEnumType>>)_modifiedAt.Value;
             }
             set
             {

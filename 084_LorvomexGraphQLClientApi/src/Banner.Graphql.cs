@@ -252,10 +252,10 @@ namespace Lorvomex.GraphQL.ClientApi
             set { _id = new InputPropertyInfo { Name = "Id", Value = value }; }
         }
         [System.ComponentModel.Description("Data utworzenia rekordu")]
-        [Newtonsoft.Json.JsonConverterAttribute(typeof(QueryBuilderParameterConverter<global::System.Nullable<global::System.DateTimeOffset>>))]
-        public QueryBuilderParameter<global::System.Nullable<global::System.DateTimeOffset>> CreatedAt
+        [Newtonsoft.Json.JsonConverterAttribute(typeof(QueryBuilderParameterConverter<global::System.Nullable<global::Lorvomex.GraphQL.ClientApi.SortEnumType>>))]
+        public QueryBuilderParameter<global::System.Nullable<global::Lorvomex.GraphQL.ClientApi.SortEnumType>> CreatedAt
         {
-            get { return (QueryBuilderParameter<global::System.Nullable<global::System.DateTimeOffset>>)_createdAt.Value; }
+            get { return (QueryBuilderParameter<global::System.Nullable<global::Lorvomex.GraphQL.ClientApi.SortEnumType>>)_createdAt.Value; }
             set { _createdAt = new InputPropertyInfo { Name = "CreatedAt", Value = value }; }
         }
         [System.ComponentModel.Description("E-mail użytkownika, który utworzył rekord")]
@@ -266,10 +266,10 @@ namespace Lorvomex.GraphQL.ClientApi
             set { _createdBy = new InputPropertyInfo { Name = "CreatedBy", Value = value }; }
         }
         [System.ComponentModel.Description("Data modyfikacji rekordu")]
-        [Newtonsoft.Json.JsonConverterAttribute(typeof(QueryBuilderParameterConverter<global::System.Nullable<global::System.DateTimeOffset>>))]
-        public QueryBuilderParameter<global::System.Nullable<global::System.DateTimeOffset>> ModifiedAt
+        [Newtonsoft.Json.JsonConverterAttribute(typeof(QueryBuilderParameterConverter<global::System.Nullable<global::Lorvomex.GraphQL.ClientApi.SortEnumType>>))]
+        public QueryBuilderParameter<global::System.Nullable<global::Lorvomex.GraphQL.ClientApi.SortEnumType>> ModifiedAt
         {
-            get { return (QueryBuilderParameter<global::System.Nullable<global::System.DateTimeOffset>>)_modifiedAt.Value; }
+            get { return (QueryBuilderParameter<global::System.Nullable<global::Lorvomex.GraphQL.ClientApi.SortEnumType>>)_modifiedAt.Value; }
             set { _modifiedAt = new InputPropertyInfo { Name = "ModifiedAt", Value = value }; }
         }
         [System.ComponentModel.Description("E-mail użytkownika, który zmodyfikował rekord")]
@@ -330,8 +330,7 @@ namespace Lorvomex.GraphQL.ClientApi
     }
     
     /// <summary>
-    /// Sort input for banners. Each set property carries a SortEnumType direction, except CreatedAt
-    /// and ModifiedAt, which are typed as DateTimeOffset?.
+    /// Sort input for banners. Each set property carries a SortEnumType direction.
     /// </summary>
     [System.ComponentModel.Description("Baner informacyjny wyświetlany użytkownikom systemu")]
     public class BannerSortInput
@@ -426,10 +425,10 @@ namespace Lorvomex.GraphQL.ClientApi
             set { _id = new InputPropertyInfo { Name = "Id", Value = value }; }
         }
         [System.ComponentModel.Description("Data utworzenia rekordu")]
-        [Newtonsoft.Json.JsonConverterAttribute(typeof(QueryBuilderParameterConverter<global::System.Nullable<global::System.DateTimeOffset>>))]
-        public QueryBuilderParameter<global::System.Nullable<global::System.DateTimeOffset>> CreatedAt
+        [Newtonsoft.Json.JsonConverterAttribute(typeof(QueryBuilderParameterConverter<global::System.Nullable<global::Lorvomex.GraphQL.ClientApi.SortEnumType>>))]
+        public QueryBuilderParameter<global::System.Nullable<global::Lorvomex.GraphQL.ClientApi.SortEnumType>> CreatedAt
         {
-            get { return (QueryBuilderParameter<global::System.Nullable<global::System.DateTimeOffset>>)_createdAt.Value; }
+            get { return (QueryBuilderParameter<global::System.Nullable<global::Lorvomex.GraphQL.ClientApi.SortEnumType>>)_createdAt.Value; }
             set { _createdAt = new InputPropertyInfo { Name = "CreatedAt", Value = value }; }
         }
         [System.ComponentModel.Description("E-mail użytkownika, który utworzył rekord")]
@@ -440,10 +439,10 @@ namespace Lorvomex.GraphQL.ClientApi
             set { _createdBy = new InputPropertyInfo { Name = "CreatedBy", Value = value }; }
         }
         [System.ComponentModel.Description("Data modyfikacji rekordu")]
-        [Newtonsoft.Json.JsonConverterAttribute(typeof(QueryBuilderParameterConverter<global::System.Nullable<global::System.DateTimeOffset>>))]
-        public QueryBuilderParameter<global::System.Nullable<global::System.DateTimeOffset>> ModifiedAt
+        [Newtonsoft.Json.JsonConverterAttribute(typeof(QueryBuilderParameterConverter<global::System.Nullable<global::Lorvomex.GraphQL.ClientApi.SortEnumType>>))]
+        public QueryBuilderParameter<global::System.Nullable<global::Lorvomex.GraphQL.ClientApi.SortEnumType>> ModifiedAt
         {
-            get { return (QueryBuilderParameter<global::System.Nullable<global::System.DateTimeOffset>>)_modifiedAt.Value; }
+            get { return (QueryBuilderParameter<global::System.Nullable<global::Lorvomex.GraphQL.ClientApi.SortEnumType>>)_modifiedAt.Value; }
             set { _modifiedAt = new InputPropertyInfo { Name = "ModifiedAt", Value = value }; }
         }
         [System.ComponentModel.Description("E-mail użytkownika, który zmodyfikował rekord")]

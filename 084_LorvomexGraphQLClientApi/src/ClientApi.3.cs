@@ -182,15 +182,11 @@ namespace Lorvomex.GraphQL.ClientApi {
             }
         }
         
-        /// <summary>
-        /// Unlike the SortEnumType fields, this one carries a nullable DateTimeOffset value,
-        /// serialized through the same converter.
-        /// </summary>
         [System.ComponentModel.DescriptionAttribute("Data utworzenia rekordu")]
-        [JsonConverter(typeof(QueryBuilderParameterConverter<Nullable<DateTimeOffset>>))]
-        public QueryBuilderParameter<Nullable<DateTimeOffset>> CreatedAt {
+        [JsonConverter(typeof(QueryBuilderParameterConverter<Nullable<SortEnumType>>))]
+        public QueryBuilderParameter<Nullable<SortEnumType>> CreatedAt {
             get {
-                return ((QueryBuilderParameter<Nullable<DateTimeOffset>>)(_createdAt.Value));
+                return ((QueryBuilderParameter<Nullable<SortEnumType>>)(_createdAt.Value));
             }
             set {
                 _createdAt = new InputPropertyInfo {
@@ -212,14 +208,11 @@ namespace Lorvomex.GraphQL.ClientApi {
             }
         }
         
-        /// <summary>
-        /// Typed as a nullable DateTimeOffset, the same as CreatedAt.
-        /// </summary>
         [System.ComponentModel.DescriptionAttribute("Data modyfikacji rekordu")]
-        [JsonConverter(typeof(QueryBuilderParameterConverter<Nullable<DateTimeOffset>>))]
-        public QueryBuilderParameter<Nullable<DateTimeOffset>> ModifiedAt {
+        [JsonConverter(typeof(QueryBuilderParameterConverter<Nullable<SortEnumType>>))]
+        public QueryBuilderParameter<Nullable<SortEnumType>> ModifiedAt {
             get {
-                return ((QueryBuilderParameter<Nullable<DateTimeOffset>>)(_modifiedAt.Value));
+                return ((QueryBuilderParameter<Nullable<SortEnumType>>)(_modifiedAt.Value));
             }
             set {
                 _modifiedAt = new InputPropertyInfo {
@@ -371,15 +364,11 @@ namespace Lorvomex.GraphQL.ClientApi {
             }
         }
         
-        /// <summary>
-        /// Carries a nullable DateTimeOffset rather than a sort direction, like the matching field
-        /// on the other sort inputs.
-        /// </summary>
         [System.ComponentModel.DescriptionAttribute("Data utworzenia rekordu")]
-        [JsonConverter(typeof(QueryBuilderParameterConverter<Nullable<DateTimeOffset>>))]
-        public QueryBuilderParameter<Nullable<DateTimeOffset>> CreatedAt {
+        [JsonConverter(typeof(QueryBuilderParameterConverter<Nullable<SortEnumType>>))]
+        public QueryBuilderParameter<Nullable<SortEnumType>> CreatedAt {
             get {
-                return ((QueryBuilderParameter<Nullable<DateTimeOffset>>)(_createdAt.Value));
+                return ((QueryBuilderParameter<Nullable<SortEnumType>>)(_createdAt.Value));
             }
             set {
                 _createdAt = new InputPropertyInfo {
@@ -402,10 +391,10 @@ namespace Lorvomex.GraphQL.ClientApi {
         }
         
         [System.ComponentModel.DescriptionAttribute("Data modyfikacji rekordu")]
-        [JsonConverter(typeof(QueryBuilderParameterConverter<Nullable<DateTimeOffset>>))]
-        public QueryBuilderParameter<Nullable<DateTimeOffset>> ModifiedAt {
+        [JsonConverter(typeof(QueryBuilderParameterConverter<Nullable<SortEnumType>>))]
+        public QueryBuilderParameter<Nullable<SortEnumType>> ModifiedAt {
             get {
-                return ((QueryBuilderParameter<Nullable<DateTimeOffset>>)(_modifiedAt.Value));
+                return ((QueryBuilderParameter<Nullable<SortEnumType>>)(_modifiedAt.Value));
             }
             set {
                 _modifiedAt = new InputPropertyInfo {
@@ -727,8 +716,7 @@ namespace Lorvomex.GraphQL.ClientApi {
         }
         
         /// <summary>
-        /// Sort direction for the decision date; it uses SortEnumType, unlike CreatedAt and
-        /// ModifiedAt.
+        /// Sort direction for the decision date.
         /// </summary>
         [System.ComponentModel.DescriptionAttribute("Data odrzucenia akceptacji organizacji")]
         [JsonConverter(typeof(QueryBuilderParameterConverter<Nullable<SortEnumType>>))]
@@ -814,14 +802,11 @@ namespace Lorvomex.GraphQL.ClientApi {
             }
         }
         
-        /// <summary>
-        /// Carries a nullable DateTimeOffset, the same as the matching field on the other inputs.
-        /// </summary>
         [System.ComponentModel.DescriptionAttribute("Data utworzenia rekordu")]
-        [JsonConverter(typeof(QueryBuilderParameterConverter<Nullable<DateTimeOffset>>))]
-        public QueryBuilderParameter<Nullable<DateTimeOffset>> CreatedAt {
+        [JsonConverter(typeof(QueryBuilderParameterConverter<Nullable<SortEnumType>>))]
+        public QueryBuilderParameter<Nullable<SortEnumType>> CreatedAt {
             get {
-                return ((QueryBuilderParameter<Nullable<DateTimeOffset>>)(_createdAt.Value));
+                return ((QueryBuilderParameter<Nullable<SortEnumType>>)(_createdAt.Value));
             }
             set {
                 _createdAt = new InputPropertyInfo {
@@ -844,10 +829,10 @@ namespace Lorvomex.GraphQL.ClientApi {
         }
         
         [System.ComponentModel.DescriptionAttribute("Data modyfikacji rekordu")]
-        [JsonConverter(typeof(QueryBuilderParameterConverter<Nullable<DateTimeOffset>>))]
-        public QueryBuilderParameter<Nullable<DateTimeOffset>> ModifiedAt {
+        [JsonConverter(typeof(QueryBuilderParameterConverter<Nullable<SortEnumType>>))]
+        public QueryBuilderParameter<Nullable<SortEnumType>> ModifiedAt {
             get {
-                return ((QueryBuilderParameter<Nullable<DateTimeOffset>>)(_modifiedAt.Value));
+                return ((QueryBuilderParameter<Nullable<SortEnumType>>)(_modifiedAt.Value));
             }
             set {
                 _modifiedAt = new InputPropertyInfo {

@@ -92,12 +92,12 @@ namespace Lorvomex.GraphQL.ClientApi
         /// Data utworzenia rekordu
         /// </summary>
         [System.ComponentModel.Description("Data utworzenia rekordu")]
-        [Newtonsoft.Json.JsonConverter(typeof(QueryBuilderParameterConverter<System.Nullable<System.DateTimeOffset>>))]
-        public QueryBuilderParameter<System.Nullable<System.DateTimeOffset>> CreatedAt
+        [Newtonsoft.Json.JsonConverter(typeof(QueryBuilderParameterConverter<System.Nullable<SortEnumType>>))]
+        public QueryBuilderParameter<System.Nullable<SortEnumType>> CreatedAt
         {
             get
             {
-                return (QueryBuilderParameter<System.Nullable<System.DateTimeOffset>>)_createdAt.Value;
+                return (QueryBuilderParameter<System.Nullable<SortEnumType>>)_createdAt.Value;
             }
             set
             {
@@ -128,12 +128,12 @@ namespace Lorvomex.GraphQL.ClientApi
         /// Data modyfikacji rekordu
         /// </summary>
         [System.ComponentModel.Description("Data modyfikacji rekordu")]
-        [Newtonsoft.Json.JsonConverter(typeof(QueryBuilderParameterConverter<System.Nullable<System.DateTimeOffset>>))]
-        public QueryBuilderParameter<System.Nullable<System.DateTimeOffset>> ModifiedAt
+        [Newtonsoft.Json.JsonConverter(typeof(QueryBuilderParameterConverter<System.Nullable<SortEnumType>>))]
+        public QueryBuilderParameter<System.Nullable<SortEnumType>> ModifiedAt
         {
             get
             {
-                return (QueryBuilderParameter<System.Nullable<System.DateTimeOffset>>)_modifiedAt.Value;
+                return (QueryBuilderParameter<System.Nullable<SortEnumType>>)_modifiedAt.Value;
             }
             set
             {
@@ -298,14 +298,14 @@ namespace Lorvomex.GraphQL.ClientApi
         /// Data utworzenia rekordu
         /// </summary>
         [System.ComponentModel.Description("Data utworzenia rekordu")]
-        [Newtonsoft.Json.JsonConverter(typeof(QueryBuilderParameterConverter<System.Nullable<System.DateTimeOffset>>))]
-        public QueryBuilderParameter<System.Nullable<System.DateTimeOffset>> CreatedAt
+        [Newtonsoft.Json.JsonConverter(typeof(QueryBuilderParameterConverter<System.Nullable<SortEnumType>>))]
+        public QueryBuilderParameter<System.Nullable<SortEnumType>> CreatedAt
         {
-            // The DateTimeOffset-typed fields here mirror the attachment sort input. The converter
-            // argument and the property type have to stay identical.
+            // The audit fields here mirror the attachment sort input. The converter argument and
+            // the property type have to stay identical.
             get
             {
-                return (QueryBuilderParameter<System.Nullable<System.DateTimeOffset>>)_createdAt.Value;
+                return (QueryBuilderParameter<System.Nullable<SortEnumType>>)_createdAt.Value;
             }
             set
             {
@@ -334,12 +334,12 @@ namespace Lorvomex.GraphQL.ClientApi
         /// Data modyfikacji rekordu
         /// </summary>
         [System.ComponentModel.Description("Data modyfikacji rekordu")]
-        [Newtonsoft.Json.JsonConverter(typeof(QueryBuilderParameterConverter<System.Nullable<System.DateTimeOffset>>))]
-        public QueryBuilderParameter<System.Nullable<System.DateTimeOffset>> ModifiedAt
+        [Newtonsoft.Json.JsonConverter(typeof(QueryBuilderParameterConverter<System.Nullable<SortEnumType>>))]
+        public QueryBuilderParameter<System.Nullable<SortEnumType>> ModifiedAt
         {
             get
             {
-                return (QueryBuilderParameter<System.Nullable<System.DateTimeOffset>>)_modifiedAt.Value;
+                return (QueryBuilderParameter<System.Nullable<SortEnumType>>)_modifiedAt.Value;
             }
             set
             {

@@ -93,12 +93,12 @@ namespace Lorvomex.GraphQL.ClientApi {
         
         /// <summary>
         /// Keep Type instance and State Intact.<br/>
-        /// Nullable: <see cref="System.DateTimeOffset"/>
+        /// Nullable: <see cref="Lorvomex.GraphQL.ClientApi.SortEnumType"/>
         /// </summary>
-        [Newtonsoft.Json.JsonConverter(typeof(QueryBuilderParameterConverter<System.Nullable<System.DateTimeOffset>>))]
-        public QueryBuilderParameter<System.Nullable<System.DateTimeOffset>> ModifiedAt {
+        [Newtonsoft.Json.JsonConverter(typeof(QueryBuilderParameterConverter<System.Nullable<Lorvomex.GraphQL.ClientApi.SortEnumType>>))]
+        public QueryBuilderParameter<System.Nullable<Lorvomex.GraphQL.ClientApi.SortEnumType>> ModifiedAt {
             get {
-                return ((QueryBuilderParameter<System.Nullable<System.DateTimeOffset>>)(_modifiedAt.Value));
+                return ((QueryBuilderParameter<System.Nullable<Lorvomex.GraphQL.ClientApi.SortEnumType>>)(_modifiedAt.Value));
             }
             set {
                 _modifiedAt = new InputPropertyInfo {Name = "ModifiedAt", Value = value};

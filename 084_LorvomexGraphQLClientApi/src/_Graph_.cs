@@ -52,8 +52,7 @@ namespace Lorvomex.GraphQL.ClientApi
         }
 
         /// <summary>
-        /// Unlike the sort inputs below, this date is a DateTime? rather than a DateTimeOffset?, so
-        /// no offset is carried with it.
+        /// This date is a DateTime? rather than a DateTimeOffset?, so no offset is carried with it.
         /// </summary>
         [JsonConverter(typeof(QueryBuilderParameterConverter<DateTime?>))]
         public QueryBuilderParameter<DateTime?> CheckedUserDataDate
@@ -281,15 +280,11 @@ namespace Lorvomex.GraphQL.ClientApi
             set { _id = new InputPropertyInfo { Name = "Id", Value = value }; }
         }
 
-        /// <summary>
-        /// This sort property takes a DateTimeOffset? rather than a SortEnumType?, so it is
-        /// serialised as a timestamp value.
-        /// </summary>
         [Description("Data utworzenia rekordu")]
-        [JsonConverter(typeof(QueryBuilderParameterConverter<DateTimeOffset?>))]
-        public QueryBuilderParameter<DateTimeOffset?> CreatedAt
+        [JsonConverter(typeof(QueryBuilderParameterConverter<SortEnumType?>))]
+        public QueryBuilderParameter<SortEnumType?> CreatedAt
         {
-            get { return (QueryBuilderParameter<DateTimeOffset?>)_createdAt.Value; }
+            get { return (QueryBuilderParameter<SortEnumType?>)_createdAt.Value; }
             set { _createdAt = new InputPropertyInfo { Name = "CreatedAt", Value = value }; }
         }
 
@@ -302,10 +297,10 @@ namespace Lorvomex.GraphQL.ClientApi
         }
 
         [Description("Data modyfikacji rekordu")]
-        [JsonConverter(typeof(QueryBuilderParameterConverter<DateTimeOffset?>))]
-        public QueryBuilderParameter<DateTimeOffset?> ModifiedAt
+        [JsonConverter(typeof(QueryBuilderParameterConverter<SortEnumType?>))]
+        public QueryBuilderParameter<SortEnumType?> ModifiedAt
         {
-            get { return (QueryBuilderParameter<DateTimeOffset?>)_modifiedAt.Value; }
+            get { return (QueryBuilderParameter<SortEnumType?>)_modifiedAt.Value; }
             set { _modifiedAt = new InputPropertyInfo { Name = "ModifiedAt", Value = value }; }
         }
 
@@ -471,10 +466,10 @@ namespace Lorvomex.GraphQL.ClientApi
         }
 
         [Description("Data utworzenia rekordu")]
-        [JsonConverter(typeof(QueryBuilderParameterConverter<DateTimeOffset?>))]
-        public QueryBuilderParameter<DateTimeOffset?> CreatedAt
+        [JsonConverter(typeof(QueryBuilderParameterConverter<SortEnumType?>))]
+        public QueryBuilderParameter<SortEnumType?> CreatedAt
         {
-            get { return (QueryBuilderParameter<DateTimeOffset?>)_createdAt.Value; }
+            get { return (QueryBuilderParameter<SortEnumType?>)_createdAt.Value; }
             set { _createdAt = new InputPropertyInfo { Name = "CreatedAt", Value = value }; }
         }
 
@@ -487,10 +482,10 @@ namespace Lorvomex.GraphQL.ClientApi
         }
 
         [Description("Data modyfikacji rekordu")]
-        [JsonConverter(typeof(QueryBuilderParameterConverter<DateTimeOffset?>))]
-        public QueryBuilderParameter<DateTimeOffset?> ModifiedAt
+        [JsonConverter(typeof(QueryBuilderParameterConverter<SortEnumType?>))]
+        public QueryBuilderParameter<SortEnumType?> ModifiedAt
         {
-            get { return (QueryBuilderParameter<DateTimeOffset?>)_modifiedAt.Value; }
+            get { return (QueryBuilderParameter<SortEnumType?>)_modifiedAt.Value; }
             set { _modifiedAt = new InputPropertyInfo { Name = "ModifiedAt", Value = value }; }
         }
 
