@@ -101,15 +101,15 @@ namespace Lorvomex.GraphQL.ClientApi
         }
         
         /// <summary>
-        /// CreatedAt and ModifiedAt carry a DateTimeOffset? rather than a SortEnumType?, so their
-        /// converter is typed on DateTimeOffset?. The property type and the converter's type
+        /// CreatedAt and ModifiedAt carry a SortEnumType?, like the other sort fields, so their
+        /// converter is typed on SortEnumType?. The property type and the converter's type
         /// argument must change together.
         /// </summary>
         [System.ComponentModel.Description(@"Data utworzenia rekordu")]
-        [JsonConverter(typeof(QueryBuilderParameterConverter<DateTimeOffset?>))]
-        public QueryBuilderParameter<DateTimeOffset?> CreatedAt 
+        [JsonConverter(typeof(QueryBuilderParameterConverter<SortEnumType?>))]
+        public QueryBuilderParameter<SortEnumType?> CreatedAt 
         { 
-            get { return (QueryBuilderParameter<DateTimeOffset?>)_createdAt.Value; }
+            get { return (QueryBuilderParameter<SortEnumType?>)_createdAt.Value; }
             set { _createdAt = new InputPropertyInfo { Name = "CreatedAt", Value = value }; }
         }
         
@@ -122,10 +122,10 @@ namespace Lorvomex.GraphQL.ClientApi
         }
         
         [System.ComponentModel.Description(@"Data modyfikacji rekordu")]
-        [JsonConverter(typeof(QueryBuilderParameterConverter<DateTimeOffset?>))]
-        public QueryBuilderParameter<DateTimeOffset?> ModifiedAt 
+        [JsonConverter(typeof(QueryBuilderParameterConverter<SortEnumType?>))]
+        public QueryBuilderParameter<SortEnumType?> ModifiedAt 
         { 
-            get { return (QueryBuilderParameter<DateTimeOffset?>)_modifiedAt.Value; }
+            get { return (QueryBuilderParameter<SortEnumType?>)_modifiedAt.Value; }
             set { _modifiedAt = new InputPropertyInfo { Name = "ModifiedAt", Value = value }; }
         }
         
