@@ -379,8 +379,8 @@ namespace Lorvomex.GraphQL.ClientApi
 		/// Data utworzenia rekordu
 		/// </summary>
 		[Description("Data utworzenia rekordu")]
-		[JsonConverter(typeof(QueryBuilderParameterConverter<DateTimeOffset?>))]
-		public QueryBuilderParameter<DateTimeOffset?> CreatedAt { get { return (QueryBuilderParameter<DateTimeOffset?>)_createdAt.Value; } set { _createdAt = new InputPropertyInfo { Name = "CreatedAt", Value = value }; } }
+		[JsonConverter(typeof(QueryBuilderParameterConverter<SortEnumType?>))]
+		public QueryBuilderParameter<SortEnumType?> CreatedAt { get { return (QueryBuilderParameter<SortEnumType?>)_createdAt.Value; } set { _createdAt = new InputPropertyInfo { Name = "CreatedAt", Value = value }; } }
 
 		/// <summary>
 		/// E-mail użytkownika, który utworzył rekord
@@ -393,8 +393,8 @@ namespace Lorvomex.GraphQL.ClientApi
 		/// Data modyfikacji rekordu
 		/// </summary>
 		[Description("Data modyfikacji rekordu")]
-		[JsonConverter(typeof(QueryBuilderParameterConverter<DateTimeOffset?>))]
-		public QueryBuilderParameter<DateTimeOffset?> ModifiedAt { get { return (QueryBuilderParameter<DateTimeOffset?>)_modifiedAt.Value; } set { _modifiedAt = new InputPropertyInfo { Name = "ModifiedAt", Value = value }; } }
+		[JsonConverter(typeof(QueryBuilderParameterConverter<SortEnumType?>))]
+		public QueryBuilderParameter<SortEnumType?> ModifiedAt { get { return (QueryBuilderParameter<SortEnumType?>)_modifiedAt.Value; } set { _modifiedAt = new InputPropertyInfo { Name = "ModifiedAt", Value = value }; } }
 
 		/// <summary>
 		/// E-mail użytkownika, który zmodyfikował rekord
