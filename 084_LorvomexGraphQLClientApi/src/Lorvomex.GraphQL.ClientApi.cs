@@ -217,10 +217,10 @@ namespace Lorvomex.GraphQL.ClientApi
             set { _postingStatus = new InputPropertyInfo { Name = "PostingStatus", Value = value }; }
         }
 
-        [JsonConverter(typeof(QueryBuilderParameterConverter<DateTimeOffset?>))]
-        public QueryBuilderParameter<DateTimeOffset?> CreatedAt
+        [JsonConverter(typeof(QueryBuilderParameterConverter<SortEnumType?>))]
+        public QueryBuilderParameter<SortEnumType?> CreatedAt
         {
-            get { return (QueryBuilderParameter<DateTimeOffset?>)_createdAt.Value; }
+            get { return (QueryBuilderParameter<SortEnumType?>)_createdAt.Value; }
             set { _createdAt = new InputPropertyInfo { Name = "CreatedAt", Value = value }; }
         }
 
@@ -231,10 +231,10 @@ namespace Lorvomex.GraphQL.ClientApi
             set { _createdBy = new InputPropertyInfo { Name = "CreatedBy", Value = value }; }
         }
 
-        [JsonConverter(typeof(QueryBuilderParameterConverter<DateTimeOffset?>))]
-        public QueryBuilderParameter<DateTimeOffset?> ModifiedAt
+        [JsonConverter(typeof(QueryBuilderParameterConverter<SortEnumType?>))]
+        public QueryBuilderParameter<SortEnumType?> ModifiedAt
         {
-            get { return (QueryBuilderParameter<DateTimeOffset?>)_modifiedAt.Value; }
+            get { return (QueryBuilderParameter<SortEnumType?>)_modifiedAt.Value; }
             set { _modifiedAt = new InputPropertyInfo { Name = "ModifiedAt", Value = value }; }
         }
 
@@ -432,10 +432,10 @@ namespace Lorvomex.GraphQL.ClientApi
         }
 
         [Description(@"Data utworzenia rekordu")]
-        [JsonConverter(typeof(QueryBuilderParameterConverter<DateTimeOffset?>))]
-        public QueryBuilderParameter<DateTimeOffset?> CreatedAt
+        [JsonConverter(typeof(QueryBuilderParameterConverter<SortEnumType?>))]
+        public QueryBuilderParameter<SortEnumType?> CreatedAt
         {
-            get { return (QueryBuilderParameter<DateTimeOffset?>)_createdAt.Value; }
+            get { return (QueryBuilderParameter<SortEnumType?>)_createdAt.Value; }
             set { _createdAt = new InputPropertyInfo { Name = "CreatedAt", Value = value }; }
         }
 
@@ -448,10 +448,10 @@ namespace Lorvomex.GraphQL.ClientApi
         }
 
         [Description(@"Data modyfikacji rekordu")]
-        [JsonConverter(typeof(QueryBuilderParameterConverter<DateTimeOffset?>))]
-        public QueryBuilderParameter<DateTimeOffset?> ModifiedAt
+        [JsonConverter(typeof(QueryBuilderParameterConverter<SortEnumType?>))]
+        public QueryBuilderParameter<SortEnumType?> ModifiedAt
         {
-            get { return (QueryBuilderParameter<DateTimeOffset?>)_modifiedAt.Value; }
+            get { return (QueryBuilderParameter<SortEnumType?>)_modifiedAt.Value; }
             set { _modifiedAt = new InputPropertyInfo { Name = "ModifiedAt", Value = value }; }
         }
 
