@@ -726,6 +726,10 @@ namespace Lorvomex.Modules.Administration
 			}
 		}
 
+		/// <summary>
+		/// This handler collects errors into res but never shows them, unlike the four index
+		/// handlers and Menu_FixDBUsersDefaultLanguage, which show res when it holds an error.
+		/// </summary>
 		private void Menu_AttachmentsConfig(object sender, EventArgs args)
 		{
 			CResult res = CResult.New("Konfiguracja parametrów załączników");
@@ -751,11 +755,6 @@ namespace Lorvomex.Modules.Administration
 			}
 		}
 
-		/// <summary>
-		/// The four index handlers and the attachments handler collect errors into res but never
-		/// show them, unlike Menu_FixDBUsersDefaultLanguage, which shows res when it holds an
-		/// error.
-		/// </summary>
 		private void Menu_GenerateDefaultDBIndexes(Object sender, EventArgs args)
 		{
 			CResult res = CResult.New("Generowanie domyślnych danych dla indeksów w bazie danych");
@@ -774,6 +773,13 @@ namespace Lorvomex.Modules.Administration
 			catch (Exception e)
 			{
 				res.Add(e);
+			}
+			finally
+			{
+				if (res.Error)
+				{
+					UserInteraction.ShowResult(res);
+				}
 			}
 		}
 
@@ -796,6 +802,13 @@ namespace Lorvomex.Modules.Administration
 			{
 				res.Add(e);
 			}
+			finally
+			{
+				if (res.Error)
+				{
+					UserInteraction.ShowResult(res);
+				}
+			}
 		}
 
 		private void Menu_ForceRebuildDBIndexes(Object sender, EventArgs args)
@@ -817,6 +830,13 @@ namespace Lorvomex.Modules.Administration
 				catch (Exception e)
 				{
 					res.Add(e);
+				}
+				finally
+				{
+					if (res.Error)
+					{
+						UserInteraction.ShowResult(res);
+					}
 				}
 			}
 		}
@@ -867,6 +887,13 @@ namespace Lorvomex.Modules.Administration
 			catch (Exception e)
 			{
 				res.Add(e);
+			}
+			finally
+			{
+				if (res.Error)
+				{
+					UserInteraction.ShowResult(res);
+				}
 			}
 		}
 
