@@ -225,7 +225,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 						whereCols.Append(" AND ");
 					}
 
-					whereCols.Append(GetColumnName(column)).Append("=").Append(originalParam.ParameterName);
+					AppendWhereColumn(cmd, whereCols, column, originalParam);
 				}
 
 				// Spalten die nicht geändert werden können (PK, ReadOnly), nicht in Update-Statement einbauen.
@@ -284,7 +284,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 					param.SourceVersion = DataRowVersion.Original;
 					cmd.Parameters.Add(param);
 
-					whereCols.Append(GetColumnName(column)).Append("=").Append(param.ParameterName);
+					AppendWhereColumn(cmd, whereCols, column, param);
 				}
 			}
 
@@ -387,6 +387,27 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 			param.ParameterName = "@Original" + column.ColumnName;
 			param.SourceVersion = DataRowVersion.Original;
 			return param;
+		}
+
+		/// <summary>
+		/// Appends the WHERE term that compares a column with its Original value. A nullable column
+		/// also matches when both are null, since "col=NULL" is never true.
+		/// </summary>
+		private void AppendWhereColumn(SqlCommand cmd, StringBuilder whereCols, DataColumn column, SqlParameter originalParam)
+		{
+			if (column.AllowDBNull)
+			{
+				SqlParameter isNullParam = CreateIsNullParameter(column);
+				isNullParam.SourceVersion = DataRowVersion.Original;
+				cmd.Parameters.Add(isNullParam);
+
+				whereCols.Append("((").Append(isNullParam.ParameterName).Append(" = 1 AND ").Append(GetColumnName(column)).Append(" IS NULL) OR (")
+					.Append(GetColumnName(column)).Append("=").Append(originalParam.ParameterName).Append("))");
+			}
+			else
+			{
+				whereCols.Append(GetColumnName(column)).Append("=").Append(originalParam.ParameterName);
+			}
 		}
 
 		/// <summary>
