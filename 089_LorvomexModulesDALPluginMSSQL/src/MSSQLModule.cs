@@ -1355,7 +1355,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                 ConfiguredDatabases SDB = srcValue as ConfiguredDatabases;
                 if (DB == null)
                 {
-                    DB = SDB;
+                    dstValue = SDB;
                     return;
                 }
                 else if (SDB == null)
