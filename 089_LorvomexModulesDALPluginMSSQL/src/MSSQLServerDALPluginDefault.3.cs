@@ -704,49 +704,52 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
         DALExtendedPropAttribute eproperty = dt.ExtendedProperties["ExtendedAttribute"] as DALExtendedPropAttribute;
         List<string> sqlIndexes = new List<string>();
         // DropIndexes must derive the same names, in the same way, as CreateIndexes, or the DROP
-        // will miss the index. Unlike CreateIndexes, it does not check AutoIndexFK here.
-        foreach (Constraint c in dt.Constraints)
+        // will miss the index. Like CreateIndexes, it checks AutoIndexFK here.
+        if (eproperty.AutoIndexFK)
         {
-          DataColumn[] columns;
-          ForeignKeyConstraint fcons = c as ForeignKeyConstraint;
-          if (fcons != null && fcons.Table == dt)
+          foreach (Constraint c in dt.Constraints)
           {
-            columns = fcons.Columns;
-          }
-          else
-          {
-            UniqueConstraint ucons = c as UniqueConstraint;
-            if (ucons != null && ucons.Columns.Length == 1 &&
-                ucons.Columns[0].ColumnName == eproperty.GlobalIdentifierColumn)
+            DataColumn[] columns;
+            ForeignKeyConstraint fcons = c as ForeignKeyConstraint;
+            if (fcons != null && fcons.Table == dt)
             {
-              columns = ucons.Columns;
+              columns = fcons.Columns;
             }
             else
             {
-              continue;
+              UniqueConstraint ucons = c as UniqueConstraint;
+              if (ucons != null && ucons.Columns.Length == 1 &&
+                  ucons.Columns[0].ColumnName == eproperty.GlobalIdentifierColumn)
+              {
+                columns = ucons.Columns;
+              }
+              else
+              {
+                continue;
+              }
             }
-          }
 
-          StringBuilder colBuilder = new StringBuilder();
-          foreach (DataColumn dc in columns)
-          {
-            if (colBuilder.Length > 0)
-              colBuilder.Append(",");
-            colBuilder.Append(ColumnNaming(dc.ColumnName));
-          }
-          string indexName = "IDX_" + colBuilder.ToString();
-          if (!sqlIndexes.Contains(indexName))
-          {
-            sqlIndexes.Add(indexName);
-            indexName = indexName.Replace(',', '_');
-            int p;
-            while ((p = indexName.IndexOfAny(new char[] { '[', ']' })) >= 0)
-              indexName = indexName.Remove(p, 1);
-            SqlCommand sqlCommand = new SqlCommand(EVRIVIKUtility.FormatString("DROP INDEX {0}.{1}", FullTableNaming(dt),
-                                                                           ColumnNaming(indexName)), sqlConnection);
-            sqlCommand.CommandTimeout = TimeoutScope.CurrentTimeoutSeconds;
-            TransactionHelper.SetupCommand(sqlCommand, true);
-            sqlCommand.ExecuteNonQuery();
+            StringBuilder colBuilder = new StringBuilder();
+            foreach (DataColumn dc in columns)
+            {
+              if (colBuilder.Length > 0)
+                colBuilder.Append(",");
+              colBuilder.Append(ColumnNaming(dc.ColumnName));
+            }
+            string indexName = "IDX_" + colBuilder.ToString();
+            if (!sqlIndexes.Contains(indexName))
+            {
+              sqlIndexes.Add(indexName);
+              indexName = indexName.Replace(',', '_');
+              int p;
+              while ((p = indexName.IndexOfAny(new char[] { '[', ']' })) >= 0)
+                indexName = indexName.Remove(p, 1);
+              SqlCommand sqlCommand = new SqlCommand(EVRIVIKUtility.FormatString("DROP INDEX {0}.{1}", FullTableNaming(dt),
+                                                                             ColumnNaming(indexName)), sqlConnection);
+              sqlCommand.CommandTimeout = TimeoutScope.CurrentTimeoutSeconds;
+              TransactionHelper.SetupCommand(sqlCommand, true);
+              sqlCommand.ExecuteNonQuery();
+            }
           }
         }
 
@@ -873,9 +876,9 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 			}
 
 			sb.AppendLine("DECLARE @sc TABLE (c varchar(200))");
-			// Columns starting with st_ are left out, so stid and similar columns do not count as
-			// extra. In LIKE, _ matches any single character.
-			sb.AppendLine("INSERT INTO @sc SELECT name FROM syscolumns WHERE id=object_id('" + FullTableNaming(dt) + "') AND name NOT LIKE 'st_%'");
+			// Columns starting with st_ are left out unless the DataTable has them, so stid and
+			// similar columns do not count as extra. In LIKE, _ matches any single character.
+			sb.AppendLine("INSERT INTO @sc SELECT name FROM syscolumns WHERE id=object_id('" + FullTableNaming(dt) + "') AND (name NOT LIKE 'st_%' OR name IN (SELECT c FROM @cl))");
 			// Returns ADD when the DataTable has a column the database table lacks. It returns
 			// DROP for the reverse. No rows means the table is up to date.
 			sb.AppendLine("SELECT DISTINCT 'ADD' FROM @cl WHERE c NOT IN (SELECT * FROM @sc)");
