@@ -1032,11 +1032,13 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                 SqlCommand cmd = new SqlCommand(EVRIVIKUtility.FormatString(SpecialCommands.GetServerVersion), connection);
                 cmd.CommandTimeout = Lorvomex.Common.Defs.TimeoutScope.CurrentTimeoutSeconds;
                 Lorvomex.Common.DAL.TransactionHelper.SetupCommand(cmd, true);
-                SqlDataReader sqlDataReader = cmd.ExecuteReader();
-                // Each row overwrites res, so the first column of the last row wins. With no rows
-                // the method returns string.Empty.
-                while ((sqlDataReader != null) && sqlDataReader.Read())
-                    res = sqlDataReader[0].ToString();
+                using (SqlDataReader sqlDataReader = cmd.ExecuteReader())
+                {
+                    // Each row overwrites res, so the first column of the last row wins. With no
+                    // rows the method returns string.Empty.
+                    while ((sqlDataReader != null) && sqlDataReader.Read())
+                        res = sqlDataReader[0].ToString();
+                }
             };
 
             return res;

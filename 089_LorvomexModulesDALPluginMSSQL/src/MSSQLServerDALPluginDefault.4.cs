@@ -87,10 +87,9 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                     if (result != null)
                     {
                         Boolean val;
-                        // isAlien becomes true whenever the scalar text parses as a Boolean,
-                        // whether that text is "True" or "False". The parsed value itself is not
-                        // used.
-                        isAlien = Boolean.TryParse(result.ToString(), out val);
+                        // isAlien becomes true only when the scalar text parses as the Boolean
+                        // value true.
+                        isAlien = Boolean.TryParse(result.ToString(), out val) && val;
                     }
                 }
             }
@@ -166,16 +165,18 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                     //Check for Database existence
                     SqlCommand cmd = new SqlCommand(EVRIVIKUtility.FormatString(SpecialCommands.GetServerDatabases), conn) { CommandTimeout = TimeoutScope.CurrentTimeoutSeconds };
                     TransactionHelper.SetupCommand(cmd, true); 
-                    var reader = cmd.ExecuteReader();
-                    // Database names are compared after ToLower on both sides, so the match
-                    // ignores case. The loop stops at the first match.
-                    String Name = ((DALParameter)dp["@DBName"]).Value.ToString().ToLower();
-                    while (reader != null && reader.Read())
+                    using (var reader = cmd.ExecuteReader())
                     {
-                        if (reader[0].ToString().ToLower() == Name)
+                        // Database names are compared after ToLower on both sides, so the match
+                        // ignores case. The loop stops at the first match.
+                        String Name = ((DALParameter)dp["@DBName"]).Value.ToString().ToLower();
+                        while (reader != null && reader.Read())
                         {
-                            exists = true;
-                            break;
+                            if (reader[0].ToString().ToLower() == Name)
+                            {
+                                exists = true;
+                                break;
+                            }
                         }
                     }
                 }
@@ -235,12 +236,12 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
             foreach (DbParameter dbp in parameters)
             {
                 if (sb.Length == 0)
-                    sb.Append("SET");
+                    sb.Append("SELECT");
                 else
                     sb.Append(",");
-                // This returns inside the first loop pass, so only the first parameter's
-                // assignment is produced, and without the leading SET.
-                return EVRIVIKUtility.FormatString(" {0} = {1}", dbp.ParameterName, FormatDbValue(dbp.DbType, dbp.Value));
+                // Each parameter's assignment is appended after the leading SELECT or a comma
+                // (SET would take one variable only).
+                sb.AppendFormat(" {0} = {1}", dbp.ParameterName, FormatDbValue(dbp.DbType, dbp.Value));
             }
 
             return sb.ToString();
@@ -870,8 +871,8 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
             {
                 if(!af.ContainsKey(TableAlias(data, fk.ParentTable)))
                 {
-                    // The separator flag is set only after a non-cross join, so a cross join
-                    // followed by a new parent table gets no comma.
+                    // The separator flag is set after every join, so a new parent table that
+                    // follows any join gets a comma.
                     if (first)
                         sb.Append(",");
 
@@ -909,9 +910,10 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                 if(!af.ContainsKey(TableAlias(data, fk.ChildTable)))
                     af.Add(TableAlias(data, fk.ChildTable), null);
 
+                first = true;
+
                 if (fk.JoinType != SSJoinType.Cross)
                 {
-                    first = true;
                     sb.Append(" ON (");
 
                     bool first2 = false;

@@ -476,10 +476,12 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 					DALTransactionHelper.SetupCommand(getFilestreamPathCommand, true);
 					// Returns an empty string when the query yields no row or fails, because
 					// errors are only traced.
-					SqlDataReader dataReader = getFilestreamPathCommand.ExecuteReader();
-					if (dataReader != null && dataReader.Read())
+					using (SqlDataReader dataReader = getFilestreamPathCommand.ExecuteReader())
 					{
-						path = dataReader.GetString(0);
+						if (dataReader != null && dataReader.Read())
+						{
+							path = dataReader.GetString(0);
+						}
 					}
 				}
 			}
