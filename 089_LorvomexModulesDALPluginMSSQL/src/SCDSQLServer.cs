@@ -328,9 +328,12 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 			SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder();
 			builder.DataSource = m_serverName;
 			builder.InitialCatalog = IsDumyDB ? "master" : m_dbName;
-			builder.IntegratedSecurity = m_isecurity;
-			builder.UserID = saUser ? m_saUserId.ToString() : m_userId.ToString();
-			builder.Password = saUser ? m_saPwd.ToString() : m_pwd.ToString();
+			builder.IntegratedSecurity = saUser ? m_saIntegrated : m_isecurity;
+			if (!builder.IntegratedSecurity)
+			{
+				builder.UserID = saUser ? m_saUserId.ToString() : m_userId.ToString();
+				builder.Password = saUser ? m_saPwd.ToString() : m_pwd.ToString();
+			}
 
 			builder.ConnectTimeout = 7;
 			builder.LoadBalanceTimeout = 120;
@@ -350,7 +353,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 		{
 			get 
 			{
-						return "DATA SOURCE={0};Initial Catalog={1};Trusted_connection=no" + ";UID={2};PWD={3};Connection Lifetime=15;Pooling=true;Enlist=true;Min Pool Size =1;Max Pool Size=100;Connection Reset=false;Connect Timeout=7;Application Name={4};,;Encrypt=yes;TrustServerCertificate=yes;";
+						return "DATA SOURCE={0};Initial Catalog={1};Trusted_connection=no" + ";UID={2};PWD={3};Connection Lifetime=15;Pooling=true;Enlist=true;Min Pool Size =1;Max Pool Size=100;Connection Reset=false;Connect Timeout=7;Application Name={4};Encrypt=yes;TrustServerCertificate=yes;";
 			}
 		}
 
@@ -661,8 +664,10 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
             {
                 throw ex;
             }
-
-            DALTraceListener.EnableTracingEvents = true;
+            finally
+            {
+                DALTraceListener.EnableTracingEvents = true;
+            }
 
 			if (bSA == false)
 				SetAppUserId(connection);
