@@ -122,6 +122,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
       if (adminName == originalUserNameGuid)
       {
         this.ctrlAdmin.UserTextBox.Text = string.Empty;
+        adminName = originalUserNameGuid;
         if (this.ctrlAdmin.IsUserHidden == true)
         {
           this.ctrlAdmin.IsUserHidden = false;
@@ -153,6 +154,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
       if (this.ctrlAdmin.Password == originalPasswordGuid)
       {
         this.ctrlAdmin.PasswordTextBox.Text = string.Empty;
+        adminPassword = originalPasswordGuid;
       }
     }
 
@@ -180,6 +182,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
       if (userName == originalUserNameGuid)
       {
         this.ctrlUser.UserTextBox.Text = string.Empty;
+        userName = originalUserNameGuid;
         if (this.ctrlUser.IsUserHidden==true)
         {
           this.ctrlUser.IsUserHidden = false;
@@ -190,7 +193,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
     {
       if (userName == originalUserNameGuid)
       {
-        this.ctrlUser.PasswordTextBox.Text = originalUserNameGuid;
+        this.ctrlUser.UserTextBox.Text = originalUserNameGuid;
       }
     }
 
@@ -207,6 +210,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
       if (this.ctrlUser.Password == originalPasswordGuid)
       {
         this.ctrlUser.PasswordTextBox.Text = string.Empty;
+        userPassword = originalPasswordGuid;
       }
     }
 
@@ -490,7 +494,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
       IResult result = base.WriteData(writeParams);
 
       CompanyControlData data = this.ControlDataObject as CompanyControlData;
-      if (data != null)
+      if (data != null && result.Success)
       {
         // After a successful write, the Original* values and the snapshot move forward to the
         // saved state. A later cancel then returns to what was just saved, not to what was first
