@@ -75,11 +75,11 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
             // After a save the new values become the originals, so the next save finds the entry
             // under its new name. Server and database are read from the plugin parameters, not
             // from the Server and DBName properties.
-            supplierData.OriginalFirmName = newSupplierData.FirmName;
+            supplierData.FirmName = newSupplierData.FirmName;
             supplierData.CompanyNIP = newSupplierData.CompanyNIP;
             supplierData.CompanyFullName = newSupplierData.CompanyFullName;
-            supplierData.OriginalDBName = newSupplierData.PluginParameters.GetHoldedStringValue("Database");
-            supplierData.OriginalServer = newSupplierData.PluginParameters.GetHoldedStringValue("SQLServer");
+            supplierData.DBName = newSupplierData.PluginParameters.GetHoldedStringValue("Database");
+            supplierData.Server = newSupplierData.PluginParameters.GetHoldedStringValue("SQLServer");
 
             return res;
         }
