@@ -223,9 +223,9 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
           this.ErrorProvider.SetError((Control) this.textBoxPasswordRpt, Lorvomex.Modules.DALPlugin.MSSQL.Resource.PasswordsAreNotEquals);
           flag = false;
         }
-        // Both boxes must pass the strength rule, so when the repeat row is hidden its box still
-        // counts. The rule is applied only when IsCloudDb and IsAccountCreator are both set.
-        if ((!this.ValidatePassword(this.textBoxPassword.Text) || !this.ValidatePassword(this.textBoxPasswordRpt.Text)) && this.IsCloudDb && this.IsAccountCreator)
+        // Both boxes must pass the strength rule, but the repeat box counts only while its row is
+        // shown. The rule is applied only when IsCloudDb and IsAccountCreator are both set.
+        if ((!this.ValidatePassword(this.textBoxPassword.Text) || this.showPasswordRepeat && !this.ValidatePassword(this.textBoxPasswordRpt.Text)) && this.IsCloudDb && this.IsAccountCreator)
         {
           this.ErrorProvider.SetError((Control) this.textBoxPassword, Lorvomex.Modules.DALPlugin.MSSQL.Resource.PasswordPolicyNotCorrect);
           flag = false;
