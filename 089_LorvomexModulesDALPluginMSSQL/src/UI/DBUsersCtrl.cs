@@ -52,8 +52,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
         }
 
         /// <summary>
-        /// Turning this on re-enables integrated login even while "new user" is selected; only
-        /// radioNewUser_StateChanged applies both conditions.
+        /// Turning this on re-enables integrated login only while "new user" is not selected.
         /// </summary>
         public bool CanEnableIntegrated
         {
@@ -62,7 +61,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
             {
                 canEnableIntegrated = value;
                 this.SuspendLayout();
-                dbUserCtrl.EnableIntegrated = canEnableIntegrated;
+                dbUserCtrl.EnableIntegrated = canEnableIntegrated && !this.radioNewUser.Checked;
                 this.ResumeLayout();
             }
         }
