@@ -44,7 +44,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
 
             dbUsersCtrl.SuspendLayout();
             // Windows (integrated) authentication cannot be offered for an Azure database.
-            dbUsersCtrl.CanEnableIntegrated = !(e.IsAzure);
+            dbUsersCtrl.CanEnableIntegrated = ControlsSettings.AllowDatabaseUsersWindowsAuthorization && !(e.IsAzure);
             dbUsersCtrl.ResumeLayout();
         }
 
