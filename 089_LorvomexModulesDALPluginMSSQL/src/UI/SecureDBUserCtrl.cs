@@ -364,6 +364,12 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
                     ErrorProvider.SetError(textBoxUser, Resource.EmptyDBUserName);
                     result = false;
                 }
+                // An empty password is accepted only when AllowEmptyPassword is set.
+                if (!AllowEmptyPassword && String.IsNullOrEmpty(Password))
+                {
+                    ErrorProvider.SetError(textBoxPassword, "Hasło nie może być puste.");
+                    result = false;
+                }
                 // The current password is checked only in SQL mode and only while its panel is
                 // shown.
                 if (IsCurrentPasswordVisible)
