@@ -140,9 +140,9 @@ namespace Lorvomex.PL.Common.eArchive.ApplicationLayer
                 var buyerNip = xdoc.XPathSelectElement("//f:Faktura/f:Podmiot2/f:DaneIdentyfikacyjne/f:NIP", nsResolver)?.Value;
 
                 var issueDateTxt = xdoc.XPathSelectElement("//f:Faktura/f:Fa/f:P_1", nsResolver)?.Value;
-                // P_1 must be exactly yyyy-MM-dd; a missing or differently formatted date throws
-                // here and stops the rest of the batch.
-                var issueDate = DateTime.ParseExact(issueDateTxt, "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+                // P_1 is read as yyyy-MM-dd; a missing or differently formatted date leaves the
+                // default date and the document still goes through validation.
+                DateTime.TryParseExact(issueDateTxt, "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var issueDate);
 
                 var dataMessages = ExportInvoicesV3(invoiceXml, documentId, path, invoiceNumber, buyerNip, issueDate);
                 messages.AddRange(dataMessages);
