@@ -180,8 +180,9 @@ namespace Lorvomex.PL.Common.eArchive.ApplicationLayer
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                dataMessages.Add(new DataFieldMessage(documentCode + ": " + ex.Message, "", MessageSeverity.Error));
             }
             return dataMessages;
         }
@@ -209,8 +210,9 @@ namespace Lorvomex.PL.Common.eArchive.ApplicationLayer
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                dataMessages.Add(new DataFieldMessage(documentCode + ": " + ex.Message, "", MessageSeverity.Error));
             }
             return dataMessages;
         }
