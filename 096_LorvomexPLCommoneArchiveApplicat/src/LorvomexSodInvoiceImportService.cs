@@ -136,7 +136,7 @@ namespace Lorvomex.PL.Common.eArchive.ApplicationLayer
 
                 // This check runs after the import, so a partial batch is still imported and then
                 // reported as an error. Calling Count() on the input enumerates it again.
-                if (documents.Count() != documentGuids.Count())
+                if (sodEventsList.Count != documentGuids.Count())
                 {
                     throw new InvoiceFileImportException("Nie udało się zaimportować wszystkich faktur.");
                 }
