@@ -301,9 +301,9 @@ public class AddAttachmentsWithEmailNotificationDTO
         public String DecodedContent()
         {
             byte[] decodedBytes = Convert.FromBase64String(Content);
-            // Encoding.Default is the machine's ANSI code page on .NET Framework, so the same
-            // bytes can decode to different text on hosts with different regional settings.
-            return System.Text.Encoding.Default.GetString(decodedBytes);
+            // The bytes are decoded as UTF-8, so the result does not depend on the host's
+            // regional settings.
+            return System.Text.Encoding.UTF8.GetString(decodedBytes);
         }
         public string DocumentUrl { get; set; }
         public Guid DocumentId { get; set; }
