@@ -39,6 +39,18 @@ namespace Lorvomex.PL.Common.eArchive.DTO.Helpers
 						{
 							RemoveNewLineCharacters(item);
 						}
+						IList indexedList = list as IList;
+						if (indexedList != null)
+						{
+							for (int i = 0; i < indexedList.Count; i++)
+							{
+								string text = indexedList[i] as string;
+								if (!string.IsNullOrEmpty(text))
+								{
+									indexedList[i] = text.Replace("\n", " ");
+								}
+							}
+						}
 					}
 				}
 				else if (property.PropertyType.IsClass && property.PropertyType != typeof(string))
