@@ -68,8 +68,10 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
             // Result() unwraps the cloud response; any exception it raises reaches the catch in
             // ExecuteOperation's dispatcher callback, which records an error for every document in
             // the batch.
+            var messageDocumentIds = new List<int>();
             foreach (InvoiceSendResponseTypeBaseDTO sendingInvoice in (await drasaBex.GroupSendInvoicesToEArchiveAsync(documentIds, autoSend, fileHubSettings, invoiceBoundType)).Result())
             {
+                int messagesBefore = dataFieldMessages.Count;
                 if (!sendingInvoice.Success)
                 {
                     // The returned KSeF id is stored only when it parses as a Guid; otherwise the
@@ -131,6 +133,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
                         }
                     }
                 }
+                messageDocumentIds.AddRange(Enumerable.Repeat((int)sendingInvoice.DocumentId, dataFieldMessages.Count - messagesBefore));
             }
 
             var fa3StartDate = _lorvomexCloudKSefSettingsService.Value.GetKsefFA3StartDate();
@@ -145,12 +148,17 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
 
                 var invoice = invoiceService.GetByIdV2(documentId, invoiceBoundType);
                 var documentNumber = invoice?.Naglowek.Numer ?? "";
-                // Every collected message gets this document's number prepended, once for each id
-                // in the batch. With three ids, each message ends up carrying three number
-                // prefixes, the last document's number first.
-                foreach (var error in dataFieldMessages.Select(x => x.Item1))
+                // Each message collected for this document gets this document's number prepended.
+                for (int i = 0; i < dataFieldMessages.Count; i++)
                 {
-                    error.Message = documentNumber + ": " + error.Message;
+                    if (messageDocumentIds[i] != documentId)
+                    {
+                        continue;
+                    }
+                    // A message shared by several documents' results is copied, so it carries
+                    // only this document's number.
+                    var error = dataFieldMessages[i].Item1;
+                    dataFieldMessages[i] = (new DataFieldMessage(documentNumber + ": " + error.Message, error.XPath, error.Severity), dataFieldMessages[i].Item2);
                 }
             }
             return dataFieldMessages;
