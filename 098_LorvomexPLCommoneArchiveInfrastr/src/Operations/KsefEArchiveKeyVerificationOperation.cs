@@ -66,17 +66,30 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
 
             var integrationKey = args.Id;
             ILorvomexCloudResult<bool> result = null;
+            Exception error = null;
             // A nested dispatcher frame keeps the UI thread pumping while the async check runs,
             // then returns once the callback clears Continue.
             var frame = new DispatcherFrame();
             Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Send, new Action(async () =>
             {
-                result = await _drasaBex.IsIntegrationKeyValidAsync(integrationKey, args.NIP);
-                frame.Continue = false;
+                try
+                {
+                    result = await _drasaBex.IsIntegrationKeyValidAsync(integrationKey, args.NIP);
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+                finally
+                {
+                    frame.Continue = false;
+                }
             }));
           
             // Blocks here until the queued work sets frame.Continue to false.
             Dispatcher.PushFrame(frame);
+
+            if (error != null) throw error;
             
             if (result.IsUnauthorized() || result.IsUnauthenticated())
             {
