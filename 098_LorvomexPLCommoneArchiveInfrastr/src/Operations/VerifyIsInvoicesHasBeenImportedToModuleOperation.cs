@@ -14,9 +14,10 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations {
     public class VerifyIsInvoicesHasBeenImportedToModuleOperation : IeArchiveOperationAsync<bool, VerifyIsInvoicesHasBeenImportedToModuleOperationArgs> {
         /// <summary>
         /// Static, so the queue is shared by every instance and survives between operations;
-        /// Queue&lt;T&gt; gives no locking, so concurrent calls share it unguarded.
+        /// Queue&lt;T&gt; gives no locking, so every access goes through LorvomexModuleIdsLock.
         /// </summary>
         private static Queue<Guid> LorvomexModuleIds = new Queue<Guid>();
+        private static readonly object LorvomexModuleIdsLock = new object();
 
         private readonly IeArchiveOperationService ieArchiveOperationService;
         private readonly IInvoiceStatusService invoiceStatusService;
@@ -38,8 +39,11 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations {
                 if (LorvomexModuleIds?.Count > 0) {
                     // Copying before Clear lets ids enqueued while the status lookup runs stay
                     // queued for the next flush instead of being lost.
-                    List<Guid> copiedQueue = LorvomexModuleIds.ToList();
-                    LorvomexModuleIds.Clear();
+                    List<Guid> copiedQueue;
+                    lock (LorvomexModuleIdsLock) {
+                        copiedQueue = LorvomexModuleIds.ToList();
+                        LorvomexModuleIds.Clear();
+                    }
 
                     // Only invoices the status service returns are marked; queued ids it does not
                     // report are dropped, because the queue is already cleared.
@@ -55,7 +59,9 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations {
             }
             // Guid.Empty is the "no invoice" value and is never queued.
             if (IsNotNullAndNotEmptyGuid(verifyIsInvoicesHasBeenImportedToModuleOperationArgs)) {
-                LorvomexModuleIds?.Enqueue(verifyIsInvoicesHasBeenImportedToModuleOperationArgs.InvoiceId);
+                lock (LorvomexModuleIdsLock) {
+                    LorvomexModuleIds?.Enqueue(verifyIsInvoicesHasBeenImportedToModuleOperationArgs.InvoiceId);
+                }
                 message = "Add Lorvomex Module Id to queue";
             }
 
