@@ -28,8 +28,8 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
         private readonly ILoggerFacade _logger;
 
         /// <summary>
-        /// These fields hold the last call's values and are read later by the web message callback,
-        /// so a second call replaces the documents the first window will update.
+        /// These fields hold the last call's values; each window's message callback restores its
+        /// own documents before handling a message.
         /// </summary>
         private string _environmentId;
         private string _domain;
@@ -93,6 +93,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
             _environmentId = _clientConfig.CompanyEnvironmentId;
             _groupUuid = vindicationoperationArgs.groupUuid;
             _documentsGuid = vindicationoperationArgs.documentsGuid;
+            var documentsGuid = _documentsGuid;
 
             // The endpoint has no format placeholders, so the formatted url equals
             // VindicationWindowEndpoint.
@@ -107,7 +108,11 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
                 {
                     // The message handler is set before the control is created so no message from
                     // the page is missed.
-                    _drasaBexUI.SetMessageReceivedAction(WebMessageReceived);
+                    _drasaBexUI.SetMessageReceivedAction(json =>
+                    {
+                        _documentsGuid = documentsGuid;
+                        WebMessageReceived(json);
+                    });
                     _drasaBexUI.Endpoint = url;
                     var webViewControl = await _drasaBexUI.GetWebControlAsync();
                     await _shellNavigator.ShowViewAsync(() => webViewControl, new OpenViewParams
@@ -148,8 +153,8 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
                 case "SUCCESS":
                     if (message.Value)
                     {
-                        // Each document from the last ExecuteOperation call is set to "SEND" one
-                        // by one.
+                        // Each document from the ExecuteOperation call that opened this window is
+                        // set to "SEND" one by one.
                         foreach (string documentGuid in _documentsGuid)
                         {
                             _vindicationDocumentService.UpdateDocumentsStatusByDocumentGuid(documentGuid, "SEND");
