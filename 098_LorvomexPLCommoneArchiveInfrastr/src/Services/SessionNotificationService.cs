@@ -42,9 +42,9 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Services
         {
             if (Application.Current?.Dispatcher.CheckAccess() == true)
             {
-                var result = await Task.Run(() => _messageBoxService.ShowQuestion(
+                var result = _messageBoxService.ShowQuestion(
                     "Czy na pewno chcesz się wylogować?",
-                    MessageBoxResult.Yes));
+                    MessageBoxResult.Yes);
                 return result == MessageBoxResult.Yes;
             }
 
