@@ -7,6 +7,11 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Tools
     {
         public static string StripNIP(string nip)
         {
+            if (nip == null)
+            {
+                return nip;
+            }
+
             if (nip.Contains('-'))
             {
                 nip = nip.Replace("-", "");
@@ -26,7 +31,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Tools
             nipToCompare = StripNIP(nipToCompare);
 
             var nipProvided = !string.IsNullOrEmpty(nip) && !string.IsNullOrEmpty(nipToCompare);
-            var nipMatched = nip.Equals(nipToCompare);
+            var nipMatched = string.Equals(nip, nipToCompare);
 
             return nipProvided && nipMatched;
         }
