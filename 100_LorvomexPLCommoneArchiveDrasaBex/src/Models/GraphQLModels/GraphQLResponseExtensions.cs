@@ -67,9 +67,9 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Models.GraphQLModels
         /// <returns>A bool.</returns>
         internal static bool IsErrorCode<TDTOout>(this GraphqlResponse<TDTOout> response, ErrorCode errorCode)
         {
-            // Only a response that IsError reports as failed is searched; otherwise the result is
-            // false.
-            if (response.IsError())
+            // Only a response that IsError reports as failed and that has an error list is searched;
+            // otherwise the result is false.
+            if (response.IsError() && response.Errors != null)
             {
                 // Matches an error whose extension data holds the code name as a key.
                 bool s = response.Errors.Where(x => x.Extensions.Data.ContainsKey(errorCode.ToString())).Any();
