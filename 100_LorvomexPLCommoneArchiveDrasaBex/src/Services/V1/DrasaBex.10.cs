@@ -117,14 +117,14 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                                     // "Prywatny" is "Tak" unless IsPublic is exactly true; a null
                                     // result or null flag counts as private.
                                     var visibility = res is null || res.IsPublic != true ? "Tak" : "Nie";
-                                    var createdAt = res.CreatedAt;
+                                    var createdAt = res?.CreatedAt;
                                     
                                     var _msg = $"Poprawnie wysłano plik nr {++uploadedIndex} {attachment.FileName}. Prywatny: {visibility}.";
                                     _ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EXTERNAL, KSeFSendingHistoryKind.INV, MessageSeverity.Success, _msg);
                                     // Only a successful upload stores the remote id, creation time
                                     // and notification addresses; a null Notification passes null
                                     // addresses.
-                                    UpdateAttachmentFileHubStatusInTable(invF.DocumentId, attachment.FileName, attachment.AttachmentId, createdAt, res.Id, currentUserId, invF.Notification?.EmailAddresses);
+                                    UpdateAttachmentFileHubStatusInTable(invF.DocumentId, attachment.FileName, attachment.AttachmentId, createdAt, res?.Id, currentUserId, invF.Notification?.EmailAddresses);
                                 }
                             }
                         }
