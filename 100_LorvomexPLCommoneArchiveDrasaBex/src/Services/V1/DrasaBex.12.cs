@@ -270,12 +270,12 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 
                         try
                         {
-                            // The check looks at the item matched for the last successful response
-                            // in the loop above, yet the call sends the whole fileHubData list,
-                            // including items whose InvoiceKsefGuid was never set.
-                            if (fileHubDataItem != null && !fileHubDataItem.InvoiceKsefGuid.Equals(Guid.Empty))
+                            // Only items that received a KSeF guid in the loop above are sent.
+                            var readyItems = fileHubData.Where(x => !x.InvoiceKsefGuid.Equals(Guid.Empty)).ToList();
+                            if (readyItems.Count > 0)
                             {
-                                var response = await SendAttachmentsWithEmailNotificationAsync(fileHubData);
+                                fileHubDataItem = fileHubDataItem ?? readyItems[0];
+                                var response = await SendAttachmentsWithEmailNotificationAsync(readyItems);
                                 if (response != null)
                                 {
                                     try

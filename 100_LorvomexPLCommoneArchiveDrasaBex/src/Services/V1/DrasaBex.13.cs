@@ -285,9 +285,8 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                 //sending invoice attachments and email notifications via FileHub
                 if (currentFileHubTargetData != null && !currentFileHubTargetData.InvoiceKsefGuid.Equals(Guid.Empty))
                 {
-                    // All collected FileHub data is sent in one call, including entries whose
-                    // InvoiceKsefGuid stayed empty.
-                    var addAttachmentsWithEmailNotificationResponse = await SendAttachmentsWithEmailNotificationAsync(fileHubData);
+                    // Only the FileHub data that received a KSeF guid above is sent, in one call.
+                    var addAttachmentsWithEmailNotificationResponse = await SendAttachmentsWithEmailNotificationAsync(fileHubData.Where(x => !x.InvoiceKsefGuid.Equals(Guid.Empty)).ToList());
 
                     if (addAttachmentsWithEmailNotificationResponse != null)
                     {

@@ -436,14 +436,14 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                 try
                 {
                     AddAttachmentsWithEmailNotificationDTO addAttachmentsWithEmailNotificationResponse = null;
-                    // The notification call gets the whole fileHubData list, but this guard only
+                    // The notification call gets the settings that received a KSeF GUID; this guard
                     // checks the last matched setting. It needs a real KSeF GUID: Guid.Empty means
                     // the response id was not parsed.
                     if (documentFileHubSetting is not null && !documentFileHubSetting.InvoiceKsefGuid.Equals(Guid.Empty))
                     {
                         // One response object is shared by every invoice result below, not split
                         // per document.
-                        addAttachmentsWithEmailNotificationResponse = await SendAttachmentsWithEmailNotificationAsync(fileHubData);
+                        addAttachmentsWithEmailNotificationResponse = await SendAttachmentsWithEmailNotificationAsync(fileHubData.Where(p => !p.InvoiceKsefGuid.Equals(Guid.Empty)).ToList());
 
                         if (addAttachmentsWithEmailNotificationResponse != null)
                         {
