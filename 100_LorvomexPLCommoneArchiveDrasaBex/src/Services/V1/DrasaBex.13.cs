@@ -266,9 +266,12 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                 {
                     try
                     {
-                        currentFileHubTargetData = fileHubData.FirstOrDefault(x => x.DocumentId == ksefResponseData.DocumentId);
-                        if (currentFileHubTargetData != null && Guid.TryParse(ksefResponseData.InvoiceKsefId, out Guid invoiceKsefGuid))
-                            currentFileHubTargetData.InvoiceKsefGuid = invoiceKsefGuid;
+                        var fileHubTargetData = fileHubData.FirstOrDefault(x => x.DocumentId == ksefResponseData.DocumentId);
+                        if (fileHubTargetData != null && Guid.TryParse(ksefResponseData.InvoiceKsefId, out Guid invoiceKsefGuid))
+                        {
+                            fileHubTargetData.InvoiceKsefGuid = invoiceKsefGuid;
+                            currentFileHubTargetData = fileHubTargetData;
+                        }
                     }
                     catch(Exception fileHubMappingException)
                     {
@@ -326,8 +329,8 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
         /// <returns></returns>
         public async Task<LorvomexCloudResult<List<InvoiceSendResponseTypeBaseDTO>>> SendInvoiceToEArchiveAsync(List<Models.UploadItemWithMeta> uploads)
         {
-            // Results build up in sendResults and are set only at the end; an early return hands
-            // back a result with no entries.
+            // Results build up in sendResults and are set at the end, or before the early return
+            // after a hash upload without data.
             LorvomexCloudResult<List<InvoiceSendResponseTypeBaseDTO>> result = new LorvomexCloudResult<List<InvoiceSendResponseTypeBaseDTO>>();
 
             string token = await _sessionManager.GetTokenAsync();
@@ -340,6 +343,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
             // order.
             List<List<UploadItemWithMeta>> invoiceUploadGroups = GroupUploadsByInvoiceBoundType(uploads);
             List<InvoiceSendResponseTypeBaseDTO> sendResults = new List<InvoiceSendResponseTypeBaseDTO>();
+            bool clearPrivateKeyAttribute = false;
             foreach (List<UploadItemWithMeta> invoiceUploadsGroup in invoiceUploadGroups)
             {
                 for (int uploadGroupItemIterator = 0; uploadGroupItemIterator < invoiceUploadsGroup.Count; uploadGroupItemIterator++)
@@ -424,9 +428,14 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                             }
                             catch (Exception ex)
                             {
-                                // Exceptions are only logged, so a failing document adds nothing
-                                // to sendResults and the loop carries on.
+                                // Exceptions are logged, a not sent entry is recorded for the
+                                // document and the loop carries on.
                                 LogError(nameof(SendInvoiceToEArchiveAsync), $"{ex.Message} Błąd podczas wysyłania faktur w formacie PDF - upload. \n {(ex.InnerException != null ? ex.InnerException.ToString() : "")}");
+                                sendResults.Add(new InvoiceSendResponseTypeBaseDTO(
+                                    number: invoice?.DisplayNumber,
+                                    status: Lorvomex.PL.Common.eArchive.DrasaBex.Enums.DocumentStatus.NotSent.GetDescripion(),
+                                    responseTimestamp: DateTime.Now
+                                ));
                             }
                             finally
                             {
@@ -496,13 +505,18 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                                 );
                                 sendResults.Add(model);
                                 // Any hash upload without data marks the whole result
-                                // unauthenticated, which makes the check below return at once,
-                                // before any results are set.
+                                // unauthenticated, which makes the check below return at once
+                                // with the results gathered so far.
                                 result.SetUnauthenticated();
                             }
 
                             if (result.IsError())
+                            {
+                                result.SetResult(sendResults);
+                                if (_isKeyAuthenticationMode)
+                                    ClearPrivateKeyAttribute();
                                 return result;
+                            }
                         }
                         catch (Exception ex)
                         {
@@ -513,10 +527,9 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                             if (_isKeyAuthenticationMode)
                             {
                                 ClearKeyAuthenticationData(false);
-                                // Unlike the PDF branch, the private key attribute is also removed
-                                // here, so key mode uploads after this one cannot load the
-                                // certificate.
-                                ClearPrivateKeyAttribute();
+                                // Unlike the PDF branch, the private key attribute is also marked
+                                // here for removal once all uploads are done.
+                                clearPrivateKeyAttribute = true;
                             }
                             (cert as IDisposable)?.Dispose();
                         }
@@ -525,6 +538,8 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
             }
 
             // Results are set once, after every group has been processed.
+            if (clearPrivateKeyAttribute)
+                ClearPrivateKeyAttribute();
             result.SetResult(sendResults);
             return result;
         }
