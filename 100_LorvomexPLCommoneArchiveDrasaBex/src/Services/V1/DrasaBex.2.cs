@@ -460,9 +460,9 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 
             if (string.IsNullOrEmpty(token))
             {
-                // With no token, the returned result carries no error and is not marked
-                // unauthenticated, and the response is null. Callers must test the response for
-                // null.
+                // With no token, the returned result is marked unauthenticated, and the response
+                // is null. Callers must test the response for null.
+                result.SetUnauthenticated();
                 return (result, null);
             }
 

@@ -36,6 +36,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 
             if (string.IsNullOrEmpty(token))
             {
+                result.SetUnauthenticated();
                 return (result, null);
             }
 
