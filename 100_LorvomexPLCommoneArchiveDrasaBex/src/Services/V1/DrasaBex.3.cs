@@ -397,9 +397,9 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 
             if (!result.IsError())
             {
-                // Declared outside the loop, so after the loop it holds the setting matched for
-                // the last successful response, or null if none matched. The check before the
-                // notification send depends on that value.
+                // Declared outside the loop, so after the loop it holds the last setting matched
+                // to a successful response with a KSeF GUID, or null if none matched. The check
+                // before the notification send depends on that value.
                 FileHubInvoiceSendAttachmentsDTO documentFileHubSetting = null;
 
                 foreach (var ksefResponseData in result.Result())
@@ -411,15 +411,16 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                             // Responses are matched to settings by invoice number, not by document
                             // id. If two documents share a number, both resolve to the first
                             // setting in fileHubData.
-                            documentFileHubSetting = fileHubData.FirstOrDefault(p => p.InvoiceNumber == ksefResponseData.InvoiceNumber);
-                            if (documentFileHubSetting != null)
+                            FileHubInvoiceSendAttachmentsDTO matchedFileHubSetting = fileHubData.FirstOrDefault(p => p.InvoiceNumber == ksefResponseData.InvoiceNumber);
+                            if (matchedFileHubSetting != null)
                             {
                                 // The KSeF id is stored only when it parses as a GUID. Otherwise
                                 // InvoiceKsefGuid keeps its previous value, which for a new DTO is
                                 // Guid.Empty.
                                 if (Guid.TryParse(ksefResponseData.InvoiceKsefId, out Guid invoiceKsefGuid))
                                 {
-                                    documentFileHubSetting.InvoiceKsefGuid = invoiceKsefGuid;
+                                    matchedFileHubSetting.InvoiceKsefGuid = invoiceKsefGuid;
+                                    documentFileHubSetting = matchedFileHubSetting;
                                 }
                             }
                         }
