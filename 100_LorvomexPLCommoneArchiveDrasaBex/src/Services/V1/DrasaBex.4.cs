@@ -240,9 +240,8 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                         else
                         {
                             var attachmentSendResponse = reappendAttachmentsResult.ToLorvomexCloudResult(r => r.ReAppendAttachmentsPartnerPortal);
-                            // Result() is called without a null check here, although a null result
-                            // is checked further down.
-                            attachmentSendResponse.Result().SetFullInvoiceNumberIfNotSet(invF.DocumentNumber);
+                            // A null result is skipped here and handled further down.
+                            attachmentSendResponse.Result()?.SetFullInvoiceNumberIfNotSet(invF.DocumentNumber);
                             addAttachemntResult = new TaskFileHubSendResult()
                             {
                                 AddResult = attachmentSendResponse
@@ -290,6 +289,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                                 // re-append.
                                 _ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.SendingAttachment, KSeFSendingHistoryKind.Info, PrilaDex.Common.Metadata.API.DTO.MessageSeverity.Error, "Brak zwróconych danych o załącznikach po wykonaniu operacji dodania załącznika w wyniku brak potwierdzenia usunięcia dotychczasowych załączników z udostępnienie");
                             }
+                            attachmentSendResponseList.Add(attachmentSendResponse);
                         };
 
 
@@ -313,7 +313,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                         else
                         {
                             var attachmentSendResponse = addedAttachmentsResult.ToLorvomexCloudResult(r => r.AddAttachmentsPartnerPortal);
-                            attachmentSendResponse.Result().SetFullInvoiceNumberIfNotSet(invF.DocumentNumber);
+                            attachmentSendResponse.Result()?.SetFullInvoiceNumberIfNotSet(invF.DocumentNumber);
                             addAttachemntResult = new TaskFileHubSendResult()
                             {
                                 AddResult = attachmentSendResponse
@@ -355,8 +355,8 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                                 // add.
                                 _ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.SendingAttachment, KSeFSendingHistoryKind.Info, PrilaDex.Common.Metadata.API.DTO.MessageSeverity.Error, "Brak zwróconych danych o załącznikach po wykonaniu operacji dodania załącznika w wyniku brak wątku wykonywanego w backendzie");
                             }
-                            // Only the add branch places its result in the returned list, so after
-                            // a re-append the list stays empty unless an error was added above.
+                            // The result is placed in the returned list, as in the re-append
+                            // branch.
                             attachmentSendResponseList.Add(attachmentSendResponse);
                         }
                         break;
@@ -525,12 +525,13 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
         {
             ILorvomexCloudResult<SendInvoiceAttachmentsEmailResponse> sendInvoiceAttachmentsEmailResponse = default;
 
-            // Emails go out only when at least one attachment was stored; otherwise the response
-            // stays null and the null branch below records that no email was sent.
-            if (sendedAttachmentsIds != null && sendedAttachmentsIds.Count > 0)
+            // Emails go out only when at least one attachment was stored and the KSeF number is
+            // a valid id; otherwise the response stays null and the null branch below records
+            // that no email was sent.
+            if (sendedAttachmentsIds != null && sendedAttachmentsIds.Count > 0 && Guid.TryParse(invF.KSeFNumber, out Guid ksefInvoiceGuid))
             {
                 sendInvoiceAttachmentsEmailResponse = await SendEmailsNotificationsForAtachmentsAsync(
-                    Guid.Parse(invF.KSeFNumber),
+                    ksefInvoiceGuid,
                     invF.DocumentId,
                     invF.Notification.IncludePdf,
                     invF.Notification.IncludeXml,
@@ -604,8 +605,9 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                     PrilaDex.Common.Metadata.API.DTO.MessageSeverity.Warning,
                     notArachmentMessage);
             }
-            // Reached when no attachment id qualified for sending; attachmentWithText is still
-            // empty here because it is only filled from a non-null response.
+            // Reached when no attachment id qualified for sending or the KSeF number was not a
+            // valid id; attachmentWithText is still empty here because it is only filled from a
+            // non-null response.
             if (sendInvoiceAttachmentsEmailResponse == null)
             {
                 _ksefSendingHistoryService.Value.InsertEmailNotificationSendingHistory(
