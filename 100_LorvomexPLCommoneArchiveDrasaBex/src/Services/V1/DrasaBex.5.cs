@@ -156,7 +156,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 		private string GetErrorMessage(IEnumerable<GraphqlErrorObject> errors)
 		{
 			StringBuilder sb = new();
-			foreach (var error in errors)
+			foreach (var error in errors ?? Enumerable.Empty<GraphqlErrorObject>())
 			{
 				if (sb.Length > 0)
 					sb.Append($"; ");
@@ -183,7 +183,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 		{
 			List<string> messages = new();
 
-			foreach (var error in errors)
+			foreach (var error in errors ?? Enumerable.Empty<GraphqlErrorObject>())
 			{
 				// Errors whose message is just "Validation" add no text of their own; only their
 				// extension data entries are listed.
