@@ -194,7 +194,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
       {
         if (invx.Blob.Length >= max)
         {
-          if (ae >= limit)
+          if (invx.Blob.Length >= limit)
           {
             ILogger? logger = _loggerRepository.Value.GetLogger();
             if(logger != null)
