@@ -88,8 +88,14 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
             // Initialization and navigation wait for the control's Loaded event; the handler is
             // attached before initialization so the completion handler sees the first result.
             // Failures are only logged, never rethrown to the caller.
+            var loadedHandled = false;
             authenticatedWebViewControl.Loaded += async (sender, e) => 
             {
+                if (loadedHandled)
+                {
+                    return;
+                }
+                loadedHandled = true;
                 try
                 {
                     _webView.CoreWebView2InitializationCompleted += WebControl_CoreWebView2InitializationCompleted;
