@@ -11,6 +11,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
     {
         private static Queue<LogDesc> writeQueue = new Queue<LogDesc>();
         private static bool busy = false;
+        private static readonly object sync = new object();
 
         /// <summary>
         /// Resolved on every access: the folder under local application data for the current user.
@@ -23,7 +24,10 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
             // new file; two calls with the same name in the same tick append to one file.
             var filename = $"{queryName}_{DateTime.Now.ToFileTimeUtc()}.txt";
 
-            writeQueue.Enqueue(new LogDesc(filename, content));
+            lock (sync)
+            {
+                writeQueue.Enqueue(new LogDesc(filename, content));
+            }
             DoLog();
         }
 
@@ -31,13 +35,16 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
         {
             var filename = $"{queryName}_{DateTime.Now.ToFileTimeUtc()}_error.txt";
 
-            writeQueue.Enqueue(new LogDesc(filename, content));
+            lock (sync)
+            {
+                writeQueue.Enqueue(new LogDesc(filename, content));
+            }
             DoLog();
         }
 
         /// <summary>
-        /// The queue and flag are not synchronized. Two tasks can both see busy as false and
-        /// dequeue at the same time, and an entry queued while a task runs waits for the next call.
+        /// The queue and flag are guarded by a lock, so only one task drains the queue at a time;
+        /// an entry queued while a task runs waits for the next call.
         /// </summary>
         private static void DoLog()
         {
@@ -45,19 +52,30 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
             {
                 Task.Run(() =>
                 {
-                    if (busy)
+                    lock (sync)
                     {
-                        return;
+                        if (busy)
+                        {
+                            return;
+                        }
+                        busy = true;
                     }
-                    busy = true;
                     try 
                     {
                         // The count is taken once, so entries added during the loop are left for a
                         // later call.
-                        var count = writeQueue.Count();
+                        int count;
+                        lock (sync)
+                        {
+                            count = writeQueue.Count();
+                        }
                         for (int i = 0; i < count; i++)
                         {
-                            var log = writeQueue.Dequeue();
+                            LogDesc log;
+                            lock (sync)
+                            {
+                                log = writeQueue.Dequeue();
+                            }
                             // Creates the log folder on first use; CreateDirectory does nothing if
                             // it already exists.
                             Directory.CreateDirectory(Path.GetDirectoryName(log.FileName));
@@ -68,7 +86,10 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
                     {
                         // Cleared in finally so a failed write does not block all later logging;
                         // an exception ends the loop and leaves the remaining entries queued.
-                        busy = false;
+                        lock (sync)
+                        {
+                            busy = false;
+                        }
                     }
                 });
             }
