@@ -281,7 +281,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
             if (source.StanPrzed != null ) target.StanPrzed = source.StanPrzed;
             if (source.Procedura != null) target.Procedura = source.Procedura.ToString();
             if (source.StawkaOss != null) target.StawkaOSS = source.StawkaOss;
-            if (source.ZnacznikZamowieniaTowaruLubUslugi != null) target.ZnacznikZamowieniaTowaruLubUslugi = source.ZnacznikTowaruLubUslugi;
+            if (source.ZnacznikZamowieniaTowaruLubUslugi != null) target.ZnacznikZamowieniaTowaruLubUslugi = source.ZnacznikZamowieniaTowaruLubUslugi;
             if (source.PodatekVatTaxFree != null) target.PodatekVatTaxFree = source.PodatekVatTaxFree;
             return target;
         }
