@@ -17,6 +17,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
         private readonly IAuthSessionManager _authService;
         private readonly ILoggerFacade _logger;
         private string _allowedOrigin;
+        private string _currentToken;
 
         public WebViewHelper(IAuthSessionManager authService, ILoggerFacade logger)
         {
@@ -79,16 +80,17 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 
 
         /// <summary>
-        /// Each call adds another handler and filter that keep the token captured at that time;
+        /// Each call adds another handler and filter that send the most recently stored token;
         /// nothing here removes them.
         /// </summary>
         private void SetupHeaderInterceptorAsync(WebView2 webView, string token)
         {
+            _currentToken = token;
             webView.CoreWebView2.WebResourceRequested += (sender, args) =>
             {
                 if (IsAllowedOrigin(args.Request.Uri))
                 {
-                    args.Request.Headers.SetHeader("Authorization", "Bearer " + token);
+                    args.Request.Headers.SetHeader("Authorization", "Bearer " + _currentToken);
                 }
             };
 
@@ -137,6 +139,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
                         var token = await GetCurrentTokenAsync();
                         if (!string.IsNullOrEmpty(token))
                         {
+                            _currentToken = token;
                             // The JSON and the token are pasted inside single-quoted JavaScript
                             // literals, so a quote or backslash in either breaks the script. The
                             // script also reads msalData.account and expires_on with no check, so
@@ -323,6 +326,8 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
                 // Unlike the load handler, an empty token is not checked here, so empty strings
                 // can be written to storage.
                 var token = await GetCurrentTokenAsync();
+                if (!string.IsNullOrEmpty(token))
+                    _currentToken = token;
                 // Only the access-token entry and the global objects are rewritten; the account
                 // and id-token entries from the initial injection stay as they are. The key must
                 // be built exactly as in SetupTokenInterceptionInternal or a second entry is
