@@ -415,7 +415,7 @@ namespace Lorvomex.Common.UI.Controls
 
                 // A value is written only to a writable property whose type accepts it; other
                 // values are ignored without error.
-                if (p != null && p.CanWrite && p.PropertyType.IsAssignableFrom(args.Value.GetType()))
+                if (p != null && p.CanWrite && args.Value != null && p.PropertyType.IsAssignableFrom(args.Value.GetType()))
                 {
                     p.SetValue(this, args.Value, null);
                 }
