@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
 using System.Text;
@@ -104,6 +105,40 @@ namespace Backend.Tests.DAL
 			Assert.Contains(" like ", where);
 			Assert.Contains("Kraków", where);
 			Assert.Contains("100", where);
+		}
+
+		[Fact]
+		public void ATableThatFollowsACrossJoinIsSeparatedByAComma()
+		{
+			DataTable regions = new DataTable("Regions");
+			DataTable cities = new DataTable("Cities");
+			DataTable contractors = Contractors();
+			DataTable orders = new DataTable("Orders");
+			orders.Columns.Add("ContractorId", typeof(int));
+			MethodInfo prepareFrom = typeof(MSSQLServerDALPluginDefault).GetMethod("PrepareFrom", BindingFlags.Instance | BindingFlags.NonPublic);
+			string from = InSession(() => prepareFrom.Invoke(new MSSQLServerDALPluginDefault(), new object[] { new CDALIntRequest(new CDALRequest(orders, null,
+				new List<IResultColumn> { new CResultColumn(orders.Columns["ContractorId"]) },
+				new List<IJoinCriteria>
+				{
+					new CJoinCriteria(regions, cities),
+					new CJoinCriteria(contractors.Columns["ContractorId"], orders.Columns["ContractorId"]),
+				})), new List<DataTable>() }).ToString());
+
+			int cross = from.IndexOf("CROSS JOIN", StringComparison.Ordinal);
+			int inner = from.IndexOf("INNER JOIN", StringComparison.Ordinal);
+			Assert.True(cross > 0 && inner > cross, from);
+			Assert.Contains(",", from.Substring(cross, inner - cross));
+		}
+
+		[Fact]
+		public void AssignVariablesGivesEveryParameterItsValueInOneStatement()
+		{
+			DALParameterCollection dp = new DALParameterCollection();
+			dp.Add(new DALParameter("Year", DbType.Int32, 2026));
+			dp.Add(new DALParameter("Name", DbType.String, "Zasob"));
+			MethodInfo assign = typeof(MSSQLServerDALPluginDefault).GetMethod("AssignVariables", BindingFlags.Instance | BindingFlags.NonPublic);
+			string text = InSession(() => (string)assign.Invoke(new MSSQLServerDALPluginDefault(), new object[] { dp }));
+			Assert.Equal("SELECT @Year = 2026, @Name = 'Zasob'", text);
 		}
 
 		[Fact]

@@ -277,6 +277,33 @@ namespace Backend.Tests.Modules
 		}
 
 		[Fact]
+		public void TheIndexGenerationItemShowsThatTheIndexServiceIsMissing()
+		{
+			RunInstance("mods-admin-indexes", ShellModules, started =>
+			{
+				// No module of this list provides the database index service.
+				ToolStripMenuItem generate = FModules.GetModulesInterfaceImplementations<IModuleMenuProvider>().Where(p => p.Menu != null)
+					.SelectMany(p => p.Menu).Select(i => i.MenuItem).Single(i => i != null && i.Text == "Generuj domyślne wartości indeksów bazy danych");
+				int shown = 0;
+				UserInteractionResultHandler show = (owner, message, title, interactions, type, def, result, subs, subCount, inner, innerCount) =>
+				{
+					shown++;
+					return InteractionResult.OK;
+				};
+				UserInteraction.ShowResultHandler += show;
+				try
+				{
+					generate.PerformClick();
+				}
+				finally
+				{
+					UserInteraction.ShowResultHandler -= show;
+				}
+				Assert.Equal(1, shown);
+			});
+		}
+
+		[Fact]
 		public void TheAdministrationItemsOpenTheirWindowsAndTheCompanyItemsAskForTheDataConfiguration()
 		{
 			RunInstance("mods-shell-items", ShellModules, started =>

@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.XtraBars;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.UI.Controls;
 using Xunit;
@@ -41,6 +44,136 @@ namespace Backend.Tests.UI
 					Assert.Null(Record.Exception(() => box.SetValues(null, "Zapis nie powiódł się.", "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, result, true, -1, true, -1)));
 				}
 			});
+		}
+
+		[Fact]
+		public void ClickingTheFilterButtonOfAMasterWithoutADataSupplierDoesNothing()
+		{
+			Ui.InSession("controls-test", () =>
+			{
+				using (DaltedorMasterControl master = new DaltedorMasterControl())
+				{
+					DaltedorToolStripButton button = master.SetupFilterPopup(true);
+					Assert.Null(Record.Exception(() => button.PerformClick()));
+				}
+			});
+		}
+
+		[Fact]
+		public void CancellingATabAndDockControlWithOneChildCancelsTheChild()
+		{
+			Ui.InSession("controls-test", () =>
+			{
+				using (DaltedorTabAndDockControl host = new DaltedorTabAndDockControl())
+				{
+					CancelCountingControl child = new CancelCountingControl { Label = "Dane" };
+					host.AddTabControl(child);
+					host.CancelChanges();
+					Assert.Equal(1, child.Cancelled);
+				}
+			});
+		}
+
+		[Fact]
+		public void TheSplitterMovesAgainAfterItWasFixedTwiceAndReleased()
+		{
+			using (DaltedorSplitContainer split = new DaltedorSplitContainer { Size = new Size(400, 300) })
+			{
+				split.SplitterDistance = 100;
+				split.IsSplitterFixed = true;
+				split.IsSplitterFixed = true;
+				split.IsSplitterFixed = false;
+				split.SplitterDistance = 150;
+				Assert.Equal(150, split.SplitterDistance);
+			}
+		}
+
+		[Fact]
+		public void APropertyCollectionIsBuiltForAnObjectWithAnIndexer()
+		{
+			DaltedorCustomPropertyCollection properties = new DaltedorCustomPropertyCollection(new List<string> { "a" });
+			Assert.Contains(properties, p => p.Name == "Count");
+		}
+
+		[Fact]
+		public void AComboBoxMadeFromAToolStripComboBoxKeepsItsTooltip()
+		{
+			using (ToolStripComboBox source = new ToolStripComboBox { ToolTipText = "Rok obrachunkowy" })
+			{
+				DaltedorToolStripComboBox combo = new DaltedorToolStripComboBox(source);
+				Assert.Equal("Rok obrachunkowy", combo.ToolTipText);
+			}
+		}
+
+		[Fact]
+		public void ALabelMadeFromABarItemWithoutATooltipTakesATooltip()
+		{
+			DaltedorToolStripLabel label = new DaltedorToolStripLabel(new BarStaticItem { Caption = "Stan" });
+			label.ToolTipText = "Stan dokumentu";
+			Assert.Equal("Stan dokumentu", label.ToolTipText);
+		}
+
+		[Fact]
+		public void ARemoteReportIsShownWithoutParameters()
+		{
+			Ui.InSession("controls-test", () =>
+			{
+				using (DaltedorReportControl report = new DaltedorReportControl())
+				{
+					Assert.Null(Record.Exception(() => report.DisplayRemoteReport("http://localhost/ReportServer", "/Raporty/Sprzedaz", null)));
+				}
+			});
+		}
+
+		[Fact]
+		public void TheNavigatorKeepsTheButtonsThatFitWithTheirTexts()
+		{
+			Ui.InSession("controls-test", () =>
+			{
+				using (Form form = new Form { ClientSize = new Size(300, 400) })
+				{
+					DaltedorMasterContainer holder = new DaltedorMasterContainer { Dock = DockStyle.Fill };
+					form.Controls.Add(holder);
+					form.Show();
+					holder.MasterCollection = Enumerable.Range(1, 3).Select(i => (IDaltedorMasterControl)new DaltedorMasterControl { Label = "Rejestr " + i }).ToArray();
+					Ui.Pump();
+					DaltedorToolStrip navigator = Ui.All<DaltedorToolStrip>(holder).First(s => s.Name == "toolStrip2");
+					Assert.Equal(new[] { "Rejestr 1", "Rejestr 2", "Rejestr 3" }, navigator.Items.Cast<ToolStripItem>().Where(i => i.DisplayStyle == ToolStripItemDisplayStyle.ImageAndText).Select(i => i.Text).ToArray());
+				}
+			});
+		}
+
+		[Fact]
+		public void AFontSetOnASelectionKeepsItsFamily()
+		{
+			using (DaltedorRichTextBox box = new DaltedorRichTextBox())
+			using (Font font = new Font(FontFamily.GenericMonospace, 12f))
+			{
+				box.Text = "Uwagi do faktury";
+				box.Appearance.Text.Options.UseFont = true;
+				box.Select(0, 5);
+				box.SelectionFont = font;
+				((RichTextBox)box).Select(0, 5);
+				Assert.Equal(font.Name, ((RichTextBox)box).SelectionFont.Name);
+			}
+		}
+
+		[Fact]
+		public void ANewToolbarTextBoxHasNoText()
+		{
+			using (DaltedorToolStripTextBox textBox = new DaltedorToolStripTextBox())
+				Assert.Null(textBox.Text);
+		}
+
+		private sealed class CancelCountingControl : DaltedorUIControl
+		{
+			public int Cancelled;
+
+			public override bool CancelChanges()
+			{
+				Cancelled++;
+				return true;
+			}
 		}
 	}
 }

@@ -100,6 +100,45 @@ namespace Backend.Tests.UI
 				FCommonServer.CloseSession("fogs-test", tag);
 			}
 		}
+
+		[Fact]
+		public void DeinitializingASessionWithAMainFormSucceeds()
+		{
+			Ui.InSession("fogs-deinit-test", () =>
+			{
+				using (DaltedorForm mainForm = new DaltedorForm { IsMdiContainer = true, Text = "Lorvomex" })
+				{
+					Ui.Ok(FOGS.SetMainForm(mainForm));
+					Ui.Ok(FOGS.Deinitialize());
+					Assert.False(FOGS.UsingOGSMainForm);
+				}
+			});
+		}
+
+		[Fact]
+		public void RunsAControlInItsOwnWindowWhenNoMainFormIsSet()
+		{
+			Ui.InSession("fogs-nomain-test", () =>
+			{
+				DaltedorMasterGrid list = new DaltedorMasterGrid();
+				try
+				{
+					Ui.Ok(FOGS.RunControl(list, "Kontrahenci"));
+					Ui.Pump();
+					Form form = list.FindForm();
+					Assert.NotNull(form);
+					Assert.Equal("Kontrahenci", form.Text);
+					Assert.True(form.Visible);
+				}
+				finally
+				{
+					if (list.FindForm() != null)
+						list.FindForm().Dispose();
+					list.Dispose();
+					FOGS.Deinitialize();
+				}
+			});
+		}
 	}
 
 	/// <summary>Lets Windows Forms handle the messages the test's actions posted.</summary>

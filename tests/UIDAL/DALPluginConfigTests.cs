@@ -4,13 +4,14 @@ using System.Windows.Forms;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.UI.DAL;
+using Lorvomex.Modules.DALPlugin.MSSQL;
 using Xunit;
 
 namespace Backend.Tests.UIDAL
 {
 	/// <summary>
-	/// The DAL plugin configuration control of Lorvomex.Common.UI.DAL on a parameter list the test gives
-	/// (no registered plugin, no database): the parameters it lists, their value and status, and whether
+	/// The DAL plugin configuration control of Lorvomex.Common.UI.DAL on a parameter list the test gives, or for the
+	/// defaults on a plugin it registers (no database): the parameters it lists, their value and status, and whether
 	/// the plugin counts as configured.
 	/// </summary>
 	[Collection("sessions")]
@@ -84,6 +85,69 @@ namespace Backend.Tests.UIDAL
 				Assert.True(config.ReadData(new ReadDataParameters()).Success);
 				Assert.Equal("Niezgodność typu", list.Items.Cast<ListViewItem>().Single(i => i.Tag == server).SubItems[2].Text);
 				Assert.False(config.PluginConfigured);
+			}
+			finally
+			{
+				config.Dispose();
+			}
+		}
+
+		[Fact]
+		public void AnEnumParameterTakesOneOfItsListedNames()
+		{
+			DALPluginParameterHolder day = new DALPluginParameterHolder(new DALPluginParameterAttribute("Day", "Dzień kopii", typeof(DayOfWeek), null, true,
+				DALPluginParameterAttribute.DALPluginShareScope.Public, DALPluginParameterAttribute.DALPluginSearchScope.Global), "TestPlugin");
+
+			Form form = new Form();
+			DALPluginConfig config = new DALPluginConfig { Dock = DockStyle.Fill };
+			form.Controls.Add(config);
+			try
+			{
+				config.ReadDataEvent += delegate(ref object data, ReadDataParameters readParams)
+				{
+					((DALPluginParameterHolderList)data).Add(day);
+					return new CResult("ReadPluginParameters");
+				};
+				Assert.True(config.ReadData(new ReadDataParameters()).Success);
+				form.Show();
+				Backend.Tests.UI.Ui.Pump();
+
+				Find<ListView>(config).Items[0].Selected = true;
+				config.Controls.Find("textBoxValue", true).Single().Text = "Sunday";
+				((IButtonControl)config.Controls.Find("buttonSetValue", true).Single()).PerformClick();
+
+				Assert.Equal(DayOfWeek.Sunday, day.Value);
+				Assert.True(config.PluginConfigured);
+			}
+			finally
+			{
+				form.Dispose();
+			}
+		}
+
+		[Fact]
+		public void DefaultValuesFillTheParametersWithThePluginsDefaults()
+		{
+			Guid pluginGuid = Guid.NewGuid();
+			MSSQLServerDALPluginDefault plugin = new MSSQLServerDALPluginDefault();
+			Assert.True(DALFRegistration.RegisterPlugin(new CDALPluginRegistration(plugin, "MSSQL", "MSSQL-config-test", pluginGuid,
+				DALPluginBehavior.ForceReplace, new string[0])).Success);
+			plugin.Database = "Firma1";
+
+			DALPluginConfig config = new DALPluginConfig { PluginGuid = pluginGuid };
+			try
+			{
+				// As the multi-plugin page sets up each plugin's tab.
+				new DALPluginConfigDataSupplier(config);
+				Assert.True(config.ReadData(null).Success);
+				DALPluginParameterHolder database = Find<ListView>(config).Items.Cast<ListViewItem>()
+					.Select(i => (DALPluginParameterHolder)i.Tag).Single(h => h.ParameterAttribute.Name == "Database");
+				Assert.Equal("Firma1", database.Value);
+
+				config.SetDefaultValues();
+
+				Assert.Equal("master", database.Value);
+				Assert.True(config.HasChanges);
 			}
 			finally
 			{

@@ -173,6 +173,49 @@ namespace Backend.Tests.eArchive
 		}
 
 		/// <summary>
+		/// An answer with neither data nor errors is an error answer: a mutation sent by the module
+		/// (as connecting a company sends its company) comes back as an error result with the
+		/// answer, instead of failing while the missing error list is read.
+		/// </summary>
+		[Fact]
+		public async Task MutationAnsweredWithoutDataOrErrorsIsAnErrorResult()
+		{
+			using (var cloud = new LocalGraphQl(query => "null"))
+			{
+				var unity = StartModule(ConnectedCompany(), Settings(cloud.Address));
+				unity.RegisterInstance<ITokenProvider>(new SignedInTokenProvider("token-9"));
+
+				var sent = await unity.Resolve<IDrasaBex>().SendMutationAsync<CreateCompanyResponseTypeBaseDTO>(
+					Lorvomex.PL.Common.eArchive.DTO.Helpers.CreateCompanyMutationBuilder.Build(Guid.NewGuid(), "Firma", "5260001246", false), 0);
+
+				Assert.NotNull(sent.Response);
+				Assert.True(sent.Result.IsError());
+			}
+		}
+
+		/// <summary>
+		/// The attachment check of a document answered with neither data nor errors gives an error
+		/// result for the document instead of failing the send.
+		/// </summary>
+		[Fact]
+		public async Task AttachmentCheckAnsweredWithoutDataOrErrorsIsAnErrorResult()
+		{
+			using (var cloud = new LocalGraphQl(query => "null"))
+			{
+				var unity = StartModule(ConnectedCompany(), Settings(cloud.Address));
+				unity.RegisterInstance<ITokenProvider>(new SignedInTokenProvider("token-9"));
+
+				var results = await unity.Resolve<IDrasaBex>().SendAttachmentsForDocumentAsync(new FileHubInvoiceSendAttachmentsDTO
+				{
+					DocumentId = 7, DocumentNumber = "FV/7/2026", BuyerName = "Nabywca", BuyerNip = "5260001246", SellerNip = "5260001246"
+				});
+
+				Assert.True(Assert.Single(results).IsError());
+				Assert.Contains("ValidateAttachmentWithFileHubListOneDocument", Assert.Single(cloud.Queries));
+			}
+		}
+
+		/// <summary>
 		/// The cloud and file import services resolve from the module's container with what the sales
 		/// host gives (its invoice statuses and buffer); an FA(3) invoice file imported by the user
 		/// reaches the buffer once the dispatcher runs the queued import, and the import's events reach
@@ -301,7 +344,7 @@ namespace Backend.Tests.eArchive
 			public void SetInvoiceStatus(int id, KSeFInvoiceState status) => throw new NotSupportedException();
 		}
 
-		private sealed class NoLogger : ILoggerFacade
+		internal sealed class NoLogger : ILoggerFacade
 		{
 			public void Log(string message, Category category, Priority priority)
 			{
