@@ -25,17 +25,10 @@ namespace Backend.Tests.BankTransfer
 			BankTransferDocument transfer = new BankTransferDocument(BankHierarchy.Types.Bank.BankTransfer.BankTransferPlain.Definition);
 			transfer.Principal.Name = "Firma Alfa";
 
-			using (Form form = new Form())
+			BankTransferRootControl root;
+			TextBox elsewhere;
+			using (Form form = ShowInWindow(transfer, out root, out elsewhere))
 			{
-				BankTransferRootControl root = new BankTransferRootControl { Dock = DockStyle.Fill };
-				TextBox elsewhere = new TextBox { Dock = DockStyle.Bottom };
-				form.Size = new System.Drawing.Size(1000, 500);
-				form.Controls.Add(root);
-				form.Controls.Add(elsewhere);
-				root.Document = transfer;
-				form.Show();
-				Application.DoEvents();
-
 				BankTransferPlainControl editor = root.Controls.OfType<BankTransferPlainControl>().Single();
 				Assert.Equal("Firma Alfa", Field(editor, "PrincipalName").Text);
 
@@ -60,6 +53,32 @@ namespace Backend.Tests.BankTransfer
 				Assert.True(plain.VatTransfer);
 				Assert.Equal("5260250274", plain.VatTransferNIP);
 				Assert.Equal(230.10m, plain.VatTransferAmount);
+			}
+		}
+
+		/// <summary>
+		/// After a plain transfer was edited in the window, a transfer of a kind the window has no editor for is
+		/// given to it: validating the window must not write the edited transfer's data into that other transfer.
+		/// </summary>
+		[Fact]
+		public void ATransferOfAnUnknownKindKeepsItsDataWhenTheWindowValidates()
+		{
+			BankTransferDocument edited = new BankTransferDocument(BankHierarchy.Types.Bank.BankTransfer.BankTransferPlain.Definition);
+			BankTransferDocument other = new BankTransferDocument(BankHierarchy.Types.Bank.BankTransfer.Definition);
+			other.Recipient.Name = "Firma Beta";
+
+			BankTransferRootControl root;
+			TextBox elsewhere;
+			using (Form form = ShowInWindow(edited, out root, out elsewhere))
+			{
+				Type(Field(root, "RecipientName"), "Jan Kowalski");
+				elsewhere.Focus();
+				Application.DoEvents();
+
+				root.Document = other;
+				form.ValidateChildren();
+
+				Assert.Equal("Firma Beta", other.Recipient.Name);
 			}
 		}
 
@@ -105,6 +124,20 @@ namespace Backend.Tests.BankTransfer
 			{
 				Application.ThreadException -= faults;
 			}
+		}
+
+		/// <summary>The transfer window's root control, shown with the transfer, and a field elsewhere to take the focus.</summary>
+		private static Form ShowInWindow(BankTransferDocument transfer, out BankTransferRootControl root, out TextBox elsewhere)
+		{
+			Form form = new Form { Size = new System.Drawing.Size(1000, 500) };
+			root = new BankTransferRootControl { Dock = DockStyle.Fill };
+			elsewhere = new TextBox { Dock = DockStyle.Bottom };
+			form.Controls.Add(root);
+			form.Controls.Add(elsewhere);
+			root.Document = transfer;
+			form.Show();
+			Application.DoEvents();
+			return form;
 		}
 
 		private static BaseEdit Field(Control editor, string name)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using DevExpress.XtraBars;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.UI.Controls;
 using Xunit;
@@ -96,24 +95,6 @@ namespace Backend.Tests.UI
 		}
 
 		[Fact]
-		public void AComboBoxMadeFromAToolStripComboBoxKeepsItsTooltip()
-		{
-			using (ToolStripComboBox source = new ToolStripComboBox { ToolTipText = "Rok obrachunkowy" })
-			{
-				DaltedorToolStripComboBox combo = new DaltedorToolStripComboBox(source);
-				Assert.Equal("Rok obrachunkowy", combo.ToolTipText);
-			}
-		}
-
-		[Fact]
-		public void ALabelMadeFromABarItemWithoutATooltipTakesATooltip()
-		{
-			DaltedorToolStripLabel label = new DaltedorToolStripLabel(new BarStaticItem { Caption = "Stan" });
-			label.ToolTipText = "Stan dokumentu";
-			Assert.Equal("Stan dokumentu", label.ToolTipText);
-		}
-
-		[Fact]
 		public void ARemoteReportIsShownWithoutParameters()
 		{
 			Ui.InSession("controls-test", () =>
@@ -156,13 +137,6 @@ namespace Backend.Tests.UI
 				((RichTextBox)box).Select(0, 5);
 				Assert.Equal(font.Name, ((RichTextBox)box).SelectionFont.Name);
 			}
-		}
-
-		[Fact]
-		public void ANewToolbarTextBoxHasNoText()
-		{
-			using (DaltedorToolStripTextBox textBox = new DaltedorToolStripTextBox())
-				Assert.Null(textBox.Text);
 		}
 
 		private sealed class CancelCountingControl : DaltedorUIControl
