@@ -1,7 +1,7 @@
 namespace PrilaDex.BankTransfer.Service
 {
     /// <summary>
-    /// The operations of the bank transfer module that 019's CreateCompany grants to the first administrator (the
+    /// The operations of the bank transfer module that PrilaDex.Payroll.Application's CreateCompany grants to the first administrator (the
     /// module right always, the others with the demo data): their GUIDs, declared once, here.
     /// </summary>
     public static partial class FBankTransferPermissions

@@ -5,7 +5,7 @@ using Lorvomex.Common.Users;
 namespace PrilaDex.BankTransfer.Service
 {
     /// <summary>
-    /// The bank transfer module's rights, checked for the logged-on user through the operations permissions (083).
+    /// The bank transfer module's rights, checked for the logged-on user through the operations permissions (Lorvomex.Common.Users).
     /// The two edit rights are operations of this module like the others in Operations.
     /// </summary>
     public static partial class FBankTransferPermissions
