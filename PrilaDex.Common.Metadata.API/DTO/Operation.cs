@@ -4,7 +4,7 @@ namespace PrilaDex.Common.Metadata.API.DTO
 {
     /// <summary>
     /// An operation of the permission system (the metadata side of the users module Operation).
-    /// The metadata contract's own type, not 067's PrilaDex.Users.Interfaces one: 029's adapters (Users/Services, Users/Repositories, MetadataConvertExtensions) convert between the two.
+    /// The metadata contract's own type, not the PrilaDex.Users.Interfaces one: PrilaDex.Common.Business.Infrastructure's adapters (Users/Services, Users/Repositories, MetadataConvertExtensions) convert between the two.
     /// </summary>
     public class Operation
     {

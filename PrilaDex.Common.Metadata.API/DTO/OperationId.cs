@@ -4,7 +4,7 @@ namespace PrilaDex.Common.Metadata.API.DTO
 {
     /// <summary>
     /// The id of a permission operation: an int, a Guid or a code.
-    /// The metadata contract's own type, not 067's PrilaDex.Users.Interfaces one: 029's adapters (Users/Services, Users/Repositories, MetadataConvertExtensions) convert between the two.
+    /// The metadata contract's own type, not the PrilaDex.Users.Interfaces one: PrilaDex.Common.Business.Infrastructure's adapters (Users/Services, Users/Repositories, MetadataConvertExtensions) convert between the two.
     /// </summary>
     public class OperationId
     {

@@ -6,7 +6,7 @@ namespace PrilaDex.Common.Metadata.API.Events
 {
     /// <summary>
     /// A log-on of the user that a handler may cancel, with the reason.
-    /// The metadata contract's own type, not 067's PrilaDex.Users.Interfaces one: 029's adapters (Users/Services, Users/Repositories, MetadataConvertExtensions) convert between the two.
+    /// The metadata contract's own type, not the PrilaDex.Users.Interfaces one: PrilaDex.Common.Business.Infrastructure's adapters (Users/Services, Users/Repositories, MetadataConvertExtensions) convert between the two.
     /// </summary>
     public class LoggingCancelEventArgs : CancelEventArgs
     {

@@ -1,4 +1,4 @@
-// The same override shapes as Lorvomex.PL.Common.eArchive.API.Interfaces (095 Overrides.cs): 095 references this
+// The same override shapes as Lorvomex.PL.Common.eArchive.API.Interfaces (Lorvomex.PL.Common.eArchive.API's Overrides.cs): Lorvomex.PL.Common.eArchive.API references this
 // assembly, so the two cannot share one set of types; IServiceFactory takes these.
 using System;
 
