@@ -4,7 +4,7 @@ using PrilaDex.Administration.Interfaces;
 namespace PrilaDex.Company.Interfaces.Services
 {
     /// <summary>
-    /// The list of the application's companies (019's KDCompanyListService, registered by
+    /// The list of the application's companies (PrilaDex.Payroll.Application's KDCompanyListService, registered by
     /// KDBootstrapper as a singleton).
     /// </summary>
     public interface ICompanyListService
