@@ -1,7 +1,7 @@
 namespace PrilaDex.Cyvetro.Dictionaries.Interfaces.Services
 {
     /// <summary>
-    /// Synchronization of the payroll's dictionaries with the finance application (019's
+    /// Synchronization of the payroll's dictionaries with the finance application (PrilaDex.Payroll.Application's
     /// DictionarySynchronizationService, registered by KDBootstrapper).
     /// </summary>
     public interface IDictionarySynchronizationService
