@@ -3,7 +3,7 @@ using System.Data.SqlClient;
 namespace PrilaDex.Cyvetro.Dictionaries.Interfaces
 {
     /// <summary>
-    /// Runs the stored procedures of the dictionaries on the open company's database (019's
+    /// Runs the stored procedures of the dictionaries on the open company's database (PrilaDex.Payroll.Application's
     /// DictionarySynchronizationService reads and sets the synchronization of dictionaries through it).
     /// </summary>
     public interface IStoredProcedureParallelManager
