@@ -7,7 +7,7 @@ namespace PrilaDex.Cyvetro.Dictionaries.SQL.Module
     /// <summary>
     /// The module of the dictionaries on SQL, as the payroll application's module catalog (KDBootstrapper) loads it.
     /// That application is not in this program: the module registers what this program's code resolves of it, the
-    /// runner of the dictionaries' stored procedures (019's DictionarySynchronizationService), and starts nothing.
+    /// runner of the dictionaries' stored procedures (PrilaDex.Payroll.Application's DictionarySynchronizationService), and starts nothing.
     /// </summary>
     [Module(ModuleName = "DictionariesSQLModule")]
     public class DictionariesSQLModule : IModule
