@@ -11,7 +11,7 @@ namespace PrilaDex.Payroll.Common.ViewLayer.CustomDisplayElement.Services
     public class CustomDisplayElementService : ICustomDisplayElementService
     {
         /// <summary>
-        /// Handler of FUsers.UserChanged (019's ManagePermissionsHelper hangs it on while a firm is logged on). The
+        /// Handler of FUsers.UserChanged (PrilaDex.Payroll.Application's ManagePermissionsHelper hangs it on while a firm is logged on). The
         /// display elements are the payroll application's, which is not in this program: this program keeps none of
         /// them to refresh for the changed user.
         /// </summary>
