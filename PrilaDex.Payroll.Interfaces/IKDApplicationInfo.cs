@@ -3,7 +3,7 @@ using System;
 namespace PrilaDex.Payroll.Interfaces
 {
     /// <summary>
-    /// What the payroll application adds to its application info (019's ApplicationInfo): the
+    /// What the payroll application adds to its application info (PrilaDex.Payroll.Application's ApplicationInfo): the
     /// application's version number and whether it runs in the vendor's own domain.
     /// </summary>
     public interface IKDApplicationInfo

@@ -4,7 +4,7 @@ namespace PrilaDex.Payroll.Interfaces
 {
     /// <summary>
     /// The payroll application's settings, per user (dwUser) and kind (wType); the getters return
-    /// the given default when nothing is stored. 019's SettingsSafe calls it on the UI thread. It is
+    /// the given default when nothing is stored. PrilaDex.Payroll.Application's SettingsSafe calls it on the UI thread. It is
     /// the native program's settings object: values go in and come out as variants (object in,
     /// dynamic out), which is how SettingsSafe's calls bind.
     /// </summary>

@@ -4,7 +4,7 @@ using System.Data.SqlClient;
 namespace PrilaDex.Payroll.Interfaces
 {
     /// <summary>
-    /// Runs SQL against the payroll database (019's SettingsHelper reads and writes KD.SETTINGS
+    /// Runs SQL against the payroll database (PrilaDex.Payroll.Application's SettingsHelper reads and writes KD.SETTINGS
     /// through it; ReportsMgr files the reports into their groups in KD.GRUPY).
     /// </summary>
     public interface IStoredProcedureManager

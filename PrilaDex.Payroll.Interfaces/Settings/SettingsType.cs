@@ -2,7 +2,7 @@ namespace PrilaDex.Payroll.Interfaces
 {
     /// <summary>
     /// The kinds of the payroll application's settings (the type column of its KD.SETTINGS table),
-    /// the ones 019's SettingsSafe and SettingsHelper name. The payroll application's numbering of
+    /// the ones PrilaDex.Payroll.Application's SettingsSafe and SettingsHelper name. The payroll application's numbering of
     /// them is not in this program: the values here follow the order of the names only.
     /// </summary>
     public enum SettingsType
