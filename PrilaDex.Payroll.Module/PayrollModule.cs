@@ -8,7 +8,7 @@ namespace PrilaDex.Payroll.Module
     /// <summary>
     /// The module of the payroll application (Kadry i Płace), as the payroll application's module catalog (KDBootstrapper) loads it.
     /// That application is not in this program: the module registers what this program's code resolves of it, the
-    /// runner of SQL on the payroll database (019's SettingsHelper and ReportsMgr), and starts nothing.
+    /// runner of SQL on the payroll database (PrilaDex.Payroll.Application's SettingsHelper and ReportsMgr), and starts nothing.
     /// </summary>
     [Module(ModuleName = "PayrollModule")]
     public class PayrollModule : IModule
