@@ -32,7 +32,7 @@ using Unity.Lifetime;
 namespace HandelHost
 {
     /// <summary>
-    /// The sales shell's part, as 019's KDBootstrapper (over 028's common bootstrapper) does it for
+    /// The sales shell's part, as PrilaDex.Payroll.Application's KDBootstrapper (over PrilaDex.Common.Application's common bootstrapper) does it for
     /// payroll: the services the sales modules take from their host, where the checkout holds them,
     /// and the module catalog (the common navigation and metadata modules, whose services the sales
     /// modules use, then the sales modules). The HM frame's interop (navigator, settings views

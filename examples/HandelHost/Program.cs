@@ -12,7 +12,7 @@ namespace HandelHost
     /// Does what the Handel shell does with the sales modules: builds the container with the host's
     /// services (<see cref="Host"/>) and the module catalog, initializes the modules (RegisterTypes,
     /// then OnInitialized, each after the modules it depends on) and then post-initializes those that
-    /// asked for it through the modules container. 048 and 049 have no modules of their own. The KSeF
+    /// asked for it through the modules container. PrilaDex.Handel.KSeFSettings and PrilaDex.Handel.ViewLayer have no modules of their own. The KSeF
     /// e-invoicing module (eArchiveModule) resolves the invoice services the core module registers.
     /// </summary>
     internal static class Program
