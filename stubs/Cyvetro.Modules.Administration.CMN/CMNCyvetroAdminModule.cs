@@ -1,5 +1,5 @@
 // Stand-in for Cyvetro.Modules.Administration.CMN.CMNCyvetroAdminModule, the payroll application's common CMN
-// administration module (the payroll application hosts this .NET layer and is not in this repository). 019's
+// administration module (the payroll application hosts this .NET layer and is not in this repository). PrilaDex.Payroll.Application's
 // CreateCompany loads it by its assembly name before the payroll's own administration module and unloads it by its
 // module GUID. It starts nothing of its own.
 using Lorvomex.Common.Defs;
