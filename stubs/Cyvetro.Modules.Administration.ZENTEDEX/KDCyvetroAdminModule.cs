@@ -1,7 +1,7 @@
 // Stand-in for Cyvetro.Modules.Administration.ZENTEDEX.KDCyvetroAdminModule, the payroll application's CMN
 // administration module of the payroll (KIP) part (the payroll application hosts this .NET layer and is not in this
-// repository). 019's CreateCompany loads it by its assembly name and unloads it by its module GUID, the KIP module
-// identifier that 013's FCyvetroVersions registers. It starts nothing of its own.
+// repository). PrilaDex.Payroll.Application's CreateCompany loads it by its assembly name and unloads it by its module GUID, the KIP module
+// identifier that Cyvetro.CyvetroVersions's FCyvetroVersions registers. It starts nothing of its own.
 using Lorvomex.Common.Defs;
 
 namespace Cyvetro.Modules.Administration.ZENTEDEX

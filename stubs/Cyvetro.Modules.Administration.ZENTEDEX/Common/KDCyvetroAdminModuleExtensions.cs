@@ -1,6 +1,6 @@
 // Stand-in for Cyvetro.Modules.Administration.ZENTEDEX.Common.KDCyvetroAdminModuleExtensions, part of the payroll
 // application's CMN administration module (the payroll application hosts this .NET layer and is not in this
-// repository). Only what 019's ManagePermissionsHelper calls: registering the payroll's (KIP) DAL plugin while a
+// repository). Only what PrilaDex.Payroll.Application's ManagePermissionsHelper calls: registering the payroll's (KIP) DAL plugin while a
 // firm is logged on, and the handlers it hangs on the permission and user change events. The plugin itself and the
 // permission cache it refreshes live in the payroll application: here registration is kept as a state, and the
 // handlers answer success.

@@ -1,6 +1,6 @@
 // Stand-in for Cyvetro.Modules.Administration.ZENTEDEX.Common.KIPAdministrationScope, part of the payroll
 // application's CMN administration module (the payroll application hosts this .NET layer and is not in this
-// repository). 019's CreateCompany runs the company creation inside it: while a scope made with true is open,
+// repository). PrilaDex.Payroll.Application's CreateCompany runs the company creation inside it: while a scope made with true is open,
 // IsActive is true (scopes nest; each one restores the state it found).
 using System;
 

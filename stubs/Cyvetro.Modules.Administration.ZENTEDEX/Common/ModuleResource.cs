@@ -1,5 +1,5 @@
 // Stand-in for Cyvetro.Modules.Administration.ZENTEDEX.Common.ModuleResource, a resource class of the payroll application's CMN
-// administration module (the payroll application hosts this .NET layer and is not in this repository). Only the entries 019
+// administration module (the payroll application hosts this .NET layer and is not in this repository). Only the entries PrilaDex.Payroll.Application
 // reads: the module permission GUID, the dictionary synchronization tooltip, the firm settings file (FirmaKDini) with
 // the section and key of the synchronization setting with the finance and accounting program.
 // The values are in ModuleResource.resx (embedded under the name the ResourceManager reads).

@@ -1,6 +1,6 @@
 // Stand-in for Cyvetro.Modules.Administration.ZENTEDEX.Common.PermisionRes, the permission identifiers of the payroll
 // application's CMN administration module (the payroll application hosts this .NET layer and is not in this
-// repository). Only the operation GUIDs that 019's CreateCompany grants to the payroll-management role.
+// repository). Only the operation GUIDs that PrilaDex.Payroll.Application's CreateCompany grants to the payroll-management role.
 namespace Cyvetro.Modules.Administration.ZENTEDEX.Common
 {
     public static class PermisionRes

@@ -1,5 +1,5 @@
 // Stand-in for Cyvetro.Modules.Administration.ZENTEDEX.Common.PermissionData, the shortcuts of the operations of the
-// payroll application's modules (declarations EDX, documents RDF) that 019's CreateCompany looks up by shortcut
+// payroll application's modules (declarations EDX, documents RDF) that PrilaDex.Payroll.Application's CreateCompany looks up by shortcut
 // (FEKOperations.GetOperation(shortcut)) and grants. The payroll application hosts this .NET layer and is not in this
 // repository; each shortcut is declared once, here.
 namespace Cyvetro.Modules.Administration.ZENTEDEX.Common

@@ -1,5 +1,5 @@
 // Stand-in for Cyvetro.Modules.Administration.ZENTEDEX.Common.RoleRes, a resource class of the payroll application's CMN
-// administration module (the payroll application hosts this .NET layer and is not in this repository). Only the entries 019 reads: the GUIDs of
+// administration module (the payroll application hosts this .NET layer and is not in this repository). Only the entries PrilaDex.Payroll.Application reads: the GUIDs of
 // the payroll's roles that CreateCompany grants and the shortcut format of its supplementing operations.
 // The values are in RoleRes.resx (embedded under the name the ResourceManager reads).
 namespace Cyvetro.Modules.Administration.ZENTEDEX.Common
