@@ -1,5 +1,5 @@
 // Stand-in for Cyvetro.Modules.X3Services, the CMN module of the payroll application's X3 services (the payroll
-// application hosts this .NET layer and is not in this repository). 019's KDBootstrapper names its assembly among the
+// application hosts this .NET layer and is not in this repository). PrilaDex.Payroll.Application's KDBootstrapper names its assembly among the
 // modules CMNLibs loads when the instance is entered; the module has its GUID and name and starts nothing of its own.
 using Lorvomex.Common.Defs;
 
