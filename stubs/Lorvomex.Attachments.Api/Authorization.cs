@@ -1,6 +1,6 @@
 // Stand-in for the authorization part of the maker's attachments SDK
 // (Lorvomex.Attachments.Api.Sdk.Authorization): the user context the service tokens are made for,
-// and the token generators 029's ApiSdkInitializer registers (the plain one and its caching
+// and the token generators PrilaDex.Common.Business.Infrastructure's ApiSdkInitializer registers (the plain one and its caching
 // decorator, with the constructor the registration names). Nothing in the repository asks for a
 // token, so the generators hold no members.
 using Microsoft.Extensions.Caching.Memory;

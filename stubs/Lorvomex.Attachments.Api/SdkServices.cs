@@ -1,8 +1,8 @@
 // Stand-in for the helper services of the maker's attachments SDK (Lorvomex.Attachments.Api.Sdk) that
-// 029's ApiSdkInitializer registers in the container: the clock, the HTTP client factory, the
+// PrilaDex.Common.Business.Infrastructure's ApiSdkInitializer registers in the container: the clock, the HTTP client factory, the
 // company connection strings handed to the service (plain and encrypted), the service's public key
 // and the encryptor built on it. Nothing in the repository calls their members, so they hold none;
-// the connection-string contract is the one 029's ConnectionStringProvider implements.
+// the connection-string contract is the one PrilaDex.Common.Business.Infrastructure's ConnectionStringProvider implements.
 namespace Lorvomex.Attachments.Api.Sdk
 {
     /// <summary>
