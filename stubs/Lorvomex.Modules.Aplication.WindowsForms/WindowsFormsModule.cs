@@ -1,5 +1,5 @@
 // Stand-in for Lorvomex.Modules.Aplication.WindowsForms.WindowsFormsModule, the CMN module of the Windows Forms
-// application (not in this repository). 019's CMNLibsRunParams4ZENTEDEX names its assembly among the CMN modules to
+// application (not in this repository). PrilaDex.Payroll.Application's CMNLibsRunParams4ZENTEDEX names its assembly among the CMN modules to
 // load; the module has its GUID and name and starts nothing of its own.
 using Lorvomex.Common.Defs;
 
