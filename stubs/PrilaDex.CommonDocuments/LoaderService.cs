@@ -1,5 +1,5 @@
 // Stand-in for PrilaDex.CommonDocuments.Loader.LoaderService of the CommonDocuments client, which starts
-// the CommonDocuments loader for an application line (022 starts it before a database conversion).
+// the CommonDocuments loader for an application line (Lorvomex.MultiCompanyActions starts it before a database conversion).
 // That product is not part of this repository: this stand-in only keeps the plugin it was started with.
 namespace PrilaDex.CommonDocuments.Loader
 {
