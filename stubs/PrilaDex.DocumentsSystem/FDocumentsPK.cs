@@ -1,5 +1,5 @@
 // Stand-in for PrilaDex.DocumentsSystem.FDocumentsPK of the product's documents system (not in this repository): only
-// the shortcuts of the operations generating and sending the static documents, which 019's CreateCompany looks up
+// the shortcuts of the operations generating and sending the static documents, which PrilaDex.Payroll.Application's CreateCompany looks up
 // (FEKOperations.GetOperation(shortcut)) and grants. Each shortcut is declared once, here.
 namespace PrilaDex.DocumentsSystem
 {

@@ -1,5 +1,5 @@
 // Stand-in for the host's documents system (PrilaDex.Documents, not in this repository): the document contract the
-// bank transfer plug-in (018) and its service read and write, with its subjects, type and history entries.
+// bank transfer plug-in (PrilaDex.BankTransfer.UI) and its service read and write, with its subjects, type and history entries.
 using System;
 using System.Collections.Generic;
 using Lorvomex.Common.Defs;

@@ -1,5 +1,5 @@
 // Stand-in for the host's documents repository (PrilaDex.DocumentsRepository.UI, not in this repository): the list of
-// the contractors (of the subjects' contractors, 080 FContractors) a document's contractor is chosen from.
+// the contractors (of the subjects' contractors, Lorvomex.Common.Subjects' FContractors) a document's contractor is chosen from.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
