@@ -1,6 +1,6 @@
 // Stand-in for PrilaDex.Payroll.BusinessLayer.DefinitionDal.GrupyDal of the payroll application's business layer (the
 // payroll application hosts this .NET layer and is not in this repository): a row of the payroll's KD.GRUPY table
-// (groups), with the columns 019's ReportsMgr reads.
+// (groups), with the columns PrilaDex.Payroll.Application's ReportsMgr reads.
 using PrilaDex.Payroll.Interfaces.Attributes;
 
 namespace PrilaDex.Payroll.BusinessLayer.DefinitionDal
