@@ -7,7 +7,7 @@ using Xunit;
 namespace Backend.Tests.BankTransfer
 {
 	/// <summary>
-	/// The bank-account detail control (018) judges an account only for a user with the right to edit bank accounts:
+	/// The bank-account detail control (PrilaDex.BankTransfer.UI) judges an account only for a user with the right to edit bank accounts:
 	/// Validate first asks for the logged-on user (a logon is asked for through LoginRequiredInt) and, with nobody
 	/// logged on, refuses before it looks at the name or the number. The NRB/IBAN checks behind that gate need a
 	/// logged-on user in an opened firm (users, permissions and the company's bank accounts dictionary are read from

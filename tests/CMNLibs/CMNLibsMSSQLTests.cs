@@ -16,7 +16,7 @@ using Xunit;
 namespace Backend.Tests.CMNLibs
 {
 	/// <summary>
-	/// CMNLibs_MSSQL (027) opens a server session and enters the instance with the CMN module list
+	/// CMNLibs_MSSQL (PrilaDex.CMNLibs.Module) opens a server session and enters the instance with the CMN module list
 	/// it builds; the payroll application's start goes through it (CMNLibsModule).
 	/// </summary>
 	[Collection("sessions")]

@@ -11,7 +11,7 @@ namespace Backend.Tests.Clasifications
 {
 	/// <summary>
 	/// The classifications windows (Lorvomex.Common.Clasifications.UI) show what their data supplier reads: the
-	/// definitions list shows the definitions, the picking list (which 090's dimensioning item opens) shows the
+	/// definitions list shows the definitions, the picking list (which Lorvomex.Modules.Hierarchy's dimensioning item opens) shows the
 	/// classifications, gives the chosen one's identifier and closes with OK on "Wybierz".
 	/// </summary>
 	[Collection("sessions")]

@@ -16,7 +16,7 @@ using Xunit;
 namespace Backend.Tests.Clasifications
 {
 	/// <summary>
-	/// The hierarchy module (090) comes in through the program's start: the instance is entered with a list naming
+	/// The hierarchy module (Lorvomex.Modules.Hierarchy) comes in through the program's start: the instance is entered with a list naming
 	/// "Lorvomex.Modules.Hierarchy" (with the DAL and login modules it needs), FModules loads and initializes it, and its menu (the dictionaries item and the
 	/// classification definitions item) goes into the FOGS main window.
 	/// </summary>

@@ -15,7 +15,7 @@ namespace Backend.Tests.CommonApplication
 		[Fact]
 		public void ASecondEnterInstanceIsRefusedAndLeavesTheRunningInstanceAsItWas()
 		{
-			// The marker keeps EnterInstance from adding CommonData (086), which needs a database to start.
+			// The marker keeps EnterInstance from adding CommonData (Lorvomex.Modules.CommonData), which needs a database to start.
 			ModulesListToLoadCompletingEventHandler list = (out IEnumerable<IModuleToLoad> modules) =>
 				modules = new IModuleToLoad[] { CModuleToLoad.SuppressLoadingCommonDataModule };
 			string tag;

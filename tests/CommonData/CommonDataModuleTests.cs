@@ -14,7 +14,7 @@ using Xunit;
 namespace Backend.Tests.CommonData
 {
 	/// <summary>
-	/// The CommonData module (086) comes in through the program's loader: in a session that has a
+	/// The CommonData module (Lorvomex.Modules.CommonData) comes in through the program's loader: in a session that has a
 	/// CommonData session opened beside it, entering the instance puts "Lorvomex.Modules.CommonData"
 	/// on the module list by itself, and FModules loads and initializes the module after the DAL
 	/// module it depends on (which needs the login module).

@@ -18,7 +18,7 @@ using Xunit;
 namespace Backend.Tests.DataCollector
 {
 	/// <summary>
-	/// The data collector (066) reads its definition from definition.xml in its folder under the
+	/// The data collector (PrilaDex.LorvomexDataCollector.Client) reads its definition from definition.xml in its folder under the
 	/// common application data, checks the service, fetches the current definition from the
 	/// definition's URL, asks for the action's form and posts the data to the action's target. The
 	/// definition's URLs point at an HttpListener the test runs on 127.0.0.1.

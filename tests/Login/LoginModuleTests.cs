@@ -13,7 +13,7 @@ using Xunit;
 namespace Backend.Tests.Login
 {
 	/// <summary>
-	/// The login module (091) comes in through the program's loader: the instance is entered with a list
+	/// The login module (Lorvomex.Modules.Login) comes in through the program's loader: the instance is entered with a list
 	/// naming "Lorvomex.Modules.Login", FModules loads and initializes the module, and from then on code
 	/// that needs a user while nobody is logged on gets the module's login window.
 	/// </summary>

@@ -24,7 +24,7 @@ namespace Backend.Tests.Metadata
 {
 	/// <summary>
 	/// A "Read" of the in-memory dictionary elements dispatched through MainDataOperationsService, the services built
-	/// by 011's ServiceFactory from the container as MetadataModule registers them: the elements of an enum dictionary
+	/// by PrilaDex.Common.Metadata.Module's ServiceFactory from the container as MetadataModule registers them: the elements of an enum dictionary
 	/// come back, filtered by the dictionary's shortcut and by IsActive.
 	/// </summary>
 	public class MemoryDictionaryReadTests

@@ -5,7 +5,7 @@ using Xunit;
 namespace Backend.Tests.Metadata
 {
 	/// <summary>
-	/// The form's data wrapper (008) holding its XML as text or as a document: setting either side to null empties it.
+	/// The form's data wrapper (PrilaDex.Common.Metadata.ViewLayer.WPF) holding its XML as text or as a document: setting either side to null empties it.
 	/// </summary>
 	public class XDataTests
 	{

@@ -73,7 +73,7 @@ namespace Backend.Tests.Modules
 			List<IModuleToLoad> toLoad = new List<IModuleToLoad>();
 			foreach (string moduleAssembly in moduleAssemblies)
 				toLoad.Add(new CModuleToLoad(new AssemblyName(moduleAssembly + CoreTail), true));
-			// The marker keeps EnterInstance from adding CommonData (086), which needs a database to start.
+			// The marker keeps EnterInstance from adding CommonData (Lorvomex.Modules.CommonData), which needs a database to start.
 			toLoad.Add(CModuleToLoad.SuppressLoadingCommonDataModule);
 			ModulesListToLoadCompletingEventHandler list = (out IEnumerable<IModuleToLoad> modules) => modules = toLoad;
 			bool entered = false;
@@ -144,7 +144,7 @@ namespace Backend.Tests.Modules
 		[Fact]
 		public void ModulesManagerIsLoadedWithEveryInstance()
 		{
-			// EnterInstance puts the modules manager (092) on every list itself: the list given names
+			// EnterInstance puts the modules manager (Lorvomex.Modules.ModulesManager) on every list itself: the list given names
 			// no module, and the loader still finds it by its assembly name.
 			RunInstance("mods-manager", (string)null, started =>
 			{

@@ -6,7 +6,7 @@ using Xunit;
 namespace Backend.Tests.PayrollApplication
 {
 	/// <summary>
-	/// The payroll application's start (019's KDBootstrapper) names the Prism modules it loads in its
+	/// The payroll application's start (PrilaDex.Payroll.Application's KDBootstrapper) names the Prism modules it loads in its
 	/// module catalog; the SQL modules of this program are among them.
 	/// </summary>
 	public class KDBootstrapperTests

@@ -19,7 +19,7 @@ using Xunit;
 namespace Backend.Tests.PayrollApplication
 {
 	/// <summary>
-	/// The payroll container as 019's KDBootstrapper builds it (its catalog, container and modules;
+	/// The payroll container as PrilaDex.Payroll.Application's KDBootstrapper builds it (its catalog, container and modules;
 	/// no WPF Application is started): every registration can be built but those that need WPF.
 	/// Under Mono a type that names WPF cannot be loaded, and a module that cannot be built for it
 	/// registers nothing: a registration that lacks a contract of that module's part (PrilaDex.Users

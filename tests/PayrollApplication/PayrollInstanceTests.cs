@@ -21,7 +21,7 @@ using Xunit;
 namespace Backend.Tests.PayrollApplication
 {
 	/// <summary>
-	/// The payroll start as 019's KDBootstrapper builds it, without WPF: its container, then what CMNLibsModule
+	/// The payroll start as PrilaDex.Payroll.Application's KDBootstrapper builds it, without WPF: its container, then what CMNLibsModule
 	/// (whose constructor takes the WPF shell navigator) and KDBootstrapper.InitializeModules do with it.
 	/// </summary>
 	[Collection("sessions")]

@@ -9,8 +9,8 @@ using Xunit;
 namespace Backend.Tests.SqlDal
 {
 	/// <summary>
-	/// 037's connection strings are built from the current parameters of the main DAL plugin (the
-	/// session's first default plugin, here 089's MSSQL plugin); no server is contacted.
+	/// PrilaDex.Common.SQL.DAL's connection strings are built from the current parameters of the main DAL plugin (the
+	/// session's first default plugin, here Lorvomex.Modules.DALPlugin.MSSQL's MSSQL plugin); no server is contacted.
 	/// </summary>
 	[Collection("sessions")]
 	public class ConnectionStringSupplierTests

@@ -5,7 +5,7 @@ using Xunit;
 namespace Backend.Tests.SqlDal
 {
 	/// <summary>
-	/// 037's DynamicTypeBuilder makes a type with a property for each field given; the type may
+	/// PrilaDex.Common.SQL.DAL's DynamicTypeBuilder makes a type with a property for each field given; the type may
 	/// implement interfaces whose properties those fields supply.
 	/// </summary>
 	public class DynamicTypeBuilderTests

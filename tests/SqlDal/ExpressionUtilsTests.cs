@@ -6,7 +6,7 @@ using Xunit;
 namespace Backend.Tests.SqlDal
 {
 	/// <summary>
-	/// 037's ExpressionUtils.AddCondition puts a condition written for one type on a query over
+	/// PrilaDex.Common.SQL.DAL's ExpressionUtils.AddCondition puts a condition written for one type on a query over
 	/// another, rebinding members by name.
 	/// </summary>
 	public class ExpressionUtilsTests

@@ -12,7 +12,7 @@ using Xunit;
 namespace Backend.Tests.Users
 {
 	/// <summary>
-	/// 043's login service relays the platform's static login events once the session it was made for opens; disposed,
+	/// PrilaDex.Users.SQL.ApplicationLayer's login service relays the platform's static login events once the session it was made for opens; disposed,
 	/// it relays none, whatever session is current then.
 	/// </summary>
 	[Collection("sessions")]
