@@ -70,10 +70,10 @@ namespace PrilaDex.Common.Metadata.API.DTO
 
         public bool TryGetParam<T>(string name, out T value)
         {
-            object obj;
-            if (operationParams.TryGetValue(name, out obj) && obj is T)
+            object stored;
+            if (operationParams.TryGetValue(name, out stored) && stored is T)
             {
-                value = (T)obj;
+                value = (T)stored;
                 return true;
             }
 
