@@ -19,7 +19,7 @@ namespace Lorvomex.PL.Common.eArchive.API.DTO
 
         public bool IsDemo { get; set; }
 
-        // Gap: the cloud company ConnectToCloudOperation looks up under TenantId before creating one.
+        // The cloud company ConnectToCloudOperation looks up under TenantId before creating one.
         public Guid CompanyId { get; set; }
     }
 }

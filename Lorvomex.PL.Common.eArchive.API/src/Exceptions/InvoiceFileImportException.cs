@@ -3,7 +3,7 @@ using System;
 namespace Lorvomex.PL.Common.eArchive.API.Exceptions
 {
     /// <summary>
-    /// Gap: an invoice file (XML or SOD cloud document) that cannot be imported; the message says why.
+    /// An invoice file (XML or SOD cloud document) that cannot be imported; the message says why.
     /// </summary>
     public class InvoiceFileImportException : Exception
     {

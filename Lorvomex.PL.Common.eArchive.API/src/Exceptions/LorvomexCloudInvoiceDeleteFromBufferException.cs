@@ -3,7 +3,7 @@ using System;
 namespace Lorvomex.PL.Common.eArchive.API.Exceptions
 {
     /// <summary>
-    /// Gap: removing the "downloaded to module" mark of cloud invoices failed.
+    /// Removing the "downloaded to module" mark of cloud invoices failed.
     /// </summary>
     public class LorvomexCloudInvoiceDeleteFromBufferException : Exception
     {

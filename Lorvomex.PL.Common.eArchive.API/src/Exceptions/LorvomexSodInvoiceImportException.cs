@@ -3,7 +3,7 @@ using System;
 namespace Lorvomex.PL.Common.eArchive.API.Exceptions
 {
     /// <summary>
-    /// Gap: the import of invoices from the SOD cloud failed; wraps the cause, whose message it carries.
+    /// The import of invoices from the SOD cloud failed; wraps the cause, whose message it carries.
     /// </summary>
     public class LorvomexSodInvoiceImportException : Exception
     {

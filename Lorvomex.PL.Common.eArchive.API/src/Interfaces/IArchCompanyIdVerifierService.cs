@@ -4,7 +4,7 @@ namespace Lorvomex.PL.Common.eArchive.API.Interfaces
 {
     /// <summary>
     /// Checks that the archive company id stored for a company belongs to the company of that NIP
-    /// in the cloud (ArchCompanyIdVerifierService of 098).
+    /// in the cloud (ArchCompanyIdVerifierService of Lorvomex.PL.Common.eArchive.Infrastructure).
     /// </summary>
     public interface IArchCompanyIdVerifierService
     {

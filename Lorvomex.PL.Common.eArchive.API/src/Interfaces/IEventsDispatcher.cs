@@ -1,7 +1,7 @@
 namespace Lorvomex.PL.Common.eArchive.API.Interfaces
 {
     /// <summary>
-    /// Gap: hands an application event (e.g. KSeFInvoicesImportedToBufferEvent) to those who listen for it,
+    /// Hands an application event (e.g. KSeFInvoicesImportedToBufferEvent) to those who listen for it,
     /// as KSeFInvoicesImportService calls it.
     /// </summary>
     public interface IEventsDispatcher

@@ -4,7 +4,7 @@ using Lorvomex.PL.Common.eArchive.DTO;
 namespace Lorvomex.PL.Common.eArchive.API.Interfaces
 {
     /// <summary>
-    /// Gap: makes the PDF of an invoice, which DrasaBex (100, DrasaBex.13) uploads with the invoice
+    /// Makes the PDF of an invoice, which DrasaBex (DrasaBex.SendToEArchive) uploads with the invoice
     /// it sends. Written from that caller; this repository holds no implementation.
     /// </summary>
     public interface IInvoiceMaterializationService
@@ -13,7 +13,7 @@ namespace Lorvomex.PL.Common.eArchive.API.Interfaces
     }
 
     /// <summary>
-    /// Gap: the PDF of an invoice; MaterializedPdfStream is set only when MaterializationFinished.
+    /// The PDF of an invoice; MaterializedPdfStream is set only when MaterializationFinished.
     /// </summary>
     public class InvoiceMaterializationResult
     {

@@ -5,8 +5,8 @@ using PrilaDex.Common.Metadata.API.DTO;
 namespace Lorvomex.PL.Common.eArchive.API.Interfaces
 {
     /// <summary>
-    /// Gap: the history entry of an e-mail notification of shared attachments, which DrasaBex (100,
-    /// DrasaBex.4) writes: the entry as InsertIntoSendingHistory writes it, with the file-hub
+    /// The history entry of an e-mail notification of shared attachments, which DrasaBex
+    /// (DrasaBex.Attachments) writes: the entry as InsertIntoSendingHistory writes it, with the file-hub
     /// attachment, the parties and their reception addresses, the invoice and the addresses notified
     /// (and, when none was sent, the attachments with their texts).
     /// </summary>
