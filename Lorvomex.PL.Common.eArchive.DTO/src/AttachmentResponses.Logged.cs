@@ -4,7 +4,7 @@ using Lorvomex.GraphQL.ClientApi;
 namespace Lorvomex.PL.Common.eArchive.DTO
 {
     /// <summary>
-    /// Gap: what DrasaBex.4 reads of the answer to an attachment send: the result of each attachment
+    /// What DrasaBex.Attachments reads of the answer to an attachment send: the result of each attachment
     /// and the invoice number it is for.
     /// </summary>
     public partial class AddAttachmentResponseTypeBaseDTO
@@ -24,7 +24,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     }
 
     /// <summary>
-    /// Gap: what DrasaBex.4 keeps of the e-mail notification of shared attachments.
+    /// What DrasaBex.Attachments keeps of the e-mail notification of shared attachments.
     /// </summary>
     public partial class SendEmailNotificationDTO
     {

@@ -20,7 +20,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO
         public bool? IsSelfInvoicing { get; set; }
         public bool? IsTrading { get; set; }
         public bool? IsCost { get; set; }
-        // Gap: the invoices DrasaBex (100, DrasaBex.7) asks the KSeF invoices of
+        // The invoices DrasaBex (DrasaBex.InvoiceStatus) asks the KSeF invoices of
         public IEnumerable<Guid> InvoiceIds { get; set; }
     }
 
@@ -133,7 +133,7 @@ public class AddAttachmentsWithEmailNotificationDTO
         public string NIP { get; set; }
         public string Identifier { get; set; }
         public IdentifierTypeEnum IdentifierType { get; set; }
-        // Gap: the company data DrasaBex.GetCompanyByIdAsync (100) fills
+        // The company data DrasaBex.GetCompanyByIdAsync (Lorvomex.PL.Common.eArchive.DrasaBex) fills
         public Guid? TenantId { get; set; }
         public string ModifiedBy { get; set; }
         public string ModifiedById { get; set; }
@@ -142,8 +142,8 @@ public class AddAttachmentsWithEmailNotificationDTO
         public AddressTypeBaseDTO CorrespondenceAddress { get; set; }
     }
     /// <summary>
-    /// Gap: address of a tenant or company (registered office, correspondence address), as the cloud
-    /// gives it (DrasaBex, 100).
+    /// Address of a tenant or company (registered office, correspondence address), as the cloud
+    /// gives it (Lorvomex.PL.Common.eArchive.DrasaBex).
     /// </summary>
     public class AddressTypeBaseDTO
     {
@@ -502,7 +502,7 @@ public class AddAttachmentsWithEmailNotificationDTO
         public string Name { get; set; }
         public string Identifier { get; set; }
         public IdentifierTypeEnum IdentifierType { get; set; }
-        // Gap: the tenant data DrasaBex.GetTenantByIdAsync (100) fills
+        // The tenant data DrasaBex.GetTenantByIdAsync (Lorvomex.PL.Common.eArchive.DrasaBex) fills
         public string Description { get; set; }
         public AddressTypeBaseDTO RegisteredOffice { get; set; }
         public AddressTypeBaseDTO CorrespondenceAddress { get; set; }

@@ -5,7 +5,7 @@ using Lorvomex.GraphQL.ClientApi;
 namespace Lorvomex.PL.Common.eArchive.DTO
 {
     /// <summary>
-    /// Gap: the members DrasaBex (100, DrasaBex.9 AddAttachmentAsync) reads of the attachments it
+    /// The members DrasaBex (DrasaBex.IntegrationKey AddAttachmentAsync) reads of the attachments it
     /// sends: the files themselves and the invoice they go to.
     /// </summary>
     public partial class FileHubInvoiceSendAttachmentsDTO
@@ -35,7 +35,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO
         /// </summary>
         public string NumberToSent { get; set; }
 
-        // Gap: what DrasaBex.4 (SendAttachmentsForDocumentAsync, SendEmailsNotificationAsync) sends of
+        // What DrasaBex.Attachments (SendAttachmentsForDocumentAsync, SendEmailsNotificationAsync) sends of
         // the document and its parties with the attachments, and the model of the check it sent.
         public string DocumentDateString { get; set; }
         public string DocumentNumber { get; set; }
@@ -57,7 +57,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     }
 
     /// <summary>
-    /// Gap: an attachment to send with its content (DrasaBex.9).
+    /// An attachment to send with its content (DrasaBex.IntegrationKey).
     /// </summary>
     public class FileHubInvoiceAttachmentToSendDTO
     {
@@ -65,7 +65,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO
         public byte[] Blob { get; set; }
         public bool IsPublic { get; set; }
 
-        // Gap: what DrasaBex.4 sends of an attachment: its id when the file hub knows it already (0
+        // What DrasaBex.Attachments sends of an attachment: its id when the file hub knows it already (0
         // for a new one), its content and its protection.
         public int? IdAttachment { get; set; }
         public byte[] Content { get; set; }

@@ -13,7 +13,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     POSTING_INCOMPLETE,
     POSTING_FAILED,
     NOT_ALLOWED,
-    // Gap: members EnumMapperHelper/ModelMapper (100) map to, which this enum did not list
+    // Members EnumMapperHelper/ModelMapper (Lorvomex.PL.Common.eArchive.DrasaBex) map to, which this enum did not list
     Unposted,
     NoneInEnviroment,
     Editable,

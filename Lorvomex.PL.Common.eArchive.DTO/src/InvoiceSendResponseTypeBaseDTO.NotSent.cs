@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 namespace Lorvomex.PL.Common.eArchive.DTO
 {
     /// <summary>
-    /// Gap: the not sent entry DrasaBex (100, DrasaBex.13) records for an invoice the cloud gave no
+    /// The not sent entry DrasaBex (DrasaBex.SendToEArchive) records for an invoice the cloud gave no
     /// data for: its number, the status text, the time of the answer and the errors of the answer.
     /// </summary>
     public partial class InvoiceSendResponseTypeBaseDTO
@@ -45,7 +45,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     }
 
     /// <summary>
-    /// Gap: the number the invoice is shown (and its PDF named) under while DrasaBex.13 sends it. Not
+    /// The number the invoice is shown (and its PDF named) under while DrasaBex.SendToEArchive sends it. Not
     /// part of the invoice document.
     /// </summary>
     public partial class FakturaV2

@@ -23,7 +23,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     //Zakup
     [EnumMember(Value = "Zakup")]
     EXTERNAL,
-    // Gap: names the DrasaBex pieces (100) use: FZ (purchase invoice) is the purchase side; advance
+    // Names the DrasaBex pieces (Lorvomex.PL.Common.eArchive.DrasaBex) use: FZ (purchase invoice) is the purchase side; advance
     // invoices and combined sends (MO+FZ) are other kinds of send
     FZ = EXTERNAL,
     Advance = EXTERNAL + 1,
@@ -62,11 +62,11 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     INTERRUPTED_SENDING,
     [EnumMember(Value = "IMPORTEDFROMFILE")]
     ImportedFromFile,
-    // Gap: members EnumMapperHelper/ModelMapper (100) map to, which this enum did not list
+    // Members EnumMapperHelper/ModelMapper (Lorvomex.PL.Common.eArchive.DrasaBex) map to, which this enum did not list
     InvalidData,
     Timeout,
     InProgress,
-    // Gap: states the KSeF state mapping (098 KSeFModuleProfile) maps, which this enum did not list
+    // States the KSeF state mapping (KSeFModuleProfile of Lorvomex.PL.Common.eArchive.Infrastructure) maps, which this enum did not list
     [EnumMember(Value = "APPROVED_OFFLINE")]
     ApprovedOffline,
     [EnumMember(Value = "DUPLICATE")]
@@ -106,7 +106,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     EXPORTED_TO_FILE = 80,
     [Description("Zaimportowano z pliku KSeF")]
     IMPORTED_FROM_FILE = 90,
-    // Gap: states 098 (KSeFModuleProfile, DeleteInvoicesOperation) sets, which this enum did not list
+    // States Lorvomex.PL.Common.eArchive.Infrastructure (KSeFModuleProfile, DeleteInvoicesOperation) sets, which this enum did not list
     [Description("Usunięto z Lorvomex KSeF")]
     Deleted = 32,
     [Description("Krajowy system e-Faktur - faktura przyjęta w trybie offline")]
@@ -123,7 +123,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     BLOCKED,
     CANCELLATION_IN_PROGRESS,
     CANCELLED,
-    // Gap: members EnumMapperHelper/ModelMapper (100) map to, which this enum did not list
+    // Members EnumMapperHelper/ModelMapper (Lorvomex.PL.Common.eArchive.DrasaBex) map to, which this enum did not list
     Activated,
     Activating,
     DeactivationPending,
@@ -131,7 +131,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     ActivationPending,
     Error,
     SubscriptionPending,
-    // Gap: the notification state DeleteInvoicesOperation (098) waits for, which this enum did not list
+    // The notification state DeleteInvoicesOperation (Lorvomex.PL.Common.eArchive.Infrastructure) waits for, which this enum did not list
     Takendown
   }
   /// <summary>
@@ -159,7 +159,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     FileAtachment,
     EmailNotification,
     FileSettings,
-    // Gap: the names the DrasaBex pieces (100) write history under. Other names of the kinds above:
+    // The names the DrasaBex pieces (Lorvomex.PL.Common.eArchive.DrasaBex) write history under. Other names of the kinds above:
     Ksef = KsefDocument,
     File = FileAtachment,
     SendingAttachment = FileAtachment,
@@ -178,7 +178,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     Exported,
     GetSettings,
     UpdateAttachment,
-    // Gap: the names the DrasaBex pieces (100) write history under. Other names of the kinds above:
+    // The names the DrasaBex pieces (Lorvomex.PL.Common.eArchive.DrasaBex) write history under. Other names of the kinds above:
     SendingInvoices = Sent,
     UpdateAttachmentsLink = UpdateAttachment,
     // and other kinds:
@@ -207,7 +207,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     DocumentsTransfer = 4,
     [EnumMember(Value = "eBiuro")]
     EOffice = 8,
-    // Gap: members EnumMapperHelper/ModelMapper (100) map to, which this enum did not list
+    // Members EnumMapperHelper/ModelMapper (Lorvomex.PL.Common.eArchive.DrasaBex) map to, which this enum did not list
     BOS = 16,
     KH = 32,
     KADRY_I_PLACE = 64,
@@ -223,7 +223,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO
   {
     visible,
     hidden,
-    // Gap: the e-documents target LorvomexSodInvoiceImportService (096) sets documents back to
+    // The e-documents target LorvomexSodInvoiceImportService (Lorvomex.PL.Common.eArchive.ApplicationLayer) sets documents back to
     SodEdokumenty
   }
 
@@ -307,7 +307,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     KOR_ZAL,
     [Description("Faktura korygująca fakturę wystawioną w związku z art. 106f ust. 3 ustawy")]
     KOR_ROZ,
-    // Gap: members EnumMapperHelper/ModelMapper (100) map to, which this enum did not list
+    // Members EnumMapperHelper/ModelMapper (Lorvomex.PL.Common.eArchive.DrasaBex) map to, which this enum did not list
     VatFree,
     ReverseCorrection
   }
@@ -447,7 +447,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO
     REMOVED = 5,
     [Description("Do usunięcia")]  // do usunięcia
     TO_DELETE = 6,
-    // Gap: members EnumMapperHelper/ModelMapper (100) map to, which this enum did not list
+    // Members EnumMapperHelper/ModelMapper (Lorvomex.PL.Common.eArchive.DrasaBex) map to, which this enum did not list
     NotExist = 7
   }
 }

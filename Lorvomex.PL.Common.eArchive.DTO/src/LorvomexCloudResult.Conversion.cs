@@ -6,7 +6,7 @@ using PrilaDex.Common.Metadata.API.DTO;
 namespace Lorvomex.PL.Common.eArchive.DTO
 {
 	/// <summary>
-	/// Gap: the conversion DrasaBex (100, DrasaBex.4) makes of a failed answer into the result of
+	/// The conversion DrasaBex (DrasaBex.Attachments) makes of a failed answer into the result of
 	/// another type: the errors, the message, the auth flags and the field messages carry over, the
 	/// result value does not.
 	/// </summary>

@@ -50,8 +50,8 @@ namespace Lorvomex.PL.Common.eArchive.DTO
 		public void SetResult(T result) => this.result = result;
 
 		/// <summary>
-		/// Gap: the number of all items of a paged list, of which the result holds one page
-		/// (DrasaBex, 100).
+		/// The number of all items of a paged list, of which the result holds one page
+		/// (Lorvomex.PL.Common.eArchive.DrasaBex).
 		/// </summary>
 		public long TotalCount { get; private set; }
 

@@ -37,7 +37,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO.Enums
     SendOnlyMarkedAsToSend,
     SelectAtDocumentSend,
     DontSend,
-    // Gap: the send modes of an invoice's attachments the DrasaBex pieces (100) switch on
+    // The send modes of an invoice's attachments the DrasaBex pieces (Lorvomex.PL.Common.eArchive.DrasaBex) switch on
     None,
     ReappendAll,
     AddAttachments,

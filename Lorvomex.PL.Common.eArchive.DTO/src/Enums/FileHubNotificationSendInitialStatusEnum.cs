@@ -11,7 +11,7 @@ namespace Lorvomex.PL.Common.eArchive.DTO.Enums
         HasNoAttachments,
         HasOnlyAttachmentsWithErrors,
         HasDontSendAttachmentsSetting,
-        // Gap: the names the DrasaBex pieces (100) use for the states above
+        // The names the DrasaBex pieces (Lorvomex.PL.Common.eArchive.DrasaBex) use for the states above
         Success = Ok,
         NotArrachments = HasNoAttachments,
         OnlyPublicAttachments = HasOnlyPrivateAttachments,
