@@ -9,7 +9,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Enums
         UNAUTHORIZED,
         EMPTY_RESPONSE,
         authorization,
-        // Gap: the cloud's error codes the attachment sends (DrasaBex.4) tell apart
+        // The cloud's error codes the attachment sends (DrasaBex.Attachments) tell apart
         WRONG_LICENSE,
         WRONG_REQUEST_DATA,
         WRONG_AUTHENTCATION_LEVEL

@@ -3,7 +3,7 @@ using Lorvomex.PL.Common.eArchive.DrasaBex.Tools;
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Enums
 {
     /// <summary>
-    /// Gap: how an upload group of DrasaBex.13 sends its invoices. The code begins the names of the
+    /// How an upload group of DrasaBex.SendToEArchive sends its invoices. The code begins the names of the
     /// multipart parts of the uploads.
     /// </summary>
     public enum UploadType

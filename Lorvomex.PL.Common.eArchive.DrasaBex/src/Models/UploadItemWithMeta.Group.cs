@@ -7,7 +7,7 @@ using InvoiceBoundEnumType = Lorvomex.PL.Common.eArchive.DTO.InvoiceBoundEnumTyp
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Models
 {
     /// <summary>
-    /// The upload group of DrasaBex.13 (SendInvoiceToEArchiveAsync by uploads): either documents of one
+    /// The upload group of DrasaBex.SendToEArchive (SendInvoiceToEArchiveAsync by uploads): either documents of one
     /// bound type to send each with its PDF, or one invoice known by the hash of its file. Built empty
     /// and filled; Item stays unset in this form.
     /// </summary>

@@ -1,7 +1,7 @@
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Resources {
     
     /// <summary>
-    /// Gap: the entries DrasaBex.4 reads (attachment sends and their e-mail notifications), in the
+    /// The entries DrasaBex.Attachments reads (attachment sends and their e-mail notifications), in the
     /// form of the generated ones.
     /// </summary>
     internal partial class ResourceMessages {

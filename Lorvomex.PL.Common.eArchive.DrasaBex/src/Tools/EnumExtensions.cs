@@ -5,7 +5,7 @@ using System.Reflection;
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 {
     /// <summary>
-    /// Gap: the code of an enum member (DrasaBex.13: upload part names, the authorization type cookie).
+    /// The code of an enum member (DrasaBex.SendToEArchive: upload part names, the authorization type cookie).
     /// </summary>
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class CodeAttribute : Attribute
@@ -19,7 +19,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
     }
 
     /// <summary>
-    /// Gap: the code and the description of an enum member, which DrasaBex.13 reads; a member without
+    /// The code and the description of an enum member, which DrasaBex.SendToEArchive reads; a member without
     /// the attribute gives its name.
     /// </summary>
     public static class EnumExtensions

@@ -4,7 +4,7 @@ using System.Linq;
 namespace Lorvomex.PL.Common.eArchive.DrasaBex
 {
     /// <summary>
-    /// Gap: the file name DrasaBex.4 gives an attachment it sends.
+    /// The file name DrasaBex.Attachments gives an attachment it sends.
     /// </summary>
     internal static class FileOperationsHelper
     {

@@ -4,7 +4,7 @@ using Microsoft.Practices.Prism.Logging;
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 {
     /// <summary>
-    /// Gap: the level of an entry of the async logger DrasaBex.9 writes to.
+    /// The level of an entry of the async logger DrasaBex.IntegrationKey writes to.
     /// </summary>
     public enum LogLevel
     {
@@ -15,7 +15,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
     }
 
     /// <summary>
-    /// Gap: the async logger DrasaBex.9 writes to (entry name, message, level).
+    /// The async logger DrasaBex.IntegrationKey writes to (entry name, message, level).
     /// </summary>
     public interface ILogger
     {
@@ -23,7 +23,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
     }
 
     /// <summary>
-    /// Gap: hands out the logger of DrasaBex.9 (_loggerRepository.Value.GetLogger()); null when there
+    /// Hands out the logger of DrasaBex.IntegrationKey (_loggerRepository.Value.GetLogger()); null when there
     /// is nothing to log to.
     /// </summary>
     public interface ILoggerRepository

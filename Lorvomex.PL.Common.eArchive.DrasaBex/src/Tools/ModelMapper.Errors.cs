@@ -8,7 +8,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 	public static partial class ModelMapper
 	{
 		/// <summary>
-		/// The messages of the GraphQL errors of an answer (DrasaBex.13's not sent entries); none when
+		/// The messages of the GraphQL errors of an answer (DrasaBex.SendToEArchive's not sent entries); none when
 		/// the answer has no errors.
 		/// </summary>
 		public static List<string> Map(List<GraphqlErrorObject> errors)

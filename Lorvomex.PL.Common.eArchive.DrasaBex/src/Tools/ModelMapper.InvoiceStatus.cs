@@ -36,7 +36,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 
 		/// <summary>
 		/// The invoice list rows of a page of invoices (DrasaBex.ProcessResponseForGetInvoicesAsync),
-		/// as DrasaBex.9 maps them: the system enum values name the modules that downloaded each
+		/// as DrasaBex.IntegrationKey maps them: the system enum values name the modules that downloaded each
 		/// invoice (without them DownloadedByModules reads "błąd"); rows mapped to null are dropped.
 		/// </summary>
 		public static IEnumerable<CardIndexInvoiceDTO> Map(ICollection<InvoiceDto> source, BitEnumValuesResult systemEnumResult = null)

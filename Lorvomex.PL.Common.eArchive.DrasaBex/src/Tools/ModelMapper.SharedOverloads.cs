@@ -12,7 +12,7 @@ using PodmiotV2Base = Lorvomex.PL.Common.eArchive.DTO.PodmiotV2Base;
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 {
     /// <summary>
-    /// Gap: the overloads the other ModelMapper pieces call but no piece declares. Written from
+    /// The overloads the other ModelMapper pieces call. Written from
     /// their callers and after the neighbouring overloads (same null-in, null-out rule, empty strings
     /// left unset, "GR" written as "EL" in country codes, list items that map to null skipped).
     /// </summary>

@@ -5,7 +5,7 @@ using Lorvomex.PL.Common.eArchive.DTO;
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Models.GraphQLModels
 {
     /// <summary>
-    /// Gap: the file-hub model of a group send (DrasaBex.4 GroupSendInvoicesToEArchiveAsync), which the
+    /// The file-hub model of a group send (DrasaBex.Attachments GroupSendInvoicesToEArchiveAsync), which the
     /// group send hands on to the send path unset.
     /// </summary>
     public class ValidateFileHubSettings
@@ -13,7 +13,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Models.GraphQLModels
     }
 
     /// <summary>
-    /// Gap: the outcome of an attachment send of DrasaBex.4: the cloud result and which attachments
+    /// The outcome of an attachment send of DrasaBex.Attachments: the cloud result and which attachments
     /// were and were not processed.
     /// </summary>
     public class TaskFileHubSendResult
@@ -26,7 +26,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Models.GraphQLModels
     }
 
     /// <summary>
-    /// Gap: an attachment the file hub took: its own id and the file hub's.
+    /// An attachment the file hub took: its own id and the file hub's.
     /// </summary>
     public class ProcessedAttachment
     {

@@ -12,7 +12,7 @@ using PrilaDex.Common.Metadata.API.DTO;
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Models.GraphQLModels
 {
     /// <summary>
-    /// Gap: the conversions of an answer DrasaBex.4 makes: into a cloud result of the selected field,
+    /// The conversions of an answer DrasaBex.Attachments makes: into a cloud result of the selected field,
     /// the messages of all its errors, and the field messages of a result by place.
     /// </summary>
     public static class GraphQLResponseConversionExtensions

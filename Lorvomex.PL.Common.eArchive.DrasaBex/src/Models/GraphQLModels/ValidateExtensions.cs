@@ -3,7 +3,7 @@ using System;
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Models.GraphQLModels
 {
     /// <summary>
-    /// Gap: the check DrasaBex.4 makes of an enum value before it uses it.
+    /// The check DrasaBex.Attachments makes of an enum value before it uses it.
     /// </summary>
     public static class ValidateExtensions
     {

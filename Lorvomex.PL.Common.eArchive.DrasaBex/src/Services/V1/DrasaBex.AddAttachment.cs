@@ -10,8 +10,8 @@ using System.Threading.Tasks;
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 {
     /// <summary>
-    /// Gap: members DrasaBex.9 (AddAttachmentAsync) calls but no piece declares, written from their
-    /// caller after SendAttachmentToFileHubAsync (DrasaBex.3), which sends one attachment the same way.
+    /// Members DrasaBex.IntegrationKey (AddAttachmentAsync) calls, written from their
+    /// caller after SendAttachmentToFileHubAsync (DrasaBex.Mutations), which sends one attachment the same way.
     /// </summary>
     public partial class DrasaBex
     {

@@ -7,8 +7,8 @@ using System.Threading.Tasks;
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 {
     /// <summary>
-    /// Gap: private members the other pieces call but no piece declares, written from their callers
-    /// (DrasaBex.14) after the neighbouring members that do the same inline.
+    /// Private members the other pieces call, written from their callers
+    /// (DrasaBex.UploadBatchV3) after the neighbouring members that do the same inline.
     /// </summary>
     public partial class DrasaBex
     {

@@ -11,8 +11,8 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
     using InvoiceBoundEnumType = Lorvomex.PL.Common.eArchive.DTO.InvoiceBoundEnumType;
 
     /// <summary>
-    /// Gap: private members the other pieces call but no piece declares, written from their callers
-    /// (DrasaBex.3) after the neighbouring members that do the same for the older schema version.
+    /// Private members the other pieces call, written from their callers
+    /// (DrasaBex.Mutations) after the neighbouring members that do the same for the older schema version.
     /// </summary>
     public partial class DrasaBex
     {
@@ -31,7 +31,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 
         /// <summary>
         /// Sends the FA(3) invoices in one SendToEArchiveBatchV3 mutation, as SendInvoiceToEArchiveAsync
-        /// (DrasaBex.13) does with SendToEArchiveBatchV2: the answer is mapped back to the documents
+        /// (DrasaBex.SendToEArchive) does with SendToEArchiveBatchV2: the answer is mapped back to the documents
         /// through their numbers; without an answer (no connection, endpoint not available) every
         /// document found gets the response errors.
         /// </summary>

@@ -7,7 +7,7 @@ using System.Linq;
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 {
     /// <summary>
-    /// Gap: members DrasaBex.13 (SendInvoiceToEArchiveAsync by uploads) uses but no piece declares,
+    /// Members DrasaBex.SendToEArchive (SendInvoiceToEArchiveAsync by uploads) uses,
     /// written from that caller: the grouping of the uploads, the key (certificate) authentication
     /// state of the sends and the PDF materialization of the invoices.
     /// </summary>

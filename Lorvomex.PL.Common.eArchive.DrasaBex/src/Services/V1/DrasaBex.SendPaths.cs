@@ -8,13 +8,13 @@ using InvoiceBoundEnumType = Lorvomex.PL.Common.eArchive.DTO.InvoiceBoundEnumTyp
 namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 {
     /// <summary>
-    /// Gap: private members DrasaBex.4 calls but no piece declares, written from their callers over
+    /// Private members DrasaBex.Attachments calls, written from their callers over
     /// the send paths the other pieces hold.
     /// </summary>
     public partial class DrasaBex
     {
         /// <summary>
-        /// The send of the group as XML in the FA(3) schema: the single invoices batch of DrasaBex.12,
+        /// The send of the group as XML in the FA(3) schema: the single invoices batch of DrasaBex.AttachmentsEmail,
         /// which shares the attachments when there are file-hub settings.
         /// </summary>
         private async Task<LorvomexCloudResult<List<InvoiceSendResponseTypeBaseDTO>>> SendInvoiceByXmlV3Async(
@@ -32,7 +32,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
         }
 
         /// <summary>
-        /// The send of the group in the FA(2) schema: the batch of DrasaBex.13, which shares the
+        /// The send of the group in the FA(2) schema: the batch of DrasaBex.SendToEArchive, which shares the
         /// attachments when there are file-hub settings.
         /// </summary>
         private async Task<LorvomexCloudResult<List<InvoiceSendResponseTypeBaseDTO>>> SendInvoiceV2Async(

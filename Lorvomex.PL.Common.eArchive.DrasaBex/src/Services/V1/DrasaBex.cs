@@ -580,7 +580,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
       var client = new GraphqlClientApi(new Uri(cloudUrl), token, environmentId);
 
       // Tworzenie zapytania
-      // 084's InvoiceDto holds the invoice's Id and its Tags as tag ids (no tag records).
+      // Lorvomex.GraphQL.ClientApi's InvoiceDto holds the invoice's Id and its Tags as tag ids (no tag records).
       var itemsFields = new InvoiceDtoQueryBuilder()
         .WithId()
         .WithTags();
