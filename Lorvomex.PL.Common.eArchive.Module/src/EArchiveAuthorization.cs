@@ -17,7 +17,7 @@ using Unity.Lifetime;
 namespace Lorvomex.PL.Common.eArchive.Module
 {
     /// <summary>
-    /// The cloud sign-in the eArchive clients use (IAuthSessionManager, taken by 098 and 100): the
+    /// The cloud sign-in the eArchive clients use (IAuthSessionManager, taken by Lorvomex.PL.Common.eArchive.Infrastructure and Lorvomex.PL.Common.eArchive.DrasaBex): the
     /// Azure AD B2C configuration from appsettings.sso.json, the encrypted token cache, the web view
     /// factories of the sign-in window and the MSAL token provider over them (its cache kept through
     /// TokenCacheHandlers), all one per container.
