@@ -182,8 +182,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                 // fewer items than documentIds.
                 if (inv != null)
                 {
-                    object obj = ModelMapper.Map(inv as FakturaXmlDtoV3);
-                    var graphInput = obj as UploadItemExtInput;
+                    var graphInput = ModelMapper.Map(inv as FakturaXmlDtoV3);
                     uploadItems.Add(new UploadItemWithMeta(graphInput, id, (inv as IFakturaXmlDTO).InvoiceNumber, (inv as IFakturaXmlDTO).IndexFileName));
                     if (isFileHubSending)
                     {
