@@ -424,10 +424,10 @@ public static partial class ModelMapper
 		{
 			while (enumerator.MoveNext())
 			{
-				string text = MapV2(enumerator.Current);
-				if (text != null)
+				string mapped = MapV2(enumerator.Current);
+				if (mapped != null)
 				{
-					list.Add(text);
+					list.Add(mapped);
 				}
 			}
 		}

@@ -44,8 +44,8 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 					// The DispatchProvider message is appended after a space. Every other status
 					// is joined with ". " instead.
 					string before = ((notificationStatus != FileHubNotificationSendInitialStatusEnum.DispatchProvider) ? ". " : " ");
-					string text = "Powiadomienie nie zostało wysłane" + before + notSentWarningMessage;
-					_ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EmailNotification, KSeFSendingHistoryKind.Overall, MessageSeverity.Warning, text);
+					string notSentDescription = "Powiadomienie nie zostało wysłane" + before + notSentWarningMessage;
+					_ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EmailNotification, KSeFSendingHistoryKind.Overall, MessageSeverity.Warning, notSentDescription);
 					return sendEmailNotificationResult;
 				}
 				// The send goes ahead only when at least one entry is non-blank after trimming.
@@ -65,13 +65,13 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 								emailAddresses.Add(emailAddress.Trim());
 								continue;
 							}
-							string text2 = "Podczas wysłania powiadomienia pominięto zdublowany adres email: " + emailAddress + ".";
-							_ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EmailNotification, KSeFSendingHistoryKind.Overall, MessageSeverity.Warning, text2);
+							string duplicateAddressDescription = "Podczas wysłania powiadomienia pominięto zdublowany adres email: " + emailAddress + ".";
+							_ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EmailNotification, KSeFSendingHistoryKind.Overall, MessageSeverity.Warning, duplicateAddressDescription);
 						}
 						else
 						{
-							string text3 = "Próba wysłania powiadomienia na niepoprawny adres email " + emailAddress + ".";
-							_ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EmailNotification, KSeFSendingHistoryKind.Overall, MessageSeverity.Warning, text3);
+							string invalidAddressDescription = "Próba wysłania powiadomienia na niepoprawny adres email " + emailAddress + ".";
+							_ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EmailNotification, KSeFSendingHistoryKind.Overall, MessageSeverity.Warning, invalidAddressDescription);
 						}
 					}
 					if (emailAddresses.Any())
@@ -80,10 +80,10 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 						// caller sees the change.
 						invF.Notification.EmailAddresses = emailAddresses;
 						string attachmentsShareName = invF.InvoiceNumber;
-						string text4 = "Pragniemy poinformować, że z programu Lorvomex przesłałno do Ciebie link z załącznikami do faktury.";
+						string defaultEmailMessage = "Pragniemy poinformować, że z programu Lorvomex przesłałno do Ciebie link z załącznikami do faktury.";
 						// If the notification has no share name, the invoice number is used. If it
 						// has no message, the default text is used.
-						ILorvomexCloudResult<SendInvoiceAttachmentsEmailResponse> response = await SendEmailsNotificationsForAtachmentsAsync(invF.InvoiceKsefGuid, invF.DocumentId, invF.Notification.IncludePdf, invF.Notification.IncludeXml, invF.Notification.EmailAddresses, invF.Notification.ShareName ?? attachmentsShareName, invF.Notification.IsProtected, invF.Notification.EmailMessage ?? text4, invF.Notification.ExpirationLinkDate);
+						ILorvomexCloudResult<SendInvoiceAttachmentsEmailResponse> response = await SendEmailsNotificationsForAtachmentsAsync(invF.InvoiceKsefGuid, invF.DocumentId, invF.Notification.IncludePdf, invF.Notification.IncludeXml, invF.Notification.EmailAddresses, invF.Notification.ShareName ?? attachmentsShareName, invF.Notification.IsProtected, invF.Notification.EmailMessage ?? defaultEmailMessage, invF.Notification.ExpirationLinkDate);
 						// The result is filled before the error check. Callers get the request
 						// details even when sending failed, with Success set to false.
 						sendEmailNotificationResult.SetResult(new SendEmailNotificationDTO
@@ -133,8 +133,8 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 										{
 											errorsString2 = errorsString2 + " " + error2 + ".";
 										}
-										string text5 = "Błąd pobierania linku udostępnienia: " + errorsString2;
-										_ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EmailNotification, KSeFSendingHistoryKind.ShareAttachmentsLink, MessageSeverity.Error, text5);
+										string shareLinkErrorDescription = "Błąd pobierania linku udostępnienia: " + errorsString2;
+										_ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EmailNotification, KSeFSendingHistoryKind.ShareAttachmentsLink, MessageSeverity.Error, shareLinkErrorDescription);
 									}
 									else
 									{
@@ -144,16 +144,16 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 								}
 								catch (Exception ex)
 								{
-									string text6 = "Błąd pobierania linku udostępnienia: " + ex.Message;
-									_ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EmailNotification, KSeFSendingHistoryKind.ShareAttachmentsLink, MessageSeverity.Error, text6);
+									string shareLinkExceptionDescription = "Błąd pobierania linku udostępnienia: " + ex.Message;
+									_ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EmailNotification, KSeFSendingHistoryKind.ShareAttachmentsLink, MessageSeverity.Error, shareLinkExceptionDescription);
 								}
 								// An empty urlLink here means the link could not be fetched. It is
 								// logged as skipped at Information level, and the send still
 								// counts as successful.
 								if (!_fileHubHelperService.Value.IsUrlLinkValid(urlLink))
 								{
-									string text7 = (string.IsNullOrWhiteSpace(urlLink) ? "Pominięto pusty adres url udostępnienia załączników" : "Pominięto niepoprawny adres url udostępnienia załączników");
-									_ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EmailNotification, KSeFSendingHistoryKind.UpdateAttachmentsLink, MessageSeverity.Information, text7);
+									string skippedUrlDescription = (string.IsNullOrWhiteSpace(urlLink) ? "Pominięto pusty adres url udostępnienia załączników" : "Pominięto niepoprawny adres url udostępnienia załączników");
+									_ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EmailNotification, KSeFSendingHistoryKind.UpdateAttachmentsLink, MessageSeverity.Information, skippedUrlDescription);
 								}
 								else
 								{
@@ -173,8 +173,8 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 												// link.
 												_fileHubService.Value.UpdateAttachmentUrlLink(attachmentId, urlLink);
 											}
-											string text8 = "Zaktualizowano link url udostępnienia dla załączników";
-											_ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EmailNotification, KSeFSendingHistoryKind.UpdateAttachmentsLink, MessageSeverity.Information, text8);
+											string linkUpdatedDescription = "Zaktualizowano link url udostępnienia dla załączników";
+											_ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EmailNotification, KSeFSendingHistoryKind.UpdateAttachmentsLink, MessageSeverity.Information, linkUpdatedDescription);
 										}
 										// One link record is saved per included format, XML and
 										// PDF, both with the same URL.
@@ -199,8 +199,8 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 												};
 												if (_fileHubService.Value.SaveFileHubUrlLinkIfNotExists(fileHubUrlLinkXmlDto))
 												{
-													string text9 = "Zapisano link url udostępnienia XML w tabeli załączników dokumentu";
-													_ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EmailNotification, KSeFSendingHistoryKind.UpdateAttachmentsLink, MessageSeverity.Information, text9);
+													string xmlLinkSavedDescription = "Zapisano link url udostępnienia XML w tabeli załączników dokumentu";
+													_ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EmailNotification, KSeFSendingHistoryKind.UpdateAttachmentsLink, MessageSeverity.Information, xmlLinkSavedDescription);
 												}
 											}
 											if (invF.Notification.IncludePdf)
@@ -219,8 +219,8 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 												};
 												if (_fileHubService.Value.SaveFileHubUrlLinkIfNotExists(fileHubUrlLinkPdfDto))
 												{
-													string text10 = "Zapisano link url udostępnienia PDF w tabeli załączników dokumentu";
-													_ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EmailNotification, KSeFSendingHistoryKind.UpdateAttachmentsLink, MessageSeverity.Information, text10);
+													string pdfLinkSavedDescription = "Zapisano link url udostępnienia PDF w tabeli załączników dokumentu";
+													_ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EmailNotification, KSeFSendingHistoryKind.UpdateAttachmentsLink, MessageSeverity.Information, pdfLinkSavedDescription);
 												}
 											}
 										}
@@ -234,17 +234,17 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 							}
 							else
 							{
-								string text11 = "Brak Id zasobu do pobrania linku udostępnienia";
-								_ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EmailNotification, KSeFSendingHistoryKind.ShareAttachmentsLink, MessageSeverity.Warning, text11);
+								string missingResourceIdDescription = "Brak Id zasobu do pobrania linku udostępnienia";
+								_ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EmailNotification, KSeFSendingHistoryKind.ShareAttachmentsLink, MessageSeverity.Warning, missingResourceIdDescription);
 							}
 						}
 						return sendEmailNotificationResult;
 					}
 					// Reached when every address was invalid or a duplicate. Only the first raw
 					// address is quoted in the message.
-					string text12 = "Nie wysłano powiadomienia email. Brak adresu email lub adres jest niepoprawny " + invF.Notification?.EmailAddresses?.FirstOrDefault();
-					_ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EmailNotification, KSeFSendingHistoryKind.Overall, MessageSeverity.Warning, text12);
-					sendEmailNotificationResult.AddError(text12);
+					string noAddressDescription = "Nie wysłano powiadomienia email. Brak adresu email lub adres jest niepoprawny " + invF.Notification?.EmailAddresses?.FirstOrDefault();
+					_ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EmailNotification, KSeFSendingHistoryKind.Overall, MessageSeverity.Warning, noAddressDescription);
+					sendEmailNotificationResult.AddError(noAddressDescription);
 					return sendEmailNotificationResult;
 				}
 				return sendEmailNotificationResult;
