@@ -124,16 +124,16 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Services
                     }
 
                     // Przeczytaj content
-                    string str = await httpResponse.Content.ReadAsStringAsync();
+                    string responseContent = await httpResponse.Content.ReadAsStringAsync();
                     
                     // Zapisz do Additiona Message do użycia np. w Logach.
-                    if (string.IsNullOrWhiteSpace(str))
+                    if (string.IsNullOrWhiteSpace(responseContent))
                     {
                         response.AdditionalMessage = "<No HTTP content>";
                     }
                     else
                     {
-                        response.AdditionalMessage = $"<HTTP content: [{str}]>";
+                        response.AdditionalMessage = $"<HTTP content: [{responseContent}]>";
 
                         ErrorResponse errorResponse = null;
 
@@ -142,7 +142,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Services
                             // A body that is not valid JSON leaves errorResponse null, so
                             // HandleErrorType returns and the status check below decides the
                             // result.
-                            errorResponse = JsonConvert.DeserializeObject<ErrorResponse>(str);
+                            errorResponse = JsonConvert.DeserializeObject<ErrorResponse>(responseContent);
                         }
                         catch
                         {
