@@ -128,12 +128,12 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 									// that is caught just below.
 									if (shareUrlResponse != null && shareUrlResponse.IsError())
 									{
-										string errorsString2 = "";
-										foreach (string error2 in shareUrlResponse.GetErrors())
+										string shareLinkErrors = "";
+										foreach (string shareLinkError in shareUrlResponse.GetErrors())
 										{
-											errorsString2 = errorsString2 + " " + error2 + ".";
+											shareLinkErrors = shareLinkErrors + " " + shareLinkError + ".";
 										}
-										string shareLinkErrorDescription = "Błąd pobierania linku udostępnienia: " + errorsString2;
+										string shareLinkErrorDescription = "Błąd pobierania linku udostępnienia: " + shareLinkErrors;
 										_ksefSendingHistoryService.Value.InsertIntoSendingHistory(DateTime.Now, invF.DocumentId, KSeFSendingHistoryType.EmailNotification, KSeFSendingHistoryKind.ShareAttachmentsLink, MessageSeverity.Error, shareLinkErrorDescription);
 									}
 									else
