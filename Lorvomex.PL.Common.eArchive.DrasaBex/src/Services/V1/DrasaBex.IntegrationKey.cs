@@ -179,7 +179,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 
     public async Task<List<ILorvomexCloudResult<AddAttachmentResponseTypeBaseDTO>>> AddAttachmentAsync(FileHubInvoiceSendAttachmentsDTO invF)
     {
-      List<ILorvomexCloudResult<AddAttachmentResponseTypeBaseDTO>> mr = new List<ILorvomexCloudResult<AddAttachmentResponseTypeBaseDTO>>();
+      List<ILorvomexCloudResult<AddAttachmentResponseTypeBaseDTO>> results = new List<ILorvomexCloudResult<AddAttachmentResponseTypeBaseDTO>>();
       // 1,048,576 bytes = 1 MiB. An attachment at or above this size counts as large.
       int max = 1048576; // rozmiar binarny 1024 x 1024 (1 do binarnego 20)
       // 4,194,304 bytes = 4 MiB.
@@ -187,7 +187,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
       int a = 25165824; // rozmiar binarny 1024x1024x24 (24 do binarnego 24)
       // 25,165,824 * 1024 = 25,769,803,776. The multiplication is done in long because it would
       // overflow int.
-      long ae = Convert.ToInt64(a) * 1024L;
+      long remainingBytes = Convert.ToInt64(a) * 1024L;
       var inf = invF.Attachments;
       int i = 1, j = 1;
       foreach (var invx in inf)
@@ -203,11 +203,11 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
             }
             var r = new LorvomexCloudResult<AddAttachmentResponseTypeBaseDTO>();
             r.AddError($"File too large- {invx.FileName}");
-            mr.Add(r);
+            results.Add(r);
           }
           else
           {
-            var invv = new FileHubInvoiceSendAttachmentsDTO
+            var batch = new FileHubInvoiceSendAttachmentsDTO
             {
               DocumentTypeInvoice = invF.DocumentTypeInvoice,
               EnvironmentId = invF.EnvironmentId,
@@ -215,7 +215,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
               NumberToSent = invF.NumberToSent
             };
             // The byte budget is reset before each batch is built.
-            ae = Convert.ToInt64(a) * 1024L;
+            remainingBytes = Convert.ToInt64(a) * 1024L;
             // Large blobs are skipped. The first small blob that does not fit stops the batch
             // (break, not continue), so attachment order decides the contents.
             foreach (var invn in inf)
@@ -223,31 +223,31 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
               if(invn.Blob.Length >= max) 
                 continue;
 
-              if (ae - Convert.ToInt64(invn.Blob.Length) >= 0)
+              if (remainingBytes - Convert.ToInt64(invn.Blob.Length) >= 0)
               {
-                invv.Attachments.Add(invn);
-                long aw = Convert.ToInt64(invn.Blob.Length);
-                ae = Convert.ToInt64(ae - aw);
+                batch.Attachments.Add(invn);
+                long blobLength = Convert.ToInt64(invn.Blob.Length);
+                remainingBytes = Convert.ToInt64(remainingBytes - blobLength);
               }
               else
                 break;
             }
             // One result is added per large attachment, and each one sends its own batch of the
             // small attachments.
-            mr.Add(await AddAttachmentAernova(invv));
+            results.Add(await AddAttachmentAernova(batch));
           }
         } 
         else
         {
           // The first attachment under 1 MiB sends the whole original DTO and ends the loop, so
           // later attachments are not examined.
-          mr.Add(await AddAttachmentAernova(invF));
+          results.Add(await AddAttachmentAernova(invF));
           break;
         }
         i++;
       }
 
-      return mr;
+      return results;
     }
   }
 }
