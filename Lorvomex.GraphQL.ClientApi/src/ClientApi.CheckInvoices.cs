@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-// Gap: the invoice status check of the cloud schema that DrasaBex.GetInvoiceStatusAsync (100) queries,
+// The invoice status check of the cloud schema that DrasaBex.GetInvoiceStatusAsync (Lorvomex.PL.Common.eArchive.DrasaBex) queries,
 // which the generated code did not hold. In the generated style.
 namespace Lorvomex.GraphQL.ClientApi
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-// Gap: the part of the cloud schema the DrasaBex tenant and company queries (100, DrasaBex.cs) select,
+// The part of the cloud schema the DrasaBex tenant and company queries (Lorvomex.PL.Common.eArchive.DrasaBex, DrasaBex.cs) select,
 // which the generated code did not hold: the address and tenant types, the tenant and company by id,
 // and the company read entity's state, modification and address fields. In the generated style.
 namespace Lorvomex.GraphQL.ClientApi

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 
-// Gap: the sending of an invoice with its file as an upload (SendToEArchiveSingleV2) and of invoices
-// known by the hash of their file (SendToEArchiveAttachmentsOnly), which DrasaBex (100, DrasaBex.13)
+// The sending of an invoice with its file as an upload (SendToEArchiveSingleV2) and of invoices
+// known by the hash of their file (SendToEArchiveAttachmentsOnly), which DrasaBex (Lorvomex.PL.Common.eArchive.DrasaBex, DrasaBex.13)
 // selects and the generated code did not hold. In the generated style. The file goes as a multipart
 // part whose name is the upload field name: the field declares the variable of that name
 // (type Upload!) and passes it as its Plik argument.

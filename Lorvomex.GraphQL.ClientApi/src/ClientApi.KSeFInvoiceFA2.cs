@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-// Gap: the KSeF invoice of an invoice in the FA schema version asked for, which DrasaBex (100,
+// The KSeF invoice of an invoice in the FA schema version asked for, which DrasaBex (Lorvomex.PL.Common.eArchive.DrasaBex,
 // DrasaBex.cs GetInvoiceDTOAsync) selects and the generated code did not hold. In the generated style.
 namespace Lorvomex.GraphQL.ClientApi
 {

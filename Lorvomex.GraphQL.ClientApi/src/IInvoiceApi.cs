@@ -119,7 +119,7 @@ namespace Lorvomex.GraphQL.ClientApi
         INTERRUPTED_PENDING,
         [Description("Przerwane wysyłanie faktur (brak autoryzacji)")]
         INTERRUPTED_SENDING,
-        // Gap: members EnumMapperHelper/ModelMapper (100) map, which the schema does not list
+        // Members EnumMapperHelper/ModelMapper (Lorvomex.PL.Common.eArchive.DrasaBex) map, which the schema does not list
         BUSINESS_ERROR,
         TIMEOUT,
         IN_PROGRESS,
@@ -156,7 +156,7 @@ namespace Lorvomex.GraphQL.ClientApi
         /// </summary>
         [Description("Brak")]
         NOT_ALLOWED,
-        // Gap: members EnumMapperHelper/ModelMapper (100) map, which the schema does not list
+        // Members EnumMapperHelper/ModelMapper (Lorvomex.PL.Common.eArchive.DrasaBex) map, which the schema does not list
         UNPOSTED,
         NONE_IN_ENVIROMENT,
         EDITABLE,

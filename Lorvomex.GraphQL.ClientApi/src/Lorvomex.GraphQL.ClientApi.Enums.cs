@@ -543,7 +543,7 @@ namespace Lorvomex.GraphQL.ClientApi {
         /// </summary>
         [System.ComponentModel.DescriptionAttribute("Operacja anulowana przez użytkownika")]
         CANCELLED,
-        // Gap: members EnumMapperHelper/ModelMapper (100) map, which the schema does not list
+        // Members EnumMapperHelper/ModelMapper (Lorvomex.PL.Common.eArchive.DrasaBex) map, which the schema does not list
         Activated,
         Activating,
         DeactivationPending,
@@ -735,7 +735,7 @@ namespace Lorvomex.GraphQL.ClientApi {
         /// </summary>
         [System.ComponentModel.DescriptionAttribute("Wartość serwisowa, nieprzeznaczona do użytku bezpośrednio w kodzie")]
         HANFKSODeBiuro,
-        // Gap: members EnumMapperHelper/ModelMapper (100) map, which the schema does not list
+        // Members EnumMapperHelper/ModelMapper (Lorvomex.PL.Common.eArchive.DrasaBex) map, which the schema does not list
         BOS,
         KH,
         KADRY_I_PLACE,
@@ -779,7 +779,7 @@ namespace Lorvomex.GraphQL.ClientApi {
         /// </summary>
         [System.ComponentModel.DescriptionAttribute("Do usunięcia")]
         TO_DELETE,
-        // Gap: members EnumMapperHelper/ModelMapper (100) map, which the schema does not list
+        // Members EnumMapperHelper/ModelMapper (Lorvomex.PL.Common.eArchive.DrasaBex) map, which the schema does not list
         NotExist
     }
     

@@ -32,7 +32,7 @@ namespace Lorvomex.GraphQL.ClientApi
 
         [Description("Faktura korygująca fakturę wystawioną w związku z art. 106f ust. 3 ustawy")]
         KOR_ROZ,
-        // Gap: members EnumMapperHelper/ModelMapper (100) map, which the schema does not list
+        // Members EnumMapperHelper/ModelMapper (Lorvomex.PL.Common.eArchive.DrasaBex) map, which the schema does not list
         VatFree,
         ReverseCorrection
     }
