@@ -187,37 +187,37 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 		public bool DoUnlock(DALFLockTypeEnum LockType)
 		{
 			// Counters are not guarded against going below zero. An unknown type returns false
-			// because num is 255.
-			int num;
+			// because lockCount is 255.
+			int lockCount;
 		
 			switch(LockType)
 			{
 				case DALFLockTypeEnum.Shared:
 					Shared--;
-					num = Shared;
+					lockCount = Shared;
 					break;
 				case DALFLockTypeEnum.Update:
 					Update--;
-					num = Update;
+					lockCount = Update;
 					break;
 				case DALFLockTypeEnum.Exclusive:
 					Exclusive--;
-					num = Exclusive;
+					lockCount = Exclusive;
 					break;
 				case DALFLockTypeEnum.IntentExclusive:
 					IntentExclusive--;
-					num = IntentExclusive;
+					lockCount = IntentExclusive;
 					break;
 				case DALFLockTypeEnum.IntentShared:
 					IntentShared--;
-					num = IntentShared;
+					lockCount = IntentShared;
 					break;
 				default:
-					num = 255;
+					lockCount = 255;
 					break;
 			}
 
-			return (num <255);
+			return (lockCount <255);
 		}
 
 		/// <summary>
@@ -229,36 +229,36 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 		{
 			// The result is false once a counter reaches 240 or for an unknown type, but the
 			// counter has already been incremented.
-			int num;
+			int lockCount;
 		
 			switch(LockType)
 			{
 				case DALFLockTypeEnum.Shared:
 					Shared++;
-					num = Shared;
+					lockCount = Shared;
 					break;
 				case DALFLockTypeEnum.Update:
 					Update++;
-					num = Update;
+					lockCount = Update;
 					break;
 				case DALFLockTypeEnum.Exclusive:
 					Exclusive++;
-					num = Exclusive;
+					lockCount = Exclusive;
 					break;
 				case DALFLockTypeEnum.IntentExclusive:
 					IntentExclusive++;
-					num = IntentExclusive;
+					lockCount = IntentExclusive;
 					break;
 				case DALFLockTypeEnum.IntentShared:
 					IntentShared++;
-					num = IntentShared;
+					lockCount = IntentShared;
 					break;
 				default:
-					num = 255;
+					lockCount = 255;
 					break;
 			}
 
-			return (num <240);
+			return (lockCount <240);
 		}
 
 		/// <summary>

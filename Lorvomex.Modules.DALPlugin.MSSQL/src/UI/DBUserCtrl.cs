@@ -207,7 +207,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
     /// </summary>
     public bool Validate()
     {
-      bool flag = true;
+      bool valid = true;
       this.ErrorProvider.Clear();
       this.ErrorMessage = "";
       if (!this.Integrated)
@@ -215,23 +215,23 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
         if (string.IsNullOrEmpty(this.User.Trim()))
         {
           this.ErrorProvider.SetError((Control) this.textBoxUser, Lorvomex.Modules.DALPlugin.MSSQL.Resource.EmptyDBUserName);
-          flag = false;
+          valid = false;
         }
         // Texts are compared only when the repeat row is shown.
         if (this.showPasswordRepeat && this.textBoxPassword.Text != this.textBoxPasswordRpt.Text)
         {
           this.ErrorProvider.SetError((Control) this.textBoxPasswordRpt, Lorvomex.Modules.DALPlugin.MSSQL.Resource.PasswordsAreNotEquals);
-          flag = false;
+          valid = false;
         }
         // Both boxes must pass the strength rule, but the repeat box counts only while its row is
         // shown. The rule is applied only when IsCloudDb and IsAccountCreator are both set.
         if ((!this.ValidatePassword(this.textBoxPassword.Text) || this.showPasswordRepeat && !this.ValidatePassword(this.textBoxPasswordRpt.Text)) && this.IsCloudDb && this.IsAccountCreator)
         {
           this.ErrorProvider.SetError((Control) this.textBoxPassword, Lorvomex.Modules.DALPlugin.MSSQL.Resource.PasswordPolicyNotCorrect);
-          flag = false;
+          valid = false;
         }
       }
-      return flag;
+      return valid;
     }
 
     /// <summary>
@@ -243,21 +243,21 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
     {
       if (string.IsNullOrEmpty(input) || input.Length < 8)
         return false;
-      bool flag1 = false;
-      bool flag2 = false;
-      bool flag3 = false;
+      bool hasUpper = false;
+      bool hasLower = false;
+      bool hasDigit = false;
       foreach (char c in input)
       {
         // The else-if chain tests each character against one class only, and a letter never also
         // counts as a digit.
         if (char.IsUpper(c))
-          flag1 = true;
+          hasUpper = true;
         else if (char.IsLower(c))
-          flag2 = true;
+          hasLower = true;
         else if (char.IsDigit(c))
-          flag3 = true;
+          hasDigit = true;
       }
-      return flag1 && flag2 && flag3;
+      return hasUpper && hasLower && hasDigit;
     }
 
     /// <summary>

@@ -97,8 +97,8 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
 				{
 					// A whitespace-only name counts as empty. This check runs before FirmLogOn, so
 					// the early return needs no logoff.
-					bool flag = string.IsNullOrEmpty(this.userTextBox.Text.Trim());
-					if (flag)
+					bool userNameEmpty = string.IsNullOrEmpty(this.userTextBox.Text.Trim());
+					if (userNameEmpty)
 					{
 						this.ErrorProvider.SetError(this.userTextBox, Resource.EmptyDBUserName);
 						valid = false;
@@ -116,8 +116,8 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
 						bool error = result.Error;
 						if (error)
 						{
-							bool flag2 = userErrors != null && userErrors.Length != 0;
-							if (flag2)
+							bool hasUserErrors = userErrors != null && userErrors.Length != 0;
+							if (hasUserErrors)
 							{
 								this.ErrorProvider.SetError(this.userTextBox, userErrors[0].Message);
 							}
@@ -129,8 +129,8 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
 						}
 						else
 						{
-							bool flag3 = this.Check4Admin;
-							if (flag3)
+							bool checkAdmin = this.Check4Admin;
+							if (checkAdmin)
 							{
 								this.ErrorProvider.SetError(this.userTextBox, null);
 								IIdentifier userId;
@@ -147,8 +147,8 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
 								bool error2 = result.Error;
 								if (error2)
 								{
-									bool flag4 = roleErrors != null && roleErrors.Length != 0;
-									if (flag4)
+									bool hasRoleErrors = roleErrors != null && roleErrors.Length != 0;
+									if (hasRoleErrors)
 									{
 										this.ErrorProvider.SetError(this.userTextBox, roleErrors[0].Message);
 									}
@@ -160,8 +160,8 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
 								}
 								else
 								{
-									bool flag5 = !isAdmin;
-									if (flag5)
+									bool notAdmin = !isAdmin;
+									if (notAdmin)
 									{
 										this.ErrorProvider.SetError(this.userTextBox, "Użytkownik nie jest administratorem");
 										valid = false;
@@ -171,13 +171,13 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
 						}
 						// The login is stored only when every check passed. The password is kept
 						// only for a non-Windows login.
-						bool flag6 = valid && DividingCompanyScope.Instance != null;
-						if (flag6)
+						bool storeLogin = valid && DividingCompanyScope.Instance != null;
+						if (storeLogin)
 						{
 							DividingCompanyScope.Instance.AppUserIntegrated = this.uwCheckBox.Checked;
 							DividingCompanyScope.Instance.AppUserLogin = this.userTextBox.Text;
-							bool flag7 = !this.uwCheckBox.Checked;
-							if (flag7)
+							bool storePassword = !this.uwCheckBox.Checked;
+							if (storePassword)
 							{
 								DividingCompanyScope.Instance.AppUserPwd = this.passwordTextBox.Text;
 							}
@@ -200,8 +200,8 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
 
 		protected override void Dispose(bool disposing)
 		{
-			bool flag = disposing && this.components != null;
-			if (flag)
+			bool disposeComponents = disposing && this.components != null;
+			if (disposeComponents)
 			{
 				this.components.Dispose();
 			}
