@@ -80,7 +80,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 		{
 			// The cloud script is expected to return a single int, and only the value 1 counts as
 			// Azure.
-			return (int)ExecuteDDLScript<int>(true, CloudCommands.IsAzure, null, true) == 1;
+			return ExecuteDDLScript<int>(true, CloudCommands.IsAzure, null, true) == 1;
 
 
 		}
@@ -111,7 +111,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 					// and it must be a bit column, otherwise GetBoolean throws.
 					if (dataReader.Read())
 					{
-						return (bool)dataReader.GetBoolean(0);
+						return dataReader.GetBoolean(0);
 					}
 				}
 			}

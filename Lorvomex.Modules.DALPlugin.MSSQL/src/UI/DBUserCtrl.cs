@@ -214,20 +214,20 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
       {
         if (string.IsNullOrEmpty(this.User.Trim()))
         {
-          this.ErrorProvider.SetError((Control) this.textBoxUser, Lorvomex.Modules.DALPlugin.MSSQL.Resource.EmptyDBUserName);
+          this.ErrorProvider.SetError(this.textBoxUser, Lorvomex.Modules.DALPlugin.MSSQL.Resource.EmptyDBUserName);
           valid = false;
         }
         // Texts are compared only when the repeat row is shown.
         if (this.showPasswordRepeat && this.textBoxPassword.Text != this.textBoxPasswordRpt.Text)
         {
-          this.ErrorProvider.SetError((Control) this.textBoxPasswordRpt, Lorvomex.Modules.DALPlugin.MSSQL.Resource.PasswordsAreNotEquals);
+          this.ErrorProvider.SetError(this.textBoxPasswordRpt, Lorvomex.Modules.DALPlugin.MSSQL.Resource.PasswordsAreNotEquals);
           valid = false;
         }
         // Both boxes must pass the strength rule, but the repeat box counts only while its row is
         // shown. The rule is applied only when IsCloudDb and IsAccountCreator are both set.
         if ((!this.ValidatePassword(this.textBoxPassword.Text) || this.showPasswordRepeat && !this.ValidatePassword(this.textBoxPasswordRpt.Text)) && this.IsCloudDb && this.IsAccountCreator)
         {
-          this.ErrorProvider.SetError((Control) this.textBoxPassword, Lorvomex.Modules.DALPlugin.MSSQL.Resource.PasswordPolicyNotCorrect);
+          this.ErrorProvider.SetError(this.textBoxPassword, Lorvomex.Modules.DALPlugin.MSSQL.Resource.PasswordPolicyNotCorrect);
           valid = false;
         }
       }
@@ -269,13 +269,13 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
       CResult result = new CResult(Lorvomex.Modules.DALPlugin.MSSQL.Resource.FRes_MSSQLPlugin_Validate);
       if (ex != null && !string.IsNullOrWhiteSpace(ex.ParamName) && (ex.ParamName == "UserName" || ex.ParamName == "SAUser"))
       {
-        this.ErrorProvider.SetError((Control) this.textBoxUser, Lorvomex.Modules.DALPlugin.MSSQL.Resource.WrongDBUserName);
-        result.Add((Exception) new ObjectValidationWarning(Lorvomex.Modules.DALPlugin.MSSQL.Resource.WrongDBUserName, ex.ParamName));
+        this.ErrorProvider.SetError(this.textBoxUser, Lorvomex.Modules.DALPlugin.MSSQL.Resource.WrongDBUserName);
+        result.Add(new ObjectValidationWarning(Lorvomex.Modules.DALPlugin.MSSQL.Resource.WrongDBUserName, ex.ParamName));
         valid = false;
       }
       else
         valid = true;
-      return (IResult) result;
+      return result;
     }
 
     /// <summary>
