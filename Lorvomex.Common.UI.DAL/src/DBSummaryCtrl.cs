@@ -84,11 +84,11 @@ namespace Lorvomex.Common.UI.DAL
                 // leading blank lines.
                 if (!string.IsNullOrEmpty(this.TitleText))
                 {
-                    Clipboard.SetText(string.Format("{0}\r\n\r\n{1}", (object)this.TitleText, (object)this.SummaryText), TextDataFormat.UnicodeText);
+                    Clipboard.SetText(string.Format("{0}\r\n\r\n{1}", this.TitleText, this.SummaryText), TextDataFormat.UnicodeText);
                 }
                 else
                 {
-                    Clipboard.SetText(string.Format("{0}", (object)this.SummaryText), TextDataFormat.UnicodeText);
+                    Clipboard.SetText(string.Format("{0}", this.SummaryText), TextDataFormat.UnicodeText);
                 }
             }
             catch (Exception ex)
@@ -152,20 +152,20 @@ namespace Lorvomex.Common.UI.DAL
             this.btnCopyToClipboard.TabIndex = 2;
             this.btnCopyToClipboard.TextImageRelation = TextImageRelation.ImageBeforeText;
             this.btnCopyToClipboard.ToolbarButton = false;
-            this.toolTip.SetToolTip((Control)this.btnCopyToClipboard, "Kopiuj do schowka");
+            this.toolTip.SetToolTip(this.btnCopyToClipboard, "Kopiuj do schowka");
             this.btnCopyToClipboard.UseVisualStyleBackColor = true;
             this.btnCopyToClipboard.Click += new EventHandler(this.btnCopyToClipboard_Click);
             this.panel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            this.panel.Controls.Add((Control)this._labelTitle);
-            this.panel.Controls.Add((Control)this._textBoxSummary);
+            this.panel.Controls.Add(this._labelTitle);
+            this.panel.Controls.Add(this._textBoxSummary);
             this.panel.Location = new System.Drawing.Point(0, 0);
             this.panel.Name = "panel";
             this.panel.Size = new System.Drawing.Size(270, 210);
             this.panel.TabIndex = 3;
             this.AutoScaleDimensions = new System.Drawing.SizeF(96f, 96f);
             this.AutoScaleMode = AutoScaleMode.Dpi;
-            this.Controls.Add((Control)this.btnCopyToClipboard);
-            this.Controls.Add((Control)this.panel);
+            this.Controls.Add(this.btnCopyToClipboard);
+            this.Controls.Add(this.panel);
             this.Margin = new Padding(2);
             this.Name = "DBSummaryCtrl";
             this.Size = new System.Drawing.Size(270, 245);
