@@ -552,7 +552,7 @@ namespace Lorvomex.Common.Users
 					if (!result.Success)
 						return result;
 
-					result.Add((IResult)DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", udr.Table)));
+					result.Add(DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", udr.Table)));
 
 					// Saving changes in Users and UserConfigurations at database provider.
 					Dictionary<string, object> colValuesRaw = new Dictionary<string, object>();
@@ -644,7 +644,7 @@ namespace Lorvomex.Common.Users
 				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DSUsers.UsersDataTable udt = new DSUsers.UsersDataTable();
-					result.Add((IResult)DALFExec.ExecuteCmd(
+					result.Add(DALFExec.ExecuteCmd(
 						DALMaker.MakeReadRequest(
 							udt,
 							new CCondition(udt.LoginNameColumn, loginName))));
@@ -718,7 +718,7 @@ namespace Lorvomex.Common.Users
 				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					DSUsers.UsersDataTable udt = new DSUsers.UsersDataTable();
-					result.Add((IResult)DALFExec.ExecuteCmd(
+					result.Add(DALFExec.ExecuteCmd(
 						DALMaker.MakeReadRequest(
 							udt,
 							DALMaker.MakeIdentifierCondition(userId, udt.IdColumn, udt.GuidColumn))));
@@ -823,7 +823,7 @@ namespace Lorvomex.Common.Users
 							udr.SetConfigDataNull();
 						}
 
-						result.Add((IResult)DALFExec.ExecuteCmd(
+						result.Add(DALFExec.ExecuteCmd(
 							DALMaker.MakeRequest("EVRIVIKReservedCommandSave", udt)));
 					}
 					else
@@ -915,7 +915,7 @@ namespace Lorvomex.Common.Users
 						// Hidden
 						result.Check(_ModifyUserRow(udr, userType, hidden));
 
-						result.Add((IResult)DALFExec.ExecuteCmd(
+						result.Add(DALFExec.ExecuteCmd(
 							DALMaker.MakeRequest("EVRIVIKReservedCommandSave", udt)));
 					}
 					else
