@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading.Tasks;
 
-// The partner-portal attachment calls of the cloud API which DrasaBex (Lorvomex.PL.Common.eArchive.DrasaBex, DrasaBex.4) makes
+// The partner-portal attachment calls of the cloud API which DrasaBex (Lorvomex.PL.Common.eArchive.DrasaBex, DrasaBex.Attachments) makes
 // and the generated code did not hold: the check of the attachments of one document against the
 // file-hub settings, the adding and the re-appending of attachments as the supplier, and the e-mail
 // sending of the attachments by a clerk. The three partner-portal calls go as a mutation with its

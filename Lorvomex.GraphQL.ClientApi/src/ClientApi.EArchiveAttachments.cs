@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 
 // The sending of an invoice with its file as an upload (SendToEArchiveSingleV2) and of invoices
-// known by the hash of their file (SendToEArchiveAttachmentsOnly), which DrasaBex (Lorvomex.PL.Common.eArchive.DrasaBex, DrasaBex.13)
+// known by the hash of their file (SendToEArchiveAttachmentsOnly), which DrasaBex (Lorvomex.PL.Common.eArchive.DrasaBex, DrasaBex.SendToEArchive)
 // selects and the generated code did not hold. In the generated style. The file goes as a multipart
 // part whose name is the upload field name: the field declares the variable of that name
 // (type Upload!) and passes it as its Plik argument.

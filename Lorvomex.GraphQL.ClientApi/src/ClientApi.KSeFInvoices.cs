@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-// The KSeF invoices of an invoice, which DrasaBex (Lorvomex.PL.Common.eArchive.DrasaBex, DrasaBex.7) selects and the generated
+// The KSeF invoices of an invoice, which DrasaBex (Lorvomex.PL.Common.eArchive.DrasaBex, DrasaBex.InvoiceStatus) selects and the generated
 // code did not hold. In the generated style.
 namespace Lorvomex.GraphQL.ClientApi
 {
