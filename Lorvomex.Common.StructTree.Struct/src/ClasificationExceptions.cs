@@ -1,4 +1,4 @@
-// Gap: base exceptions of the classification and scalar facades (the classes of ClassificationsException.cs, Dimensions.cs and ScalarsGroupException.cs derive from them), written from their callers.
+// Base exceptions of the classification and scalar facades (the classes of ClassificationsException.cs, Dimensions.cs and ScalarsGroupException.cs derive from them), written from their callers.
 using System;
 using System.Runtime.Serialization;
 using Lorvomex.Common.Defs;

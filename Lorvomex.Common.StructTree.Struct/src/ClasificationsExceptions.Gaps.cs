@@ -1,4 +1,4 @@
-// Gap: exceptions and warnings of classifications, dimensions and scalars that the facades raise (FClasifications, FDimensions, FScalars), written from their callers; texts from ClasificationsResources.
+// Exceptions and warnings of classifications, dimensions and scalars that the facades raise (FClasifications, FDimensions, FScalars), written from their callers; texts from ClasificationsResources.
 using System;
 using System.Runtime.Serialization;
 using Lorvomex.Common.Defs;

@@ -1,4 +1,4 @@
-// Gap: exceptions and warnings of the dictionary facades (FDicts, FAttachments), written from their callers; texts from FDictsResources where the code gives none.
+// Exceptions and warnings of the dictionary facades (FDicts, FAttachments), written from their callers; texts from FDictsResources where the code gives none.
 using System;
 using System.Runtime.Serialization;
 using Lorvomex.Common.Defs;

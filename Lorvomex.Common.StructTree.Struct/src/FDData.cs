@@ -5,7 +5,7 @@ using Lorvomex.Common.Users;
 namespace Lorvomex.Common.StructTree.Struct
 {
     /// <summary>
-    /// The operations of the dictionaries' data that the payroll application checks (019's
+    /// The operations of the dictionaries' data that the payroll application checks (PrilaDex.Payroll.Application's
     /// DictionarySynchronizationService asks DecDictPermissionRequest before it lets the dictionaries be
     /// synchronized).
     /// </summary>

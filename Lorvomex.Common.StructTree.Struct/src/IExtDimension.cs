@@ -1,4 +1,4 @@
-// Gap: the obsolete dimension interface of classification definitions (CExtDimension implements it; ExtDimensions lists are copied into IClasificationDimension lists), written from its callers.
+// The obsolete dimension interface of classification definitions (CExtDimension implements it; ExtDimensions lists are copied into IClasificationDimension lists), written from its callers.
 using System;
 using Lorvomex.Common.Defs;
 

@@ -1,4 +1,4 @@
-// Gap: resource class of the dictionary facades (FDicts, FAttachments), in the form of ClasificationsResources.Designer.cs; its entries are the ones the code reads, in FDictsResources.resx.
+// Resource class of the dictionary facades (FDicts, FAttachments), in the form of ClasificationsResources.Designer.cs; its entries are the ones the code reads, in FDictsResources.resx.
 namespace Lorvomex.Common.Dictionaries
 {
     using System.ComponentModel;
