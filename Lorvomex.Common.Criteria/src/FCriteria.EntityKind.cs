@@ -1,4 +1,4 @@
-// Gap: stages of guid agreement named by the kind of entity (FClasifications registers its classification definitions and classifications under EntityKind.ClasificationDefinition); the other facades pass the stage number itself (2 element kinds, trees, structures; 3 elements, nodes, relation types; 4 relations).
+// Stages of guid agreement named by the kind of entity (FClasifications registers its classification definitions and classifications under EntityKind.ClasificationDefinition); the other facades pass the stage number itself (2 element kinds, trees, structures; 3 elements, nodes, relation types; 4 relations).
 namespace Lorvomex.Common.Criteria;
 
 public static partial class FCriteria {
