@@ -281,7 +281,7 @@ namespace Lorvomex.Common.StructTree.Struct
     {
         withoutTomato = 0,
         withTomato = 1,
-        // Names the dictionaries UI (075) gives the same two modes: the masters sort by and the details show
+        // Names the dictionaries UI (Lorvomex.Common.Dictionaries.UI) gives the same two modes: the masters sort by and the details show
         // the account column only with it.
         NoTomato = withoutTomato,
         Disabled = withoutTomato,

@@ -1,4 +1,4 @@
-// Gap: texts of this resource class that the dictionary facades of Lorvomex.Common.StructTree.Struct read (FDicts).
+// Texts of this resource class that the dictionary facades of Lorvomex.Common.StructTree.Struct read (FDicts).
 namespace Lorvomex.Common.StructTree.Struct
 {
 
