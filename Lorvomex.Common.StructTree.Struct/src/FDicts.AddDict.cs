@@ -23,28 +23,28 @@ namespace Lorvomex.Common.StructTree.Struct
       // is read in the second check.
       CResult result = EVRIVIKParamsValidator.Validate ("Usunięcie z roli określonego prawa do słownika", new IParamValidator[3]
       {
-        (IParamValidator) new CParamValidator ("dict", (object) dict, (object[]) null),
-        (IParamValidator) new CParamValidator ("roleId", (object) roleId, new object[2]
+        new CParamValidator ("dict", dict, (object[]) null),
+        new CParamValidator ("roleId", roleId, new object[2]
         {
-          (object) null,
-          (object) CIdentifier.Empty
+          null,
+          CIdentifier.Empty
         }),
-        (IParamValidator) new CParamValidator ("operationId", (object) operationId, new object[2]
+        new CParamValidator ("operationId", operationId, new object[2]
         {
-          (object) null,
-          (object) CIdentifier.Empty
+          null,
+          CIdentifier.Empty
         })
       });
       if (result.Error)
-        return (IResult) result;
+        return result;
       // Permissions are attached to the dictionary's element in the main dictionary, so a
       // dictionary without that element cannot have rights revoked.
       result.Add (EVRIVIKParamsValidator.Validate ("Usunięcie z roli określonego prawa do słownika", new IParamValidator[1]
       {
-        (IParamValidator) new CParamValidator ("dict.ElementInMainDict", (object) dict.ElementInMainDict, (object[]) null)
+        new CParamValidator ("dict.ElementInMainDict", dict.ElementInMainDict, (object[]) null)
       }));
       if (result.Error || !(bool) result.Check (FDicts.Initialize ()))
-        return (IResult) result;
+        return result;
       try
       {
         using (FApplication.AcquireStateLockIf (ApplicationState.FirmLoggedOn))
@@ -54,21 +54,21 @@ namespace Lorvomex.Common.StructTree.Struct
       {
         result.Add (ex);
       }
-      return (IResult) result;
+      return result;
     }
 
     public static IResult DenyRolesAccessToDicts(IEnumerable<IDict> dicts, List<IIdentifier> roleIds, List<IIdentifier> operationIds)
     {
       CResult result = EVRIVIKParamsValidator.Validate ("Usunięcie z ról określonych praw do słowników", new IParamValidator[3]
       {
-        (IParamValidator) new CParamValidator ("dicts", (object) dicts, (object[]) null),
-        (IParamValidator) new CParamValidator ("roleIds", (object) roleIds, (object[]) null),
-        (IParamValidator) new CParamValidator ("operationIds", (object) operationIds, (object[]) null)
+        new CParamValidator ("dicts", dicts, (object[]) null),
+        new CParamValidator ("roleIds", roleIds, (object[]) null),
+        new CParamValidator ("operationIds", operationIds, (object[]) null)
       });
       if (result.Error)
-        return (IResult) result;
+        return result;
       if (!(bool) result.Check (FDicts.Initialize ()))
-        return (IResult) result;
+        return result;
       try
       {
         using (FApplication.AcquireStateLockIf (ApplicationState.FirmLoggedOn))
@@ -84,7 +84,7 @@ namespace Lorvomex.Common.StructTree.Struct
               // The first role that cannot be resolved stops the whole call before any right is
               // revoked.
               if (!result.Check (FRoles.GetRoleData (identifier, out role)).Success)
-                return (IResult) result;
+                return result;
               identifier.IntId = role.Id.IntId;
             }
           }
@@ -103,7 +103,7 @@ namespace Lorvomex.Common.StructTree.Struct
       {
         result.Add (ex);
       }
-      return (IResult) result;
+      return result;
     }
 
     [Obsolete("Używaj metody VerifyAccessToDict(IDict dict, IIdentifier operationId, out bool permissionOK)", false)]
@@ -119,7 +119,7 @@ namespace Lorvomex.Common.StructTree.Struct
     {
       CResult result = EVRIVIKParamsValidator.Validate (FDictsResources.OnDictonaryAdd, new IParamValidator[0]);
       if (!(bool) result)
-        return (IResult) result;
+        return result;
       try
       {
         // No asynchronous notifications are sent while replication is in progress.
@@ -144,7 +144,7 @@ namespace Lorvomex.Common.StructTree.Struct
               }
               // Handlers are started asynchronously, one call per handler. An exception raised
               // while starting one is recorded and the loop goes on to the rest.
-              FCommonServer.BeginInvoke<ResultEventHandler<DictionaryEventArgs>, DictionaryEventArgs> ((object) null, dictionaryChangedHandler, new DictionaryEventArgs (dict, changeType), (AsyncCallback) null, (object) null);
+              FCommonServer.BeginInvoke<ResultEventHandler<DictionaryEventArgs>, DictionaryEventArgs> (null, dictionaryChangedHandler, new DictionaryEventArgs (dict, changeType), null, null);
             }
             catch (Exception ex)
             {
@@ -157,7 +157,7 @@ namespace Lorvomex.Common.StructTree.Struct
       {
         result.Add (ex);
       }
-      return (IResult) result;
+      return result;
     }
 
     private static List<ResultEventHandler<DictionaryEventArgs>> m_DictionaryChangedHandlers
@@ -330,7 +330,7 @@ namespace Lorvomex.Common.StructTree.Struct
       CResult result = new CResult (FDictsResources.AddingNewDictionary);
       result.Add (FDicts.CanChangeDict ((IDict) null, dict, DataChangeType.Add));
       if (!result.Success)
-        return (IResult) result;
+        return result;
       using (TransScope transScope = new TransScope (TransactionScopeOption.Required))
       {
         // Saving the element kind may change the dictionary's DataState, so the state is put back
@@ -338,7 +338,7 @@ namespace Lorvomex.Common.StructTree.Struct
         DataState dataState = dict.DataState;
         result.Add (FElementKind.SaveElementKind ((IElementKind) dict));
         if (!result.Success)
-          return (IResult) result;
+          return result;
         if (dict.DataState != dataState)
           dict.DataState = dataState;
         DataSetStruct.DictionariesDataTable dictionariesDataTable = new DataSetStruct.DictionariesDataTable ();
@@ -354,9 +354,9 @@ namespace Lorvomex.Common.StructTree.Struct
         // In a conflict action the new row is registered as a possible conflict on its Guid column
         // before anything else is written.
         if (ObjectWriteScope.IsConflictAction && !(bool) result.Add (FConflicts.RegisterConflictInScope ((DataRow) dr, (DataColumn) null, dictionariesDataTable.GuidColumn)))
-          return (IResult) result;
+          return result;
         if (!result.Success)
-          return (IResult) result;
+          return result;
         IIdentifier id = (IIdentifier) null;
         // The main dictionary is its own parent. Every other dictionary needs the main
         // dictionary's id, and failing to get it throws so that the transaction rolls back.
@@ -404,10 +404,10 @@ namespace Lorvomex.Common.StructTree.Struct
           FDicts.m_InternalCall = false;
         }
         if (!result.Success)
-          return (IResult) result;
+          return result;
         result.Add ((IResult) DALFExec.ExecuteCmd ((IDALRequest) DALMaker.MakeRequest ("EVRIVIKReservedCommandSave", (DataTable) dictionariesDataTable)));
         if (!result.Success)
-          return (IResult) result;
+          return result;
         if (dict.DefaultElementInstance != null && result.Success)
         {
           dict.DefaultElementInstance.ElementKind = dict.Id;
@@ -501,7 +501,7 @@ namespace Lorvomex.Common.StructTree.Struct
       // Asynchronous handlers are notified only after the transaction scope has been disposed.
       if ((bool) result)
         result.Check (FDicts.InvokeDictionaryChanged (dict, DataChangeType.Add));
-      return (IResult) result;
+      return result;
     }
 
     public static Dictionary<string, string> GetExceptionInterpretations(Type exType)
@@ -584,8 +584,8 @@ namespace Lorvomex.Common.StructTree.Struct
     {
       CResult result = EVRIVIKParamsValidator.Validate (Resources.ModifyExAttributesOfElement, new IParamValidator[2]
       {
-        (IParamValidator) new CParamValidator ("dictId", (object) dictId, !CIdentifier.IsNullOrEmpty (dictId) && ((int) dictId.Kind & 1) != 0),
-        (IParamValidator) new CParamValidator ("exAttrs", (object) exAttrs, (object[]) null)
+        new CParamValidator ("dictId", dictId, !CIdentifier.IsNullOrEmpty (dictId) && ((int) dictId.Kind & 1) != 0),
+        new CParamValidator ("exAttrs", exAttrs, (object[]) null)
       });
       try
       {
@@ -615,7 +615,7 @@ namespace Lorvomex.Common.StructTree.Struct
         result.Add (ex);
         result.AddInfo (EVRIVIKUtility.FormatString (FDictsResources.RUI_EXC_ERROR, (object) FDictsResources.SaveDict));
       }
-      return (IResult) result;
+      return result;
     }
 
     [ObsoleteFrom("13.1.405.0")]
@@ -624,7 +624,7 @@ namespace Lorvomex.Common.StructTree.Struct
     {
       CResult result = EVRIVIKParamsValidator.Validate (Resources.ModifyExAttributesOfElement, new IParamValidator[1]
       {
-        (IParamValidator) new CParamValidator ("dictId", (object) dictId, !CIdentifier.IsNullOrEmpty (dictId) && ((int) dictId.Kind & 1) != 0)
+        new CParamValidator ("dictId", dictId, !CIdentifier.IsNullOrEmpty (dictId) && ((int) dictId.Kind & 1) != 0)
       });
       try
       {
@@ -658,7 +658,7 @@ namespace Lorvomex.Common.StructTree.Struct
         result.Add (ex);
         result.AddInfo (EVRIVIKUtility.FormatString (FDictsResources.RUI_EXC_ERROR, (object) FDictsResources.SaveDict));
       }
-      return (IResult) result;
+      return result;
     }
   }
 }
