@@ -1708,15 +1708,15 @@ namespace Lorvomex.Common.Conflicts
 				// returned as an exception inside the result, and obj stays null.
 				SessionData.GetObjectDelegates.TryGetValue(objectName, out var objDelegate);
 
-				IIdentifiable? obj1;
+				IIdentifiable? foundObject;
 				if (objDelegate != null)
 				{
-					res.Check(objDelegate(id, out obj1));
+					res.Check(objDelegate(id, out foundObject));
 				}
 				else
 					throw new Exception("Brak zarejestrowanego delegata do pobierania obiektu");
 
-				obj = obj1;
+				obj = foundObject;
 			}
 			catch (Exception ex)
 			{
