@@ -118,11 +118,11 @@ namespace Lorvomex.Common.Dictionaries.UI
 
         private void StoreAttributes()
         {
-            IExAttribute[] array = attributes.Cast<IExAttribute>().ToArray();
+            IExAttribute[] extendedAttributes = attributes.Cast<IExAttribute>().ToArray();
             if (element != null)
-                element.ExtendedAttributes = array;
+                element.ExtendedAttributes = extendedAttributes;
             else if (dictionary != null)
-                dictionary.ExtendedAttributes = array;
+                dictionary.ExtendedAttributes = extendedAttributes;
         }
 
         /// <summary>

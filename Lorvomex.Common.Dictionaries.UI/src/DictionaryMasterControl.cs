@@ -606,10 +606,10 @@ namespace Lorvomex.Common.Dictionaries.UI
             outMsg = null;
             try
             {
-                bool flag = false;
-                // Uses the non-short-circuit '&', so flag is read even when the call fails; both
+                bool hasAccess = false;
+                // Uses the non-short-circuit '&', so hasAccess is read even when the call fails; both
                 // must be true to continue.
-                if (FPermissions.VerifyAccess(FDicts.AddDictPermissionRequest, out flag).Success & flag)
+                if (FPermissions.VerifyAccess(FDicts.AddDictPermissionRequest, out hasAccess).Success & hasAccess)
                 {
                     return base.MayAdd(out outMsg);
                 }
