@@ -564,14 +564,14 @@ namespace Lorvomex.Common.StructTree.Struct
                // default value.
                if (dimsInts.ContainsKey(item.DimensionsId))
                {
-                  string text = "";
+                  string encodedValue = "";
                   string idTypeOID = "";
                   // Values are stored in encoded text form. The type OID is produced but not
                   // stored.
-                  result.Check(_CoderUtil.ToStringEncode(dimsInts[item.DimensionsId], out text, out idTypeOID));
+                  result.Check(_CoderUtil.ToStringEncode(dimsInts[item.DimensionsId], out encodedValue, out idTypeOID));
                   if (result.Error)
                      return result;
-                  item.DefaultValue = text;
+                  item.DefaultValue = encodedValue;
                }
             }
             result.Add(DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", ClasificationDimsData)));
