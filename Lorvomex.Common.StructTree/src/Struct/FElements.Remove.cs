@@ -32,7 +32,7 @@ namespace Lorvomex.Common.StructTree.Struct
             elementsRow.Active = iElement.Active;
             elementsRow.ObjVer = iElement.ObjVer;
 
-            int num = -1;
+            int position = -1;
             // An account number carrying this marker prefix has the prefix stripped. If the rest
             // parses as an integer, it becomes the row position and the account number is replaced
             // by the bare marker. If it does not parse, the stripped text is saved as the account
@@ -40,9 +40,9 @@ namespace Lorvomex.Common.StructTree.Struct
             if (iElement.AccountNo.StartsWith("COMDA#UPDATEVALIDACCOUNTNO2008#"))
             {
                 iElement.AccountNo = iElement.AccountNo.Replace("COMDA#UPDATEVALIDACCOUNTNO2008#", "");
-                if (int.TryParse(iElement.AccountNo, out num))
+                if (int.TryParse(iElement.AccountNo, out position))
                 {
-                    elementsRow.Position = num;
+                    elementsRow.Position = position;
                     iElement.AccountNo = "COMDA#UPDATEVALIDACCOUNTNO2008";
                 }
             }
@@ -52,9 +52,9 @@ namespace Lorvomex.Common.StructTree.Struct
                 // gives Position 42. The account number is rewritten to a marker only for the
                 // import/export tool client or while session data is being restored. Otherwise the
                 // numeric text itself is kept.
-                if (int.TryParse(iElement.AccountNo, out num))
+                if (int.TryParse(iElement.AccountNo, out position))
                 {
-                    elementsRow.Position = num;
+                    elementsRow.Position = position;
                     if (FEnvironment.Commons.RealClientId == PublicResources.EximToolProgramName)
                     {
                         iElement.AccountNo = "COMDA#EXIMTOOL2008";
