@@ -584,7 +584,7 @@ namespace Lorvomex.Common.StructTree.Struct
     {
       CResult result = EVRIVIKParamsValidator.Validate (Resources.ModifyExAttributesOfElement, new IParamValidator[2]
       {
-        new CParamValidator ("dictId", dictId, !CIdentifier.IsNullOrEmpty (dictId) && ((int) dictId.Kind & 1) != 0),
+        new CParamValidator ("dictId", dictId, !CIdentifier.IsNullOrEmpty (dictId) && (dictId.Kind & IdentifierKind.Local) != 0),
         new CParamValidator ("exAttrs", exAttrs, (object[]) null)
       });
       try
@@ -624,7 +624,7 @@ namespace Lorvomex.Common.StructTree.Struct
     {
       CResult result = EVRIVIKParamsValidator.Validate (Resources.ModifyExAttributesOfElement, new IParamValidator[1]
       {
-        new CParamValidator ("dictId", dictId, !CIdentifier.IsNullOrEmpty (dictId) && ((int) dictId.Kind & 1) != 0)
+        new CParamValidator ("dictId", dictId, !CIdentifier.IsNullOrEmpty (dictId) && (dictId.Kind & IdentifierKind.Local) != 0)
       });
       try
       {
