@@ -7,7 +7,7 @@ namespace PrilaDex.App.Interfaces
 {
     /// <summary>
     /// Names, version and edition of the running application; it is its own product line info (the
-    /// bootstrappers use one object as both, 029 reads the product line name through it).
+    /// bootstrappers use one object as both, PrilaDex.Common.Business.Infrastructure reads the product line name through it).
     /// </summary>
     public interface IApplicationInfo : IProductLineInfo
     {

@@ -8,7 +8,7 @@ using System.Linq;
 namespace PrilaDex.App.Interfaces
 {
     /// <summary>
-    /// An observable collection for the item lists of 008's metadata form items (buttons, columns,
+    /// An observable collection for the item lists of PrilaDex.Common.Metadata.ViewLayer.WPF's metadata form items (buttons, columns,
     /// filters, sub-items): it takes many items at once with one Reset notification instead of one
     /// per item, can hold its notifications back while it is rebuilt (one Reset when they are let
     /// through again), and disposes the items it holds when it is disposed.

@@ -13,7 +13,7 @@ namespace PrilaDex.App.Interfaces.BasUpdate
         // only asks listeners to refresh.
         AnyOperation_BedePoleModyfikowane,
         NotificationOnly,
-        // Gap: the business-data notice LorvomexSodInvoiceImportService (096) publishes for Sod.DK
+        // The business-data notice LorvomexSodInvoiceImportService (Lorvomex.PL.Common.eArchive.ApplicationLayer) publishes for Sod.DK
         BusinessData,
         // A notice that a row changed its place in its list (named by the trade dictionaries' BAS update switch).
         PositionChange
