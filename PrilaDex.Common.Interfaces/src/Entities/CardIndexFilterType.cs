@@ -7,7 +7,7 @@ public enum CardIndexFilterType
   /// </summary>
   Default,
   Internal,
-  // Kind its caller names: a temporary filter added to the list (028's link filter). (037's "User" filter is Default:
+  // Kind its caller names: a temporary filter added to the list (PrilaDex.Common.Application's link filter). (PrilaDex.Common.SQL.DAL's "User" filter is Default:
   // FilterType is not mapped, so the filters stored by users read back as Default.)
   Additional,
 }

@@ -11,7 +11,7 @@ public enum SettingsLevel
   WinUserSettings,
   [Description("AppUserSettings")]
   AppUserSettings,
-  // Levels its callers name (registrations by name in 028, reads/writes in 033 and 049).
+  // Levels its callers name (registrations by name in PrilaDex.Common.Application, reads/writes in PrilaDex.Common.Wpf and PrilaDex.Handel.ViewLayer).
   Invalid,
   Application,
   Configuration,
