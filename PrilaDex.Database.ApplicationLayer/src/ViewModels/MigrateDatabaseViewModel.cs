@@ -3,7 +3,7 @@ namespace PrilaDex.Database.ApplicationLayer.ViewModels {
   using DevExpress.Mvvm.DataAnnotations;
 
   /// <summary>
-  /// Question whether a database from a lower program version is migrated (041's
+  /// Question whether a database from a lower program version is migrated (PrilaDex.Database.SQL.Module's
   /// ShowStartingDatabaseMigrationWindow sets the text). Yes sets DialogResult true, No false;
   /// it stays null while the user has not answered.
   /// </summary>
