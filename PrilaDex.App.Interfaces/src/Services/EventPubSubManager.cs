@@ -191,11 +191,11 @@ namespace PrilaDex.App.Interfaces.Services
                 return;
             if (cloned_ != null)
             {
-                var obj = cloned_;
+                var clones = cloned_;
                 cloned_ = null;
-                foreach (EventPubSubManager instance in obj)
+                foreach (EventPubSubManager instance in clones)
                     instance.DisposeHierarchy();
-                obj.Clear();
+                clones.Clear();
             }
 
             Dispose();
