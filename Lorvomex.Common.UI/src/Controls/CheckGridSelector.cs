@@ -115,7 +115,7 @@ namespace Lorvomex.Common.UI.Controls {
 				requestedTypeIndicator = 'i';
 				v = (Convert.ToInt64(dr[dc]) != 0);
 			}
-			if (dc.DataType.Equals(((bool)false).GetType())) {
+			if (dc.DataType.Equals(false.GetType())) {
 				requestedTypeIndicator = 'b';
 				v = (bool)dr[dc];
 			}

@@ -32,9 +32,9 @@ namespace Lorvomex.Common.UI.Controls
             {
                 imageKey = value;
                 if (value != "NoImage" && 
-                    FResources.GetImageList(typeof(DaltedorStandardIcons), (int) 16).Images.ContainsKey(value))
+                    FResources.GetImageList(typeof(DaltedorStandardIcons), 16).Images.ContainsKey(value))
                 {
-                    Glyph = FResources.GetImageList(typeof (DaltedorStandardIcons), (int) 16).Images[value]; 
+                    Glyph = FResources.GetImageList(typeof (DaltedorStandardIcons), 16).Images[value]; 
                 }
             }
         }
@@ -201,7 +201,7 @@ namespace Lorvomex.Common.UI.Controls
                 DaltedorToolStripMenuItem menuItem = toolStripItem as DaltedorToolStripMenuItem;
                 if (!string.IsNullOrEmpty(menuItem.ImageKey) && menuItem.ImageKey != "NoImage")
                 {
-                    Glyph = FResources.GetImageList(typeof(DaltedorStandardIcons), (int)16).Images[menuItem.ImageKey];
+                    Glyph = FResources.GetImageList(typeof(DaltedorStandardIcons), 16).Images[menuItem.ImageKey];
                 }
                 else if (menuItem.Image != null)
                 {
@@ -280,7 +280,7 @@ namespace Lorvomex.Common.UI.Controls
             // list.
             if (icon.ToString() != "NoImage")
             {
-                Glyph = FResources.GetImageList(typeof(DaltedorStandardIcons), (int)16).Images[icon.ToString()];
+                Glyph = FResources.GetImageList(typeof(DaltedorStandardIcons), 16).Images[icon.ToString()];
             }
             Caption = text;
             Hidden = hidden;
