@@ -76,20 +76,20 @@ namespace Lorvomex.Common.Subjects.Persons
 			// The classification table is added to the dataset only now, after the select items
 			// are built. The request below joins it through this dataset.
 			dSSubjects.Tables.Add(clasificationTable);
-			ICondition[] array = null;
+			ICondition[] referredConditions = null;
 			if (xtraConditions != null)
 			{
-				DALMaker.ReferConditionsColumns(dSSubjects, xtraConditions, out array);
+				DALMaker.ReferConditionsColumns(dSSubjects, xtraConditions, out referredConditions);
 			}
-			IJoinCriteria[] array2 = null;
+			IJoinCriteria[] referredJoins = null;
 			if (xtraJoins != null)
 			{
-				DALMaker.ReferJoins(dSSubjects, xtraJoins, out array2);
+				DALMaker.ReferJoins(dSSubjects, xtraJoins, out referredJoins);
 			}
-			IOrderedCol[] array3 = null;
+			IOrderedCol[] referredOrderedCols = null;
 			if (xtraOrderedCols != null)
 			{
-				DALMaker.ReferOrderColumns(dSSubjects, xtraOrderedCols, out array3);
+				DALMaker.ReferOrderColumns(dSSubjects, xtraOrderedCols, out referredOrderedCols);
 			}
 			List<IJoinCriteria> list2 = new List<IJoinCriteria>();
 			list2.Add(new CJoinCriteria(dSSubjects.Persons.MainElementColumn, dSSubjects.Elements.GuidColumn));
@@ -101,13 +101,13 @@ namespace Lorvomex.Common.Subjects.Persons
 			list2.Add(new CJoinCriteria(dSSubjects.Contacts.MainTeleITContactColumn, dSSubjects.TeleItContacts.GuidColumn, SSJoinType.LeftInner, new ICondition[0]));
 			// The classification row is matched by the person's Guid against its ElementId column.
 			list2.Add(new CJoinCriteria(dSSubjects.Persons.GuidColumn, clasificationTable.Columns["ElementId"]));
-			if (array2 != null)
+			if (referredJoins != null)
 			{
-				list2.AddRange(array2);
+				list2.AddRange(referredJoins);
 			}
 			// Distinct is set because the extra joins, such as person-to-user, can repeat the same
 			// row.
-			CDALRequest cDALRequest = new CDALRequest(dSSubjects.Persons, dSSubjects, list, list2.ToArray(), array, array3, null, null, ResultSetModifiers.Distinct);
+			CDALRequest cDALRequest = new CDALRequest(dSSubjects.Persons, dSSubjects, list, list2.ToArray(), referredConditions, referredOrderedCols, null, null, ResultSetModifiers.Distinct);
 			// A value of zero or less leaves the row count unlimited. Callers here pass -1.
 			if (maxRowsCount > 0)
 			{
@@ -191,14 +191,14 @@ namespace Lorvomex.Common.Subjects.Persons
 				cResult.Check(FPersons._GetPersons(out dREnumerable, -1, null, null, list, null));
 				if (cResult.Success)
 				{
-					int num = 0;
+					int matchCount = 0;
 					using (dREnumerable)
 					{
 						// If more than one row matches, the last one read becomes the result.
 						foreach (CPerson cPerson in dREnumerable)
 						{
 							person = cPerson;
-							num++;
+							matchCount++;
 						}
 					}
 				}
@@ -699,8 +699,8 @@ namespace Lorvomex.Common.Subjects.Persons
 							new DSSubjects.PersonsDataTable();
 							// Only the first conflicted field is examined. A conflict on other
 							// fields adds no ids and no message.
-							string text = (ex2.ConflictedFields.Count > 0) ? ex2.ConflictedFields[0] : string.Empty;
-							if (text == "Shortcut")
+							string conflictedField = (ex2.ConflictedFields.Count > 0) ? ex2.ConflictedFields[0] : string.Empty;
+							if (conflictedField == "Shortcut")
 							{
 								string fmt2 = "Istnieje już osoba o kodzie \"{0}\"";
 								res.AddInfo(EVRIVIKUtility.FormatString(fmt2, new object[]
@@ -724,7 +724,7 @@ namespace Lorvomex.Common.Subjects.Persons
 									}
 								}
 							}
-							else if (text == "AccountNo")
+							else if (conflictedField == "AccountNo")
 							{
 								string fmt3 = "Istnieje już osoba, której numer konta Elementu (AccountNo) ma wartość \"{0}\"";
 								res.AddInfo(EVRIVIKUtility.FormatString(fmt3, new object[]
