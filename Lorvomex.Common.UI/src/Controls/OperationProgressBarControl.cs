@@ -369,11 +369,11 @@ namespace Lorvomex.Common.UI.Controls
 		private string ListOfObjectsToString(IEnumerable<object> objects)
 		{
 			StringBuilder stringBuilder = new StringBuilder();
-			int num = 0;
+			int index = 0;
 			foreach (object @object in objects)
 			{
 				// Example: the objects a and b give "#0 = a;#1 = b;".
-				stringBuilder.AppendFormat("#{0} = {1};", num++, @object);
+				stringBuilder.AppendFormat("#{0} = {1};", index++, @object);
 			}
 			return stringBuilder.ToString();
 		}
@@ -428,12 +428,12 @@ namespace Lorvomex.Common.UI.Controls
 			{
 				return;
 			}
-			string text = result.FinishedOperationDescription;
+			string operationDescription = result.FinishedOperationDescription;
 			// Icon choice: a failed result gets 1 (error). A successful result in state Success
 			// gets 2. Any other successful state gets 0 (info).
 			int imageIndex = (result.Success ? ((result.State == EResultStatus.success) ? 2 : 0) : 1);
 			DaltedorTreeListNode daltedorTreeListNode = null;
-			if (text != string.Empty)
+			if (operationDescription != string.Empty)
 			{
 				// With ChangeLastNode, the last top-level node is replaced by the new one. This
 				// does not happen when that node holds a failed IResult, so failures stay visible.
@@ -442,7 +442,7 @@ namespace Lorvomex.Common.UI.Controls
 				{
 					treeView.Nodes.Remove(treeView.Nodes.LastNode);
 				}
-				daltedorTreeListNode = AddNode(treeView, node, text, result, imageIndex);
+				daltedorTreeListNode = AddNode(treeView, node, operationDescription, result, imageIndex);
 			}
 			else
 			{
@@ -469,14 +469,14 @@ namespace Lorvomex.Common.UI.Controls
 					// Duplicates are detected by display text, compared against the children of
 					// the node passed in, or against the top-level nodes when it is null. Empty
 					// texts are never added.
-					bool flag = false;
+					bool alreadyAdded = false;
 					if (node != null)
 					{
 						foreach (DaltedorTreeListNode node2 in node.Nodes)
 						{
 							if (node2.GetDisplayText("Text") == strText)
 							{
-								flag = true;
+								alreadyAdded = true;
 								break;
 							}
 						}
@@ -487,12 +487,12 @@ namespace Lorvomex.Common.UI.Controls
 						{
 							if (node3.GetDisplayText("Text") == strText)
 							{
-								flag = true;
+								alreadyAdded = true;
 								break;
 							}
 						}
 					}
-					if (!flag && !string.IsNullOrEmpty(strText))
+					if (!alreadyAdded && !string.IsNullOrEmpty(strText))
 					{
 						AddNode(treeView, daltedorTreeListNode, strText, result, imageIndex);
 					}

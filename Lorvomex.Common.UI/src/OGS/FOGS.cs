@@ -3034,16 +3034,16 @@ namespace Lorvomex.Common.UI.OGS {
 				// map error.
 				if (menuNode.HasAttribute(FOGSResource.MENU_ATTR_SHARED))
 				{
-					bool flag = false;
+					bool isShared = false;
 					try
 					{
-						flag = Convert.ToBoolean(menuNode[FOGSResource.MENU_ATTR_SHARED]);
+						isShared = Convert.ToBoolean(menuNode[FOGSResource.MENU_ATTR_SHARED]);
 					}
 					catch
 					{
 						throw new OGSMenuMapImplementationException((XNode)null);
 					}
-					if (!flag)
+					if (!isShared)
 					{
 						throw new OGSMenuItemAccessDeniedException(menuNode);
 					}
