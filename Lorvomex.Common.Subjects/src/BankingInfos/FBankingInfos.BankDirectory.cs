@@ -180,7 +180,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
         private static IResult _ReadAllAccounts(out DSSubjects.AccountsDataTable table)
         {
             table = new DSSubjects.AccountsDataTable();
-            return (IResult)DALFExec.ExecuteCmd(new CDALRequest(table));
+            return DALFExec.ExecuteCmd(new CDALRequest(table));
         }
 
         /// <summary>

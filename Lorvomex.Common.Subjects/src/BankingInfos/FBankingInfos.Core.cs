@@ -193,7 +193,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
             try
             {
                 var table = new DSSubjects.BankingInfosDataTable();
-                EVRIVIKUtility.Verify((IResult)DALFExec.ExecuteCmd(new CDALRequest(table,
+                EVRIVIKUtility.Verify(DALFExec.ExecuteCmd(new CDALRequest(table,
                     DALMaker.MakeIdentifierCondition(bankingInfoId, table.IdColumn, table.GuidColumn))));
 
                 if (table.Count == 0)
@@ -234,7 +234,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
             try
             {
                 var table = new DSSubjects.BankingInfosDataTable();
-                EVRIVIKUtility.Verify((IResult)DALFExec.ExecuteCmd(new CDALRequest(table,
+                EVRIVIKUtility.Verify(DALFExec.ExecuteCmd(new CDALRequest(table,
                     new CCondition(table.GuidColumn, bankingInfoGuid))));
                 exists = table.Count > 0;
             }
@@ -287,7 +287,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
             try
             {
                 var table = new DSSubjects.BankingInfosDataTable();
-                EVRIVIKUtility.Verify((IResult)DALFExec.ExecuteCmd(new CDALRequest(table,
+                EVRIVIKUtility.Verify(DALFExec.ExecuteCmd(new CDALRequest(table,
                     DALMaker.MakeIdentifierCondition(bankingInfoId, table.IdColumn, table.GuidColumn))));
                 if (table.Count == 0)
                 {
@@ -365,7 +365,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
                     DSSubjects.BankingInfosRow row = null;
                     if (!CIdentifier.IsNullOrEmpty(bankingInfo.Id))
                     {
-                        EVRIVIKUtility.Verify((IResult)DALFExec.ExecuteCmd(new CDALRequest(table,
+                        EVRIVIKUtility.Verify(DALFExec.ExecuteCmd(new CDALRequest(table,
                             DALMaker.MakeIdentifierCondition(bankingInfo.Id, table.IdColumn, table.GuidColumn))));
                         if (table.Count > 0)
                             row = table[0];
@@ -377,7 +377,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
                         row.Guid = (bankingInfo.Id != null && bankingInfo.Id.GuidId != Guid.Empty) ? bankingInfo.Id.GuidId : Guid.NewGuid();
                         row[table.MainAccountColumn] = DBNull.Value;
                         table.AddBankingInfosRow(row);
-                        EVRIVIKUtility.Verify((IResult)DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave", table));
+                        EVRIVIKUtility.Verify(DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave", table));
                     }
 
                     EVRIVIKUtility.Verify(_SyncAccounts(row.Guid, accounts));
@@ -388,7 +388,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
                     if (!object.Equals(row[table.MainAccountColumn], mainValue))
                     {
                         row[table.MainAccountColumn] = mainValue;
-                        EVRIVIKUtility.Verify((IResult)DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave", table));
+                        EVRIVIKUtility.Verify(DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave", table));
                     }
 
                     bankingInfo.Id = new CIdentifier(row.Id, row.Guid);
@@ -427,7 +427,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
                     return res;
 
                 var table = new DSSubjects.AccountsDataTable();
-                EVRIVIKUtility.Verify((IResult)DALFExec.ExecuteCmd(new CDALRequest(table,
+                EVRIVIKUtility.Verify(DALFExec.ExecuteCmd(new CDALRequest(table,
                     new CCondition(table.ElementIdColumn, account.Element.Id.IntId))));
                 if (table.Count == 0)
                     return res;
@@ -435,7 +435,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
                 foreach (DSSubjects.AccountsRow row in table)
                     _CopyAccountToRow(account, row.BankingInfosGuid, row);
 
-                EVRIVIKUtility.Verify((IResult)DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave", table));
+                EVRIVIKUtility.Verify(DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave", table));
             }
             catch (BadResultException ex)
             {
@@ -470,7 +470,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
                 using (TransScope ts = new TransScope())
                 {
                     var table = new DSSubjects.BankingInfosDataTable();
-                    EVRIVIKUtility.Verify((IResult)DALFExec.ExecuteCmd(new CDALRequest(table,
+                    EVRIVIKUtility.Verify(DALFExec.ExecuteCmd(new CDALRequest(table,
                         DALMaker.MakeIdentifierCondition(bankingInfoId, table.IdColumn, table.GuidColumn))));
                     if (table.Count == 0)
                     {
@@ -479,17 +479,17 @@ namespace Lorvomex.Common.Subjects.BankingInfos
                     }
 
                     var accounts = new DSSubjects.AccountsDataTable();
-                    EVRIVIKUtility.Verify((IResult)DALFExec.ExecuteCmd(new CDALRequest(accounts,
+                    EVRIVIKUtility.Verify(DALFExec.ExecuteCmd(new CDALRequest(accounts,
                         new CCondition(accounts.BankingInfosGuidColumn, table[0].Guid))));
                     if (accounts.Count > 0)
                     {
                         foreach (DSSubjects.AccountsRow a in accounts.ToList())
                             a.Delete();
-                        EVRIVIKUtility.Verify((IResult)DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave", accounts));
+                        EVRIVIKUtility.Verify(DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave", accounts));
                     }
 
                     table[0].Delete();
-                    res.Check((IResult)DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave", table));
+                    res.Check(DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave", table));
                     if (!res)
                     {
                         CResult userRes = UserInfosUtility.AnalyzeDALSaveFKConstraintException(res);
@@ -615,7 +615,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
             }
 
             var table = new DSSubjects.BankingInfosDataTable();
-            res.Check((IResult)DALFExec.ExecuteCmd(new CDALRequest(table,
+            res.Check(DALFExec.ExecuteCmd(new CDALRequest(table,
                 DALMaker.MakeIdentifierCondition(bankingInfoId, table.IdColumn, table.GuidColumn))));
             if (res.Success)
             {
@@ -633,7 +633,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
             CResult res = new CResult(FBankingInfosResource.GetAccounts);
 
             var table = new DSSubjects.AccountsDataTable();
-            res.Check((IResult)DALFExec.ExecuteCmd(new CDALRequest(table,
+            res.Check(DALFExec.ExecuteCmd(new CDALRequest(table,
                 new CCondition(table.BankingInfosGuidColumn, bankingInfoGuid))));
             if (!res.Success)
                 return res;
@@ -675,7 +675,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
             CResult res = new CResult(FBankingInfosResource.SyncBankingInfoAccounts);
 
             var table = new DSSubjects.AccountsDataTable();
-            res.CheckAndVerify((IResult)DALFExec.ExecuteCmd(new CDALRequest(table,
+            res.CheckAndVerify(DALFExec.ExecuteCmd(new CDALRequest(table,
                 new CCondition(table.BankingInfosGuidColumn, bankingInfoGuid))));
 
             Dictionary<DSSubjects.AccountsRow, IAccount> added = new Dictionary<DSSubjects.AccountsRow, IAccount>();
@@ -710,7 +710,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
                     row.Delete();
             }
 
-            res.CheckAndVerify((IResult)DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave", table));
+            res.CheckAndVerify(DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave", table));
 
             foreach (KeyValuePair<DSSubjects.AccountsRow, IAccount> pair in added)
                 pair.Value.Id = new CIdentifier(pair.Key.Id, pair.Key.Guid);

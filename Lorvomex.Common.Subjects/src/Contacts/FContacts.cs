@@ -654,7 +654,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             {
                 var table = new DSSubjects.ContactsDataTable();
                 EVRIVIKUtility.Verify(
-                    (IResult)DALFExec.ExecuteCmd(
+                    DALFExec.ExecuteCmd(
                     DALMaker.MakeReadRequest(
                     table,
                     DALMaker.MakeIdentifierCondition(contactId, table.IdColumn, table.GuidColumn))));
@@ -1514,7 +1514,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                     // rows that follow carry the contact GUID, and the main-detail GUIDs are set
                     // only afterwards, so the references point at rows that already exist.
                     EVRIVIKUtility.Verify(
-                        (IResult)DALFExec.ExecuteCmd(
+                        DALFExec.ExecuteCmd(
                         "EVRIVIKReservedCommandSave",
                         table));
 
@@ -1560,7 +1560,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                     // Second save of the same row, now with the main address and main tele-IT
                     // GUIDs.
                     EVRIVIKUtility.Verify(
-                        (IResult)DALFExec.ExecuteCmd(
+                        DALFExec.ExecuteCmd(
                         "EVRIVIKReservedCommandSave",
                         table));
 
@@ -1784,7 +1784,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                         dalParams.GetArray<DALParameter>());
 
                     res.Check(
-                        (IResult)DALFExec.ExecuteCmd(saveReq));
+                        DALFExec.ExecuteCmd(saveReq));
 
                     // The output parameters are read back even when the procedure failed, because
                     // the WriteAction output is taken from them. The id and name are copied back
@@ -2025,7 +2025,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                 var table = new DSSubjects.ContactsDataTable();
 
                 EVRIVIKUtility.Verify(
-                    (IResult)DALFExec.ExecuteCmd(
+                    DALFExec.ExecuteCmd(
                     DALMaker.MakeReadRequest(
                     table,
                     DALMaker.MakeIdentifierCondition(icontact.Id, table.IdColumn, table.GuidColumn))));
@@ -2060,7 +2060,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                 }
                 
                 res.Check(
-                    (IResult)DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave",
+                    DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave",
                     table));
             }
             catch (BadResultException ex)
@@ -2365,7 +2365,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             {
                 var tblContacts = new DSSubjects.ContactsDataTable();
                 EVRIVIKUtility.Verify(
-                    (IResult)DALFExec.ExecuteCmd(
+                    DALFExec.ExecuteCmd(
                     DALMaker.MakeReadRequest(
                     tblContacts,
                     DALMaker.MakeIdentifierCondition(id, tblContacts.IdColumn, tblContacts.GuidColumn))));
@@ -2421,7 +2421,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             {
                 var tblContacts = new DSSubjects.ContactsDataTable();
                 EVRIVIKUtility.Verify(
-                    (IResult)DALFExec.ExecuteCmd(new CDALRequest(
+                    DALFExec.ExecuteCmd(new CDALRequest(
                     tblContacts,
                     new CCondition(tblContacts.GuidColumn, contactId.GuidId))));
 
@@ -2441,14 +2441,14 @@ namespace Lorvomex.Common.Subjects.Contacts
                         }
 
                         EVRIVIKUtility.Verify(
-                            (IResult)DALFExec.ExecuteCmd(
+                            DALFExec.ExecuteCmd(
                             DALMaker.MakeRequest(
                             "EVRIVIKReservedCommandSave", tblContacts)));
 
                         // Adresy pocztowe
                         var tblPOAs = new DSSubjects.PostOfficeAddressesDataTable();
                         EVRIVIKUtility.Verify(
-                            (IResult)DALFExec.ExecuteCmd(
+                            DALFExec.ExecuteCmd(
                             new CDALRequest(
                             tblPOAs,
                             new CCondition(
@@ -2460,13 +2460,13 @@ namespace Lorvomex.Common.Subjects.Contacts
                         }
 
                         EVRIVIKUtility.Verify(
-                            (IResult)DALFExec.ExecuteCmd(
+                            DALFExec.ExecuteCmd(
                             "EVRIVIKReservedCommandSave", tblPOAs));
 
                         // Kontakty teleinformatyczne
                         var tblTICs = new DSSubjects.TeleItContactsDataTable();
                         EVRIVIKUtility.Verify(
-                            (IResult)DALFExec.ExecuteCmd(
+                            DALFExec.ExecuteCmd(
                             new CDALRequest(
                             tblTICs,
                             new CCondition(
@@ -2478,7 +2478,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                         }
 
                         EVRIVIKUtility.Verify(
-                            (IResult)DALFExec.ExecuteCmd(
+                            DALFExec.ExecuteCmd(
                             "EVRIVIKReservedCommandSave", tblTICs));
 
                         // USUWANIE
@@ -2488,7 +2488,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                         }
 
                         res.Check(EVRIVIKUtility.Verify(
-                            (IResult)DALFExec.ExecuteCmd(
+                            DALFExec.ExecuteCmd(
                             DALMaker.MakeRequest(
                             "EVRIVIKReservedCommandSave",
                             tblContacts))));
@@ -2700,7 +2700,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                     else
                     {
                         EVRIVIKUtility.Verify(
-                            (IResult)DALFExec.ExecuteCmd(
+                            DALFExec.ExecuteCmd(
                             "EVRIVIKReservedCommandSave",
                             table));
                     }
@@ -2757,7 +2757,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                 }
             
                 EVRIVIKUtility.Verify(
-                    (IResult)DALFExec.ExecuteCmd(
+                    DALFExec.ExecuteCmd(
                     dalReq));
 
                 if (table.Count == 0)
@@ -2772,7 +2772,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                 _CopyObjectToRow(contactId.GuidId, tic, row);
 
                 res.Add(
-                    (IResult)DALFExec.ExecuteCmd(
+                    DALFExec.ExecuteCmd(
                     "EVRIVIKReservedCommandSave",
                     table));
             }
@@ -2798,7 +2798,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             {
                 var table = new DSSubjects.TeleItContactsDataTable();
                 EVRIVIKUtility.Verify(
-                    (IResult)DALFExec.ExecuteCmd(
+                    DALFExec.ExecuteCmd(
                     new CDALRequest(
                     table,
                     DALMaker.MakeIdentifierCondition(idTic, table.IdColumn, table.GuidColumn))));
@@ -2811,7 +2811,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                 {
                     table[0].Delete();
 
-                    res.Check((IResult)DALFExec.ExecuteCmd(
+                    res.Check(DALFExec.ExecuteCmd(
                         "EVRIVIKReservedCommandSave",
                         table));
 
@@ -2928,7 +2928,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             {
                 var tblTics = new DSSubjects.TeleItContactsDataTable();
                 EVRIVIKUtility.Verify(
-                    (IResult)DALFExec.ExecuteCmd(
+                    DALFExec.ExecuteCmd(
                     new CDALRequest(tblTics,
                     new CCondition(tblTics.GuidColumn, teleITId.GuidId))));
 
@@ -3012,7 +3012,7 @@ namespace Lorvomex.Common.Subjects.Contacts
             {
                 var tblTics = new DSSubjects.TeleItContactsDataTable();
                 EVRIVIKUtility.Verify(
-                    (IResult)DALFExec.ExecuteCmd(
+                    DALFExec.ExecuteCmd(
                     new CDALRequest(tblTics,
                     new CCondition(tblTics.ContactGuidColumn, contactId.GuidId))));
 
@@ -3270,7 +3270,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                         else
                         {
                             EVRIVIKUtility.Verify(
-                                (IResult)DALFExec.ExecuteCmd(
+                                DALFExec.ExecuteCmd(
                                 "EVRIVIKReservedCommandSave",
                                 table));
                         }
@@ -3332,7 +3332,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                     }
 
                     EVRIVIKUtility.Verify(
-                        (IResult)DALFExec.ExecuteCmd(
+                        DALFExec.ExecuteCmd(
                         dalReq));
 
                     if (table.Count < 1)
@@ -3360,7 +3360,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                     _CopyObjectToRow(contactId.GuidId, poa, row);
 
                     res.Add(
-                        (IResult)DALFExec.ExecuteCmd(
+                        DALFExec.ExecuteCmd(
                         DALMaker.MakeRequest(
                         "EVRIVIKReservedCommandSave",
                         table)));
@@ -3404,7 +3404,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                     );
 
                 res.Add(
-                    (IResult)DALFExec.ExecuteCmd(
+                    DALFExec.ExecuteCmd(
                     dalReq));
 
                 if (res.Error)
@@ -3428,7 +3428,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                             row.Delete();
                         }
 
-                        res.Add((IResult)DALFExec.ExecuteCmd(
+                        res.Add(DALFExec.ExecuteCmd(
                             "EVRIVIKReservedCommandSave", table));
 
                         if (res.Success)
@@ -3488,7 +3488,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                     DALMaker.MakeIdentifierCondition(addressId, tblAddress.IdColumn, tblAddress.GuidColumn);
 
                 res.Add(
-                    (IResult)DALFExec.ExecuteCmd(
+                    DALFExec.ExecuteCmd(
                     DALMaker.MakeReadRequest(tblAddress, condition)));
 
                 if (res.Success)
@@ -3563,7 +3563,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                 var tblAddress = new DSSubjects.PostOfficeAddressesDataTable() ;
 
                 res.Add(
-                    (IResult)DALFExec.ExecuteCmd(
+                    DALFExec.ExecuteCmd(
                     DALMaker.MakeReadRequest(
                     tblAddress,
                     new CCondition(tblAddress.ContactGuidColumn, contactId.GuidId))));

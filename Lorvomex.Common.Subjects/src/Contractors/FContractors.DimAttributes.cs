@@ -85,7 +85,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                 if (!dr.Contains(tableContractors.IdColumn.ColumnName))
                     return result;
 
-                ((IDataTargetFasade4Subjects)cContractor).Element = null;
+                cContractor.Element = null;
 
                 Int32 Id = dr.GetInt32(tableContractors.IdColumn.ColumnName);
                 Guid Guid = dr.GetGuid(tableContractors.GuidColumn.ColumnName);
@@ -104,7 +104,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                 cContractor.Negotiation = dr.GetBoolean(tableContractors.NegotiationColumn.ColumnName);
                 cContractor.VATPayerActive = dr.GetBoolean(tableContractors.VATPayerActiveColumn.ColumnName);
                 cContractor.LinkedUnit = dr.GetBoolean(tableContractors.LinkedUnitColumn.ColumnName);
-                ((IDataTargetFasade4Subjects)cContractor).ElementId = new CIdentifier(dr.GetGuid(tableContractors.MainElementColumn.ColumnName));
+                cContractor.ElementId = new CIdentifier(dr.GetGuid(tableContractors.MainElementColumn.ColumnName));
 
                 // A null banking info guid means the contractor has no account, so the id is set
                 // to Empty and no prefixed banking columns are read.
@@ -176,7 +176,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                     // as a contractor dictionary entry before it is attached.
                     element.ElementKind = new CIdentifier(element.Id.IntId, FContractors.ContractorsDictionaryGuid);
                     if (!CIdentifier.IsNullOrEmpty(element.Id))
-                        ((IDataTargetFasade4Subjects)cContractor).Element = element;
+                        cContractor.Element = element;
                 }
                 finally
                 {

@@ -183,7 +183,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 			IContractor oldContractor = null;
 			IContact contactToSave = icontractor.Contact;
 			IBankingInfo bankingInfoToSave = icontractor.BankingInfo;
-			IElement mainElement = ((IDataTargetFasade4Subjects)icontractor).Element;
+			IElement mainElement = icontractor.Element;
 			mainElement.Shortcut = icontractor.Shortcut;
 			mainElement.Title = icontractor.Name;
 			try

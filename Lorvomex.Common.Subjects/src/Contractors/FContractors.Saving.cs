@@ -373,7 +373,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 			// the element keeps its previous AccountNo.
 			if (cRes.Success)
 			{
-				((IDataTargetFasade4Subjects)ic).Element.AccountNo = newAccountNo;
+				ic.Element.AccountNo = newAccountNo;
 			}
 			return cRes;
 		}

@@ -95,7 +95,7 @@ namespace Lorvomex.Common.Subjects.Employees
                     // Modyfikowanie dowiązania do elementu
                     if (result.Success)
                     {
-                        CElement el = ((IDataTargetFasade4Subjects)ip).Element as CElement;
+                        CElement el = ip.Element as CElement;
 
                         // The flag is raised only around the element save and reset in finally, so
                         // an exception thrown by SaveElement cannot leave it set.
@@ -185,21 +185,21 @@ namespace Lorvomex.Common.Subjects.Employees
 
                     // True when the caller supplied an element object; otherwise only a guid is
                     // produced for the employee row.
-                    bool developingElement = ((IDataTargetFasade4Subjects)employee).Element != null;
+                    bool developingElement = employee.Element != null;
                     Guid elGuid;
 
                     //jezeli przekazano obiekt Element bez guida to przypisuje mu nowy
                     if (!developingElement
-                        || CIdentifier.IsNullOrEmpty(((IDataTargetFasade4Subjects)employee).Element.Id)
-                        || (((int)((IDataTargetFasade4Subjects)employee).Element.Id.Kind & 2) != 2))
+                        || CIdentifier.IsNullOrEmpty(employee.Element.Id)
+                        || (((int)employee.Element.Id.Kind & 2) != 2))
                     {
                         elGuid = Guid.NewGuid();
 
                         if (developingElement)
-                            ((IDataTargetFasade4Subjects)employee).Element.Id = new CIdentifier(elGuid);
+                            employee.Element.Id = new CIdentifier(elGuid);
                     }
                     else
-                        elGuid = ((IDataTargetFasade4Subjects)employee).Element.Id.GuidId;
+                        elGuid = employee.Element.Id.GuidId;
 
                     if (string.IsNullOrEmpty(employee.StringIdent))
                         employee.StringIdent = empGuid.ToString();
@@ -282,7 +282,7 @@ namespace Lorvomex.Common.Subjects.Employees
         private static IResult _AddAdditionalElements(IEmployee ic)
         {
             DSSubjects.EmployeesElementsDataTable empElsTable = new DSSubjects.EmployeesElementsDataTable();
-            foreach (IElement el in ((IDataTargetFasade4Subjects)ic).AdditionalElements)
+            foreach (IElement el in ic.AdditionalElements)
             {
                 // Only modified resources are saved first; any resource, modified or not, gets a
                 // new link row pointing to its guid.
@@ -314,7 +314,7 @@ namespace Lorvomex.Common.Subjects.Employees
             CResult result = new CResult("_ModifyEmployeeAdditionalElements");
 
             // Wykonuj stan zapisu dla zmodyfikowanych zasobów dodatkowych.
-            foreach (IElement el in ((IDataTargetFasade4Subjects)ic).AdditionalElements)
+            foreach (IElement el in ic.AdditionalElements)
                 if (el.DataState == DataState.Modified)
                     if (result.Check(FElements.SaveElement(el)).Error)
                         return result;
@@ -329,7 +329,7 @@ namespace Lorvomex.Common.Subjects.Employees
 
             // Dodaj do bazy zasoby dodatkowe, które są w obiektach, a ich nie ma w bazie.
             var addedElements =
-                from contrEls in ((IDataTargetFasade4Subjects)ic).AdditionalElements
+                from contrEls in ic.AdditionalElements
                 join tableEls in empElsTable on contrEls.Id.GuidId equals tableEls.ElementGuid into gj
                 from sub in gj.DefaultIfEmpty()
                 where sub == null
@@ -338,7 +338,7 @@ namespace Lorvomex.Common.Subjects.Employees
             // Usuń z bazy te zasoby dodatkowe, które nie występują w obiektach.
             var deletedElements =
                 from tableEls in empElsTable
-                join contrEls in ((IDataTargetFasade4Subjects)ic).AdditionalElements on tableEls.ElementGuid equals contrEls.Id.GuidId into gj
+                join contrEls in ic.AdditionalElements on tableEls.ElementGuid equals contrEls.Id.GuidId into gj
                 from sub in gj.DefaultIfEmpty()
                 where sub == null
                 select tableEls;

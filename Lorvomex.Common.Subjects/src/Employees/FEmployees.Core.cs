@@ -578,25 +578,25 @@ namespace Lorvomex.Common.Subjects.Employees
                 // Overriding element data from the employee
                 if(usePassedElement)
                 {
-                   ((IDataTargetFasade4Subjects)employee).Element.ElementKind = dictEmployees.Id;
-                   ((IDataTargetFasade4Subjects)employee).Element.Shortcut = employee.StringIdent;
-                    ((IDataTargetFasade4Subjects)employee).Element.Shortcut = employee.StringIdent;
-                    ((IDataTargetFasade4Subjects)employee).Element.Title = employee.StringIdent;
-                    result.Check(FElements.SaveElement(((IDataTargetFasade4Subjects)employee).Element));
+                   employee.Element.ElementKind = dictEmployees.Id;
+                   employee.Element.Shortcut = employee.StringIdent;
+                    employee.Element.Shortcut = employee.StringIdent;
+                    employee.Element.Title = employee.StringIdent;
+                    result.Check(FElements.SaveElement(employee.Element));
                     return result;
                 }
 
 
                 IExAttribute[] extAttributes;
-                if (usePassedElement && ((IDataTargetFasade4Subjects)employee).Element.ExtendedAttributes != null)
-                    extAttributes = ((IDataTargetFasade4Subjects)employee).Element.ExtendedAttributes;
+                if (usePassedElement && employee.Element.ExtendedAttributes != null)
+                    extAttributes = employee.Element.ExtendedAttributes;
                 else
                     extAttributes = new IExAttribute[0];
 
                 // The new element reuses the guid of the element already attached to the employee,
                 // so that element must be non-null; it is always active with empty account number
                 // and attributes.
-                CElement element = new CElement(new CIdentifier(((IDataTargetFasade4Subjects)employee).Element.Id.GuidId), employee.StringIdent,
+                CElement element = new CElement(new CIdentifier(employee.Element.Id.GuidId), employee.StringIdent,
                     employee.StringIdent, true, string.Empty, string.Empty, extAttributes, dictEmployees.Id);
 
                 if (!result.Check(FElements.SaveElement(element)))
@@ -604,7 +604,7 @@ namespace Lorvomex.Common.Subjects.Employees
                 // The employee gets the new element only after a successful save.
                 if (!result.Success)
                     return result;
-                ((IDataTargetFasade4Subjects)employee).Element = element;
+                employee.Element = element;
             }
             finally
             {

@@ -708,7 +708,7 @@ namespace Lorvomex.Common.Subjects.Persons
 									person.UniqueCode
 								}), new object[0]);
 								List<ICondition> list4 = new List<ICondition>();
-								list4.Add(new CCondition(dSSubjects.Elements.ShortcutColumn, ((IDataTargetFasade4Subjects)person).Element.Shortcut));
+								list4.Add(new CCondition(dSSubjects.Elements.ShortcutColumn, person.Element.Shortcut));
 								DREnumerable<CPerson> dREnumerable2;
 								IResult result2 = FPersons._GetPersons(out dREnumerable2, -1, null, null, list4, null);
 								if (result2.Error)
@@ -729,10 +729,10 @@ namespace Lorvomex.Common.Subjects.Persons
 								string fmt3 = "Istnieje już osoba, której numer konta Elementu (AccountNo) ma wartość \"{0}\"";
 								res.AddInfo(EVRIVIKUtility.FormatString(fmt3, new object[]
 								{
-									((IDataTargetFasade4Subjects)person).Element.AccountNo
+									person.Element.AccountNo
 								}), new object[0]);
 								List<ICondition> list5 = new List<ICondition>();
-								list5.Add(new CCondition(dSSubjects.Elements.AccountNoColumn, ((IDataTargetFasade4Subjects)person).Element.AccountNo));
+								list5.Add(new CCondition(dSSubjects.Elements.AccountNoColumn, person.Element.AccountNo));
 								DREnumerable<CPerson> dREnumerable3;
 								IResult result3 = FPersons._GetPersons(out dREnumerable3, -1, null, null, list5, null);
 								if (result3.Error)

@@ -93,7 +93,7 @@ namespace Lorvomex.Common.Subjects.Persons
             try
             {
                 var persons = new DSSubjects.PersonsDataTable();
-                EVRIVIKUtility.Verify((IResult)DALFExec.ExecuteCmd(new CDALRequest(persons,
+                EVRIVIKUtility.Verify(DALFExec.ExecuteCmd(new CDALRequest(persons,
                     DALMaker.MakeIdentifierCondition(personId, persons.IdColumn, persons.GuidColumn))));
                 if (persons.Count == 0)
                     return res;
@@ -102,11 +102,11 @@ namespace Lorvomex.Common.Subjects.Persons
                 Guid guid = persons[0].Guid;
 
                 var users = new DSSubjects.PersonUsersDataTable();
-                EVRIVIKUtility.Verify((IResult)DALFExec.ExecuteCmd(new CDALRequest(users, new CCondition(users.PersonIdColumn, id))));
+                EVRIVIKUtility.Verify(DALFExec.ExecuteCmd(new CDALRequest(users, new CCondition(users.PersonIdColumn, id))));
                 var employees = new DSSubjects.EmployeesDataTable();
-                EVRIVIKUtility.Verify((IResult)DALFExec.ExecuteCmd(new CDALRequest(employees, new CCondition(employees.PersonGuidColumn, guid))));
+                EVRIVIKUtility.Verify(DALFExec.ExecuteCmd(new CDALRequest(employees, new CCondition(employees.PersonGuidColumn, guid))));
                 var contractors = new DSSubjects.PersonsContractorsDataTable();
-                EVRIVIKUtility.Verify((IResult)DALFExec.ExecuteCmd(new CDALRequest(contractors, new CCondition(contractors.PersonGuidColumn, guid))));
+                EVRIVIKUtility.Verify(DALFExec.ExecuteCmd(new CDALRequest(contractors, new CCondition(contractors.PersonGuidColumn, guid))));
 
                 Dictionary<IIdentifier, object> dims = new Dictionary<IIdentifier, object>();
                 dims.Add(dim_UP_id, users.Count > 0);
@@ -160,7 +160,7 @@ namespace Lorvomex.Common.Subjects.Persons
                 person.Anonymized = _ReadBool(dr, t.AnonymizedColumn);
 
                 if (!dr.IsDBNull(t.MainElementColumn.ColumnName))
-                    ((IDataTargetFasade4Subjects)person).ElementId = new CIdentifier(dr.GetGuid(t.MainElementColumn.ColumnName));
+                    person.ElementId = new CIdentifier(dr.GetGuid(t.MainElementColumn.ColumnName));
 
                 var elements = new DSSubjects.ElementsDataTable();
                 dr.PushPrefix(elements.TableName);
@@ -172,7 +172,7 @@ namespace Lorvomex.Common.Subjects.Persons
                         result.CheckAndVerify(FElements.ReadElement(dr, columns, element));
                         element.ElementKind = new CIdentifier(element.Id.IntId, PersonsDictionaryGuid);
                         if (!CIdentifier.IsNullOrEmpty(element.Id))
-                            ((IDataTargetFasade4Subjects)person).Element = element;
+                            person.Element = element;
                     }
                 }
                 finally
@@ -356,14 +356,14 @@ namespace Lorvomex.Common.Subjects.Persons
                     return;
 
                 var links = new DSSubjects.PersonUsersDataTable();
-                EVRIVIKUtility.Verify((IResult)DALFExec.ExecuteCmd(new CDALRequest(links, new CCondition(links.UserGuidColumn, userId.GuidId))));
+                EVRIVIKUtility.Verify(DALFExec.ExecuteCmd(new CDALRequest(links, new CCondition(links.UserGuidColumn, userId.GuidId))));
                 if (links.Count == 0)
                     return;
 
                 List<int> personIds = links.Select(l => l.PersonId).Distinct().ToList();
                 foreach (DSSubjects.PersonUsersRow link in links.ToList())
                     link.Delete();
-                EVRIVIKUtility.Verify((IResult)DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave", links));
+                EVRIVIKUtility.Verify(DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave", links));
 
                 foreach (int personId in personIds)
                     EVRIVIKUtility.Verify(_RepairPersonKindClasif(new CIdentifier(personId, Guid.Empty)));
@@ -545,8 +545,8 @@ namespace Lorvomex.Common.Subjects.Persons
             if (string.Equals(m.Firstname, l.Firstname) && string.Equals(m.Surname, l.Surname))
             {
                 guids.Add(new RelatedGuidPairs(new Pair<Guid, Guid>(m.Id.GuidId, l.Id.GuidId), "Osoba"));
-                IElement me = ((IDataTargetFasade4Subjects)m).Element;
-                IElement le = ((IDataTargetFasade4Subjects)l).Element;
+                IElement me = m.Element;
+                IElement le = l.Element;
                 if (me != null && le != null)
                     guids.Add(new RelatedGuidPairs(new Pair<Guid, Guid>(me.Id.GuidId, le.Id.GuidId), "Element"));
             }

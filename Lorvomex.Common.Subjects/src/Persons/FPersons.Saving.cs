@@ -104,18 +104,18 @@ namespace Lorvomex.Common.Subjects.Persons
         dsPersons.AddPersonsRow(row);
 
         //Przygotuj element
-        if (((IDataTargetFasade4Subjects)person).Element == null)
-          ((IDataTargetFasade4Subjects)person).Element = new CElement();
+        if (person.Element == null)
+          person.Element = new CElement();
 
         // This must follow the UniqueCode default above, because an empty Shortcut is filled from
         // UniqueCode.
-        if (String.IsNullOrEmpty(((IDataTargetFasade4Subjects)person).Element.Shortcut))
-          ((IDataTargetFasade4Subjects)person).Element.Shortcut = person.UniqueCode;
+        if (String.IsNullOrEmpty(person.Element.Shortcut))
+          person.Element.Shortcut = person.UniqueCode;
 
         // The parts are joined with single spaces whatever their content, so an empty SecondName
         // gives a double space, as in "Jan  Kowalski".
-        if (String.IsNullOrEmpty(((IDataTargetFasade4Subjects)person).Element.Title))
-          ((IDataTargetFasade4Subjects)person).Element.Title = person.Firstname + " " + person.SecondName + " " + person.Surname;
+        if (String.IsNullOrEmpty(person.Element.Title))
+          person.Element.Title = person.Firstname + " " + person.SecondName + " " + person.Surname;
 
         // The element kind always comes from the persons dictionary, overwriting any kind the
         // caller set.
@@ -125,14 +125,14 @@ namespace Lorvomex.Common.Subjects.Persons
         if (result.Success == false)
           return result;
 
-        ((IDataTargetFasade4Subjects)person).Element.ElementKind = dictionary.Id;
+        person.Element.ElementKind = dictionary.Id;
 
         // The flag is raised only around the element save, and the finally block clears it even if
         // SaveElement throws, so later calls never see a stale value.
         m_InternalCall = true;
         try
         {
-          result.Add(FElements.SaveElement(((IDataTargetFasade4Subjects)person).Element));
+          result.Add(FElements.SaveElement(person.Element));
         }
         finally
         {
@@ -142,7 +142,7 @@ namespace Lorvomex.Common.Subjects.Persons
         // The element is saved before the person row, so MainElement stays Guid.Empty until here
         // and takes the new element's Guid only if that save succeeded.
         if (result.Success)
-          row.MainElement = ((IDataTargetFasade4Subjects)person).Element.Id.GuidId;
+          row.MainElement = person.Element.Id.GuidId;
         else
         {
           // *** Nie rob tu scope.Dispose bo by nie dzialalo na potomkach/Mozemy weryfikowac wyjatek tylko tu w scope.Complete - ale w potomkach to jest inaczej
@@ -310,14 +310,14 @@ namespace Lorvomex.Common.Subjects.Persons
           {
             tempTitle = tempTitle + " " + tempSurname;
           }
-          ((IDataTargetFasade4Subjects)person).Element.Title = tempTitle.Trim();
+          person.Element.Title = tempTitle.Trim();
 
           // Unlike the title, an existing Shortcut is kept; it is filled from UniqueCode only when
           // empty.
-          if (String.IsNullOrEmpty(((IDataTargetFasade4Subjects)person).Element.Shortcut))
-            ((IDataTargetFasade4Subjects)person).Element.Shortcut = person.UniqueCode;
+          if (String.IsNullOrEmpty(person.Element.Shortcut))
+            person.Element.Shortcut = person.UniqueCode;
 
-          result.Add(FElements.SaveElement(((IDataTargetFasade4Subjects)person).Element));
+          result.Add(FElements.SaveElement(person.Element));
 
           if (result.Success == false)
           {
@@ -373,7 +373,7 @@ namespace Lorvomex.Common.Subjects.Persons
 
           IElementKind elementKind = null;
           result.Check(FElementKind.GetElementKindByGuid(dictionary.Id.GuidId, out elementKind));
-          ((IDataTargetFasade4Subjects)person).Element.ElementKind = elementKind.Id;
+          person.Element.ElementKind = elementKind.Id;
         }
 
         if (compliedCriterions != null)
@@ -419,7 +419,7 @@ namespace Lorvomex.Common.Subjects.Persons
                 // *** Dodatkowe informacje o istniejacej już w bazie osobie
                 case WriteAction.Supplement:
                   // An existing person only gets its element saved; the person row is not touched.
-                  result.Check(FElements.SaveElement(((IDataTargetFasade4Subjects)person).Element));
+                  result.Check(FElements.SaveElement(person.Element));
                   break;
                 case WriteAction.AddReference:
                   break;

@@ -27,7 +27,7 @@ namespace Lorvomex.Common.Subjects.Persons
                 using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     var persons = new DSSubjects.PersonsDataTable();
-                    EVRIVIKUtility.Verify((IResult)DALFExec.ExecuteCmd(new CDALRequest(persons,
+                    EVRIVIKUtility.Verify(DALFExec.ExecuteCmd(new CDALRequest(persons,
                         DALMaker.MakeIdentifierCondition(personId, persons.IdColumn, persons.GuidColumn))));
                     if (persons.Count == 0)
                     {
@@ -36,7 +36,7 @@ namespace Lorvomex.Common.Subjects.Persons
                     }
 
                     var links = new DSSubjects.PersonUsersDataTable();
-                    EVRIVIKUtility.Verify((IResult)DALFExec.ExecuteCmd(new CDALRequest(links, new CCondition(links.UserGuidColumn, userId.GuidId))));
+                    EVRIVIKUtility.Verify(DALFExec.ExecuteCmd(new CDALRequest(links, new CCondition(links.UserGuidColumn, userId.GuidId))));
                     List<int> repaired = links.Select(l => l.PersonId).Where(id => id != persons[0].Id).ToList();
                     DSSubjects.PersonUsersRow link = links.FirstOrDefault();
                     if (link == null)
@@ -49,7 +49,7 @@ namespace Lorvomex.Common.Subjects.Persons
                     }
                     else
                         link.PersonId = persons[0].Id;
-                    EVRIVIKUtility.Verify((IResult)DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave", links));
+                    EVRIVIKUtility.Verify(DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave", links));
 
                     repaired.Add(persons[0].Id);
                     foreach (int id in repaired.Distinct())
@@ -82,14 +82,14 @@ namespace Lorvomex.Common.Subjects.Persons
                 using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     var links = new DSSubjects.PersonUsersDataTable();
-                    EVRIVIKUtility.Verify((IResult)DALFExec.ExecuteCmd(new CDALRequest(links, new CCondition(links.UserGuidColumn, userId.GuidId))));
+                    EVRIVIKUtility.Verify(DALFExec.ExecuteCmd(new CDALRequest(links, new CCondition(links.UserGuidColumn, userId.GuidId))));
                     if (links.Count == 0)
                         return result;
 
                     List<int> personIds = links.Select(l => l.PersonId).Distinct().ToList();
                     foreach (DSSubjects.PersonUsersRow link in links.ToList())
                         link.Delete();
-                    EVRIVIKUtility.Verify((IResult)DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave", links));
+                    EVRIVIKUtility.Verify(DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave", links));
                     foreach (int personId in personIds)
                         EVRIVIKUtility.Verify(_RepairPersonKindClasif(new CIdentifier(personId, Guid.Empty)));
                 }
