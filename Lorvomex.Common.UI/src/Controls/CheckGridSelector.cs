@@ -111,7 +111,7 @@ namespace Lorvomex.Common.UI.Controls {
 				requestedTypeIndicator = 'c';
 				v = ((byte)dr[dc] != 0);
 			}
-			if (dc.DataType.Equals(((Int16)0).GetType()) || dc.DataType.Equals(((Int32)0).GetType()) || dc.DataType.Equals(((Int64)0).GetType())) {
+			if (dc.DataType.Equals(((Int16)0).GetType()) || dc.DataType.Equals(0.GetType()) || dc.DataType.Equals(((Int64)0).GetType())) {
 				requestedTypeIndicator = 'i';
 				v = (Convert.ToInt64(dr[dc]) != 0);
 			}
@@ -141,7 +141,7 @@ namespace Lorvomex.Common.UI.Controls {
 					dr[dc] = (v ? 1 : 0);
 					break;
 				case 'b':
-					dr[dc] = (bool)v;
+					dr[dc] = v;
 					break;
 			}
 		}

@@ -111,7 +111,7 @@ namespace Lorvomex.Common.UI.Controls {
 					val = (v ? 1 : 0);
 					break;
 				case 'b':
-					val = (bool)v;
+					val = v;
 					break;
 			}
 		}

@@ -48,7 +48,7 @@ namespace Lorvomex.Common.UI.Controls
 				string strKey = typeof(DaltedorInfoBox).Name;	// default class name is used as key
 
 				// we are caching settings in the session to improve performance instead of reloading them every operation
-				CSessionData sessionData = (CSessionData)FCommonServer.CurrentSession.GetData<CSessionData>(strKey);
+				CSessionData sessionData = FCommonServer.CurrentSession.GetData<CSessionData>(strKey);
 				// First access in a session creates and stores the data, so later reads in the
 				// same session see the same handlers.
 				if (sessionData == null)

@@ -15,7 +15,7 @@ namespace Lorvomex.Common.UI.OGS
         /// <summary>
         /// Copies the dialog result, which the base constructor does not take.
         /// </summary>
-        public CRunControlResult(IRunControlResult res) : base((IResult) res)
+        public CRunControlResult(IRunControlResult res) : base(res)
         {
             this.ModalResult = res.ModalResult;
         }
