@@ -105,7 +105,7 @@ namespace PrilaDex.Navigation.Interfaces.Enums { internal static class Namespace
 namespace PrilaDex.Navigation.Interfaces.Form { internal static class NamespaceHolder { } }
 namespace PrilaDex.Navigation.Interfaces.Frames.Backward { internal static class NamespaceHolder { } }
 namespace PrilaDex.Navigation.Interfaces.Navigation.NavigationService { internal static class NamespaceHolder { } }
-// (RendererControlViewModel.7.cs imports the next one; names of this part that start with "Common." are written in full,
+// (RendererControlViewModel.InterfaceMembers.cs imports the next one; names of this part that start with "Common." are written in full,
 // PrilaDex.Common..., so that it does not hide PrilaDex.Common.)
 namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Common { internal static class NamespaceHolder { } }
 // LabelWithValueAndDropDownList imports the members of CaseConverter statically and uses none of them.
