@@ -2,7 +2,7 @@ using System;
 
 namespace Lorvomex.Common.Versions
 {
-    // The CMN versions of the KIP instance (Lorvomex Kadry i Płace), read by 088's ModuleVersionsRegistrar when
+    // The CMN versions of the KIP instance (Lorvomex Kadry i Płace), read by Lorvomex.Modules.DAL's ModuleVersionsRegistrar when
     // FApplication.InstanceId is "KIP". Written from the catalogue: the KIP releases are the LorvomexKIP system versions
     // of CyvetroVersions (build 102), paired with themselves like the other lines' CMNModuleVersions, newest first.
     public partial class ModuleVersionsSupplier
