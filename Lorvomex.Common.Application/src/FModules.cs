@@ -397,7 +397,7 @@ namespace Lorvomex.Common.Application
 						candidates.Add(moduleToLoad);
 				}
 
-				// The others are created first: the modules manager (092), which answers the question about
+				// The others are created first: the modules manager (Lorvomex.Modules.ModulesManager), which answers the question about
 				// the external modules, subscribes to CancelModule as it is created.
 				List<IModuleToLoad> external = candidates.Where(m => m.External && !_IsTrustedAssemblyName(m.AssemblyName)).ToList();
 				List<CLoadedModule> created = new List<CLoadedModule>();
