@@ -3,7 +3,7 @@ using System.Data;
 namespace Lorvomex.Common.DAL
 {
 	/// <summary>
-	///   Column-array forms of CJoinCriteria that its callers (083's permission reads) use without a
+	///   Column-array forms of CJoinCriteria that its callers (Lorvomex.Common.Users' permission reads) use without a
 	///   join type; as with the DataRelation form, such a join is an inner join (LeftInner).
 	/// </summary>
 	public partial class CJoinCriteria
