@@ -73,7 +73,7 @@ namespace PrilaDex.Common.Metadata.Module
                 new InjectionConstructor(Options.Create(new MemoryDistributedCacheOptions())));
             container.RegisterType<DistributedCacheHelper, DistributedCacheHelper>(new ContainerControlledLifetimeManager());
 
-            // The business layer's services as the metadata layer names them (029's adapters over the
+            // The business layer's services as the metadata layer names them (PrilaDex.Common.Business.Infrastructure's adapters over the
             // users, company, classifications and DAL services of the program).
             container.RegisterType<PrilaDex.Common.Business.Interfaces.Classifications.Repositories.IClassificationRepository, ClassificationRepository>(new ContainerControlledLifetimeManager());
             container.RegisterType<PrilaDex.Common.Business.Interfaces.Classifications.Repositories.IClassificationDataRepository, ClassificationDataRepository>(new ContainerControlledLifetimeManager());
