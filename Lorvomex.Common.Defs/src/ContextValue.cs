@@ -164,7 +164,7 @@ namespace Lorvomex.Common.Defs
 			// A slot never cached is decoded from its stored bytes once, then kept in the cache.
 			if (!cached.GetValueIfExists(defaultV: false, key))
 			{
-				object obj = null;
+				object deserialized = null;
 				// A slot with no isNulls entry counts as null, so an unknown key gives null and
 				// not an error.
 				if (!isNulls.GetValueIfExists(defaultV: true, key))
@@ -175,19 +175,19 @@ namespace Lorvomex.Common.Defs
 						byte[] valueIfExists = rawValues.GetValueIfExists(new byte[0], key);
 						memoryStream.Write(valueIfExists, 0, valueIfExists.Length);
 						memoryStream.Seek(0L, SeekOrigin.Begin);
-						obj = formatter.Deserialize(memoryStream);
+						deserialized = formatter.Deserialize(memoryStream);
 						// Older streams can nest a ContextValue inside a value; this unwraps each
 						// layer and keeps the inner value in the slot.
-						while (obj is ContextValue)
+						while (deserialized is ContextValue)
 						{
-							obj = (obj as ContextValue).GetValue();
-							Serialize(obj, key);
+							deserialized = (deserialized as ContextValue).GetValue();
+							Serialize(deserialized, key);
 						}
 					}
 				}
-				cache.SetOrAdd(key, obj);
+				cache.SetOrAdd(key, deserialized);
 				cached.SetOrAdd(key, value: true);
-				return obj;
+				return deserialized;
 			}
 			return cache.GetValueIfExists(null, key);
 		}

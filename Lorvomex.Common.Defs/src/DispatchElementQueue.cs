@@ -39,22 +39,22 @@ namespace Lorvomex.Common.Defs
 							// Equal ticks move up by one until the key is free, so same-time
 							// entries keep their insertion order. Example: two at tick 100 become
 							// 100 and 101.
-							long num;
-							for (num = element.Client.InsertedToQueue.Ticks; queueList.ContainsKey(num); num++)
+							long key;
+							for (key = element.Client.InsertedToQueue.Ticks; queueList.ContainsKey(key); key++)
 							{
 							}
-							queueList.Add(num, element);
+							queueList.Add(key, element);
 							break;
 						}
 						case DispatchQueueWorkMode.WorkAsDelayedQueue:
 						{
-							long num;
+							long key;
 							// Example: inserted at tick T with a 5 ms delay, the key is T plus
 							// 50,000 ticks, since one ms is 10,000 ticks.
-							for (num = element.Client.InsertedToQueue.Add(TimeSpan.FromMilliseconds(element.Client.DispatchDelay)).Ticks; queueList.ContainsKey(num); num++)
+							for (key = element.Client.InsertedToQueue.Add(TimeSpan.FromMilliseconds(element.Client.DispatchDelay)).Ticks; queueList.ContainsKey(key); key++)
 							{
 							}
-							queueList.Add(num, element);
+							queueList.Add(key, element);
 							break;
 						}
 						default:
@@ -126,21 +126,21 @@ namespace Lorvomex.Common.Defs
 			}
 			lock (this)
 			{
-				int num = 0;
+				int removed = 0;
 				for (int i = 0; i < queueList.Values.Count;)
 				{
 					DispatchElement dispatchElement = queueList.Values[i];
 					if (dispatchElement.Client.ClientHandler.Target == client)
 					{
 						queueList.RemoveAt(queueList.IndexOfValue(dispatchElement));
-						num++;
+						removed++;
 					}
 					else
 					{
 						i++;
 					}
 				}
-				return num > 0;
+				return removed > 0;
 			}
 		}
 

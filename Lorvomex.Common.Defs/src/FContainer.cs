@@ -108,12 +108,12 @@ namespace Lorvomex.Common.Defs
 		/// </summary>
 		public static T GetComponent<T>()
 		{
-			object obj = SessionData.Components.DefaultIfEmpty(null).FirstOrDefault((object obj2) => obj2 is T);
-			if (obj == null)
+			object firstComponent = SessionData.Components.DefaultIfEmpty(null).FirstOrDefault((object component) => component is T);
+			if (firstComponent == null)
 			{
 				throw new ConfigGeneralException("Nie został dostarczony komponent typu '{0}'", typeof(T).Name);
 			}
-			return (T)obj;
+			return (T)firstComponent;
 		}
 
 		public static IEnumerable<T> GetComponents<T>()

@@ -21,15 +21,15 @@ namespace Lorvomex.Common.Defs
 
 		public Mutex GetMutex(string mutexName, out bool createdNew)
 		{
-			string text = _MutexNamePrefix + mutexName;
+			string fullMutexName = _MutexNamePrefix + mutexName;
 			createdNew = false;
 			Mutex mutex = null;
 			try
 			{
 				// An opened existing mutex is not owned by the caller, and createdNew stays false.
-				if (Mutex.TryOpenExisting(text, out mutex))
+				if (Mutex.TryOpenExisting(fullMutexName, out mutex))
 				{
-					FTrace.TraceInfoEvent(mutexEventIdStr, text + mutexOpenedStr);
+					FTrace.TraceInfoEvent(mutexEventIdStr, fullMutexName + mutexOpenedStr);
 				}
 				else
 				{
@@ -45,7 +45,7 @@ namespace Lorvomex.Common.Defs
 					}
 					// The caller owns the new mutex only when createdNew is true. Otherwise it
 					// must wait to acquire it.
-					mutex = new Mutex(initiallyOwned: true, text, out createdNew, mutexSecurity);
+					mutex = new Mutex(initiallyOwned: true, fullMutexName, out createdNew, mutexSecurity);
 				}
 			}
 			catch (Exception ex)

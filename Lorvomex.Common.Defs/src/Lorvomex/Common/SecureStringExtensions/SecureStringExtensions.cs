@@ -70,8 +70,8 @@ namespace Lorvomex.Common.SecureStringExtensions
 		/// </summary>
 		public static bool IsEqual(SecureString ss1, SecureString ss2)
 		{
-			bool flag = false;
-			IntPtr zero = IntPtr.Zero;
+			bool equal = false;
+			IntPtr bstr1 = IntPtr.Zero;
 			IntPtr bstr2 = IntPtr.Zero;
 
 			if ((ss1 == null) | (ss2 == null))
@@ -80,9 +80,9 @@ namespace Lorvomex.Common.SecureStringExtensions
 			}
 			try
 			{
-				zero = Marshal.SecureStringToBSTR(ss1);
+				bstr1 = Marshal.SecureStringToBSTR(ss1);
 				bstr2 = Marshal.SecureStringToBSTR(ss2);
-				flag = IsEqual(zero, bstr2);
+				equal = IsEqual(bstr1, bstr2);
 			}
 			catch
 			{
@@ -91,9 +91,9 @@ namespace Lorvomex.Common.SecureStringExtensions
 			finally
 			{
 				Marshal.ZeroFreeBSTR(bstr2);
-				Marshal.ZeroFreeBSTR(zero);
+				Marshal.ZeroFreeBSTR(bstr1);
 			}
-			return flag;
+			return equal;
 		}
 
 		/// <summary>
@@ -102,22 +102,22 @@ namespace Lorvomex.Common.SecureStringExtensions
 		/// </summary>
 		private static bool IsEqual(IntPtr bstr1, IntPtr bstr2)
 		{
-			int num = Marshal.ReadInt32(bstr1, -4);
-			int num2 = Marshal.ReadInt32(bstr2, -4);
-			if (num != num2)
+			int length1 = Marshal.ReadInt32(bstr1, -4);
+			int length2 = Marshal.ReadInt32(bstr2, -4);
+			if (length1 != length2)
 			{
 				return false;
 			}
 			// Differences are OR-accumulated over every byte instead of returning at the first
 			// mismatch, so the loop always runs the full length.
-			byte num3 = 0;
-			for (int i = 0; i < num; i++)
+			byte difference = 0;
+			for (int i = 0; i < length1; i++)
 			{
 				byte left = Marshal.ReadByte(bstr1, i);
 				byte right = Marshal.ReadByte(bstr2, i);
-				num3 |= (byte)(left ^ right);
+				difference |= (byte)(left ^ right);
 			}
-			return num3 == 0;
+			return difference == 0;
 		}
 	}
 }
