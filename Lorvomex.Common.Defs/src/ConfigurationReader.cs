@@ -137,8 +137,7 @@ namespace Lorvomex.Common.Defs
             if (!result.Success)
                 throw new BadResultException(result);
             
-            object obj = formatter.Deserialize(buffer);
-            return obj;
+            return formatter.Deserialize(buffer);
         }
 
         #endregion
