@@ -11,7 +11,7 @@ namespace Lorvomex.Common.Defs
     {
         public void Add(CustomProperty Value)
         {
-            List.Add((object)Value);
+            List.Add(Value);
         }
 
         public void Remove(string Name)
@@ -22,7 +22,7 @@ namespace Lorvomex.Common.Defs
             {
                 if (P.Name == Name)
                 {
-                    List.Remove((object)P);
+                    List.Remove(P);
                     // The loop must end right after removal, because enumerating a list that has
                     // just changed throws.
                     break;
@@ -38,7 +38,7 @@ namespace Lorvomex.Common.Defs
             }
             set
             {
-                List[index] = (object)value;
+                List[index] = value;
             }
         }
 
@@ -50,47 +50,47 @@ namespace Lorvomex.Common.Defs
         /// </summary>
         public string GetClassName()
         {
-            return TypeDescriptor.GetClassName((object)this, true);
+            return TypeDescriptor.GetClassName(this, true);
         }
 
         public AttributeCollection GetAttributes()
         {
-            return TypeDescriptor.GetAttributes((object)this, true);
+            return TypeDescriptor.GetAttributes(this, true);
         }
 
         public string GetComponentName()
         {
-            return TypeDescriptor.GetComponentName((object)this, true);
+            return TypeDescriptor.GetComponentName(this, true);
         }
 
         public TypeConverter GetConverter()
         {
-            return TypeDescriptor.GetConverter((object)this, true);
+            return TypeDescriptor.GetConverter(this, true);
         }
 
         public EventDescriptor GetDefaultEvent()
         {
-            return TypeDescriptor.GetDefaultEvent((object)this, true);
+            return TypeDescriptor.GetDefaultEvent(this, true);
         }
 
         public PropertyDescriptor GetDefaultProperty()
         {
-            return TypeDescriptor.GetDefaultProperty((object)this, true);
+            return TypeDescriptor.GetDefaultProperty(this, true);
         }
 
         public object GetEditor(Type editorBaseType)
         {
-            return TypeDescriptor.GetEditor((object)this, editorBaseType, true);
+            return TypeDescriptor.GetEditor(this, editorBaseType, true);
         }
 
         public EventDescriptorCollection GetEvents(Attribute[] attributes)
         {
-            return TypeDescriptor.GetEvents((object)this, attributes, true);
+            return TypeDescriptor.GetEvents(this, attributes, true);
         }
 
         public EventDescriptorCollection GetEvents()
         {
-            return TypeDescriptor.GetEvents((object)this, true);
+            return TypeDescriptor.GetEvents(this, true);
         }
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace Lorvomex.Common.Defs
         /// </summary>
         public PropertyDescriptorCollection GetProperties()
         {
-            return TypeDescriptor.GetProperties((object)this, true);
+            return TypeDescriptor.GetProperties(this, true);
         }
 
         public object GetPropertyOwner(PropertyDescriptor pd)
