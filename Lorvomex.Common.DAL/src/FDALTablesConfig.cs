@@ -341,7 +341,7 @@ namespace Lorvomex.Common.DAL
         /// </summary>
         public DALTableConfigValue(DALTableConfigValue cfg)
         {
-            CopyFrom((object)cfg);
+            CopyFrom(cfg);
         }
 
         /// <summary>
