@@ -1125,14 +1125,14 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
                 var xmlElement = GetCustomAttribute<XmlElementAttribute>(propertyInfo);
                 if (xmlElement != null)
                 {
-                    element = propertyInfo.GetValue((object)item) as MetadataDTOWrapper;
+                    element = propertyInfo.GetValue(item) as MetadataDTOWrapper;
                 }
                 else
                 {
                     var xmlArrayItem = GetCustomAttribute<XmlArrayItemAttribute>(propertyInfo);
                     if (xmlArrayItem != null)
                     {
-                        var collection = propertyInfo.GetValue((object)item) as CollectionTypeWrapper;
+                        var collection = propertyInfo.GetValue(item) as CollectionTypeWrapper;
                         if (collection != null)
                         {
                             collection.collectionElementName = xmlArrayItem.ElementName;
