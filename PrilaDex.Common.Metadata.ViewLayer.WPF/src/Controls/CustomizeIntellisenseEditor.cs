@@ -73,7 +73,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Controls
 
         public object IntellisenseService
         {
-            get { return (object)GetValue(IntellisenseServiceProperty); }
+            get { return GetValue(IntellisenseServiceProperty); }
             set { SetValue(IntellisenseServiceProperty, value); }
         }
 
