@@ -291,9 +291,9 @@ namespace Lorvomex.Common.DAL
                 EVRIVIKUtility.Verify(FConfig.EntityExists(maxCountKey, ConfigEntryScope.WorkstationCommon, out exists));
                 if (exists)
                 {
-                    int num;
-                    EVRIVIKUtility.Verify(FConfig.GetEntityValue(maxCountKey, ConfigEntryScope.WorkstationCommon, out num));
-                    maxNum = num;
+                    int maxCount;
+                    EVRIVIKUtility.Verify(FConfig.GetEntityValue(maxCountKey, ConfigEntryScope.WorkstationCommon, out maxCount));
+                    maxNum = maxCount;
                 }
             }
             catch (Exception e)

@@ -122,11 +122,11 @@ namespace Lorvomex.Common.DAL
 
             if (entityExists)
             {
-                bool flag = false;
-                if (!result.Check(FConfig.GetEntityValue(ConfigKey_AllowAllSageDatabasesConversion, ConfigEntryScope.Global, out flag)).Success)
+                bool allowConversion = false;
+                if (!result.Check(FConfig.GetEntityValue(ConfigKey_AllowAllSageDatabasesConversion, ConfigEntryScope.Global, out allowConversion)).Success)
                     return result;
 
-                SessionData.AllowAllSageDatabasesConversion = flag;
+                SessionData.AllowAllSageDatabasesConversion = allowConversion;
             }
             return result;
         }
