@@ -41,8 +41,8 @@ namespace Lorvomex.Common.DALWires
       SqlDataAdapter sqlDataAdapter = new SqlDataAdapter(selectCommand);
       sqlDataAdapter.MissingSchemaAction = MissingSchemaAction.AddWithKey;
       T dataTable = new T();
-      sqlDataAdapter.Fill((DataTable) dataTable);
-      return (DataTable) dataTable;
+      sqlDataAdapter.Fill(dataTable);
+      return dataTable;
     }
 
     public static DataTable _ExecQuery<T>(
@@ -55,8 +55,8 @@ namespace Lorvomex.Common.DALWires
       selectCommand.CommandTimeout = (int) TimeoutScope.defaultTimeout.TotalSeconds;
       SqlDataAdapter sqlDataAdapter = new SqlDataAdapter(selectCommand);
       T dataTable = new T();
-      sqlDataAdapter.Fill((DataTable) dataTable);
-      return (DataTable) dataTable;
+      sqlDataAdapter.Fill(dataTable);
+      return dataTable;
     }
 
     private static T _ExecSP<T>(
@@ -68,10 +68,10 @@ namespace Lorvomex.Common.DALWires
       SqlCommand selectCommand = new SqlCommand(proc, sqlcon);
       selectCommand.CommandTimeout = (int) TimeoutScope.defaultTimeout.TotalSeconds;
       selectCommand.CommandType = CommandType.StoredProcedure;
-      selectCommand.Parameters.AddRange((Array) procArgs);
+      selectCommand.Parameters.AddRange(procArgs);
       SqlDataAdapter sqlDataAdapter = new SqlDataAdapter(selectCommand);
       T dataTable = new T();
-      sqlDataAdapter.Fill((DataTable) dataTable);
+      sqlDataAdapter.Fill(dataTable);
       return dataTable;
     }
 
@@ -97,7 +97,7 @@ namespace Lorvomex.Common.DALWires
         throw new DALWireException("DAL Plugin default nie został zarejestrowany", Array.Empty<object>());
       DALPluginParameterHolderList list;
       EVRIVIKUtility.Verify(FDALPlugin.GetCurrentParameters(defaultPluginsRuntimeGuids[0], out list));
-      SqlConnection connection = (SqlConnection) null;
+      SqlConnection connection = null;
       string paramName1 = "SQLServer";
       string missingValue1 = string.Empty;
       string str1 = FDALWires._ScrapParameter(list, paramName1, missingValue1);
@@ -116,7 +116,7 @@ namespace Lorvomex.Common.DALWires
       string clientId = FEnvironment.Commons.ClientId;
       if (string.IsNullOrEmpty(str1) || string.IsNullOrEmpty(str2))
         throw new DALWireException("DAL Plugin default ma puste parametry", Array.Empty<object>());
-      connection = new SqlConnection(EVRIVIKUtility.FormatString("server={0};Initial Catalog={1};timeout=5;Application Name={3};{2}Encrypt=yes;TrustServerCertificate=yes;", (object) str1, (object) str2, (str3 != bool.FalseString ? (object) "Integrated Security=SSPI;" : (object) EVRIVIKUtility.FormatString("User ID={0};Password={1};", (object) str4, (object) str5)), (object) clientId));
+      connection = new SqlConnection(EVRIVIKUtility.FormatString("server={0};Initial Catalog={1};timeout=5;Application Name={3};{2}Encrypt=yes;TrustServerCertificate=yes;", str1, str2, (str3 != bool.FalseString ? "Integrated Security=SSPI;" : EVRIVIKUtility.FormatString("User ID={0};Password={1};", str4, str5)), clientId));
       connection.Open();
       return connection;
     }
@@ -189,7 +189,7 @@ namespace Lorvomex.Common.DAL
 
     public static IResult VerifyActiveConnectionsMaxCount(bool mainThread, int maxCount)
     {
-      return (IResult) CResult.New("Weryfikacja liczby aktywnych połączeń");
+      return CResult.New("Weryfikacja liczby aktywnych połączeń");
     }
   }
 }
