@@ -98,25 +98,15 @@ namespace Lorvomex.Common.DALWires
       DALPluginParameterHolderList list;
       EVRIVIKUtility.Verify(FDALPlugin.GetCurrentParameters(defaultPluginsRuntimeGuids[0], out list));
       SqlConnection connection = null;
-      string paramName1 = "SQLServer";
-      string missingValue1 = string.Empty;
-      string str1 = FDALWires._ScrapParameter(list, paramName1, missingValue1);
-      string paramName2 = "Database";
-      string missingValue2 = string.Empty;
-      string str2 = FDALWires._ScrapParameter(list, paramName2, missingValue2);
-      string paramName3 = "SAIntegrated";
-      string missingValue3 = string.Empty;
-      string str3 = FDALWires._ScrapParameter(list, paramName3, missingValue3);
-      string paramName4 = "SAUser";
-      string missingValue4 = string.Empty;
-      string str4 = FDALWires._ScrapParameter(list, paramName4, missingValue4);
-      string paramName5 = "SAPwd";
-      string missingValue5 = string.Empty;
-      string str5 = FDALWires._ScrapParameter(list, paramName5, missingValue5);
+      string server = FDALWires._ScrapParameter(list, "SQLServer", string.Empty);
+      string database = FDALWires._ScrapParameter(list, "Database", string.Empty);
+      string integratedSecurity = FDALWires._ScrapParameter(list, "SAIntegrated", string.Empty);
+      string user = FDALWires._ScrapParameter(list, "SAUser", string.Empty);
+      string password = FDALWires._ScrapParameter(list, "SAPwd", string.Empty);
       string clientId = FEnvironment.Commons.ClientId;
-      if (string.IsNullOrEmpty(str1) || string.IsNullOrEmpty(str2))
+      if (string.IsNullOrEmpty(server) || string.IsNullOrEmpty(database))
         throw new DALWireException("DAL Plugin default ma puste parametry", Array.Empty<object>());
-      connection = new SqlConnection(EVRIVIKUtility.FormatString("server={0};Initial Catalog={1};timeout=5;Application Name={3};{2}Encrypt=yes;TrustServerCertificate=yes;", str1, str2, (str3 != bool.FalseString ? "Integrated Security=SSPI;" : EVRIVIKUtility.FormatString("User ID={0};Password={1};", str4, str5)), clientId));
+      connection = new SqlConnection(EVRIVIKUtility.FormatString("server={0};Initial Catalog={1};timeout=5;Application Name={3};{2}Encrypt=yes;TrustServerCertificate=yes;", server, database, (integratedSecurity != bool.FalseString ? "Integrated Security=SSPI;" : EVRIVIKUtility.FormatString("User ID={0};Password={1};", user, password)), clientId));
       connection.Open();
       return connection;
     }
