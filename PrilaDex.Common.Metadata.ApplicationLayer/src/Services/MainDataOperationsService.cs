@@ -87,11 +87,11 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Services
                 // parameter is true.
                 if (CommonOperations.RequiredValidationOperations.Contains(operationArgs.OperationName))
 				{
-					object obj;
-					bool means = !operationArgs.OperationParams.TryGetValue("DontValidate", out obj) || !Convert.ToBoolean(obj);
+					object dontValidate;
+					bool validate = !operationArgs.OperationParams.TryGetValue("DontValidate", out dontValidate) || !Convert.ToBoolean(dontValidate);
                     // For the second entry of RequiredValidationOperations, OnBeforeInsert runs on
                     // a clone first at priority 10000, and its error or break ends the whole call.
-                    if (means && string.Compare(operationArgs.OperationName, CommonOperations.RequiredValidationOperations.ElementAt(1)) == 0)
+                    if (validate && string.Compare(operationArgs.OperationName, CommonOperations.RequiredValidationOperations.ElementAt(1)) == 0)
                     {
                         ExecuteOperationArgs executeOperationArgs = operationArgs.Clone();
                         executeOperationArgs.OperationName = "OnBeforeInsert";
@@ -114,7 +114,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Services
 						executeValidation.Data = dataForValidate;
 					}
 					OperationResult errorResult = null;
-					if (means && this.AreAnyServicesToExecuteOperation(executeValidation))
+					if (validate && this.AreAnyServicesToExecuteOperation(executeValidation))
 					{
 						errorResult = this.DoExecuteOperation(executeValidation);
 						if (errorResult != null)
