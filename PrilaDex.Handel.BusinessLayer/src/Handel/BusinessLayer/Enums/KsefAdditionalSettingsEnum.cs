@@ -6,7 +6,7 @@ namespace PrilaDex.Handel.BusinessLayer.Enums
     /// </summary>
     public enum KsefAdditionalSettingsEnum : short
     {
-        ClientNumber = (short)1,
+        ClientNumber = 1,
 
         BankAccount,
 
