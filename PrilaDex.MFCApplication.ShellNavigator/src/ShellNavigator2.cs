@@ -108,7 +108,7 @@ namespace PrilaDex.MFCApplication.ShellNavigator
             parent.Items.SortDescriptions.Add(new System.ComponentModel.SortDescription("Tag.Order", System.ComponentModel.ListSortDirection.Ascending));
         }
 
-        public void AddNavigationItem(string uniqueKey, string title, Action execute, Func<bool> canExecute, Func<bool> isVisible = null, double order = (double)1000)
+        public void AddNavigationItem(string uniqueKey, string title, Action execute, Func<bool> canExecute, Func<bool> isVisible = null, double order = 1000)
         {
             AddNavigationItem(uniqueKey, null, title, execute, canExecute, isVisible, order);
         }
@@ -117,7 +117,7 @@ namespace PrilaDex.MFCApplication.ShellNavigator
         {
             AddNavigationItem(uniqueKey, null, title, command, isVisible, order);
         }
-        public void AddNavigationItem(string uniqueKey, string group, string title, Action execute, Func<bool> canExecute, Func<bool> isVisible = null, double order = (double)1000)
+        public void AddNavigationItem(string uniqueKey, string group, string title, Action execute, Func<bool> canExecute, Func<bool> isVisible = null, double order = 1000)
         {
             // Parameterless delegates are adapted to the object-argument form; null stays null
             // rather than becoming a wrapper.
