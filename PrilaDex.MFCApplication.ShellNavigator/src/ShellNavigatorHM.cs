@@ -141,7 +141,7 @@ namespace PrilaDex.MFCApplication.ShellNavigator
             // the group it divides.
             if (menuItem.Header.ToString() == "-")
             {
-                Separator m = new Separator
+                Separator separator = new Separator
                 {
                     Tag = menuItem.Tag
                 };
@@ -150,13 +150,13 @@ namespace PrilaDex.MFCApplication.ShellNavigator
                 {
                     // A new Binding is built from the path, converter and source of the old one,
                     // because the existing binding object is not applied to a second target here.
-                    Binding b = new Binding();
-                    b.Path = vb.Path;
-                    b.Converter = vb.Converter;
-                    b.Source = vb.Source;
-                    BindingOperations.SetBinding(m, MenuItem.VisibilityProperty, b);
+                    Binding binding = new Binding();
+                    binding.Path = vb.Path;
+                    binding.Converter = vb.Converter;
+                    binding.Source = vb.Source;
+                    BindingOperations.SetBinding(separator, MenuItem.VisibilityProperty, binding);
                 }
-                parentItem.Items.Add(m);
+                parentItem.Items.Add(separator);
             }
             else
             {
