@@ -16,7 +16,7 @@ namespace PrilaDex.Handel.ViewLayer.Converters
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
             // A missing or non-bool first value counts as no individual price.
-            var isIndividualPrice = values[0] is bool param ? (bool)param : false;
+            var isIndividualPrice = values[0] is bool param ? param : false;
             // Fewer than two values throws on indexing; a null or other price type hides the
             // option.
             var priceType = values[1] as SellingPriceType;
