@@ -130,8 +130,7 @@ namespace PrilaDex.Handel.KSeFSettings.Services
                                    c.Guid = {0} and cdims.DimActive = 1
                                order by dims.Symbol asc ";
 
-                var result = dbContext.Database.SqlQuery<KsefCustomField>(sql, key).ToList();
-                return result;
+                return dbContext.Database.SqlQuery<KsefCustomField>(sql, key).ToList();
             }
         }
     }
