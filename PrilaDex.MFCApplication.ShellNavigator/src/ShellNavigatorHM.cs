@@ -135,7 +135,7 @@ namespace PrilaDex.MFCApplication.ShellNavigator
             // Tag is replaced by an anonymous object with Priority and Order, which the sort below
             // reads. A decimal Tag becomes the priority and anything else becomes 0. Order is the
             // insertion index. For example, a third item with Tag 5m gets Priority 5 and Order 2.
-            menuItem.Tag = new { Priority = menuItem.Tag is decimal ? menuItem.Tag : (object)decimal.Zero, Order = parentItem.Items.Count };
+            menuItem.Tag = new { Priority = menuItem.Tag is decimal ? menuItem.Tag : decimal.Zero, Order = parentItem.Items.Count };
             // A header of "-" adds a Separator in place of the MenuItem. The separator carries the
             // same sort key and copies the item's visibility binding, so it can hide together with
             // the group it divides.

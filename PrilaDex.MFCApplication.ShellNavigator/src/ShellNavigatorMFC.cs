@@ -201,7 +201,7 @@ namespace PrilaDex.MFCApplication.ShellNavigator
 			if (!string.IsNullOrEmpty(title))
 				modal.Title = title.Trim();
 
-			if (!((IUnityContainer)container).IsRegistered<IWin32Window>())
+			if (!container.IsRegistered<IWin32Window>())
 			{
 				if (modal != Application.Current.MainWindow)
 				{
@@ -254,7 +254,7 @@ namespace PrilaDex.MFCApplication.ShellNavigator
             // Only the outermost dialog shown while a native host window is registered gets that
             // host as owner. Dialogs opened from inside it take the WPF main window as owner
             // instead, because the flag is still set while the first ShowDialog call blocks.
-            if (!((IUnityContainer)container).IsRegistered<IWin32Window>() || owneredByMainFrame)
+            if (!container.IsRegistered<IWin32Window>() || owneredByMainFrame)
             {
                 if (dialog != Application.Current.MainWindow)
                 {
