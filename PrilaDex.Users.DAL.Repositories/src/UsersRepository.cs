@@ -180,9 +180,9 @@ namespace PrilaDex.Users.DAL.Repositories
                 EVRIVIKUtility.Verify(FUsers.GetUser(login, out user));
                 if (user == null) return null;
 
-                IPerson u = null;
+                IPerson person = null;
                 // A user without a linked person gets empty name fields.
-                EVRIVIKUtility.Verify(FPersons.GetPersonByUserId(user.Id, out u));
+                EVRIVIKUtility.Verify(FPersons.GetPersonByUserId(user.Id, out person));
 
                 return new Interfaces.DTO.User()
                 {
@@ -190,14 +190,14 @@ namespace PrilaDex.Users.DAL.Repositories
                     ActiveTo = user.ActiveTo,
                     Authentication = user.Authentication == UserAuthenticationMode.UsingIntegratedLogon ? Interfaces.DTO.AuthenticationMode.UsingIntegratedLogon : Interfaces.DTO.AuthenticationMode.UsingStandardLogon,
                     Description = user.Description,
-                    FirstName = u == null ? string.Empty : u.Firstname,
+                    FirstName = person == null ? string.Empty : person.Firstname,
                     Hidden = user.Hidden,
                     Disabled = user.Disabled,
                     Id = user.Id.IntId,
                     Login = user.LoginName,
                     Password = user.Password,
-                    SecondName = u == null ? string.Empty : u.SecondName,
-                    Surname = u == null ? string.Empty : u.Surname,
+                    SecondName = person == null ? string.Empty : person.SecondName,
+                    Surname = person == null ? string.Empty : person.Surname,
                     UserType = user.UserType,
                     DomainSid = user.DomainSid
                 };
