@@ -379,7 +379,7 @@ namespace Cyvetro.Kadry.ZENTEDEXAppCOMServer
                 ParameterModifier parameterModifier = new ParameterModifier(1);
                 parameterModifier[0] = true;
                 ParameterModifier[] parameterModifiers = { parameterModifier };
-                object[] args = { (int)type };
+                object[] args = { type };
                 info = (string)KDFOLEType.InvokeMember("GetInfoString", BindingFlags.InvokeMethod, null,
                                     KDFOLEInstance, args, parameterModifiers, null, null);
                 // Read after the call because the by-reference value comes back through the args
