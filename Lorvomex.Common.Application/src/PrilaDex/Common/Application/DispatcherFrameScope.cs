@@ -22,7 +22,7 @@ namespace PrilaDex.Common.Application
 
             // Queued rather than called directly, so the action runs inside the frame pushed
             // below; the frame ends whether it finishes or throws.
-            System.Windows.Application.Current.Dispatcher.BeginInvoke((Delegate)new Action(() =>
+            System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
                 try
                 {
@@ -69,7 +69,7 @@ namespace PrilaDex.Common.Application
             var frame = new DispatcherFrame();
             // Continuations after await resume on this dispatcher, which the nested frame keeps
             // pumping, so the wait does not deadlock.
-            dispatcher.BeginInvoke((Delegate)new Action(
+            dispatcher.BeginInvoke(new Action(
                 async () =>
                 {
                     try
@@ -116,7 +116,7 @@ namespace PrilaDex.Common.Application
             var frame = new DispatcherFrame();
             // Requires a running WPF Application; unlike the generic overload, this one has no
             // fallback dispatcher.
-            System.Windows.Application.Current.Dispatcher.BeginInvoke((Delegate)new Action(
+            System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(
                 async () =>
                 {
                     try
