@@ -827,7 +827,7 @@ namespace Lorvomex.Common.Conflicts
 							 ;
 						res.Check(dalResult);
 						if (dalResult.Success)
-							conflictsDataTable.Merge(((IDALResult)dalResult).ResultDataSet.Tables["LastJoinRead"], false, MissingSchemaAction.Add);
+							conflictsDataTable.Merge(dalResult.ResultDataSet.Tables["LastJoinRead"], false, MissingSchemaAction.Add);
 					}
 					else
 					{
