@@ -168,7 +168,7 @@ namespace Lorvomex.Common.Criteria
             // and returns it.
             if (IsNestedObject)
             {
-                var conflictEx = new ObjectConflictException(savedObjectId, null as IList<IIdentifier>, null as IList<string>, ConflictStatus.Child);
+                var conflictEx = new ObjectConflictException(savedObjectId, null, null, ConflictStatus.Child);
                 AddConflicts(conflictEx);
                 return conflictEx;
             }
