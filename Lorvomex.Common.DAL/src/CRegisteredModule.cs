@@ -47,7 +47,7 @@ namespace Lorvomex.Common.DAL
 			string moduleName, 
 			Version moduleBinariesVersion,
 			params IRegisteredModuleVersion[] databaseModuleVersions
-		) : this(guid, moduleCode, moduleName, false, (List<string>)null, moduleBinariesVersion, databaseModuleVersions)
+		) : this(guid, moduleCode, moduleName, false, null, moduleBinariesVersion, databaseModuleVersions)
 		{
 		}
 

@@ -491,7 +491,7 @@ namespace Lorvomex.Common.DAL
                         {
                             // Each plugin supplies an empty command that carries its connection. A
                             // failure here stops the plugins not yet processed.
-                            if (!result.Check(plugin.GetCommand(new CDALIntRequest("EVRIVIKReservedCommands.EmptyCommand", ( DataTable ) null, ( DALParameterCollection ) null), out command, out commandExecution, out dispose))) return result;
+                            if (!result.Check(plugin.GetCommand(new CDALIntRequest("EVRIVIKReservedCommands.EmptyCommand", null, null), out command, out commandExecution, out dispose))) return result;
 
                             AccumulatedCommand accumulatedCommand = this.GetAccumulatedCommand(plugin);
 
@@ -623,7 +623,7 @@ namespace Lorvomex.Common.DAL
         /// <returns></returns>
         public IResult AccumulateAdapterCommands(DbDataAdapter adapter, DataTable dt, IDALPlugin plugin)
         {
-            CResult result = (CResult)EVRIVIKParamsValidator.Validate("AccumulateAdapterCommands", new CParamValidator("adapter", adapter), new CParamValidator("dt", dt), new CParamValidator("plugin", plugin));
+            CResult result = EVRIVIKParamsValidator.Validate("AccumulateAdapterCommands", new CParamValidator("adapter", adapter), new CParamValidator("dt", dt), new CParamValidator("plugin", plugin));
 
             try
             {
@@ -693,7 +693,7 @@ namespace Lorvomex.Common.DAL
         /// <returns></returns>
         public IResult AccumulateCommand(DbCommand cmd, DataTable dt, IDALPlugin plugin)
         {
-            CResult result = (CResult)EVRIVIKParamsValidator.Validate("AccumulateCommand", new CParamValidator("cmd", cmd), new CParamValidator("dt", dt), new CParamValidator("plugin", plugin));
+            CResult result = EVRIVIKParamsValidator.Validate("AccumulateCommand", new CParamValidator("cmd", cmd), new CParamValidator("dt", dt), new CParamValidator("plugin", plugin));
 
             try
             {

@@ -1174,10 +1174,10 @@ namespace Lorvomex.Common.DAL
                     OnPluginInitialized(plugReg);
 
                 // Wywo³aj zdarzenie utworzenia nowej bazy danych
-                if (res && ((Dictionary<string, object>)res.ResultData).ContainsKey("DataBaseCreated_DataBase"))
+                if (res && res.ResultData.ContainsKey("DataBaseCreated_DataBase"))
                     OnDataBaseCreated(
-                        (string)((Dictionary<string, object>)res.ResultData)["DataBaseCreated_Server"],
-                        (string)((Dictionary<string, object>)res.ResultData)["DataBaseCreated_DataBase"]);
+                        (string)res.ResultData["DataBaseCreated_Server"],
+                        (string)res.ResultData["DataBaseCreated_DataBase"]);
             }
             catch (Exception ex)
             {

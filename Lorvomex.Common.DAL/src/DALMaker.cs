@@ -691,7 +691,7 @@ namespace Lorvomex.Common.DAL
 	        DataTable resdt;
 	        // The install request goes through the reserved catch-all entity; the resource name
 	        // travels in the data set's extended properties next to the command name.
-	        EVRIVIKUtility.Verify((IResult)(DALFRegistration.GetRegisteredEntity("EVRIVIKReservedAnyEntity", out resdt)));
+	        EVRIVIKUtility.Verify(DALFRegistration.GetRegisteredEntity("EVRIVIKReservedAnyEntity", out resdt));
 	        ds.Merge(resdt);
 	        CDALRequest request=new CDALRequest("EVRIVIKReservedCommandInstallResource",ds);
 	        ds.ExtendedProperties.Add("CommandName","EVRIVIKReservedCommandInstallResource");

@@ -69,7 +69,7 @@ namespace Lorvomex.Common.DAL
             DALParameter param = (DALParameter)dalParams["@InstallParams"];
             IModulesInstallParams installParams = (IModulesInstallParams)param.Value;
             IModuleInstallParams installParam;
-            ((IDictionary<string, IModuleInstallParams>)installParams).TryGetValue(ModuleCode, out installParam);
+            installParams.TryGetValue(ModuleCode, out installParam);
             return installParam;
         }
 
@@ -80,7 +80,7 @@ namespace Lorvomex.Common.DAL
                 DALParameter param = (DALParameter)dalParams["@UpgradeParams"];
                 IModulesUpgradeParams upgradeParams = (IModulesUpgradeParams)param.Value;
                 IModuleUpgradeParams upgradeParam;
-                ((IDictionary<string, IModuleUpgradeParams>)upgradeParams).TryGetValue(ModuleCode, out upgradeParam);
+                upgradeParams.TryGetValue(ModuleCode, out upgradeParam);
                 return upgradeParam;
             }
             catch

@@ -74,7 +74,7 @@ namespace Lorvomex.Common.DAL
                 List<IOrderedCol> orders;
                 List<ICondition> conds;
 
-                if (!((CResult)result).Check(GetRequestParameters(dynamicParams, columnDelegate, dt, idColumn, out conds, out orders)))
+                if (!result.Check(GetRequestParameters(dynamicParams, columnDelegate, dt, idColumn, out conds, out orders)))
                     return result;
 
                 conds.AddRange(addConds);
@@ -92,7 +92,7 @@ namespace Lorvomex.Common.DAL
             }
             catch (Exception exc)
             {
-                ((CResult)result).Add(exc);
+                result.Add(exc);
             }
 
             return result;

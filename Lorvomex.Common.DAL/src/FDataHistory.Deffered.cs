@@ -90,7 +90,7 @@ namespace Lorvomex.Common.DAL
             private void CalcCurrentFillFactor()
             {
                 // For example, 40000 of 160000 gives 0.25.
-                this.fillFactor = (double)currentWeight / (double)maximumWeight;
+                this.fillFactor = currentWeight / (double)maximumWeight;
             }
             #endregion
 

@@ -341,10 +341,10 @@ namespace Lorvomex.Common.DAL
                                         {
                                             List<DALParameter> parameters = DALCommandAccumulationScope.CreateIdentityGlobalInputParameters(historyTable);
                                             CDALRequest request = new CDALRequest("EVRIVIKReservedCommandSave", historyTable, parameters.ToArray());
-                                            result.Check((IResult)DALFExec.ExecuteCmd(request));
+                                            result.Check(DALFExec.ExecuteCmd(request));
                                         }
                                         else
-                                            result.Check((IResult)DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave", historyTable));
+                                            result.Check(DALFExec.ExecuteCmd("EVRIVIKReservedCommandSave", historyTable));
                                     }
                                 }
                             }
@@ -774,7 +774,7 @@ namespace Lorvomex.Common.DAL
                     //Pobieramy dane z glownej tabeli
                     CDALRequest request = new CDALRequest(historyTable, new CCondition(historyTable.Columns[extPropAttr.GlobalIdentifierColumn], SSOperationType.Equal, historyHandle));
                     request.RowsToRetrieve = 1;  //Chcemy wyluskac tylko 1 najwieksza
-                    result.Check((IResult)DALFExec.ExecuteCmd(request));
+                    result.Check(DALFExec.ExecuteCmd(request));
                     if (result.Success) //Is OK
                     {
                         // Finding no row is not an error. originalRow stays null, and a warning is

@@ -375,7 +375,7 @@ namespace Lorvomex.Common.DAL
             {
                 // Assumes the command returns a dictionary holding "Ver". A different shape throws
                 // here; the throw is not turned into an empty string.
-                return (string)((Dictionary<string, object>)cmdResult.ResultData)["Ver"];
+                return (string)cmdResult.ResultData["Ver"];
             }
         }
 
@@ -715,7 +715,7 @@ namespace Lorvomex.Common.DAL
             // Only checks, never executes, and reports the source product line. The result is null
             // when no migration is needed.
             IResult result = CheckDatabaseNeedsMigrationAndExecute(false, out migrationParameters);
-            migrationNeededFrom = migrationParameters == null ? (EConfigurationProductLine?)null : migrationParameters.ActualProductLine;
+            migrationNeededFrom = migrationParameters == null ? null : migrationParameters.ActualProductLine;
 
             return result;
         }

@@ -411,7 +411,7 @@ namespace Lorvomex.Common.DAL
                         // The same key now points to a different global id. The earlier id is
                         // queued for removal from masterRows, so that row is not carried to the
                         // slave.
-                        if ((Guid)keyBookmark[klucz] != (Guid)pair.Value[globalColumn.ColumnName])
+                        if (keyBookmark[klucz] != (Guid)pair.Value[globalColumn.ColumnName])
                         {
                             // wiersz bedzie usuniety z master dlatego nie przenosimy go do slave bo i tak tam nie bylo
                             keysToDel.Add(keyBookmark[klucz]);

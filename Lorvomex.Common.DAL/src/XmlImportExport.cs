@@ -294,7 +294,7 @@ namespace Lorvomex.Common.DAL
             where T : IXmlImport, new()
         {
             T id = new T();
-            return (T)ImportElementSubtree(reader, (IXmlImport)id, options);
+            return (T)ImportElementSubtree(reader, id, options);
         }
 
         public static IXmlImport ImportElementSubtree(XmlReader reader, IXmlImport instanceToImportTo, XmlImportOptions options)
