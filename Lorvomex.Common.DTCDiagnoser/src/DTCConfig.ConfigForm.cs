@@ -556,7 +556,7 @@ namespace Lorvomex.Common.DTCDiagnoser
             // 
             // btnTest
             // 
-            this.btnTest.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnTest.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.btnTest.Location = new System.Drawing.Point(166, 294);
             this.btnTest.Name = "btnTest";
             this.btnTest.Size = new System.Drawing.Size(106, 23);
@@ -567,7 +567,7 @@ namespace Lorvomex.Common.DTCDiagnoser
             // 
             // btnOK
             // 
-            this.btnOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnOK.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.btnOK.Location = new System.Drawing.Point(196, 332);
             this.btnOK.Name = "btnOK";
             this.btnOK.Size = new System.Drawing.Size(75, 23);
@@ -594,7 +594,7 @@ namespace Lorvomex.Common.DTCDiagnoser
             // 
             // btnDefaultConfig
             // 
-            this.btnDefaultConfig.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnDefaultConfig.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.btnDefaultConfig.Location = new System.Drawing.Point(20, 294);
             this.btnDefaultConfig.Name = "btnDefaultConfig";
             this.btnDefaultConfig.Size = new System.Drawing.Size(133, 23);
@@ -606,7 +606,7 @@ namespace Lorvomex.Common.DTCDiagnoser
             // label4
             // 
             this.label4.AutoSize = true;
-            this.label4.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+            this.label4.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 238);
             this.label4.Location = new System.Drawing.Point(24, 121);
             this.label4.Name = "label4";
             this.label4.Size = new System.Drawing.Size(237, 40);
