@@ -14,7 +14,7 @@ namespace Lorvomex.Common.Defs {
 
         private DataTable dt;
 
-        public CAmDataView() : this((DataTable)null) {}
+        public CAmDataView() : this(null) {}
         public CAmDataView(DataTable dt) {
             this.dt = dt;
         }

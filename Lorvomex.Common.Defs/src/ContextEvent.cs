@@ -410,7 +410,7 @@ namespace Lorvomex.Common.Defs
                 int numTasks = queue.Count;
                 // The set always holds at least the initial count, so this divides by zero only
                 // when that count is 0 and the set is empty.
-                Decimal realT2TRatio = (Decimal)numTasks / (Decimal)threadsSet.Count;
+                Decimal realT2TRatio = numTasks / (Decimal)threadsSet.Count;
 
                 Decimal overhead = realT2TRatio - desiredT2TRatio;
                 if (overhead > 0.0M && overhead < (0.2M * desiredT2TRatio))

@@ -141,7 +141,7 @@ namespace Lorvomex.Common.Defs
               CurrentIndex = index;
               // Read after the index setter because the flush shifts the list; the item sits at
               // the new CurrentIndex.
-              m_current = (T)m_List[CurrentIndex];
+              m_current = m_List[CurrentIndex];
               readSuccess = true;
               break;
             }

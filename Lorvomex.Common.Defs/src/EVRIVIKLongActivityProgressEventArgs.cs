@@ -152,7 +152,7 @@ namespace Lorvomex.Common.Defs
 				// Position divided by length, times 100. For example, 25 of 200 gives 12.5.
 				if (this.length == 0)
 					return this.finished ? 100.0m : 0.0m;
-				return (decimal)(((decimal)this.position / (decimal)this.length) * 100.0m);
+				return (position / (decimal)this.length) * 100.0m;
 			}
 		}
 

@@ -426,7 +426,7 @@ namespace Lorvomex.Common.Defs.FX
         private void _CleanLine()
         {
             StringBuilder sb = new StringBuilder();
-            sb.Append((char) ' ', Console.WindowWidth - 1);
+            sb.Append(' ', Console.WindowWidth - 1);
             this._CR();
             Console.Write(sb);
             this._CR();
