@@ -500,9 +500,9 @@ namespace Lorvomex.Common.Dictionaries.UI
             // 
             // groupControl
             // 
-            this.groupControl.Anchor = ( (System.Windows.Forms.AnchorStyles)( ( ( ( System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom )
-            | System.Windows.Forms.AnchorStyles.Left )
-            | System.Windows.Forms.AnchorStyles.Right ) ) );
+            this.groupControl.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.groupControl.AutoSize = true;
             this.groupControl.Controls.Add( this.attributesControl );
             this.groupControl.Location = new System.Drawing.Point(0, 185);

@@ -88,7 +88,7 @@ namespace Lorvomex.Common.Dictionaries.UI.Dictionaries
                 {
                     // Imports dictionaries, categories and category contents, creating each that
                     // does not exist yet; both lists start empty.
-                    ExpImpProcess edi = new ExpImpProcess(fileName, ExImData.Dictionary | ExImData.Category | ExImData.CategoryContent, (ExImOptions)(ExImOptions.CreateDict | ExImOptions.CreateCategory | ExImOptions.CreateCategoryContent), new List<string>(), new Dictionary<Guid, List<string>>());
+                    ExpImpProcess edi = new ExpImpProcess(fileName, ExImData.Dictionary | ExImData.Category | ExImData.CategoryContent, ExImOptions.CreateDict | ExImOptions.CreateCategory | ExImOptions.CreateCategoryContent, new List<string>(), new Dictionary<Guid, List<string>>());
                     using (edi)
                     using (var scope = new ImportScope("Importowanie", 10, doWrkDelegate))
                     {

@@ -130,11 +130,11 @@ namespace Lorvomex.Common.Dictionaries.UI.DictionaryElements
             // 
             // groupBox1
             // 
-            this.groupBox1.Appearance.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(235)))), ((int)(((byte)(236)))), ((int)(((byte)(239)))));
-            this.groupBox1.Appearance.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(31)))), ((int)(((byte)(53)))));
+            this.groupBox1.Appearance.BackColor = System.Drawing.Color.FromArgb(((byte)(235)), ((byte)(236)), ((byte)(239)));
+            this.groupBox1.Appearance.ForeColor = System.Drawing.Color.FromArgb(((byte)(32)), ((byte)(31)), ((byte)(53)));
             this.groupBox1.Appearance.Options.UseBackColor = true;
             this.groupBox1.Appearance.Options.UseForeColor = true;
-            this.groupBox1.AppearanceCaption.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(31)))), ((int)(((byte)(53)))));
+            this.groupBox1.AppearanceCaption.ForeColor = System.Drawing.Color.FromArgb(((byte)(32)), ((byte)(31)), ((byte)(53)));
             this.groupBox1.AppearanceCaption.Options.UseForeColor = true;
             this.groupBox1.Controls.Add(this.commaRadio);
             this.groupBox1.Controls.Add(this.spaceRadio);
