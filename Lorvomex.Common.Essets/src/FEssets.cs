@@ -307,7 +307,7 @@ namespace Lorvomex.Common.Essets
           "EVRIVIKReservedCommandSave", asdt)));
         if (!res.Success)
           return res;
-        iasd = new CESetDefinition(new CIdentifier(asdt[0].DefId, asdt[0].Guid), (IIdentifier)null);
+        iasd = new CESetDefinition(new CIdentifier(asdt[0].DefId, asdt[0].Guid), null);
 
         //Tworzenie zbioru i inseminacja go do bazy
         ESSets.SetsDataTable asdata = new ESSets.SetsDataTable();
@@ -359,7 +359,7 @@ namespace Lorvomex.Common.Essets
           IESetDefinition iesd = null;
           res.Check(GetESetDefinition(setdefId, out iesd));
           // Returns quietly when the definition is not found, leaving rootsetID as Empty.
-          if (!res || iesd == null || ((object)iesd).Equals(CIdentifier.Empty))
+          if (!res || iesd == null || iesd.Equals(CIdentifier.Empty))
             return res;
 
           IIdentifier rootNodeId = null;
