@@ -436,7 +436,7 @@ namespace Lorvomex.Common.ObjectModel
 					foreach (CEmployee emp in tmpEmployees)
 					{
 						// enumeracja. po całości
-						emps.Add((CEmployee)emp);
+						emps.Add(emp);
 					}
 				}
 				employees = emps.ToArray();

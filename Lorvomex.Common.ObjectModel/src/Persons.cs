@@ -206,7 +206,7 @@ namespace Lorvomex.Common.ObjectModel
 					foreach(CPerson person in tmpPersons)
 					{
 						// enumeracja. po całości
-						pers.Add((CPerson)person);
+						pers.Add(person);
 					}
 				}
 				persons = pers.ToArray();

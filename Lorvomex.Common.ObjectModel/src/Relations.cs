@@ -359,7 +359,7 @@ namespace Lorvomex.Common.ObjectModel
 
                 // The explicit cast picks the Save overload for element relations rather than the
                 // one for relation types.
-                result = FRelations.Save((IElementRelations)relation);
+                result = FRelations.Save(relation);
 
                 if (result.Error)
                     return HResult.S_ERROR;
@@ -411,7 +411,7 @@ namespace Lorvomex.Common.ObjectModel
                 relation.RelationTypeId = relationTyp;
                 
 
-                result = FRelations.Save((IElementRelations)relation);
+                result = FRelations.Save(relation);
 
                 if (result.Error)
                     return HResult.S_ERROR;

@@ -23,7 +23,7 @@ namespace Lorvomex.Common.ObjectModel
             // null properties from this wrapper.
             if (reltionType != null)
             {
-                id = new CIdentifier(((IIdentifiable)reltionType).Id);
+                id = new CIdentifier(reltionType.Id);
                 name = reltionType.Name;
                 description = reltionType.Description;
             }

@@ -291,7 +291,7 @@ namespace Lorvomex.Common.ObjectModel
                 // that exception ends in S_ERROR_INTERNAL. For example, three trees give three
                 // fresh CIdentifier copies in list order.
                 for (int i = 0; i < trees.Count; i++)
-                    ids.Add(new CIdentifier(((IIdentifiable)trees[i]).Id));
+                    ids.Add(new CIdentifier(trees[i].Id));
 
                 TreesIds = ids.ToArray();
             }
