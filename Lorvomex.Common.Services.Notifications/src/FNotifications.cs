@@ -524,8 +524,8 @@ namespace Lorvomex.Common.Services.Notifications
       {
         IDALResult r = DALFExec.ExecuteCmd( new CDALRequest( sp_ReadNotifications, 
                                                               notificationsDataTable, null, null, null,
-                                                              new DALParameter[]{ new DALParameter( "Context", DbType.String, (context != null) ? context : (object)DBNull.Value, ParameterDirection.Input ),
-                                                              new DALParameter( "Key", DbType.String, (key != null)? key : (object)DBNull.Value, ParameterDirection.Input ),
+                                                              new DALParameter[]{ new DALParameter( "Context", DbType.String, (context != null) ? context : DBNull.Value, ParameterDirection.Input ),
+                                                              new DALParameter( "Key", DbType.String, (key != null)? key : DBNull.Value, ParameterDirection.Input ),
                                                               new DALParameter( "FromTime", DbType.DateTime, fromTime, ParameterDirection.Input ) },
                                                               ResultSetModifiers.DataReader )
                                                             { CreateParametersForColumns = false } );
@@ -586,8 +586,8 @@ namespace Lorvomex.Common.Services.Notifications
       {
         IDALResult r = DALFExec.ExecuteCmd( new CDALRequest( sp_ReadNotificationsHistory,
                                                               notificationsDataTable, null, null, null,
-                                                              new DALParameter[]{ new DALParameter( "Context", DbType.String, (context != null) ? context : (object)DBNull.Value, ParameterDirection.Input ),
-                                                              new DALParameter( "Key", DbType.String, (key != null) ? key : (object)DBNull.Value, ParameterDirection.Input ),
+                                                              new DALParameter[]{ new DALParameter( "Context", DbType.String, (context != null) ? context : DBNull.Value, ParameterDirection.Input ),
+                                                              new DALParameter( "Key", DbType.String, (key != null) ? key : DBNull.Value, ParameterDirection.Input ),
                                                               new DALParameter( "FromTime", DbType.DateTime, fromTime, ParameterDirection.Input ),
                                                               new DALParameter( "FromId", DbType.Int32, fromId, ParameterDirection.Input ) },
                                                               ResultSetModifiers.DataReader )
