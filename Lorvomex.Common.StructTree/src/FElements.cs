@@ -213,7 +213,7 @@ namespace Lorvomex.Common.StructTree
 					AppendFilterItems(filterItems, resCols, conds);
 
 					// Klauzula ORDER BY
-					CDALRequest request = new CDALRequest((DataTable)null, null,
+					CDALRequest request = new CDALRequest(null, null,
 						readAttributes ? resColsPlus : resCols,
 						joins, conds, orderedCols, aggregates, groupping, null,
 						distinct ? ResultSetModifiers.DataReader | ResultSetModifiers.Distinct : ResultSetModifiers.DataReader);

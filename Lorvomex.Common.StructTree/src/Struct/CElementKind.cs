@@ -288,8 +288,8 @@ namespace Lorvomex.Common.StructTree.Struct
             elementsBaseRelation = src.ElementsBaseRelation;
             // The handlers are delegates and are copied by reference, so both instances invoke the
             // same handler targets.
-            infoHandler = ((IExtendedInfoProvider)src).InfoHandler;
-            bulkInfoHandler = ((IExtendedInfoProvider)src).BulkInfoHandler;
+            infoHandler = src.InfoHandler;
+            bulkInfoHandler = src.BulkInfoHandler;
         }
 
         #endregion ICopyFrom Members

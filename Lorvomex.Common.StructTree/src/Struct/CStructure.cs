@@ -67,7 +67,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			// If the base returned some other object, wrap it in a new CStructure through the
 			// IStructure constructor; if it returned this instance, hand back this one.
 			if (!ReferenceEquals(newStruct, this))
-				readedObject = new CStructure((IStructure)newStruct);
+				readedObject = new CStructure(newStruct);
 			else
 				readedObject = this;
 

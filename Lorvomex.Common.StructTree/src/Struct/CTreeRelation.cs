@@ -78,7 +78,7 @@ namespace Lorvomex.Common.StructTree.Struct
       {
         if (treeId > 0)
         {
-          if (iTree == null || ((IIdentifiable)iTree).Id.IntId != treeId)
+          if (iTree == null || iTree.Id.IntId != treeId)
           {
             Lorvomex.Common.StructTree.Tree.ITree tree;
             if (StructTree.Tree.FTree.GetTree(new CIdentifier(treeId, Guid.Empty), out tree).Success)

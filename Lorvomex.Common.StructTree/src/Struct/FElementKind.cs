@@ -2591,7 +2591,7 @@ namespace Lorvomex.Common.StructTree.Struct
         {
           tableSchema = null;
           CResult res = new CResult(EVRIVIKUtility.FormatString(Resources.CreatingBaseTable, baseTableName));
-          res.Add((object)baseTableName);
+          res.Add(baseTableName);
           // Skonstruuj tabele posredniczaca (base)
           DataTable table = new DataTable(Resources.BASE_TABLENAME_PREFIX + baseTableName);
           DataSet databaseDataset = new DataSet();

@@ -58,7 +58,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			CResult cResult = new CResult(Resources.GettingElementsOfKind);
 			DataSetStruct _DataSetStruct = FElements._DataSetStruct;
 			IDALResult iDALResult = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(_DataSetStruct.Elements, DALMaker.MakeSelectItems(new DataTable[1] { _DataSetStruct.Elements }), new IJoinCriteria[1] { new CJoinCriteria(new DataColumn[1] { _DataSetStruct.Elements.ElementKindIdColumn }, new DataColumn[1] { _DataSetStruct.ElementKinds.ElementKindIdColumn }, SSJoinType.LeftOuter) }, new ICondition[1] { DALMaker.MakeIdentifierCondition(elementKindId, _DataSetStruct.Elements.ElementKindIdColumn, _DataSetStruct.ElementKinds.GuidColumn) }, null, null));
-			if (((IResult)iDALResult).Success)
+			if (iDALResult.Success)
 			{
 				dt = new DataSetStruct.ElementsDataTable();
 				// preserveChanges is true, and MissingSchemaAction.Error makes the merge throw if
@@ -69,28 +69,28 @@ namespace Lorvomex.Common.StructTree.Struct
 			{
 				cResult.AddInfo(EVRIVIKUtility.FormatString(Resources.RUI_DAL_ERROR, Resources.GettingElementsOfKind));
 			}
-			return cResult.Check((IResult)iDALResult);
+			return cResult.Check(iDALResult);
 		}
 
 		[Obsolete("Używaj metody GetElements(IIdentifier elementKindId, bool readAttributes, out IList<IElement> list)")]
 		[ObsoleteFrom("10.2.8.0")]
 		public static IResult AllElementsOfKind(IElementKind elementKind, bool readAttributes, out IList<IElement> list)
 		{
-			return AllElementsOfKind(((IIdentifiable)elementKind).Id, readAttributes, DREnumerable<CElement>.DefaultBufferSize, out list);
+			return AllElementsOfKind(elementKind.Id, readAttributes, DREnumerable<CElement>.DefaultBufferSize, out list);
 		}
 
 		[Obsolete("Używaj metody GetElements(IIdentifier elementKindId, bool readAttributes, int largeCollectionStep, out IList<IElement> list)")]
 		[ObsoleteFrom("10.2.8.0")]
 		public static IResult AllElementsOfKind(IElementKind elementKind, bool readAttributes, int largeCollectionStep, out IList<IElement> list)
 		{
-			return AllElementsOfKind(((IIdentifiable)elementKind).Id, readAttributes, largeCollectionStep, out list);
+			return AllElementsOfKind(elementKind.Id, readAttributes, largeCollectionStep, out list);
 		}
 
 		[Obsolete("Używaj metody GetElements(IIdentifier elementKindId, out IList<IElement> list)")]
 		[ObsoleteFrom("10.2.8.0")]
 		public static IResult AllElementsOfKind(IElementKind elementKind, out IList<IElement> list)
 		{
-			return AllElementsOfKind(((IIdentifiable)elementKind).Id, readAttributes: false, DREnumerable<CElement>.DefaultBufferSize, out list);
+			return AllElementsOfKind(elementKind.Id, readAttributes: false, DREnumerable<CElement>.DefaultBufferSize, out list);
 		}
 
 		[Obsolete("Używaj metody GetElements(IIdentifier elementKindId, bool readAttributes, out DREnumerable<CElement> elements)")]
@@ -170,7 +170,7 @@ namespace Lorvomex.Common.StructTree.Struct
 		[ObsoleteFrom("10.2.8.0")]
 		public static IResult AllElementsOfKind(IElementKind elementKind, out DataSetStruct.ElementsDataTable list)
 		{
-			return AllElementsOfKind(((IIdentifiable)elementKind).Id, out list);
+			return AllElementsOfKind(elementKind.Id, out list);
 		}
 
 		[Obsolete("Używaj metody GetElements(IIdentifier elementKindId, out DREnumerable<CElement> elements)")]
@@ -424,14 +424,14 @@ namespace Lorvomex.Common.StructTree.Struct
 					// An element that already has an id is excluded from the match, so re-saving
 					// an unchanged element does not collide with its own row. A new element (empty
 					// id) is checked against every row of the kind.
-					if (new CIdentifier(((IIdentifiable)element).Id) != CIdentifier.Empty)
+					if (new CIdentifier(element.Id) != CIdentifier.Empty)
 					{
-						list.Add(DALMaker.MakeIdentifierCondition(((IIdentifiable)element).Id, elementsDataTable.ElementIdColumn, elementsDataTable.GuidColumn, SSOperationType.NotEqual));
+						list.Add(DALMaker.MakeIdentifierCondition(element.Id, elementsDataTable.ElementIdColumn, elementsDataTable.GuidColumn, SSOperationType.NotEqual));
 					}
 					// Shortcut uniqueness is checked only within one kind: the inner join keeps
 					// rows whose kind Guid equals the resolved kind's Guid. The same shortcut may
 					// appear under different kinds.
-					IDALResult iDALResult = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(elementsDataTable, resultColumns, new IJoinCriteria[1] { new CJoinCriteria(elementsDataTable.ElementKindIdColumn, elementKindsDataTable.ElementKindIdColumn, SSJoinType.LeftInner, new CCondition(elementKindsDataTable.GuidColumn, ((IIdentifiable)elementKind).Id.GuidId)) }, list.ToArray(), new IOrderedCol[0], new IAggregate[0]));
+					IDALResult iDALResult = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(elementsDataTable, resultColumns, new IJoinCriteria[1] { new CJoinCriteria(elementsDataTable.ElementKindIdColumn, elementKindsDataTable.ElementKindIdColumn, SSJoinType.LeftInner, new CCondition(elementKindsDataTable.GuidColumn, elementKind.Id.GuidId)) }, list.ToArray(), new IOrderedCol[0], new IAggregate[0]));
 					cResult.Check(iDALResult);
 					elementsDataTable.Merge(iDALResult.ResultDataSet.Tables["LastJoinRead"]);
 					if (elementsDataTable.Count > 0)
@@ -470,7 +470,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					element = new CElement();
-					((IDataState)element).DataState = DataState.Added;
+                    element.DataState = DataState.Added;
 				}
 			}
 			catch (Exception exc)
@@ -505,7 +505,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
 				{
 					element = new CElement();
-					((IDataState)element).DataState = DataState.Added;
+                    element.DataState = DataState.Added;
 					// When the caller passes only an int id, the Guid is looked up and written
 					// back into the caller's identifier object, which is then assigned to the
 					// element.

@@ -181,7 +181,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			// The master element must implement IComparable, because the cast throws otherwise. A
 			// null on either side leaves equal set to false without any error.
-			equal = ((IComparable)objMaster).CompareTo(objSlave) == 0;
+			equal = objMaster.CompareTo(objSlave) == 0;
 
 			return resultAcum;
 		}

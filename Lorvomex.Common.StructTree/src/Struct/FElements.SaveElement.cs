@@ -176,7 +176,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             // The conflicting ids are placed on the scope before
                             // _AddConflictElement runs; the cast requires cc.Ids to implement
                             // IList of IIdentifier.
-                            ObjectWriteScope.SetConflicts(element, cc, (IList<IIdentifier>)cc.Ids);
+                            ObjectWriteScope.SetConflicts(element, cc, cc.Ids);
 
                             res.Check(_AddConflictElement(element));
                             //jeżeli konflikt zmiany, to należy zapisać kolizję zmiany insertem (bez update najpierw element musiałby istnieć)

@@ -707,7 +707,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     {
                         if (relType.Id.GuidId != Guid.Empty)
                         {
-                            lRes.Check(RelationTypeExistsByGuid((Guid)relType.Id.GuidId, out result));
+                            lRes.Check(RelationTypeExistsByGuid(relType.Id.GuidId, out result));
                         }
                         else
                         {

@@ -319,7 +319,7 @@ namespace Lorvomex.Common.StructTree.Struct
                                 // Unlike the read by id, a new CStructure is built from the item,
                                 // so the caller gets a separate object rather than the one the
                                 // reader produced.
-                                iStructure = new CStructure((IStructure)item);
+                                iStructure = new CStructure(item);
                                 break;
                             }
                         }

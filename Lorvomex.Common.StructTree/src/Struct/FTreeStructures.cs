@@ -29,7 +29,7 @@ namespace Lorvomex.Common.StructTree.Struct
       get 
       {
         string dictKey = typeof(FTreeStructures).Name;
-        CSessionData data = (CSessionData)(FCommonServer.CurrentSession.GetData<CSessionData>(dictKey));
+        CSessionData data = FCommonServer.CurrentSession.GetData<CSessionData>(dictKey);
         if (data == null)
         {
           data = new CSessionData();

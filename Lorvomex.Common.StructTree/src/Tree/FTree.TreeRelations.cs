@@ -478,7 +478,7 @@ namespace Lorvomex.Common.StructTree.Tree
 
 
       if (retVal.Success)
-        dr = new DREnumerable<CTreeRelation>(reader as DbDataReader);
+        dr = new DREnumerable<CTreeRelation>(reader);
       return retVal;
     }
     #endregion 
