@@ -620,7 +620,7 @@ namespace Lorvomex.Common.StructTree.Struct
       {
         // The identifier is copied; a cached instance is dropped only when it no longer matches
         // the new id, so setting the same id keeps the loaded element.
-        defaultElement = value != null ? new CIdentifier(value) as CIdentifier : null;
+        defaultElement = value != null ? new CIdentifier(value) : null;
         if (defaultElementInstance != null)
         {
           if (defaultElement == null || !defaultElement.Equals(defaultElementInstance.Id))
@@ -689,7 +689,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       set
       {
-        suggestedElement = value != null ? new CIdentifier(value) as CIdentifier : null;
+        suggestedElement = value != null ? new CIdentifier(value) : null;
         if (suggestedElementInstance != null)
         {
           if (suggestedElement == null || !suggestedElement.Equals(suggestedElementInstance.Id))
@@ -754,7 +754,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
       set
       {
-        emptyElement = value != null ? new CIdentifier(value) as CIdentifier : null;
+        emptyElement = value != null ? new CIdentifier(value) : null;
         if (emptyElementInstance != null)
         {
           if (emptyElement == null || !emptyElement.Equals(emptyElementInstance.Id))

@@ -170,7 +170,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				// dimension; assign the property to replace attributes.
 				List<IDimAttribute> _DimAttributes = new List<IDimAttribute>();
 				foreach (CDimAttribute attrib in dimAttributes)
-					_DimAttributes.Add((IDimAttribute)attrib);
+					_DimAttributes.Add(attrib);
 				return _DimAttributes.ToArray();
 			}
 			set

@@ -27,7 +27,7 @@ namespace Lorvomex.Common.StructTree.Struct
 		public CClasificationDimensionUI(IDimension src) : base(src) { }
 		public CClasificationDimensionUI(IClasificationDimension src) : base(src) { }
 		public CClasificationDimensionUI(CClasificationDimensionUI src)
-		: base((IClasificationDimension)src)
+		: base(src)
 		{
 		}
 		public CClasificationDimensionUI() : base() { }

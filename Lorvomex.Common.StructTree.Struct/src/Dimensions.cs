@@ -289,7 +289,7 @@ namespace Lorvomex.Common.StructTree.Struct
             using (TransScope workScope = new TransScope())
             {
                 DataSetClasifications.ClasificationsToRefreshDataTable dtRefresh = new DataSetClasifications.ClasificationsToRefreshDataTable();
-                CResult.Verify(DALFExec.ExecuteCmd((IDALRequest)
+                CResult.Verify(DALFExec.ExecuteCmd(
                     new CDALRequest(dtRefresh,
                         new CCondition(dtRefresh.ClasificationIdColumn, SSOperationType.IsNull),
                         new CCondition(dtRefresh.StateColumn, (int)RecordStatus.New))));
@@ -495,8 +495,8 @@ namespace Lorvomex.Common.StructTree.Struct
                                            new ICondition[] { 
                                                     new CCondition(dimCol, 
                                                         cls.UseIntFK 
-                                                            ? (object)elem.Id.IntId 
-                                                            : (object)elem.Id.GuidId
+                                                            ? elem.Id.IntId
+                                                            : elem.Id.GuidId
                                                     ) 
                                            }
                                         )));

@@ -136,7 +136,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         return res;
                     }
                     //aktualizacja IdDodane
-                    clasification.Id.IntId = (int)clasRow.Id;
+                    clasification.Id.IntId = clasRow.Id;
 
                     /********************************************/
                     //2 utworzenie tabeli klasyfikacji
@@ -842,7 +842,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     fieldsProper.Add(new CResultColumn(kindsForColumn[DimColumnsNBIOrderdByBIOrder[i]].ElementIdColumn, classifDimsEIds[i]));
                 else
                 {
-                    fieldsProper.Add(new CResultColumn((DataColumn)null, classifDimsEIds[i]));
+                    fieldsProper.Add(new CResultColumn(null, classifDimsEIds[i]));
                 }
             }
 

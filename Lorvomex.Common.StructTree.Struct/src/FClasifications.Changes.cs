@@ -294,7 +294,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     {
                         equalOpDetClasID = true;
                         SessionData.DefineClasificationsOperationId
-                            = new CIdentifier(((IIdentifiable)op).Id);
+                            = new CIdentifier(op.Id);
                     }
                 }
             }
@@ -321,7 +321,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 else
                 {
                     SessionData.DefineClasificationsOperationId =
-                        new CIdentifier(((IIdentifiable)detClasifOp).Id);
+                        new CIdentifier(detClasifOp.Id);
                 }
             }
             return result;

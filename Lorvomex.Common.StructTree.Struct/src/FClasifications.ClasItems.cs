@@ -23,7 +23,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             // The Guid overload checks that clasificationGuid is not Guid.Empty, wraps it in a
             // CIdentifier and hands off to the same private reader as the IIdentifier overload.
-            var result = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.GetAllClasifiedItems,
+            var result = EVRIVIKParamsValidator.Validate(ClasificationsResources.GetAllClasifiedItems,
                 new CParamValidator("clasificationGuid", clasificationGuid, new object[] { null, Guid.Empty }));
             // Stops before any database work when a parameter fails or Initialize fails; items
             // then stays an empty list, never null.
@@ -54,7 +54,7 @@ namespace Lorvomex.Common.StructTree.Struct
         {
             items = new List<CClasItem>();
 
-            var result = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.GetAllClasifiedItems,
+            var result = EVRIVIKParamsValidator.Validate(ClasificationsResources.GetAllClasifiedItems,
                  new CParamValidator("clasificationId", clasificationId, !CIdentifier.IsNullOrEmpty(clasificationId)));
             if (!result || !result.Check(Initialize())) return result;
 
@@ -397,7 +397,7 @@ namespace Lorvomex.Common.StructTree.Struct
         [Obsolete("Proszę używać metody FillClasItem(IClasItem item, IIdentifier clasificationId, Dictionary<string, string> uis, Dictionary<string, string> values)", false)]
         public static IResult FillClasItem(IClasItem item, Guid clasificationGuid, Dictionary<string, string> uis, Dictionary<string, string> values)
         {
-            CResult result = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.FillClasItem,
+            CResult result = EVRIVIKParamsValidator.Validate(ClasificationsResources.FillClasItem,
                 new CParamValidator("clasificationGuid", clasificationGuid, new object[] { null, Guid.Empty }),
                 new CParamValidator("item", item));
             if (!result || !result.Check(Initialize())) return result;
@@ -419,7 +419,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
         public static IResult FillClasItem(IClasItem item, IIdentifier clasificationId, Dictionary<string, string> uis, Dictionary<string, string> values)
         {
-            CResult result = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.FillClasItem,
+            CResult result = EVRIVIKParamsValidator.Validate(ClasificationsResources.FillClasItem,
                  new CParamValidator("clasificationId", clasificationId, !CIdentifier.IsNullOrEmpty(clasificationId)),
                 new CParamValidator("item", item));
             if (!result || !result.Check(Initialize())) return result;
@@ -683,7 +683,7 @@ namespace Lorvomex.Common.StructTree.Struct
         {
             dalCondition = null;
 
-            var validationResult = (CResult)EVRIVIKParamsValidator.Validate(
+            var validationResult = EVRIVIKParamsValidator.Validate(
                   "FClasifications.TranslateCDConditions"
                 , new CParamValidator("critCondition", critCondition, new object[] { null })
                 , new CParamValidator("tables", tables, new object[] { null })

@@ -290,7 +290,7 @@ namespace Lorvomex.Common.StructTree.Struct
             // Identity, name, description, dimension list, user, application and owner must all be
             // set. Guid.Empty and the empty string count as missing, just like null.
             result = EVRIVIKParamsValidator.Validate("Modyfikacja definicji klasyfikacji", new CParamValidator[] { 
-                new CParamValidator("clasificationDef.Id.GuidId", ((IIdentifiable) clasificationDef).Id.GuidId, new object[] { null, Guid.Empty }), 
+                new CParamValidator("clasificationDef.Id.GuidId",  clasificationDef.Id.GuidId, new object[] { null, Guid.Empty }), 
                 new CParamValidator("clasificationDef.Name", clasificationDef.Name, new object[] { null, string.Empty }), 
                 new CParamValidator("clasificationDef.Description", clasificationDef.Description, new object[] { null, string.Empty }), 
                 new CParamValidator("clasificationDef.ClassificationDimensions", clasificationDef.ClasificationDimensions, null), 
@@ -322,11 +322,11 @@ namespace Lorvomex.Common.StructTree.Struct
                 IClasificationDef modifiedDef = clasificationDef;
                 IClasificationDef existingDef = null;
 
-                result.Check(_GetClasificationDef(((IIdentifiable) clasificationDef).Id, out existingDef));
+                result.Check(_GetClasificationDef(clasificationDef.Id, out existingDef));
 
                 if (existingDef == null)
                 {
-                    result.Add(new ClasificationDefNotFoundException(((IIdentifiable) clasificationDef).Id));
+                    result.Add(new ClasificationDefNotFoundException(clasificationDef.Id));
                     return result;
                 }
 
@@ -397,13 +397,13 @@ namespace Lorvomex.Common.StructTree.Struct
                     // wykonaj usunięcia
                     if (dimsToRemove.Count > 0)
                     {
-                        result.Check(_RemoveDimsFromClasificationDef(((IIdentifiable) existingDef).Id, dimsToRemove));
+                        result.Check(_RemoveDimsFromClasificationDef(existingDef.Id, dimsToRemove));
                     }
 
                     // wykonaj dodania
                     if (dimsToAdd.Count > 0)
                     {
-                        result.Check(_AddDimsToClasificationDef(((IIdentifiable) existingDef).Id, dimsToAdd));
+                        result.Check(_AddDimsToClasificationDef(existingDef.Id, dimsToAdd));
                     }
 
                     // obsługa krotek w tabeli klasyfikacji powiązanych z wymiarami
@@ -424,7 +424,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     // matching below compares each stored binding with the dimension carrying the
                     // same integer id in the modified definition. A stored binding with no
                     // matching dimension is left untouched.
-                    if (!(bool)result.Check(DALFExec.ExecuteCmd(new CDALRequest(clasificationDims, new ICondition[] { new CCondition(clasificationDims.ClasificationsDefIdColumn, ((IIdentifiable) existingDef).Id.IntId) }))))
+                    if (!(bool)result.Check(DALFExec.ExecuteCmd(new CDALRequest(clasificationDims, new ICondition[] { new CCondition(clasificationDims.ClasificationsDefIdColumn, existingDef.Id.IntId) }))))
                     {
                         return result;
                     }
@@ -569,7 +569,7 @@ namespace Lorvomex.Common.StructTree.Struct
                             clasificationsDefs.Columns.Remove(clasificationsDefs.BIDimsMaxCountColumn);
                         }
 
-                        CDALRequest DALrequest = new CDALRequest(clasificationsDefs, new ICondition[] { new CCondition(clasificationsDefs.GuidColumn, ((IIdentifiable) existingDef).Id.GuidId) });
+                        CDALRequest DALrequest = new CDALRequest(clasificationsDefs, new ICondition[] { new CCondition(clasificationsDefs.GuidColumn, existingDef.Id.GuidId) });
                         // The definition is looked up by GUID, which is unique, so one row is
                         // enough.
                         DALrequest.RowsToRetrieve = 1;
@@ -604,7 +604,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     if (bIDimsMaxCountModified || orderModified)
                     {
                         List<IIdentifier> clasificationIds;
-                        result.Check(_GetClasificationsIds(((IIdentifiable) existingDef).Id.IntId, out clasificationIds));
+                        result.Check(_GetClasificationsIds(existingDef.Id.IntId, out clasificationIds));
                         if (result.Success && clasificationIds != null)
                         {
                             foreach (IIdentifier clasificationId in clasificationIds)

@@ -458,7 +458,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				// Skip check between consecutive BI orders in ascending key order; any jump
 				// greater than one fails, e.g. orders 1,2,4 fail at 4 because 2 < 4 - 1. The first
 				// key is not checked, so numbering may start at any value such as 3,4,5.
-				if (prev != null && (int?)prev < (int)current - 1)
+				if (prev != null && prev < current - 1)
 				{
 					ret.Add(new ClasificationException("Brak ciągłości numerów porządkowych wymiarów dla BI"));
 					return ret;

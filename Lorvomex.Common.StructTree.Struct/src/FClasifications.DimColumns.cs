@@ -631,7 +631,7 @@ namespace Lorvomex.Common.StructTree.Struct
                            result.Check(FElements.GetElement(elementId, out element));
                         // A default that resolves to no element is left out of the dictionary.
                         if (element != null)
-                           dimensionsNdefaults.Add(dimension.Id.IntId, ((IIdentifiable)(element)).Id);
+                           dimensionsNdefaults.Add(dimension.Id.IntId, element.Id);
                      }
                   }
                }

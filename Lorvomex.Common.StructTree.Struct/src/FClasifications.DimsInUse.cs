@@ -125,7 +125,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
                 // Matches records whose dimension column holds a value; one row is enough, so
                 // RowsToRetrieve is 1.
-                CCondition includeCondition = new CCondition(table.Columns[dimColName], SSOperationType.NotEqual, (DataColumn)null);
+                CCondition includeCondition = new CCondition(table.Columns[dimColName], SSOperationType.NotEqual, null);
 
                 IDALResult DALRes = DALFExec.ExecuteCmd(new CDALRequest(table, new ICondition[] { includeCondition }) { RowsToRetrieve = 1 });
 				if (!retVal.Check(DALRes)) return retVal;

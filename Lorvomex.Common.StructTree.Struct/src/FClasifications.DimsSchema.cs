@@ -60,7 +60,7 @@ namespace Lorvomex.Common.StructTree.Struct
             // The table schema is upgraded before indexes and relations are built, because those
             // commands refer to the newly added columns.
             results.Check(Lorvomex.Common.DAL.DALFExec.ExecuteCmd(
-                DAL.DALMaker.MakeRequest("EVRIVIKReservedCommandUpgradeTable", clasificationDataTable)) as Defs.IResult);
+                DAL.DALMaker.MakeRequest("EVRIVIKReservedCommandUpgradeTable", clasificationDataTable)));
             if (results.Error)
                 return results;
             if (indexColNamesFromDims.Count > 0)
@@ -68,7 +68,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 (clasificationDataTable.ExtendedProperties["ExtendedAttribute"] as Defs.DALExtendedPropAttribute)
                     .CreateIndexColumn = indexColNamesFromDims.ToArray();
                 results.Check(Lorvomex.Common.DAL.DALFExec.ExecuteCmd(
-                    "EVRIVIKReservedCommandCreateIndexes", clasificationDataTable) as Defs.IResult);
+                    "EVRIVIKReservedCommandCreateIndexes", clasificationDataTable));
             }
             // The change-tracking and shadow columns are removed from the cached table after the
             // schema update. This keeps them out of the relation install and the view that follow.
@@ -104,7 +104,7 @@ namespace Lorvomex.Common.StructTree.Struct
                         return results;
                     }
                     results.Check(Lorvomex.Common.DAL.DALFExec.ExecuteCmd(
-                        DAL.DALMaker.MakeRequest("EVRIVIKReservedCommandInstallRelations", clasificationDataTable)) as Defs.IResult);
+                        DAL.DALMaker.MakeRequest("EVRIVIKReservedCommandInstallRelations", clasificationDataTable)));
                     if (!results.Success)
                     {
                         return results;
@@ -214,7 +214,7 @@ namespace Lorvomex.Common.StructTree.Struct
             // present, so the command can see every relation it has to drop.
             if (DALExecute)
                 results.Check(Lorvomex.Common.DAL.DALFExec.ExecuteCmd(
-                    DAL.DALMaker.MakeRequest("EVRIVIKReservedCommandUninstallRelations", clDt)) as Defs.IResult);
+                    DAL.DALMaker.MakeRequest("EVRIVIKReservedCommandUninstallRelations", clDt)));
 
             foreach (var dimId in dimIds)
             {
@@ -328,7 +328,7 @@ namespace Lorvomex.Common.StructTree.Struct
             }
 
             results.Check(Lorvomex.Common.DAL.DALFExec.ExecuteCmd(
-                DAL.DALMaker.MakeRequest("EVRIVIKReservedCommandUpgradeTable", clDt)) as Defs.IResult);
+                DAL.DALMaker.MakeRequest("EVRIVIKReservedCommandUpgradeTable", clDt)));
             if (results.Error)
                 return results;
             results.Check(DAL.FDataHistory.RemoveLastModifiedColumn(clDt));
@@ -499,7 +499,7 @@ namespace Lorvomex.Common.StructTree.Struct
         {
             CClasificationDef clsDef = clasifDef as CClasificationDef;
             Defs.CResult rsr = Defs.EVRIVIKParamsValidator.Validate("FClasifications.SaveClasificationDef",
-                    new Defs.CParamValidator("clasificationDef", clsDef, null)) as Defs.CResult;
+                    new Defs.CParamValidator("clasificationDef", clsDef, null));
             if (!rsr.Success)
                 return rsr;
             rsr.Check(Initialize());
@@ -549,7 +549,7 @@ namespace Lorvomex.Common.StructTree.Struct
         public static Defs.IResult SaveClasification(IClasification clasification)
         {
             Defs.CResult rzo = Defs.EVRIVIKParamsValidator.Validate("FClasifications.SaveClasification",
-               new Defs.CParamValidator("clasification", clasification, null)) as Defs.CResult;
+               new Defs.CParamValidator("clasification", clasification, null));
             if (!rzo.Success)
                 return rzo;
             rzo.Check(Initialize());

@@ -104,7 +104,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				if( SessionData.ClasificationTablesDataSet.Tables.Contains( dtElementsClasTable.TableName ) == true )
 					dtElementsClasTable = SessionData.ClasificationTablesDataSet.Tables[dtElementsClasTable.TableName];
 				else
-					SessionData.ClasificationTablesDataSet.Tables.Add( (DataTable)dtElementsClasTable );
+					SessionData.ClasificationTablesDataSet.Tables.Add(dtElementsClasTable);
 
 				if( result.Check( _UpdateMixedColumns( clasOLD, clasNew, clasificationDataTable, dtHistory, classifiedTable, dtElementsClasTable, ClasificationElementIdCol, sourceNamesToClasDimsCols ) ).Error )
 					return result;
@@ -229,9 +229,9 @@ namespace Lorvomex.Common.StructTree.Struct
 
 			IUpdateItem upItem = null;
 			if( clasOLD.UseIntFK == true )
-				upItem = new CUpdateColumn( ( DataColumn )table.Columns[columnName], ( DataColumn )table.Columns[columnName + ClasGuidColumnName] );
+				upItem = new CUpdateColumn(table.Columns[columnName], table.Columns[columnName + ClasGuidColumnName]);
 			else
-				upItem = new CUpdateColumn( ( DataColumn )table.Columns[columnName], ( DataColumn )table.Columns[columnName + "INT"] );
+				upItem = new CUpdateColumn(table.Columns[columnName], table.Columns[columnName + "INT"]);
 
 			return DALFExec.ExecuteCmd( new CDALUpdateRequest( table, new IUpdateItem[1] { upItem }, resultCols ) );
 		}
@@ -326,7 +326,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				if( SessionData.ClasificationTablesDataSet.Tables.Contains( dtElementsClasTable.TableName ) == true )
 					dtElementsClasTable = SessionData.ClasificationTablesDataSet.Tables[dtElementsClasTable.TableName];
 				else
-					SessionData.ClasificationTablesDataSet.Tables.Add( (DataTable)dtElementsClasTable );
+					SessionData.ClasificationTablesDataSet.Tables.Add(dtElementsClasTable);
 
 				result.Check( _UpdateNewColumnsInMixedTable( clasOLD, clasificationDataTable, dtHistory, ClasificationElementIdCol, elementRelatedColumnsNames ) );
 

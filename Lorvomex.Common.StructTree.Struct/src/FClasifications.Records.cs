@@ -19,7 +19,7 @@ namespace Lorvomex.Common.StructTree.Struct
         {
             values = null;
 
-            CResult lResult = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.ClasificationGetElement,
+            CResult lResult = EVRIVIKParamsValidator.Validate(ClasificationsResources.ClasificationGetElement,
                 new CParamValidator("clasificationId", clasificationId, !CIdentifier.IsNullOrEmpty(clasificationId)),
                 new CParamValidator("recordId", recordId, !CIdentifier.IsNullOrEmpty(recordId)));
 
@@ -243,7 +243,7 @@ namespace Lorvomex.Common.StructTree.Struct
             // inner call overwrites it, though, so values can still be null on return.
             values = new Dictionary<string, object>();
 
-            CResult lResult = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.ClasificationGetElement,
+            CResult lResult = EVRIVIKParamsValidator.Validate(ClasificationsResources.ClasificationGetElement,
                 new CParamValidator("clasificationId", clasificationId, !CIdentifier.IsNullOrEmpty(clasificationId)),
                 new CParamValidator("recordId", recordId, !CIdentifier.IsNullOrEmpty(recordId)));
 
@@ -276,7 +276,7 @@ namespace Lorvomex.Common.StructTree.Struct
         {
             table = null;
 
-            CResult lResult = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.ClasificationGetElement,
+            CResult lResult = EVRIVIKParamsValidator.Validate(ClasificationsResources.ClasificationGetElement,
                 new CParamValidator("clasificationId", clasificationId, !CIdentifier.IsNullOrEmpty(clasificationId)),
                 new CParamValidator("recordId", recordId, !CIdentifier.IsNullOrEmpty(recordId)));
 
@@ -311,7 +311,7 @@ namespace Lorvomex.Common.StructTree.Struct
         {
             table = null;
 
-            CResult lResult = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.ClasificationGetAllElements,
+            CResult lResult = EVRIVIKParamsValidator.Validate(ClasificationsResources.ClasificationGetAllElements,
                  new CParamValidator("clasificationId", clasificationId, !CIdentifier.IsNullOrEmpty(clasificationId)));
             if (!lResult || !lResult.Check(Initialize()))
                 return lResult;
@@ -346,7 +346,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             // This validation passes no parameter validators, so a null classificationId or record
             // list is not rejected here. Whatever happens with it is up to the inner query.
-            CResult lResult = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.ClasificationGetElements);
+            CResult lResult = EVRIVIKParamsValidator.Validate(ClasificationsResources.ClasificationGetElements);
 
             if (!lResult || !lResult.Check(Initialize()))
                 return lResult;
@@ -377,7 +377,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
             // The classificationId is not validated here either, unlike the DataTable overload of
             // GetAllRecords.
-            CResult lResult = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.ClasificationGetAllElements);
+            CResult lResult = EVRIVIKParamsValidator.Validate(ClasificationsResources.ClasificationGetAllElements);
 
             lResult.Check(Initialize());
 
@@ -550,7 +550,7 @@ namespace Lorvomex.Common.StructTree.Struct
             // The null passed as the third argument of each validator appears to put no extra
             // condition on the parameter. Whether a null argument is rejected depends on the
             // validator.
-            CResult lResult = (CResult)EVRIVIKParamsValidator.Validate("Klasyfikacja rekordu w zadanej klasyfikacji za pomocą zadanych wartości wymiarów",
+            CResult lResult = EVRIVIKParamsValidator.Validate("Klasyfikacja rekordu w zadanej klasyfikacji za pomocą zadanych wartości wymiarów",
                 new CParamValidator("clasificationId", clasificationId, null),
                 new CParamValidator("elementId", recordId, null),
                 new CParamValidator("dimsValues", dimsValues, null));
@@ -593,7 +593,7 @@ namespace Lorvomex.Common.StructTree.Struct
         /// <returns>Wynik operacji</returns>
         public static IResult ClasifyRecord(IIdentifier clasificationId, IIdentifier recordId, Dictionary<IIdentifier, IIdentifier> dimsValues)
         {
-            CResult lResult = (CResult)EVRIVIKParamsValidator.Validate("Klasyfikacja rekordu w zadanej klasyfikacji za pomocą zadanych wartości wymiarów",
+            CResult lResult = EVRIVIKParamsValidator.Validate("Klasyfikacja rekordu w zadanej klasyfikacji za pomocą zadanych wartości wymiarów",
                 new CParamValidator("clasificationId", clasificationId, null),
                 new CParamValidator("elementId", recordId, null),
                 new CParamValidator("dimsValues", dimsValues, null));
@@ -643,7 +643,7 @@ namespace Lorvomex.Common.StructTree.Struct
         {
             // Neither argument is validated in this overload, so a null record list or a null
             // dimsValues goes on to _ClasifyRecords.
-            CResult lResult = (CResult)EVRIVIKParamsValidator.Validate("Klasyfikacja rekordów w zadanej klasyfikacji za pomocą zadanych wartości wymiarów");
+            CResult lResult = EVRIVIKParamsValidator.Validate("Klasyfikacja rekordów w zadanej klasyfikacji za pomocą zadanych wartości wymiarów");
 
             lResult.Check(Initialize());
             if (!lResult.Success)
@@ -673,7 +673,7 @@ namespace Lorvomex.Common.StructTree.Struct
         /// <returns>Wynik operacji</returns>
         public static IResult ClasifyRecords(IIdentifier clasificationId, List<IIdentifier> recordsIds, Dictionary<IIdentifier, IIdentifier> dimsValues)
         {
-            CResult lResult = (CResult)EVRIVIKParamsValidator.Validate("Klasyfikacja rekordów w zadanej klasyfikacji za pomocą zadanych wartości wymiarów");
+            CResult lResult = EVRIVIKParamsValidator.Validate("Klasyfikacja rekordów w zadanej klasyfikacji za pomocą zadanych wartości wymiarów");
 
             lResult.Check(Initialize());
             if (!lResult.Success)

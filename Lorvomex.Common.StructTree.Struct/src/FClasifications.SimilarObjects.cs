@@ -753,7 +753,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			/// <param name="changeType">typ zmiany</param>
 			internal ChangedClasificationDefEventArgs(IClasificationDef clasificationDef,
 				DataChangeType changeType)
-				: base((clasificationDef as IIdentifiable).Id, changeType)
+				: base(clasificationDef.Id, changeType)
 			{
 				this.clasificationDef = clasificationDef;
 			}

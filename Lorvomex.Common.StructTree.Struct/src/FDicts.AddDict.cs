@@ -23,7 +23,7 @@ namespace Lorvomex.Common.StructTree.Struct
       // is read in the second check.
       CResult result = EVRIVIKParamsValidator.Validate ("Usunięcie z roli określonego prawa do słownika", new IParamValidator[3]
       {
-        new CParamValidator ("dict", dict, (object[]) null),
+        new CParamValidator ("dict", dict,  null),
         new CParamValidator ("roleId", roleId, new object[2]
         {
           null,
@@ -41,7 +41,7 @@ namespace Lorvomex.Common.StructTree.Struct
       // dictionary without that element cannot have rights revoked.
       result.Add (EVRIVIKParamsValidator.Validate ("Usunięcie z roli określonego prawa do słownika", new IParamValidator[1]
       {
-        new CParamValidator ("dict.ElementInMainDict", dict.ElementInMainDict, (object[]) null)
+        new CParamValidator ("dict.ElementInMainDict", dict.ElementInMainDict,  null)
       }));
       if (result.Error || !(bool) result.Check (FDicts.Initialize ()))
         return result;
@@ -61,9 +61,9 @@ namespace Lorvomex.Common.StructTree.Struct
     {
       CResult result = EVRIVIKParamsValidator.Validate ("Usunięcie z ról określonych praw do słowników", new IParamValidator[3]
       {
-        new CParamValidator ("dicts", dicts, (object[]) null),
-        new CParamValidator ("roleIds", roleIds, (object[]) null),
-        new CParamValidator ("operationIds", operationIds, (object[]) null)
+        new CParamValidator ("dicts", dicts,  null),
+        new CParamValidator ("roleIds", roleIds,  null),
+        new CParamValidator ("operationIds", operationIds,  null)
       });
       if (result.Error)
         return result;
@@ -96,7 +96,7 @@ namespace Lorvomex.Common.StructTree.Struct
             if (dict.ElementInMainDict != null)
               list.Add (dict.ElementInMainDict.Id);
           }
-          return FPermissions.DenyRolesAccessToElements ((IEnumerable<IIdentifier>) roleIds, (IEnumerable<IIdentifier>) operationIds, (IEnumerable<IIdentifier>) list);
+          return FPermissions.DenyRolesAccessToElements (roleIds, operationIds, list);
         }
       }
       catch (Exception ex)
@@ -129,7 +129,7 @@ namespace Lorvomex.Common.StructTree.Struct
           {
             try
             {
-              IDict dict = (IDict) null;
+              IDict dict = null;
               // Added reports the new dictionary, while Modified and Deleted report the old one.
               // Any other change type reports null.
               switch (changeType)
@@ -253,7 +253,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
     internal static IDict InstanceFromRow(DataSetStruct.DictionariesRow row)
     {
-      IElementKind ek = (IElementKind) null;
+      IElementKind ek = null;
       if (row.ElementKindsRow != null)
       {
         ek = FElementKind.InstanceFromRow (row.ElementKindsRow);
@@ -262,25 +262,25 @@ namespace Lorvomex.Common.StructTree.Struct
       {
         // When the row has no joined element-kind row, the kind is looked up by its integer id. A
         // failure or a not-found warning makes the row unusable, and null is returned.
-        IResult result = FElementKind.GetElementKind ((IIdentifier) new CIdentifier (row.ElementKindId, Guid.Empty), out ek);
+        IResult result = FElementKind.GetElementKind (new CIdentifier(row.ElementKindId, Guid.Empty), out ek);
         if (!result.Success || result.HasWarnings (true, typeof (ElementKindNotFoundWarning)))
-          return (IDict) null;
+          return null;
       }
-      IIdentifier nonSetElementId = (IIdentifier) null;
-      IIdentifier suggestedElementId = (IIdentifier) null;
-      IIdentifier defaultElementId = (IIdentifier) null;
+      IIdentifier nonSetElementId = null;
+      IIdentifier suggestedElementId = null;
+      IIdentifier defaultElementId = null;
       if (!row.IsDefaultElementIdNull ())
-        defaultElementId = (IIdentifier) new CIdentifier (row.DefaultElementId);
+        defaultElementId = new CIdentifier(row.DefaultElementId);
       if (!row.IsSuggestedElementIdNull ())
-        suggestedElementId = (IIdentifier) new CIdentifier (row.SuggestedElementId);
+        suggestedElementId = new CIdentifier(row.SuggestedElementId);
       if (!row.IsNonSetElementIdNull ())
-        nonSetElementId = (IIdentifier) new CIdentifier (row.NonSetElementId);
+        nonSetElementId = new CIdentifier(row.NonSetElementId);
       // The instance is built without extended attributes or a main-dictionary element. These must
       // be filled in separately if they are needed.
-      return (IDict) new CDict (ek.Id.IntId, ek.Id.GuidId, ek.Shortcut, ek.Name, ek.Owner, ek.InfoHandler, ek.BulkInfoHandler, row.ChangesLogged, row.HasAccount, (IEnumerable<IExAttribute>) null, defaultElementId, suggestedElementId, nonSetElementId, (IElement) null, row.Guid, (FDicts.DictsType) row.DictsType, row.EditableInUI)
+      return new CDict(ek.Id.IntId, ek.Id.GuidId, ek.Shortcut, ek.Name, ek.Owner, ek.InfoHandler, ek.BulkInfoHandler, row.ChangesLogged, row.HasAccount, null, defaultElementId, suggestedElementId, nonSetElementId, null, row.Guid, (FDicts.DictsType)row.DictsType, row.EditableInUI)
       {
-        BaseTableName = ek.BaseTableName,
-        BaseTableSchema = ek.BaseTableSchema
+          BaseTableName = ek.BaseTableName,
+          BaseTableSchema = ek.BaseTableSchema
       };
     }
 
@@ -288,8 +288,8 @@ namespace Lorvomex.Common.StructTree.Struct
     {
       // A dictionary with an empty id is stored with ElementKindId -1 and a freshly generated
       // Guid.
-      r.ElementKindId = !d.Id.Equals ((object) CIdentifier.Empty) ? d.Id.IntId : -1;
-      r.Guid = !d.Id.Equals ((object) CIdentifier.Empty) ? d.Id.GuidId : Guid.NewGuid ();
+      r.ElementKindId = !d.Id.Equals (CIdentifier.Empty) ? d.Id.IntId : -1;
+      r.Guid = !d.Id.Equals (CIdentifier.Empty) ? d.Id.GuidId : Guid.NewGuid ();
       r.ChangesLogged = d.ChangesLogged;
       r.HasAccount = d.HasAccount;
       if (d.DefaultElement == null || d.DefaultElement.GuidId == Guid.Empty)
@@ -326,9 +326,9 @@ namespace Lorvomex.Common.StructTree.Struct
 
     private static IResult _AddDict(IDict dict, out DataSetStruct.DictionariesRow dr)
     {
-      dr = (DataSetStruct.DictionariesRow) null;
+      dr = null;
       CResult result = new CResult (FDictsResources.AddingNewDictionary);
-      result.Add (FDicts.CanChangeDict ((IDict) null, dict, DataChangeType.Add));
+      result.Add (FDicts.CanChangeDict (null, dict, DataChangeType.Add));
       if (!result.Success)
         return result;
       using (TransScope transScope = new TransScope (TransactionScopeOption.Required))
@@ -336,7 +336,7 @@ namespace Lorvomex.Common.StructTree.Struct
         // Saving the element kind may change the dictionary's DataState, so the state is put back
         // afterwards for the steps that follow.
         DataState dataState = dict.DataState;
-        result.Add (FElementKind.SaveElementKind ((IElementKind) dict));
+        result.Add (FElementKind.SaveElementKind (dict));
         if (!result.Success)
           return result;
         if (dict.DataState != dataState)
@@ -350,19 +350,19 @@ namespace Lorvomex.Common.StructTree.Struct
         dr.SetDefaultElementIdNull ();
         dr.SetSuggestedElementIdNull ();
         dr.SetNonSetElementIdNull ();
-        dictionariesDataTable.Rows.Add ((DataRow) dr);
+        dictionariesDataTable.Rows.Add (dr);
         // In a conflict action the new row is registered as a possible conflict on its Guid column
         // before anything else is written.
-        if (ObjectWriteScope.IsConflictAction && !(bool) result.Add (FConflicts.RegisterConflictInScope ((DataRow) dr, (DataColumn) null, dictionariesDataTable.GuidColumn)))
+        if (ObjectWriteScope.IsConflictAction && !(bool) result.Add (FConflicts.RegisterConflictInScope (dr, null, dictionariesDataTable.GuidColumn)))
           return result;
         if (!result.Success)
           return result;
-        IIdentifier id = (IIdentifier) null;
+        IIdentifier id = null;
         // The main dictionary is its own parent. Every other dictionary needs the main
         // dictionary's id, and failing to get it throws so that the transaction rolls back.
         if (dict.Id.GuidId != FDicts.GUID_MAIN_DICT)
         {
-          result.Add ((IResult) FDicts._GetMainDict (out id));
+          result.Add (FDicts._GetMainDict(out id));
           if (!result.Success || id == null)
             throw new Exception ("Nie można pobrać instancji głównego słownika.");
         }
@@ -377,11 +377,11 @@ namespace Lorvomex.Common.StructTree.Struct
           {
             // A new element in the main dictionary gets the dictionary's id, code, name, activity
             // and extended attributes, with an empty account number.
-            CElement element = new CElement (dict.Id, dict.Shortcut, dict.Name, dict.Active, string.Empty, string.Empty, (IEnumerable<IExAttribute>) dict.ExtendedAttributes, id);
+            CElement element = new CElement (dict.Id, dict.Shortcut, dict.Name, dict.Active, string.Empty, string.Empty, dict.ExtendedAttributes, id);
             element.AccountNo = string.Empty;
-            ((CDataTargetFasade) element).DataState = DataState.Added;
-            result.Add (FElements.SaveElement ((IElement) element));
-            dict.ElementInMainDict = (IElement) element;
+                        element.DataState = DataState.Added;
+            result.Add (FElements.SaveElement (element));
+            dict.ElementInMainDict = element;
             if (FCommonServer.CurrentSession.CommonDataSessionState == CommonDataState.CommonData)
               dict.ElementInMainDict.CompleteRead = true;
           }
@@ -389,7 +389,7 @@ namespace Lorvomex.Common.StructTree.Struct
           {
             // An element supplied by the caller is overwritten to mirror the dictionary, including
             // an id rebuilt from the dictionary Guid.
-            dict.ElementInMainDict.Id = (IIdentifier) new CIdentifier (dict.Id.GuidId);
+            dict.ElementInMainDict.Id = new CIdentifier(dict.Id.GuidId);
             dict.ElementInMainDict.Shortcut = dict.Shortcut;
             dict.ElementInMainDict.Title = dict.Name;
             dict.ElementInMainDict.ElementKind = FDicts.m_MainDictId;
@@ -405,7 +405,7 @@ namespace Lorvomex.Common.StructTree.Struct
         }
         if (!result.Success)
           return result;
-        result.Add ((IResult) DALFExec.ExecuteCmd ((IDALRequest) DALMaker.MakeRequest ("EVRIVIKReservedCommandSave", (DataTable) dictionariesDataTable)));
+        result.Add (DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", dictionariesDataTable)));
         if (!result.Success)
           return result;
         if (dict.DefaultElementInstance != null && result.Success)
@@ -429,7 +429,7 @@ namespace Lorvomex.Common.StructTree.Struct
         // The second save runs only when at least one element reference was filled in, which
         // leaves the row Modified. It is skipped during a conflict action.
         if (result.Success && dictionariesDataTable[0].RowState == DataRowState.Modified && !ObjectWriteScope.IsConflictAction)
-          result.Add ((IResult) DALFExec.ExecuteCmd ((IDALRequest) DALMaker.MakeRequest ("EVRIVIKReservedCommandSave", (DataTable) dictionariesDataTable)));
+          result.Add (DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", dictionariesDataTable)));
         // The creating user is granted every configured operation on the new dictionary.
         // Operations that are not configured are left out, and the main dictionary gets no grants.
         if (result.Success && dict.Id.GuidId != FDicts.GUID_MAIN_DICT)
@@ -453,11 +453,11 @@ namespace Lorvomex.Common.StructTree.Struct
             operationIdList.Add (FDicts.SessionData.DelegateOperationId);
           if (operationIdList.Count > 0)
           {
-            IIdentifier userId = (IIdentifier) null;
-            result.CheckAndVerify ((IResult) FLoginService.GetCurrentUserIdWithoutLogon (out userId));
+            IIdentifier userId = null;
+            result.CheckAndVerify (FLoginService.GetCurrentUserIdWithoutLogon(out userId));
             if (!CIdentifier.IsNullOrEmpty (userId))
             {
-              CResult grantResult = (CResult) null;
+              CResult grantResult = null;
               // AddingNewDict is set only for the duration of the grant, under a lock on the
               // session data. It is cleared in finally even if the grant throws.
               lock (FDicts.SessionData)
@@ -465,13 +465,13 @@ namespace Lorvomex.Common.StructTree.Struct
                 try
                 {
                   FDicts.SessionData.AddingNewDict = true;
-                  grantResult = new CResult (FPermissions.GrantAccessToElement ((IEnumerable<IIdentifier>) new IIdentifier[1]
+                  grantResult = new CResult (FPermissions.GrantAccessToElement (new IIdentifier[1]
                   {
                     userId
-                  }, (IEnumerable<IIdentifier>) new IIdentifier[1]
+                  }, new IIdentifier[1]
                   {
                     dict.ElementInMainDict.Id
-                  }, (IEnumerable<IIdentifier>) operationIdList.ToArray ()));
+                  }, operationIdList.ToArray()));
                 }
                 finally
                 {
@@ -485,7 +485,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 Exception[] errors = grantResult.GetErrors (true, typeof (FPermOperationNotFoundException));
                 grantResult.RemoveError (errors);
               }
-              result.CheckAndVerify ((IResult) grantResult);
+              result.CheckAndVerify (grantResult);
             }
           }
         }
@@ -519,8 +519,8 @@ namespace Lorvomex.Common.StructTree.Struct
 
     private static CResult DalSaveExceptionsInterpreter(CResult res, IDict dict)
     {
-      IList<IIdentifier> identifiers = (IList<IIdentifier>) new List<IIdentifier> ();
-      CResult cresult = new CResult ((IResult) res);
+      IList<IIdentifier> identifiers = new List<IIdentifier>();
+      CResult cresult = new CResult (res);
       if (!cresult.Success)
       {
         // Lookups of the conflicting records run in a new transaction, separate from the one in
@@ -532,8 +532,8 @@ namespace Lorvomex.Common.StructTree.Struct
             DALSaveUQConstraintException ex = (DALSaveUQConstraintException) error;
             if (ex.UQConstraintName == "UC_ElementKinds_Shortcut")
             {
-              cresult.AddInfo (EVRIVIKUtility.FormatString ("Istnieje już słownik o kodzie \"{0}\"", (object) dict.Shortcut));
-              DataSetStruct.DictionariesRow drD = (DataSetStruct.DictionariesRow) null;
+              cresult.AddInfo (EVRIVIKUtility.FormatString ("Istnieje już słownik o kodzie \"{0}\"", dict.Shortcut));
+              DataSetStruct.DictionariesRow drD = null;
               IResult dictByShortcut = FDicts._GetDictByShortcut (dict.Shortcut, out drD);
               // If the conflicting dictionary cannot be found, the lookup result is returned as it
               // is and no conflict exception is added.
@@ -543,16 +543,16 @@ namespace Lorvomex.Common.StructTree.Struct
                 return cresult;
               }
               if (drD != null)
-                identifiers.Add ((IIdentifier) new CIdentifier (drD.Guid));
+                identifiers.Add (new CIdentifier(drD.Guid));
             }
             if (ex.UQConstraintName == "UC_ElementKinds_GUID")
             {
-              cresult.AddInfo (EVRIVIKUtility.FormatString ("Istnieje już słownik o identyfikatorze globalnym \"{0}\"", (object) dict.Id.GuidId.ToString ()));
+              cresult.AddInfo (EVRIVIKUtility.FormatString ("Istnieje już słownik o identyfikatorze globalnym \"{0}\"", dict.Id.GuidId.ToString()));
               identifiers.Add (dict.Id);
             }
             if (ex.UQConstraintName == "UC_Elements_Position_ElementKindId")
             {
-              IElement element = (IElement) null;
+              IElement element = null;
               // The conflicting element is looked up in the main dictionary by the kind and
               // account number of this dictionary's element.
               IResult elementByKindAndAccount = FElements.GetElementByKindAndAccount (dict.ElementInMainDict.ElementKind.GuidId, dict.ElementInMainDict.AccountNo, true, out element);
@@ -561,7 +561,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 cresult.Add (elementByKindAndAccount);
                 return cresult;
               }
-              cresult.AddInfo (EVRIVIKUtility.FormatString ("Istnieje już element o pozycji odpowiadający słownikowi \"{0}\"", (object) dict.ElementInMainDict.AccountNo));
+              cresult.AddInfo (EVRIVIKUtility.FormatString ("Istnieje już element o pozycji odpowiadający słownikowi \"{0}\"", dict.ElementInMainDict.AccountNo));
               if (element != null)
                 identifiers.Add (element.Id);
             }
@@ -572,8 +572,8 @@ namespace Lorvomex.Common.StructTree.Struct
       // found.
       if (identifiers.Count > 0)
       {
-        ObjectConflictException ex = new ObjectConflictException ((IIdentifiable) dict, identifiers, ConflictStatus.UnDecided);
-        cresult.Add ((Exception) ex);
+        ObjectConflictException ex = new ObjectConflictException (dict, identifiers, ConflictStatus.UnDecided);
+        cresult.Add (ex);
       }
       return cresult;
     }
@@ -585,7 +585,7 @@ namespace Lorvomex.Common.StructTree.Struct
       CResult result = EVRIVIKParamsValidator.Validate (Resources.ModifyExAttributesOfElement, new IParamValidator[2]
       {
         new CParamValidator ("dictId", dictId, !CIdentifier.IsNullOrEmpty (dictId) && (dictId.Kind & IdentifierKind.Local) != 0),
-        new CParamValidator ("exAttrs", exAttrs, (object[]) null)
+        new CParamValidator ("exAttrs", exAttrs,  null)
       });
       try
       {
@@ -601,8 +601,8 @@ namespace Lorvomex.Common.StructTree.Struct
             {
               foreach (CExAttribute extendedAttribute in instance.ExtendedAttributes)
               {
-                if (extendedAttribute.Name.Equals (attr.Name) && !extendedAttribute.Equals ((object) attr))
-                  extendedAttribute.CopyFrom ((object) attr);
+                if (extendedAttribute.Name.Equals (attr.Name) && !extendedAttribute.Equals (attr))
+                  extendedAttribute.CopyFrom (attr);
               }
             }
           }
@@ -613,7 +613,7 @@ namespace Lorvomex.Common.StructTree.Struct
       catch (Exception ex)
       {
         result.Add (ex);
-        result.AddInfo (EVRIVIKUtility.FormatString (FDictsResources.RUI_EXC_ERROR, (object) FDictsResources.SaveDict));
+        result.AddInfo (EVRIVIKUtility.FormatString (FDictsResources.RUI_EXC_ERROR, FDictsResources.SaveDict));
       }
       return result;
     }
@@ -638,8 +638,8 @@ namespace Lorvomex.Common.StructTree.Struct
             {
               foreach (CExAttribute extendedAttribute in instance.ExtendedAttributes)
               {
-                if (extendedAttribute.Name.Equals (attr.Name) && !extendedAttribute.Equals ((object) attr))
-                  extendedAttribute.CopyFrom ((object) attr);
+                if (extendedAttribute.Name.Equals (attr.Name) && !extendedAttribute.Equals (attr))
+                  extendedAttribute.CopyFrom (attr);
               }
             }
           }
@@ -656,7 +656,7 @@ namespace Lorvomex.Common.StructTree.Struct
       catch (Exception ex)
       {
         result.Add (ex);
-        result.AddInfo (EVRIVIKUtility.FormatString (FDictsResources.RUI_EXC_ERROR, (object) FDictsResources.SaveDict));
+        result.AddInfo (EVRIVIKUtility.FormatString (FDictsResources.RUI_EXC_ERROR, FDictsResources.SaveDict));
       }
       return result;
     }

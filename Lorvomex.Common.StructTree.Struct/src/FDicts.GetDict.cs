@@ -626,7 +626,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					var elementsExAttributesJoin = new CJoinCriteria(dataSet.Elements.ElementIdColumn, dataSet.ElementExAttributes.ElementIdColumn
 						, SSJoinType.LeftOuter);
 
-					((List<IJoinCriteria>)joins).Add(elementsExAttributesJoin);
+                    joins.Add(elementsExAttributesJoin);
 
 					foreach (var tsField in textSearchItem.FieldsToSearch)
 					{

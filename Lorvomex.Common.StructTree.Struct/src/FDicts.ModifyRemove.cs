@@ -656,7 +656,7 @@ namespace Lorvomex.Common.StructTree.Struct
 		{
 			CResult myRetVal = EVRIVIKParamsValidator.Validate(
 				FDictsResources.DeleteDictionary,
-				new CParamValidator("id", id, (object)null, CIdentifier.Empty));
+				new CParamValidator("id", id, null, CIdentifier.Empty));
 
 			if (!myRetVal.Success)
 				return myRetVal;
@@ -847,7 +847,7 @@ namespace Lorvomex.Common.StructTree.Struct
 		public static IResult AddDictReferences(IIdentifier dictId, ICollection<string> apps)
 		{
 			var myRetVal = EVRIVIKParamsValidator.Validate(FDictsResources.AddDictReferences,
-					new CParamValidator("dictId", dictId, (object[])null),
+					new CParamValidator("dictId", dictId, null),
 					new CParamValidator("apps", apps, apps != null && apps.Count > 0));
 			if (myRetVal.Error) return myRetVal;
 			myRetVal.Check(Initialize());
@@ -866,7 +866,7 @@ namespace Lorvomex.Common.StructTree.Struct
 		public static IResult RemoveDictReferences(IIdentifier dictId, ICollection<string> apps)
 		{
 			var myRetVal = EVRIVIKParamsValidator.Validate(FDictsResources.RemoveDictReferences,
-					new CParamValidator("dictId", dictId, (object[])null),
+					new CParamValidator("dictId", dictId, null),
 					new CParamValidator("apps", apps, apps != null && apps.Count > 0));
 			if (myRetVal.Error) return myRetVal;
 			myRetVal.Check(Initialize());

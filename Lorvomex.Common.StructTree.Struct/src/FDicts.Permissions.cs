@@ -403,7 +403,7 @@ namespace Lorvomex.Common.StructTree.Struct
 
                 // GetChanges returns null when no row was modified. In that case nothing is
                 // written and the result stays successful.
-                DSDefPermissions.DefElemPermissionsDataTable dt = (DSDefPermissions.DefElemPermissionsDataTable) ((DataTable)defPermTable).GetChanges();
+                DSDefPermissions.DefElemPermissionsDataTable dt = (DSDefPermissions.DefElemPermissionsDataTable)defPermTable.GetChanges();
                 if (dt == null || dt.Rows.Count == 0)
                     return result;
 
@@ -439,7 +439,7 @@ namespace Lorvomex.Common.StructTree.Struct
             if (args.ChangeType == DataChangeType.Delete || args.ChangesTable == null || args.ChangesTable.Count == 0)
                 return;
 
-            DSEffPermissions.EffPermDataTable dt = (DSEffPermissions.EffPermDataTable) ((DataTable)args.ChangesTable).GetChanges();
+            DSEffPermissions.EffPermDataTable dt = (DSEffPermissions.EffPermDataTable)args.ChangesTable.GetChanges();
             if (dt == null || dt.Count == 0)
                 return;
 

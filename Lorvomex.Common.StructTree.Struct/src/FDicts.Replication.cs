@@ -210,7 +210,7 @@ namespace Lorvomex.Common.StructTree.Struct {
                     // Id. A new dictionary, whose Id is null or Empty, always conflicts with an
                     // existing one.
                     if (findDictResult.HasWarnings(true, typeof(DictNotFoundWarning)) == false) {
-                        if (dict != null && (d.Id == null || (CIdentifier)d.Id == CIdentifier.Empty || (d.Id as IComparable).CompareTo(dict.Id) != 0)) {
+                        if (dict != null && (d.Id == null || (CIdentifier)d.Id == CIdentifier.Empty || d.Id.CompareTo(dict.Id) != 0)) {
                             result.Add(new ObjectValidationException("Skrót słownika musi być unikalny", "Shortcut"));
                         }
                     }
@@ -265,7 +265,7 @@ namespace Lorvomex.Common.StructTree.Struct {
                 }
             } catch (Exception ex) {
                 // Only the exception message is kept, not the exception object.
-                result.Add((object)ex.Message);
+                result.Add(ex.Message);
             }
             return result;
         }//MakeFromRow()
@@ -286,7 +286,7 @@ namespace Lorvomex.Common.StructTree.Struct {
             if (objMaster == null || objSlave == null) {
                 return result;
             }
-            equal = ((IComparable)objMaster).CompareTo(objSlave) == 0;
+            equal = objMaster.CompareTo(objSlave) == 0;
             return result;
         }//CompareForReplication()
 

@@ -236,7 +236,7 @@ namespace Lorvomex.Common.StructTree.Struct
 					row.AttributeValue = value;
 					// IntId is cast to int, so identifiers beyond the int range cannot be stored
 					// in the DimensionId column.
-					row.DimensionId = (int)dimensionId.IntId;
+					row.DimensionId = dimensionId.IntId;
 
 					table.Rows.Add(row);
 

@@ -932,7 +932,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 // With no root table, the DAL builds the query from the result columns and joins,
                 // and returns the rows in "LastJoinRead".
                 IDALResult r = DALFExec.ExecuteCmd(new CDALRequest(
-                    (DataTable)null, (DataSet)null, resCols, joins, new ICondition[0],
+                    null, null, resCols, joins, new ICondition[0],
                     null, null, null, ResultSetModifiers.None));
 
                 result.Check(r);
@@ -1165,7 +1165,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 // Matches on the integer id or the GUID, whichever the identifier carries.
                 ICondition[] cond = new ICondition[] { DALMaker.MakeIdentifierCondition(id, t1.IdColumn, t1.GuidColumn) };
                 IDALResult r = DALFExec.ExecuteCmd(new CDALRequest(
-                    (DataTable)null, (DataSet)null, resCols, joins, cond,
+                    null, null, resCols, joins, cond,
                     null, null, null, ResultSetModifiers.None));
                 result.Check(r);
                 if (result.Error)
@@ -1440,7 +1440,7 @@ namespace Lorvomex.Common.StructTree.Struct
                 using (FApplication.AcquireStateLockIf(ApplicationState.FirmLoggedOn))
                 {
                     DataSetClasifications.DimensionsDataTable dtResult = new DataSetClasifications.DimensionsDataTable();
-                    result.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(dtResult, new CCondition(dtResult.SymbolColumn, (String)symbol))));
+                    result.Add(DALFExec.ExecuteCmd(DALMaker.MakeReadRequest(dtResult, new CCondition(dtResult.SymbolColumn, symbol))));
                     if (result.Success)
                         if (dtResult.Rows.Count > 0)
                             dimensionId = new CIdentifier(dtResult[0].Id, dtResult[0].Guid);
@@ -1569,7 +1569,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     {
                         if (t.Rows.Count > 0)
                         {
-                            DataSetClasifications.DimensionsRow r = (DataSetClasifications.DimensionsRow)t.Rows[0] as DataSetClasifications.DimensionsRow;
+                            DataSetClasifications.DimensionsRow r = (DataSetClasifications.DimensionsRow)t.Rows[0];
                             // The caller's identifier object is changed here, so both of its parts
                             // match the stored row afterwards.
                             id.IntId = r.Id;

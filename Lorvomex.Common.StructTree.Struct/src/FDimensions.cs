@@ -291,7 +291,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     else
                     {
                         dalRequest = new CDALRequest(
-                            (DataTable)null, (DataSet)null,
+                            null, null,
                             CDALRequest.GetResCols(tables.Dimensions.IdColumn, tables.Dimensions.GuidColumn),
                             joinCriteria, dalConditions, null, null, null, ResultSetModifiers.DataReader);
                     }

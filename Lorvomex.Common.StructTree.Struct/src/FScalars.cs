@@ -313,7 +313,7 @@ namespace Lorvomex.Common.StructTree.Struct {
     }
 
     public static IResult RemoveScalarGroup(IIdentifier id) {
-      CResult result = (CResult)EVRIVIKParamsValidator.Validate("RemoveScalarGroup",
+      CResult result = EVRIVIKParamsValidator.Validate("RemoveScalarGroup",
                               new CParamValidator("id", id, null, CIdentifier.Empty));
 
       if ( !result || !result.Check(Initialize()) )
@@ -364,7 +364,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 
     public static IResult AddScalarGroup(Guid guid, string name, Type scalarType, string description, out IIdentifier groupId) {
       groupId = null;
-      CResult result = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_AddScalarGroup,
+      CResult result = EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_AddScalarGroup,
                                                             new CParamValidator("guid", guid, null, Guid.Empty),
                                                             new CParamValidator("name", name, null, string.Empty),
                                                             new CParamValidator("scalarType", scalarType, scalarType.IsValueType),
@@ -417,7 +417,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 
     public static IResult ExistsScalarGroup(IIdentifier id, out Boolean exists) {
       CResult result =
-        (CResult)
+
         EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_GetGroupName,
                                     new CParamValidator("id", id, null, CIdentifier.Empty));
       exists = false;
@@ -447,7 +447,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 
     public static IResult GetGroupName(IIdentifier id, out string name) {
       name = null;
-      CResult result = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_GetGroupName,
+      CResult result = EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_GetGroupName,
                               new CParamValidator("id", id, null, CIdentifier.Empty));
 
       if ( !result || !result.Check(Initialize()) )
@@ -480,8 +480,8 @@ namespace Lorvomex.Common.StructTree.Struct {
 
     public static IResult GetGroupId(string name, out IIdentifier id) {
       id = null;
-      CResult result = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_GetGroupId,
-                              new CParamValidator("name", name, null, string.Empty) );
+      CResult result = EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_GetGroupId,
+                              new CParamValidator("name", name, null, string.Empty));
 
       if ( !result || !result.Check(Initialize()) )
         return result;
@@ -509,7 +509,7 @@ namespace Lorvomex.Common.StructTree.Struct {
     }
 
     public static IResult CompleteGroupId(ref IIdentifier id, bool addException) {
-      CResult result = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_GetGroupId,
+      CResult result = EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_GetGroupId,
                               new CParamValidator("id", id, null, CIdentifier.Empty));
 
       if ( !result || !result.Check(Initialize()) )
@@ -552,7 +552,7 @@ namespace Lorvomex.Common.StructTree.Struct {
     }
 
     public static IResult GetGroupTable(IIdentifier groupId, out DataTable groupTable) {
-      CResult result = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_GetGroupTable,
+      CResult result = EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_GetGroupTable,
                                                             new CParamValidator("groupId", groupId, null, CIdentifier.Empty));
 
       groupTable = null;
@@ -569,7 +569,7 @@ namespace Lorvomex.Common.StructTree.Struct {
     }
 
     public static IResult SaveScalars(IIdentifier groupId, params IScalar[] scalars) {
-      CResult result = (CResult)EVRIVIKParamsValidator.Validate("SaveScalars",
+      CResult result = EVRIVIKParamsValidator.Validate("SaveScalars",
                                                             new CParamValidator("groupId", groupId, null, CIdentifier.Empty),
                                                             new CParamValidator("scalars", scalars, null));
 
@@ -659,7 +659,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 
     public static IResult AddScalar2Group<T>(IIdentifier groupId, T scalar, DateTime addedDate, out IIdentifier scalarId) {
       scalarId = null;
-      CResult result = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_AddScalar2Group,
+      CResult result = EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_AddScalar2Group,
                               new CParamValidator("groupId", groupId, null, CIdentifier.Empty));
 
       if ( !result || !result.Check(Initialize()) )
@@ -683,7 +683,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 
     public static IResult AddScalar2Group<T>(string groupName, T scalar, DateTime addedDate, out IIdentifier scalarId) {
       scalarId = null;
-      CResult result = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_AddScalar2Group, 
+      CResult result = EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_AddScalar2Group,
                               new CParamValidator("groupName", groupName, null, string.Empty));
 
       if ( !result || !result.Check(Initialize()) )
@@ -733,9 +733,9 @@ namespace Lorvomex.Common.StructTree.Struct {
     }
 
     public static IResult RemoveScalars(IIdentifier groupId, IEnumerable<IIdentifier> scalars) {
-      CResult result = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_RemoveScalar,
+      CResult result = EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_RemoveScalar,
                                                             new CParamValidator("groupId", groupId, null, CIdentifier.Empty),
-                                                            new CParamValidator("scalars", new CEnumerableParam(scalars, (scalars != null), null, CIdentifier.Empty )) );
+                                                            new CParamValidator("scalars", new CEnumerableParam(scalars, (scalars != null), null, CIdentifier.Empty)));
 
       if ( !result || !result.Check(Initialize()) )
         return result;
@@ -821,7 +821,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 
     public static IResult GetScalar<T>(IIdentifier groupId, IIdentifier scalarId, out IScalar scalar) {
       scalar = null;
-      CResult result = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_GetScalar,
+      CResult result = EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_GetScalar,
                               new CParamValidator("groupId", groupId, null, CIdentifier.Empty),
                               new CParamValidator("scalarId", scalarId, null, CIdentifier.Empty));
       if ( !result.Success )
@@ -845,7 +845,7 @@ namespace Lorvomex.Common.StructTree.Struct {
 
     public static IResult GetScalar<T>(string groupName, IIdentifier scalarId, out IScalar scalar) {
       scalar = null;
-      CResult result = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_GetScalar,
+      CResult result = EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_GetScalar,
                               new CParamValidator("groupName", groupName, null, string.Empty),
                               new CParamValidator("scalarId", scalarId, null, CIdentifier.Empty));
       if ( !result.Success )
@@ -918,7 +918,7 @@ namespace Lorvomex.Common.StructTree.Struct {
     public static IResult GetScalars<T>(IIdentifier groupId, IEnumerable<IIdentifier> wantedScalars, string owner, DateTime dateFrom, DateTime dateTo, out DREnumerable<Scalar<T>> scalars) {
       scalars = null;
 
-      CResult result = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_GetScalars,
+      CResult result = EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_GetScalars,
                               new CParamValidator("groupId", groupId, null, CIdentifier.Empty),
                               new CParamValidator("owner", owner, null),
                               new CParamValidator("dateFrom", dateFrom, null),
@@ -946,7 +946,7 @@ namespace Lorvomex.Common.StructTree.Struct {
     public static IResult GetScalars<T>(string groupName, IEnumerable<IIdentifier> wantedScalars, string owner, DateTime dateFrom, DateTime dateTo, out DREnumerable<Scalar<T>> scalars) {
       scalars = null;
 
-      CResult result = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_GetScalars,
+      CResult result = EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_GetScalars,
                               new CParamValidator("groupName", groupName, null, string.Empty),
                               new CParamValidator("owner", owner, null),
                               new CParamValidator("dateFrom", dateFrom, null),
@@ -977,7 +977,7 @@ namespace Lorvomex.Common.StructTree.Struct {
     public static IResult GetScalars(IIdentifier groupId, IEnumerable wantedScalars, string owner, DateTime dateFrom, DateTime dateTo, out IEnumerable scalars) {
       scalars = null;
 
-      CResult result = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_GetScalars,
+      CResult result = EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_GetScalars,
                               new CParamValidator("groupId", groupId, null, CIdentifier.Empty),
                               new CParamValidator("owner", owner, null),
                               new CParamValidator("dateFrom", dateFrom, null),
@@ -1016,7 +1016,7 @@ namespace Lorvomex.Common.StructTree.Struct {
     public static IResult GetScalars(string groupName, IEnumerable wantedScalars, string owner, DateTime dateFrom, DateTime dateTo, out IEnumerable scalars) {
       scalars = null;
 
-      CResult result = (CResult)EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_GetScalars,
+      CResult result = EVRIVIKParamsValidator.Validate(ClasificationsResources.FScalars_GetScalars,
                               new CParamValidator("groupName", groupName, null, string.Empty),
                               new CParamValidator("owner", owner, null),
                               new CParamValidator("dateFrom", dateFrom, null),

@@ -107,7 +107,7 @@ namespace Lorvomex.Common.StructTree
             /// <param name="userGuid">Użytkownik, który tworzył tę strukturę</param>
             /// <param name="dimensions">Kolekcja wymiarów struktury</param>
             public CClasificationDef(IIdentifier id, string name, string description, string application, string owner, Guid userGuid, IList<IClasificationDimension> dimensions)
-                : this(id, name, description, application, owner, userGuid, (byte)0, dimensions)
+                : this(id, name, description, application, owner, userGuid, 0, dimensions)
             {
             }
 
@@ -219,7 +219,7 @@ namespace Lorvomex.Common.StructTree
             [Obsolete("Proszę używać konstruktora z parametrem IList<IClasificationDimension>")]
             [ObsoleteFrom("14.0.0.0")]
             public CClasificationDef(IIdentifier id, string name, string description, string application, string owner, Guid userGuid, IList<IExtDimension> dimensions)
-                : this(id, name, description, application, owner, userGuid, (byte)0, new List<IClasificationDimension>(dimensions))
+                : this(id, name, description, application, owner, userGuid, 0, new List<IClasificationDimension>(dimensions))
             {
             }
 
@@ -400,7 +400,7 @@ namespace Lorvomex.Common.StructTree
                     {
                         // Every dimension must also implement IIdentifiable, or the cast throws
                         // InvalidCastException.
-                        retlist.Add(((IIdentifiable)item).Id);
+                        retlist.Add(item.Id);
                     }
                     return retlist;
                 }
@@ -541,7 +541,7 @@ namespace Lorvomex.Common.StructTree
                     {
                         // The match is by reference, so an Equals override on dimensions does not
                         // change which entry is skipped.
-                        if ((object)d != (object)m_dimensions[pos])
+                        if (d != m_dimensions[pos])
                         {
                             if (val > d.DimOrder)
                             {
@@ -608,7 +608,7 @@ namespace Lorvomex.Common.StructTree
                 {
                     foreach (IClasificationDimension d in m_dimensions)
                     {
-                        if ((object)d != (object)m_dimensions[pos])
+                        if (d != m_dimensions[pos])
                         {
                             if (val < d.DimOrder)
                             {
@@ -656,7 +656,7 @@ namespace Lorvomex.Common.StructTree
 
                 // A new identifier is built from the source's integer and Guid parts, so the two
                 // objects never share an identifier instance.
-                m_id = new CIdentifier(((IIdentifiable)iSource).Id.IntId, ((IIdentifiable)iSource).Id.GuidId);
+                m_id = new CIdentifier(iSource.Id.IntId, iSource.Id.GuidId);
                 m_name = iSource.Name;
                 m_owner = iSource.Owner;
                 m_userGuid = iSource.UserGuid;
@@ -1290,7 +1290,7 @@ namespace Lorvomex.Common.StructTree
             /// </summary>
             /// <param name="src">IClasificationDimension</param>
             public CClasificationDimension(IClasificationDimension src)
-                : base((IDimension)src)
+                : base(src)
             {
                 // Every classification-specific setting is carried over, including the DimOrder
                 // used for sorting.
