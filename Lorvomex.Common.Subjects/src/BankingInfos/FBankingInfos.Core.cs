@@ -174,7 +174,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
         {
             CResult res = new CResult(FBankingInfosResource.NewBankingInfo);
             bankingInfo = new CBankingInfo(string.Empty);
-            ((IDataTargetFasade)bankingInfo).CompleteRead = true;
+            bankingInfo.CompleteRead = true;
             return res;
         }
 
@@ -384,7 +384,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
 
                     IAccount savedMain = mainAccount == null ? null : _MatchAccount(accounts, mainAccount);
                     object mainValue = (savedMain != null && savedMain.Id != null && savedMain.Id.GuidId != Guid.Empty)
-                        ? (object)savedMain.Id.GuidId.ToString() : DBNull.Value;
+                        ? savedMain.Id.GuidId.ToString() : DBNull.Value;
                     if (!object.Equals(row[table.MainAccountColumn], mainValue))
                     {
                         row[table.MainAccountColumn] = mainValue;
@@ -493,7 +493,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
                     if (!res)
                     {
                         CResult userRes = UserInfosUtility.AnalyzeDALSaveFKConstraintException(res);
-                        if ((object)userRes != null)
+                        if (userRes != null)
                             return userRes;
                     }
 
@@ -731,8 +731,8 @@ namespace Lorvomex.Common.Subjects.BankingInfos
             row[table.DescriptionColumn] = account.Description ?? string.Empty;
             row[table.ElectronicColumn] = account.Electronic;
             row[table.VatAccountColumn] = account.VatAccount;
-            row[table.WhiteListColumn] = account.WhiteList.HasValue ? (object)account.WhiteList.Value : DBNull.Value;
-            row[table.WhiteListDateColumn] = account.WhiteListDate.HasValue ? (object)account.WhiteListDate.Value : DBNull.Value;
+            row[table.WhiteListColumn] = account.WhiteList.HasValue ? account.WhiteList.Value : DBNull.Value;
+            row[table.WhiteListDateColumn] = account.WhiteListDate.HasValue ? account.WhiteListDate.Value : DBNull.Value;
             if (account.Element != null && account.Element.Id != null && account.Element.Id.IntId > 0)
                 row.ElementId = account.Element.Id.IntId;
             else

@@ -215,7 +215,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
           CIdentifier.IsNullOrEmpty (args.Element.Id) ||
           args.Element.ExtendedAttributes == null ||
           args.Element.ElementKind.GuidId != FCompanyBankAccounts.DictGuid ||
-          ((EVRIVIKCancelDataChangingEventArgs)args).ChangeType == DataChangeType.Delete)
+          args.ChangeType == DataChangeType.Delete)
       {
         return;
       }
@@ -268,7 +268,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
 
       // Removing any of the core attributes is refused. An attribute counts as core if either its
       // GUID or its localized name matches.
-      if (((EVRIVIKCancelDataChangingEventArgs)e).ChangeType == DataChangeType.Delete)
+      if (e.ChangeType == DataChangeType.Delete)
       {
         foreach (IExAttribute attrib in e.Attributes)
         {
@@ -382,7 +382,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
         return;
 
       // On update, changing a number that company data refers to gives a warning, not a cancel.
-      if (((EVRIVIKCancelDataChangingEventArgs)e).ChangeType == DataChangeType.Modify &&
+      if (e.ChangeType == DataChangeType.Modify &&
           !((oldVal.Value).Equals (newVal.Value)))
       {
         if (_IsUsedInCompanyData(newVal))
@@ -834,7 +834,7 @@ namespace Lorvomex.Common.Subjects.BankingInfos
 
       // Only a single-row insert of permissions is considered. Deleted rows and batches are
       // ignored.
-      DSEffPermissions.EffPermDataTable perms = (DSEffPermissions.EffPermDataTable)(((DataTable) args.ChangesTable).GetChanges ());
+      DSEffPermissions.EffPermDataTable perms = (DSEffPermissions.EffPermDataTable)(args.ChangesTable.GetChanges ());
 
       if (perms == null || perms.Count != 1)
         return;

@@ -205,10 +205,10 @@ namespace Lorvomex.Common.Subjects.Company
         public CCompanyOpeningTrace(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) :
             base(info, context)
         {
-            this.m_LoginName = (string)info.GetString("m_LoginName");
+            this.m_LoginName = info.GetString("m_LoginName");
             this.m_Authentication = (UserAuthenticationMode)info.GetValue("m_Authentication", typeof(UserAuthenticationMode));
-            this.m_OpenDate = (DateTime)info.GetDateTime("m_OpenDate");
-            this.m_ModuleCode = (string)info.GetString("m_ModuleCode");
+            this.m_OpenDate = info.GetDateTime("m_OpenDate");
+            this.m_ModuleCode = info.GetString("m_ModuleCode");
         }
         /// <summary>
         /// The base writes its fields first, then this trace adds its own four under the names the

@@ -685,7 +685,7 @@ namespace Lorvomex.Common.Subjects.Company
         {
             // Null is cast to pick the overload taking a string sequence instead of recursing into
             // this one.
-            return OpenCompany(iConfiguredDatabaseInfo,moduleRightsToCheck, (IEnumerable<string>)null);
+            return OpenCompany(iConfiguredDatabaseInfo,moduleRightsToCheck, null);
         }
         #endregion
 

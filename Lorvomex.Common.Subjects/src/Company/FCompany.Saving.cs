@@ -822,7 +822,7 @@ namespace Lorvomex.Common.Subjects.Company
 
         // The elapsed days are fractional. With a 7-day period, 7.5 days since the last backup
         // triggers the message, and exactly 7.0 does not.
-        if (days > (double?)backupPeriod)
+        if (days > backupPeriod)
         {
           UserInteraction.ShowMessage("Kopia bezpieczeństwa bazy danych została wykonana ponad " + backupPeriod + " dni temu", "Przypomnienie");
         }

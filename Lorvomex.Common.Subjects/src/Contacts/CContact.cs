@@ -744,11 +744,11 @@ namespace Lorvomex.Common.Subjects.Contacts
 				List<IContactDetail> cdlst = new List<IContactDetail>();
 				foreach (CPostOfficeAddress po in poalst.Values)
 				{
-					cdlst.Add((IContactDetail)po);
+					cdlst.Add(po);
 				}
 				foreach (CTeleITContact ti in titlst.Values)
 				{
-					cdlst.Add((IContactDetail)ti);
+					cdlst.Add(ti);
 				}
 				this.details = cdlst;
 			}

@@ -101,7 +101,7 @@ namespace Lorvomex.Common.Subjects.Contacts
 				if (value == null)
 					this.m_id = null;
 				else
-					this.m_id = new CIdentifier(value as IIdentifier);
+					this.m_id = new CIdentifier(value);
 			}
 		}
 		//+---------------------------------------------------------------------+

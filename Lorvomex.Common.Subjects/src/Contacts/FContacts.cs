@@ -715,8 +715,8 @@ namespace Lorvomex.Common.Subjects.Contacts
                 // Both joins are left joins, so a contact without a main address or tele-IT
                 // contact is still returned.
                 var dalRequest = new CDALRequest(
-                    null as DataTable,
-                    null as DataSet,
+                    null,
+                    null,
                     resultCols,
                     new IJoinCriteria[]
                         {
@@ -733,10 +733,10 @@ namespace Lorvomex.Common.Subjects.Contacts
                         {
                             DALMaker.MakeIdentifierCondition(contactId, drCmp.Contacts.IdColumn, drCmp.Contacts.GuidColumn)
                         },
-                    null as ICollection<IOrderedCol>,
-                    null as ICollection<IAggregate>,
-                    null as ICollection<IGrouppingColumn>,
-                    null as ICollection<DALParameter>,
+                    null,
+                    null,
+                    null,
+                    null,
                     ResultSetModifiers.None);
 
 				// Columns of joined tables are aliased "Table_Column", the prefix that ReadContact
@@ -2502,7 +2502,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                             // the raw result is returned.
                             CResult userRes =
                                 UserInfosUtility.AnalyzeDALSaveFKConstraintException(res);
-                            if ((object)userRes != null)
+                            if (userRes != null)
                             {
                                 return userRes;
                             }
@@ -2820,7 +2820,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                         CResult userRes =
                             UserInfosUtility.AnalyzeDALSaveFKConstraintException(
                             res);
-                        if ((object)userRes != null)
+                        if (userRes != null)
                         {
                             return userRes;
                         }
@@ -3440,7 +3440,7 @@ namespace Lorvomex.Common.Subjects.Contacts
                         {
                             CResult userRes =
                                 UserInfosUtility.AnalyzeDALSaveFKConstraintException(res);
-                            if ((object)userRes != null)
+                            if (userRes != null)
                             {
                                 return userRes;
                             }

@@ -685,7 +685,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 				((CIdentifier.IsNullOrEmpty(BankingInfoId) && CIdentifier.IsNullOrEmpty(contractor.BankingInfoId)) || (!CIdentifier.IsNullOrEmpty(BankingInfoId) && !CIdentifier.IsNullOrEmpty(contractor.BankingInfoId) && this.BankingInfoId.Equals(contractor.BankingInfoId)))
 				&& ((CContact.IsNullOrEmpty(Contact) && CContact.IsNullOrEmpty(contractor.Contact)) || (!CContact.IsNullOrEmpty(Contact) && !CContact.IsNullOrEmpty(contractor.Contact) && Contact.CompareTo(contractor.Contact) == 0)) &&
 				((CIdentifier.IsNullOrEmpty(ContactId) && CIdentifier.IsNullOrEmpty(contractor.ContactId)) || (!CIdentifier.IsNullOrEmpty(ContactId) && !CIdentifier.IsNullOrEmpty(contractor.ContactId) && this.ContactId.Equals(contractor.ContactId)))
-				&& ((Element == null && ((IDataTargetFasade4Subjects)(contractor)).Element == null) || (Element != null && ((IDataTargetFasade4Subjects)(contractor)).Element != null && Element.CompareTo(((IDataTargetFasade4Subjects)(contractor)).Element) == 0)) &&
+				&& ((Element == null && contractor.Element == null) || (Element != null && contractor.Element != null && Element.CompareTo(contractor.Element) == 0)) &&
 				((Flags == null && contractor.Flags == null) || (Flags != null && contractor.Flags != null && Flags.Length == contractor.Flags.Length)) &&
 				((CIdentifier.IsNullOrEmpty(Id) && CIdentifier.IsNullOrEmpty(contractor.Id)) || (!CIdentifier.IsNullOrEmpty(Id) && !CIdentifier.IsNullOrEmpty(contractor.Id) && this.Id.Equals(contractor.Id))) &&
 				NaturalPerson == contractor.NaturalPerson &&

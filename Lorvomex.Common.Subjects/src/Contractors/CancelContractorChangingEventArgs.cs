@@ -60,8 +60,8 @@ namespace Lorvomex.Common.Subjects.Contractors
     public IIdentifier ContractorId { 
       get 
       {
-        if (originalContractor != null)        return ((IIdentifiable)originalContractor).Id;
-        if (contractor         != null)        return ((IIdentifiable)contractor).Id;
+        if (originalContractor != null)        return originalContractor.Id;
+        if (contractor         != null)        return contractor.Id;
         return contractorId;
       }
     }

@@ -33,7 +33,7 @@ namespace Lorvomex.Common.Subjects.Contractors
         }
 
         public ContractorChangedEventArgs(IContractor originalContractor, IContractor contractor, DataChangeType dcht, RemoteNotificationInformation remoteNotification)
-            : base(contractor != null ? ((IIdentifiable)contractor).Id : ((IIdentifiable)originalContractor).Id, dcht, remoteNotification)
+            : base(contractor != null ? contractor.Id : originalContractor.Id, dcht, remoteNotification)
         {
             this.originalContractor = originalContractor;
             this.contractor = contractor;

@@ -713,7 +713,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
             // The master object must implement IComparable. Otherwise the cast throws, and that
             // exception is not caught here.
-            equal = ((IComparable)objMaster).CompareTo(objSlave) == 0;
+            equal = objMaster.CompareTo(objSlave) == 0;
 
             return result;
         }

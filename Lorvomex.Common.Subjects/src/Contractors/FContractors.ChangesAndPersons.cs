@@ -521,7 +521,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                     resultColumns.Add(rc);
                     KeyValuePair<string, List<IResultColumn>> pair
                         = new KeyValuePair<string, List<IResultColumn>>(ds.PersonsContractors.TableName, resultColumns);
-                    ((ICollection<KeyValuePair<string, List<IResultColumn>>>)req.SelectItem).Add(pair);
+                    req.SelectItem.Add(pair);
 
                     IDALResult res = DALFExec.ExecuteCmd(req);
                     result.Check(res);
@@ -582,7 +582,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                 DSSubjects.ContractorsRow con;
                 if (Contractors.Count > 0)
                 {
-                    con = Contractors[0] as DSSubjects.ContractorsRow;
+                    con = Contractors[0];
                 }
                 else
                 {

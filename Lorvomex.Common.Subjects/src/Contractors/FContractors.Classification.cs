@@ -167,7 +167,7 @@ namespace Lorvomex.Common.Subjects.Contractors
             // Rejects a null contractor or one whose Id is null or empty before Initialize runs,
             // so _SetContractorDimAttrs can dereference contractor.Id.
             CResult result = EVRIVIKParamsValidator.Validate(FContractorsResource.SetContractorDimAttrs,
-                                                         new CParamValidator("contractor", contractor, contractor != null && !CIdentifier.IsNullOrEmpty(((IIdentifiable)contractor).Id)));
+                                                         new CParamValidator("contractor", contractor, contractor != null && !CIdentifier.IsNullOrEmpty(contractor.Id)));
 
             result.Check(Initialize());
             if (!result.Success)
@@ -193,7 +193,7 @@ namespace Lorvomex.Common.Subjects.Contractors
         public static IResult SetContractorDimAttrs(IContractor contractor, IIdentifier znacznikId, IIdentifier rodzajId, IIdentifier katalogId, string znacznikShortcut, string rodzajShortcut, string katalogShortcut)
         {
             CResult result = EVRIVIKParamsValidator.Validate(FContractorsResource.SetContractorDimAttrs,
-                                                         new CParamValidator("contractor", contractor, contractor != null && !CIdentifier.IsNullOrEmpty(((IIdentifiable)contractor).Id)));
+                                                         new CParamValidator("contractor", contractor, contractor != null && !CIdentifier.IsNullOrEmpty(contractor.Id)));
 
             result.Check(Initialize());
             if (!result.Success)
@@ -249,7 +249,7 @@ namespace Lorvomex.Common.Subjects.Contractors
         public static IResult SetContractorDimAttrs(IContractor contractor, IIdentifier znacznikId, IIdentifier rodzajId, IIdentifier katalogId)
         {
             CResult result = EVRIVIKParamsValidator.Validate(FContractorsResource.SetContractorDimAttrs,
-                                                         new CParamValidator("contractor", contractor, contractor != null && !CIdentifier.IsNullOrEmpty(((IIdentifiable)contractor).Id)));
+                                                         new CParamValidator("contractor", contractor, contractor != null && !CIdentifier.IsNullOrEmpty(contractor.Id)));
 
             result.Check(Initialize());
             if (!result.Success)

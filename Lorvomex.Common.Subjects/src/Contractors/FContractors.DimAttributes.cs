@@ -89,7 +89,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 
                 Int32 Id = dr.GetInt32(tableContractors.IdColumn.ColumnName);
                 Guid Guid = dr.GetGuid(tableContractors.GuidColumn.ColumnName);
-                ((IIdentifiable)cContractor).Id = new CIdentifier(Id, Guid);
+                cContractor.Id = new CIdentifier(Id, Guid);
 
                 cContractor.Shortcut = dr.GetString(tableContractors.ShortcutColumn.ColumnName);
                 cContractor.Name = dr.GetString(tableContractors.NameColumn.ColumnName);

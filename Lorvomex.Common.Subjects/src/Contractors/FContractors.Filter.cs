@@ -271,7 +271,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                      dJoins = new CJoinCriteria[joins.Count];
                      for (int i = 0; i < joins.Count; ++i)
                      {
-                        dJoins[i] = new CJoinCriteria((IJoinCriteria)joins[i]);
+                        dJoins[i] = new CJoinCriteria(joins[i]);
                      }
                   }
                   CDALRequest request = new CDALRequest(null, null, resultColumnsLocal, dJoins, new List<ICondition>(conditions).ToArray(), orderedCols, null, null, ResultSetModifiers.None);
@@ -333,7 +333,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                   // Passing null result columns selects the default column list. Its aliases match
                   // the DContractors schema, which is what lets the merge below fill the typed
                   // table.
-                  result.Add(ByCustom((IEnumerable<IResultColumn>)null, conditions, joins, orderedCols, maxCount, out dt));
+                  result.Add(ByCustom(null, conditions, joins, orderedCols, maxCount, out dt));
                   if (!result.Success) return result;
 
                   dContractors = new DSSubjects.DContractorsDataTable();

@@ -534,7 +534,7 @@ namespace Lorvomex.Common.Subjects.Contractors
 										columnsNames.Add("Id.GuidId");
 										CCondition c =
 											new CCondition(dset.Contractors.GuidColumn,
-														((IIdentifiable)contractor).Id.GuidId);
+                                                        contractor.Id.GuidId);
 										DREnumerable<CContractor> erc;
 										IResult dreRes = _GetContractors(out erc, false, c);
 										if (dreRes.Error)

@@ -189,7 +189,7 @@ namespace Lorvomex.Common.Subjects.Employees
                     if (ReferenceEquals(employee1, employee2))
                         result = true;
                     else
-                        result = (((IComparable)employee1).CompareTo(employee2) == 0);
+                        result = (employee1.CompareTo(employee2) == 0);
                 }
             }
             catch (Exception ex)
@@ -236,7 +236,7 @@ namespace Lorvomex.Common.Subjects.Employees
                 DSSubjects.ElementsDataTable eletd = new DSSubjects.ElementsDataTable();
 
                 IElement element = new CElement();
-                IDataTargetFasade4Subjects employeeTarget = (IDataTargetFasade4Subjects)employee;
+                IDataTargetFasade4Subjects employeeTarget = employee;
 
                 try
                 {

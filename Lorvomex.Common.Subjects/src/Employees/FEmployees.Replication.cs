@@ -338,7 +338,7 @@ namespace Lorvomex.Common.Subjects.Employees
 			}
 
 			//W celu porównania obiektów należy skorzystać z mechanizmu przeciążonego CompareTo dostarczonego w plikach klas
-			equal = ( ( ( IComparable )objMaster ).CompareTo( objSlave ) == 0 );
+			equal = (objMaster.CompareTo( objSlave ) == 0 );
 
 			return lresult;
 		}

@@ -558,7 +558,7 @@ namespace Lorvomex.Common.Subjects.Employees
 				{
 					//pobranie elementu na podstawie podanego skrótu, o ile nie mamy już wartosci w buforze podręcznym
 					if (ClasifSessionData.CashedZnacznikElemIds.ContainsKey(znacznikShortcut))
-						znacznikId = (IIdentifier)ClasifSessionData.CashedZnacznikElemIds[znacznikShortcut];
+						znacznikId = ClasifSessionData.CashedZnacznikElemIds[znacznikShortcut];
 					else
 					{
 						IElement znacznikElem = null;
@@ -826,7 +826,7 @@ namespace Lorvomex.Common.Subjects.Employees
 				{
 					//pobranie elementu na podstawie podanego skrótu, o ile nie mamy już wartosci w buforze podręcznym
 					if (ClasifSessionData.CashedRodzajElemIds.ContainsKey(rodzajShortcut))
-						rodzajId = (IIdentifier)ClasifSessionData.CashedRodzajElemIds[rodzajShortcut];
+						rodzajId = ClasifSessionData.CashedRodzajElemIds[rodzajShortcut];
 					else
 					{
 						IElement rodzajElem = null;
@@ -1087,7 +1087,7 @@ namespace Lorvomex.Common.Subjects.Employees
 				{
 					//pobranie elementu na podstawie podanego skrótu, o ile nie mamy już wartosci w buforze podręcznym
 					if (ClasifSessionData.CashedKatalogElemIds.ContainsKey(katalogShortcut))
-						katalogId = (IIdentifier)ClasifSessionData.CashedKatalogElemIds[katalogShortcut];
+						katalogId = ClasifSessionData.CashedKatalogElemIds[katalogShortcut];
 					else
 					{
 						IElement katalogElem = null;

@@ -882,7 +882,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 			{
 				using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
 				{
-					((IDataTargetFasade)pdDisclosure).CompleteRead = true;
+                    pdDisclosure.CompleteRead = true;
 					cResult.Check(_SavePDDisclosure(pdDisclosure));
 				}
 			}
@@ -1441,7 +1441,7 @@ namespace Lorvomex.Common.Subjects.PersonalDataDisclosures
 				return result;
 			}
 
-			equal = ((IComparable)objMaster).CompareTo(objSlave) == 0;
+			equal = objMaster.CompareTo(objSlave) == 0;
 
 			return result;
 		}

@@ -427,7 +427,7 @@ namespace Lorvomex.Common.Subjects.Persons
 			}, new ICondition[]
 			{
 				new CCondition(dSSubjects.PersonUsers.UserGuidColumn, userId.GuidId)
-			}, (IOrderedCol[])null, (IAggregate[])null));
+			}, null, null));
 			cResult.Add(iDALResult);
 			if (!cResult.Success)
 			{
@@ -446,7 +446,7 @@ namespace Lorvomex.Common.Subjects.Persons
 			usersPersons = new Dictionary<string, IPerson>();
 			CResult cResult = EVRIVIKParamsValidator.Validate(Resource.FPersons_GetPersonByUserId, new IParamValidator[]
 			{
-				new CParamValidator("logins", logins, (object[])null)
+				new CParamValidator("logins", logins, null)
 			});
 			if (!cResult.Success)
 			{
@@ -586,7 +586,7 @@ namespace Lorvomex.Common.Subjects.Persons
 			person = null;
 			CResult cResult = EVRIVIKParamsValidator.Validate(Resource.FPersons_GetPersonByUserId, new IParamValidator[]
 			{
-				new CParamValidator("userId", userId, (object[])null)
+				new CParamValidator("userId", userId, null)
 			});
 			if (!cResult.Success)
 			{

@@ -493,8 +493,8 @@ namespace Lorvomex.Common.Subjects.Persons
 				// _GetPersonsDictionary looks it up again by that same GUID.
 				pd = new CDict(PersonsDictionaryGuid, @"Osoby", @"Osoby", "CMN");
 
-				((IElementKind)pd).BaseTableName = pt.TableName;
-				((IElementKind)pd).RelationTableName = pet.TableName;
+                pd.BaseTableName = pt.TableName;
+                pd.RelationTableName = pet.TableName;
 				result.Add(FDicts.SaveDict(pd));
 			}
 			catch (Exception e)

@@ -171,7 +171,7 @@ namespace Lorvomex.Common.Subjects.Persons
           }
         }
 
-        ((IIdentifiable)person).Id = new CIdentifier(row.Id, row.Guid);
+                person.Id = new CIdentifier(row.Id, row.Guid);
 
         result.Check(_AddAdditionalElements(person));
         // The person is classified under PersonKindClasificationId with an empty set of values.
@@ -549,7 +549,7 @@ namespace Lorvomex.Common.Subjects.Persons
       {
         using (FApplication.AcquireStateLockIf(ApplicationState.Loaded))
         {
-          ((IDataTargetFasade)person).CompleteRead = true;
+                    person.CompleteRead = true;
           result.Check(_SavePerson(person));
         }
       }
