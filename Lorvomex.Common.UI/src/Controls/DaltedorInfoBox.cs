@@ -260,7 +260,7 @@ namespace Lorvomex.Common.UI.Controls
 		public static DialogResult Show(string message, string title, MessageBoxButtons buttons, MessageBoxIcon icon)
 		{
 			// The cast picks the owner-taking overload instead of an ambiguous string one.
-			return Show((IWin32Window)null, message, title, buttons, icon);
+			return Show(null, message, title, buttons, icon);
 		}
 		#endregion
 

@@ -142,7 +142,7 @@ namespace Lorvomex.Common.UI.Controls
                     SuperTip = new DevExpress.Utils.SuperToolTip();
                 if (System.ComponentModel.LicenseManager.UsageMode == System.ComponentModel.LicenseUsageMode.Runtime)
                 {
-                    DevExpress.Utils.ToolTipItem item = SuperTip.Items.Count > 0 ? SuperTip.Items[0] as DevExpress.Utils.ToolTipItem : null;
+                    DevExpress.Utils.ToolTipItem item = SuperTip.Items.Count > 0 ? SuperTip.Items[0] : null;
                     if (item != null)
                         return item.Text;
                     else
@@ -528,11 +528,11 @@ namespace Lorvomex.Common.UI.Controls
 			{
 				if (link.OwnerItem != null && link.OwnerItem is DevExpress.XtraBars.BarLinkContainerItem)
 				{
-					foreach (DevExpress.XtraBars.BarItemLink innerLink in ((DevExpress.XtraBars.BarLinkContainerItem)(link.OwnerItem as DevExpress.XtraBars.BarLinkContainerItem)).ItemLinks)
+					foreach (DevExpress.XtraBars.BarItemLink innerLink in (link.OwnerItem as DevExpress.XtraBars.BarLinkContainerItem).ItemLinks)
 					{
 						if (innerLink.Item is DaltedorToolStripButton &&
-								((DevExpress.XtraBars.BarBaseButtonItem)(innerLink.Item as DaltedorToolStripButton)).Down)
-							((DevExpress.XtraBars.BarBaseButtonItem)(innerLink.Item as DaltedorToolStripButton)).Down = false;
+								(innerLink.Item as DaltedorToolStripButton).Down)
+							(innerLink.Item as DaltedorToolStripButton).Down = false;
 					}
 				}
 			}
@@ -570,15 +570,15 @@ namespace Lorvomex.Common.UI.Controls
             // ToolStripButton is tested before ToolStripLabel on purpose, though the two are
             // unrelated.
             if (node is ToolStripButton)
-                return new DaltedorToolStripButton(node as ToolStripItem);
+                return new DaltedorToolStripButton(node);
             else if (node is ToolStripComboBox)
-                return new DaltedorToolStripComboBox(node as ToolStripItem);
+                return new DaltedorToolStripComboBox(node);
             else if (node is ToolStripDropDownButton)
-                return new DaltedorToolStripDropDownButton(node as ToolStripItem);
+                return new DaltedorToolStripDropDownButton(node);
             else if (node is ToolStripLabel)
-                return new DaltedorToolStripLabel(node as ToolStripItem);
+                return new DaltedorToolStripLabel(node);
             else if (node is ToolStripSeparator)
-                return new DaltedorToolStripSeparator(node as ToolStripItem);
+                return new DaltedorToolStripSeparator(node);
             else
                 return null;
         }
@@ -586,13 +586,13 @@ namespace Lorvomex.Common.UI.Controls
         public static IDaltedorToolStripItem ConvertItemToDaltedorToolStripItem(this DevExpress.XtraBars.BarItem node)
         {
             if (node is DevExpress.XtraBars.BarButtonItem)
-                return new DaltedorToolStripButton(node as DevExpress.XtraBars.BarItem);
+                return new DaltedorToolStripButton(node);
             else if (node is DevExpress.XtraBars.BarSubItem)
-                return new DaltedorToolStripDropDownButton(node as DevExpress.XtraBars.BarItem);
+                return new DaltedorToolStripDropDownButton(node);
             else if (node is DevExpress.XtraBars.BarStaticItem)
-                return new DaltedorToolStripLabel(node as DevExpress.XtraBars.BarItem);
+                return new DaltedorToolStripLabel(node);
             else if (node is DevExpress.XtraBars.BarEditItem)
-                return new DaltedorToolStripComboBox(node as DevExpress.XtraBars.BarItem);
+                return new DaltedorToolStripComboBox(node);
             else
                 return null;
         }

@@ -709,7 +709,7 @@ namespace Lorvomex.Common.UI.Controls
                                 // oldRow is captured here, before the lambda runs, so the handler
                                 // gets the previous row even though m_CurrentRow has already
                                 // changed.
-                                Invoke((Action)(() => { OnCurrentRowChanged(oldRow); }));
+                                Invoke(() => { OnCurrentRowChanged(oldRow); });
                                 return;
                             }
 

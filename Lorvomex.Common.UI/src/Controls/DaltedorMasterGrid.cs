@@ -50,20 +50,20 @@ namespace Lorvomex.Common.UI.Controls
 			
             this.ShowNoResultsPanel(false);
 
-			//inicjalizacja zdarzeń
-			   
-			((ColumnView)this.View).CellValueChanging += new CellValueChangedEventHandler(View_CellValueChanging);
-			((BaseView)this.View).MouseWheel += new MouseEventHandler(View_MouseWheel);
-			((BaseView)this.View).KeyDown += new KeyEventHandler(this.DaltedorMasterControl_KeyDown);
-			((ColumnView)this.View).SelectionChanged += new DevExpress.Data.SelectionChangedEventHandler(View_SelectionChanged);
-			((ColumnView)this.View).BeforeLeaveRow += new DevExpress.XtraGrid.Views.Base.RowAllowEventHandler(View_BeforeLeaveRow);
-			((ColumnView)this.View).ColumnChanged += new EventHandler(View_ColumnChanged);
+            //inicjalizacja zdarzeń
+
+            View.CellValueChanging += new CellValueChangedEventHandler(View_CellValueChanging);
+            View.MouseWheel += new MouseEventHandler(View_MouseWheel);
+            View.KeyDown += new KeyEventHandler(this.DaltedorMasterControl_KeyDown);
+            View.SelectionChanged += new DevExpress.Data.SelectionChangedEventHandler(View_SelectionChanged);
+            View.BeforeLeaveRow += new DevExpress.XtraGrid.Views.Base.RowAllowEventHandler(View_BeforeLeaveRow);
+            View.ColumnChanged += new EventHandler(View_ColumnChanged);
 			this.View.ColumnWidthChanged += new ColumnEventHandler(View_ColumnWidthChanged);
 			this.View.DragObjectOver += new DragObjectOverEventHandler(View_DragObjectOver);
 			this.View.DragObjectDrop += new DragObjectDropEventHandler(View_DragObjectDrop);
-			((ColumnView)this.View).StartSorting += new EventHandler(View_StartSorting);
-			((ColumnView)this.View).EndSorting += new EventHandler(View_EndSorting);
-			((BaseView)this.View).RowCountChanged += new EventHandler(View_RowChanged);
+            View.StartSorting += new EventHandler(View_StartSorting);
+            View.EndSorting += new EventHandler(View_EndSorting);
+            View.RowCountChanged += new EventHandler(View_RowChanged);
 				
 			this.Grid.MouseDoubleClick += new MouseEventHandler(Grid_MouseDoubleClick);
 			this.Grid.MouseClick += new MouseEventHandler(Grid_MouseClick);

@@ -31,7 +31,7 @@ namespace Lorvomex.Common.UI.Controls
                 }
                 // Outside runtime, for example in the designer, an empty string is always
                 // returned.
-                ToolTipItem item = SuperTip.Items.Count > 0 ? SuperTip.Items[0] as ToolTipItem : null;
+                ToolTipItem item = SuperTip.Items.Count > 0 ? SuperTip.Items[0] : null;
                 return LicenseManager.UsageMode == LicenseUsageMode.Runtime && item != null ? item.Text : "";
             }
             set

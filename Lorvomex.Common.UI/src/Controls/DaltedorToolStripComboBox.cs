@@ -113,7 +113,7 @@ namespace Lorvomex.Common.UI.Controls
             {
                 // SuperTip is created in the default constructor, which every constructor chains
                 // to, so it is not null here unless replaced later.
-                ToolTipItem tipItem = SuperTip.Items.Count > 0 ? SuperTip.Items[0] as ToolTipItem : null;
+                ToolTipItem tipItem = SuperTip.Items.Count > 0 ? SuperTip.Items[0] : null;
                 return tipItem != null ? tipItem.Text : string.Empty;
             }
             set

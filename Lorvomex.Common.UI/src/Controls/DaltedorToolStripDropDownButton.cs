@@ -356,7 +356,7 @@ namespace Lorvomex.Common.UI.Controls
         {
             get
             {
-                ToolTipItem item = SuperTip.Items.Count > 0 ? SuperTip.Items[0] as ToolTipItem : null;
+                ToolTipItem item = SuperTip.Items.Count > 0 ? SuperTip.Items[0] : null;
                 return item != null ? item.Text : string.Empty;
             }
             set
@@ -476,7 +476,7 @@ namespace Lorvomex.Common.UI.Controls
         {
             get
             {
-                ToolTipItem item = SuperTip.Items.Count > 0 ? SuperTip.Items[0] as ToolTipItem : null;
+                ToolTipItem item = SuperTip.Items.Count > 0 ? SuperTip.Items[0] : null;
                 return item != null ? item.Text : string.Empty;
             }
             set

@@ -116,7 +116,7 @@ namespace Lorvomex.Common.UI.Controls
         {
             get
             {
-                DevExpress.Utils.ToolTipItem item = SuperTip.Items.Count > 0 ? SuperTip.Items[0] as DevExpress.Utils.ToolTipItem : null;
+                DevExpress.Utils.ToolTipItem item = SuperTip.Items.Count > 0 ? SuperTip.Items[0] : null;
                 return item != null ? item.Text : string.Empty;
             }
             set

@@ -112,7 +112,7 @@ namespace Lorvomex.Common.UI.Controls
         {
             get
             {
-                ToolTipItem item = this.SuperTip.Items.Count > 0 ? this.SuperTip.Items[0] as ToolTipItem : null;
+                ToolTipItem item = this.SuperTip.Items.Count > 0 ? this.SuperTip.Items[0] : null;
                 return item != null ? item.Text : string.Empty;
             }
             set

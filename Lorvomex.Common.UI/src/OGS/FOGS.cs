@@ -687,7 +687,7 @@ namespace Lorvomex.Common.UI.OGS {
 						//ustalamy w koncu rodzica - jeżeli naszą formę rodzica wskazywał ten, którego nam przekazano, to i tak ona się zastępuje,
                         //a w przeciwym razie nasz szablon się ustawia
                         //wazna jest też i modalnośc w tej sytuacji
-                        form.MdiParent = SessionData.MainForm as Form;		
+                        form.MdiParent = SessionData.MainForm;		
                 }
 
                 if (!control.MinimumSize.IsEmpty)
@@ -911,7 +911,7 @@ namespace Lorvomex.Common.UI.OGS {
                 }
                 finally
                 {
-                    IDisposable disp = control as IDisposable;
+                    IDisposable disp = control;
                     if(autoDispose && disp != null)
                         disp.Dispose();
                 }
@@ -1950,7 +1950,7 @@ namespace Lorvomex.Common.UI.OGS {
 					ToolStripMenuItem rootItem = menu != null && menu.Count > 0 ? menu[0] as DaltedorToolStripMenuItem : null;
 
 					if (rootItem == null)
-						throw new OGSMenuException((XNode)null, "FOGS.Menu.BuildMenu: Internal");
+						throw new OGSMenuException(null, "FOGS.Menu.BuildMenu: Internal");
 
 					// Removing separators before the list is copied means leading, trailing and
 					// doubled separators never reach the built menu.
@@ -2668,7 +2668,7 @@ namespace Lorvomex.Common.UI.OGS {
 					BarCustomContainerItem rootItem = menu != null && menu.Count > 0 ? menu[0].Item as BarCustomContainerItem : null;
 
 					if (rootItem == null)
-						throw new OGSMenuException((XNode)null, "FOGS.Menu.BuildMenu: Internal");
+						throw new OGSMenuException(null, "FOGS.Menu.BuildMenu: Internal");
 
 					RemoveUnwanted(rootItem);
 
@@ -3041,7 +3041,7 @@ namespace Lorvomex.Common.UI.OGS {
 					}
 					catch
 					{
-						throw new OGSMenuMapImplementationException((XNode)null);
+						throw new OGSMenuMapImplementationException(null);
 					}
 					if (!isShared)
 					{

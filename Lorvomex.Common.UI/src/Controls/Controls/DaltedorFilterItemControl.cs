@@ -283,7 +283,7 @@ namespace Lorvomex.Common.UI.Controls.Controls
             {
                 comboBox.SelectedValue = list.Find(it => it.Description == m_filterItem.OperatorText);
             }
-            else if (((System.Collections.CollectionBase)comboBox.Items).Count > 0)
+            else if (comboBox.Items.Count > 0)
             {
                 comboBox.SelectedIndex = 0;
             }
@@ -419,7 +419,7 @@ namespace Lorvomex.Common.UI.Controls.Controls
                 {
                     comboBox.SelectedValue = EVRIVIKEnumDescription.GetDescription(filterItemValue);
                 }
-                else if (((System.Collections.CollectionBase)comboBox.Items).Count > 0)
+                else if (comboBox.Items.Count > 0)
                 {
                     comboBox.SelectedIndex = 0;
                 }

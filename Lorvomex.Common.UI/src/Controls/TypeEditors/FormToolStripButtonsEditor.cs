@@ -209,7 +209,7 @@ namespace Lorvomex.Common.UI.Controls.TypeEditors
 
             // Removing from both the list view and items keeps them matched, so a later refresh
             // does not bring the entry back.
-            ListViewItem item = daltedorListViewButtons.SelectedItems[0] as ListViewItem;
+            ListViewItem item = daltedorListViewButtons.SelectedItems[0];
             daltedorListViewButtons.Items.Remove(item);
             items.Remove(item.Tag as ToolStripItem);
         }
@@ -225,7 +225,7 @@ namespace Lorvomex.Common.UI.Controls.TypeEditors
             // The first entry cannot move up, so the click does nothing there.
             if (daltedorListViewButtons.SelectedItems[0].Index > 0)
             {
-                ListViewItem itemToMove = daltedorListViewButtons.SelectedItems[0] as ListViewItem;
+                ListViewItem itemToMove = daltedorListViewButtons.SelectedItems[0];
                 // The index is read before Remove, because a removed entry no longer has its old
                 // index.
                 int startIndex = itemToMove.Index;
@@ -247,7 +247,7 @@ namespace Lorvomex.Common.UI.Controls.TypeEditors
             // The last entry cannot move down.
             if (daltedorListViewButtons.SelectedItems[0].Index < daltedorListViewButtons.Items.Count - 1)
             {
-                ListViewItem itemToMove = daltedorListViewButtons.SelectedItems[0] as ListViewItem;
+                ListViewItem itemToMove = daltedorListViewButtons.SelectedItems[0];
                 int startIndex = itemToMove.Index;
                 daltedorListViewButtons.Items.Remove(itemToMove);
                 daltedorListViewButtons.Items.Insert(startIndex + 1, itemToMove);
