@@ -453,11 +453,11 @@ namespace Lorvomex.Common.UI.DAL
             // 
             // groupBoxPluginParamProps
             // 
-            this.groupBoxPluginParamProps.Appearance.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(235)))), ((int)(((byte)(236)))), ((int)(((byte)(239)))));
-            this.groupBoxPluginParamProps.Appearance.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(31)))), ((int)(((byte)(53)))));
+            this.groupBoxPluginParamProps.Appearance.BackColor = System.Drawing.Color.FromArgb(((byte)(235)), ((byte)(236)), ((byte)(239)));
+            this.groupBoxPluginParamProps.Appearance.ForeColor = System.Drawing.Color.FromArgb(((byte)(32)), ((byte)(31)), ((byte)(53)));
             this.groupBoxPluginParamProps.Appearance.Options.UseBackColor = true;
             this.groupBoxPluginParamProps.Appearance.Options.UseForeColor = true;
-            this.groupBoxPluginParamProps.AppearanceCaption.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(31)))), ((int)(((byte)(53)))));
+            this.groupBoxPluginParamProps.AppearanceCaption.ForeColor = System.Drawing.Color.FromArgb(((byte)(32)), ((byte)(31)), ((byte)(53)));
             this.groupBoxPluginParamProps.AppearanceCaption.Options.UseForeColor = true;
             this.groupBoxPluginParamProps.Controls.Add(this.buttonSetValue);
             this.groupBoxPluginParamProps.Controls.Add(this.buttonSetDefault);
@@ -484,8 +484,8 @@ namespace Lorvomex.Common.UI.DAL
             // 
             // buttonSetDefault
             // 
-            this.buttonSetDefault.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.buttonSetDefault.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.buttonSetDefault.Location = new System.Drawing.Point(264, 20);
             this.buttonSetDefault.Name = "buttonSetDefault";
             this.buttonSetDefault.Shortcut = System.Windows.Forms.Keys.None;
@@ -517,10 +517,10 @@ namespace Lorvomex.Common.UI.DAL
             // 
             // labelTypeDesc
             // 
-            this.labelTypeDesc.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
-            this.labelTypeDesc.Appearance.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+            this.labelTypeDesc.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
+            this.labelTypeDesc.Appearance.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 238);
             this.labelTypeDesc.Location = new System.Drawing.Point(6, 49);
             this.labelTypeDesc.Name = "labelTypeDesc";
             this.labelTypeDesc.Size = new System.Drawing.Size(0, 13);
@@ -529,11 +529,11 @@ namespace Lorvomex.Common.UI.DAL
             // 
             // groupBoxPluginParams
             // 
-            this.groupBoxPluginParams.Appearance.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(235)))), ((int)(((byte)(236)))), ((int)(((byte)(239)))));
-            this.groupBoxPluginParams.Appearance.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(31)))), ((int)(((byte)(53)))));
+            this.groupBoxPluginParams.Appearance.BackColor = System.Drawing.Color.FromArgb(((byte)(235)), ((byte)(236)), ((byte)(239)));
+            this.groupBoxPluginParams.Appearance.ForeColor = System.Drawing.Color.FromArgb(((byte)(32)), ((byte)(31)), ((byte)(53)));
             this.groupBoxPluginParams.Appearance.Options.UseBackColor = true;
             this.groupBoxPluginParams.Appearance.Options.UseForeColor = true;
-            this.groupBoxPluginParams.AppearanceCaption.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(31)))), ((int)(((byte)(53)))));
+            this.groupBoxPluginParams.AppearanceCaption.ForeColor = System.Drawing.Color.FromArgb(((byte)(32)), ((byte)(31)), ((byte)(53)));
             this.groupBoxPluginParams.AppearanceCaption.Options.UseForeColor = true;
             this.groupBoxPluginParams.Controls.Add(this.listViewParams);
             this.groupBoxPluginParams.Dock = System.Windows.Forms.DockStyle.Fill;

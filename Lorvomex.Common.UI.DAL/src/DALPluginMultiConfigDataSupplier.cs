@@ -20,7 +20,7 @@ namespace Lorvomex.Common.UI.DAL
             CResult.New("OnCancelChanges", new object[0]);
 
         protected override IResult OnNewData(ref object data, NewDataParameters newParams) => 
-            EVRIVIKParamsValidator.Validate("OnNewData", new IParamValidator[] { new CParamValidator("data", data, (object[]) null) });
+            EVRIVIKParamsValidator.Validate("OnNewData", new IParamValidator[] { new CParamValidator("data", data, null) });
 
         protected override IResult OnReadData(ref object data, ReadDataParameters readParams)
         {

@@ -39,7 +39,7 @@ namespace Lorvomex.Common.UI.DAL
                 // The scrollbar mode is chosen from the new text's wrapped height at the editor's
                 // current width, so it is only right for the size at the time of assignment; a
                 // later resize does not re-measure.
-                if (this.CreateGraphics().MeasureString(value, this._textBoxSummary.Font, this._textBoxSummary.Width).Height > (float)this._textBoxSummary.Height)
+                if (this.CreateGraphics().MeasureString(value, this._textBoxSummary.Font, this._textBoxSummary.Width).Height > _textBoxSummary.Height)
                 {
     	            this._textBoxSummary.ScrollBars = RichTextBoxScrollBars.Vertical;	
 	            }
@@ -108,7 +108,7 @@ namespace Lorvomex.Common.UI.DAL
 
         private void InitializeComponent()
         {
-            this.components = (IContainer)new Container();
+            this.components = new Container();
             ComponentResourceManager resources = new ComponentResourceManager(typeof(DBSummaryCtrl));
             this._textBoxSummary = new DaltedorMemoEdit();
             this._labelTitle = new DaltedorLabel();

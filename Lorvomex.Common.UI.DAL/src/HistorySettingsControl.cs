@@ -42,7 +42,7 @@ public class HistorySettingsControl : DaltedorMasterGrid
 		SelectButtonsLocation = DaltedorToolStripItemLocation.External;
 
 		// Zmiana CheckListSelector, aby odpowiadał naszej sytuacji
-		m_CheckListSelector = new CheckGridSelectorAnyData((DevExpress.XtraGrid.GridControl)Grid, "HistoryWritesEnabled");
+		m_CheckListSelector = new CheckGridSelectorAnyData(Grid, "HistoryWritesEnabled");
 
 		// Standardowy przycisk ustawień domyślnych
 		m_ButtonSetDefault = CreateToolStripButton(

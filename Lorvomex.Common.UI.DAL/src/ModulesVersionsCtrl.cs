@@ -333,7 +333,7 @@ namespace Lorvomex.Common.UI.DAL
 			// 
 			// _labelTitle
 			// 
-			this._labelTitle.Appearance.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+			this._labelTitle.Appearance.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 238);
 			this._labelTitle.Dock = System.Windows.Forms.DockStyle.Top;
 			this._labelTitle.Location = new System.Drawing.Point(0, 5);
 			this._labelTitle.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
