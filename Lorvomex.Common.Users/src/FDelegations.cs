@@ -147,7 +147,7 @@ namespace Lorvomex.Common.Users
           jca,
           ca));
 
-        lcResult.Check((IResult)dsResult);
+        lcResult.Check(dsResult);
         if (!(bool)lcResult)
         {
           // On a failed read out_udt is still null.
@@ -268,7 +268,7 @@ namespace Lorvomex.Common.Users
           jca,
           ca));
 
-        lcResult.Check((IResult)dsResult);
+        lcResult.Check(dsResult);
         if (!(bool)lcResult)
         {
           return lcResult;

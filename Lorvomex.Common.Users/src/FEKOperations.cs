@@ -3393,7 +3393,7 @@ namespace Lorvomex.Common.Users
         .GroupJoin(
           availables,
           t => t[operColumnName],
-          a => (object)a.Id.IntId,
+          a => a.Id.IntId,
           (t, pair) => new { Row = t, Pair = pair })
         .SelectMany(
           d => d.Pair.DefaultIfEmpty(),

@@ -874,7 +874,7 @@ namespace Lorvomex.Common.Users
         {
             var result = EVRIVIKParamsValidator.Validate(Resource.ModifyUserGroups, 
                                                  new CParamValidator("userId", userId, new object[] { null, CIdentifier.Empty }),
-                                                 new CParamValidator("newGroups", newGroups, (object[])null));
+                                                 new CParamValidator("newGroups", newGroups, null));
             if(!result.Success)
             {
                 return result;
@@ -970,7 +970,7 @@ namespace Lorvomex.Common.Users
         {
             var result = EVRIVIKParamsValidator.Validate(Resource.ModifyUserGroups,
                                                  new CParamValidator("groupId", groupId, new object[] { null, CIdentifier.Empty }),
-                                                 new CParamValidator("newGroups", newUsers, (object[])null));
+                                                 new CParamValidator("newGroups", newUsers, null));
             if (!result.Success)
             {
                 return result;

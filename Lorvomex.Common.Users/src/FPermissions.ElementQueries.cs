@@ -304,7 +304,7 @@ namespace Lorvomex.Common.Users
     {
       // The cast null selects the obsolete Guid overload, which keeps the GUID-based path for this
       // caller.
-      return GetElementsDefinedPermissions(out dpdt, usersId, elemKindId, operations, (IEnumerable<Guid>)null, forbiddenElementGuids);
+      return GetElementsDefinedPermissions(out dpdt, usersId, elemKindId, operations, null, forbiddenElementGuids);
     }
 
     [Obsolete("Proszę używać metody z parametrem - listą elementów typu IEnumerable<IIdentifier>")]
@@ -389,7 +389,7 @@ namespace Lorvomex.Common.Users
       IEnumerable<IIdentifier> forbiddenElementsIds)
     {
       // The cast null stands for "no element list" and picks the IIdentifier overload.
-      return GetElementsDefinedPermissions(out dpdt, usersId, elemKindIds, operations, (IEnumerable<IIdentifier>)null, forbiddenElementsIds);
+      return GetElementsDefinedPermissions(out dpdt, usersId, elemKindIds, operations, null, forbiddenElementsIds);
     }
     public static IResult GetElementsDefinedPermissions(out DSDefPermissions.DefElemPermissionsDataTable dpdt,
       IEnumerable<IIdentifier> usersId, 

@@ -146,7 +146,7 @@ namespace Lorvomex.Common.Users
 
                     #region Pobranie definicji po operacjach
                     DSDefPermissions.DefElemPermissionsDataTable dpdt = null;
-                    if (!(bool)result.Check(FPermissions.GetRoleElementsDefinedPermissions(out dpdt, rolesIds, (IEnumerable<IIdentifier>)null, operations, elementsIds, null)))
+                    if (!(bool)result.Check(FPermissions.GetRoleElementsDefinedPermissions(out dpdt, rolesIds, null, operations, elementsIds, null)))
                         return result;
                     #endregion
 
@@ -282,7 +282,7 @@ namespace Lorvomex.Common.Users
 
                     #region Pobranie definicji po operacjach
                     DSDefPermissions.DefElemPermissionsDataTable dpdt = null;
-                    if (!(bool)result.Check(FPermissions.GetRoleElementsDefinedPermissions(out dpdt, rolesIds, (IEnumerable<IIdentifier>)null, operations, elementsIds, null)))
+                    if (!(bool)result.Check(FPermissions.GetRoleElementsDefinedPermissions(out dpdt, rolesIds, null, operations, elementsIds, null)))
                         return result;
                     #endregion
 
@@ -352,8 +352,8 @@ namespace Lorvomex.Common.Users
 
                     #region Pobranie definicji po operacjach
                     DSDefPermissions.DefElemPermissionsDataTable dpdt = null;
-                    if (!(bool)result.Check(FPermissions.GetRoleElementsDefinedPermissions(out dpdt, new IIdentifier[] { roleId }, (IEnumerable<IIdentifier>)null,
-                        new IOperation[] { operation }, new IIdentifier[] { elementId }, (IEnumerable<IIdentifier>)null)))
+                    if (!(bool)result.Check(FPermissions.GetRoleElementsDefinedPermissions(out dpdt, new IIdentifier[] { roleId }, null,
+                        new IOperation[] { operation }, new IIdentifier[] { elementId }, null)))
                         return result;
                     #endregion
 
@@ -403,7 +403,7 @@ namespace Lorvomex.Common.Users
         public static IResult SetRoleElementsDefinedPermissions(DSDefPermissions.DefElemPermissionsDataTable dpdt)
         {
             CResult result = EVRIVIKParamsValidator.Validate("SetRoleElementsDefinedPermissions",
-                new CParamValidator("dpdt", dpdt, (object[])null));
+                new CParamValidator("dpdt", dpdt, null));
             if (!result.Success) return result;
 
             // Inicjalizacja

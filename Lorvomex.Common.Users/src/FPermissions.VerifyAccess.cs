@@ -95,7 +95,7 @@ public static partial class FPermissions
         // Distinct keeps duplicate grants from adding rows, which the row count comparison depends
         // on.
         if (result.Check(_GetEffperm(MYT, rc, conditions, joinCriteria, ResultSetModifiers.Distinct)).Error)
-            return (IResult)result;
+            return result;
 
         var esetsCount = (esetsIds != null && esetsIds.Count > 0) ? esetsIds.Count : 1;
         // With no sets requested, the set factor is 1. For example, 1 user, 2 sets and 3
@@ -103,7 +103,7 @@ public static partial class FPermissions
         maxConditionCount = usersIds.Count * (esetsCount > 0 ? esetsCount : 1) * opersIds.Count;
         result.ResultData.Add(CONDITION_COUNT_KEY, maxConditionCount);
         dt = MYT;
-        return (IResult)result;
+        return result;
     }
 
     static IResult _GetEffectivePermissions(out DSEffPermissions.EffPermDataTable dt, IEnumerable<IIdentifier> usersId, IEnumerable<IIdentifier> esetsId, IEnumerable<IIdentifier> opersId, out int maxConditionCount)

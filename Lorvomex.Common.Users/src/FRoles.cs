@@ -571,7 +571,7 @@ namespace Lorvomex.Common.Users
 						perm.Delete();
 					result.Check(DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", perms)));
 					row.Delete();
-					result.Check(DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", (DataTable)row.Table)));
+					result.Check(DALFExec.ExecuteCmd(DALMaker.MakeRequest("EVRIVIKReservedCommandSave", row.Table)));
 					if (result.Success)
 						scope.Complete();
 				}

@@ -18,9 +18,9 @@ namespace Lorvomex.Common.Users
 
 			DSUsers dsUsers = new DSUsers();
 
-			IResultColumn[] cols = (IResultColumn[])DALMaker.MakeSelectItems( new DataTable[] {
-				dsUsers.Users },
-				new DataColumn[] { } );
+			IResultColumn[] cols = DALMaker.MakeSelectItems(new DataTable[] {
+                dsUsers.Users },
+                new DataColumn[] { });
 
 			List<ICondition> conditionsList = new List<ICondition>();
 			conditionsList.Add( new CCondition( dsUsers.Users.LoginNameColumn, login ) );
@@ -47,14 +47,14 @@ namespace Lorvomex.Common.Users
 			// other mode.
 			conditionsList.Add( new CCondition( dsUsers.Users.AuthenticationColumn, integrated ? ( Int32 )UserAuthenticationMode.UsingIntegratedLogon : ( Int32 )UserAuthenticationMode.UsingStandardLogon ) );
 
-			IDALResult dalRes = (IDALResult)DALFExec.ExecuteCmd( new CDALRequest(
-				dsUsers.Users,
-				cols,
-				conditionsList.ToArray(),
-				null,
-				null,
-				null,
-				ResultSetModifiers.None ) );
+			IDALResult dalRes = DALFExec.ExecuteCmd(new CDALRequest(
+                dsUsers.Users,
+                cols,
+                conditionsList.ToArray(),
+                null,
+                null,
+                null,
+                ResultSetModifiers.None));
 
 			res.Check( dalRes );
 

@@ -27,7 +27,7 @@ namespace Lorvomex.Common.Users
                 // already be in it.
                 return ByCustom(new ICondition[]
             {
-                new CCondition(FUsers.Columns.Description, SSOperationType.Like, (object)likeMask)
+                new CCondition(FUsers.Columns.Description, SSOperationType.Like, likeMask)
             }, out users);
             }
 

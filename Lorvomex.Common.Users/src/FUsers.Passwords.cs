@@ -528,7 +528,7 @@ namespace Lorvomex.Common.Users
 				// The configuration blob is built from the dictionary updated above, holding the
 				// new key and history. It is built before the row is touched, so a failure here
 				// leaves LoginPwd and PwdLastChange unchanged.
-				result.Add(FConfig.PrepareConfigurationData(((_CDataTargetFasade)user).Id.IntId, ((_CDataTargetFasade)user).Id.GuidId, user.LoginName, out confData, user.ConfigurationData));
+				result.Add(FConfig.PrepareConfigurationData(user.Id.IntId, user.Id.GuidId, user.LoginName, out confData, user.ConfigurationData));
 				if (!result.Success) return result;
 
 				// zmieniamy wpisy w tabeli Users
@@ -793,10 +793,10 @@ namespace Lorvomex.Common.Users
 
 				// A failed read is reported the same way as a missing row, as
 				// UsersUserNotFoundException.
-				if (((IResult)DALFExec.ExecuteCmd(
-					DALMaker.MakeReadRequest(
-						udt,
-						DALMaker.MakeIdentifierCondition(userId, udt.IdColumn, udt.GuidColumn)))).Success)
+				if (DALFExec.ExecuteCmd(
+                    DALMaker.MakeReadRequest(
+                        udt,
+                        DALMaker.MakeIdentifierCondition(userId, udt.IdColumn, udt.GuidColumn))).Success)
 				{
 					if (udt.Rows.Count > 0)
 					{
@@ -882,10 +882,10 @@ namespace Lorvomex.Common.Users
 			{
 				DSUsers.UsersDataTable udt = new DSUsers.UsersDataTable();
 
-				if (((IResult)DALFExec.ExecuteCmd(
-					DALMaker.MakeReadRequest(
-						udt,
-						DALMaker.MakeIdentifierCondition(userId, udt.IdColumn, udt.GuidColumn)))).Success)
+				if (DALFExec.ExecuteCmd(
+                    DALMaker.MakeReadRequest(
+                        udt,
+                        DALMaker.MakeIdentifierCondition(userId, udt.IdColumn, udt.GuidColumn))).Success)
 				{
 					if (udt.Rows.Count > 0)
 					{

@@ -186,7 +186,7 @@ namespace Lorvomex.Common.Users
         {
             CResult tResult = new CResult("FUsers: Notification Unsubscription");
             
-            return (CResult)tResult;
+            return tResult;
         }
 
         private static IResult FApplication_FirmLoggedOn(object sender, EventArgs args)
@@ -195,7 +195,7 @@ namespace Lorvomex.Common.Users
 
             tResult.Check(FDataHistory.RegisterUserResolvers(_ReadUserData, _SaveUserData));
 
-            return (CResult)tResult;
+            return tResult;
         }
 
         /// <summary>
@@ -405,7 +405,7 @@ namespace Lorvomex.Common.Users
                 new TriggerIODConfiguration(tUsersSchema.Users.IdColumn.ColumnName, 
                     tUsersSchema.Users.LoginNameColumn.ColumnName, "User", "użytkownika")));
 
-            return (CResult)tResult;
+            return tResult;
         }
 
         /// <summary>
@@ -447,7 +447,7 @@ namespace Lorvomex.Common.Users
             }
             catch (Exception ex) { tResult.Add(ex); }
 
-            return (CResult)tResult;
+            return tResult;
         }
 
         /// <summary>

@@ -22,9 +22,9 @@ namespace Lorvomex.Common.Users
       // Presence of this key is what IsActive checks; replacing rather than adding keeps a second
       // scope from throwing on a duplicate key.
       if (!FCommonServer.CurrentSession.ContainsKey(RememberUserTokenScope.sessionKey))
-        FCommonServer.CurrentSession.Add(RememberUserTokenScope.sessionKey, (object) this);
+        FCommonServer.CurrentSession.Add(RememberUserTokenScope.sessionKey, this);
       else
-        FCommonServer.CurrentSession[RememberUserTokenScope.sessionKey] = (object) this;
+        FCommonServer.CurrentSession[RememberUserTokenScope.sessionKey] = this;
       // Token and User are static, so a newer scope overwrites what an earlier one stored, and
       // disposing any scope clears them for all.
       RememberUserTokenScope.Token = FUsers.GetUserToken();
@@ -42,7 +42,7 @@ namespace Lorvomex.Common.Users
     public void Dispose()
     {
       this.Dispose(true);
-      GC.SuppressFinalize((object) this);
+      GC.SuppressFinalize(this);
     }
 
     public void Dispose(bool disposing)
@@ -56,7 +56,7 @@ namespace Lorvomex.Common.Users
           FCommonServer.CurrentSession.Remove(RememberUserTokenScope.sessionKey);
           FUsers.ResetUserToken();
           RememberUserTokenScope.Token = string.Empty;
-          RememberUserTokenScope.User = (IUser) null;
+          RememberUserTokenScope.User = null;
         }
       }
       finally
