@@ -691,7 +691,7 @@ namespace Lorvomex.Modules.CommonData
                 {
                     foreach (DALPluginParameterHolder paramHolder in pair.Value)
                     {
-                        switch (((DALPluginParameterAttribute)(paramHolder.ParameterAttribute)).Name)
+                        switch (paramHolder.ParameterAttribute.Name)
                         {
                             case "SQLServer":
                                 paramHolder.Value = baseRegInfo.Server;
@@ -888,7 +888,7 @@ namespace Lorvomex.Modules.CommonData
                 {
                     foreach (DALPluginParameterHolder paramHolder in pair.Value)
                     {
-                        switch (((DALPluginParameterAttribute)(paramHolder.ParameterAttribute)).Name)
+                        switch (paramHolder.ParameterAttribute.Name)
                         {
                             case "SQLServer":
                                 baseRegInfo.Server = ((string)(paramHolder.Value) != string.Empty) ? (string)(paramHolder.Value) : baseRegInfo.Server;
