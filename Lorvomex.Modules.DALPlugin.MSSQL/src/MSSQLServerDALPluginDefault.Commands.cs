@@ -70,8 +70,8 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
             {
                 bool refTable = false;
                 string cmdText = null;
-                DataTable dt = ((IDALRequest)req).ActReference;
-                DALParameterCollection dp = ((IDALRequest)req).Parameters;
+                DataTable dt = req.ActReference;
+                DALParameterCollection dp = req.Parameters;
 
                 // The base plugin gets the first chance at every request. Commands it serves never
                 // reach the switch below.
@@ -90,7 +90,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 
                 // Cases that set refTable build DDL or data commands bound to the table in
                 // ActReference. These run on the SA connection and are refused on a dumy database.
-                switch (((IDALRequest)req).Command)
+                switch (req.Command)
                 {
                     // HISTORY
                     case "EVRIVIKReservedCommand.HistorySupportedOnServerSide":
@@ -151,7 +151,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         {
                             // The trigger is dropped directly inside this call. Executed with null
                             // text stops a second command from being built.
-                            rr.Check(DropTriggerIOD(((IDALRequest)req).ActReference));
+                            rr.Check(DropTriggerIOD(req.ActReference));
 
                             exec = CommandExecution.AlreadyExecuted;
                             cmdText = null;
@@ -160,7 +160,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 
                     case "EVRIVIKReservedCommandUseMayDeleteFunctions":
                         {
-                            rr.Check(CreateTriggerIOD(((IDALRequest)req).ActReference));
+                            rr.Check(CreateTriggerIOD(req.ActReference));
 
                             exec = CommandExecution.AlreadyExecuted;
                             cmdText = null;
@@ -858,7 +858,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 
                             // An unknown command name adds an error and leaves cmdText null, so
                             // the caller gets no command.
-                            rr.Add(new DALException(EVRIVIKUtility.FormatString(Resource.PluginNotServingCommand, this.Name, ((IDALRequest)req).Command)));
+                            rr.Add(new DALException(EVRIVIKUtility.FormatString(Resource.PluginNotServingCommand, this.Name, req.Command)));
                         }
                         break;
                 }

@@ -26,7 +26,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
             // identifier form wraps the name in brackets and doubles each closing bracket. For
             // example, O'Brien]x becomes the literal 'O''Brien]x' and the identifier [O'Brien]]x].
             int count =
-                (int)
+
                 this.ExecuteDDLScript<int>(true,
                     "SELECT COUNT(name) FROM sys.sql_logins WHERE name = '" + loginLiteral +
                     "' and principal_id = 1", null, true);

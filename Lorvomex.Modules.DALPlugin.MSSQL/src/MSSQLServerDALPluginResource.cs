@@ -120,7 +120,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 
 			try
 			{
-				string commandText = (string)(UpgradeCommands.ResourceManager.GetString(req.Command));
+				string commandText = UpgradeCommands.ResourceManager.GetString(req.Command);
 
 				if (commandText == null)
 				{

@@ -436,7 +436,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
         public AttachFirmWizardForm()
         {
             InitializeComponent();
-            wizardCtrl.Picture = (Image)Lorvomex.Common.Resources.FResources.GetBitmap("WizardBack");
+            wizardCtrl.Picture = Lorvomex.Common.Resources.FResources.GetBitmap("WizardBack");
             wizardCtrl.FinishClick += new EventHandler(_wizardCtrl_FinishClick);
             wizardCtrl.CancelClick += new EventHandler(_wizardCtrl_CancelClick);
         }

@@ -283,8 +283,8 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
             // 
             // _labelErrorMsg
             // 
-            this._labelErrorMsg.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this._labelErrorMsg.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this._labelErrorMsg.Location = new System.Drawing.Point(12, 244);
             this._labelErrorMsg.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this._labelErrorMsg.Name = "_labelErrorMsg";
