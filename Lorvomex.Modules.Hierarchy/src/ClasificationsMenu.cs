@@ -91,7 +91,7 @@ namespace Lorvomex.Modules.Hierarchy
 			{
 				if( FOGS.RunControl( _clasificationSelector, "Wybór klasyfikacji", FOGS.RunState.Modal ).ModalResult == System.Windows.Forms.DialogResult.OK )
 				{
-					_visualClasificationId = ((ClasificationsControl)_clasificationSelector).SelectedItem;
+					_visualClasificationId = _clasificationSelector.SelectedItem;
 				}
 			}
 
