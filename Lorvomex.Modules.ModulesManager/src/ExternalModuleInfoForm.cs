@@ -423,7 +423,7 @@ namespace Lorvomex.Modules.ModulesManager
             // 
             // label5
             // 
-            this.label5.Appearance.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+            this.label5.Appearance.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 238);
             this.label5.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
             this.label5.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Top;
             this.label5.Location = new System.Drawing.Point(14, 3);
@@ -435,9 +435,9 @@ namespace Lorvomex.Modules.ModulesManager
             // 
             // modulesListView
             // 
-            this.modulesListView.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.modulesListView.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)
-            | System.Windows.Forms.AnchorStyles.Right)));
+            | System.Windows.Forms.AnchorStyles.Right);
             this.modulesListView.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.modulesListView.CheckBoxes = true;
             this.modulesListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
@@ -580,7 +580,7 @@ namespace Lorvomex.Modules.ModulesManager
             // 
             // label6
             // 
-            this.label6.Appearance.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+            this.label6.Appearance.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 238);
             this.label6.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
             this.label6.Appearance.TextOptions.VAlignment = DevExpress.Utils.VertAlignment.Top;
             this.label6.Location = new System.Drawing.Point(3, 3);
@@ -592,9 +592,9 @@ namespace Lorvomex.Modules.ModulesManager
             // 
             // splitContainer
             // 
-            this.splitContainer.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.splitContainer.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)
-            | System.Windows.Forms.AnchorStyles.Right)));
+            | System.Windows.Forms.AnchorStyles.Right);
             this.splitContainer.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.Simple;
             this.splitContainer.IsSplitterFixed = false;
             this.splitContainer.Location = new System.Drawing.Point(12, 68);
@@ -630,7 +630,7 @@ namespace Lorvomex.Modules.ModulesManager
             // 
             // acceptLoadingButton
             // 
-            this.acceptLoadingButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.acceptLoadingButton.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.acceptLoadingButton.Location = new System.Drawing.Point(451, 326);
             this.acceptLoadingButton.Name = "acceptLoadingButton";
             this.acceptLoadingButton.Shortcut = System.Windows.Forms.Keys.None;
@@ -641,7 +641,7 @@ namespace Lorvomex.Modules.ModulesManager
             // 
             // dontAcceptButton
             // 
-            this.dontAcceptButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.dontAcceptButton.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
             this.dontAcceptButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.dontAcceptButton.Location = new System.Drawing.Point(570, 326);
             this.dontAcceptButton.Name = "dontAcceptButton";
@@ -653,7 +653,7 @@ namespace Lorvomex.Modules.ModulesManager
             // 
             // RememberConfigCheckBox
             // 
-            this.RememberConfigCheckBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.RememberConfigCheckBox.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             this.RememberConfigCheckBox.Location = new System.Drawing.Point(12, 328);
             this.RememberConfigCheckBox.Name = "RememberConfigCheckBox";
             this.RememberConfigCheckBox.Properties.Caption = "Zapamiętaj wybór";
@@ -662,7 +662,7 @@ namespace Lorvomex.Modules.ModulesManager
             // 
             // checkBoxShowAll
             // 
-            this.checkBoxShowAll.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.checkBoxShowAll.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
             this.checkBoxShowAll.Location = new System.Drawing.Point(149, 328);
             this.checkBoxShowAll.Name = "checkBoxShowAll";
             this.checkBoxShowAll.Properties.Caption = "Pokaż na liście moduły z zapamiętanym wyborem";

@@ -136,7 +136,7 @@ namespace Lorvomex.Modules.ModulesManager
                     {
                         bool val = mif.GetLoadModuleValueFromView(xmodules[i].First.AssemblyName.FullName);
                         // Pobranie indeksu modułu z listy modułów do załadowania
-                        int foundIndex = e.ModList.FindIndex(p => (object)p.First == (object)xmodules[i].First);
+                        int foundIndex = e.ModList.FindIndex(p => p.First == xmodules[i].First);
 
                         if (foundIndex >= 0)
                         {
