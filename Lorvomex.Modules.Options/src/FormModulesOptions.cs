@@ -331,13 +331,13 @@ namespace Lorvomex.Modules.Options
 			// 
 			// daltedorButtonOK
 			// 
-			this.daltedorButtonOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.daltedorButtonOK.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			this.daltedorButtonOK.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.daltedorButtonOK.GradientMode = System.Drawing.Drawing2D.LinearGradientMode.Vertical;
 			this.daltedorButtonOK.InformAboutColorSchemeChange = true;
 			this.daltedorButtonOK.Location = new System.Drawing.Point(336, 356);
 			this.daltedorButtonOK.Name = "daltedorButtonOK";
-			this.daltedorButtonOK.RotationState = ((Lorvomex.Common.UI.Controls.DaltedorSimpleRotationState)(0));
+			this.daltedorButtonOK.RotationState = 0;
 			this.daltedorButtonOK.Shortcut = System.Windows.Forms.Keys.None;
 			this.daltedorButtonOK.ShowFocusFrame = true;
 			this.daltedorButtonOK.Size = new System.Drawing.Size(75, 31);
@@ -349,13 +349,13 @@ namespace Lorvomex.Modules.Options
 			// 
 			// daltedorButtonCancel
 			// 
-			this.daltedorButtonCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.daltedorButtonCancel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			this.daltedorButtonCancel.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.daltedorButtonCancel.GradientMode = System.Drawing.Drawing2D.LinearGradientMode.Vertical;
 			this.daltedorButtonCancel.InformAboutColorSchemeChange = true;
 			this.daltedorButtonCancel.Location = new System.Drawing.Point(417, 356);
 			this.daltedorButtonCancel.Name = "daltedorButtonCancel";
-			this.daltedorButtonCancel.RotationState = ((Lorvomex.Common.UI.Controls.DaltedorSimpleRotationState)(0));
+			this.daltedorButtonCancel.RotationState = 0;
 			this.daltedorButtonCancel.Shortcut = System.Windows.Forms.Keys.None;
 			this.daltedorButtonCancel.ShowFocusFrame = true;
 			this.daltedorButtonCancel.Size = new System.Drawing.Size(75, 31);
@@ -367,13 +367,13 @@ namespace Lorvomex.Modules.Options
 			// 
 			// daltedorButtonApply
 			// 
-			this.daltedorButtonApply.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.daltedorButtonApply.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
 			this.daltedorButtonApply.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.daltedorButtonApply.GradientMode = System.Drawing.Drawing2D.LinearGradientMode.Vertical;
 			this.daltedorButtonApply.InformAboutColorSchemeChange = true;
 			this.daltedorButtonApply.Location = new System.Drawing.Point(498, 356);
 			this.daltedorButtonApply.Name = "daltedorButtonApply";
-			this.daltedorButtonApply.RotationState = ((Lorvomex.Common.UI.Controls.DaltedorSimpleRotationState)(0));
+			this.daltedorButtonApply.RotationState = 0;
 			this.daltedorButtonApply.Shortcut = System.Windows.Forms.Keys.None;
 			this.daltedorButtonApply.ShowFocusFrame = true;
 			this.daltedorButtonApply.Size = new System.Drawing.Size(75, 31);
@@ -385,13 +385,13 @@ namespace Lorvomex.Modules.Options
 			// 
 			// daltedorButtonDefaultsForAll
 			// 
-			this.daltedorButtonDefaultsForAll.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+			this.daltedorButtonDefaultsForAll.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
 			this.daltedorButtonDefaultsForAll.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.daltedorButtonDefaultsForAll.GradientMode = System.Drawing.Drawing2D.LinearGradientMode.Vertical;
 			this.daltedorButtonDefaultsForAll.InformAboutColorSchemeChange = true;
 			this.daltedorButtonDefaultsForAll.Location = new System.Drawing.Point(93, 356);
 			this.daltedorButtonDefaultsForAll.Name = "daltedorButtonDefaultsForAll";
-			this.daltedorButtonDefaultsForAll.RotationState = ((Lorvomex.Common.UI.Controls.DaltedorSimpleRotationState)(0));
+			this.daltedorButtonDefaultsForAll.RotationState = 0;
 			this.daltedorButtonDefaultsForAll.Shortcut = System.Windows.Forms.Keys.None;
 			this.daltedorButtonDefaultsForAll.ShowFocusFrame = true;
 			this.daltedorButtonDefaultsForAll.Size = new System.Drawing.Size(152, 31);
@@ -403,13 +403,13 @@ namespace Lorvomex.Modules.Options
 			// 
 			// daltedorButtonDefaults
 			// 
-			this.daltedorButtonDefaults.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+			this.daltedorButtonDefaults.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
 			this.daltedorButtonDefaults.DialogResult = System.Windows.Forms.DialogResult.None;
 			this.daltedorButtonDefaults.GradientMode = System.Drawing.Drawing2D.LinearGradientMode.Vertical;
 			this.daltedorButtonDefaults.InformAboutColorSchemeChange = true;
 			this.daltedorButtonDefaults.Location = new System.Drawing.Point(12, 356);
 			this.daltedorButtonDefaults.Name = "daltedorButtonDefaults";
-			this.daltedorButtonDefaults.RotationState = ((Lorvomex.Common.UI.Controls.DaltedorSimpleRotationState)(0));
+			this.daltedorButtonDefaults.RotationState = 0;
 			this.daltedorButtonDefaults.Shortcut = System.Windows.Forms.Keys.None;
 			this.daltedorButtonDefaults.ShowFocusFrame = true;
 			this.daltedorButtonDefaults.Size = new System.Drawing.Size(75, 31);
@@ -421,9 +421,9 @@ namespace Lorvomex.Modules.Options
 			// 
 			// daltedorPanelMain
 			// 
-			this.daltedorPanelMain.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-			| System.Windows.Forms.AnchorStyles.Left) 
-			| System.Windows.Forms.AnchorStyles.Right)));
+			this.daltedorPanelMain.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
 			this.daltedorPanelMain.Controls.Add(this.panelOptionsControl);
 			this.daltedorPanelMain.Controls.Add(this.daltedorSplitter);
 			this.daltedorPanelMain.Controls.Add(this.treeViewCategories);
