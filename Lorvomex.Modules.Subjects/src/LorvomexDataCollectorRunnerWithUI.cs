@@ -60,7 +60,7 @@ namespace Lorvomex.Modules.Subjects
 
         //tylko dla nowej bazy - po migracji
         if (result.Check(FDatabase.GetDtatbaseAfterMigration()))
-          if ((result.ResultData as Dictionary<string, object>).Values.Any(i => i is string && (i as string).StartsWith("MIG")))
+          if (result.ResultData.Values.Any(i => i is string && (i as string).StartsWith("MIG")))
             return result;
 
 
