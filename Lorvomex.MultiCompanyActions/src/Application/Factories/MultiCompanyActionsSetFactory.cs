@@ -79,7 +79,7 @@ namespace Lorvomex.MultiCompanyActions.Application.Factories
             // Every action name yields one action, cast to CompanyActionBase; a factory result of
             // another type throws InvalidCastException during enumeration.
             IEnumerable<Business.Actions.CompanyActionBase> actions =
-                actionNames.Select(actionName => (Business.Actions.CompanyActionBase)_actionFactory.CreateAction(actionName, generalParams, databaseLoginDetails));
+                actionNames.Select(actionName => _actionFactory.CreateAction(actionName, generalParams, databaseLoginDetails));
             return actions;
         }
     }

@@ -21,7 +21,7 @@ namespace Lorvomex.MultiCompanyActions.Application.Services
 
             // Dialogs must be created on the UI thread; Invoke blocks the caller until the dialog
             // closes, so the captured result is set before the return.
-            System.Windows.Application.Current.Dispatcher.Invoke((Action)(() =>
+            System.Windows.Application.Current.Dispatcher.Invoke(() =>
             {
                 var window = new Window()
                 {
@@ -38,7 +38,7 @@ namespace Lorvomex.MultiCompanyActions.Application.Services
                     var userCredentialControl = (UserCredentialsControl)window.Content;
                     loginDetailsResult = userCredentialControl.LoginDetails;
                 }
-            }));
+            });
             
             // Null when the dialog was cancelled or closed without confirming.
             return loginDetailsResult;
@@ -50,7 +50,7 @@ namespace Lorvomex.MultiCompanyActions.Application.Services
             // The control is built on the calling thread, before the dispatcher call, and the
             // handler receives the chosen credentials; nothing is returned.
             var loginDetailsControl = new UserCredentialsControl("", false, true, companyLoginChangedHandler);
-            System.Windows.Application.Current.Dispatcher.Invoke((Action)(() =>
+            System.Windows.Application.Current.Dispatcher.Invoke(() =>
             {
                 var window = new Window()
                 {
@@ -61,7 +61,7 @@ namespace Lorvomex.MultiCompanyActions.Application.Services
                 };
 
                 window.ShowDialog();
-            }));
+            });
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace Lorvomex.MultiCompanyActions.Application.Services
         {
             bool shouldCopyOnlyPermissionsResult = false;
 
-            System.Windows.Application.Current.Dispatcher.Invoke((Action)(() =>
+            System.Windows.Application.Current.Dispatcher.Invoke(() =>
             {
                 var window = new Window()
                 {
@@ -87,7 +87,7 @@ namespace Lorvomex.MultiCompanyActions.Application.Services
                 {
                     shouldCopyOnlyPermissionsResult = true;
                 }
-            }));
+            });
 
 
             return shouldCopyOnlyPermissionsResult;

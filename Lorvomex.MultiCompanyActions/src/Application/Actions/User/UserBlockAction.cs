@@ -18,7 +18,7 @@ namespace Lorvomex.MultiCompanyActions.Application.Actions.User
         private SecureString _targetUserLogin;
         public UserBlockAction(FUsersFactory fUsersFactory, IDateTimeProvider dateTimeProvider) : base(dateTimeProvider)
         {
-            ActionName = (Interfaces.Enums.IActionNames)ActionNames.UserBlock;
+            ActionName = ActionNames.UserBlock;
             _description = ActionDescriptions.UserBlock;
             _fUsersFactory = fUsersFactory;
         }

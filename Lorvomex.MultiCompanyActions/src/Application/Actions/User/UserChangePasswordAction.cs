@@ -22,7 +22,7 @@ namespace Lorvomex.MultiCompanyActions.Application.Actions.User
         private SecureString _targetUserLogin { get; set; }
         public UserChangePasswordAction(FUsersFactory fUsersFactory, IDateTimeProvider dateTimeProvider) : base(dateTimeProvider)
         {
-            ActionName = (Interfaces.Enums.IActionNames)ActionNames.UserChangePassword;
+            ActionName = ActionNames.UserChangePassword;
             _description = ActionDescriptions.UserChangePassword;
             _fUsersFactory = fUsersFactory;
         }

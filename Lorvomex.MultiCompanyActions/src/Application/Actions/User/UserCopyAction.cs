@@ -41,7 +41,7 @@ namespace Lorvomex.MultiCompanyActions.Application.Actions.User
             IMultiCompanyDialogService multiCompanyDialogService,
             IDateTimeProvider dateTimeProvider) : base(dateTimeProvider)
         {
-            ActionName = (Interfaces.Enums.IActionNames)ActionNames.UserCopy;
+            ActionName = ActionNames.UserCopy;
             _description = ActionDescriptions.UserCopy;
             _fUsersFactory = fUsersFactory;
             _permissionService = permissionService;

@@ -33,7 +33,7 @@ namespace Lorvomex.MultiCompanyActions.Application.Actions.User
             FLoginServiceFactory fLoginServiceFactory,
             IDateTimeProvider dateTimeProvider) : base(dateTimeProvider)
         {
-            ActionName = (Interfaces.Enums.IActionNames)ActionNames.UserCopyPermissions;
+            ActionName = ActionNames.UserCopyPermissions;
             _description = ActionDescriptions.UserCopyPermissions;
             _fUsersFactory = fUsersFactory;
             _permissionService = permissionService;

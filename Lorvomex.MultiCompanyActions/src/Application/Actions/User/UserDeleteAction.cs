@@ -17,7 +17,7 @@ namespace Lorvomex.MultiCompanyActions.Application.Actions.User
         private SecureString _targetUserLogin;
         public UserDeleteAction(FUsersFactory fUsersFactory, IDateTimeProvider dateTimeProvider) : base(dateTimeProvider)
         {
-            ActionName = (Interfaces.Enums.IActionNames)ActionNames.UserDelete;
+            ActionName = ActionNames.UserDelete;
             _description = ActionDescriptions.UserDelete;
             _fUsersFactory = fUsersFactory;
         }
