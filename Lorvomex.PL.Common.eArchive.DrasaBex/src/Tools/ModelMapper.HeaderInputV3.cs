@@ -78,7 +78,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 
       result.RodzajFaktury = MapStringToEnum<Lorvomex.GraphQL.ClientApi.RodzajFaktury>(source.RodzajFaktury);
       result.DataWystawienia = (DateTime?)source.DataWystawienia;
-      result.DataDostawy = (DateTime?)source.DataDostawy;
+      result.DataDostawy = source.DataDostawy;
       result.KodWaluty = MapStringToEnum<Lorvomex.GraphQL.ClientApi.KodWalutyV3>(source.KodWaluty);
       
       if(!string.IsNullOrEmpty(source.MiejsceWystaw))
@@ -88,12 +88,12 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
         result.Numer = source.Numer;
       if (source.WZ != null)
         result.Wz = source.WZ;
-      result.KwotaBrutto = (decimal?)source.KwotaBrutto;
-      result.Fp = (bool?)source.FP;
-      result.Tp = (bool?)source.TP;
-      result.ZwrotAkcyzy = (bool?)source.ZwrotAkcyzy;
+      result.KwotaBrutto = source.KwotaBrutto;
+      result.Fp = source.FP;
+      result.Tp = source.TP;
+      result.ZwrotAkcyzy = source.ZwrotAkcyzy;
       result.OkresFaktury = MapV3ToV2(source.OkresFaktury);
-      result.KursWalutyZaliczka = (Decimal?)source.KursWalutyZaliczka;
+      result.KursWalutyZaliczka = source.KursWalutyZaliczka;
       result.FakturaZaliczkowa = MapV3ToV2(source.FakturaZaliczkowa);
       result.DodatkowyOpis = MapV3ToV2(source.DodatkowyOpis);
       result.ZaliczkaCzesciowa = MapV3ToV2(source.ZaliczkaCzesciowa);
@@ -108,8 +108,8 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 
       var result = new Lorvomex.GraphQL.ClientApi.ZakresDatV2Input
       {
-        DataOd = (DateTime?)source.DataOd,
-        DataDo = (DateTime?)source.DataDo
+        DataOd = source.DataOd,
+        DataDo = source.DataDo
       };
 
       return result;
@@ -218,9 +218,9 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 
       var result = new Lorvomex.GraphQL.ClientApi.ZaliczkaCzesciowaV2Input
       {
-        DataPlatnosci = (DateTime?)source.DataPlatnosci,
-        KwotaPlatnosci = (decimal?)source.KwotaPlatnosci,
-        KursWaluty = (decimal?)source.KursWaluty
+        DataPlatnosci = source.DataPlatnosci,
+        KwotaPlatnosci = source.KwotaPlatnosci,
+        KursWaluty = source.KursWaluty
       };
 
       return result;
@@ -233,15 +233,15 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 
       var result = new Lorvomex.GraphQL.ClientApi.AdnotacjeV2Input
       {
-        MetodaKasowa = (bool?)source.MetodaKasowa,
-        Samofakturowanie = (bool?)source.Samofakturowanie,
-        OdwrotneObciazenie = (bool?)source.OdwrotneObciazenie,
-        PodzielonaPlatnosc = (bool?)source.PodzielonaPlatnosc,
-        ZwolnieniaPodmiotowe = (bool?)source.ZwolnieniaPodmiotowe,
+        MetodaKasowa = source.MetodaKasowa,
+        Samofakturowanie = source.Samofakturowanie,
+        OdwrotneObciazenie = source.OdwrotneObciazenie,
+        PodzielonaPlatnosc = source.PodzielonaPlatnosc,
+        ZwolnieniaPodmiotowe = source.ZwolnieniaPodmiotowe,
         PowodZwolnienia = MapV3ToV2(source.PowodZwolnienia),
         NoweSrodkiTransportu = MapV3ToV2(source.NoweSrodkiTransportu),
-        ProceduraUproszczona = (bool?)source.ProceduraUproszczona,
-        ProceduraMarzy = (bool?)source.ProceduraMarzy,
+        ProceduraUproszczona = source.ProceduraUproszczona,
+        ProceduraMarzy = source.ProceduraMarzy,
         Marza = MapV3ToV2(source.Marza)
       };
 
@@ -347,7 +347,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
       
       if(!string.IsNullOrEmpty(source.PojazdLadowyPrzebieg))
         result.PojazdLadowyPrzebieg = source.PojazdLadowyPrzebieg;
-      result.DataDopuszczenia = (DateTime?)source.DataDopuszczenia;
+      result.DataDopuszczenia = source.DataDopuszczenia;
       
       if(!string.IsNullOrEmpty(source.StatekPowietrznyNumerFabryczny))
         result.StatekPowietrznyNumerFabryczny = source.StatekPowietrznyNumerFabryczny;

@@ -623,7 +623,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 
       var result = new Naglowek();
       // The explicit nullable cast makes both branches of the conditional the same type.
-      result.DataDostawy = source.DataDostawy != null ? source.DataDostawy.Value : (DateTime?)null;
+      result.DataDostawy = source.DataDostawy != null ? source.DataDostawy.Value : null;
 
       if (source.DataWystawienia != null)
       {
@@ -731,7 +731,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
       }
 
       var result = new Platnosc();
-      result.DataZaplaty = source.DataZaplaty != null ? source.DataZaplaty.Value : (DateTime?)null;
+      result.DataZaplaty = source.DataZaplaty != null ? source.DataZaplaty.Value : null;
       if (source.FormaPlatnosci.HasValue)
       {
         // The payment form is passed on as its enum member name.

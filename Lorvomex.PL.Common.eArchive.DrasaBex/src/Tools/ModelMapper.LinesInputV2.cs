@@ -41,10 +41,10 @@ public static partial class ModelMapper
 		}
 		return new TMarzaV2Input
 		{
-			BiuroPodrozy = (QueryBuilderParameter<bool?>)((TMarza)source).BiuroPodrozy,
-			TowarUzywany = (QueryBuilderParameter<bool?>)((TMarza)source).TowarUzywany,
-			DzieloSztuki = (QueryBuilderParameter<bool?>)((TMarza)source).DzieloSztuki,
-			Antyki = (QueryBuilderParameter<bool?>)((TMarza)source).Antyki
+			BiuroPodrozy = (QueryBuilderParameter<bool?>)source.BiuroPodrozy,
+			TowarUzywany = (QueryBuilderParameter<bool?>)source.TowarUzywany,
+			DzieloSztuki = (QueryBuilderParameter<bool?>)source.DzieloSztuki,
+			Antyki = (QueryBuilderParameter<bool?>)source.Antyki
 		};
 	}
 
@@ -101,7 +101,7 @@ public static partial class ModelMapper
 		{
 			// The cast to the base type picks the base-type Map overload; without it, overload
 			// resolution would not reach the per-item mapper for this element type.
-			DaneFaKorygowanejInput daneFaKorygowanejInput = Map((DaneFaKorygowanej)item);
+			DaneFaKorygowanejInput daneFaKorygowanejInput = Map(item);
 			// Null elements are dropped, so the output can be shorter than the input, and order is
 			// kept.
 			if (daneFaKorygowanejInput != null)
@@ -141,55 +141,55 @@ public static partial class ModelMapper
 			return null;
 		}
 		WierszV2Input wierszV2Input = new WierszV2Input();
-		if (!string.IsNullOrEmpty(((Wiersz)source).UnikalnyNumer))
+		if (!string.IsNullOrEmpty(source.UnikalnyNumer))
 		{
-			wierszV2Input.UnikalnyNumer = (QueryBuilderParameter<string>)((Wiersz)source).UnikalnyNumer;
+			wierszV2Input.UnikalnyNumer = (QueryBuilderParameter<string>)source.UnikalnyNumer;
 		}
-		wierszV2Input.DataDostawy = (QueryBuilderParameter<DateTime?>)((Wiersz)source).DataDostawy;
-		if (!string.IsNullOrEmpty(((Wiersz)source).Nazwa))
+		wierszV2Input.DataDostawy = (QueryBuilderParameter<DateTime?>)source.DataDostawy;
+		if (!string.IsNullOrEmpty(source.Nazwa))
 		{
-			wierszV2Input.Nazwa = (QueryBuilderParameter<string>)((Wiersz)source).Nazwa;
+			wierszV2Input.Nazwa = (QueryBuilderParameter<string>)source.Nazwa;
 		}
-		if (!string.IsNullOrEmpty(((Wiersz)source).GTIN))
+		if (!string.IsNullOrEmpty(source.GTIN))
 		{
-			wierszV2Input.Gtin = (QueryBuilderParameter<string>)((Wiersz)source).GTIN;
+			wierszV2Input.Gtin = (QueryBuilderParameter<string>)source.GTIN;
 		}
-		if (!string.IsNullOrEmpty(((Wiersz)source).PKWIU))
+		if (!string.IsNullOrEmpty(source.PKWIU))
 		{
-			wierszV2Input.Pkwiu = (QueryBuilderParameter<string>)((Wiersz)source).PKWIU;
+			wierszV2Input.Pkwiu = (QueryBuilderParameter<string>)source.PKWIU;
 		}
-		if (!string.IsNullOrEmpty(((Wiersz)source).CN))
+		if (!string.IsNullOrEmpty(source.CN))
 		{
-			wierszV2Input.Cn = (QueryBuilderParameter<string>)((Wiersz)source).CN;
+			wierszV2Input.Cn = (QueryBuilderParameter<string>)source.CN;
 		}
-		if (!string.IsNullOrEmpty(((Wiersz)source).PKOB))
+		if (!string.IsNullOrEmpty(source.PKOB))
 		{
-			wierszV2Input.Pkob = (QueryBuilderParameter<string>)((Wiersz)source).PKOB;
+			wierszV2Input.Pkob = (QueryBuilderParameter<string>)source.PKOB;
 		}
-		wierszV2Input.Gtu = MapStringToEnum<Gtu>(((Wiersz)source).GTU);
-		if (!string.IsNullOrEmpty(((Wiersz)source).DodatkoweInfo))
+		wierszV2Input.Gtu = MapStringToEnum<Gtu>(source.GTU);
+		if (!string.IsNullOrEmpty(source.DodatkoweInfo))
 		{
-			wierszV2Input.DodatkoweInfo = (QueryBuilderParameter<string>)((Wiersz)source).DodatkoweInfo;
+			wierszV2Input.DodatkoweInfo = (QueryBuilderParameter<string>)source.DodatkoweInfo;
 		}
-		if (!string.IsNullOrEmpty(((Wiersz)source).JM))
+		if (!string.IsNullOrEmpty(source.JM))
 		{
-			wierszV2Input.Jm = (QueryBuilderParameter<string>)((Wiersz)source).JM;
+			wierszV2Input.Jm = (QueryBuilderParameter<string>)source.JM;
 		}
-		wierszV2Input.Ilosc = (QueryBuilderParameter<decimal?>)((Wiersz)source).Ilosc;
-		wierszV2Input.CenaNetto = (QueryBuilderParameter<decimal?>)((Wiersz)source).CenaNetto;
-		wierszV2Input.CenaBrutto = (QueryBuilderParameter<decimal?>)((Wiersz)source).CenaBrutto;
-		wierszV2Input.KwotaOpustu = (QueryBuilderParameter<decimal?>)((Wiersz)source).KwotaOpustu;
-		wierszV2Input.WartoscNetto = (QueryBuilderParameter<decimal?>)((Wiersz)source).WartoscNetto;
-		wierszV2Input.WartoscBrutto = (QueryBuilderParameter<decimal?>)((Wiersz)source).WartoscBrutto;
-		wierszV2Input.StawkaPodatku = MapStringToEnum<StawkaPodatku>(((Wiersz)source).StawkaPodatku);
+		wierszV2Input.Ilosc = (QueryBuilderParameter<decimal?>)source.Ilosc;
+		wierszV2Input.CenaNetto = (QueryBuilderParameter<decimal?>)source.CenaNetto;
+		wierszV2Input.CenaBrutto = (QueryBuilderParameter<decimal?>)source.CenaBrutto;
+		wierszV2Input.KwotaOpustu = (QueryBuilderParameter<decimal?>)source.KwotaOpustu;
+		wierszV2Input.WartoscNetto = (QueryBuilderParameter<decimal?>)source.WartoscNetto;
+		wierszV2Input.WartoscBrutto = (QueryBuilderParameter<decimal?>)source.WartoscBrutto;
+		wierszV2Input.StawkaPodatku = MapStringToEnum<StawkaPodatku>(source.StawkaPodatku);
 		// ProceduraVat is converted with ToString() before the enum lookup, unlike the other enum
 		// fields, which are already strings. A null value here would throw instead of being
 		// skipped.
-		wierszV2Input.ProceduraVat = MapStringToEnum<ProceduraVat>(((Wiersz)source).ProceduraVat.ToString());
-		wierszV2Input.KwotaAkcyzy = (QueryBuilderParameter<decimal?>)((Wiersz)source).KwotaAkcyzy;
-		wierszV2Input.KursWaluty = (QueryBuilderParameter<decimal?>)((Wiersz)source).KursWaluty;
-		wierszV2Input.Procedura = MapStringToEnum<OznaczenieProcedury>(((Wiersz)source).Procedura);
-		wierszV2Input.StawkaOss = (QueryBuilderParameter<decimal?>)((Wiersz)source).StawkaOSS;
+		wierszV2Input.ProceduraVat = MapStringToEnum<ProceduraVat>(source.ProceduraVat.ToString());
+		wierszV2Input.KwotaAkcyzy = (QueryBuilderParameter<decimal?>)source.KwotaAkcyzy;
+		wierszV2Input.KursWaluty = (QueryBuilderParameter<decimal?>)source.KursWaluty;
+		wierszV2Input.Procedura = MapStringToEnum<OznaczenieProcedury>(source.Procedura);
+		wierszV2Input.StawkaOss = (QueryBuilderParameter<decimal?>)source.StawkaOSS;
 		// These three fields are declared on WierszV2 itself, so no cast is needed.
 		wierszV2Input.ZnacznikTowaruLubUslugi = (QueryBuilderParameter<bool?>)source.ZnacznikTowaruLubUslugi;
 		wierszV2Input.WartoscVat = (QueryBuilderParameter<decimal?>)source.WartoscVat;
@@ -262,21 +262,21 @@ public static partial class ModelMapper
 		{
 			tRachunekBankowyV2Input.OpisRachunku = (QueryBuilderParameter<string>)source.OpisRachunku;
 		}
-		if (!string.IsNullOrEmpty(((TRachunekBankowy)source).NrRBPL))
+		if (!string.IsNullOrEmpty(source.NrRBPL))
 		{
-			tRachunekBankowyV2Input.NrRbpl = (QueryBuilderParameter<string>)((TRachunekBankowy)source).NrRBPL;
+			tRachunekBankowyV2Input.NrRbpl = (QueryBuilderParameter<string>)source.NrRBPL;
 		}
-		if (!string.IsNullOrEmpty(((TRachunekBankowy)source).NrRBZagr))
+		if (!string.IsNullOrEmpty(source.NrRBZagr))
 		{
-			tRachunekBankowyV2Input.NrRbZagr = (QueryBuilderParameter<string>)((TRachunekBankowy)source).NrRBZagr;
+			tRachunekBankowyV2Input.NrRbZagr = (QueryBuilderParameter<string>)source.NrRBZagr;
 		}
-		if (!string.IsNullOrEmpty(((TRachunekBankowy)source).SWIFT))
+		if (!string.IsNullOrEmpty(source.SWIFT))
 		{
-			tRachunekBankowyV2Input.Swift = (QueryBuilderParameter<string>)((TRachunekBankowy)source).SWIFT;
+			tRachunekBankowyV2Input.Swift = (QueryBuilderParameter<string>)source.SWIFT;
 		}
-		if (!string.IsNullOrEmpty(((TRachunekBankowy)source).NazwaBanku))
+		if (!string.IsNullOrEmpty(source.NazwaBanku))
 		{
-			tRachunekBankowyV2Input.NazwaBanku = (QueryBuilderParameter<string>)((TRachunekBankowy)source).NazwaBanku;
+			tRachunekBankowyV2Input.NazwaBanku = (QueryBuilderParameter<string>)source.NazwaBanku;
 		}
 		return tRachunekBankowyV2Input;
 	}

@@ -354,9 +354,9 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
             if (!string.IsNullOrEmpty(source.MiejsceWystaw)) result.MiejsceWystaw = source.MiejsceWystaw;
             if (!string.IsNullOrEmpty(source.Numer)) result.Numer = source.Numer;
             if (source.WZ != null) result.Wz = source.WZ;
-            result.KwotaBrutto = (decimal?)source.KwotaBrutto;
-            result.Fp = (bool?)source.FP;
-            result.Tp = (bool?)source.TP;
+            result.KwotaBrutto = source.KwotaBrutto;
+            result.Fp = source.FP;
+            result.Tp = source.TP;
             result.ZwrotAkcyzy = source.ZwrotAkcyzy;
             if (source.OkresFaktury != null)
             {
@@ -400,13 +400,13 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 
             var result = new AdnotacjeV2Input
             {
-                MetodaKasowa = (bool?)source.MetodaKasowa,
-                Samofakturowanie = (bool?)source.Samofakturowanie,
-                OdwrotneObciazenie = (bool?)source.OdwrotneObciazenie,
-                PodzielonaPlatnosc = (bool?)source.PodzielonaPlatnosc,
-                ZwolnieniaPodmiotowe = (bool?)source.ZwolnieniaPodmiotowe,
-                ProceduraUproszczona = (bool?)source.ProceduraUproszczona,
-                ProceduraMarzy = (bool?)source.ProceduraMarzy,
+                MetodaKasowa = source.MetodaKasowa,
+                Samofakturowanie = source.Samofakturowanie,
+                OdwrotneObciazenie = source.OdwrotneObciazenie,
+                PodzielonaPlatnosc = source.PodzielonaPlatnosc,
+                ZwolnieniaPodmiotowe = source.ZwolnieniaPodmiotowe,
+                ProceduraUproszczona = source.ProceduraUproszczona,
+                ProceduraMarzy = source.ProceduraMarzy,
                 Marza = Map(source.Marza)
             };
             if (source.PowodZwolnienia != null)

@@ -81,7 +81,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 				return null;
 			}
 			var result = new ZamowienieV2Input();
-			result.Wartosc = (decimal?)source.Wartosc;
+			result.Wartosc = source.Wartosc;
 			result.Wiersze = Map(source.Wiersze);
 			return result;
 		}

@@ -240,31 +240,31 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
             // Every inherited field is read through a cast to Podmiot, so TrzeciPodmiot must keep
             // deriving from Podmiot. The address, identification and status overloads called here
             // are defined in another part of this partial class.
-            destination.Adres = Map(((Podmiot)source).Adres);
-            destination.AdresKoresp = Map(((Podmiot)source).AdresKoresp);
-            destination.DaneIdentyfikacyjne = Map(((Podmiot)source).DaneIdentyfikacyjne);
-            if (!string.IsNullOrEmpty(((Podmiot)source).Email))
-                destination.Email = ((Podmiot)source).Email;
-            if (!string.IsNullOrEmpty(((Podmiot)source).NrEORI))
-                destination.NrEori = ((Podmiot)source).NrEORI;
-            if (!string.IsNullOrEmpty(((Podmiot)source).NrKlienta))
-                destination.NrKlienta = ((Podmiot)source).NrKlienta;
-            if (!string.IsNullOrEmpty(((Podmiot)source).PrefixPodatnika))
+            destination.Adres = Map(source.Adres);
+            destination.AdresKoresp = Map(source.AdresKoresp);
+            destination.DaneIdentyfikacyjne = Map(source.DaneIdentyfikacyjne);
+            if (!string.IsNullOrEmpty(source.Email))
+                destination.Email = source.Email;
+            if (!string.IsNullOrEmpty(source.NrEORI))
+                destination.NrEori = source.NrEORI;
+            if (!string.IsNullOrEmpty(source.NrKlienta))
+                destination.NrKlienta = source.NrKlienta;
+            if (!string.IsNullOrEmpty(source.PrefixPodatnika))
             {
                 PrefixPodatnika prefixPodatnika;
                 // PrefixPodatnika follows the same rule as the other dictionaries: empty or null
                 // gives null, and unknown non-empty text throws, which aborts mapping of the whole
                 // collection this third party belongs to.
-                if (System.Enum.TryParse(((Podmiot)source).PrefixPodatnika, true, out prefixPodatnika))
+                if (System.Enum.TryParse(source.PrefixPodatnika, true, out prefixPodatnika))
                     destination.PrefixPodatnika = prefixPodatnika;
                 else
-                    throw new MapperException("Nie można przekształcić '" + ((Podmiot)source).PrefixPodatnika + "' na jeden z elementów słownika PrefixPodatnika, ponieważ taka wartość nie istnieje.");
+                    throw new MapperException("Nie można przekształcić '" + source.PrefixPodatnika + "' na jeden z elementów słownika PrefixPodatnika, ponieważ taka wartość nie istnieje.");
             }
             else
                 destination.PrefixPodatnika = null;
-            destination.StatusPodatnika = Map(((Podmiot)source).StatusPodatnika);
-            if (!string.IsNullOrEmpty(((Podmiot)source).Telefon))
-                destination.Telefon = ((Podmiot)source).Telefon;
+            destination.StatusPodatnika = Map(source.StatusPodatnika);
+            if (!string.IsNullOrEmpty(source.Telefon))
+                destination.Telefon = source.Telefon;
 
             // ProcentowyUdzial and Rola belong to TrzeciPodmiot itself and are copied as they are,
             // including null.
@@ -563,7 +563,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
             // Unlike the string dictionaries above, this value is converted through its name, so a
             // name with no match in the client enum makes Enum.Parse throw ArgumentException, not
             // MapperException, and callers catching only MapperException will not see it.
-            destination.ProceduraVat = source.ProceduraVat == null ? (Lorvomex.GraphQL.ClientApi.ProceduraVat?)null : (Lorvomex.GraphQL.ClientApi.ProceduraVat?)System.Enum.Parse(typeof(Lorvomex.GraphQL.ClientApi.ProceduraVat), source.ProceduraVat.ToString(), true);
+            destination.ProceduraVat = source.ProceduraVat == null ? null : (Lorvomex.GraphQL.ClientApi.ProceduraVat?)System.Enum.Parse(typeof(Lorvomex.GraphQL.ClientApi.ProceduraVat), source.ProceduraVat.ToString(), true);
 
             // StawkaOss is copied as given; only StawkaPodatku is checked against the dictionary.
             destination.StawkaOss = source.StawkaOSS;

@@ -273,7 +273,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
             if (source.WartoscNetto != null) target.WartoscNetto = source.WartoscNetto.Value;
             if (source.WartoscBrutto != null) target.WartoscBrutto = source.WartoscBrutto.Value;
             if (source.StawkaPodatku != null) target.StawkaPodatku = source.StawkaPodatku.ToString();
-            if (source.ProceduraVat != null) target.ProceduraVat = source.ProceduraVat == null ? (ProceduraVat?) null : (ProceduraVat)source.ProceduraVat;
+            if (source.ProceduraVat != null) target.ProceduraVat = source.ProceduraVat == null ? null : (ProceduraVat)source.ProceduraVat;
             if (source.KwotaAkcyzy != null) target.KwotaAkcyzy = source.KwotaAkcyzy.Value;
             if (source.KursWaluty != null) target.KursWaluty = source.KursWaluty.Value;
             if (source.ZnacznikTowaruLubUslugi != null) target.ZnacznikTowaruLubUslugi = source.ZnacznikTowaruLubUslugi;

@@ -160,9 +160,9 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 
 			var response = new PodsumowanieVatV3Input()
 			{
-				KwotaVat = (decimal?)source.KwotaVat,
-				KwotaVatKurs = (decimal?)source.KwotaVatKurs
-			};
+				KwotaVat = source.KwotaVat,
+				KwotaVatKurs = source.KwotaVatKurs
+            };
 
 			if (!string.IsNullOrEmpty(source.StawkaPodatku))
 			{
@@ -183,7 +183,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 				response.StawkaPodatku = null;
 			}
 
-			response.WartoscNetto = (decimal?)source.WartoscNetto;
+			response.WartoscNetto = source.WartoscNetto;
 
 			return response;
 		}
@@ -201,8 +201,8 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 				response.NrEori = source.NrEORI;
 
 			// Missing JST and GV flags are sent as false, never as null.
-			response.Jst = (bool?)(source.JST ?? false);
-			response.Gv = (bool?)(source.GV ?? false);
+			response.Jst = source.JST ?? false;
+			response.Gv = source.GV ?? false;
 			response.DaneIdentyfikacyjne = MapV3ToV2(source.DaneIdentyfikacyjne);
 			response.Adres = MapV3ToV2(source.Adres);
 			response.AdresKoresp = MapV3ToV2(source.AdresKoresp);
@@ -314,11 +314,11 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Tools
 
 			var response = new TStatusPodatnikaV2Input()
 			{
-				WLikwidcji = (bool?)source.WLikwidcji,
-				WPostepowaniuRestr = (bool?)source.WPostepowaniuRestr,
-				WSpadku = (bool?)source.WSpadku,
-				WUpdalosci = (bool?)source.WUpdalosci
-			};
+				WLikwidcji = source.WLikwidcji,
+				WPostepowaniuRestr = source.WPostepowaniuRestr,
+				WSpadku = source.WSpadku,
+				WUpdalosci = source.WUpdalosci
+            };
 
 			return response;
 		}

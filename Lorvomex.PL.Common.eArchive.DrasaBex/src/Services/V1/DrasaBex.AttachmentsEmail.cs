@@ -183,7 +183,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                 if (inv != null)
                 {
                     var graphInput = ModelMapper.Map(inv as FakturaXmlDtoV3);
-                    uploadItems.Add(new UploadItemWithMeta(graphInput, id, (inv as IFakturaXmlDTO).InvoiceNumber, (inv as IFakturaXmlDTO).IndexFileName));
+                    uploadItems.Add(new UploadItemWithMeta(graphInput, id, inv.InvoiceNumber, inv.IndexFileName));
                     if (isFileHubSending)
                     {
                         // Attachment settings are looked up per document; a document with no

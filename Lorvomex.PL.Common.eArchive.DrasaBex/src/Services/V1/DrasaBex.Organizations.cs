@@ -35,7 +35,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
 			var _clientApi = new GraphqlClientApi(new System.Uri(this._clientConfig.Uri.ToString()!), _token);
 
 			var query =
-				DTO.Helpers.CreateOrganizationMutationBuilder.Build(name, identifier, (AddressInput)null, IdentifierType.NIP);
+				DTO.Helpers.CreateOrganizationMutationBuilder.Build(name, identifier, null, IdentifierType.NIP);
 
 			if (IsLogEnabled)
 				LogQuery("CreateOrganizationAsync", query.Build());

@@ -172,7 +172,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                 // idsWithNumbers may hold fewer entries than documentIds.
                 if (invoice != null)
                 {
-                    var fakturaV2 = invoice as FakturaV2;
+                    var fakturaV2 = invoice;
                     dynamic inv = ModelMapper.Map(fakturaV2);
                     invoices.Add(inv as FakturaV2Input);
 
@@ -360,13 +360,13 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                             // DisplayNumber names the uploaded PDF and any not sent entry, so it
                             // is set before the query is built.
                             if (invoice is FakturaV2)
-                                invoice.DisplayNumber = (invoice as FakturaV2).Naglowek.Numer;
+                                invoice.DisplayNumber = invoice.Naglowek.Numer;
 
                             var query = new MutationQueryBuilder(null)
                                                         .WithSendToEArchiveSingleV2(new SendToEArchiveV2ResponseTypeQueryBuilder()
                                                                                         .WithAllFields(),
                                                                                         uploadGroupItem.UploadFieldName,
-                                                                                        ModelMapper.Map(invoice as FakturaV2),
+                                                                                        ModelMapper.Map(invoice),
                                                                                         (documentIdsIterator == 0) ? true : false,
                                                                                         uploadGroupItem.AutoSend);
 
@@ -389,7 +389,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
                                     client.ConfigureClientHandler(cert);
                                 }
 
-                                var materializedFile = _invoiceMaterializationService.Value.MaterializeInvoicePDF(invoice as FakturaV2);
+                                var materializedFile = _invoiceMaterializationService.Value.MaterializeInvoicePDF(invoice);
                                 // When no PDF is produced, a one byte file is still attached
                                 // because the API wants a file in every send request.
                                 if (materializedFile.MaterializationFinished && materializedFile.MaterializedPdfStream != null)
