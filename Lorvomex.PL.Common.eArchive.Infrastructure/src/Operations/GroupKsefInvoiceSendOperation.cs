@@ -133,7 +133,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
                         }
                     }
                 }
-                messageDocumentIds.AddRange(Enumerable.Repeat((int)sendingInvoice.DocumentId, dataFieldMessages.Count - messagesBefore));
+                messageDocumentIds.AddRange(Enumerable.Repeat(sendingInvoice.DocumentId, dataFieldMessages.Count - messagesBefore));
             }
 
             var fa3StartDate = _lorvomexCloudKSefSettingsService.Value.GetKsefFA3StartDate();
