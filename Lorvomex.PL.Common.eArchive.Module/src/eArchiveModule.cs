@@ -60,7 +60,7 @@ namespace Lorvomex.PL.Common.eArchive.Module
             IModulesContainer modulesContainer)
         {
             this.container = container;
-            ((IObjectsContainer) modulesContainer).Register((object) this);
+            ((IObjectsContainer) modulesContainer).Register(this);
         }
 
         /// <summary>
