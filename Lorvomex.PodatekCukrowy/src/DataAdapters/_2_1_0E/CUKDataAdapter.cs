@@ -111,7 +111,7 @@ namespace Lorvomex.PodatekCukrowy.DataAdapters._2_1_0E
                     // with 2000 ml that is 3 * 2000 / 100 = 60.
                     cuk.Deklaracja.PozycjeSzczegolowe.P_17 = (long)Math.Ceiling(towarySprzedazAkcyzaWzorWzrost.Sum(x => Math.Ceiling(x.SugarOn100 - 5m) * x.TotalVolumeMl / 100.0m));
                     cuk.Deklaracja.PozycjeSzczegolowe.P_18 = (decimal)cuk.Deklaracja.PozycjeSzczegolowe.P_16 / 1000 * 0.5m;
-                    cuk.Deklaracja.PozycjeSzczegolowe.P_19 = (decimal?)cuk.Deklaracja.PozycjeSzczegolowe.P_17 * 0.05m / 10;
+                    cuk.Deklaracja.PozycjeSzczegolowe.P_19 = cuk.Deklaracja.PozycjeSzczegolowe.P_17 * 0.05m / 10;
                     // Unlike P_18 and P_19, this charge is computed per row from TotalVolume, not
                     // TotalVolumeMl, with a 0.5 base plus 0.05 per step, capped at 1.2. Example: 3
                     // steps give 0.65, and 15 or more steps hit the cap.
@@ -135,7 +135,7 @@ namespace Lorvomex.PodatekCukrowy.DataAdapters._2_1_0E
                 }
 
                 if(towarySprzedazZwrotKofeinowe.Count > 0) {
-                    cuk.Deklaracja.PozycjeSzczegolowe.P_26 = (decimal)(long)Math.Ceiling(towarySprzedazZwrotKofeinowe.Sum(x => x.TotalVolumeMl * -1)) / 1000.0m * 0.1m;
+                    cuk.Deklaracja.PozycjeSzczegolowe.P_26 = (long)Math.Ceiling(towarySprzedazZwrotKofeinowe.Sum(x => x.TotalVolumeMl * -1)) / 1000.0m * 0.1m;
                 }
 
                 if (cuk.Deklaracja.PozycjeSzczegolowe.P_25 != null || cuk.Deklaracja.PozycjeSzczegolowe.P_26 != null) cuk.Deklaracja.PozycjeSzczegolowe.P_27 = (cuk.Deklaracja.PozycjeSzczegolowe.P_25 ?? 0) - (cuk.Deklaracja.PozycjeSzczegolowe.P_26 ?? 0);
@@ -148,7 +148,7 @@ namespace Lorvomex.PodatekCukrowy.DataAdapters._2_1_0E
                 if(sokiSprzedazAkcyzaWzorWzrost.Count > 0) {
                     cuk.Deklaracja.PozycjeSzczegolowe.P_28 = (long)Math.Ceiling(sokiSprzedazAkcyzaWzorWzrost.Sum(x => x.TotalVolumeMl));
                     cuk.Deklaracja.PozycjeSzczegolowe.P_29 = (long)Math.Ceiling(sokiSprzedazAkcyzaWzorWzrost.Sum(x => Math.Ceiling(x.SugarOn100 - 5m) * x.TotalVolumeMl / 100.0m));
-                    cuk.Deklaracja.PozycjeSzczegolowe.P_30 = (decimal?)cuk.Deklaracja.PozycjeSzczegolowe.P_29 * 0.05m / 10;
+                    cuk.Deklaracja.PozycjeSzczegolowe.P_30 = cuk.Deklaracja.PozycjeSzczegolowe.P_29 * 0.05m / 10;
                     // Juices have no 0.5 base here, only 0.05 per step capped at 1.2. So a juice
                     // at 6 per 100 is charged 0.05 per unit of TotalVolume.
                     cuk.Deklaracja.PozycjeSzczegolowe.P_31 = sokiSprzedazAkcyzaWzorWzrost.Sum(x => Math.Min(1.2m, Math.Ceiling(x.SugarOn100 - 5m) * 0.05m) * x.TotalVolume);
@@ -167,7 +167,7 @@ namespace Lorvomex.PodatekCukrowy.DataAdapters._2_1_0E
                 if (elektolitySprzedazAkcyzaWzorWzrost.Count > 0) {
                     cuk.Deklaracja.PozycjeSzczegolowe.P_34 = (long)Math.Ceiling(elektolitySprzedazAkcyzaWzorWzrost.Sum(x => x.TotalVolumeMl));
                     cuk.Deklaracja.PozycjeSzczegolowe.P_35 = (long)Math.Ceiling(elektolitySprzedazAkcyzaWzorWzrost.Sum(x => Math.Ceiling(x.SugarOn100 - 5m) * x.TotalVolumeMl / 100.0m));
-                    cuk.Deklaracja.PozycjeSzczegolowe.P_36 = (decimal?)cuk.Deklaracja.PozycjeSzczegolowe.P_35 * 0.05m / 10;
+                    cuk.Deklaracja.PozycjeSzczegolowe.P_36 = cuk.Deklaracja.PozycjeSzczegolowe.P_35 * 0.05m / 10;
                     // Electrolyte drinks use the same no-base rate as juices in P_31, not the
                     // group 2 formula.
                     cuk.Deklaracja.PozycjeSzczegolowe.P_37 = elektolitySprzedazAkcyzaWzorWzrost.Sum(x => Math.Min(1.2m, Math.Ceiling(x.SugarOn100 - 5m) * 0.05m) * x.TotalVolume);
