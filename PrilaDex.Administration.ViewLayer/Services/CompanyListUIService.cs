@@ -51,7 +51,7 @@ namespace PrilaDex.Administration.ViewLayer.Services
         {
             var text = string.Join(Environment.NewLine, new[] { companies, (message ?? string.Empty).Replace(Splitter, Environment.NewLine), details }
                 .Where(s => !string.IsNullOrEmpty(s)));
-            return showMessage.ShowMessage(text, dialogTitle, (object)null) == MessageResult.OK;
+            return showMessage.ShowMessage(text, dialogTitle, null) == MessageResult.OK;
         }
 
         public Nullable<Boolean> OpenLaunchWindow(Boolean changeUser)
