@@ -77,8 +77,8 @@ namespace PrilaDex.BankTransfer.Service
             BankSystemRecord record = new BankSystemRecord();
             record.Guid = Id.GuidId;
             record.Name = Name;
-            record.TransferOutFormatGuid = CIdentifier.IsNullOrEmpty(TransferOutFormatId) ? (Guid?)null : TransferOutFormatId.GuidId;
-            record.StatementInFormatGuid = CIdentifier.IsNullOrEmpty(StatementInFormatId) ? (Guid?)null : StatementInFormatId.GuidId;
+            record.TransferOutFormatGuid = CIdentifier.IsNullOrEmpty(TransferOutFormatId) ? null : TransferOutFormatId.GuidId;
+            record.StatementInFormatGuid = CIdentifier.IsNullOrEmpty(StatementInFormatId) ? null : StatementInFormatId.GuidId;
             record.TransferOutParameters = GetValues(TransferOutFormatParameters);
             record.StatementInParameters = GetValues(StatementInFormatParameters);
             return record;
@@ -119,7 +119,7 @@ namespace PrilaDex.BankTransfer.Service
 
             public List<BankSystemParameter> For(IIdentifier formatId)
             {
-                Guid? formatGuid = CIdentifier.IsNullOrEmpty(formatId) ? (Guid?)null : formatId.GuidId;
+                Guid? formatGuid = CIdentifier.IsNullOrEmpty(formatId) ? null : formatId.GuidId;
                 if (!built || builtFor != formatGuid)
                 {
                     parameters.Clear();
