@@ -91,7 +91,7 @@ namespace PrilaDex.BankTransfer.UI
             foreach (BaseEdit be in listOfEditors)
             {
                 be.EditValueChanged += OnDocumentChanged;
-                ((Control)be).Validating += Editor_Validating;
+                be.Validating += Editor_Validating;
             }
         }
 
@@ -172,7 +172,7 @@ namespace PrilaDex.BankTransfer.UI
                 bool warningSet = false;
                 // An editor may have several bindings; an error found on any of them blocks
                 // warnings for the later bindings of the same editor.
-                foreach (System.Windows.Forms.Binding b in ((Control)be).DataBindings)
+                foreach (System.Windows.Forms.Binding b in be.DataBindings)
                 {
                     // Refreshes the editor from the data source before its marks are decided.
                     b.ReadValue();
@@ -190,7 +190,7 @@ namespace PrilaDex.BankTransfer.UI
                             // is marked.
                             if (sender == be)
                             {
-                                errorProvider.SetError((Control)be, ovet.Message);
+                                errorProvider.SetError(be, ovet.Message);
                                 // Never true inside this branch because sender is an editor here,
                                 // so validating a single editor never cancels its focus change.
                                 if (sender == this)
@@ -201,8 +201,8 @@ namespace PrilaDex.BankTransfer.UI
                             }
                             else if (sender == this)
                             {
-                                errorProvider.SetError((Control)be, ovet.Message);
-                                errorProvider.SetErrorType((Control)be, ErrorType.Default);
+                                errorProvider.SetError(be, ovet.Message);
+                                errorProvider.SetErrorType(be, ErrorType.Default);
                                 errorSet = true;
                             }
                         }
@@ -222,8 +222,8 @@ namespace PrilaDex.BankTransfer.UI
                                 if (sender == be ||
                                    sender == this)
                                 {
-                                    errorProvider.SetError((Control)be, ov.Message);
-                                    errorProvider.SetErrorType((Control)be, ErrorType.Warning);
+                                    errorProvider.SetError(be, ov.Message);
+                                    errorProvider.SetErrorType(be, ErrorType.Warning);
                                     warningSet = true;
                                 }
                             }
@@ -235,8 +235,8 @@ namespace PrilaDex.BankTransfer.UI
                 {
                     // Stale marks are removed only from the editor being validated, or from all
                     // editors on a full-control validation.
-                    if (!string.IsNullOrEmpty(errorProvider.GetError((Control)be)) && (sender == be || sender == this))
-                        errorProvider.SetError((Control)be, string.Empty);
+                    if (!string.IsNullOrEmpty(errorProvider.GetError(be)) && (sender == be || sender == this))
+                        errorProvider.SetError(be, string.Empty);
                 }
             }
             return e.Cancel == false;

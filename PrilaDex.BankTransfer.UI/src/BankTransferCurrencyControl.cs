@@ -35,9 +35,9 @@ namespace PrilaDex.BankTransfer.UI
 	public class BankTransferCurrencyControl : BankTransferControl, IDocumentControl, IDocumentCreateControl
 	{
 		#region Variables, Contractors data constants
-		private EditorButton selectRecipientNameButton = new EditorButton(ButtonPredefines.Glyph, CommonResources.customer_16, (SuperToolTip)null);
-		private EditorButton selectRecipientAccountButton = new EditorButton(ButtonPredefines.Glyph, CommonResources.rachunki_bankowe_16, (SuperToolTip)null);
-		private EditorButton selectPrincipalAccountButton = new EditorButton(ButtonPredefines.Glyph, CommonResources.rachunki_bankowe_16, (SuperToolTip)null);
+		private EditorButton selectRecipientNameButton = new EditorButton(ButtonPredefines.Glyph, CommonResources.customer_16, null);
+		private EditorButton selectRecipientAccountButton = new EditorButton(ButtonPredefines.Glyph, CommonResources.rachunki_bankowe_16, null);
+		private EditorButton selectPrincipalAccountButton = new EditorButton(ButtonPredefines.Glyph, CommonResources.rachunki_bankowe_16, null);
 		private EditorButton selectRecipientStreetButton = new EditorButton(ButtonPredefines.Combo);
 
 		private IPostOfficeAddress[] adresses = new IPostOfficeAddress[0];
@@ -129,7 +129,7 @@ namespace PrilaDex.BankTransfer.UI
 				// test uprawnien. Wyłączamy uprawnienia doprzypisania kontrahenta za pomoca przycisku <<<
 				IOperation operation;
 				EVRIVIKUtility.Verify(FEKOperations.GetOperation(new CIdentifier(FContractors.OperationsGuids.Access), out operation));
-				PermissionRequest permissionRequest = new PermissionRequest(((IIdentifiable)operation).Id);
+				PermissionRequest permissionRequest = new PermissionRequest(operation.Id);
 				Boolean perm;
 				result.Check(FPermissions.VerifyAccess(permissionRequest, out perm));
 				if (perm && !result.Error)
@@ -716,7 +716,7 @@ namespace PrilaDex.BankTransfer.UI
 			this.PrincipalBicLabelControl.TabIndex = 4;
 			this.PrincipalBicLabelControl.Text = "Swift/BIC:";
 
-			this.PrincipalBicTextEdit.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+			this.PrincipalBicTextEdit.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
 			this.PrincipalBicTextEdit.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.bindingSource, "Principal.SwiftBicCode", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
 			this.PrincipalBicTextEdit.EditValue = "";
 			this.PrincipalBicTextEdit.Location = new System.Drawing.Point(85, 78);
@@ -726,14 +726,14 @@ namespace PrilaDex.BankTransfer.UI
 			this.PrincipalBicTextEdit.Size = new System.Drawing.Size(266, 20);
 			this.PrincipalBicTextEdit.TabIndex = 5;
 
-			this.principalCurrencyLabelControl.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.principalCurrencyLabelControl.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 			this.principalCurrencyLabelControl.Location = new System.Drawing.Point(357, 81);
 			this.principalCurrencyLabelControl.Name = "principalCurrencyLabelControl";
 			this.principalCurrencyLabelControl.Size = new System.Drawing.Size(38, 13);
 			this.principalCurrencyLabelControl.TabIndex = 6;
 			this.principalCurrencyLabelControl.Text = "Waluta:";
 
-			this.principalCurrencyTextEdit.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.principalCurrencyTextEdit.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
 			this.principalCurrencyTextEdit.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.bindingSource, "Currency", true));
 			this.principalCurrencyTextEdit.EditValue = "EUR";
 			this.principalCurrencyTextEdit.Location = new System.Drawing.Point(401, 78);
@@ -743,7 +743,7 @@ namespace PrilaDex.BankTransfer.UI
 			this.principalCurrencyTextEdit.Size = new System.Drawing.Size(41, 20);
 			this.principalCurrencyTextEdit.TabIndex = 7;
 
-			this.PrincipalName.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+			this.PrincipalName.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
 			this.PrincipalName.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.bindingSourceExt, "PrincipalName", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
 			this.PrincipalName.EditValue = "";
 			this.PrincipalName.Location = new System.Drawing.Point(85, 26);
@@ -754,7 +754,7 @@ namespace PrilaDex.BankTransfer.UI
 
 			this.bindingSourceExt.DataSource = typeof(BankTransferCurrencyControlData);
 
-			this.PrincipalPlace.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+			this.PrincipalPlace.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
 			this.PrincipalPlace.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.bindingSourceExt, "PrincipalPlace", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
 			this.PrincipalPlace.EditValue = "Warszawa";
 			this.PrincipalPlace.Location = new System.Drawing.Point(225, 130);
@@ -771,7 +771,7 @@ namespace PrilaDex.BankTransfer.UI
 			this.PrincipalPostCode.Size = new System.Drawing.Size(60, 20);
 			this.PrincipalPostCode.TabIndex = 11;
 
-			this.PrincipalStreet.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+			this.PrincipalStreet.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
 			this.PrincipalStreet.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.bindingSourceExt, "PrincipalStreet", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
 			this.PrincipalStreet.EditValue = "Jasna 12 / 23";
 			this.PrincipalStreet.Location = new System.Drawing.Point(85, 104);
@@ -780,47 +780,47 @@ namespace PrilaDex.BankTransfer.UI
 			this.PrincipalStreet.Size = new System.Drawing.Size(357, 20);
 			this.PrincipalStreet.TabIndex = 9;
 
-			this.labelControl11.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+			this.labelControl11.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
 			this.labelControl11.Location = new System.Drawing.Point(154, 133);
 			this.labelControl11.Name = "labelControl11";
 			this.labelControl11.Size = new System.Drawing.Size(63, 13);
 			this.labelControl11.TabIndex = 12;
 			this.labelControl11.Text = "Miejscowość:";
 
-			this.labelControl10.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+			this.labelControl10.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
 			this.labelControl10.Location = new System.Drawing.Point(8, 133);
 			this.labelControl10.Name = "labelControl10";
 			this.labelControl10.Size = new System.Drawing.Size(71, 13);
 			this.labelControl10.TabIndex = 10;
 			this.labelControl10.Text = "Kod pocztowy:";
 
-			this.labelControl3.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+			this.labelControl3.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
 			this.labelControl3.Location = new System.Drawing.Point(8, 107);
 			this.labelControl3.Name = "labelControl3";
 			this.labelControl3.Size = new System.Drawing.Size(26, 13);
 			this.labelControl3.TabIndex = 8;
 			this.labelControl3.Text = "Ulica:";
 
-			this.labelControl2.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+			this.labelControl2.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
 			this.labelControl2.Location = new System.Drawing.Point(8, 29);
 			this.labelControl2.Name = "labelControl2";
 			this.labelControl2.Size = new System.Drawing.Size(36, 13);
 			this.labelControl2.TabIndex = 0;
 			this.labelControl2.Text = "Nazwa:";
 
-			this.PrincipalAccount.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+			this.PrincipalAccount.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
 			this.PrincipalAccount.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.bindingSourceExt, "PrincipalAccount", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
 			this.PrincipalAccount.EnterMoveNextControl = true;
 			this.PrincipalAccount.Location = new System.Drawing.Point(85, 52);
 			this.PrincipalAccount.Name = "PrincipalAccount";
-			this.PrincipalAccount.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+			this.PrincipalAccount.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
 			this.PrincipalAccount.Properties.Appearance.Options.UseFont = true;
 			this.PrincipalAccount.Properties.MaxLength = 35;
 			this.PrincipalAccount.Properties.ValidateOnEnterKey = true;
 			this.PrincipalAccount.Size = new System.Drawing.Size(357, 20);
 			this.PrincipalAccount.TabIndex = 3;
 
-			this.labelControl1.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+			this.labelControl1.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
 			this.labelControl1.Location = new System.Drawing.Point(8, 55);
 			this.labelControl1.Name = "labelControl1";
 			this.labelControl1.Size = new System.Drawing.Size(62, 13);
@@ -848,7 +848,7 @@ namespace PrilaDex.BankTransfer.UI
 			this.groupControl2.TabIndex = 1;
 			this.groupControl2.Text = "Dane odbiorcy";
 
-			this.RecipientBicTextEdit.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+			this.RecipientBicTextEdit.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
 			this.RecipientBicTextEdit.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.bindingSource, "Recipient.SwiftBicCode", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
 			this.RecipientBicTextEdit.EditValue = "";
 			this.RecipientBicTextEdit.Location = new System.Drawing.Point(85, 78);
@@ -857,7 +857,7 @@ namespace PrilaDex.BankTransfer.UI
 			this.RecipientBicTextEdit.Size = new System.Drawing.Size(357, 20);
 			this.RecipientBicTextEdit.TabIndex = 5;
 
-			this.RecipientStreet.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+			this.RecipientStreet.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
 			this.RecipientStreet.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.bindingSourceExt, "RecipientStreet", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
 			this.RecipientStreet.EditValue = "Jasna 12 / 23";
 			this.RecipientStreet.Location = new System.Drawing.Point(85, 104);
@@ -874,7 +874,7 @@ namespace PrilaDex.BankTransfer.UI
 			this.RecipientBicLabelControl.TabIndex = 4;
 			this.RecipientBicLabelControl.Text = "Swift/BIC:";
 
-			this.RecipientAccount.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+			this.RecipientAccount.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
 			this.RecipientAccount.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.bindingSourceExt, "RecipientAccount", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
 			this.RecipientAccount.EnterMoveNextControl = true;
 			this.RecipientAccount.Location = new System.Drawing.Point(85, 52);
@@ -885,14 +885,14 @@ namespace PrilaDex.BankTransfer.UI
 			this.RecipientAccount.TabIndex = 3;
 			this.RecipientAccount.Leave += new System.EventHandler(this.RecipientAccount_Leave);
 
-			this.labelControl13.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+			this.labelControl13.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
 			this.labelControl13.Location = new System.Drawing.Point(8, 107);
 			this.labelControl13.Name = "labelControl13";
 			this.labelControl13.Size = new System.Drawing.Size(26, 13);
 			this.labelControl13.TabIndex = 6;
 			this.labelControl13.Text = "Ulica:";
 
-			this.RecipientName.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+			this.RecipientName.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
 			this.RecipientName.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.bindingSourceExt, "RecipientName", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
 			this.RecipientName.EnterMoveNextControl = true;
 			this.RecipientName.Location = new System.Drawing.Point(85, 26);
@@ -903,7 +903,7 @@ namespace PrilaDex.BankTransfer.UI
 			this.RecipientName.TabIndex = 1;
 			this.RecipientName.Leave += new System.EventHandler(this.RecipientName_Leave);
 
-			this.RecipientPlace.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+			this.RecipientPlace.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
 			this.RecipientPlace.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.bindingSourceExt, "RecipientPlace", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
 			this.RecipientPlace.EditValue = "Warszawa";
 			this.RecipientPlace.EnterMoveNextControl = true;
@@ -915,21 +915,21 @@ namespace PrilaDex.BankTransfer.UI
 			this.RecipientPlace.TabIndex = 11;
 			this.RecipientPlace.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Address_KeyDown);
 
-			this.labelControl5.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+			this.labelControl5.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
 			this.labelControl5.Location = new System.Drawing.Point(8, 29);
 			this.labelControl5.Name = "labelControl5";
 			this.labelControl5.Size = new System.Drawing.Size(36, 13);
 			this.labelControl5.TabIndex = 0;
 			this.labelControl5.Text = "Nazwa:";
 
-			this.labelControl12.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+			this.labelControl12.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
 			this.labelControl12.Location = new System.Drawing.Point(8, 133);
 			this.labelControl12.Name = "labelControl12";
 			this.labelControl12.Size = new System.Drawing.Size(71, 13);
 			this.labelControl12.TabIndex = 8;
 			this.labelControl12.Text = "Kod pocztowy:";
 
-			this.labelControl6.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+			this.labelControl6.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
 			this.labelControl6.Location = new System.Drawing.Point(8, 55);
 			this.labelControl6.Name = "labelControl6";
 			this.labelControl6.Size = new System.Drawing.Size(62, 13);
@@ -947,7 +947,7 @@ namespace PrilaDex.BankTransfer.UI
 			this.RecipientPostCode.TabIndex = 9;
 			this.RecipientPostCode.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Address_KeyDown);
 
-			this.labelControl4.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+			this.labelControl4.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
 			this.labelControl4.Location = new System.Drawing.Point(154, 133);
 			this.labelControl4.Name = "labelControl4";
 			this.labelControl4.Size = new System.Drawing.Size(63, 13);
@@ -978,7 +978,7 @@ namespace PrilaDex.BankTransfer.UI
 			this.Charges.Location = new System.Drawing.Point(299, 73);
 			this.Charges.Name = "Charges";
 			this.Charges.Properties.AllowNullInput = DevExpress.Utils.DefaultBoolean.False;
-			this.Charges.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+			this.Charges.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
 			this.Charges.Properties.Appearance.Options.UseFont = true;
 			this.Charges.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
 				new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
@@ -995,14 +995,14 @@ namespace PrilaDex.BankTransfer.UI
 			this.Charges.Size = new System.Drawing.Size(183, 20);
 			this.Charges.TabIndex = 6;
 
-			this.labelControl7.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+			this.labelControl7.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
 			this.labelControl7.Location = new System.Drawing.Point(209, 76);
 			this.labelControl7.Name = "labelControl7";
 			this.labelControl7.Size = new System.Drawing.Size(84, 13);
 			this.labelControl7.TabIndex = 5;
 			this.labelControl7.Text = "Rozliczenie opłat:";
 
-			this.TitleEdit.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+			this.TitleEdit.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
 			this.TitleEdit.DataBindings.Add(new System.Windows.Forms.Binding("EditValue", this.bindingSourceExt, "Title", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
 			this.TitleEdit.Location = new System.Drawing.Point(85, 27);
 			this.TitleEdit.Name = "TitleEdit";
@@ -1039,8 +1039,8 @@ namespace PrilaDex.BankTransfer.UI
 			this.Amount.Size = new System.Drawing.Size(116, 20);
 			this.Amount.TabIndex = 4;
 
-			this.State.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-			this.State.Appearance.Font = new System.Drawing.Font("Tahoma", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+			this.State.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
+			this.State.Appearance.Font = new System.Drawing.Font("Tahoma", 11.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 238);
 			this.State.Appearance.ForeColor = System.Drawing.Color.DimGray;
 			this.State.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
 			this.State.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.bindingSourceExt, "StateName", true));
@@ -1064,14 +1064,14 @@ namespace PrilaDex.BankTransfer.UI
 			this.Date.Size = new System.Drawing.Size(110, 20);
 			this.Date.TabIndex = 8;
 
-			this.labelControl9.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+			this.labelControl9.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
 			this.labelControl9.Location = new System.Drawing.Point(492, 76);
 			this.labelControl9.Name = "labelControl9";
 			this.labelControl9.Size = new System.Drawing.Size(80, 13);
 			this.labelControl9.TabIndex = 7;
 			this.labelControl9.Text = "Termin realizacji:";
 
-			this.currencyLabelControl.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+			this.currencyLabelControl.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
 			this.currencyLabelControl.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.bindingSourceExt, "CurrencyLabelText", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged, "Kwota (PLN):"));
 			this.currencyLabelControl.Location = new System.Drawing.Point(6, 76);
 			this.currencyLabelControl.Name = "currencyLabelControl";

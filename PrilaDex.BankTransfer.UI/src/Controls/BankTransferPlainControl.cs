@@ -54,7 +54,7 @@ namespace PrilaDex.BankTransfer.UI
 					data = document != null ? new BankTransferPlainControlData( document ) : null;
 					if ( data != null )
 						data.PropertyChanged += Data_PropertyChanged;
-					this.bindingSourceExt.DataSource = data != null ? (object) data : typeof( BankTransferPlainControlData );
+					this.bindingSourceExt.DataSource = data != null ? data : typeof( BankTransferPlainControlData );
 
 					// A split payment may be switched only while the transfer is neither executed nor sent.
 					this.VatTransfer.Enabled = data != null && data.CanChangeVatTtransfer;

@@ -47,7 +47,7 @@ namespace PrilaDex.BankTransfer.UI
 					InternalDataSourceSetting = true;
 
 					BankTransferSepaDocument document = value as BankTransferSepaDocument;
-					this.bindingSourceExt.DataSource = document != null ? (object) new BankTransferSepaControlData( document ) : typeof( BankTransferSepaControlData );
+					this.bindingSourceExt.DataSource = document != null ? new BankTransferSepaControlData(document) : typeof( BankTransferSepaControlData );
 				}
 				finally
 				{

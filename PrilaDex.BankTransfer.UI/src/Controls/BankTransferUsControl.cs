@@ -50,7 +50,7 @@ namespace PrilaDex.BankTransfer.UI
 					InternalDataSourceSetting = true;
 
 					BankTransferUsDocument document = value as BankTransferUsDocument;
-					this.bindingSourceExt.DataSource = document != null ? (object) new BankTransferUsControlData( document ) : typeof( BankTransferUsControlData );
+					this.bindingSourceExt.DataSource = document != null ? new BankTransferUsControlData(document) : typeof( BankTransferUsControlData );
 				}
 				finally
 				{

@@ -50,7 +50,7 @@ namespace PrilaDex.BankTransfer.UI
 					InternalDataSourceSetting = true;
 
 					BankTransferZusDocument document = value as BankTransferZusDocument;
-					this.bindingSourceExt.DataSource = document != null ? (object) new BankTransferZusControlData( document ) : typeof( BankTransferZusControlData );
+					this.bindingSourceExt.DataSource = document != null ? new BankTransferZusControlData(document) : typeof( BankTransferZusControlData );
 				}
 				finally
 				{
