@@ -28,7 +28,7 @@ namespace PrilaDex.Common.Application
 
         public SubscriptionToken Subscribe(Action<BasUpdateInfoEx> action, string table)
         {
-            return Subscribe(action, table, (Predicate<BasUpdateInfoEx>)null);
+            return Subscribe(action, table, null);
         }
 
         public SubscriptionToken Subscribe(Action<BasUpdateInfoEx> action, string table, OperationType change)
