@@ -32,7 +32,7 @@ namespace PrilaDex.Common.Business.Infrastructure.Dictionaries
 			}
 
 			// Only active elements of the configured dictionary are returned.
-			return ((DbContext)dbContext).Set<CmnDictionaryElement>().Where(x => x.DictionaryGuid == dictionaryGuid && x.IsActive == true);
+			return dbContext.Set<CmnDictionaryElement>().Where(x => x.DictionaryGuid == dictionaryGuid && x.IsActive == true);
 		}
 	}
 }

@@ -75,7 +75,7 @@ namespace PrilaDex.Common.Business.Infrastructure.HtmlPreview
 						repositoryParam.Value = _loginService.CurrentUser == null ? (int?)null : _loginService.CurrentUser.Id;
 						break;
 					case "UserLogin":
-						repositoryParam.Value = _loginService.CurrentUser == null ? (string)null : _loginService.CurrentUser.Login;
+						repositoryParam.Value = _loginService.CurrentUser == null ? null : _loginService.CurrentUser.Login;
 						break;
 					case "ModuleCode":
 						repositoryParam.Value = _applicationInfo.ModuleCode;

@@ -281,7 +281,7 @@ namespace PrilaDex.Common.Business.Infrastructure.Tags
                     // throws InvalidCastException.
                     var tag = new Tag
                     {
-                        Id = ((_CDataTargetFasade)elem).Id.IntId,
+                        Id = elem.Id.IntId,
                         Name = elem.Title,
                         IsActive = elem.Active,
                         Owner = Owner,

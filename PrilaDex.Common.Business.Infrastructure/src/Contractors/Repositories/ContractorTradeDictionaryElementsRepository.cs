@@ -190,7 +190,7 @@ namespace PrilaDex.Common.Business.Infrastructure.Contractors.Repositories
             {
                 // The string cast selects the title overload. A bare null would also fit the
                 // public int? overload.
-                return GetElements(dictionaryShortcut, (string)null);
+                return GetElements(dictionaryShortcut, null);
             }
             
             return GetElements(dictionaryShortcut, null, userId, serverFilterParams);
@@ -446,14 +446,14 @@ namespace PrilaDex.Common.Business.Infrastructure.Contractors.Repositories
                 // The login service must have a current user, otherwise this line throws. Every
                 // value goes in as a SqlParameter. Nothing is concatenated into the SQL except
                 // fixed text.
-                var sqlParameters = new List<object> { new SqlParameter("@userId", (object)_loginService.CurrentUser.Id) };
+                var sqlParameters = new List<object> { new SqlParameter("@userId", _loginService.CurrentUser.Id) };
 
                 if (elementId != null)
                 {
                     // The optional condition is appended after the WHERE, so it is joined with
                     // AND.
                     mySqlQuery += " AND Registry.id = @elementId ";
-                    sqlParameters.Add(new SqlParameter("@elementId", (object)elementId.Value));
+                    sqlParameters.Add(new SqlParameter("@elementId", elementId.Value));
                 }
 
                 return db.Database.SqlQuery<ContractorPaymentRegistries>(mySqlQuery, sqlParameters.ToArray()).Select(x => new TradeDictionaryElement
