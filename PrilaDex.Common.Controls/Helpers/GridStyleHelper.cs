@@ -345,7 +345,7 @@ namespace PrilaDex.Common.Controls.Helpers
                 if (left.Type == typeof(object) && (type == ExpressionType.Equal || type == ExpressionType.NotEqual))
                 {
                     var equals = Expression.Call(typeof(object).GetMethod(nameof(object.Equals), new[] { typeof(object), typeof(object) }), left, right);
-                    return type == ExpressionType.Equal ? (Expression)equals : Expression.Not(equals);
+                    return type == ExpressionType.Equal ? equals : Expression.Not(equals);
                 }
                 return Expression.MakeBinary(type, left, right);
             }
