@@ -19,7 +19,7 @@ namespace PrilaDex.Common.Interfaces.CardIndex.FilterRules.Extensions
 			if(runner == null)
 				throw new ArgumentNullException(nameof(runner));
 
-			var rawResult = runner.Run(rules, (IAppliableFilterData)data, runnerMode);
+			var rawResult = runner.Run(rules, data, runnerMode);
 
 			// Only the type of the items is cast
 			return rawResult.As<TFilterItem>();
