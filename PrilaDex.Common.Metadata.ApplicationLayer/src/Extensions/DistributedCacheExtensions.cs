@@ -16,9 +16,9 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Extensions
         {
             // Null values are refused because a missing entry is read back as null, and a stored
             // null could not be told apart.
-            if ((object)value == null)
+            if (value == null)
                 throw new ArgumentNullException(nameof(value));
-            await distributedCache.SetAsync(key, ((object)value).ToByteArray(), options, token);
+            await distributedCache.SetAsync(key, value.ToByteArray(), options, token);
         }
 
         public static async Task<T> GetAsync<T>(this IDistributedCache distributedCache, string key, CancellationToken token = default(CancellationToken)) where T : class
@@ -30,9 +30,9 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Extensions
 
         public static void Set<T>(this IDistributedCache distributedCache, string key, T value, DistributedCacheEntryOptions options)
         {
-            if ((object)value == null)
+            if (value == null)
                 throw new ArgumentNullException(nameof(value));
-            distributedCache.Set(key, ((object)value).ToByteArray(), options);
+            distributedCache.Set(key, value.ToByteArray(), options);
         }
 
         public static T Get<T>(this IDistributedCache distributedCache, string key) where T : class
@@ -47,7 +47,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Extensions
         /// </summary>
         public static async Task SetAsXmlAsync<T>(this IDistributedCache distributedCache, string key, T value, DistributedCacheEntryOptions options, CancellationToken token = default(CancellationToken)) where T : class
         {
-            if ((object)value == null)
+            if (value == null)
                 throw new ArgumentNullException(nameof(value));
             await distributedCache.SetStringAsync(key, value.ToXml(), options, token);
         }
@@ -61,7 +61,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Extensions
 
         public static void SetAsXml<T>(this IDistributedCache distributedCache, string key, T value, DistributedCacheEntryOptions options) where T : class
         {
-            if ((object)value == null)
+            if (value == null)
                 throw new ArgumentNullException(nameof(value));
             distributedCache.SetString(key, value.ToXml(), options);
         }

@@ -167,7 +167,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Filtering
             {
                 return (left.GetType() == toType ? left : Convert.ChangeType(left, toType)) is IComparable leftAsIComparable ?
                     leftAsIComparable.CompareTo(right.GetType() == toType ? right : Convert.ChangeType(right, toType))
-                    : (int?)null;
+                    : null;
             }
             catch (Exception ex) when (ex is ArgumentException || ex is InvalidCastException || ex is FormatException || ex is OverflowException)
             {

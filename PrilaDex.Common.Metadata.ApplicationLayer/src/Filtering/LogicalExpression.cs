@@ -23,13 +23,13 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Filtering
         /// operands pass the type check below.
         /// </summary>
         [DebuggerStepThrough]
-        internal LogicalExpression(bool left, LogicalOperator logicalOperator, bool right) : this(left ? TrueExpression.Instance : FalseExpression.Instance as IBooleanExpression, logicalOperator, right ? TrueExpression.Instance : FalseExpression.Instance as IBooleanExpression) { }
+        internal LogicalExpression(bool left, LogicalOperator logicalOperator, bool right) : this(left ? TrueExpression.Instance : FalseExpression.Instance, logicalOperator, right ? TrueExpression.Instance : FalseExpression.Instance) { }
 
         [DebuggerStepThrough]
-        internal LogicalExpression(bool left, LogicalOperator logicalOperator, IBooleanExpression right) : this(left ? TrueExpression.Instance : FalseExpression.Instance as IBooleanExpression, logicalOperator, right) { }
+        internal LogicalExpression(bool left, LogicalOperator logicalOperator, IBooleanExpression right) : this(left ? TrueExpression.Instance : FalseExpression.Instance, logicalOperator, right) { }
 
         [DebuggerStepThrough]
-        internal LogicalExpression(IBooleanExpression left, LogicalOperator logicalOperator, bool right) : this(left, logicalOperator, right ? TrueExpression.Instance : FalseExpression.Instance as IBooleanExpression) { }
+        internal LogicalExpression(IBooleanExpression left, LogicalOperator logicalOperator, bool right) : this(left, logicalOperator, right ? TrueExpression.Instance : FalseExpression.Instance) { }
 
         [DebuggerStepThrough]
         public LogicalExpression(IBooleanExpression left, LogicalOperator logicalOperator, IBooleanExpression right)

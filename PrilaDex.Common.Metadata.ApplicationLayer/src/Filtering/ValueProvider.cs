@@ -69,11 +69,11 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Filtering
                 {
                     var falseExpression = function.Argument as FalseExpression;
                     if (falseExpression != null)
-                        argument = falseExpression.Evaluate((IValueProvider)this);
+                        argument = falseExpression.Evaluate(this);
                     else
                     {
                         var trueExpression = function.Argument as TrueExpression;
-                        argument = trueExpression == null ? function.Argument : trueExpression.Evaluate((IValueProvider)this);
+                        argument = trueExpression == null ? function.Argument : trueExpression.Evaluate(this);
                     }
                 }
             }

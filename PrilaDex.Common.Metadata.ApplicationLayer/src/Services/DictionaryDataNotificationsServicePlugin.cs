@@ -104,7 +104,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Services
                     RelatedDataName = de?.DictionaryKind ?? "Dictionary",
                     IdsList = e.IdsList,
                     ChangeType = e.ChangeType,
-                    RelatedData = dict as object
+                    RelatedData = dict
                 });
         }
 
@@ -143,7 +143,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Services
             lock (dictsCache)
             {
                 // The cast throws if the identifier has no Guid.
-                if (!dictsCache.TryGetValue((Guid)id.Guid, out dict))
+                if (!dictsCache.TryGetValue(id.Guid, out dict))
                 {
                     // For any kind other than these two, dict stays null and nothing is cached.
                     if (dataName.Equals("Dictionary"))
@@ -154,7 +154,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Services
                     // A null result is not cached, so a missing dictionary is looked up again on
                     // every event.
                     if (dict != null)
-                        dictsCache.Add((Guid)id.Guid, dict);
+                        dictsCache.Add(id.Guid, dict);
                 }
             }
 

@@ -1379,14 +1379,14 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
 
         public void SetItem<T>(IComplexTypeWrapper ob, T row, string[] props) where T : LightDataRow
         {
-            IMetadataDTOWrapper parent = ((IMetadataDTOWrapper)ob).Parent;
+            IMetadataDTOWrapper parent = ob.Parent;
             XElement parentElement = (parent != null ? dataToValuesService.GetValueByXPath(this.XmlData, parent.XPath, typeof(XElement)) : this.XmlData.Root) as XElement;
             if (parentElement != null)
             {
-                var element = dataToValuesService.GetValueByXPath(this.XmlData, ((IMetadataDTOWrapper)ob).XPath, typeof(XElement)) as XElement;
+                var element = dataToValuesService.GetValueByXPath(this.XmlData, ob.XPath, typeof(XElement)) as XElement;
                 if (element == null)
                 {
-                    element = new XElement(((IMetadataDTOWrapper)ob).ElementName);
+                    element = new XElement(ob.ElementName);
                 }
 
                 // Changes are not registered per row here. The element is registered once below
@@ -1399,7 +1399,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
 
                 if (parent?.RegisterChanges.GetValueOrDefault(true) == true)
                 {
-                    ChangedData[((IMetadataDTOWrapper)ob).XPath] = element;
+                    ChangedData[ob.XPath] = element;
                 }
             }
         }
@@ -1432,7 +1432,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
                             
                             if (columns != null)
                             {
-                                var tmpRow = (T)item;
+                                var tmpRow = item;
                                 SetItem<T>(tmpRow, element, columns, parent.RegisterChanges.GetValueOrDefault(true));
                             }
 
@@ -1498,7 +1498,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
 
                     if (columns != null)
                     {
-                        var tmpRow = (TSrc)item;
+                        var tmpRow = item;
                         SetItem<TSrc>(tmpRow, newElement, columns, false);
                     }
 

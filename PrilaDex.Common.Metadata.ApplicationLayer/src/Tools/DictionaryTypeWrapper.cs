@@ -58,7 +58,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
 
         private object GetValueByXPath(string xPath, Type type)
         {
-            var rootElement = ((IMetadataDTOWrapper)Root).XPath.GetFirstElement();
+            var rootElement = Root.XPath.GetFirstElement();
             var paths = xPath.GetPathElements();
 
             if (!string.IsNullOrEmpty(rootElement) && paths.Any())

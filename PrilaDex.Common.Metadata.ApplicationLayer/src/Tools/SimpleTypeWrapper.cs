@@ -39,7 +39,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
         /// </summary>
         public new T GetOriginalValue()
         {
-            var strValue = (string)MetadataService.GetOriginalValue(XPath);
+            var strValue = MetadataService.GetOriginalValue(XPath);
 
             if (String.IsNullOrEmpty(strValue))
             {
@@ -55,7 +55,7 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
 
         public new T GetValue()
         {
-            var strValue = (string)MetadataService.GetValue(XPath);
+            var strValue = MetadataService.GetValue(XPath);
 
             if (String.IsNullOrEmpty(strValue))
             {
