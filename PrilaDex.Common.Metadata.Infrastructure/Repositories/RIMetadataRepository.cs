@@ -80,7 +80,7 @@ namespace PrilaDex.Common.Metadata.Infrastructure.Repositories
 
         internal static SqlParameter Parameter(string name, SqlDbType type, object value)
         {
-            return new SqlParameter(name, type) { Value = value ?? (object)System.DBNull.Value };
+            return new SqlParameter(name, type) { Value = value ?? System.DBNull.Value };
         }
     }
 }
