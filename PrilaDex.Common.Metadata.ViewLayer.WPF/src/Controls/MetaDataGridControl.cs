@@ -825,7 +825,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Controls
                                 {
                                     table.CommitEditing();
                                     // add new row in the next message
-                                    Dispatcher.BeginInvoke((Action)AddNewRow, System.Windows.Threading.DispatcherPriority.Background);
+                                    Dispatcher.BeginInvoke(AddNewRow, System.Windows.Threading.DispatcherPriority.Background);
                                 }
                                 else AddNewRow();
                             }
@@ -1039,11 +1039,11 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Controls
                                                 // Focus and the editor are opened after the new row
                                                 // has been rendered. Done earlier, the row container
                                                 // would not exist yet.
-                                                Dispatcher.BeginInvoke((Action)(() =>
+                                                Dispatcher.BeginInvoke(() =>
                                                 {
                                                     SetFocus();
                                                     view.ShowEditor(true);
-                                                }), System.Windows.Threading.DispatcherPriority.Render);
+                                                }, System.Windows.Threading.DispatcherPriority.Render);
                                             }
                                         }
                                     }
@@ -1647,7 +1647,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Controls
         {
             if (View is TableView v && v.VisibleColumns != null && 0 < v.VisibleColumns.Count)
             {
-                GridColumn column = CurrentColumn as GridColumn;
+                GridColumn column = CurrentColumn;
                 if (column is not null && column.Visible)
                 {
                     int idx = NextColumnIndex(column.ActualVisibleIndex + 1, editable);
@@ -1674,7 +1674,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Controls
         {
             if (View is TableView v && v.VisibleColumns != null && 0 < v.VisibleColumns.Count)
             {
-                GridColumn column = CurrentColumn as GridColumn;
+                GridColumn column = CurrentColumn;
                 if (column is not null && column.Visible)
                 {
                     int idx = PreviousColumnIndex(column.ActualVisibleIndex - 1, editable);

@@ -41,7 +41,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Converters
 
                     // A read-only reason is shown only after validation and mandatory checks, and
                     // only when non-empty.
-                    var (isReadOnly, reason) =  GridDataRowHelper.IsReadOnlyEx((GridUIItem.Column)cellData.GridColumn(), dataRow);
+                    var (isReadOnly, reason) =  GridDataRowHelper.IsReadOnlyEx(cellData.GridColumn(), dataRow);
                     
                     if (isReadOnly && !string.IsNullOrEmpty(reason))
                     {

@@ -58,7 +58,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Helpers
 					ICompiledExpression compiled = ODataCompileHelper.Compile(
 						condition, Manager?.DataProvider?.EnumValueProvider);
 
-					Expressions.Add(new Tuple<string, IBooleanExpression>(condition, (IBooleanExpression)compiled));
+					Expressions.Add(new Tuple<string, IBooleanExpression>(condition, compiled));
 
 					foreach (IExpression expressionPart in compiled.GetExpressions<IExpression>())
 					{

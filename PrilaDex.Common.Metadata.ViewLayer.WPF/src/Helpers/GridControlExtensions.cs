@@ -33,7 +33,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Helpers
 		/// <summary>
 		/// Returns null when the cell's row is not a GridDataRow behind a DataRowView.
 		/// </summary>
-		public static GridDataRow GridRow(this CellEditor cell) => cell is null ? null : GridRow((GridCellData)cell.CellData);
+		public static GridDataRow GridRow(this CellEditor cell) => cell is null ? null : GridRow(cell.CellData);
 		public static GridDataRow GridRow(this GridCellData cell) => (cell?.RowData.Row as DataRowView)?.Row as GridDataRow;
 
 		/// <summary>

@@ -21,7 +21,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Helpers
         {
             // The handle is null when the element is not connected to an HwndSource, and then the
             // call is skipped.
-            IntPtr? handler = (PresentationSource.FromVisual(fe as Visual) as HwndSource)?.Handle;
+            IntPtr? handler = (PresentationSource.FromVisual(fe) as HwndSource)?.Handle;
             if (handler != null)
             {
                 NativeMethods.ShowWindow((System.IntPtr)handler, NativeMethods.SW_SHOW);
@@ -30,7 +30,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.Helpers
 
         internal static void Hide(FrameworkElement fe)
         {
-            IntPtr? handler = (PresentationSource.FromVisual(fe as Visual) as HwndSource)?.Handle;
+            IntPtr? handler = (PresentationSource.FromVisual(fe) as HwndSource)?.Handle;
             if (handler != null)
             {
                 NativeMethods.ShowWindow((System.IntPtr)handler, NativeMethods.SW_HIDE);

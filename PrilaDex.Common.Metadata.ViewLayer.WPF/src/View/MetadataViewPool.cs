@@ -319,7 +319,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.View
 
                 // Disposal is deferred to application idle and checked again under the lock,
                 // because Acquire may have taken the view in the meantime.
-                System.Windows.Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle, (Action)(() => 
+                System.Windows.Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle, () =>
                 {
                     lock (viewPools)
                     {
@@ -328,7 +328,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.View
                             RevertView(vp, view, prepeareAction);
                         }
                     }
-                }));
+                });
                 return true;
             }
         }

@@ -195,22 +195,22 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.View
         {
             // Invoke is synchronous, so the busy overlay has been shown and rendered before the
             // view model continues. The call may come from a worker thread.
-            uiDispatcher.Invoke((Action)(() =>
+            uiDispatcher.Invoke(() =>
             {
                 var visibility = isVisible ? Visibility.Visible : Visibility.Hidden;
                 BusyIndicatorBackground.Visibility = visibility;
                 BusyIndicator.Visibility = visibility;
                 DoEvents();
-            }));
+            });
         }
         private void ViewModel_LoadingDataChanged(bool loadingData)
         {
             // Only the background dims during data loading. The spinner is left as it is.
-            uiDispatcher.Invoke((Action)(() =>
+            uiDispatcher.Invoke(() =>
             {
                 var visibility = loadingData ? Visibility.Visible : Visibility.Hidden;
                 BusyIndicatorBackground.Visibility = visibility;
-            }));
+            });
         }
 
         public static void DoEvents()
@@ -393,12 +393,12 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.View
 
         private void ViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            _ = uiDispatcher.InvokeAsync((Action)(() =>
+            _ = uiDispatcher.InvokeAsync(() =>
             {
                 // Every property change re-evaluates the cursor. It is updated asynchronously
                 // because the notification can come from another thread.
                 this.Cursor = this.ViewModel?.LoadingData == true ? Cursors.Wait : Cursors.Arrow;
-            }));
+            });
         }
 
         #region IDisposable Members
@@ -478,10 +478,10 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.View
         {
             if (e.Start)
             {
-                _ = this.uiDispatcher.InvokeAsync((Action)(() =>
+                _ = this.uiDispatcher.InvokeAsync(() =>
                 {
                     ClearFocusData();
-                }));
+                });
             }
         }
 
@@ -1215,10 +1215,10 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.View
                             // Sticky mode is cleared at ContextIdle priority. That keeps it active
                             // while all work queued by SetValue runs, including focus events that
                             // would otherwise move the focus.
-                            _ = System.Windows.Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.ContextIdle, (Action)(() =>
+                            _ = System.Windows.Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.ContextIdle, () =>
                             {
                                 StickyFocusMode = false;
-                            }));
+                            });
                         }
                         e.Handled = true;
                     }

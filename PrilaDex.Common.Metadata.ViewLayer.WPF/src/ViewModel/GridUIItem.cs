@@ -2055,7 +2055,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
         {
             _selectionContext = new GridSelectionContext()
             {
-                _currentIndex = CurrentItem?.Row == null ? (int?)null : Items.Rows.IndexOf(CurrentItem.Row),
+                _currentIndex = CurrentItem?.Row == null ? null : Items.Rows.IndexOf(CurrentItem.Row),
                 _selectedIndexes = GetSelectedRowsIndexes()
             };
         }

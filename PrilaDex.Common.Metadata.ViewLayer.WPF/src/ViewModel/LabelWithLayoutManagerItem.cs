@@ -352,7 +352,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                 }
             }
 
-            ((UserSettingsElement)setting).Value = LayoutProvider?.GetCurrentLayout();
+            setting.Value = LayoutProvider?.GetCurrentLayout();
             // Falls back to the full defaults when the setting has no custom parameters of its
             // own.
             setting.SetCustomParameters(customParameters ?? defaultParameterValues);

@@ -662,9 +662,9 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                     {
                         // An id of 0 in the notification list stands for a change affecting all
                         // records.
-                        if (((DataNotificationEventArgs)args).IdsList.Any(id => id.Id == recordId || id.Id == 0))
+                        if (args.IdsList.Any(id => id.Id == recordId || id.Id == 0))
                         {
-                            switch (((DataNotificationEventArgs)args).ChangeType)
+                            switch (args.ChangeType)
                             {
                                 case DataChangeType.None:
                                     break;

@@ -144,7 +144,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                           // so each item is grouped under its parent menu.
                           mOperation.NameWithHierarchy = $"{uiDataOperation.DisplayName}~/!{childUiDataOperation.DisplayName}";
                           mOperation.HotKey = KeyGestureHelper.ConvertFromString(childUiDataOperation.KeyGestureText);
-                          mOperation.Command = (ICommand)CommandsManager.CreateCommand(toolbarUIItem.Parent, childUiDataOperation, mOperation);
+                          mOperation.Command = CommandsManager.CreateCommand(toolbarUIItem.Parent, childUiDataOperation, mOperation);
                           mOperation.TestId = $"Toolbar:{(new[] { uiDataOperation.DataXPath, uiDataOperation.OperationName, childUiDataOperation.OperationName }).Join()}";
                           mOperation.Order = 1d;
                           register.Add(mOperation);
@@ -316,7 +316,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
           XElement element = xUIMetadata?.XPathSelectElement(dropDownItem.XPathUI);
           // When the operation does not set a link type, it falls back to Form. Form has no case
           // in the switch below, so the returned data is not applied.
-          LinkType linkType_ = ((DataOperation)operationDetails).LinkType ?? LinkType.Form;
+          LinkType linkType_ = operationDetails.LinkType ?? LinkType.Form;
 
           // Passed to the link as "UseLinkAction". It runs when the linked screen returns data,
           // which may be after ExecuteOperation has returned. Its own catch is needed because
@@ -352,7 +352,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                     {
                       // Details links send the chosen data back through the "Client.Use"
                       // operation, which works out what changes on the form.
-                      var clientUseParams = GetOperationParams("Client.Use", uiItem, string.Join(",", ((DataOperation)operationDetails).Tags),
+                      var clientUseParams = GetOperationParams("Client.Use", uiItem, string.Join(",", operationDetails.Tags),
                       new Dictionary<string, object>()
                         {
                           {"UIMetadataXML", element},
@@ -375,7 +375,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                         if (result.ChangedData?.Count > 0)
                           UpdateUIItemsWithChangedData(result.ChangedData, true);
                         if (result.ResultData?.GetType() == typeof(XDocument))
-                          ApplyNewData(result.ResultData, ((DataOperation)operationDetails).OperationName, clientUseParams,
+                          ApplyNewData(result.ResultData, operationDetails.OperationName, clientUseParams,
                             true, reloading, null, true);
                         DoUpdateWithoutValidation(result, reloading);
                       }
@@ -396,7 +396,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
             }
           };
 
-          var operationParams = GetOperationParams(operationDetails.OperationName, uiItem, string.Join(",", ((DataOperation)operationDetails).Tags),
+          var operationParams = GetOperationParams(operationDetails.OperationName, uiItem, string.Join(",", operationDetails.Tags),
             new Dictionary<string, object>()
             {
                 {"UIMetadataXML", element},
@@ -430,7 +430,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
           UIItem uiItem = dropDownItem as UIItem;
           string rootedDataType = new[] { dropDownItem.DataRelation.DataType }.JoinWithRoot();
           XElement element = xUIMetadata?.XPathSelectElement(dropDownItem.XPathUI);
-          LinkType linkType_ = ((DataOperation)operationDetails).LinkType ?? LinkType.Form;
+          LinkType linkType_ = operationDetails.LinkType ?? LinkType.Form;
 
           Action<UseLinkData> applyResults = data =>
           {
@@ -459,7 +459,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                     }
                   case LinkType.Details:
                     {
-                      var clientUseParams = GetOperationParams("Client.Use", uiItem, string.Join(",", ((DataOperation)operationDetails).Tags),
+                      var clientUseParams = GetOperationParams("Client.Use", uiItem, string.Join(",", operationDetails.Tags),
                       new Dictionary<string, object>()
                         {
                           {"UIMetadataXML", element},
@@ -480,7 +480,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                         if (result.ChangedData?.Count > 0)
                           UpdateUIItemsWithChangedData(result.ChangedData, true);
                         if (result.ResultData?.GetType() == typeof(XDocument))
-                          ApplyNewData(result.ResultData, ((DataOperation)operationDetails).OperationName, clientUseParams,
+                          ApplyNewData(result.ResultData, operationDetails.OperationName, clientUseParams,
                             true, reloading, null, true);
                         DoUpdateWithoutValidation(result, reloading);
                       }
@@ -498,7 +498,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
             }
           };
 
-          var operationParams = GetOperationParams(operationDetails.OperationName, uiItem, string.Join(",", ((DataOperation)operationDetails).Tags),
+          var operationParams = GetOperationParams(operationDetails.OperationName, uiItem, string.Join(",", operationDetails.Tags),
             new Dictionary<string, object>()
             {
                 {"UIMetadataXML", element},
@@ -613,7 +613,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                   operationElement, null)
                 {
                   XPathUI = xPathUI,
-                  XPath = new[] { dropDownItem.XPath, ((DataOperation)operationElement).DataXPath }.Join(),
+                  XPath = new[] { dropDownItem.XPath, operationElement.DataXPath }.Join(),
                   Style = operationElement.Style
                 };
               button = tempButton;

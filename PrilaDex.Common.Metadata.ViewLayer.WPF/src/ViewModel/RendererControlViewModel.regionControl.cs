@@ -453,7 +453,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
         {
             using (new PerformanceMeterMAScope(nameof(InternalReloadContentAsync), loadedDataXPath))
             {
-                bool? isNewData = (bool?)null;
+                bool? isNewData = null;
                 bool loadFailed = false;
                 // The data work runs off the UI thread. UI updates are marshalled back afterwards
                 // through the dispatcher and uiTaskScheduler.

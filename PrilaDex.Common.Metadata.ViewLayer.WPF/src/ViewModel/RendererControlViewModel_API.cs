@@ -258,10 +258,10 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
       {
         // Showing the error is deferred until the UI is idle, so the form finishes loading first.
         // The method still returns false right away.
-        System.Windows.Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle, (Action)(() =>
+        System.Windows.Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle, () =>
         {
-          HandleOperationResult(result);
-        }));
+            HandleOperationResult(result);
+        });
       }
       else
       {
@@ -500,31 +500,31 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
       // Focusing is posted at Background priority, so it runs after pending layout and binding
       // work. The state is checked again inside, because the form may have been disposed or
       // emptied in the meantime.
-      System.Windows.Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Background, (Action)(() =>
+      System.Windows.Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Background, () =>
       {
-        if (!IsDisposed && UIItems?.Count > 0)
-        {
-          ComplexUIItem innermostComplexUIItem = RootItem;
-          UIItem foundUIItem = getItemToFocusFunc();
-          if (foundUIItem != null)
+          if (!IsDisposed && UIItems?.Count > 0)
           {
-            // Focus is cleared and set only if the item is not already focused, so focus events do
-            // not fire again for the same item.
-            if (!foundUIItem.IsFocused)
-            {
-              innermostComplexUIItem.ClearFocus();
-              foundUIItem.IsFocused = true;
-            }
-            if (foundUIItem is GridUIItem gridUIItem)
-            {
-              // A focused grid always moves to its first row and tries to start editing a cell,
-              // even if the item already had focus.
-              gridUIItem.SetCurrentItem(0);
-              gridUIItem.FireTryEditGridCell();
-            }
+              ComplexUIItem innermostComplexUIItem = RootItem;
+              UIItem foundUIItem = getItemToFocusFunc();
+              if (foundUIItem != null)
+              {
+                  // Focus is cleared and set only if the item is not already focused, so focus events do
+                  // not fire again for the same item.
+                  if (!foundUIItem.IsFocused)
+                  {
+                      innermostComplexUIItem.ClearFocus();
+                      foundUIItem.IsFocused = true;
+                  }
+                  if (foundUIItem is GridUIItem gridUIItem)
+                  {
+                      // A focused grid always moves to its first row and tries to start editing a cell,
+                      // even if the item already had focus.
+                      gridUIItem.SetCurrentItem(0);
+                      gridUIItem.FireTryEditGridCell();
+                  }
+              }
           }
-        }
-      }));
+      });
     }
 
     /// <summary>

@@ -1310,7 +1310,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                         else if (Metadata.Modifiable.Rule != null)
                         {
                             UIItemValueProvider currentItemProvider = new UIItemValueProvider(this, dataProvider);
-                            IBooleanExpression booleanExpression = ODataCompileHelper.Compile(Metadata.Modifiable.Rule.Expression, dataProvider.EnumValueProvider) as IBooleanExpression;
+                            IBooleanExpression booleanExpression = ODataCompileHelper.Compile(Metadata.Modifiable.Rule.Expression, dataProvider.EnumValueProvider);
                             // A single Rule wins over the Rules list; the list is consulted only
                             // when Rule is null.
                             if (!booleanExpression.Evaluate(currentItemProvider))
@@ -1327,7 +1327,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                             // reason; later rules are not evaluated.
                             foreach (RuleMetadata ruleMetadata in Metadata.Modifiable.Rules)
                             {
-                                IBooleanExpression booleanExpression = ODataCompileHelper.Compile(ruleMetadata.Expression, dataProvider.EnumValueProvider) as IBooleanExpression;
+                                IBooleanExpression booleanExpression = ODataCompileHelper.Compile(ruleMetadata.Expression, dataProvider.EnumValueProvider);
                                 if (!booleanExpression.Evaluate(currentItemProvider))
                                 {
                                     IsReadOnly = readOnly = true;
