@@ -55,7 +55,7 @@ namespace PrilaDex.Common.SQL.DAL
 
         private void FClasifications_ChangedClasificationDef(object sender, FClasifications.ChangedClasificationDefEventArgs e)
         {
-            if (((Lorvomex.Common.Defs.IIdentifiable)e.ClasificationDef).Id.GuidId == this.classificationDefGuid)
+            if (e.ClasificationDef.Id.GuidId == this.classificationDefGuid)
             {
                 using (var context = new UserDbContext(null, true))
                 {

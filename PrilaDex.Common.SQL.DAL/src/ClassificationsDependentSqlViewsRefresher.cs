@@ -37,7 +37,7 @@ namespace PrilaDex.Common.SQL.DAL
         private void FClassifications_ChangedClassificationDef(object sender, FClasifications.ChangedClasificationDefEventArgs e)
         {
             // Matches entries by definition GUID, so one change can refresh several objects.
-            var dependencies = dependenciesList.Where(c => c.ClassificationDefGuid == ((IIdentifiable)e.ClasificationDef).Id.GuidId).ToList();
+            var dependencies = dependenciesList.Where(c => c.ClassificationDefGuid == e.ClasificationDef.Id.GuidId).ToList();
 
             if (dependencies.Any())
             {

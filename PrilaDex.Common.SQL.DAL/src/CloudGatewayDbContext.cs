@@ -20,7 +20,7 @@ namespace PrilaDex.Common.SQL.DAL
         /// The cast picks the (connectionString, isDbAdmin) overload, which uses the supplier's
         /// connection string and the configured timeout.
         /// </summary>
-        public CloudGatewayDbContext() : base((string) null, null)
+        public CloudGatewayDbContext() : base(null, null)
         {
         }
         

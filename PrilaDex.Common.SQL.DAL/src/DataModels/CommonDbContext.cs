@@ -20,7 +20,7 @@ namespace PrilaDex.Common.SQL.DAL.DataModels
         /// Initializes a new instance of the <see cref="CommonDbContext"/> class.
         /// </summary>
         public CommonDbContext()
-            : base((string)null, false)
+            : base(null, false)
         {
         }
 
