@@ -47,7 +47,7 @@ namespace PrilaDex.Cyvetro.Handel.Core.Module.Services
             var values = ReadValues();
             return values.TryGetValue(LinkExpirationDaysName, out var days) && int.TryParse(days, NumberStyles.Integer, CultureInfo.InvariantCulture, out var parsed)
                 ? parsed
-                : (int?)null;
+                : null;
         }
 
         public void SaveSettings(FileHubSendingSettingsDTO settings, int? linkExpirationDays)
