@@ -47,7 +47,7 @@ namespace PrilaDex.Handel.ApplicationLayer.ViewModels
 
         private void Save()
         {
-            repository.SaveValue(KsefAdditionalSettingsEnum.AdditionalInformation, (short)AdditionalInformation);
+            repository.SaveValue(KsefAdditionalSettingsEnum.AdditionalInformation, AdditionalInformation);
             IsReadOnly = true;
         }
     }

@@ -47,7 +47,7 @@ namespace PrilaDex.Handel.ApplicationLayer.ViewModels
 
         private void Save()
         {
-            repository.SaveValue(KsefAdditionalSettingsEnum.DocumentSupplierType, (short)DocumentSupplierType);
+            repository.SaveValue(KsefAdditionalSettingsEnum.DocumentSupplierType, DocumentSupplierType);
             IsReadOnly = true;
         }
     }
