@@ -289,7 +289,7 @@ namespace PrilaDex.Handel.BusinessLayer.Entities.Pricing.PriceLists
             get { return this.minPriorityForCombinedPriceLists; }
             set
             {
-                if ((int)this.minPriorityForCombinedPriceLists != (int)value)
+                if (minPriorityForCombinedPriceLists != value)
                 {
                     this.minPriorityForCombinedPriceLists = value;
                     this.OnPropertyChanged("MinPriorityForCombinedPriceLists");
