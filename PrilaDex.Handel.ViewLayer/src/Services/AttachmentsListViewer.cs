@@ -31,7 +31,7 @@ namespace PrilaDex.Handel.ViewLayer.Services
             var pin = pinLock;
 
             // A zero expiry is passed to the view model as null, which stands for no value set.
-            var viewModel = new AttachmentListViewModel(list ,pin, linkExpirationDays == 0 ? (int?)null : linkExpirationDays);
+            var viewModel = new AttachmentListViewModel(list ,pin, linkExpirationDays == 0 ? null : linkExpirationDays);
 
             var view = new AttachmentListSelectorView(viewModel, _layoutSettingsService);
 
