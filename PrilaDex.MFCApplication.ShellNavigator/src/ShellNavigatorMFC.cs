@@ -161,7 +161,7 @@ namespace PrilaDex.MFCApplication.ShellNavigator
 			bool createNew, object parameter)
 			where TView : class, IActiveAware, IFilterable
 		{
-			return ShowView<TView>(viewSupplier, createNew, (Action<TView>)null);
+			return ShowView<TView>(viewSupplier, createNew, null);
 		}
 
 		public TNavi Navigate<TNavi, TView>(Func<TNavi> navigationSupplier, Func<TView> viewSupplier)
