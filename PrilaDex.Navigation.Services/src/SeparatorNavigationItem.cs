@@ -13,7 +13,7 @@ namespace PrilaDex.Navigation.Services
         /// </summary>
         /// <param name="isVisible">Funkcja (delegat) wyznaczający widoczność w UI</param>
         public SeparatorNavigationItem(Func<bool> isVisible = null, double order = 1000) :
-            base(null, null, null, null, isVisible == null ? (Func<object, bool>)null : (obj) => isVisible(), order)
+            base(null, null, null, null, isVisible == null ? null : (obj) => isVisible(), order)
         {
         }
     }
