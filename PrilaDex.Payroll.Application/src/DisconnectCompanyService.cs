@@ -46,7 +46,7 @@ namespace PrilaDex.Payroll.Application
                     CompanyName = companyInfo.CompanyName,
                     DatabaseName = companyInfo.DatabaseName,
                     ServerName = companyInfo.ServerName
-                } as DBInfo;
+                };
 
                 // This dereference runs before the null check below, so that check only guards
                 // DatabaseInfo.
