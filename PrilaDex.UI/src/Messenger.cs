@@ -175,7 +175,7 @@ namespace PrilaDex.UI
       if (result == null)
         return "";
       List<string> messages = new List<string>();
-      Exception[] found = warnings ? (Exception[])result.GetWarnings(true) : result.GetErrors(true);
+      Exception[] found = warnings ? result.GetWarnings(true) : result.GetErrors(true);
       if (found != null)
         foreach (Exception ex in found)
           if (ex != null && !string.IsNullOrEmpty(ex.Message) && !messages.Contains(ex.Message))

@@ -12,7 +12,7 @@ namespace PrilaDex.UI
 		/// Radio steps pass no perform handler, so _Perform decides and always allows moving on.
 		/// </summary>
 		public RadioWizardStep(string title, string text, Dictionary<int, string> radios, NotifyEventHandler<int> notifyHandler) :
-			base(WizardStepType.Radio, title, new Controls.WizardRadioChoose(text, radios, notifyHandler), (ReturnEventHandler<bool>) null)
+			base(WizardStepType.Radio, title, new Controls.WizardRadioChoose(text, radios, notifyHandler), null)
 		{
 		}
 
@@ -20,7 +20,7 @@ namespace PrilaDex.UI
 		/// Step with auto next button activity
 		/// </summary>
 		public RadioWizardStep(string title, string text, Dictionary<int, string> radios, NotifyEventHandler<int> notifyHandler, ReturnEventHandler<bool, int> askForButtonsVisible) :
-			base(WizardStepType.Radio, title, new Controls.WizardRadioChoose(text, radios, notifyHandler, askForButtonsVisible), (ReturnEventHandler<bool>) null)
+			base(WizardStepType.Radio, title, new Controls.WizardRadioChoose(text, radios, notifyHandler, askForButtonsVisible), null)
 		{
 		}
 

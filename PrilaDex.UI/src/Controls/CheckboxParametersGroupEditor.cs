@@ -439,7 +439,7 @@ namespace PrilaDex.UI.Controls
             // 
             this.pMargin.AutoSize = true;
             this.pMargin.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-            this.pMargin.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(182)))), ((int)(((byte)(182)))));
+            this.pMargin.BackColor = System.Drawing.Color.FromArgb(((byte)(0)), ((byte)(182)), ((byte)(182)));
             this.pMargin.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pMargin.Location = new System.Drawing.Point(0, 1);
             this.pMargin.Margin = new System.Windows.Forms.Padding(0);

@@ -263,7 +263,7 @@ namespace PrilaDex.UI.Controls
                 {
                     if (action.AllowEmptyAction)
                     {
-                        tsActions.Items.Add(_GetButton((IListedDetailedElementAction)action, Color.White, true));
+                        tsActions.Items.Add(_GetButton(action, Color.White, true));
                         emptyActionCount++;
                     }
                 }
@@ -272,7 +272,7 @@ namespace PrilaDex.UI.Controls
                 // niepuste działania
                 foreach (IListedDetailedElementTypeAction action in type.ListActions)
                     if (!action.AllowEmptyAction)
-                        tsActions.Items.Add(_GetButton((IListedDetailedElementAction)action, Color.White, false));
+                        tsActions.Items.Add(_GetButton(action, Color.White, false));
 
                 // The export button is not created in choose mode. Changing AllowExport2Excel
                 // afterwards only shows or hides a button that already exists.

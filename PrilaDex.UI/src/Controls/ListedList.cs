@@ -225,7 +225,7 @@ namespace PrilaDex.UI.Controls
         {
           if (rows[index] < 0) continue;
 
-          if (((DevExpress.XtraGrid.Views.Grid.GridView) this.gvMain).GetRow(rows[index]) is ListedList.ListedListItem row)
+          if (gvMain.GetRow(rows[index]) is ListedList.ListedListItem row)
           {
             e.Add(row.Item);
           }
@@ -252,7 +252,7 @@ namespace PrilaDex.UI.Controls
           int[] rows = this.gvMain.GetSelectedRows();
           foreach (int row in rows)
           {
-            if (((DevExpress.XtraGrid.Views.Grid.GridView) this.gvMain).GetRow(row) is ListedList.ListedListItem item) return(item.Item);
+            if (gvMain.GetRow(row) is ListedList.ListedListItem item) return(item.Item);
           }
         }
 
@@ -552,9 +552,9 @@ namespace PrilaDex.UI.Controls
       {
         // Removes from the column header menu the group-band and best-fit items, and also the
         // remove-column item.
-        foreach (var item in ((DevExpress.Utils.Menu.DXSubMenuItem)e.Menu).Items.Where(menuItem => !(((DevExpress.XtraGrid.Localization.GridStringId)menuItem.Tag) != DevExpress.XtraGrid.Localization.GridStringId.MenuColumnGroupBand && ((DevExpress.XtraGrid.Localization.GridStringId)menuItem.Tag) != DevExpress.XtraGrid.Localization.GridStringId.MenuColumnBestFit) 
+        foreach (var item in e.Menu.Items.Where(menuItem => !(((DevExpress.XtraGrid.Localization.GridStringId)menuItem.Tag) != DevExpress.XtraGrid.Localization.GridStringId.MenuColumnGroupBand && ((DevExpress.XtraGrid.Localization.GridStringId)menuItem.Tag) != DevExpress.XtraGrid.Localization.GridStringId.MenuColumnBestFit) 
         || ((DevExpress.XtraGrid.Localization.GridStringId)menuItem.Tag) == DevExpress.XtraGrid.Localization.GridStringId.MenuColumnRemoveColumn).ToArray())
-        ((DevExpress.Utils.Menu.DXSubMenuItem)e.Menu).Items.Remove(item);
+                    e.Menu.Items.Remove(item);
       }
     }
 

@@ -507,7 +507,7 @@ namespace PrilaDex.UI.Controls
 			// 
 			pnlBarsBorder.Controls.Add(pnlElements);
 			pnlBarsBorder.Dock = DockStyle.Fill;
-			pnlBarsBorder.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(238)));
+			pnlBarsBorder.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Pixel, 238);
 			pnlBarsBorder.Location = new Point(0, 468);
 			pnlBarsBorder.Margin = new Padding(0);
 			pnlBarsBorder.Name = "pnlBarsBorder";
@@ -519,7 +519,7 @@ namespace PrilaDex.UI.Controls
 			// 
 			pnlElements.BackColor = SystemColors.ButtonFace;
 			pnlElements.Dock = DockStyle.Fill;
-			pnlElements.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(238)));
+			pnlElements.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular, GraphicsUnit.Pixel, 238);
 			pnlElements.Location = new Point(1, 0);
 			pnlElements.Margin = new Padding(0);
 			pnlElements.Name = "pnlElements";

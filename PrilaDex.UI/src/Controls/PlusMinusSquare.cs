@@ -62,7 +62,7 @@ namespace PrilaDex.UI.Controls
 			//rysowanie kwadratu
 			g.DrawRectangle( new Pen(this.ForeColor), 0, 0, this.Width-1, this.Height-1 );
 			//kreska pozioma w krzyżyku
-			g.DrawLine( new Pen(this.ForeColor), 2, (float)this.Height / 2, (float)(this.Width-3), (float)this.Height / 2 );
+			g.DrawLine( new Pen(this.ForeColor), 2, (float)this.Height / 2, this.Width - 3, (float)this.Height / 2 );
 			// jeśli to ma być krzyżyk "plusowy", to jeszcze kreska piona
 			if( state == PlusMinusSquareState.Plus )
 			{

@@ -485,10 +485,10 @@ namespace PrilaDex.UI.Forms
         {
             // The warning is read through its Exception base for the message and inner exception,
             // and it gets the warning image.
-            TreeNode res = _CreateSimpleNode(((Exception)warning).Message, _GetImageIndex(false, true));
+            TreeNode res = _CreateSimpleNode(warning.Message, _GetImageIndex(false, true));
 
-            if (((Exception)warning).InnerException != null)
-                res.Nodes.Add(_CreateNodeWithParse(((Exception)warning).InnerException, false));
+            if (warning.InnerException != null)
+                res.Nodes.Add(_CreateNodeWithParse(warning.InnerException, false));
 
             res.Expand();
             return res;
@@ -775,7 +775,7 @@ namespace PrilaDex.UI.Forms
             // chkRemember
             // 
             this.chkRemember.AutoSize = true;
-            this.chkRemember.Font = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+            this.chkRemember.Font = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
             this.chkRemember.Location = new System.Drawing.Point(15, 8);
             this.chkRemember.Name = "chkRemember";
             this.chkRemember.Size = new System.Drawing.Size(158, 21);
@@ -797,9 +797,9 @@ namespace PrilaDex.UI.Forms
             // 
             // pnlLabel
             // 
-            this.pnlLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.pnlLabel.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
             | System.Windows.Forms.AnchorStyles.Left)
-            | System.Windows.Forms.AnchorStyles.Right)));
+            | System.Windows.Forms.AnchorStyles.Right);
             this.pnlLabel.AutoScroll = true;
             this.pnlLabel.Controls.Add(this.lblMessage);
             this.pnlLabel.Location = new System.Drawing.Point(82, 12);
@@ -810,7 +810,7 @@ namespace PrilaDex.UI.Forms
             // lblMessage
             // 
             this.lblMessage.AutoSize = true;
-            this.lblMessage.Font = new System.Drawing.Font("Verdana", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+            this.lblMessage.Font = new System.Drawing.Font("Verdana", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
             this.lblMessage.Location = new System.Drawing.Point(0, 0);
             this.lblMessage.Margin = new System.Windows.Forms.Padding(0);
             this.lblMessage.Name = "lblMessage";
@@ -843,10 +843,10 @@ namespace PrilaDex.UI.Forms
             // 
             // btnThird
             // 
-            this.btnThird.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnThird.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.btnThird.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnThird.FlatStyle = System.Windows.Forms.FlatStyle.System;
-            this.btnThird.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+            this.btnThird.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
             this.btnThird.Location = new System.Drawing.Point(313, 12);
             this.btnThird.Name = "btnThird";
             this.btnThird.Size = new System.Drawing.Size(77, 23);
@@ -857,10 +857,10 @@ namespace PrilaDex.UI.Forms
             // 
             // btnSecond
             // 
-            this.btnSecond.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnSecond.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.btnSecond.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnSecond.FlatStyle = System.Windows.Forms.FlatStyle.System;
-            this.btnSecond.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+            this.btnSecond.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
             this.btnSecond.Location = new System.Drawing.Point(396, 12);
             this.btnSecond.Name = "btnSecond";
             this.btnSecond.Size = new System.Drawing.Size(77, 23);
@@ -871,10 +871,10 @@ namespace PrilaDex.UI.Forms
             // 
             // btnDefault
             // 
-            this.btnDefault.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnDefault.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this.btnDefault.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnDefault.FlatStyle = System.Windows.Forms.FlatStyle.System;
-            this.btnDefault.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+            this.btnDefault.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
             this.btnDefault.Location = new System.Drawing.Point(479, 12);
             this.btnDefault.Name = "btnDefault";
             this.btnDefault.Size = new System.Drawing.Size(75, 23);
@@ -886,7 +886,7 @@ namespace PrilaDex.UI.Forms
             // btnSave
             // 
             this.btnSave.FlatStyle = System.Windows.Forms.FlatStyle.System;
-            this.btnSave.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+            this.btnSave.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
             this.btnSave.Location = new System.Drawing.Point(96, 12);
             this.btnSave.Name = "btnSave";
             this.btnSave.Size = new System.Drawing.Size(75, 23);
@@ -899,7 +899,7 @@ namespace PrilaDex.UI.Forms
             // btnMore
             // 
             this.btnMore.FlatStyle = System.Windows.Forms.FlatStyle.System;
-            this.btnMore.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+            this.btnMore.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 238);
             this.btnMore.Location = new System.Drawing.Point(15, 12);
             this.btnMore.Name = "btnMore";
             this.btnMore.Size = new System.Drawing.Size(75, 23);
