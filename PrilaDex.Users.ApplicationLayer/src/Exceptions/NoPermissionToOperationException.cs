@@ -14,7 +14,7 @@ namespace PrilaDex.Users.ApplicationLayer.Exceptions
         /// The message argument is the operation name, else the id, else empty. The object cast
         /// gives both branches of the conditional one type.
         /// </summary>
-        public NoPermissionToOperationException(OperationId operationId, Operation operation) : this(ApplicationLayer.Resources.NoPermissionToOperation, operation != null ? operation.Name : (operationId != null ? (object)operationId.Id : string.Empty))
+        public NoPermissionToOperationException(OperationId operationId, Operation operation) : this(ApplicationLayer.Resources.NoPermissionToOperation, operation != null ? operation.Name : (operationId != null ? operationId.Id : string.Empty))
         {
         }
 
