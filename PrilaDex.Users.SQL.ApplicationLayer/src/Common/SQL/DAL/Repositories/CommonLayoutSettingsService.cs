@@ -31,7 +31,7 @@ namespace PrilaDex.Common.SQL.DAL.Repositories
         {
             // With no one signed in, the user id goes to the repository as null rather than
             // failing here.
-            this.SaveLayoutSetting(layoutSettting, loginService.CurrentUser != null ? (int?) loginService.CurrentUser.Id : null);
+            this.SaveLayoutSetting(layoutSettting, loginService.CurrentUser != null ? loginService.CurrentUser.Id : null);
         }
 
         public void SaveLayoutSetting(CommonUserSetting layoutSetting, int? UserId)
