@@ -13,7 +13,7 @@ namespace DevExpress.Mvvm
         private bool isExecuting;
 
         public AsyncCommand(Func<Task> execute, Func<bool> canExecute = null)
-            : this(execute == null ? (Func<object, Task>)null : _ => execute(), canExecute == null ? (Func<object, bool>)null : _ => canExecute())
+            : this(execute == null ? null : _ => execute(), canExecute == null ? null : _ => canExecute())
         {
         }
 

@@ -12,7 +12,7 @@ namespace DevExpress.Mvvm
         private readonly Func<object, bool> canExecute;
 
         public DelegateCommand(Action execute, Func<bool> canExecute = null)
-            : this(execute == null ? (Action<object>)null : _ => execute(), canExecute == null ? (Func<object, bool>)null : _ => canExecute())
+            : this(execute == null ? null : _ => execute(), canExecute == null ? null : _ => canExecute())
         {
         }
 

@@ -85,7 +85,7 @@ namespace DevExpress.Data.Linq
 					case BinaryOperatorType.GreaterOrEqual: return Compare(left, right, Expression.GreaterThanOrEqual);
 					case BinaryOperatorType.Less: return Compare(left, right, Expression.LessThan);
 					case BinaryOperatorType.LessOrEqual: return Compare(left, right, Expression.LessThanOrEqual);
-					case BinaryOperatorType.Plus: return left.Type == typeof(string) ? (Expression)Expression.Call(typeof(string).GetMethod("Concat", new[] { typeof(string), typeof(string) }), left, right) : Expression.Add(left, right);
+					case BinaryOperatorType.Plus: return left.Type == typeof(string) ? Expression.Call(typeof(string).GetMethod("Concat", new[] { typeof(string), typeof(string) }), left, right) : Expression.Add(left, right);
 					case BinaryOperatorType.Minus: return Expression.Subtract(left, right);
 					case BinaryOperatorType.Multiply: return Expression.Multiply(left, right);
 					case BinaryOperatorType.Divide: return Expression.Divide(left, right);

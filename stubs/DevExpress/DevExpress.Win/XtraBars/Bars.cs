@@ -439,7 +439,7 @@ namespace DevExpress.XtraBars
 		/// <summary>The ToolStrip item shown for a link.</summary>
 		protected internal virtual ToolStripItem CreateToolStripItem(BarItemLink link, bool inMenu)
 		{
-			ToolStripItem item = inMenu ? (ToolStripItem)new ToolStripMenuItem() : new ToolStripButton();
+			ToolStripItem item = inMenu ? new ToolStripMenuItem() : new ToolStripButton();
 			item.Click += (s, e) => OnClick(link);
 			item.DoubleClick += (s, e) => RaiseDoubleClick(link);
 			return item;
@@ -693,7 +693,7 @@ namespace DevExpress.XtraBars
 
 		protected internal override ToolStripItem CreateToolStripItem(BarItemLink link, bool inMenu)
 		{
-			ToolStripDropDownItem item = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
+			ToolStripDropDownItem item = inMenu ? new ToolStripMenuItem() : new ToolStripDropDownButton();
 			item.DropDownOpening += (s, e) =>
 			{
 				GetItemData?.Invoke(this, EventArgs.Empty);
@@ -740,7 +740,7 @@ namespace DevExpress.XtraBars
 
 		protected internal override ToolStripItem CreateToolStripItem(BarItemLink link, bool inMenu)
 		{
-			ToolStripDropDownItem item = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
+			ToolStripDropDownItem item = inMenu ? new ToolStripMenuItem() : new ToolStripDropDownButton();
 			item.DropDownItems.Add(new ToolStripMenuItem());
 			item.DropDownOpening += (s, e) =>
 			{

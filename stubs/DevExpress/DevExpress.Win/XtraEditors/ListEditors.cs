@@ -487,7 +487,7 @@ namespace DevExpress.XtraEditors
 			set
 			{
 				DateTime d;
-				EditValue = DateTime.TryParse(value, out d) ? (object)d : null;
+				EditValue = DateTime.TryParse(value, out d) ? d : null;
 			}
 		}
 	}

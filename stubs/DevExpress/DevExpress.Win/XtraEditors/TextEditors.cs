@@ -538,7 +538,7 @@ namespace DevExpress.XtraEditors
 			decimal d;
 			if (string.IsNullOrEmpty(text))
 				return null;
-			return decimal.TryParse(text, NumberStyles.Any, CultureInfo.CurrentCulture, out d) ? (object)d : EditValue;
+			return decimal.TryParse(text, NumberStyles.Any, CultureInfo.CurrentCulture, out d) ? d : EditValue;
 		}
 
 		public decimal Value

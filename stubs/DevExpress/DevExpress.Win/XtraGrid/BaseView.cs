@@ -1406,8 +1406,8 @@ namespace DevExpress.XtraGrid.Views.Base
 			{
 				RepositoryItemCheckEdit ce = c.ColumnEdit as RepositoryItemCheckEdit;
 				if (ce != null && !(v is bool))
-					v = Equals(v, ce.ValueChecked) ? true : Equals(v, ce.ValueGrayed) && ce.AllowGrayed ? (object)null : false;
-				e.Value = v == null || v is DBNull ? (object)false : v;
+					v = Equals(v, ce.ValueChecked) ? true : Equals(v, ce.ValueGrayed) && ce.AllowGrayed ? null : false;
+				e.Value = v == null || v is DBNull ? false : v;
 				return;
 			}
 			if (Grid.Columns[e.ColumnIndex] is DataGridViewImageColumn)
