@@ -186,7 +186,7 @@ namespace Lorvomex.InvoiceConverter.Logic
                 {
                     Nip = buyer?.DaneIdentyfikacyjne?.NIP,
                     PelnaNazwa = buyer?.DaneIdentyfikacyjne?.Nazwa,
-                    BrakId = buyer?.DaneIdentyfikacyjne?.BrakID == Yes ? true : (bool?)null,
+                    BrakId = buyer?.DaneIdentyfikacyjne?.BrakID == Yes ? true : null,
                 },
                 Adres = ToDomain(buyer?.Adres),
                 Jst = Flag(buyer?.JST),
@@ -222,7 +222,7 @@ namespace Lorvomex.InvoiceConverter.Logic
 
             target.Wiersze = (fa.FaWiersz ?? new List<FaWierszSchema>()).Select(line => new Wiersz<TStawka>
             {
-                Lp = long.TryParse(line.NrWierszaFa, NumberStyles.Integer, CultureInfo.InvariantCulture, out var lp) ? lp : (long?)null,
+                Lp = long.TryParse(line.NrWierszaFa, NumberStyles.Integer, CultureInfo.InvariantCulture, out var lp) ? lp : null,
                 Nazwa = line.P_7,
                 Jm = line.P_8A,
                 Ilosc = ParseDecimal(line.P_8B),
@@ -264,7 +264,7 @@ namespace Lorvomex.InvoiceConverter.Logic
                         .ToList(),
                     FormaPlatnosci = int.TryParse(fa.Platnosc.FormaPlatnosci, NumberStyles.Integer, CultureInfo.InvariantCulture, out form)
                         ? (TForma)Enum.ToObject(typeof(TForma), form - version.PaymentFormOffset)
-                        : (TForma?)null,
+                        : null,
                 };
             }
         }
