@@ -105,7 +105,7 @@ namespace Backend.Tests.Clasifications
 
 				select.View.FocusedRowHandle = 1;
 				Ui.Pump();
-				IIdentifier chosen = ((ClasificationsControl)select).SelectedItem;
+				IIdentifier chosen = select.SelectedItem;
 				Assert.Equal(8, chosen.IntId);
 				Assert.Equal(second, chosen.GuidId);
 

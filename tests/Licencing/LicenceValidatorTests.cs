@@ -44,7 +44,7 @@ namespace Backend.Tests.Licencing
 		[Fact]
 		public void NoLicenceDataIsRefused()
 		{
-			Assert.Equal(new[] { "EMPTY_LICENCE_DATA" }, Codes(Validator().Validate((LicenceData)null)));
+			Assert.Equal(new[] { "EMPTY_LICENCE_DATA" }, Codes(Validator().Validate(null)));
 		}
 
 		[Theory]
@@ -73,7 +73,7 @@ namespace Backend.Tests.Licencing
 		[InlineData(29, null)]
 		public void TrialLastsItsValidPeriodFromTheLoggedStart(int? startedDaysAgo, string expected)
 		{
-			dateLog.TrialStartDate = startedDaysAgo.HasValue ? DateTime.Now.AddDays(-startedDaysAgo.Value) : (DateTime?)null;
+			dateLog.TrialStartDate = startedDaysAgo.HasValue ? DateTime.Now.AddDays(-startedDaysAgo.Value) : null;
 
 			string[] codes = Codes(Validator().Validate(ModuleLicence("Próbna"), null));
 

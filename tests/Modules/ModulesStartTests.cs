@@ -146,7 +146,7 @@ namespace Backend.Tests.Modules
 		{
 			// EnterInstance puts the modules manager (Lorvomex.Modules.ModulesManager) on every list itself: the list given names
 			// no module, and the loader still finds it by its assembly name.
-			RunInstance("mods-manager", (string)null, started =>
+			RunInstance("mods-manager", null, started =>
 			{
 				bool onList;
 				Ui.Ok(FModules.IsModuleToLoadOnList(new AssemblyName("Lorvomex.Modules.ModulesManager" + CoreTail), out onList));
@@ -162,7 +162,7 @@ namespace Backend.Tests.Modules
 		[Fact]
 		public void ModulesManagerKeepsOutTheExternalModulesTheUserRefused()
 		{
-			RunInstance("mods-manager-ext", (string)null, started =>
+			RunInstance("mods-manager-ext", null, started =>
 			{
 				Single<ModuleManager>(started.Modules);
 

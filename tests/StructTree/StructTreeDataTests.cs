@@ -83,7 +83,7 @@ namespace Backend.Tests.StructTree
 			CRelationType relationType = new CRelationType("Nadrzędny", "", new CIdentifier(3, Guid.NewGuid()));
 			structure.RelationTypes.Add(relationType);
 
-			CStructure copy = new CStructure((IStructure)structure);
+			CStructure copy = new CStructure(structure);
 			Assert.Equal(new List<Guid> { relationType.Id.GuidId }, copy.RelationTypesGuids);
 			Assert.NotSame(structure.RelationTypes, copy.RelationTypes);
 		}
