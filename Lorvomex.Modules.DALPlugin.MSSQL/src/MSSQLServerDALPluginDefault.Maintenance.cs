@@ -547,11 +547,11 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 
 				using (new SqlConnectionInTransClose(this.m_Server.SAConnection))
 				{
-					// @DBAdmin and @DBUser are formatted straight into the script text, so a null
-					// value throws here.
+					// @DBAdmin and @DBUser are formatted into the script text, quotes doubled in the
+					// literals and closing brackets doubled in the identifiers, so a null value throws here.
 					string dbAdmin = ((DALParameter)dp["@DBAdmin"]).Value.ToString();
 					string dbuser = ((DALParameter)dp["@DBUser"]).Value.ToString();
-					SqlCommand cmd = new SqlCommand(EVRIVIKUtility.FormatString(SpecialCommands.FixDBUsersDefaultLanguage, dbAdmin, dbuser), this.m_Server.SAConnection);
+					SqlCommand cmd = new SqlCommand(EVRIVIKUtility.FormatString(SpecialCommands.FixDBUsersDefaultLanguage, dbAdmin.Replace("'", "''"), dbuser.Replace("'", "''"), dbAdmin.Replace("]", "]]"), dbuser.Replace("]", "]]")), this.m_Server.SAConnection);
 					try
 					{
 						cmd.CommandTimeout = EVRIVIKTimeoutScope.CurrentTimeoutSeconds;
