@@ -92,7 +92,7 @@ namespace PrilaDex.Common.Business.Infrastructure.Dictionaries.Repositories
                 dictionaryShortcut,
                 elementId,
                 null,
-                serverFilterParams: new Dictionary<string, object> { { "", filterId } }
+                serverFilterParams: new Dictionary<string, object> { { "Id", filterId } }
             ).FirstOrDefault();
         }
 
