@@ -42,7 +42,7 @@ namespace Backend.Tests.DAL
 		public void FormattedEntriesTakeTheArgumentsTheirCallersPass()
 		{
 			Assert.Contains("STElements", string.Format(Read("Resource", "PluginNotServingCommand"), "MSSQL", "STElements"));
-			Assert.Contains("adm", string.Format(Read("SpecialCommands", "FixDBUsersDefaultLanguage"), "adm", "usr"));
+			Assert.Contains("adm", string.Format(Read("SpecialCommands", "FixDBUsersDefaultLanguage"), "adm", "usr", "adm", "usr"));
 			Assert.Contains("@ciUserGuid1", string.Format(Read("TriggersResources", "ContextInfoParsing"), 1));
 			Assert.Contains("SSCommon.STElements_IOD", string.Format(Read("TriggersResources", "DropTriggerIOD"), "SSCommon.STElements"));
 			string insert = string.Format(Read("TriggersResources", "PrepareHistoryTriggerInsertStmnt"), "Notes", "SSCommon.[STNotes]", "SSCommon.[STNotesRep]", "[Body]", "[NoteId], [Body]", 2, "");
