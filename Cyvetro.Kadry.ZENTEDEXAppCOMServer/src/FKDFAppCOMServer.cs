@@ -549,15 +549,16 @@ namespace Cyvetro.Kadry.ZENTEDEXAppCOMServer
             }
             try
             {
-                m_SessionData.StopManagingInstancesRequest = false;
                 // At most one loop runs at a time. A non-null async result means it is still
-                // running and will pick up the new settings on its next pass.
+                // running and will pick up the new settings on its next pass; a pending stop is
+                // left for it to see, and the stop flag is cleared only for a new loop.
                 if (m_SessionData.ManageInstancesAsyncResult != null)
                 {
                     return res; //ManageInstancesThread is working
                 }
                 lock (m_SessionData.ManagingInstances)
                 {
+                    m_SessionData.StopManagingInstancesRequest = false;
                     SimpleMethodDelegate d = new SimpleMethodDelegate(ManageInstancesLoop);
                     m_SessionData.ManageInstancesAsyncResult = d.BeginInvoke(FinishManageInstancesThread, null);
                 }
