@@ -123,8 +123,8 @@ namespace Lorvomex.Authorization.Infrastructure.Services
             if (_disposed)
                 return;
 
-            _disposed = true;
             Clear();
+            _disposed = true;
         }
     }
 }
