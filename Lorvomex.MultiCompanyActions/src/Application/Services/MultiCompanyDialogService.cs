@@ -47,15 +47,14 @@ namespace Lorvomex.MultiCompanyActions.Application.Services
 
         public void GetAdminCredentials(EventHandler<EventArgsLoginChanged> companyLoginChangedHandler)
         {
-            // The control is built on the calling thread, before the dispatcher call, and the
+            // The control is built on the UI thread, inside the dispatcher call, and the
             // handler receives the chosen credentials; nothing is returned.
-            var loginDetailsControl = new UserCredentialsControl("", false, true, companyLoginChangedHandler);
             System.Windows.Application.Current.Dispatcher.Invoke(() =>
             {
                 var window = new Window()
                 {
                     Title = Resource.UserCredentialWindow_Title,
-                    Content = loginDetailsControl,
+                    Content = new UserCredentialsControl("", false, true, companyLoginChangedHandler),
                     SizeToContent = SizeToContent.WidthAndHeight,
                     ResizeMode = ResizeMode.NoResize
                 };
