@@ -50,9 +50,9 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Filtering
                 case bool val:
                     return val;
                 case LogicalExpression expr:
-                    return Compute(expr);
+                    return expr.Evaluate();
                 case ComparisonExpression expr:
-                    return Compute(expr);
+                    return expr.Evaluate();
                 case BinaryExpression expr:
                     return Compute(expr);
                 default:
