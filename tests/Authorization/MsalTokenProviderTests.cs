@@ -35,6 +35,15 @@ namespace Backend.Tests.Authorization
 			Assert.Equal(0, window.Shown);
 		}
 
+		[Fact]
+		public void DisposingTheIntegrityKeyServiceClearsTheKey()
+		{
+			var service = new IntegrityKeyService { IntegrityKey = "integrity" };
+
+			service.Dispose();
+			Assert.Null(service.IntegrityKey);
+		}
+
 		private sealed class DenyingOpa : IOpaService
 		{
 			public Task<bool> CanAccessAsync(string url, string scope) => Task.FromResult(false);

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using PrilaDex.Common.Metadata.ApplicationLayer.Server.Filtering;
 using Xunit;
@@ -51,6 +52,20 @@ namespace Backend.Tests.Metadata
 
 			Assert.True(Matches(filter, new Dictionary<string, object> { ["Id"] = 16777217 }));
 			Assert.False(Matches(filter, new Dictionary<string, object> { ["Id"] = 16777216 }));
+		}
+
+		[Fact]
+		public void TheOldCalculatorTakesACompiledComparisonAsAnOperand()
+		{
+			const string ns = "PrilaDex.Common.Metadata.ApplicationLayer.Server.Filtering.";
+			var assembly = typeof(FilterCompiler).Assembly;
+			var compiled = new FilterCompiler().Compile("2 gt 1");
+			var comparison = compiled.GetType().GetProperty("Expression").GetValue(compiled);
+			var binaryType = assembly.GetType(ns + "BinaryExpression");
+			var and = Activator.CreateInstance(binaryType, comparison, Enum.Parse(assembly.GetType(ns + "BinaryOperator"), "and"), true);
+			var calculator = Activator.CreateInstance(assembly.GetType(ns + "BinaryExpressionCalculator"));
+
+			Assert.True((bool)calculator.GetType().GetMethod("Compute", new[] { binaryType }).Invoke(calculator, new[] { and }));
 		}
 
 		[Fact]
