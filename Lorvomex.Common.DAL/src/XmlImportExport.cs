@@ -118,6 +118,11 @@ namespace Lorvomex.Common.DAL
                 {
                     throw new Exception(string.Format("Nie można odnaleźć typu danych: '{0}'", targetType));
                 }
+                if (!target.IsEnum && !target.IsArray && target != typeof(Guid) && !typeof(IIdentifier).IsAssignableFrom(target)
+                    && !(typeof(IConvertible).IsAssignableFrom(target) && target.Assembly == typeof(object).Assembly))
+                {
+                    throw new Exception(string.Format("Niedozwolony typ danych: '{0}'", targetType));
+                }
                 return _SpawnFromString(value, target);
             }
             return null;
