@@ -224,8 +224,13 @@ namespace Lorvomex.Common.StructTree.Struct
 				result.AddInfo("Nie można usunąć relacji gdyż serwis relacji nie jest zainicjowany");
 				return result;
 			}
-			// This variant skips any CanChangeRelation or CanChangeTypeRelation check and goes
-			// straight to the locked delete after initialization.
+			// Permission is checked for a delete with no relation id and no relation type, because
+			// the relations of every type that touch the element will be removed.
+			result.Add(CanChangeRelation(null, null, DataChangeType.Delete));
+			if (!result.Success)
+			{
+				return result;
+			}
 			try
 			{
 				//
