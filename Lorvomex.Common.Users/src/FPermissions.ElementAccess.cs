@@ -459,10 +459,15 @@ namespace Lorvomex.Common.Users
                     if (!DataProcessing && !PermissionScope.IsInVerifiedScope(requestedPermissions))
                     {
                         DSEffPermissions.EffPermDataTable foundRows = new DSEffPermissions.EffPermDataTable();
-                        IDALRequest req = DALMaker.MakeReadRequest(foundRows,
+                        // Only distinct ElementId and OperId pairs are read, so a pair granted both
+                        // directly and through a role counts once; the Guid column stays empty.
+                        foundRows.GuidColumn.AllowDBNull = true;
+                        IDALRequest req = new CDALRequest(foundRows, DALMaker.MakeSelectItems(foundRows.ElementIdColumn, foundRows.OperIdColumn),
+                                                          new ICondition[] {
                                                                    new CCondition(foundRows.UserIdColumn, SSOperationType.Equal, userId.IntId),
                                                                    new CCondition(SSLogic.And, foundRows.ElementIdColumn, SSOperationType.In, checkedElements),
-                                                                   new CCondition(SSLogic.And, foundRows.OperIdColumn, SSOperationType.In, checkedOperations));
+                                                                   new CCondition(SSLogic.And, foundRows.OperIdColumn, SSOperationType.In, checkedOperations) },
+                                                          null, null, null, ResultSetModifiers.Distinct);
                         result.Check(DALFExec.ExecuteCmd(req));
                         if (!result.Success)
                             return result;
@@ -584,17 +589,18 @@ namespace Lorvomex.Common.Users
                             mainConditions.Add(new CCondition(ekOperationsDataTable.GuidColumn, SSOperationType.In, checkedOperationGuids));
 
                         DataTable grantedPermissions = null;
-                        // Only Id and OperId are selected, because only the number of rows is
-                        // used.
+                        // Only distinct ElementId and OperId pairs are selected, because only the
+                        // number of pairs is used; a pair granted both directly and through a role
+                        // counts once.
                         if (result.Check(FEKOperations._DoPermissionsDALReadRequest(ekOperationsDataTable,
                                                                                 ekOperationsDataTable.OperationIdColumn.ColumnName,
                                                                                 foundRows,
                                                                                 foundRows.OperIdColumn.ColumnName,
-                                                                                DALMaker.MakeSelectItems(foundRows.IdColumn, foundRows.OperIdColumn),
+                                                                                DALMaker.MakeSelectItems(foundRows.ElementIdColumn, foundRows.OperIdColumn),
                                                                                 mainConditions,
                                                                                 joinCriteria.ToArray(),
                                                                                 null,
-                                                                                ResultSetModifiers.None,
+                                                                                ResultSetModifiers.Distinct,
                                                                                 out grantedPermissions)).Error)
                             return result;
 
