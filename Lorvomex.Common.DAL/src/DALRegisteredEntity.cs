@@ -290,7 +290,8 @@ namespace Lorvomex.Common.DAL
         public IDALResult ExecuteCmd(string cmdName,DataTable data)
         {
             DALRegisteredCommand rc = GetCommand(cmdName);
-            CDALIntRequest req = new CDALIntRequest(new CDALRequest());
+            CDALIntRequest req = new CDALIntRequest(DALMaker.MakeRequest(cmdName, data));
+            req.ActReference = data;
             req.Command = cmdName;
             
             return rc.Execute(req);
