@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.Common;
 using System.Reflection;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
@@ -134,6 +135,45 @@ namespace Backend.Tests.DAL
 				Assert.Contains("GetPKFKconstraintsNames", served);
 				Assert.Contains("SaveCorrectDatabaseProperties_SA", served);
 				Assert.Contains("EVRIVIKReservedCommandInstallServerLogins", new MSSQLServerDALPluginDefault().ServedCommands);
+			}
+			finally
+			{
+				FCommonServer.CloseSession(session, tag);
+			}
+		}
+
+		private class RecordingPlugin : MSSQLServerDALPluginDefault
+		{
+			public DataTable Table;
+
+			public override IResult GetCommand(IDALInternalRequest req, out DbCommand cmd, out CommandExecution exec, out bool closeConnection)
+			{
+				Table = req.ActReference;
+				return base.GetCommand(req, out cmd, out exec, out closeConnection);
+			}
+		}
+
+		[Fact]
+		public void ACommandRunForATableHandsThatTableToThePlugin()
+		{
+			string tag;
+			string session = "mssql-" + Guid.NewGuid();
+			Assert.True(FCommonServer.OpenSession(session, false, out tag).Success);
+			try
+			{
+				RecordingPlugin plugin = new RecordingPlugin();
+				var registration = new CDALPluginRegistration(plugin, "MSSQL", "MSSQL", Guid.NewGuid(), DALPluginBehavior.ForceReplace, new[] { "EVRIVIKReservedCommandCreatePK" });
+				Assert.True(DALFRegistration.RegisterPlugin(registration).Success);
+				DataTable notes = new DataTable("Notes");
+				notes.Columns.Add("NoteId", typeof(int));
+				DataSet ds = new DataSet("NotesSet");
+				ds.Tables.Add(notes);
+				Assert.True(DALFRegistration.RegisterEntities(ds, false, false, new IDALPluginRegistration[] { registration }, null).Success);
+
+				// DALFExec runs a command for one table through the registered entity's convenience overload.
+				MethodInfo execute = typeof(DALFExec).GetMethod("_ExecuteCmd", BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(string), typeof(DataTable) }, null);
+				execute.Invoke(null, new object[] { "EVRIVIKReservedCommandCreatePK", notes });
+				Assert.Same(notes, plugin.Table);
 			}
 			finally
 			{

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
+using Lorvomex.Common.Application;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.StructTree.Struct;
@@ -140,6 +141,26 @@ namespace Backend.Tests.StructTree
 			finally
 			{
 				FCommonServer.CloseSession("important-attributes-test", tag);
+			}
+		}
+
+		[Fact]
+		public void DeletingTheRelationsOfAnElementAsksTheRelationHandlersFirst()
+		{
+			string tag, session = "relations-" + Guid.NewGuid();
+			Assert.True(FCommonServer.OpenSession(session, false, out tag).Success);
+			try
+			{
+				using (new AllowUndefinedStateScope())
+				{
+					FRelations.ElementRelationChanging += (sender, args) => args.CancelEvent("Relacje są zablokowane");
+					IResult result = FRelations.DeleteRelationByElement(new CIdentifier(Guid.NewGuid()));
+					Assert.NotEmpty(result.GetErrors<RelationsActionCancelledException>(true));
+				}
+			}
+			finally
+			{
+				FCommonServer.CloseSession(session, tag);
 			}
 		}
 	}
