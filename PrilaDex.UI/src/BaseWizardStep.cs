@@ -64,13 +64,13 @@ namespace PrilaDex.UI
 		{
 			// Reset each run so a finish flag from an earlier run never remains.
 			_finishWizardStep = false;
-			// Priority: perform handler, then finish handler, then _Perform; only the finish
+			// Priority: finish handler, then perform handler, then _Perform; only the finish
 			// handler can set FinishWizardStep.
-			if (_perform != null)
-				return _perform();
-
 			if (_finish != null)
 				return _finish(out _finishWizardStep);
+
+			if (_perform != null)
+				return _perform();
 
 			return _Perform();
 		}
