@@ -102,8 +102,7 @@ namespace PrilaDex.UI.Controls
 				if (helpParent != null)
 					helpParent.HelpProvider.SetHelpKeyword(helpParent as Control, "150001");
 
-                // With no current element the panel stays empty, and ResumeLayout is only called
-                // inside this branch.
+                // With no current element the panel stays empty.
                 if (ctrlNavigation.Current != null)
                 {
                     ctrlNavigation.Current.Refresh();
@@ -127,8 +126,8 @@ namespace PrilaDex.UI.Controls
 
 						}
 					}
-                    pnlRight.ResumeLayout();
                 }
+                pnlRight.ResumeLayout();
 
                 // A negative stored width means nothing has been saved yet, and the designer width
                 // stays.
