@@ -86,11 +86,12 @@ namespace PrilaDex.UI.Controls
             List<Guid> defaultGuids = new List<Guid>();
             if (defaultElementFilters != null)
             {
-                // This appends the general filters to the caller's list, so that list changes and
-                // keeps growing if it is reused. If filters is null, AddRange throws.
-                defaultElementFilters.AddRange(filters);
+                // The general filters are added to a copy, so the caller's list stays as it was.
+                List<IListedDetailedElementFeatureGroupValue> allDefaultFilters = new List<IListedDetailedElementFeatureGroupValue>(defaultElementFilters);
+                if (filters != null)
+                    allDefaultFilters.AddRange(filters);
                 List<IListedDetailedElement> defaultElements = null;
-                type.GetElements(out defaultElements, defaultElementFilters);
+                type.GetElements(out defaultElements, allDefaultFilters);
                 if (defaultElements != null)
                 {
                     foreach (IListedDetailedElement elIte in defaultElements)
