@@ -42,12 +42,11 @@ namespace PrilaDex.UI.Presentation
         }
 
         /// <summary>
-        /// Returns the background colour, so applying this definition gives text the same colour as
-        /// the background.
+        /// Empty, so applying this definition leaves the control's text its inherited colour.
         /// </summary>
         public Color ForegroundColor
         {
-            get { return this.BackgroundColor; }
+            get { return Color.Empty; }
         }
 
         /// <summary>
