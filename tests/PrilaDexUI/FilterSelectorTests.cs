@@ -30,5 +30,24 @@ namespace Backend.Tests.PrilaDexUI
 			Assert.NotNull(filter);
 			Assert.Equal(new object[] { 12.5m }, (List<object>)Assert.Single(filter.FilterValues).FilerValue);
 		}
+
+		[Fact]
+		public void AListedComboBoxSelectsItsDefaultElementWithOrWithoutGeneralFiltersAndKeepsTheDefaultFilters()
+		{
+			ContractorType type = new ContractorType();
+			Contractor contractor = new Contractor { Type = type, Name = "Nowak" };
+			type.Elements.Add(contractor);
+			List<IListedDetailedElementFeatureGroupValue> defaults = new List<IListedDetailedElementFeatureGroupValue> { new BaseListedDetailedElementFeatureFilterGroup(true) };
+
+			// The same default filters serve a box with no general filters and one with a general filter.
+			ListedComboBox plain = new ListedComboBox();
+			plain.InitializeByType(type, null, false, false, defaults);
+			ListedComboBox filtered = new ListedComboBox();
+			filtered.InitializeByType(type, new List<IListedDetailedElementFeatureGroupValue> { new BaseListedDetailedElementFeatureFilterGroup(false) }, false, false, defaults);
+
+			Assert.Same(contractor, plain.SelectedElement);
+			Assert.Same(contractor, filtered.SelectedElement);
+			Assert.Single(defaults);
+		}
 	}
 }

@@ -22,7 +22,8 @@ namespace Backend.Tests.PrilaDexUI
 		public List<IListedDetailedElementAction> ElementActions { get; } = new List<IListedDetailedElementAction>();
 		public List<IListedDetailedElementFeature> Features { get; } = new List<IListedDetailedElementFeature>();
 		public bool InheritFromParent => false;
-		public IResult GetElements(out List<IListedDetailedElement> elements, List<IListedDetailedElementFeatureGroupValue> filters) { elements = new List<IListedDetailedElement>(); return new CResult("GetElements"); }
+		public List<IListedDetailedElement> Elements { get; } = new List<IListedDetailedElement>();
+		public IResult GetElements(out List<IListedDetailedElement> elements, List<IListedDetailedElementFeatureGroupValue> filters) { elements = new List<IListedDetailedElement>(Elements); return new CResult("GetElements"); }
 		public IResult GetElementsByGuids(out List<IListedDetailedElement> elements, List<Guid> guids) { elements = new List<IListedDetailedElement>(); return new CResult("GetElementsByGuids"); }
 		public IListedDetailedSorter DefaultSorter => null;
 		public bool PartialReadEnabled => false;

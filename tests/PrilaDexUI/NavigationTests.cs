@@ -61,6 +61,27 @@ namespace Backend.Tests.PrilaDexUI
 			}
 		}
 
+		private class BackgroundOnlyPresentation : IControlPresentation
+		{
+			public IControlPresentationDefinition GetDefinition(SpecificAppElementKind kind)
+			{
+				return new ControlPresentationBackgroundColorOnly(Color.Navy);
+			}
+		}
+
+		[Fact]
+		public void AWindowStyledWithOnlyABackgroundColourKeepsItsTextColour()
+		{
+			ControlPresentationManager.Initialize(new BackgroundOnlyPresentation());
+			using Form main = new Form { ForeColor = Color.Black };
+
+			SingleWindowApplicationInterface window = new SingleWindowApplicationInterface();
+			main.Controls.Add(window);
+
+			Assert.Equal(Color.Navy, window.BackColor);
+			Assert.Equal(Color.Black, window.ForeColor);
+		}
+
 		[Fact]
 		public void AnElementWhoseTypeHandlerGivesNoTypeLoadsWithoutFailing()
 		{

@@ -100,6 +100,43 @@ namespace Backend.Tests.PrilaDexUI
 		}
 
 		[Fact]
+		public void AStepWhoseFinishHandlerEndsTheWizardClosesItOnFinish()
+		{
+			ControlPresentationManager.Initialize(new Presentation());
+			ExportWizard wizard = new ExportWizard();
+			wizard.Steps.Clear();
+			wizard.Log.Clear();
+			wizard.Steps.Add(0, new CustomWizardStep<Label>("Podsumowanie", new Label { Text = "Gotowe" },
+				() => { wizard.Log.Add("check"); return false; },
+				(out bool finish) => { wizard.Log.Add("finish"); finish = true; return false; }));
+			bool leftOpen = false;
+
+			Timer driver = new Timer { Interval = 50 };
+			int stage = 0;
+			driver.Tick += delegate
+			{
+				Form form = Application.OpenForms.OfType<PrilaDex.UI.Forms.MainWizardForm>().FirstOrDefault();
+				if (form == null || !form.Visible)
+					return;
+				if (stage++ == 0)
+					Button(form, "Zakończ").PerformClick();
+				else
+				{
+					leftOpen = true;
+					driver.Stop();
+					form.Close();
+				}
+			};
+			driver.Start();
+			WizardService.Show(wizard);
+			driver.Stop();
+
+			// The finish handler ends the wizard at this step; the wizard's work does not run.
+			Assert.False(leftOpen);
+			Assert.Equal(new[] { "finish" }, wizard.Log.ToArray());
+		}
+
+		[Fact]
 		public void AChoiceHiddenBeforeItsStepIsShownHandsTheSelectionToTheNextChoice()
 		{
 			List<int> chosen = new List<int>();
