@@ -103,12 +103,11 @@ namespace Lorvomex.Common.Defs
 			foreach (DataChangeType x in changeTypes)
 			{
 				Key k = new Key(t, x);
-				// Counts are kept per key, so nested scopes granting the same type and change add
-				// up rather than overwrite each other.
-				ReleasedKeys.AddKey(k);
-
 				if (!this.reke.ContainsKey(k))
 				{  //gdy istnieje na liscie lokalnej CanChangeScope ignorujemy drugie wystapienie tego uprawnienia
+					// Counts are kept per key, so nested scopes granting the same type and change add
+					// up rather than overwrite each other.
+					ReleasedKeys.AddKey(k);
 					this.reke.Add(k, null);
 				}
 			}
