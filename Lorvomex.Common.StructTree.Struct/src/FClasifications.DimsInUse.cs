@@ -398,7 +398,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				if (retVal.Success)
 				{
 					for(int i =0;i<clasDT.Rows.Count;i++ )
-						recordsIds.Add(new CIdentifier((Guid)( clasDT.Rows[i][ClasificationElementIdColumnName_])));
+						recordsIds.Add(clasDT.Rows[i][ClasificationElementIdColumnName_] is int ? new CIdentifier((int)clasDT.Rows[i][ClasificationElementIdColumnName_], Guid.Empty) : new CIdentifier((Guid)( clasDT.Rows[i][ClasificationElementIdColumnName_])));
 				}
 			}
 			catch (Exception ex)
