@@ -495,7 +495,7 @@ namespace Lorvomex.Common.StructTree.Struct
           result.Check (FDicts.Invoke_Synchronous_DictionaryChanged (dict, DataChangeType.Add));
         if (result.Success)
           transScope.Complete ();
-        if (FCommonServer.CurrentSession.CommonDataSessionState != CommonDataState.CommonData)
+        if (result.Success && FCommonServer.CurrentSession.CommonDataSessionState != CommonDataState.CommonData)
           FDicts.SessionData.AddDictToCache (new CDict (dict));
       }
       // Asynchronous handlers are notified only after the transaction scope has been disposed.
