@@ -43,7 +43,7 @@ namespace Lorvomex.Common.StructTree.Struct
 				{
 					var lizt = new List<CElement>();
 					// Marks element saves as internal to this class; the finally block resets the
-					// flag even if reading fails.
+					// flag even if reading or saving fails.
 					m_InternalCall = true;
 					try
 					{
@@ -117,14 +117,14 @@ namespace Lorvomex.Common.StructTree.Struct
 								lizt.Add(elm);
 							}
 						}
+						foreach (var elem in lizt)
+						{
+							myRetVal.Append(FElements.SaveElement(elem));
+						}
 					}
 					finally
 					{
 						m_InternalCall = false;
-					}
-					foreach (var elem in lizt)
-					{
-						myRetVal.Append(FElements.SaveElement(elem));
 					}
 					// All element saves share one transaction; a single failure rolls back every
 					// element.
