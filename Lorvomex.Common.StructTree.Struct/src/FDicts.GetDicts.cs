@@ -782,7 +782,10 @@ namespace Lorvomex.Common.StructTree.Struct
             // On success the row is filled from the dictionary found by id.
             result.Add(_GetDict(id, out dict));
             if (result.Success && dict != null)
+            {
+                dictRow = new DataSetStruct.DictionariesDataTable().NewDictionariesRow();
                 InstanceToRow(dict, dictRow);
+            }
             return result;
         }
 
