@@ -103,7 +103,7 @@ namespace Lorvomex.Common.StructTree
 						joins, conds, null,
 						new IAggregate[]
 						{
-							new CAggregate(dataSet.Elements.ElementIdColumn, AggregateType.count)
+							new CAggregate(dataSet.Elements.ElementIdColumn, AggregateType.count, textSearchFilter)
 						}, null, null, ResultSetModifiers.DataReader));
 					if (res.Check(dalResult))
 					{
