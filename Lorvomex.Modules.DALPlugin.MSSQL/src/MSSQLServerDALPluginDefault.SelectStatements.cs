@@ -714,7 +714,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         }
                     }
 
-                    sb.Append(SQLOperators.RemapAggr(aggregate.AgType) + "(");
+                    sb.Append(SQLOperators.RemapAggr(aggregate.AgType) + (aggregate.Distinct ? "(DISTINCT " : "("));
                     closeBrace = true;
                 }
 
