@@ -487,9 +487,8 @@ namespace Lorvomex.Common.StructTree.Struct
 						, new ICondition[] { DALMaker.MakeIdentifierCondition(elementId, dataTable.ElementIdColumn, dataTable.GuidColumn), }
 						, null, null, null, ResultSetModifiers.DataReader));
 					DALDataReader reader = dalRes.DataReader;
-					// A failed request leaves exists false, and the DAL result is not merged into
-					// the returned result, so that failure is not reported to the caller.
-					if (dalRes.Success && reader != null)
+					// A failed request leaves exists false and is reported in the returned result.
+					if (result.Check(dalRes).Success && reader != null)
 						using (reader)
 							exists = reader.Read();
 				}
