@@ -506,11 +506,11 @@ namespace Lorvomex.Common.StructTree.Struct
 					// Both does not widen the type filter.
 					CCondition clauseRelationClause = new CCondition(SSLogic.And, new ICondition[]{joinCondition, relationClause});
 					//Warunki na datę
-					CCondition dateOdLowestCond = new CCondition(dt.DataOdColumn, SSOperationType.GreaterOrEqual, date);
+					CCondition dateOdLowestCond = new CCondition(dt.DataOdColumn, SSOperationType.LessOrEqual, date);
 					// Together with the condition above, this restricts the rows by their DataOd
 					// and DataDo against date. All the conditions in the array are passed together
 					// to the reader.
-					CCondition dateOdHighestCond = new CCondition(dt.DataDoColumn, SSOperationType.LessOrEqual, date);
+					CCondition dateOdHighestCond = new CCondition(dt.DataDoColumn, SSOperationType.GreaterOrEqual, date);
 
 					//Właściwe: pobieranie danych
 					DREnumerable<CElementRelations> reader;
@@ -593,8 +593,8 @@ namespace Lorvomex.Common.StructTree.Struct
 					//Warunki na relacji
 					CCondition relationClause = new CCondition(dt.RelationTypeIdColumn, idType.IntId); //Warunek na typ relacji
 					//Warunki na datę
-					CCondition dateOdLowestCond = new CCondition(dt.DataOdColumn, SSOperationType.GreaterOrEqual, date);
-					CCondition dateOdHighestCond = new CCondition(dt.DataDoColumn, SSOperationType.LessOrEqual, date);
+					CCondition dateOdLowestCond = new CCondition(dt.DataOdColumn, SSOperationType.LessOrEqual, date);
+					CCondition dateOdHighestCond = new CCondition(dt.DataDoColumn, SSOperationType.GreaterOrEqual, date);
 
 					//Właściwe: pobieranie danych
 					DREnumerable<CElementRelations> reader;
