@@ -330,13 +330,13 @@ namespace Lorvomex.Common.StructTree.Struct
 
             // The relation and its type are both checked for permission before the stored row is
             // read.
-            result.Add(CanChangeRelation(Relation.Id, Relation.RelationTypeId, DataChangeType.Add));
+            result.Add(CanChangeRelation(Relation.Id, Relation.RelationTypeId, DataChangeType.Modify));
             if (!result.Success)
             {
                 return result;
             }
 
-            result.Add(CanChangeTypeRelation(Relation.RelationTypeId, DataChangeType.Add));
+            result.Add(CanChangeTypeRelation(Relation.RelationTypeId, DataChangeType.Modify));
             if (!result.Success)
             {
                 return result;
