@@ -1,13 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.Common;
 using System.IO;
+using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.StructTree.Struct;
 using Lorvomex.Common.StructTree.Tree;
+using Lorvomex.Modules.DALPlugin.MSSQL;
 using Xunit;
 
 namespace Backend.Tests.StructTree
@@ -15,6 +18,107 @@ namespace Backend.Tests.StructTree
 	[Collection("sessions")]
 	public class StructTreeDataTests
 	{
+		private class ReadRecordingPlugin : MSSQLServerDALPluginDefault
+		{
+			public readonly List<IDALInternalRequest> Requests = new List<IDALInternalRequest>();
+
+			public override IResult GetDataAdapter(IDALInternalRequest req, out DbDataAdapter adapter)
+			{
+				// There is no server here: the read is kept and then fails.
+				Requests.Add(req);
+				adapter = null;
+				CResult result = new CResult("ReadRecordingPlugin");
+				result.Add(new InvalidOperationException("Brak serwera"));
+				return result;
+			}
+		}
+
+		private static void WithRecordedReads(Action<ReadRecordingPlugin> work)
+		{
+			string tag, session = "reads-" + Guid.NewGuid();
+			Assert.True(FCommonServer.OpenSession(session, false, out tag).Success);
+			try
+			{
+				ReadRecordingPlugin plugin = new ReadRecordingPlugin();
+				CDALPluginRegistration registration = new CDALPluginRegistration(plugin, "MSSQL", "MSSQL", Guid.NewGuid(), DALPluginBehavior.ForceReplace,
+					new[] { "EVRIVIKReservedCommandRead", "EVRIVIKReservedMultiEntityRead" });
+				Assert.True(DALFRegistration.RegisterPlugin(registration).Success);
+				DataSet anyEntity = new DataSet("AnyEntity");
+				anyEntity.Tables.Add("EVRIVIKReservedAnyEntity");
+				foreach (DataSet ds in new[] { new DataSetStruct(), anyEntity })
+					Assert.True(DALFRegistration.RegisterEntities(ds, false, false, new IDALPluginRegistration[] { registration }, null).Success);
+				using (new AllowUndefinedStateScope())
+					work(plugin);
+			}
+			finally
+			{
+				FCommonServer.CloseSession(session, tag);
+			}
+		}
+
+		[Fact]
+		public void ElementsFoundByTextAreCountedOnceEachThoughTheyHaveSeveralAttributes()
+		{
+			WithRecordedReads(plugin =>
+			{
+				int count;
+				FElements.GetElementsCount(out count, null, null, null, new FilterItems { new TextSearchItem { TextToSearch = "stal" } });
+				Assert.StartsWith("SELECT count(DISTINCT Elements0.[ElementId])", plugin.MakeSelectStm(Assert.Single(plugin.Requests)));
+			});
+		}
+
+		[Fact]
+		public void AnElementWhoseReadFailsIsNotReportedAbsent()
+		{
+			WithRecordedReads(plugin =>
+			{
+				bool exists;
+				Assert.True(FElements.ElementExists(new CIdentifier(Guid.NewGuid()), out exists).Error);
+				Assert.False(exists);
+			});
+		}
+
+		[Fact]
+		public void RelationsReadAtADateAreThoseInForceOnThatDate()
+		{
+			WithRecordedReads(plugin =>
+			{
+				List<IElementRelations> relations;
+				IIdentifier type = new CIdentifier(3, Guid.NewGuid());
+				FRelations.GetRelation(new CIdentifier(Guid.NewGuid()), type, DateTime.Today, RelationDirection.Both, out relations);
+				FRelations.GetRelation(new CIdentifier(Guid.NewGuid()), new CIdentifier(Guid.NewGuid()), type, DateTime.Today, out relations);
+				Assert.Equal(2, plugin.Requests.Count);
+				foreach (IDALInternalRequest request in plugin.Requests)
+				{
+					// A relation from the minimum to the maximum date starts before and ends after today.
+					Assert.Contains(request.AddsCond, c => c.Column != null && c.Column.ColumnName == "DataOd" && c.Comparision == SSOperationType.LessOrEqual);
+					Assert.Contains(request.AddsCond, c => c.Column != null && c.Column.ColumnName == "DataDo" && c.Comparision == SSOperationType.GreaterOrEqual);
+				}
+			});
+		}
+
+		[Fact]
+		public void ChangingAStoredRelationAsksTheHandlersAboutAModification()
+		{
+			string tag, session = "relations-" + Guid.NewGuid();
+			Assert.True(FCommonServer.OpenSession(session, false, out tag).Success);
+			try
+			{
+				List<DataChangeType> asked = new List<DataChangeType>();
+				FRelations.ElementRelationChanging += (sender, args) => asked.Add(args.ChangeType);
+				FRelations.TypeRelationChanging += (sender, args) => { asked.Add(args.ChangeType); args.CancelEvent("Bez zapisu"); };
+				CElementRelations relation = new CElementRelations { Id = new CIdentifier(Guid.NewGuid()), RelationTypeId = new CIdentifier(3, Guid.NewGuid()) };
+				MethodInfo modify = typeof(FRelations).GetMethod("_ModifyRelation", BindingFlags.Static | BindingFlags.NonPublic);
+				using (new AllowUndefinedStateScope())
+					modify.Invoke(null, new object[] { relation });
+				Assert.Equal(new[] { DataChangeType.Modify, DataChangeType.Modify }, asked.ToArray());
+			}
+			finally
+			{
+				FCommonServer.CloseSession(session, tag);
+			}
+		}
+
 		[Fact]
 		public void ElementRelationReadFromItsRowKeepsIdsDatesAndTag()
 		{
