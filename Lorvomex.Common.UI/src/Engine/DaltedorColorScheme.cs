@@ -78,7 +78,7 @@ namespace Lorvomex.Common.UI.Engine
     }
     internal void RenameKey( string newName )
     {
-      // Changes only the key field; Key reads the name, so lookups by Key are unaffected.
+      // Key reads this field, so the scheme then reports the new key.
       key = newName;
     }
     /// <summary>
@@ -203,9 +203,9 @@ namespace Lorvomex.Common.UI.Engine
     {
       get
       {
-        // The key identifying the scheme in FSchemesManager is the name, so changing Name changes
-        // the key under which the scheme must be found.
-        return name;
+        // The key identifying the scheme in FSchemesManager is the stored key, not the name, so
+        // schemes sharing a name are kept apart and RenameKey changes it.
+        return key;
       }
     }
 

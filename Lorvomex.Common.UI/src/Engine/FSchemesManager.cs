@@ -222,8 +222,7 @@ namespace Lorvomex.Common.UI.Engine
       }
       SessionData.SdSchemes.Clear();
       SessionData.SdSchemes = temp;
-      // Key on the scheme returns its name, not the renamed key field, so this does not alter the
-      // key it reports.
+      // The scheme's Key then reports the new name too, so it is found again under it.
       SessionData.SdSchemes[newName].RenameKey( newName );
     }
 
