@@ -442,6 +442,7 @@ namespace Lorvomex.Common.UI.DAL
                             VisibleModulesData module = new VisibleModulesData();
                             //Ustawienie danych.
                             module.Code = registeredModule.Value.Code;
+                            module.Available = false;
                             //Nazwa modułu + nazwa firmy.
                             if(registeredModule.Value.Code.Equals("KIP"))
                             {//Dodawane nazwa firmy informacja. 
@@ -455,7 +456,6 @@ namespace Lorvomex.Common.UI.DAL
                             {
                                 module.Name = FResources.GetModuleNameForAboutWindow(registeredModule.Value.Name);
                             }
-                            module.Available = false;
                             //Ustawienie czy dostępny.
                             if (availableModules != null)
                                 foreach (string modulCode in availableModules)
