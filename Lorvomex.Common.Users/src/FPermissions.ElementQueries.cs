@@ -245,17 +245,18 @@ namespace Lorvomex.Common.Users
               rc.Add(new CResultColumn(column));
 
             List<ICondition> conditions = new List<ICondition>();
-            // Rows are filtered only by the user's integer id.
+            // Rows are filtered by the user's and the set's integer ids.
             conditions.Add(new CCondition(userPerms.UserIdColumn, userId.IntId));
+            conditions.Add(new CCondition(SSLogic.And, userPerms.SetIdColumn, SSOperationType.Equal, setId.IntId));
             if (r.Check(_GetEffperm(userPerms, null, conditions, null, ResultSetModifiers.None)).Error)
               return r;
 
             if (r.Success)
             {
-              // One identifier is added per row, with no de-duplication. The GUID part is
-              // generated fresh on every call, so only OperId is stable between calls.
+              // One identifier is added per row, with no de-duplication. It carries OperId alone,
+              // so it compares equal to the operation's identifier by its integer id.
               foreach (DSEffPermissions.EffPermRow userPerm in userPerms.Rows)
-                allowedOperations.Add(new CIdentifier(userPerm.OperId, Guid.NewGuid()));
+                allowedOperations.Add(new CIdentifier(userPerm.OperId, Guid.Empty));
             }
           }
         }
