@@ -43,7 +43,7 @@ public static partial class FPermissions
                 else if ((i.Kind & IdentifierKind.Global) == IdentifierKind.Global) guids.Add(i); 
             }
             if (ids.Count > 0)
-                conditions.Add(new CCondition(SSLogic.None, MYT.UserIdColumn, SSOperationType.In, usersIds));
+                conditions.Add(new CCondition(SSLogic.None, MYT.UserIdColumn, SSOperationType.In, ids));
             // Users given by Guid are matched by joining to the users table on its Guid column.
             if (guids.Count > 0)
                 joinCriteria.Add(new CJoinCriteria(MYT.UserIdColumn, USERS.IdColumn, SSJoinType.LeftInner, new ICondition[] { new CCondition(USERS.GuidColumn, SSOperationType.In, guids) }));
@@ -55,7 +55,7 @@ public static partial class FPermissions
             ids = new List<IIdentifier>(); guids = new List<IIdentifier>();
             foreach (var i in esetsIds) { if ((i.Kind & IdentifierKind.Local) == IdentifierKind.Local) ids.Add(i); else if ((i.Kind & IdentifierKind.Global) == IdentifierKind.Global) guids.Add(i); }
             if (ids.Count > 0)
-                conditions.Add(new CCondition(SSLogic.None, MYT.SetIdColumn, SSOperationType.In, esetsIds));
+                conditions.Add(new CCondition(SSLogic.None, MYT.SetIdColumn, SSOperationType.In, ids));
             if (guids.Count > 0)
                 joinCriteria.Add(new CJoinCriteria(MYT.SetIdColumn, SETS.IdColumn, SSJoinType.LeftInner, new ICondition[] { new CCondition(SETS.GuidColumn, SSOperationType.In, guids) }));
         }
