@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.UI.Controls;
+using Lorvomex.Common.UI.Engine;
 using Xunit;
 
 namespace Backend.Tests.UI
@@ -137,6 +138,26 @@ namespace Backend.Tests.UI
 				((RichTextBox)box).Select(0, 5);
 				Assert.Equal(font.Name, ((RichTextBox)box).SelectionFont.Name);
 			}
+		}
+
+		[Fact]
+		public void SchemesSharingANameAreKeptByTheirKeysAndARenamedOneIsFoundUnderItsNewKey()
+		{
+			Ui.InSession("controls-test", () =>
+			{
+				KeyedScheme blue = new KeyedScheme("blue", "Niebieski");
+				Assert.True(FSchemesManager.AddScheme(blue));
+				Assert.True(FSchemesManager.AddScheme(new KeyedScheme("navy", "Niebieski")));
+
+				FSchemesManager.RenameScheme("blue", "sky");
+				Assert.Equal("sky", blue.Key);
+				Assert.True(FSchemesManager.SchemeExists(blue));
+			});
+		}
+
+		private sealed class KeyedScheme : DaltedorColorScheme
+		{
+			public KeyedScheme(string key, string name) : base(key, name) { }
 		}
 
 		private sealed class CancelCountingControl : DaltedorUIControl

@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
 using System.Linq;
+using System.Reflection;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Users;
+using Lorvomex.Modules.DALPlugin.MSSQL;
 using Xunit;
 
 namespace Backend.Tests.Users
@@ -97,6 +101,37 @@ namespace Backend.Tests.Users
 
 			Assert.Equal(SSOperationType.NotIn, condition.Comparision);
 			Assert.Equal(new[] { other }, hidden);
+		}
+
+		private class RecordingPlugin : MSSQLServerDALPluginDefault
+		{
+			public IDALInternalRequest Request;
+
+			public override IResult GetDataAdapter(IDALInternalRequest req, out DbDataAdapter adapter)
+			{
+				Request = req;
+				return base.GetDataAdapter(req, out adapter);
+			}
+		}
+
+		[Fact]
+		public void EffectivePermissionsOfUsersGivenByNumberAndByGuidFilterTheNumberedUsersByTheirNumbers()
+		{
+			RecordingPlugin plugin = new RecordingPlugin();
+			var registration = new CDALPluginRegistration(plugin, "MSSQL", "MSSQL", Guid.NewGuid(), DALPluginBehavior.ForceReplace, new[] { "EVRIVIKReservedMultiEntityRead" });
+			Assert.True(DALFRegistration.RegisterPlugin(registration).Success);
+			Assert.True(DALFRegistration.RegisterEntities(new DSEffPermissions(), false, false, new IDALPluginRegistration[] { registration }, null).Success);
+			Assert.True(DALFRegistration.RegisterEntities(new DSDefPermissions(), false, false, new IDALPluginRegistration[] { registration }, null).Success);
+
+			// One user by number and one by Guid; the read itself fails at the plug-in's missing connection.
+			MethodInfo read = typeof(FPermissions).GetMethod("_GetEffectivePermissions", BindingFlags.Static | BindingFlags.NonPublic, null,
+				new[] { typeof(DataTable).MakeByRefType(), typeof(ICollection<IIdentifier>), typeof(ICollection<IIdentifier>), typeof(ICollection<IIdentifier>), typeof(int).MakeByRefType(), typeof(bool) }, null);
+			read.Invoke(null, new object[] { null, new List<IIdentifier> { new CIdentifier(7, Guid.Empty), new CIdentifier(Guid.NewGuid()) }, null, new List<IIdentifier>(), 0, false });
+
+			MethodInfo prepareWhere = typeof(MSSQLServerDALPluginDefault).GetMethod("PrepareWhere", BindingFlags.Instance | BindingFlags.NonPublic);
+			string where = prepareWhere.Invoke(plugin, new object[] { plugin.Request, false }).ToString();
+			Assert.Contains("UserId", where);
+			Assert.Contains("(7)", where.Replace(" ", string.Empty));
 		}
 	}
 }
