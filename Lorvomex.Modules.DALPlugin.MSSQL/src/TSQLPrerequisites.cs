@@ -80,13 +80,15 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL {
         }
 
         /// <summary>
-        /// Returns AND or OR without surrounding spaces, so the caller must add them. An unknown
-        /// value throws DALException.
+        /// Returns AND or OR without surrounding spaces, so the caller must add them. A condition
+        /// with no operator of its own (None) is joined with AND. An unknown value throws
+        /// DALException.
         /// </summary>
         public static string RemapLogic( SSLogic l)
         {
             switch (l)
             {
+                case SSLogic.None:
                 case SSLogic.And:
                     return "AND";
                 case SSLogic.Or:
