@@ -175,7 +175,8 @@ namespace Backend.Tests.DAL
 			Assert.Equal(" like ", SQLOperators.RemapOp(SSOperationType.StartsWith));
 			Assert.Equal("AND", SQLOperators.RemapLogic(SSLogic.And));
 			Assert.Equal("OR", SQLOperators.RemapLogic(SSLogic.Or));
-			Assert.Throws<DALException>(() => SQLOperators.RemapLogic(SSLogic.None));
+			// Conditions given one after another with no operator of their own must all hold.
+			Assert.Equal("AND", SQLOperators.RemapLogic(SSLogic.None));
 			Assert.Equal("sum", SQLOperators.RemapAggr(AggregateType.sum));
 
 			DataTable dt = Contractors();
