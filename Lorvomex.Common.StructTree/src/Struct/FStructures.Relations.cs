@@ -492,9 +492,8 @@ namespace Lorvomex.Common.StructTree.Struct
                     // StructureGuid.
                     jc.Add(new CJoinCriteria(dt.StructureGuidColumn, ds.GuidColumn, DALMaker.MakeIdentifierCondition(structureId, ds.StructureIdColumn, ds.GuidColumn)));
                     jc.Add(new CJoinCriteria(dt.ElementRelationsGuidColumn, dtr.GuidColumn));
-                    // The join to RelationType limits the result to relations whose type exists in
-                    // that table.
-                    jc.Add(new CJoinCriteria(dtr.RelationTypeIdColumn, drt.RelationTypeIdColumn));
+                    // The join to RelationType limits the result to relations of the given type.
+                    jc.Add(new CJoinCriteria(dtr.RelationTypeIdColumn, drt.RelationTypeIdColumn, DALMaker.MakeIdentifierCondition(relationTypeId, drt.RelationTypeIdColumn, drt.GuidColumn)));
                     var dd = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(dt, rc, jc.ToArray(), null));
                     // When the join read fails, nothing is deleted, and the failure is not added
                     // to the result.
@@ -571,7 +570,7 @@ namespace Lorvomex.Common.StructTree.Struct
                     CCondition c1 = new CCondition(dtr.ElementGuid1Column, elementId.GuidId),
                                c2 = new CCondition(Lorvomex.Common.Defs.SSLogic.Or, dtr.ElementGuid2Column, Lorvomex.Common.Defs.SSOperationType.Equal, elementId.GuidId);
                     jc.Add(new CJoinCriteria(dt.ElementRelationsGuidColumn, dtr.GuidColumn, new CCondition(c1, c2)));
-                    jc.Add(new CJoinCriteria(dtr.RelationTypeIdColumn, drt.RelationTypeIdColumn));
+                    jc.Add(new CJoinCriteria(dtr.RelationTypeIdColumn, drt.RelationTypeIdColumn, DALMaker.MakeIdentifierCondition(relationTypeId, drt.RelationTypeIdColumn, drt.GuidColumn)));
                     var dd = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(dt, rc, jc.ToArray(), null));
                     // When the join read fails, nothing is deleted, and that failure is not added
                     // to the result.
