@@ -93,7 +93,7 @@ namespace Lorvomex.Common.StructTree.Struct
       }
       //Join by relation types
       joinCrits.Add(new CJoinCriteria(relations.RelationTypeIdColumn, relationTypes.RelationTypeIdColumn,
-                      SSJoinType.LeftInner, new ICondition[0]));
+                      SSJoinType.LeftInner, new ICondition[] { DALMaker.MakeIdentifierCondition(relationTypeId, relationTypes.RelationTypeIdColumn, relationTypes.GuidColumn) }));
       IDALResult dalResult = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(structureRelations, resultCols, joinCrits.ToArray(), structureRelCondition.ToArray(), new IOrderedCol[0], new IAggregate[0]));
       if(dalResult.Success)
       {
@@ -197,7 +197,7 @@ namespace Lorvomex.Common.StructTree.Struct
                       SSJoinType.LeftInner, new ICondition[] { new CCondition(elem1Condition, elem2Condition) }));
       //Join by relation types
       joinCrits.Add(new CJoinCriteria(relations.RelationTypeIdColumn, relationTypes.RelationTypeIdColumn, 
-                      SSJoinType.LeftInner, new ICondition[0]));
+                      SSJoinType.LeftInner, new ICondition[] { DALMaker.MakeIdentifierCondition(relationTypeId, relationTypes.RelationTypeIdColumn, relationTypes.GuidColumn) }));
       IDALResult dalResult = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(structureRelations, resultCols, joinCrits.ToArray(), null, new IOrderedCol[0], new IAggregate[0])); 
       if(dalResult.Success)
       {
@@ -279,7 +279,7 @@ namespace Lorvomex.Common.StructTree.Struct
                       SSJoinType.LeftInner, new ICondition[]{new CCondition(elem1Condition, elem2Condition)}));
       //Join by relation types
       joinCrits.Add(new CJoinCriteria(relations.RelationTypeIdColumn, relationTypes.RelationTypeIdColumn, 
-                      SSJoinType.LeftInner, new ICondition[0]));
+                      SSJoinType.LeftInner, new ICondition[] { DALMaker.MakeIdentifierCondition(relationTypeId, relationTypes.RelationTypeIdColumn, relationTypes.GuidColumn) }));
       IDALResult dalResult = DALFExec.ExecuteCmd(DALMaker.MakeJoinReadRequest(structureRelations, resultCols, joinCrits.ToArray(), null, new IOrderedCol[0], new IAggregate[0])); 
       if(dalResult.Success)
       {
