@@ -13,13 +13,14 @@ namespace Lorvomex.Common.StructTree.Tree
     Lorvomex.Common.Defs.IIdentifier parent;
 
     /// <summary>
-    /// Parent is not copied here, so a copy made with this constructor always has a null Parent.
+    /// Copies every field of the given change, the parent identifier included.
     /// </summary>
     public CChangedAttribute(IChangedAttribute srcNode)
     {
       changeType = srcNode.ChangeType;
       node = srcNode.Node;
       attribute = srcNode.Attribute;
+      parent = srcNode.Parent;
     }
 
     public CChangedAttribute(TreeChangeType changeType, 
