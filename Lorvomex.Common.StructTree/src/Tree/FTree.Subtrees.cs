@@ -367,13 +367,13 @@ namespace Lorvomex.Common.StructTree.Tree {
                                 new global::Lorvomex.Common.DAL.CCondition(dstemp.TreeColumn, treeid.IntId)}));
                     if (dalresult.Success) {
                         if (dstemp.Count > 0) {
-                            // The keys are the Id values of the relation rows, and they are
-                            // matched below against node ids. Dictionary.Add throws on a duplicate
-                            // key, and that exception ends up in the catch block.
+                            // The keys are the nodes the given elements are linked to, matched
+                            // below against node ids. A node linked to several of the elements is
+                            // kept once.
                             global::System.Collections.Generic.Dictionary<int, int> dicEle = new global::System.Collections.Generic.Dictionary<int, int>();
                             global::Lorvomex.Common.StructTree.Tree.DSTree.NodesFullDataTable tempdt;
                             foreach (DSTree.ElementTreeRelationRow elerow in dstemp) {
-                                dicEle.Add(elerow.Id, elerow.Id);
+                                dicEle[elerow.Node] = elerow.Node;
                             }
                             global::Lorvomex.Common.Defs.IResult resultGetNodes = null;
                             resultGetNodes = GetAllTreeNodes(treeid, out tempdt);
