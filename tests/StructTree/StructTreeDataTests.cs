@@ -21,15 +21,38 @@ namespace Backend.Tests.StructTree
 		private class ReadRecordingPlugin : MSSQLServerDALPluginDefault
 		{
 			public readonly List<IDALInternalRequest> Requests = new List<IDALInternalRequest>();
+			// Rows that stand for the server's answer, by the table read ("LastJoinRead" for a join).
+			public readonly Dictionary<string, DataTable> Answers = new Dictionary<string, DataTable>();
 
 			public override IResult GetDataAdapter(IDALInternalRequest req, out DbDataAdapter adapter)
 			{
-				// There is no server here: the read is kept and then fails.
+				// There is no server here: the read is kept and answered from Answers, or else fails.
 				Requests.Add(req);
-				adapter = null;
+				DataTable answer;
+				adapter = Answers.TryGetValue(req.ActReference != null ? req.ActReference.TableName : "LastJoinRead", out answer) ? new Answer(answer) : null;
 				CResult result = new CResult("ReadRecordingPlugin");
-				result.Add(new InvalidOperationException("Brak serwera"));
+				if (adapter == null)
+					result.Add(new InvalidOperationException("Brak serwera"));
 				return result;
+			}
+
+			private class Answer : DbDataAdapter
+			{
+				private readonly DataTable rows;
+
+				public Answer(DataTable rows)
+				{
+					this.rows = rows;
+					SelectCommand = new System.Data.SqlClient.SqlCommand();
+				}
+
+				protected override int Fill(DataTable[] dataTables, int startRecord, int maxRecords, IDbCommand command, CommandBehavior behavior)
+				{
+					// As from a server, the rows read come unchanged.
+					dataTables[0].Merge(rows, false, MissingSchemaAction.Ignore);
+					dataTables[0].AcceptChanges();
+					return rows.Rows.Count;
+				}
 			}
 		}
 
@@ -45,7 +68,7 @@ namespace Backend.Tests.StructTree
 				Assert.True(DALFRegistration.RegisterPlugin(registration).Success);
 				DataSet anyEntity = new DataSet("AnyEntity");
 				anyEntity.Tables.Add("EVRIVIKReservedAnyEntity");
-				foreach (DataSet ds in new[] { new DataSetStruct(), anyEntity })
+				foreach (DataSet ds in new[] { new DataSetStruct(), new DSTree(), anyEntity })
 					Assert.True(DALFRegistration.RegisterEntities(ds, false, false, new IDALPluginRegistration[] { registration }, null).Success);
 				using (new AllowUndefinedStateScope())
 					work(plugin);
@@ -266,6 +289,55 @@ namespace Backend.Tests.StructTree
 			{
 				FCommonServer.CloseSession(session, tag);
 			}
+		}
+
+		[Fact]
+		public void RemovingTheRelationsOfOneTypeReadsOnlyRelationsOfThatType()
+		{
+			WithRecordedReads(plugin =>
+			{
+				IIdentifier structure = new CIdentifier(Guid.NewGuid()), type = new CIdentifier(Guid.NewGuid());
+				IIdentifier element1 = new CIdentifier(Guid.NewGuid()), element2 = new CIdentifier(Guid.NewGuid());
+				FStructures.RemoveAllRelationsByType(structure, type);
+				FStructures.RemoveAllRelationsByElement(structure, element1, type);
+				FStructures.RemoveAllRelationsByElements(structure, new[] { element1, element2 }, type);
+				FStructures.RemoveAllRelationsBeetweenElements(structure, element1, element2, type);
+				FStructures.RemoveAllRelationsBeetweenElements(structure, element1, new[] { element2 }, type);
+				// Each read that picks the relations to delete joins the relation type on the one asked for.
+				Assert.Equal(5, plugin.Requests.Count);
+				foreach (IDALInternalRequest request in plugin.Requests)
+					Assert.Contains(request.Fk, join => new List<ICondition>(join.Conditions).Exists(c => type.GuidId.Equals(c.Value)));
+			});
+		}
+
+		[Fact]
+		public void ASubtreeByElementsHoldsTheNodesTheElementsAreLinkedTo()
+		{
+			WithRecordedReads(plugin =>
+			{
+				// Tree 1: root node 1 with the children 2 and 3; elements 10 and 11 both sit in node 3, through the
+				// link rows 2 and 3.
+				DSTree ds = new DSTree();
+				ds.NodesFull.AddNodesFullRow(1, 1, 0, "Korzeń", Guid.NewGuid());
+				ds.NodesFull.AddNodesFullRow(2, 1, 1, "Lewy", Guid.NewGuid());
+				ds.NodesFull.AddNodesFullRow(3, 1, 1, "Prawy", Guid.NewGuid());
+				for (int element = 10; element <= 11; element++)
+				{
+					DSTree.ElementTreeRelationRow link = ds.ElementTreeRelation.NewElementTreeRelationRow();
+					link.Id = element - 8;
+					link.Tree = 1;
+					link.Node = 3;
+					link.Element = element;
+					link.Guid = Guid.NewGuid();
+					ds.ElementTreeRelation.AddElementTreeRelationRow(link);
+				}
+				plugin.Answers.Add("LastJoinRead", ds.NodesFull);
+				plugin.Answers.Add("ElementTreeRelation", ds.ElementTreeRelation);
+
+				DSTree.NodesFullDataTable subtree;
+				Assert.True(FTree.GetSubtreeByElements(new CIdentifier(1, Guid.NewGuid()), new[] { 10, 11 }, out subtree).Success);
+				Assert.Equal(new[] { 1, 3 }, new List<DSTree.NodesFullRow>(subtree).ConvertAll(r => r.Id));
+			});
 		}
 	}
 }
