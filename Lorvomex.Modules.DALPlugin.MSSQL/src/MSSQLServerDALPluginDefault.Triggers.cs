@@ -302,7 +302,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                             }
                             else
                             {
-                                setItem.Append(column.SetValue.ToString());
+                                setItem.Append(FormatDbValue(column.Column.DataType, column.SetValue));
                             }
                             valid = true;
                         }
