@@ -166,9 +166,16 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
 					}
 					break;
 				case DALFLockTypeEnum.IntentExclusive:
-						if(Exclusive != 0)
+						if(Shared == 0 && Update == 0 && Exclusive == 0)
 						{
-							result = SqlLockCount;
+							if(IntentExclusive == 1)
+							{
+								result = SqlLockCount;
+								if(IntentShared>0)
+								{
+									lista.Add(LockTypeToString(DALFLockTypeEnum.IntentShared));
+								}
+							}
 						}
 					break;
 				default:
