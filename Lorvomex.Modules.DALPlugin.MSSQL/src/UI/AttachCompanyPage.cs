@@ -35,7 +35,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL.UI
         {
             // The work happens here, not in ProceedToNextPage. The wizard enables Next only if
             // this result succeeds, and an exception leaves Next disabled.
-            return FDatabase.AttachDatabase(pluginParamsForServerUsers, pluginParamsForAttachDB, fixAlienAdmin, fixAlienUser);
+            return FDatabase.AttachDatabase(pluginParamsForServerUsers, pluginParamsForAttachDB, fixAlienAdmin, fixAlienUser, createDBAdmin, createDBUser);
         }
 
         /// <summary>Kontrolka właściwa</summary>
