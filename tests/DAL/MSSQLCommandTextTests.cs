@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
 using Lorvomex.Modules.DALPlugin.MSSQL;
@@ -164,6 +166,33 @@ namespace Backend.Tests.DAL
 
 			Assert.Contains("50@%@_%", where);
 			Assert.Contains("ESCAPE '@'", where);
+		}
+
+		[Fact]
+		public void UpdateWritesNumbersAndFlagsAsTSqlLiteralsWhenTheCultureUsesDecimalCommas()
+		{
+			DataTable dt = Contractors();
+			dt.Columns.Add("Discount", typeof(double));
+			dt.Columns.Add("Blocked", typeof(bool));
+			MethodInfo makeUpdate = typeof(MSSQLServerDALPluginDefault).GetMethod("MakeUpdateStm", BindingFlags.Instance | BindingFlags.NonPublic);
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("pl-PL");
+			string text;
+			try
+			{
+				text = InSession(() => (string)makeUpdate.Invoke(new MSSQLServerDALPluginDefault(), new object[] { new CDALIntRequest(new CDALRequest(dt,
+					new List<IResultColumn> { new CUpdateColumn(dt.Columns["Credit"], 1.5m), new CUpdateColumn(dt.Columns["Discount"], 0.25), new CUpdateColumn(dt.Columns["Blocked"], true) },
+					new List<ICondition> { new CCondition(dt.Columns["ContractorId"], SSOperationType.Equal, 7) })) }));
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
+
+			string set = text.Substring(text.IndexOf(" SET ", StringComparison.Ordinal));
+			Assert.Contains("Credit]=1.5,", set);
+			Assert.Contains("Discount]=0.25,", set);
+			Assert.Contains("Blocked]=1 ", set);
 		}
 
 		[Fact]
