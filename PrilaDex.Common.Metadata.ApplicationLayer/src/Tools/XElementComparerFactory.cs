@@ -557,10 +557,9 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
                 
                 if (elemToFind.HasSiblingWithDifferentName())
                 {
-                    // hack to check the number of elements per branch: all identical branches (without IDs) inherit's 1st id
-                    // it means that only one branch left to use.
-                    // so, we should compare only first branch without checking the previous one.
-                    return parent.Elements(elemToFind.Name).SingleOrDefault();
+                    // Beside siblings of other names, an element without an id is matched by its
+                    // position among the siblings of its own name.
+                    return parent.Elements(elemToFind.Name).ElementAtOrDefault(elemToFind.ElementsBeforeSelf(elemToFind.Name).Count());
                 }
                 else
                 {
@@ -568,9 +567,9 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Tools
                     // node reais not found and do not transfer to new substree
                     // all other idedtical and even without id comes from first substring
                     // so we still can use hack with fist element comparison
-                    var index = elemToFind.ElementsBeforeSelf().Count();
-                    // Without an id, an element is matched by position; the index counts all
-                    // earlier siblings, not only those with the same name.
+                    var index = elemToFind.ElementsBeforeSelf(elemToFind.Name).Count();
+                    // Without an id, an element is matched by position; the index counts only
+                    // the earlier siblings with the same name.
                     return index < 0 ? null : parent.Elements(elemToFind.Name).ElementAtOrDefault(index);
                 }                
             }
