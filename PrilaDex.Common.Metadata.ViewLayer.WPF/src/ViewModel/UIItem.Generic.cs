@@ -111,9 +111,10 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
 
         /// <summary>
         /// Converts in place to the base type of T. Null and values of the exact type pass through
-        /// unchanged. DBNull becomes an empty string for string targets and the type default
-        /// otherwise. IConvertible values are converted with the invariant culture, so "1.5" parses
-        /// the same under any UI culture. Other objects convert only to string, through ToString.
+        /// unchanged. DBNull becomes an empty string for string targets and the default of T
+        /// otherwise, null for a nullable T. IConvertible values are converted with the invariant
+        /// culture, so "1.5" parses the same under any UI culture. Other objects convert only to
+        /// string, through ToString.
         /// Returns false otherwise.
         /// </summary>
         private bool TryConvert(ref object value)
@@ -129,7 +130,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
                         if (Type.GetTypeCode(type) == TypeCode.String)
                             value = string.Empty;
                         else
-                            value = type.Default();
+                            value = ValueType.Default();
                     }
 
                     //spróbuj przekonwertować z typu IConvertible
