@@ -18,6 +18,7 @@ using PrilaDex.Users.Interfaces.Commands;
 using PrilaDex.Users.SQL.ApplicationLayer.Providers;
 using PrilaDex.Administration.ApplicationLayer.ViewModels;
 using PrilaDex.Administration.ApplicationLayer.Cache;
+using PrilaDex.Administration.BusinessLayer.Models;
 using PrilaDex.Users.ApplicationLayer.Interceptors;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Essets;
@@ -388,7 +389,7 @@ namespace PrilaDex.Users.Module
             if (loginService.CurrentUser == null)
             {
                 //Otwarcie okna logowania na daną firmę
-                UsersUICommands.ShowLoginUserDlg.Execute(e.JoinedCompanyRecord.UniqueName, null);
+                UsersUICommands.ShowLoginUserDlg.Execute(new CompanyInfo { CompanyName = e.JoinedCompanyRecord.CompanyName, DatabaseName = e.JoinedCompanyRecord.DatabaseName, ServerName = e.JoinedCompanyRecord.Location }, null);
             }
         }
 
