@@ -1267,14 +1267,11 @@ namespace Lorvomex.Common.UI.Controls
 		}
 
 		/// <summary>
-		/// Internal never matches. An explicit location set through ChangeToolbarItemsLocation wins
-		/// over the item's own location, and ExternalPreferred matches any location asked for.
+		/// An explicit location set through ChangeToolbarItemsLocation wins over the item's own
+		/// location, and ExternalPreferred matches any location asked for.
 		/// </summary>
 		private bool ToolStripItemLocationMatches(object item, DaltedorToolStripItemLocation location)
 		{
-			if (location == DaltedorToolStripItemLocation.Internal)
-				return false;
-
 			if (m_ToolStripItemsChangedLocations != null && m_ToolStripItemsChangedLocations.ContainsKey(item))
 				return m_ToolStripItemsChangedLocations[item] == location;
 
@@ -1405,9 +1402,6 @@ namespace Lorvomex.Common.UI.Controls
 		/// </summary>
 		public virtual List<IDaltedorToolStripItem> GetToolbarItems(DaltedorToolStripItemLocation location)
 		{
-			if (location == DaltedorToolStripItemLocation.Internal)
-				return null;
-
 			List<IDaltedorToolStripItem> allToolStripItems = GetToolbarItems();
 			List<IDaltedorToolStripItem> toolStripItems = new List<IDaltedorToolStripItem>();
 			foreach (IDaltedorToolStripItem item in allToolStripItems)
