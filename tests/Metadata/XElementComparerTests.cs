@@ -41,5 +41,20 @@ namespace Backend.Tests.Metadata
 			Assert.Equal("2", lines[0].Element("Id").Value);
 			Assert.Equal("7", lines[0].Descendants("Part").Single(p => p.Element("Id").Value == "3").Element("Qty").Value);
 		}
+
+		[Fact]
+		public void RemarksWithoutIdsBetweenFieldsOfOtherNamesAreMatchedInTheirOrder()
+		{
+			const string storedOrder = "<Order><Id>1</Id><Number>A/1</Number>" +
+				"<Remark>Pilne</Remark><Remark>Do odbioru</Remark><Remark>Faktura VAT</Remark>" +
+				"<Amount>10</Amount></Order>";
+			var stored = XElement.Parse(storedOrder);
+			var loaded = XElement.Parse(storedOrder.Replace("<Amount>10</Amount>", "<Amount>20</Amount>"));
+
+			var changed = XElementComparerFactory.CreateComparerForUpdate().GetXmlWithChangedOnlyAndAttribs(loaded, stored);
+
+			Assert.Equal("20", changed.Element("Amount")?.Value);
+			Assert.Empty(changed.Elements("Remark"));
+		}
 	}
 }

@@ -32,6 +32,28 @@ namespace Backend.Tests.UI
 		}
 
 		[Fact]
+		public void ToolbarItemsKeptInternalAreShownOnTheControlsOwnBar()
+		{
+			Ui.InSession("controls-test", () =>
+			{
+				using (Form form = new Form { ClientSize = new Size(400, 300) })
+				{
+					DaltedorManagedControl control = new DaltedorManagedControl { Dock = DockStyle.Fill };
+					control.AddToolStripItems(new ToolStripButton("Drukuj"));
+					form.Controls.Add(control);
+					form.Show();
+					Ui.Pump();
+					control.AddToolStripItems(new ToolStripButton("Eksportuj"));
+					Ui.Pump();
+
+					string[] shown = Ui.All<ToolStrip>(control).SelectMany(s => s.Items.Cast<ToolStripItem>()).Select(i => i.Text).ToArray();
+					Assert.Contains("Drukuj", shown);
+					Assert.Contains("Eksportuj", shown);
+				}
+			});
+		}
+
+		[Fact]
 		public void TheInfoBoxListsTheErrorsOfAResultWithoutADescription()
 		{
 			Ui.InSession("controls-test", () =>
