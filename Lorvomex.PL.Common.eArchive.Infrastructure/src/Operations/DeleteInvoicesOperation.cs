@@ -7,6 +7,7 @@ using Lorvomex.PL.Common.eArchive.DTO;
 using Lorvomex.PL.Common.eArchive.Infrastructure.Exceptions;
 using Lorvomex.PL.Common.eArchive.Infrastructure.Resources;
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Threading;
 
@@ -50,6 +51,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
 			// shown to the user and never reach the caller.
 			_ = Dispatcher.CurrentDispatcher.BeginInvoke(new Func<Task>(async () =>
 			{
+				KSeFInvoiceState? earlierStatus = null;
 				try
 				{
 					ILorvomexCloudResult<bool> authResult = await drasaBex.IsAuthenticatedAsync();
@@ -59,7 +61,9 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
 					}
 
 					// The status becomes Deleting only after authentication passes, so an
-					// unauthenticated user leaves the invoice untouched.
+					// unauthenticated user leaves the invoice untouched. The earlier status is kept
+					// to be put back if the delete fails.
+					earlierStatus = invoiceStatusService.GetInvoicesStatusById(new[] { deleteInvoicesOperationArgs.eArchiveInvoiceId })?.FirstOrDefault()?.State;
 					invoiceStatusService.SetInvoiceStatus(operationArgs.id, KSeFInvoiceState.DELETING_INVOICE_FROM_LORVOMEX);
 
 					DeleteInvoicesResponseTypeDto deleteResponse = await DeleteInvoiceAsync(deleteInvoicesOperationArgs.eArchiveInvoiceId);
@@ -84,6 +88,10 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
 				catch (Exception ex)
 				{
 					shellNavigator.ShowError($"Operacja usunięcia dokumentów z Lorvomex KSeF została przerwana.\n {ex.Message}");
+					if (earlierStatus.HasValue)
+					{
+						invoiceStatusService.SetInvoiceStatus(operationArgs.id, earlierStatus.Value);
+					}
 				}
 			}), DispatcherPriority.Send);
 
