@@ -67,10 +67,12 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.RestApi
             // handle.
             if (response != null)
             {
-                // 401 is mapped to the UNAUTHORIZED code that callers use to mark the session
-                // unauthenticated.
+                // 401 logs the session out and is mapped to the UNAUTHORIZED code that callers use
+                // to mark the session unauthenticated.
                 if (response.StatusCode == HttpStatusCode.Unauthorized)
                 {
+                    await _sessionManager.LogoutAsync(true);
+
                     response_class = new eBiuroResponse<TDTOout>();
                     response_class.AddError(ErrorCode.UNAUTHORIZED, ResourceMessages.ERROR_AUTH_EARCHIVE);
                 }
@@ -101,9 +103,8 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.RestApi
                         }
                         catch
                         {
-                            // If the error body cannot be parsed as a list of field errors, the
-                            // session is logged out.
-                            await _sessionManager.LogoutAsync(true);
+                            // If the error body cannot be parsed as a list of field errors, only
+                            // the general error is returned.
                         }
 
                         response_class.RawResponse = await response.Content.ReadAsStringAsync();
@@ -138,6 +139,9 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.RestApi
             {
                 if (response.StatusCode == HttpStatusCode.Unauthorized)
                 {
+                    // A 401 logs the session out before the error is returned.
+                    await _sessionManager.LogoutAsync(true);
+
                     response_class = new eBiuroResponse<TDTOout>();
                     response_class.AddError(ErrorCode.UNAUTHORIZED, ResourceMessages.ERROR_AUTH_EARCHIVE);
                 }
@@ -152,10 +156,6 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.RestApi
                 }
                 else
                 {
-                    // Every non-401 failure status logs the session out before the error is
-                    // returned.
-                    await _sessionManager.LogoutAsync(true);
-                    
                     response_class = new eBiuroResponse<TDTOout>();
                     response_class.AddError(ErrorCode.EMPTY_RESPONSE,
                         $"{ResourceMessages.ERROR_EMPTY_RESPONSE} (Kod odpowiedzi: {(int)response.StatusCode} - {response.ReasonPhrase})");
