@@ -12,6 +12,7 @@ using Lorvomex.Common.Resources;
 using Lorvomex.PL.Common.eArchive.API.Const;
 using Lorvomex.PL.Common.eArchive.API.DTO;
 using Lorvomex.PL.Common.eArchive.API.Interfaces;
+using Lorvomex.PL.Common.eArchive.API.Vindication.Models;
 using Lorvomex.PL.Common.eArchive.Infrastructure.Config;
 using Lorvomex.PL.Common.eArchive.Infrastructure.Interfaces;
 using Lorvomex.PL.Common.eArchive.Infrastructure.Managers;
@@ -50,37 +51,7 @@ namespace Backend.Tests.eArchive
 				var companyEnvironment = Guid.NewGuid();
 				var document = Guid.NewGuid();
 				var documents = new DocumentStatuses();
-
-				var container = new UnityContainer();
-				container.RegisterInstance<IUnityContainer>(container);
-				container.RegisterType<IeArchiveServiceFactory, ServiceFactory>(new ContainerControlledLifetimeManager());
-				container.RegisterType<IeArchiveOperationService, eAchiveOperationService>(new ContainerControlledLifetimeManager());
-				container.RegisterInstance<IAzureB2CConfiguration>(new AzureB2CConfiguration(new AuthorizationB2CConfigurationDto
-				{
-					AuthDomain = "127.0.0.1",
-					TenantName = "local",
-					PolicySignUpSignIn = "B2C_1_signin",
-					ClientId = "client",
-					ApiDomain = "127.0.0.1",
-					Applications = new Dictionary<string, ApplicationConfigurationDto>
-					{
-						{ "eBiuro", new ApplicationConfigurationDto { Domain = eBiuro, Scope = "ebiuro.api" } },
-						{ "Ksef", new ApplicationConfigurationDto { Domain = "127.0.0.1", Scope = "ksef.api" } }
-					},
-					CloudFunctions = new Dictionary<string, CloudFunctionDataDto> { { "Opa", new CloudFunctionDataDto() } }
-				}));
-				container.RegisterInstance<ICompanyDataService>(new CompanyDataSource("org-1;" + companyEnvironment + ";5260001246"));
-				container.RegisterInstance<IApplicationInfo>(new ApplicationInfo());
-				container.RegisterType<IClientConfig, CloudClientConfig>(new ContainerControlledLifetimeManager());
-				container.RegisterType<IeArchiveSettingsValidator, SettingsValidator>(new ContainerControlledLifetimeManager());
-				container.RegisterType<IHttpRequestManager, HttpRequestCoreManager>(new ContainerControlledLifetimeManager());
-				container.RegisterType<IRestApiClient, SimpleRestApiClient>(new ContainerControlledLifetimeManager());
-				container.RegisterType<IeBiuroCloudClient, eBiuroCloudClient>(new ContainerControlledLifetimeManager());
-				container.RegisterInstance<IAuthSessionManager>(new SignedInSession("token-7"));
-				container.RegisterInstance<IVindicationDocumentService>(documents);
-
-				var operationService = container.Resolve<IeArchiveOperationService>();
-				operationService.RegisterOperation<VindicationGetStatusOperation>(EArchiveOperationNames.GetVindicationStatus);
+				var operationService = Start(eBiuro, companyEnvironment, new SignedInSession("token-7"), documents).Resolve<IeArchiveOperationService>();
 
 				string method = null, path = null, authorization = null;
 				Task serve = Task.Run(async () =>
@@ -113,6 +84,105 @@ namespace Backend.Tests.eArchive
 			}
 		}
 
+		/// <summary>
+		/// A status query or a send to vindication that the service fails for another reason than the
+		/// sign-in (the document not found, a server error) keeps the user signed in; one refused
+		/// with 401 signs the session out.
+		/// </summary>
+		[Fact]
+		public async Task OnlyAnAnswerRefusingTheSignInLogsTheSessionOut()
+		{
+			int port = FreePort();
+			string eBiuro = "http://127.0.0.1:" + port + "/ebiuro";
+			var listener = new HttpListener();
+			listener.Prefixes.Add(eBiuro + "/");
+			listener.Start();
+			try
+			{
+				var session = new SignedInSession("token-7");
+				var container = Start(eBiuro, Guid.NewGuid(), session, new DocumentStatuses());
+				var operationService = container.Resolve<IeArchiveOperationService>();
+				var args = new VindicationGetStatusOperationArgs(Guid.NewGuid().ToString());
+
+				Task serve = Answer(listener, HttpStatusCode.NotFound);
+				Assert.ThrowsAny<Exception>(() => operationService.ExecuteOperation(EArchiveOperationNames.GetVindicationStatus, args));
+				await serve;
+				Assert.Equal(0, session.Logouts);
+
+				serve = Answer(listener, HttpStatusCode.Unauthorized);
+				Assert.ThrowsAny<Exception>(() => operationService.ExecuteOperation(EArchiveOperationNames.GetVindicationStatus, args));
+				await serve;
+				Assert.Equal(1, session.Logouts);
+
+				var documents = new List<VindicationDocument> { new VindicationDocument { uuid = Guid.NewGuid().ToString(), invoiceNumber = "FV/7/2026", grossAmount = 123m, netAmount = 100m } };
+				var contractor = new VindicationContractor { uuid = Guid.NewGuid().ToString(), taxNumber = "5260001246", companyName = "Nabywca" };
+				var client = container.Resolve<IeBiuroCloudClient>();
+
+				serve = Answer(listener, HttpStatusCode.InternalServerError);
+				Assert.True((await client.SendInvoicesToVindication(documents, contractor)).IsError());
+				await serve;
+				Assert.Equal(1, session.Logouts);
+
+				serve = Answer(listener, HttpStatusCode.Unauthorized);
+				Assert.True((await client.SendInvoicesToVindication(documents, contractor)).IsError());
+				await serve;
+				Assert.Equal(2, session.Logouts);
+			}
+			finally
+			{
+				listener.Stop();
+			}
+		}
+
+		/// <summary>Answers the next request with the status and its reason as a plain-text body.</summary>
+		private static Task Answer(HttpListener listener, HttpStatusCode status) => Task.Run(async () =>
+		{
+			HttpListenerContext context = await listener.GetContextAsync();
+			byte[] answer = Encoding.UTF8.GetBytes(status.ToString());
+			context.Response.StatusCode = (int)status;
+			context.Response.ContentType = "text/plain";
+			await context.Response.OutputStream.WriteAsync(answer, 0, answer.Length);
+			context.Response.Close();
+		});
+
+		/// <summary>
+		/// The container as the eArchive module fills it for the vindication operations, with the
+		/// cloud configuration leading the REST client to the local eBiuro endpoint.
+		/// </summary>
+		private static UnityContainer Start(string eBiuro, Guid companyEnvironment, IAuthSessionManager session, IVindicationDocumentService documents)
+		{
+			var container = new UnityContainer();
+			container.RegisterInstance<IUnityContainer>(container);
+			container.RegisterType<IeArchiveServiceFactory, ServiceFactory>(new ContainerControlledLifetimeManager());
+			container.RegisterType<IeArchiveOperationService, eAchiveOperationService>(new ContainerControlledLifetimeManager());
+			container.RegisterInstance<IAzureB2CConfiguration>(new AzureB2CConfiguration(new AuthorizationB2CConfigurationDto
+			{
+				AuthDomain = "127.0.0.1",
+				TenantName = "local",
+				PolicySignUpSignIn = "B2C_1_signin",
+				ClientId = "client",
+				ApiDomain = "127.0.0.1",
+				Applications = new Dictionary<string, ApplicationConfigurationDto>
+				{
+					{ "eBiuro", new ApplicationConfigurationDto { Domain = eBiuro, Scope = "ebiuro.api" } },
+					{ "Ksef", new ApplicationConfigurationDto { Domain = "127.0.0.1", Scope = "ksef.api" } }
+				},
+				CloudFunctions = new Dictionary<string, CloudFunctionDataDto> { { "Opa", new CloudFunctionDataDto() } }
+			}));
+			container.RegisterInstance<ICompanyDataService>(new CompanyDataSource("org-1;" + companyEnvironment + ";5260001246"));
+			container.RegisterInstance<IApplicationInfo>(new ApplicationInfo());
+			container.RegisterType<IClientConfig, CloudClientConfig>(new ContainerControlledLifetimeManager());
+			container.RegisterType<IeArchiveSettingsValidator, SettingsValidator>(new ContainerControlledLifetimeManager());
+			container.RegisterType<IHttpRequestManager, HttpRequestCoreManager>(new ContainerControlledLifetimeManager());
+			container.RegisterType<IRestApiClient, SimpleRestApiClient>(new ContainerControlledLifetimeManager());
+			container.RegisterType<IeBiuroCloudClient, eBiuroCloudClient>(new ContainerControlledLifetimeManager());
+			container.RegisterInstance<IAuthSessionManager>(session);
+			container.RegisterInstance<IVindicationDocumentService>(documents);
+
+			container.Resolve<IeArchiveOperationService>().RegisterOperation<VindicationGetStatusOperation>(EArchiveOperationNames.GetVindicationStatus);
+			return container;
+		}
+
 		private static int FreePort()
 		{
 			var probe = new TcpListener(IPAddress.Loopback, 0);
@@ -122,7 +192,7 @@ namespace Backend.Tests.eArchive
 			return port;
 		}
 
-		/// <summary>The signed-in user's session: hands out its token.</summary>
+		/// <summary>The signed-in user's session: hands out its token and counts its logouts.</summary>
 		private sealed class SignedInSession : IAuthSessionManager
 		{
 			private readonly string _token;
@@ -138,7 +208,13 @@ namespace Backend.Tests.eArchive
 
 			public Task<bool> IsLoggedAsync() => Task.FromResult(true);
 
-			public Task<bool> LogoutAsync(bool silent = false) => Task.FromResult(true);
+			public int Logouts;
+
+			public Task<bool> LogoutAsync(bool silent = false)
+			{
+				Logouts++;
+				return Task.FromResult(true);
+			}
 
 			public Task ClearCachedSessionAsync() => Task.FromResult(0);
 
