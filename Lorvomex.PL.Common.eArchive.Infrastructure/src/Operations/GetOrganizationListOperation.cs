@@ -58,7 +58,7 @@ namespace Lorvomex.PL.Common.eArchive.Infrastructure.Operations
 				return new List<CompanyOperationResult>() { new CompanyOperationResult() { Id = Guid.Empty, Name = (envs.FirstOrDefault(x => x.Status.ToUpper() == TenantStatus.PENDING_APPROVAL.ToString())?.Name ?? "Brak nazwy") + " (Oczekuje na zatwierdzenie)", NIP = "", Status = TenantStatus.PENDING_APPROVAL } };
 			}
 
-			// Any tenant that is neither waiting nor Ready yields an empty list, so no companies
+			// Any tenant that is neither waiting nor active yields an empty list, so no companies
 			// are offered.
 			if (envs.Any(x => x.Type.ToUpper() == "TENANT" && x.Status.ToUpper() != TenantStatus.ACTIVE.ToString()))
 			{
