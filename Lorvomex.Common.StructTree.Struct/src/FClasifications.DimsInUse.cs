@@ -345,13 +345,15 @@ namespace Lorvomex.Common.StructTree.Struct
 
 					CDALRequest DALReq;
                     // With int foreign keys the element is matched by IntId on the
-                    // classification's element column; otherwise MakeIdentifierCondition matches
-                    // it by the clasified table's primary key or the element column.
+                    // classification's element column, or, when it carries no IntId, by its Guid
+                    // on the clasified table's global identifier column; otherwise
+                    // MakeIdentifierCondition matches it by the clasified table's primary key or
+                    // the element column.
                     if (clas.UseIntFK)
                     {
                         DALReq = new CDALRequest(null, null, new IResultColumn[] { new CResultColumn(dcClaElementIdC) },
                             new IJoinCriteria[] { new CJoinCriteria(dcClaElementIdC, dtFK, SSJoinType.LeftInner) },
-                            new ICondition[] { new CCondition(dcClaElementIdC, SSOperationType.Equal, elementId.IntId) }, null, null, null, ResultSetModifiers.Distinct);
+                            new ICondition[] { elementId.IntId > 0 ? new CCondition(dcClaElementIdC, SSOperationType.Equal, elementId.IntId) : new CCondition(dtSchema.Columns[GuidColName(dtSchema)], SSOperationType.Equal, elementId.GuidId) }, null, null, null, ResultSetModifiers.Distinct);
                     }
                     else
                     {
