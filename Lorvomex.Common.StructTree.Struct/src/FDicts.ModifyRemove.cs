@@ -450,6 +450,7 @@ namespace Lorvomex.Common.StructTree.Struct
 			if (!myRetVal.Success)
 				return myRetVal;
 
+			bool dictCommitted = false;
 			using (TransScope transScope = new TransScope(TransactionScopeOption.Required))
 			{
 				//Zapisuje element słownika do bazy danych
@@ -611,17 +612,18 @@ namespace Lorvomex.Common.StructTree.Struct
 				if (myRetVal.Success)
 				{
 					transScope.Complete();
+					dictCommitted = true;
 					// The asynchronous change notification is raised only after Complete, while
 					// the synchronous one runs inside the transaction and can veto it.
 					myRetVal.Check(InvokeDictionaryChanged(dict, DataChangeType.Modify));
 				}
 			}
 
-			// Runs even when the save above failed; the attribute diff then compares against the
-			// stored old attributes.
+			// Runs only when the dictionary change above was committed; the attribute diff
+			// compares against the stored old attributes.
 			using (new CanChangeScope(typeof(FElements), DataChangeType.Modify))
 			{
-				if (dict != null)
+				if (dict != null && dictCommitted)
 				{
 					// The Lorvomex2T product line uses the set-based SQL variant; others load and
 					// save each element.
