@@ -134,11 +134,12 @@ namespace Lorvomex.Common.StructTree.Struct
 
                 ICondition[] lConditions = null;
                 // The record filter follows the way the classified table is keyed. With UseIntFK
-                // the filter is on the int id. With a named FK column it is on the Guid. Otherwise
+                // the filter is on the int id, or on the Guid when the id carries no int id. With a
+                // named FK column it is on the Guid. Otherwise
                 // MakeIdentifierCondition builds the filter from the record id and the table's
                 // first primary key column.
                 if (lClasification.UseIntFK)
-                    lConditions = new ICondition[] { new CCondition(lClasifyFK, SSOperationType.Equal, recordId.IntId) };
+                    lConditions = new ICondition[] { recordId.IntId > 0 ? new CCondition(lClasifyFK, SSOperationType.Equal, recordId.IntId) : new CCondition(lClasifiedTable.Columns[GuidColName(lClasifiedTable)], SSOperationType.Equal, recordId.GuidId) };
                 else if (!string.IsNullOrEmpty(lClasification.FKColumnName))
                     lConditions = new ICondition[] { new CCondition(lClasifyFK, SSOperationType.Equal, recordId.GuidId) };
                 else
