@@ -551,14 +551,13 @@ namespace Lorvomex.Common.Subjects.Contractors
 											}
 										}
 										// Only the first Guid column of each constraint error is
-										// handled.
+										// handled, and only such an error is removed. Errors on
+										// other columns or tables stay in res.
+										removable.Add(e);
 										break;
 									}
 
 								}
-								// Every Contractors unique-key error is removed, even when it
-								// involves no Guid column. Errors on other tables stay in res.
-								removable.Add(e);
 
 							}
 						}
