@@ -648,7 +648,7 @@ namespace Lorvomex.Common.Subjects.Contractors
                 GetContractor(contractorId, out modifiedContractor);
                 if (modifiedContractor != null)
                 {
-                    InvokeContractorChanged(new ContractorChangedEventArgs(null, modifiedContractor, DataChangeType.Add, null));
+                    InvokeContractorChanged(new ContractorChangedEventArgs(null, modifiedContractor, DataChangeType.Modify, null));
                 }
             }
         }
