@@ -1212,14 +1212,14 @@ namespace Lorvomex.Common.Subjects.Subjects
 
     static List<IJoinCriteria> _GetSubjectsJoins( DSSubjects ds )
     {
-      // All three joins are inner joins, so this query returns only subjects whose person,
-      // contractor and contact references all match a row.
+      // All three joins are left outer joins, so a subject without a person, contractor or
+      // contact reference is still returned, with that part empty.
       return new List<IJoinCriteria>(
         new IJoinCriteria[]
           {
-            new CJoinCriteria( ds.Subjects.PersonGuidColumn, ds.Persons.GuidColumn, SSJoinType.LeftInner ),
-            new CJoinCriteria( ds.Subjects.ContractorGuidColumn , ds.Contractors.GuidColumn, SSJoinType.LeftInner ),
-            new CJoinCriteria( ds.Subjects.ContactGuidColumn,ds.Contacts.GuidColumn, SSJoinType.LeftInner )             
+            new CJoinCriteria( ds.Subjects.PersonGuidColumn, ds.Persons.GuidColumn, SSJoinType.LeftOuter ),
+            new CJoinCriteria( ds.Subjects.ContractorGuidColumn , ds.Contractors.GuidColumn, SSJoinType.LeftOuter ),
+            new CJoinCriteria( ds.Subjects.ContactGuidColumn,ds.Contacts.GuidColumn, SSJoinType.LeftOuter )             
           });
     }
 
