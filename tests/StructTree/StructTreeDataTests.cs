@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using Lorvomex.Common.Application;
@@ -18,7 +19,7 @@ namespace Backend.Tests.StructTree
 	[Collection("sessions")]
 	public class StructTreeDataTests
 	{
-		private class ReadRecordingPlugin : MSSQLServerDALPluginDefault
+		internal class ReadRecordingPlugin : MSSQLServerDALPluginDefault
 		{
 			public readonly List<IDALInternalRequest> Requests = new List<IDALInternalRequest>();
 			// Rows that stand for the server's answer, by the table read ("LastJoinRead" for a join).
@@ -56,7 +57,7 @@ namespace Backend.Tests.StructTree
 			}
 		}
 
-		private static void WithRecordedReads(Action<ReadRecordingPlugin> work)
+		internal static void WithRecordedReads(Action<ReadRecordingPlugin> work, params DataSet[] more)
 		{
 			string tag, session = "reads-" + Guid.NewGuid();
 			Assert.True(FCommonServer.OpenSession(session, false, out tag).Success);
@@ -68,7 +69,7 @@ namespace Backend.Tests.StructTree
 				Assert.True(DALFRegistration.RegisterPlugin(registration).Success);
 				DataSet anyEntity = new DataSet("AnyEntity");
 				anyEntity.Tables.Add("EVRIVIKReservedAnyEntity");
-				foreach (DataSet ds in new[] { new DataSetStruct(), new DSTree(), anyEntity })
+				foreach (DataSet ds in new[] { new DataSetStruct(), new DSTree(), anyEntity }.Concat(more))
 					Assert.True(DALFRegistration.RegisterEntities(ds, false, false, new IDALPluginRegistration[] { registration }, null).Success);
 				using (new AllowUndefinedStateScope())
 					work(plugin);
