@@ -138,8 +138,9 @@ namespace Lorvomex.Common.DAL {
 
 
 		/// <summary>
-		/// Null before Initialize and after Deinitialize. Locking or indexing it in that state
-		/// throws, and the callers' catch blocks report that as an error in the result.
+		/// Null before Initialize and after Deinitialize. StoreRequest initializes first; locking or
+		/// indexing it in that state elsewhere throws, and the callers' catch blocks report that as
+		/// an error in the result.
 		/// </summary>
 		private static SortedDictionary<String, CDALIntRequest> m_StoredRequests {
 			get { return m_SessionData.m_StoredRequests; }
@@ -170,6 +171,9 @@ namespace Lorvomex.Common.DAL {
 			// The request is stored locally first, under its name only; the namespace is not part
 			// of the key. A second store with the same name overwrites the first.
 			CDALResult res = CDALResult.New("StoreRequest, {0}", requestName);
+			if(res.Check(Initialize()) == false) {
+				return res;
+			}
 			try {
 				CDALIntRequest intRequest = new CDALIntRequest(request);
 				intRequest.NestedRequestName = requestName;
