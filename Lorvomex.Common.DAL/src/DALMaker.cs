@@ -1162,10 +1162,9 @@ namespace Lorvomex.Common.DAL
                                 }
                                 if (!string.IsNullOrEmpty(wordToSearch))
                                 {
-                                    // Matches a result column by column name or alias;
-                                    // rCol.Alias.Equals throws when a column name does not match
-                                    // and its alias is null.
-                                    ord.AddRange(resCols.Where(rCol => rCol.Column.ColumnName.Equals(colName) || rCol.Alias.Equals(colName)).Select(rCol => new CCondition(SSLogic.Or, replaceExpression, rCol.Column, SSOperationType.Like, wordToSearch)));
+                                    // Matches a result column by column name or alias; a
+                                    // column without an alias matches by its name only.
+                                    ord.AddRange(resCols.Where(rCol => rCol.Column.ColumnName.Equals(colName) || string.Equals(rCol.Alias, colName)).Select(rCol => new CCondition(SSLogic.Or, replaceExpression, rCol.Column, SSOperationType.Like, wordToSearch)));
                                 }
 							}
 						}
