@@ -2036,7 +2036,7 @@ namespace Lorvomex.Common.DAL
 			{
 				DSModulesVersions.ModulesVersionsDataTable dt = new DSModulesVersions.ModulesVersionsDataTable();
 
-                ICondition modVerId = new CCondition(dt.CodeColumn, DALMaker.MakeIdentifierCondition(moduleId, dt.IdColumn,dt.GuidColumn));
+                ICondition modVerId = DALMaker.MakeIdentifierCondition(moduleId, dt.IdColumn,dt.GuidColumn);
                 if (FConfig.ConfigurationProductLine == EConfigurationProductLine.LorvomexStart)
 				{
                     CDALDeleteRequest req = new CDALDeleteRequest(dt, modVerId);
