@@ -189,10 +189,10 @@ namespace Lorvomex.Common.DAL
 		{
 			get 
 			{
-				// Server is everything before the first dot of the "server.base" name built by the
-				// short constructors. With no dot, IndexOf returns -1 and Remove throws
+				// Server is everything before the last dot of the "server.base" name built by the
+				// short constructors. With no dot, LastIndexOf returns -1 and Remove throws
 				// ArgumentOutOfRangeException; a null master name throws NullReferenceException.
-				int n =m_master.IndexOf('.');
+				int n =m_master.LastIndexOf('.');
 				return m_master.Remove(n);
 			}
 		}
@@ -200,9 +200,9 @@ namespace Lorvomex.Common.DAL
 		{
 			get 
 			{
-				int n = m_master.IndexOf('.');
-				// Base is everything after the first dot, so "SRV.DB" gives "DB" and "SRV.DB.X"
-				// gives "DB.X". With no dot, n+1 is 0 and the whole name is returned unchanged.
+				int n = m_master.LastIndexOf('.');
+				// Base is everything after the last dot, so "SRV.DB" gives "DB" and "10.0.0.5.DB"
+				// gives "DB". With no dot, n+1 is 0 and the whole name is returned unchanged.
 				return m_master.Remove(0, n+1);
 			}
 		}
@@ -211,9 +211,9 @@ namespace Lorvomex.Common.DAL
 		{
 			get 
 			{
-				// Same split as MasterServer: the text before the first dot of the slave name. A
+				// Same split as MasterServer: the text before the last dot of the slave name. A
 				// name without a dot throws here.
-				int n =m_slave.IndexOf('.');
+				int n =m_slave.LastIndexOf('.');
 				return m_slave.Remove(n);
 			}
 		}
@@ -222,9 +222,9 @@ namespace Lorvomex.Common.DAL
 		{
 			get 
 			{
-				// Same split as MasterBase: the text after the first dot of the slave name. A name
+				// Same split as MasterBase: the text after the last dot of the slave name. A name
 				// without a dot returns it whole.
-				int n = m_slave.IndexOf('.');
+				int n = m_slave.LastIndexOf('.');
 				return m_slave.Remove(0, n+1);
 			}
 		}
