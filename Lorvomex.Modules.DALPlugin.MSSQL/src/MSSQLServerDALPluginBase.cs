@@ -472,6 +472,7 @@ namespace Lorvomex.Modules.DALPlugin.MSSQL
                         switch (se.Number)
                         {
                             case 547: // The INSERT statement conflicted with the FOREIGN KEY constraint
+                            case 515: // Cannot insert the value NULL into column
                                 break;
                             case 2760://Przejelem komunikat z CyvetroReporter'a
                                 ret.Check(m_Server.TryConnect());
