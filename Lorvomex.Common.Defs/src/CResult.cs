@@ -1539,9 +1539,8 @@ namespace Lorvomex.Common.Defs {
         /// <param name="warningType">Type of warning to be changed.</param>
         /// <param name="exceptionType">Type of syched exception.</param>
         public void ConvertWarningToException(Type warningType, Type exceptionType) {
-            // Matches include subclasses, but only exact warningType instances are converted.
-            // Subclass warnings are removed by RemoveWarnings and never re-added.
-            EVRIVIKWarning[] wrns = this.GetWarnings(true, warningType);
+            // Only exact warningType instances are taken and converted; subclass warnings stay.
+            EVRIVIKWarning[] wrns = this.GetWarnings(false, warningType);
             this.RemoveWarnings(wrns);
             foreach (EVRIVIKWarning w in wrns) {
                 if (w.GetType() == warningType) {
@@ -1574,10 +1573,9 @@ namespace Lorvomex.Common.Defs {
         /// <param name="errorType">Type of exception to be changed.</param>
         /// <param name="warningType">Type of syched warning.</param>
         public void ConvertExceptionToWarning(Type errorType, Type warningType) {
-            // Same pattern as ConvertWarningToException: subclass errors are removed, and only
-            // exact errorType instances are converted or restored. Failure state set earlier
-            // stays.
-            Exception[] exs = this.GetErrors(true, errorType);
+            // Same pattern as ConvertWarningToException: only exact errorType instances are taken
+            // and converted or restored; subclass errors stay. Failure state set earlier stays.
+            Exception[] exs = this.GetErrors(false, errorType);
             this.RemoveError(exs);
             foreach (Exception e in exs) {
                 if (e.GetType() == errorType) {
