@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.SqlClient;
 using System.Globalization;
 using System.Reflection;
 using System.Text;
@@ -14,7 +15,7 @@ namespace Backend.Tests.DAL
 {
 	/// <summary>
 	/// SQL text the MS SQL plugin builds without a server: the command builder's INSERT/UPDATE/DELETE, the WHERE clause
-	/// of a request with conditions, operator and type mapping.
+	/// of a request with conditions, operator and type mapping, and the DAL error a server error becomes.
 	/// </summary>
 	[Collection("sessions")]
 	public class MSSQLCommandTextTests
@@ -84,6 +85,19 @@ namespace Backend.Tests.DAL
 			Assert.StartsWith("DELETE FROM SSCommon.[STContractors]", texts[1]);
 			Assert.Contains("ContractorId", texts[1]);
 			Assert.DoesNotContain("'", texts[0]);
+		}
+
+		private static SqlException ServerError(byte severity, int number, string message)
+		{
+			// SqlClient builds its errors itself; these are its own (Mono's) internal constructors.
+			BindingFlags inner = BindingFlags.Instance | BindingFlags.NonPublic;
+			SqlErrorCollection errors = (SqlErrorCollection)typeof(SqlErrorCollection).GetConstructor(inner, null, Type.EmptyTypes, null).Invoke(null);
+			SqlError error = (SqlError)typeof(SqlError).GetConstructor(inner, null,
+				new[] { typeof(int), typeof(byte), typeof(byte), typeof(string), typeof(string), typeof(string), typeof(int), typeof(Exception) }, null)
+				.Invoke(new object[] { number, (byte)2, severity, "localhost", message, "", 1, null });
+			typeof(SqlErrorCollection).GetMethod("Add", inner).Invoke(errors, new object[] { error });
+			return (SqlException)typeof(SqlException).GetMethod("CreateException", BindingFlags.Static | BindingFlags.NonPublic, null,
+				new[] { typeof(SqlErrorCollection), typeof(string) }, null).Invoke(null, new object[] { errors, "11.00.0000" });
 		}
 
 		[Fact]
@@ -213,6 +227,18 @@ namespace Backend.Tests.DAL
 			Assert.Equal("int", TypesRemaper.Remap(dt.Columns["ContractorId"]));
 			Assert.Equal("decimal (29,6)", TypesRemaper.Remap(dt.Columns["Credit"]));
 			Assert.Equal("NVARCHAR(MAX)", TypesRemaper.Remap(new DataColumn("Notes", typeof(string))));
+		}
+
+		[Fact]
+		public void ANullSavedIntoANotNullColumnComesBackAsANullValueErrorNamingItsTableAndColumn()
+		{
+			SqlException error = ServerError(16, 515,
+				"Cannot insert the value NULL into column 'Name', table 'Firma.SSCommon.STContractors'; column does not allow nulls. INSERT fails.");
+			IResult result = InSession(() => new MSSQLServerDALPluginDefault().ManageException(new CDALIntRequest("EVRIVIKReservedCommandSave", Contractors()), error));
+
+			DALSaveNullValueException nullValue = Assert.Single(result.GetErrors<DALSaveNullValueException>(true));
+			Assert.Equal("Contractors", nullValue.TableName);
+			Assert.Equal("Name", nullValue.ColumnName);
 		}
 	}
 }
