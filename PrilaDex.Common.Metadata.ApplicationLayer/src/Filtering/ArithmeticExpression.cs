@@ -138,13 +138,15 @@ namespace PrilaDex.Common.Metadata.ApplicationLayer.Server.Filtering
                     var arithmeticExpressionPart = _valueProvider.Get(new PropertyExpression(propertyName));
                     var negatePart = valueBuilder.ToString() == "-";
                     valueBuilder.Clear();
-                    // A property whose value is null adds nothing to the stack, which leaves the
-                    // operator beside it without an operand.
+                    // A property whose value is null counts as 0, so the operator beside it keeps
+                    // its operand.
                     if (arithmeticExpressionPart != null)
                     {
                         var partValue = Convert.ToDouble(arithmeticExpressionPart, _cultureInfo);
                         stack.Push((negatePart ? -partValue : partValue).ToString(_cultureInfo));
                     }
+                    else
+                        stack.Push("0");
 
                     // The loop stopped on this operator and the outer for will move past it, so it
                     // is pushed here.
