@@ -115,7 +115,7 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
         /// otherwise, null for a nullable T. IConvertible values are converted with the invariant
         /// culture, so "1.5" parses the same under any UI culture. Other objects convert only to
         /// string, through ToString.
-        /// Returns false otherwise.
+        /// Returns false otherwise, and when the value does not convert (e.g. "abc" for a number).
         /// </summary>
         private bool TryConvert(ref object value)
         {
@@ -135,7 +135,16 @@ namespace PrilaDex.Common.Metadata.ViewLayer.WPF.Renderer.ViewModel
 
                     //spróbuj przekonwertować z typu IConvertible
                     else if (value is IConvertible)
-                        value = (T)Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+                    {
+                        try
+                        {
+                            value = (T)Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+                        }
+                        catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
+                        {
+                            return false;
+                        }
+                    }
                     //spróbuj przekonwertować na string
                     else
                     {
