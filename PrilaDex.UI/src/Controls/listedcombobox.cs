@@ -23,6 +23,7 @@ namespace PrilaDex.UI.Controls
         private List<IListedDetailedElementFeatureGroupValue> _filters;
         private bool _allowUserFilters = false;
         private bool _allowUserFIlterEdit = false;
+        private object _lastSelectedItem = null;
 
         public event EventHandler SelectionChanged;
 
@@ -206,10 +207,15 @@ namespace PrilaDex.UI.Controls
             {
                 if ((this.comboBox.SelectedItem as SpecialListedComboBoxItem).Id == _wybierzGuid)
                     this._ShowChooseForm();
+                // A picker closed without a choice leaves its entry selected: the previous selection
+                // is put back, so that the entry can be chosen again.
+                if (this.comboBox.SelectedItem is SpecialListedComboBoxItem)
+                    this.comboBox.SelectedItem = this._lastSelectedItem;
             }
 
             if (this.comboBox.SelectedItem != null && this.comboBox.SelectedItem is IListedDetailedElement)
             {
+                this._lastSelectedItem = this.comboBox.SelectedItem;
                 List<Guid> elementGuids = new List<Guid>();
                 elementGuids.Add((this.comboBox.SelectedItem as IListedDetailedElement).Identifier);
                 // Records only the newly selected element; the stored recent list itself is
