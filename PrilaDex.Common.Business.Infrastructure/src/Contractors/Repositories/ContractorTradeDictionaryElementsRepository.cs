@@ -171,8 +171,10 @@ namespace PrilaDex.Common.Business.Infrastructure.Contractors.Repositories
         public DictionaryElement GetElement(string dictionaryShortcut, int? elementId, int filterId)
         {
             var filterParams = new Dictionary<string, object>();
-            filterParams.Add("", filterId);
-            return GetElements(dictionaryShortcut, elementId, null, filterParams).FirstOrDefault();
+            filterParams.Add("Id", filterId);
+            // No query here reads server filters, so the filter id is matched against the ids of
+            // the elements read.
+            return GetElements(dictionaryShortcut, elementId, null, filterParams).FirstOrDefault(e => e.Id == filterId);
         }
 
         public DictionaryElement GetElement(string dictionaryShortcut, string elementTitle)
