@@ -190,6 +190,8 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
       long remainingBytes = Convert.ToInt64(a) * 1024L;
       var inf = invF.Attachments;
       int i = 1, j = 1;
+      // Set once the attachments small enough to send have gone out, so they are sent only once.
+      bool sent = false;
       foreach (var invx in inf)
       {
         if (invx.Blob.Length >= max)
@@ -205,7 +207,7 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
             r.AddError($"File too large- {invx.FileName}");
             results.Add(r);
           }
-          else
+          else if (!sent)
           {
             var batch = new FileHubInvoiceSendAttachmentsDTO
             {
@@ -216,11 +218,11 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
             };
             // The byte budget is reset before each batch is built.
             remainingBytes = Convert.ToInt64(a) * 1024L;
-            // Large blobs are skipped. The first small blob that does not fit stops the batch
+            // Blobs too large to send are skipped. The first blob that does not fit stops the batch
             // (break, not continue), so attachment order decides the contents.
             foreach (var invn in inf)
             {
-              if(invn.Blob.Length >= max) 
+              if(invn.Blob.Length >= limit) 
                 continue;
 
               if (remainingBytes - Convert.ToInt64(invn.Blob.Length) >= 0)
@@ -232,17 +234,25 @@ namespace Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1
               else
                 break;
             }
-            // One result is added per large attachment, and each one sends its own batch of the
-            // small attachments.
+            // The first large attachment under the limit sends the batch; later attachments are
+            // only checked for their size.
             results.Add(await AddAttachmentAernova(batch));
+            sent = true;
           }
         } 
-        else
+        else if (!sent)
         {
-          // The first attachment under 1 MiB sends the whole original DTO and ends the loop, so
-          // later attachments are not examined.
-          results.Add(await AddAttachmentAernova(invF));
-          break;
+          // The first attachment under 1 MiB sends the original DTO without the attachments too
+          // large to send; later attachments are only checked for their size.
+          results.Add(await AddAttachmentAernova(new FileHubInvoiceSendAttachmentsDTO
+          {
+            DocumentTypeInvoice = invF.DocumentTypeInvoice,
+            EnvironmentId = invF.EnvironmentId,
+            InvoiceId = invF.InvoiceId,
+            NumberToSent = invF.NumberToSent,
+            Attachments = inf.Where(x => x.Blob.Length < limit).ToList()
+          }));
+          sent = true;
         }
         i++;
       }
