@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Threading;
 using Lorvomex.Authorization.Application.DTOs;
@@ -212,6 +213,39 @@ namespace Backend.Tests.eArchive
 
 				Assert.True(Assert.Single(results).IsError());
 				Assert.Contains("ValidateAttachmentWithFileHubListOneDocument", Assert.Single(cloud.Queries));
+			}
+		}
+
+		/// <summary>
+		/// The attachments of an invoice go to the cloud once each, whatever their order; one too large
+		/// to send is refused with an error instead of going with the others.
+		/// </summary>
+		[Fact]
+		public async Task AttachmentsTooLargeToSendAreRefusedAndTheOthersSentOnce()
+		{
+			using (var cloud = new LocalGraphQl(query => "{\"AddAttachment\":{\"Id\":\"" + Guid.NewGuid() + "\"}}"))
+			{
+				var unity = StartModule(ConnectedCompany(), Settings(cloud.Address));
+				unity.RegisterInstance<ITokenProvider>(new SignedInTokenProvider("token-9"));
+				var drasaBex = (Lorvomex.PL.Common.eArchive.DrasaBex.Services.V1.DrasaBex)unity.Resolve<IDrasaBex>();
+				FileHubInvoiceAttachmentToSendDTO Attachment(string name, int size) => new FileHubInvoiceAttachmentToSendDTO { FileName = name, Blob = new byte[size] };
+
+				var results = await drasaBex.AddAttachmentAsync(new FileHubInvoiceSendAttachmentsDTO
+				{
+					InvoiceId = Guid.NewGuid(),
+					Attachments = { Attachment("skan.pdf", 5 << 20), Attachment("opis.txt", 100), Attachment("zdjecie.jpg", 6 << 20) }
+				});
+				Assert.Equal(new[] { "opis.txt" }, cloud.Files);
+				Assert.Equal(2, results.Count(r => r.IsError()));
+
+				// An attachment of 1 to 4 MiB goes too.
+				cloud.Files.Clear();
+				await drasaBex.AddAttachmentAsync(new FileHubInvoiceSendAttachmentsDTO
+				{
+					InvoiceId = Guid.NewGuid(),
+					Attachments = { Attachment("umowa.pdf", 2 << 20), Attachment("opis.txt", 100) }
+				});
+				Assert.Equal(new[] { "umowa.pdf", "opis.txt" }, cloud.Files);
 			}
 		}
 
