@@ -22,5 +22,14 @@ namespace Backend.Tests.Metadata
 			Assert.Equal(-8.0, Evaluate("-(Price + Tax)", record));
 			Assert.Equal(-2.0, Evaluate("-Price + Tax", record));
 		}
+
+		[Fact]
+		public void APropertyWithoutAValueCountsAsZero()
+		{
+			var record = new Dictionary<string, object> { ["Price"] = 5.0, ["Tax"] = null };
+
+			Assert.Equal(1.0, Evaluate("Tax * 2 + 1", record));
+			Assert.Equal(5.0, Evaluate("Tax + Price", record));
+		}
 	}
 }
