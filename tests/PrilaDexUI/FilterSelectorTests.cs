@@ -49,5 +49,40 @@ namespace Backend.Tests.PrilaDexUI
 			Assert.Same(contractor, filtered.SelectedElement);
 			Assert.Single(defaults);
 		}
+
+		[Fact]
+		public void APickerClosedWithoutAChoiceKeepsTheSelectionAndOpensAgain()
+		{
+			ContractorType type = new ContractorType();
+			Contractor contractor = new Contractor { Type = type, Name = "Nowak" };
+			type.Elements.Add(contractor);
+			ListedComboBox box = new ListedComboBox();
+			box.InitializeByType(type, null, false, false, new List<IListedDetailedElementFeatureGroupValue> { new BaseListedDetailedElementFeatureFilterGroup(true) });
+			ComboBox comboBox = Ui.All<ComboBox>(box).Single();
+
+			// The picker window is modal: the user cancels it as soon as it is shown.
+			int shown = 0;
+			Timer user = new Timer { Interval = 50 };
+			user.Tick += delegate
+			{
+				Form picker = Application.OpenForms.OfType<PrilaDex.UI.Forms.ChooseElementsForm>().FirstOrDefault();
+				if (picker != null && picker.Visible)
+				{
+					shown++;
+					picker.DialogResult = DialogResult.Cancel;
+				}
+			};
+			Ui.InSession("listed-combo-test", () =>
+			{
+				user.Start();
+				comboBox.SelectedIndex = 0;
+				Assert.Same(contractor, box.SelectedElement);
+				comboBox.SelectedIndex = 0;
+				user.Stop();
+			});
+
+			Assert.Equal(2, shown);
+			Assert.Same(contractor, box.SelectedElement);
+		}
 	}
 }
