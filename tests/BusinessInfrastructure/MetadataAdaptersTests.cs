@@ -1,6 +1,7 @@
 using System;
 using Lorvomex.Common.Resources;
 using PrilaDex.App.Interfaces;
+using PrilaDex.Common.Business.Infrastructure.Contractors.Repositories;
 using PrilaDex.Common.Business.Infrastructure.Extensions;
 using PrilaDex.Common.Business.Infrastructure.Users.Services;
 using PrilaDex.Users.ApplicationLayer.Interceptors;
@@ -45,6 +46,15 @@ namespace Backend.Tests.BusinessInfrastructure
 			Assert.Equal(guid, converted.Guid);
 			Assert.True(converted.UseIntFK);
 			Assert.Null(converted.ClassificationDefinition);
+		}
+
+		[Fact]
+		public void ATradeDictionaryElementAskedForByFilterIdIsTheOneWithThatId()
+		{
+			// The price kinds are a fixed list: Brutto (1) and Netto (2).
+			var repository = new ContractorTradeDictionaryElementsRepository(null, null);
+
+			Assert.Equal("Netto", repository.GetElement("PriceKinds", null, 2).Title);
 		}
 	}
 }
