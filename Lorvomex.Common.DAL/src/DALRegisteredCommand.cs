@@ -250,12 +250,20 @@ namespace Lorvomex.Common.DAL
             {
                 // AsyncState must be the CDALResult and the delegate a DALCommandHandler. The
                 // finish event is raised only once every async call in rs.AsyncResult has
-                // completed and had EndInvoke called. Any exception here is discarded, and the
-                // event is then not raised.
+                // completed and had EndInvoke called. An exception from EndInvoke or Accept is
+                // added to rs; any other exception here is discarded, and the event is then not
+                // raised.
                 CDALResult rs=(CDALResult)ares.AsyncState;
                 DALCommandHandler handler = (DALCommandHandler) (ares as System.Runtime.Remoting.Messaging.AsyncResult).AsyncDelegate;
-                IDALResult r = handler.EndInvoke(ares);
-                rs.Accept(r);
+                try
+                {
+                    IDALResult r = handler.EndInvoke(ares);
+                    rs.Accept(r);
+                }
+                catch (Exception e)
+                {
+                    rs.Add(e);
+                }
                 foreach (System.Runtime.Remoting.Messaging.AsyncResult a in rs.AsyncResult)
                 {
                     if (!a.IsCompleted || !a.EndInvokeCalled)
