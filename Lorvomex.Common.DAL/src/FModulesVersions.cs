@@ -1155,8 +1155,9 @@ namespace Lorvomex.Common.DAL
 				DSModulesVersions.ModulesVersionsDataTable dt = new DSModulesVersions.ModulesVersionsDataTable();
 				List<IResultColumn> resCols = GetModulesVersionsColumns(dt);
 
-				// Without the Enabled column there is nothing to mark, so the method does nothing.
-				if (resCols.Any(c => c.Column.ColumnName.Equals(dt.EnabledColumn.ColumnName)))
+				// Without codes or without the Enabled column there is nothing to mark, so the
+				// method does nothing.
+				if (codes.Count > 0 && resCols.Any(c => c.Column.ColumnName.Equals(dt.EnabledColumn.ColumnName)))
 				{
 					List<ICondition> cons = new List<ICondition>();
 					foreach (var code in codes)
@@ -1193,7 +1194,7 @@ namespace Lorvomex.Common.DAL
 
 			try
 			{
-				if (modules != null)
+				if (modules != null && modules.Count() > 0)
 				{
 					DSModulesVersions.ModulesVersionsDataTable dt = new DSModulesVersions.ModulesVersionsDataTable();
 					List<IResultColumn> resCols = GetModulesVersionsColumns(dt);
