@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.Reflection;
+using System.Transactions;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
 using Lorvomex.Modules.DALPlugin.MSSQL;
@@ -24,6 +26,57 @@ namespace Backend.Tests.DAL
 				Request = req;
 				return base.GetDataAdapter(req, out adapter);
 			}
+		}
+
+		private class ModulesVersionsPlugin : MSSQLServerDALPluginDefault
+		{
+			public readonly List<IDALInternalRequest> TableReads = new List<IDALInternalRequest>();
+
+			public override IResult GetDataAdapter(IDALInternalRequest req, out DbDataAdapter adapter)
+			{
+				// There is no server here: a read through a reader finds no rows, and a read into a table is kept and fails.
+				CResult result = new CResult("ModulesVersionsPlugin");
+				adapter = null;
+				if (req.ActReference == null)
+					adapter = new NoRowsAdapter();
+				else
+				{
+					TableReads.Add(req);
+					result.Add(new InvalidOperationException("Brak serwera"));
+				}
+				return result;
+			}
+
+			private class NoRowsAdapter : DbDataAdapter
+			{
+				public NoRowsAdapter()
+				{
+					SelectCommand = new NoRowsCommand();
+				}
+			}
+
+			private class NoRowsCommand : DbCommand
+			{
+				public override string CommandText { get; set; }
+				public override int CommandTimeout { get; set; }
+				public override CommandType CommandType { get; set; }
+				public override bool DesignTimeVisible { get; set; }
+				public override UpdateRowSource UpdatedRowSource { get; set; }
+				protected override DbConnection DbConnection { get; set; }
+				protected override DbParameterCollection DbParameterCollection { get { return new System.Data.SqlClient.SqlCommand().Parameters; } }
+				protected override DbTransaction DbTransaction { get; set; }
+				public override void Cancel() { }
+				public override int ExecuteNonQuery() { return 0; }
+				public override object ExecuteScalar() { return null; }
+				public override void Prepare() { }
+				protected override DbParameter CreateDbParameter() { return new System.Data.SqlClient.SqlParameter(); }
+				protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { return new DataTable().CreateDataReader(); }
+			}
+		}
+
+		private static IDALResult FailingCommand(IDALInternalRequest request, IDALPlugin plugin, DependentTransaction trans)
+		{
+			throw new InvalidOperationException("Brak serwera");
 		}
 
 		private static void InSession(Action work)
@@ -97,6 +150,53 @@ namespace Backend.Tests.DAL
 				ICondition condition = Assert.Single(plugin.Request.AddsCond);
 				Assert.Equal("Guid", condition.Column.ColumnName);
 				Assert.Equal(id, condition.Value);
+			});
+		}
+
+		[Fact]
+		public void AnAsyncCommandThatFailsReportsItsEndWithTheError()
+		{
+			InSession(() =>
+			{
+				Assembly dal = typeof(CDALRequest).Assembly;
+				Type commandType = dal.GetType("Lorvomex.Common.DAL.DALRegisteredCommand", true);
+				object command = Activator.CreateInstance(commandType, "EVRIVIKReservedCommandRead", null);
+				Delegate handler = Delegate.CreateDelegate(dal.GetType("Lorvomex.Common.DAL.DALCommandHandler", true),
+					typeof(CommonDALRequestsTests).GetMethod("FailingCommand", BindingFlags.Static | BindingFlags.NonPublic));
+				IDALResult finished = null;
+				CDALRequest request = new CDALRequest(new DataTable("Notes"));
+				request.AsyncOpFinishedEvent = r => finished = r;
+				CDALResult result = new CDALResult("Polecenie asynchroniczne", request);
+
+				IAsyncResult ares = (IAsyncResult)handler.GetType().GetMethod("BeginInvoke").Invoke(handler, new object[] { null, null, null, null, result });
+				ares.AsyncWaitHandle.WaitOne();
+				result.AsyncResult = new[] { ares };
+				commandType.GetMethod("PluginAsyncCommandFinished", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(command, new object[] { ares });
+
+				Assert.Same(result, finished);
+				Assert.True(finished.Error);
+			});
+		}
+
+		[Fact]
+		public void MarkingOrForceDisablingNoModulesReadsNoModulesVersionsRows()
+		{
+			InSession(() =>
+			{
+				ModulesVersionsPlugin plugin = new ModulesVersionsPlugin();
+				var registration = new CDALPluginRegistration(plugin, "MSSQL", "MSSQL", Guid.NewGuid(), DALPluginBehavior.ForceReplace,
+					new[] { "EVRIVIKReservedCommandRead", "EVRIVIKReservedMultiEntityRead" });
+				Assert.True(DALFRegistration.RegisterPlugin(registration).Success);
+				DataSet anyEntity = new DataSet("AnyEntity");
+				anyEntity.Tables.Add("EVRIVIKReservedAnyEntity");
+				foreach (DataSet ds in new[] { new DSModulesVersions(), anyEntity })
+					Assert.True(DALFRegistration.RegisterEntities(ds, false, false, new IDALPluginRegistration[] { registration }, null).Success);
+
+				typeof(FModulesVersions).GetMethod("MarkModulesAsUnistalled", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new List<string>() });
+				typeof(FModulesVersions).GetMethod("ForceDisableModules", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new List<IModuleDataBaseVersion>() });
+
+				// With no module given no row is read, so none is marked or disabled.
+				Assert.Empty(plugin.TableReads);
 			});
 		}
 
