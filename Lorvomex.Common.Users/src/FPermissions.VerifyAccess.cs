@@ -357,9 +357,9 @@ public static partial class FPermissions
         {
             DataTable dt;
             int maxConditionCount;
-            // The as-casts pass null for sequences that are not collections, so that argument adds
-            // no filter.
-            result.Add(_GetEffectivePermissions(out dt, new IIdentifier[] { userId }, esetsId as ICollection<IIdentifier>, operations as ICollection<IIdentifier>, out maxConditionCount, false));
+            // The sequences are copied into lists, so sets and operations given lazily are
+            // filtered and counted too; a null sets argument adds no filter.
+            result.Add(_GetEffectivePermissions(out dt, new IIdentifier[] { userId }, esetsId?.ToList(), operations?.ToList(), out maxConditionCount, false));
             if (result.Success)
             {
                 // Full access means one distinct row for every user, set and operation
