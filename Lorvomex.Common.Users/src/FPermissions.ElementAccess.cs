@@ -583,7 +583,7 @@ namespace Lorvomex.Common.Users
                         // The element Guid condition is attached to the join criteria, while the
                         // operation Guid condition goes into the main conditions.
                         if (checkedElementGuids.Count > 0)
-                            joinCriteria.Add(new CJoinCriteria(foundRows.ElementIdColumn, ekElementsDataTable.ElementIdColumn, SSJoinType.LeftOuter,
+                            joinCriteria.Add(new CJoinCriteria(foundRows.ElementIdColumn, ekElementsDataTable.ElementIdColumn, SSJoinType.LeftInner,
                                 new ICondition[] { new CCondition(ekElementsDataTable.GuidColumn, SSOperationType.In, checkedElementGuids) }));
                         if (checkedOperationGuids.Count > 0)
                             mainConditions.Add(new CCondition(ekOperationsDataTable.GuidColumn, SSOperationType.In, checkedOperationGuids));
