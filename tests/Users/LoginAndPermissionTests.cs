@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using System.Reflection;
+using Backend.Tests.StructTree;
 using Lorvomex.Common.DAL;
 using Lorvomex.Common.Defs;
 using Lorvomex.Common.Users;
@@ -132,6 +133,53 @@ namespace Backend.Tests.Users
 			string where = prepareWhere.Invoke(plugin, new object[] { plugin.Request, false }).ToString();
 			Assert.Contains("UserId", where);
 			Assert.Contains("(7)", where.Replace(" ", string.Empty));
+		}
+
+		[Fact]
+		public void AccessToOperationsOnSetsGivenAsLazySequencesIsFilteredByThemAndGrantedWhenEveryPairIsFound()
+		{
+			StructTreeDataTests.WithRecordedReads(plugin =>
+			{
+				// The server finds the one user, set and operation asked for.
+				DataTable found = new DataTable();
+				found.Columns.Add("UserId", typeof(int));
+				found.Columns.Add("SetId", typeof(int));
+				found.Columns.Add("OperId", typeof(int));
+				found.Rows.Add(5, 2, 3);
+				plugin.Answers["LastJoinRead"] = found;
+
+				MethodInfo verify = typeof(FPermissions).GetMethod("_VerifyAccess", BindingFlags.Static | BindingFlags.NonPublic, null,
+					new[] { typeof(IIdentifier), typeof(IEnumerable<IIdentifier>), typeof(IEnumerable<IIdentifier>), typeof(bool).MakeByRefType(), typeof(bool), typeof(IEnumerable<IIdentifier>).MakeByRefType() }, null);
+				object[] args = { new CIdentifier(5, Guid.Empty), new[] { 2 }.Select(id => (IIdentifier)new CIdentifier(id, Guid.Empty)),
+					new[] { 3 }.Select(id => (IIdentifier)new CIdentifier(id, Guid.Empty)), false, false, null };
+				IResult result = (IResult)verify.Invoke(null, args);
+
+				Assert.True(result.Success);
+				Assert.True((bool)args[3]);
+				IDALInternalRequest read = Assert.Single(plugin.Requests);
+				Assert.Contains(read.AddsCond, c => c.Column != null && c.Column.ColumnName == "SetId" && c.Comparision == SSOperationType.In);
+				Assert.Contains(read.AddsCond, c => c.Column != null && c.Column.ColumnName == "OperId" && c.Comparision == SSOperationType.In);
+			}, new DSEffPermissions(), new DSDefPermissions());
+		}
+
+		[Fact]
+		public void AccessToElementsGivenByGuidCountsOnlyThePermissionsOnThoseElements()
+		{
+			StructTreeDataTests.WithRecordedReads(plugin =>
+			{
+				// A logged-on user, and the permissions service taken as initialized (that reads the server).
+				FCommonServer.CurrentSession[CurrentLoginData.DataName] = new LoginData { UserId = new CIdentifier(5, Guid.NewGuid()) };
+				object sessionData = typeof(FPermissions).GetProperty("SessionData", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+				((BoolLock)sessionData.GetType().GetField("Initialized").GetValue(sessionData)).State = true;
+
+				bool granted;
+				FPermissions.VerifyAccessToElements(new CIdentifier(5, Guid.Empty), new IIdentifier[] { new CIdentifier(Guid.NewGuid()) },
+					new IIdentifier[] { new CIdentifier(3, Guid.Empty) }, out granted);
+
+				// The read fails here (no server); only permissions on the elements asked for may be counted.
+				string select = plugin.MakeSelectStm(Assert.Single(plugin.Requests));
+				Assert.Matches(@"INNER JOIN \S*\[STElements\]", select);
+			}, new DSEffPermissions(), new DSDefPermissions());
 		}
 	}
 }
