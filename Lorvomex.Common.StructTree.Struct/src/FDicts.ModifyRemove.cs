@@ -310,14 +310,16 @@ namespace Lorvomex.Common.StructTree.Struct
 				{
 					foreach (var oldAttr in oldIExAttribute)
 					{
-						inheritedExAttrToRemove.Add(oldAttr);
+						if (oldAttr.InheritedFlag)
+							inheritedExAttrToRemove.Add(oldAttr);
 					}
 				}
 				else if (oldIExAttribute == null)
 				{
 					foreach (var newAttr in iExAttribute)
 					{
-						newInheritedExAttr.Add(newAttr);
+						if (newAttr.InheritedFlag)
+							newInheritedExAttr.Add(newAttr);
 					}
 				}
 				else
@@ -592,7 +594,7 @@ namespace Lorvomex.Common.StructTree.Struct
 							dict.ElementInMainDict.Title = dict.Name;
 							dict.ElementInMainDict.ElementKind = m_MainDictId;
 							dict.ElementInMainDict.ExtendedAttributes =
-								new List<IExAttribute>(extendedAttributes).ToArray();
+								new List<IExAttribute>(extendedAttributes ?? new IExAttribute[0]).ToArray();
 							dict.ElementInMainDict.AccountNo = "";
 							//przekazuje informację o "odblokowaniu" do głównego słownika.
 							dict.ElementInMainDict.Active = dict.Active;
