@@ -139,16 +139,15 @@ namespace Lorvomex.Common.StructTree.Struct
                         if (!ltypes.Contains(id.RelationTypeId.GuidId))
                         {
                             ltypes.Add(id.RelationTypeId.GuidId);
+                            int knownTypes = rtypes.Count;
                             // The read fills rtypes, the same table that collects new type rows,
                             // so a type already linked to the structure comes back as a loaded
                             // row. Messages from the read are added to the result.
                             result.Add(DALFExec.ExecuteCmd(DALMaker.
-                                                MakeReadRequest(rtypes, new CCondition(rtypes.RelationTypeGuidColumn, id.RelationTypeId.GuidId))));
+                                                MakeReadRequest(rtypes, new CCondition(rtypes.RelationTypeGuidColumn, id.RelationTypeId.GuidId), new CCondition(rtypes.StructureGuidColumn, structureId.GuidId))));
                             // A new StructureRelationTypes row is added only when the lookup
-                            // succeeded and rtypes is still completely empty. The check is on the
-                            // whole table, not on this one type, so once any row is present no
-                            // further type rows are added in this call.
-                            if (result.Success && rtypes.Count == 0)
+                            // succeeded and found no row of this type for the structure.
+                            if (result.Success && rtypes.Count == knownTypes)
                             {
                                 var r1 = rtypes.NewStructureRelationTypesRow();
                                 r1.Guid = Guid.NewGuid();
