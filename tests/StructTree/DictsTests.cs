@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using Backend.Tests.UI;
 using Lorvomex.Common.Application;
 using Lorvomex.Common.Defs;
@@ -42,6 +44,22 @@ namespace Backend.Tests.StructTree
 			using (new AllowUndefinedStateScope())
 				Ui.Ok(FDicts.CompareDicts(plain, withAttribute, out same));
 			Assert.False(same);
+		}
+
+		[Fact]
+		public void DictionaryLeftWithoutAttributesWithdrawsFromItsElementsOnlyThoseTheyInherited()
+		{
+			IExAttribute inherited = new CExAttribute("Kolor", "KOLOR", "czerwony") { InheritedFlag = true };
+			IExAttribute own = new CExAttribute("Opis", "OPIS", "niebieski");
+			MethodInfo diff = typeof(FDicts).GetMethod("_GetDiffExAttributes", BindingFlags.Static | BindingFlags.NonPublic);
+
+			object[] args = { null, new[] { inherited, own }, null, null };
+			Assert.True(((IResult)diff.Invoke(null, args)).Success);
+			Assert.Equal(new[] { inherited }, ((List<IExAttribute>)args[3]).ToArray());
+			// Nor does a dictionary that had none pass its own attributes on.
+			args = new object[] { new[] { inherited, own }, null, null, null };
+			Assert.True(((IResult)diff.Invoke(null, args)).Success);
+			Assert.Equal(new[] { inherited }, ((List<IExAttribute>)args[2]).ToArray());
 		}
 	}
 }

@@ -312,6 +312,29 @@ namespace Backend.Tests.StructTree
 		}
 
 		[Fact]
+		public void RelationsOfTwoNewTypesAddedAtOnceLinkBothTypesToTheStructure()
+		{
+			WithRecordedReads(plugin =>
+			{
+				// Sets the transaction helper that the call's transaction takes; the registrations that follow fail
+				// with no server here.
+				DALFInitialization.Initialize();
+				plugin.Answers.Add("StructureRelationTypes", new DataSetStruct.StructureRelationTypesDataTable());
+				IIdentifier structure = new CIdentifier(Guid.NewGuid());
+				Guid[] types = { Guid.NewGuid(), Guid.NewGuid() };
+				FStructures.AddRelations(structure, types.Select(type => (IElementRelations)new CElementRelations
+					{ Id = new CIdentifier(Guid.NewGuid()), RelationTypeId = new CIdentifier(3, type) }).ToArray());
+				// Each type is looked up among this structure's types, into the table that is then saved; neither is
+				// there, so each gets its row.
+				Assert.Equal(2, plugin.Requests.Count);
+				foreach (IDALInternalRequest request in plugin.Requests)
+					Assert.Contains(request.AddsCond, c => c.Column != null && c.Column.ColumnName == "StructureGuid" && structure.GuidId.Equals(c.Value));
+				DataSetStruct.StructureRelationTypesDataTable linked = (DataSetStruct.StructureRelationTypesDataTable)plugin.Requests[1].ActReference;
+				Assert.Equal(types, linked.Select(row => row.RelationTypeGuid).ToArray());
+			});
+		}
+
+		[Fact]
 		public void ASubtreeByElementsHoldsTheNodesTheElementsAreLinkedTo()
 		{
 			WithRecordedReads(plugin =>
